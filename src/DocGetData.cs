@@ -1,0 +1,6 @@
+namespace Document
+{
+    public class DocGetData
+    {
+    }
+}

@@ -1,0 +1,893 @@
+#region Usings
+
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using System.IO;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraNavBar;
+using System.Drawing;
+using System.Text;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.XtraEditors;
+using WMsg;
+using DevExpress.XtraEditors.Controls;
+
+#endregion
+
+
+namespace Document
+{
+    public partial class frmAddDocument : Form
+    {
+        /// <summary>
+        /// occurs when view check edit checked changed
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ViewOptions_CheckEdit_CheckedChanged(object sender, EventArgs e)
+        {
+            // Holds the view id taken from the check edit name; a pending iViewselectAddDoc (not
+            // -1) replaces it in both branches below.
+            int iViewId = 0;
+            int iVendorExists = -1;
+            string sErr = string.Empty;
+            string sVendor = string.Empty;
+            try
+            {
+                CheckEdit oChkEdit = sender as CheckEdit;
+                // The checked option is shown in bold and the unchecked one in regular, so only
+                // the current view stands out.
+                oChkEdit.Font = new Font(oChkEdit.Font, oChkEdit.Checked ? FontStyle.Bold : FontStyle.Regular);
+                // Personal views carry "_[PERSONAL_VIEW]" in the editor name. Their numeric id is
+                // the text before the first underscore.
+                if (oChkEdit.Properties.Name.Contains("_[PERSONAL_VIEW]"))
+                {
+                    iViewType = 1;
+                    string sID = oChkEdit.Properties.Name.Substring(0, oChkEdit.Properties.Name.IndexOf('_'));
+                    // If the prefix does not parse, iViewId stays 0.
+                    int.TryParse(sID, out iViewId);
+                    if (iViewId == 1 || iViewId == 2)
+                        iPropertyViewValue = -1;
+                    // Personalized rows are merged only when no VIEW_TYPE=1 rows are loaded yet,
+                    // so switching to a personal view twice does not add its fields twice.
+                    if (oDsDOCpropCommon != null && oDsDOCpropCommon.Tables.Count > 0 && oDsDOCpropCommon.Tables[0].Select("VIEW_TYPE=1").Length == 0)
+                    {
+                        if (oDtPersonalize != null && oDtPersonalize.Rows.Count > 0)
+                        {
+                            // For correspondence, revision numbers and lifecycle status are
+                            // dropped from the personalized fields before the merge. The rows are
+                            // replaced in place so later code that reads oDtPersonalize sees the
+                            // reduced set too.
+                            if (iCalledForCorrespondence == 1)
+                            {
+                                System.Data.DataTable tempClone = new System.Data.DataTable();
+                                oDtPersonalize.DefaultView.RowFilter = "FIELD_NAME <> 'REVISION_NO' AND FIELD_NAME <> 'USER_REV_NO' AND FIELD_NAME <> 'LCS_STATUS_CODE' ";
+                                tempClone = oDtPersonalize.Clone();
+                                tempClone = oDtPersonalize.DefaultView.ToTable();
+                                oDtPersonalize.Rows.Clear();
+                                oDtPersonalize.Merge(tempClone);
+                                tempClone = null;
+                            }
+                            oDsDOCpropCommon.Tables[0].Merge(oDtPersonalize);
+                            iPropertyViewValue = -1;
+                        }
+                    }
+                    if (iViewselectAddDoc != -1)
+                    {
+                        iViewId = iViewselectAddDoc;
+                    }
+                }
+                else
+                {
+                    // Standard view: personal rows loaded earlier are removed here so the grid
+                    // filter does not show fields from two view types.
+                    if (oDsDOCpropCommon != null && oDsDOCpropCommon.Tables.Count > 0 && oDsDOCpropCommon.Tables[0].Rows.Count > 0)
+                    {
+                        if (oDsDOCpropCommon.Tables[0].Select("VIEW_TYPE=" + 1.ToString()).Length > 0)
+                            iPropertyViewValue = -1;
+                        iViewType = 0;
+                        iViewId = Convert.ToInt32(oChkEdit.Properties.Name.ToString());
+                        if (iViewselectAddDoc != -1)
+                        {
+                            iViewId = iViewselectAddDoc;
+                        }
+                        // Views 1 and 2 skip this cleanup and keep any personal rows already
+                        // loaded.
+                        if (iViewId != 1 && iViewId != 2)
+                        {
+                            DataRow[] drPersonalview = null;
+                            try
+                            {
+                                // The focus handler is detached while rows are removed, because
+                                // each removal can move grid focus and fire it mid-loop. The
+                                // finally block always reattaches it.
+                                grdviewDoc.FocusedRowChanged -= new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.grdviewDoc_FocusedRowChanged);
+                                foreach (DataRow drPerview in oDsDOCpropCommon.Tables[0].Select("VIEW_TYPE=1"))
+                                {
+                                    if (oDtPersonalize != null && oDtPersonalize.Rows.Count > 0)
+                                    {
+                                        drPersonalview = oDtPersonalize.Select("FIELD_NAME='" + drPerview["FIELD_NAME"].ToString() + "' ");
+                                        // Non-empty values the user entered in the personal view
+                                        // are copied back into oDtPersonalize, so they come back
+                                        // when the personal view is chosen again.
+                                        if (drPersonalview != null && drPersonalview.Length > 0 && drPerview["DEFAULT_VALUE"].ToString().Length > 0)
+                                        {
+                                            drPersonalview[0]["DEFAULT_VALUE"] = drPerview["DEFAULT_VALUE"];
+                                        }
+                                    }
+                                    oDsDOCpropCommon.Tables[0].Rows.Remove(drPerview);
+                                }
+                                // Removes the deleted rows for good, so later Select calls and the
+                                // grid filter no longer see them.
+                                oDsDOCpropCommon.Tables[0].AcceptChanges();
+                            }
+                            catch
+                            {
+                            }
+                            finally
+                            {
+                                grdviewDoc.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.grdviewDoc_FocusedRowChanged);
+                            }
+                        }
+                    }
+                }
+                sTypedDocumentNo = string.Empty;
+                // From here on the chosen view id drives every fill, filter and lookup.
+                iPropertyViewValue = iViewId;
+                oDsUserRevMapping = null;
+                oDsDocRevSeries = null;
+                // Nothing is cached yet, so the base field definitions are loaded from
+                // OBJECT_FIELD_MSTR. Each row starts with VIEW_ID 0, VIEW_TYPE 0 and an empty
+                // DEFAULT_VALUE.
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0 || oDsDOCpropCommon.Tables[0].Rows.Count == 0)
+                {
+                    string[] sarrQuery = null;
+                    StringBuilder sbQuery = null;
+                    sbQuery = new StringBuilder();
+                    sarrQuery = new string[1];
+                    sbQuery.Append(" *,SELECT 0 as  IS_CUSTOM,0 as VIEW_ID,0 as  GENO_KEY,'' as  DEFAULT_VALUE_INTERNAL , 0 as DEFAULT_VALUE_INTERNAL_ID ,'' DEFAULT_VALUE ,FIELD_NAME,");
+                    sbQuery.Append("FIELD_DESCRIPTION,OFM.FIELD_DESCRIPTION_ES,OFM.FIELD_DESCRIPTION_JA,OFM.FIELD_DESCRIPTION_RU,OFM.FIELD_DESCRIPTION_PT,OFM.FIELD_DESCRIPTION_DE,OFM.FIELD_DESCRIPTION_FR,");
+                    sbQuery.Append("OFM.FIELD_DESCRIPTION_HI,OFM.FIELD_DESCRIPTION_ZH_CN,OFM.DATA_TYPE,IS_MANDATORY,");
+                    sbQuery.Append(" IS_CORRESPONDENCE,DOC_BASIC,CORR_BASIC, 0  IS_GROUP_EDITED ,OGD.GROUP_ID,OGD.GROUP_DESCRIPTION,OGG.GROUP_DESCRIPTION_ES,OGG.GROUP_DESCRIPTION_JA,");
+                    sbQuery.Append("OGG.GROUP_DESCRIPTION_RU,OGG.GROUP_DESCRIPTION_PT,OGG.GROUP_DESCRIPTION_DE,OGG.GROUP_DESCRIPTION_FR,OGG.GROUP_DESCRIPTION_HI,OGG.GROUP_DESCRIPTION_ZH_CN, 0 AS VIEW_TYPE  ");
+                    sbQuery.Append(" FROM OBJECT_FIELD_MSTR OFM LEFT JOIN OBJECT_GENO_GROUP OGD ON OFM.GROUP_ID=OGD.GROUP_ID where CUSTOMIZE_OBJECT =0" +
+                        " AND ISNULL(CORR_SOURCE,0)=0 ;");
+                    sarrQuery[0] = sbQuery.ToString();
+                    oTools.GetData(oTools.Native, sarrQuery, ref oDsDOCpropCommon, ref sErr);
+                }
+
+                // Numbering options and file-based properties apply only when a genealogy key is
+                // set and the source is a template or a mail.
+                if (iDOC_GENO_Key > 0 && (SelectedOption == FileOptions.WrenchTemplates || SelectedOption == FileOptions.OutlooksMails))
+                {
+                    string sMessage = string.Empty;
+                    Get_NumberingOptions(iDOC_GENO_Key, ref oDsNumOptions, ref sMessage);
+                    GenerateDocumentPropertiesBasedonFile();
+                }
+                // The revision series, custom properties and local-time conversion run before the
+                // grid is bound, so the grid shows their values from the start.
+                FillRevisionSeries(iPropertyViewValue);
+                FillCustomProperties(iPropertyViewValue);
+                ConvertDateTimetoLocalDateTime(iPropertyViewValue);
+                if (iViewId == 1)
+                {
+                    SetGenoOriginType();
+                }
+                PropertiesShowBasedOnGroupCaption(iPropertyViewValue);
+                iVendorExists = FillDocNumberBasedonAutoGenerateTemplate(ref sErr);
+                // View 2 hides the reply and date fields that do not fit the mail direction. When
+                // there is no MAIL_DIRECTION row, "Outgoing" is used.
+                if (iPropertyViewValue == 2)
+                {
+                    string sTemp = "Outgoing";
+                    string strFilter = string.Empty;
+                    DataRow[] drRow = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='MAIL_DIRECTION'" + "AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                    if (drRow != null && drRow.Length > 0)
+                    {
+                        sTemp = drRow[0]["DEFAULT_VALUE"].ToString();
+                    }
+                    // The comparison is exact and case-sensitive. Any value other than "Outgoing"
+                    // hides the outgoing-side fields instead.
+                    if (sTemp.Equals("Outgoing"))
+                        strFilter = "FIELD_NAME NOT IN('EXPECTED_REPLY_DATE','TO_BE_REPLIED_BY','CORR_RECEIPT_DATE') AND ";
+                    else
+                        strFilter = "FIELD_NAME NOT IN('EXPECTED_REPLY_RECEIPT_DATE','REPLY_RECEIVED_BY','CORR_ISSUE_DATE','REPLAY_EXPECTED_FROM') AND ";
+
+
+                    // The filter is cleared before it is set, so the view rebuilds against the new
+                    // expression.
+                    oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = null;
+                    oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = strFilter + " VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString();
+                }
+                else
+                    oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = " VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString();
+                grdDocProperties.DataSource = oDsDOCpropCommon.Tables[0].DefaultView;
+                // Group captions are applied again after binding, because the data source was just
+                // replaced.
+                PropertiesShowBasedOnGroupCaption(iPropertyViewValue);
+                grdviewDoc.SetRowExpanded(-1, true);
+
+                sVendor = string.Empty;
+                // Reset before GetViewProject, so an ORDER_ID is set only from a project found for
+                // this view and not from the earlier numbering result.
+                iVendorExists = 0;
+                GetViewProject(iViewId, ref iVendorExists, ref sVendor);
+
+                if (iVendorExists > 0)
+                {
+                    DataRow[] dr = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='ORDER_ID'AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                    // Assumes an ORDER_ID row exists for this view whenever a vendor is found. The
+                    // vendor name goes to DEFAULT_VALUE and its id to DEFAULT_VALUE_INTERNAL.
+                    dr[0]["DEFAULT_VALUE"] = sVendor;
+                    dr[0]["DEFAULT_VALUE_INTERNAL"] = iVendorExists;
+                    oDsDOCpropCommon.AcceptChanges();
+                }
+
+                InheritDocumentProps();
+                iCurrentVId = iPropertyViewValue;
+                // The pending view selection is used once and then cleared.
+                iViewselectAddDoc = -1;
+                SetGenoOriginType();
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "ViewOptions_CheckEdit_CheckedChanged", this.Name, "Document");
+                }
+                catch
+                {
+                }
+
+            }
+            finally
+            {
+            }
+        }
+
+
+        /// <summary>
+        /// This event is used to view the full text and to drag & drop the data.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void txtFN_MouseEnter(object sender, EventArgs e)
+        {
+
+            try
+            {
+                // The tooltip repeats the whole file name, which may be longer than the box can
+                // show.
+                ttDocument.SetToolTip(txtFN, this.txtFN.Text);
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "txtFN_MouseEnter", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+            }
+        }
+
+        /// <summary>
+        /// Shows the tool tip of the browse button based on the selected file option
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnSelectFile_MouseEnter(object sender, EventArgs e)
+        {
+
+
+            try
+            {
+                if (SelectedOption == FileOptions.WrenchTemplates)
+                {
+                    ttDocument.SetToolTip(this.btnSelectFile, "Browse wrench Template");
+                }
+                else if (SelectedOption == FileOptions.OutlooksMails)
+                {
+
+                    ttDocument.SetToolTip(this.btnSelectFile, "Browse Outlook Mail");
+                }
+                else if (SelectedOption == FileOptions.WrenchDocuments)
+                {
+
+                    ttDocument.SetToolTip(this.btnSelectFile, "Browse wrench Document");
+
+                }
+                else if (SelectedOption == FileOptions.Selectfileorfolder)
+                {
+                    // If both boxes are checked, the folder text is set last and wins.
+                    if (chkSelectFile.Checked)
+                        ttDocument.SetToolTip(this.btnSelectFile, "Browse for file. Change Add option to browse for Folder.");
+                    if (chkSelectFolder.Checked)
+                        ttDocument.SetToolTip(this.btnSelectFile, "Browse for folder. Change Add option to browse for File.");
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "btnSelectFile_MouseEnter", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+            }
+        }
+
+        /// <summary>
+        /// occurs when date edit value changed
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void rpiDate_EditValueChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // Reply dates are only posted to the row. They do not trigger the correspondence
+                // date logic below.
+                if (sPropertyFieldName == "EXPECTED_REPLY_RECEIPT_DATE" || sPropertyFieldName == "EXPECTED_REPLY_DATE")
+                {
+                    grdviewDoc.PostEditor();
+                    return;
+                }
+                if (sPropertyFieldName.ToUpper().Equals("LETTER_DATE"))
+                {
+                    if (oDsDOCpropCommon != null && oDsDOCpropCommon.Tables.Count > 0 && oDsDOCpropCommon.Tables[0].Rows.Count > 0)
+                    {
+                        string sDirection = string.Empty;
+                        DataRow[] drLetterRow = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='MAIL_DIRECTION' AND VIEW_ID = " + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                        if (drLetterRow.Length > 0)
+                            sDirection = drLetterRow[0]["DEFAULT_VALUE"].ToString();
+
+                        // Not setting corr_issue_date if its out going mail, but its already there
+                        if (sDirection.ToUpper().Equals("OUTGOING"))
+                        {
+                            string sExistIssuedDate = string.Empty;
+                            drLetterRow = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='CORR_ISSUE_DATE' AND VIEW_ID = " + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                            if (drLetterRow.Length > 0)
+                                sExistIssuedDate = drLetterRow[0]["DEFAULT_VALUE"].ToString().Trim().ToUpper();
+                            if (sExistIssuedDate.Length > 0)
+                                return;
+                        }
+                    }
+                }
+                // Runs for every other date field, and for letter dates that are incoming or have
+                // no issue date yet.
+                SetDateForCorrespondance();
+
+                if (sPropertyFieldName.ToUpper().Equals("EXT_AGENCY_TRN_RCPT_DATE"))
+                {
+                    DataRow[] drTemp = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='EXT_AGENCY_TRN_RCPT_DATE'");
+                    if (drTemp.Length > 0)
+                    {
+                        // The value is written with an en-US pattern and then parsed back. An
+                        // empty or invalid value throws, and the catch below logs it.
+                        string sTempDate = Convert.ToDateTime(drTemp[0]["DEFAULT_VALUE"].ToString().Trim()).ToString("yyyy/MMM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                        if (sTempDate.ToString().Trim().Length > 0)
+                        {
+                            // Dates before the year 1800 show message M_3018 and stop here.
+                            if (Convert.ToDateTime(sTempDate).Year < 1800)
+                            {
+                                MessageBox.Show(WMsg.MsgManager.GetMessage("M_3018"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                return;
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "rpiDate_EditValueChanged", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+            }
+        }
+
+        /// <summary>
+        /// Shared related Saving Base Date and Base Character properties
+        /// </summary>
+        private void SaveDateValue()
+        {
+            DataTable tFocused = new DataTable();
+            DataRow[] dr = null;
+            try
+            {
+                grdviewDoc.PostEditor();
+                grdviewDoc.BeginUpdate();
+                grdviewDoc.RefreshData();
+                oDsDOCpropCommon.AcceptChanges();
+                bool bIsDate = false;
+                DataRow[] drChar = null;
+                // tFocused copies the focused view's schema and then holds only the focused row,
+                // so the checks read that one row.
+                tFocused = ((DataView)grdDocProperties.FocusedView.DataSource).ToTable();
+                tFocused.Rows.Clear();
+                tFocused.ImportRow((grdDocProperties.FocusedView as DevExpress.XtraGrid.Views.Base.ColumnView).GetDataRow((grdDocProperties.FocusedView as DevExpress.XtraGrid.Views.Base.ColumnView).FocusedRowHandle));
+                if (tFocused == null)
+                    return;
+                if (tFocused.Rows.Count > 0)
+                {
+                    // Only END_OF_LIFE, RECEIPT_DATE and custom CHAR_ fields are normalized. Other
+                    // fields keep the text as entered.
+                    if (sPropertyFieldName == "END_OF_LIFE" || sPropertyFieldName == "RECEIPT_DATE"
+                        || (sPropertyFieldName.StartsWith("CHAR_") && iIsCustom == 1))
+                    {
+                        if (tFocused.Rows[0]["DEFAULT_VALUE"].ToString().Length > 0)
+                        {
+                            dr = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + sPropertyFieldName + "'" + "AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString() + "");
+                            if (dr != null && dr.Length > 0 && dr[0]["DEFAULT_VALUE"].ToString().Length > 0)
+                            {
+                                // char_ can be date if custom sproperty
+                                if (oTools.ConvertToInt(dr[0]["IS_CUSTOM"].ToString()) == 1)
+                                {
+                                    if (oDsCustom != null && oDsCustom.Tables.Count > 0 && oDsCustom.Tables[0].Rows.Count > 0)
+                                    {
+                                        drChar = oDsCustom.Tables[0].Select("FIELD_NAME='" + sPropertyFieldName + "'" + "AND DATA_TYPE=3");
+                                        if (drChar.Length > 0)
+                                        {
+                                            bIsDate = true;
+                                        }
+                                    }
+                                }
+                                else if (oTools.ConvertToInt(dr[0]["DATA_TYPE"].ToString()) == 3)
+                                {
+                                    bIsDate = true;
+                                }
+                                if (bIsDate)
+                                {
+                                    DateTime dt;
+                                    dt = new DateTime();
+                                    // If parsing fails, dt stays DateTime.MinValue and that value
+                                    // is written back.
+                                    DateTime.TryParse(dr[0]["DEFAULT_VALUE"].ToString(), out dt);
+                                    // CHAR_ fields, custom fields and END_OF_LIFE keep the time,
+                                    // using the local date-time format. RECEIPT_DATE keeps the
+                                    // date only.
+                                    if (sPropertyFieldName.StartsWith("CHAR_") || iIsCustom == 1 || sPropertyFieldName == "END_OF_LIFE")
+                                    {
+                                        dr[0]["DEFAULT_VALUE"] = dt.ToString(oTools.sLocalDateTimeFormat);
+                                    }
+                                    else
+                                    {
+                                        dr[0]["DEFAULT_VALUE"] = dt.ToShortDateString();
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    oDsDOCpropCommon.AcceptChanges();
+                    grdviewDoc.PostEditor();
+                    grdviewDoc.RefreshData();
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "SaveDateValue", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+                // Pairs with BeginUpdate above so the grid always repaints, even after an
+                // exception.
+                grdviewDoc.EndUpdate();
+            }
+        }
+
+
+
+        /// <summary>
+        /// occurs when data is dragged onto the file name box
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void txtFN_DragEnter(object sender, DragEventArgs e)
+        {
+
+
+            try
+            {
+                HandleDragEnter(sender, e);
+                if(bDropfromApplication)
+                {
+                    return;
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "pnlFileandFolders_DragEnter", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+            }
+        }
+
+        /// <summary>
+        /// occurs when combo value changed for yes no
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void rpiCmbYesNo_SelectedValueChanged(object sender, EventArgs e)
+        {
+            DataRow[] drProperties = null;
+            string sSelectedValue = string.Empty;
+            try
+            {
+                grdviewDoc.PostEditor();
+                grdviewDoc.RefreshData();
+                oDsDOCpropCommon.AcceptChanges();
+                drProperties = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='REPLY_REQUIRED'" + "AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                if (drProperties != null && drProperties.Length > 0)
+                {
+                    sSelectedValue = drProperties[0]["DEFAULT_VALUE"].ToString();
+                    if (sSelectedValue.Length > 0)
+                    {
+                        // Only the exact texts "Yes" and "No" map to 1 and 0. Any other text
+                        // leaves DEFAULT_VALUE_INTERNAL unchanged.
+                        if (sSelectedValue == "No")
+                        {
+                            drProperties[0]["DEFAULT_VALUE_INTERNAL"] = 0;
+                        }
+                        else if (sSelectedValue == "Yes")
+                        {
+                            drProperties[0]["DEFAULT_VALUE_INTERNAL"] = 1;
+                        }
+                    }
+                    // Called even when the value is empty, so the correspondence dates follow the
+                    // reply flag in every case.
+                    SetDateForCorrespondance();
+
+                }
+
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "rpiCmbYesNo_SelectedValueChanged", this.Name, "Document");
+                }
+                catch
+                {
+                }
+
+            }
+            finally
+            {
+                drProperties = null;
+            }
+        }
+
+        /// <summary>
+        /// Clear an added file or a folder
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnFileClear_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // Clearing the selection unlocks the source options again.
+                bCanSetDefTemplate = true;
+                EnableDisableOptions(bCanSetDefTemplate);
+                if (SelectedOption == FileOptions.WrenchTemplates)
+                {
+                    txtFN.Text = "Browse wrench Template";
+                    iSelectedTemplateLogic = -1;
+                    iSelectedTemplateID = -1;
+                    oDrSelectedTemplateInfo = null;
+                    sSelectedTemplateName = string.Empty;
+                    chkTemplates.Checked = true;
+                }
+                else if (SelectedOption == FileOptions.OutlooksMails)
+                {
+                    txtFN.Text = "Drag and Drop file / folder here";
+                    splconFileOptions.Panel2Collapsed = true;
+                    pnlFileandFolders.Visible = true;
+                    // Restores the height of the group for the drag-and-drop panel after the mail
+                    // panel is collapsed.
+                    xnbgFileOptions.GroupClientHeight = 78;
+                    oDsOutlookMail = null;
+                    chkOutlook.Checked = true;
+                }
+                else if (SelectedOption == FileOptions.WrenchDocuments)
+                {
+                    txtFN.Text = "Browse wrench Document";
+                    iWrenchDocumentID = -1;
+                    chkWDocs.Checked = true;
+                }
+                else if (SelectedOption == FileOptions.Selectfileorfolder)
+                {
+                    txtFN.Text = "Drag and Drop file / folder here";
+                    // Folder mode stays selected if it was active. Otherwise the dialog goes back
+                    // to file mode.
+                    if (!chkSelectFolder.Checked)
+                        chkSelectFile.Checked = true;
+                }
+                btnFileClear.Enabled = false;
+                btnFDPreview.Enabled = false;
+
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "btnFileClear_Click", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+            }
+        }
+
+        /// <summary>
+        /// Check document number available in DOC_INFO or not. if doc number already exists in DOC_INFO, clear document number value in grid
+        /// </summary>
+        /// <param name="oDrDOCINFO"></param>
+        /// <param name="srErr"></param>
+        private int CheckDocumentNumberAvailableinDOC_INFO(ref DataRow[] oDrDOCINFO, ref string srErr)
+        {
+            // Builds a quoted IN list with embedded quotes doubled. For example, A'1 and B become
+            // 'A''1','B'.
+            string sDocNo = string.Empty;
+            string sErr = string.Empty;
+
+
+            string[] sarrQuery = new string[1];
+            DataRow[] drDoc = null;
+            DataSet oDsDocInfo = new DataSet();
+            int iAvailable = -1;
+            try
+            {
+                // With no rows there is nothing to check, and the method reports success.
+                if (oDrDOCINFO == null || oDrDOCINFO.Length == 0)
+                    return 1;
+                foreach (DataRow drRow in oDrDOCINFO)
+                {
+                    if (sDocNo.Length == 0)
+                        sDocNo = "'" + drRow["DEFAULT_VALUE"].ToString().Replace("'", "''") + "'";
+                    else
+                        sDocNo = sDocNo + ",'" + drRow["DEFAULT_VALUE"].ToString().Replace("'", "''") + "'";
+                }
+                if (sDocNo.Length > 0)
+                {
+                    sarrQuery[0] = "*,SELECT DOC_NO FROM DOC_INFO WHERE DOC_NO IN(" + sDocNo + ")";
+
+                    // All numbers are checked in one query. Only a result of 1 is treated as a
+                    // usable answer.
+                    iAvailable = oTools.GetData(oTools.Native, sarrQuery, ref oDsDocInfo, ref sErr);
+                    if (iAvailable == 1)
+                    {
+                        if (oDsDocInfo != null && oDsDocInfo.Tables.Count > 0 && oDsDocInfo.Tables[0].Rows.Count > 0)
+                        {
+                            foreach (DataRow dr in oDrDOCINFO)
+                            {
+                                // Quotes are doubled again, because the value sits inside a
+                                // DataTable filter string.
+                                drDoc = oDsDocInfo.Tables[0].Select("DOC_NO ='" + dr["DEFAULT_VALUE"].ToString().Replace("'", "''") + "'");
+                                if (drDoc != null && drDoc.Length > 0)
+                                {
+                                    // The caller's rows are changed in place. A number already in
+                                    // DOC_INFO is blanked so a new one has to be entered.
+                                    dr["DEFAULT_VALUE"] = string.Empty;
+
+                                }
+                            }
+                        }
+                    }
+                }
+                // Returns 1 whether or not any number was cleared. Only an exception gives -1,
+                // with the message placed in srErr.
+                return 1;
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "CheckDocumentNumberAvailableinDOC_INFO", this.Name, "Document");
+                }
+                catch
+                {
+                }
+                srErr = oException.Message;
+                return -1;
+            }
+            finally
+            {
+                oDsDocInfo = null;
+                sarrQuery = null;
+                drDoc = null;
+            }
+        }
+
+        /// <summary>
+        /// occurs when personlize nar bar item link clicked 
+        /// </summary>
+        private void nbiPersonlizeClicked(object sender, NavBarLinkEventArgs e)
+        {
+            LevelManager.frmObjectProperties frmViewSelection = null;
+            try
+            {
+
+
+                frmViewSelection = new LevelManager.frmObjectProperties(ref oTools);
+                frmViewSelection.CustomUICalledFrom = 1;
+                frmViewSelection.GenealogyID = iDOC_GENO_Key;
+                frmViewSelection.CustomizeViewID = iPropertyViewValue;
+                // The dialog opens in personalize mode only when a personal view is active.
+                frmViewSelection.CallForPersonalize = iViewType == 1 ? true : false;
+                frmViewSelection.ShowDialog();
+
+                // Properties are reloaded only if the dialog reports a saved change. From then on
+                // the current view counts as personal.
+                if (frmViewSelection.OperationStatus)
+                {
+                    iPersonalizeViewID = iPropertyViewValue;
+                    y = 3;
+                    x = 3;
+                    iViewType = 1;
+                    ShowObjectProperties(iDOC_GENO_Key, iPropertyViewValue);
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "ShowNavBarOptions", this.Name, "Document");
+                }
+                catch
+                {
+                }
+
+            }
+            finally
+            {
+                frmViewSelection.CallForPersonalize = false;
+                frmViewSelection = null;
+            }
+        }
+
+        /// <summary>
+        /// Set sheet no based on config doc sheetnumber autoincrement.
+        /// </summary>
+        private void SetAutoSheetNo()
+        {
+            string[] sQuery = null;
+            DataSet oDsSheetNo = null;
+            DataSet oDsMaxSheetNo = new DataSet();
+            string sErr = string.Empty;
+            int iRetval = -1;
+            string[] sarrConfigSQry = null;
+            DataSet oDsConfigDoc = null;
+            try
+            {
+                int i_SHEETNO_AUTO_INCREMENT = -1;
+                sarrConfigSQry = new string[1];
+                oDsConfigDoc = new DataSet();
+                string sErrMsg = string.Empty;
+                sarrConfigSQry[0] = "*, select SHEETNO_AUTO_INCREMENT from CONFIG_DOC";
+                // A failed query stops the method only when it also returns a message. An empty
+                // result leaves auto-increment off (-1).
+                if (oTools.GetData(oTools.Native, sarrConfigSQry, ref oDsConfigDoc, ref sErrMsg) != 1 && sErrMsg.Length > 0)
+                    throw new Exception(sErrMsg);
+                if (oDsConfigDoc != null && oDsConfigDoc.Tables.Count > 0 && oDsConfigDoc.Tables[0].Rows.Count > 0)
+                    int.TryParse(oDsConfigDoc.Tables[0].Rows[0]["SHEETNO_AUTO_INCREMENT"].ToString(), out i_SHEETNO_AUTO_INCREMENT);
+
+                if (i_SHEETNO_AUTO_INCREMENT == 1)
+                {
+                    if (oDsDOCpropCommon != null && oDsDOCpropCommon.Tables.Count > 0 && oDsDOCpropCommon.Tables[0].Rows.Count > 0)
+                    {
+                        DataRow[] DocNoRow = null;
+                        string sDocNo = string.Empty;
+                        string sSheetNo = string.Empty;
+                        DocNoRow = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='DOC_NO' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                        if (DocNoRow != null && DocNoRow.Length > 0)
+                            sDocNo = oTools.CompileSQL(DocNoRow[0]["DEFAULT_VALUE"].ToString());
+                        // Without a document number there is nothing to number.
+                        if (sDocNo.Length <= 0)
+                            return;
+                        sQuery = new string[1];
+                        oDsSheetNo = new DataSet();
+                        DocNoRow = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='SHEET_NO' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                        if (DocNoRow != null && DocNoRow.Length > 0)
+                            sSheetNo = oTools.CompileSQL(DocNoRow[0]["DEFAULT_VALUE"].ToString());
+                        // Renumbering happens only when this exact document and sheet pair already
+                        // exists. A new pair keeps the sheet number as entered.
+                        sQuery[0] = "*, SELECT *  FROM DOC_INFO WHERE DOC_NO = N'" + sDocNo + "' AND SHEET_NO= N'" + sSheetNo + "'";
+                        iRetval = oTools.GetData(oTools.Native, sQuery, ref oDsSheetNo, ref sErr);
+
+                        if (oDsSheetNo == null || oDsSheetNo.Tables.Count <= 0 || oDsSheetNo.Tables[0].Rows.Count <= 0)
+                            return;
+                        // Returns the highest numeric SHEET_NO of the document plus one, or 1 when
+                        // there is none. Non-numeric sheets are ignored. For example, sheets 1, 2
+                        // and "A" give 3.
+                        sQuery[0] = "*, SELECT ISNULL(MAX(ISNULL(cast(SHEET_NO as int),0))+1,1) AS  SHEET_NO  FROM " +
+                           "(SELECT DOC_INFO2.SHEET_NO,DOC_INFO1.NO_OF_SHEETS  FROM  DOC_INFO DOC_INFO1  LEFT JOIN DOC_INFO DOC_INFO2 " +
+                            "ON DOC_INFO1.IDOC_ID=DOC_INFO2.IDOC_ID AND ISNUMERIC(DOC_INFO2.SHEET_NO)=1  " +
+                            "WHERE  DOC_INFO1.DOC_NO =  N'" + sDocNo + "' ) DOC_INFO ";
+                        iRetval = oTools.GetData(oTools.Native, sQuery, ref oDsMaxSheetNo, ref sErr);
+                        if (oDsMaxSheetNo != null && oDsMaxSheetNo.Tables.Count > 0 && oDsMaxSheetNo.Tables[0].Rows.Count > 0)
+                        {
+                            int iMaxSheetNo = 0;
+                            int iNoOfSheet = 0;
+                            DataRow[] dr = null;
+                            int.TryParse(oDsMaxSheetNo.Tables[0].Rows[0]["SHEET_NO"].ToString(), out iMaxSheetNo);
+                            // A result of 1 means no numeric sheet exists, so the entered value is
+                            // kept.
+                            if (iMaxSheetNo > 1)
+                            {
+                            }
+                            else
+                                return;
+                            if (iMaxSheetNo > 0)
+                            {
+                                // Every SHEET_NO row is updated, whatever its view, so switching
+                                // views keeps the same number.
+                                dr = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='SHEET_NO'");
+                                if (dr != null && dr.Length > 0)
+                                {
+                                    for (int ik = 0; ik < dr.Length; ik++)
+                                    {
+                                        dr[ik]["DEFAULT_VALUE"] = iMaxSheetNo;
+                                        dr[ik]["DEFAULT_VALUE_INTERNAL"] = iMaxSheetNo;
+                                    }
+                                }
+                            }
+                            dr = null;
+
+                        }
+                    }
+                }
+            }
+            catch (Exception oException)
+            {
+                // Errors are shown to the user as a warning, not written to the error log.
+                MessageBox.Show(oException.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                sarrConfigSQry = null;
+                oDsConfigDoc = null;
+                sQuery = null;
+                oDsSheetNo = null;
+                oDsMaxSheetNo = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Document{
+    partial class frmBulkDocumentHandling
+    {
+        
+    }
+}
