@@ -237,6 +237,24 @@ namespace Workflow
             return RouteToStage(iRunId, iTeamId, iStage, iNext, sComments, "", "", "", null, ref rsErr);
         }
 
+        /// <summary>Bypasses the routing: all its users are passed over and the run goes to iToStage (or the stage that follows).</summary>
+        internal int BypassRouting(int iRunId, int iRoutingId, int iToStage, string sDueDate, string sComments, string sRequest, string sSubject, DataTable dtUsers, ref string rsErr)
+        {
+            DataTable oRouting = oData.Table("SELECT SS.STAGE_ID, WR.WF_TEAM_ID FROM WF_RUN_STAGE_STATUS SS INNER JOIN WF_RUN WR ON WR.RUN_ID=SS.RUN_ID WHERE SS.ROUTING_ID=@g AND SS.RUN_ID=@r AND SS.STATUS=0 AND WR.STATUS=0",
+                "g", iRoutingId, "r", iRunId);
+            if (oRouting.Rows.Count == 0) { rsErr = "The workflow entry has already been acted upon."; return 0; }
+            int iStage = Convert.ToInt32(oRouting.Rows[0]["STAGE_ID"]);
+            int iTeamId = Convert.ToInt32(oRouting.Rows[0]["WF_TEAM_ID"]);
+            CloseRouting(iRoutingId, 1);
+            int iNext = iToStage > 0 ? iToStage : NextStage(iTeamId, iStage, 0);
+            if (iNext <= 0)
+            {
+                oData.Exec("UPDATE WF_RUN SET STATUS=1 WHERE RUN_ID=@r", "r", iRunId);
+                return 1;
+            }
+            return RouteToStage(iRunId, iTeamId, iStage, iNext, sComments, sSubject, sRequest, sDueDate, dtUsers, ref rsErr);
+        }
+
         /// <summary>Finds the run and routing of a row handed in by a screen (RUN_ID/ROUTING_ID, or the object).</summary>
         internal bool RowRouting(DataRow oRow, string sDefType, ref int riRunId, ref int riRoutingId)
         {

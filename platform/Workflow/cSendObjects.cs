@@ -1,0 +1,81 @@
+using System;
+using System.Data;
+using Shared;
+
+namespace Workflow
+{
+    /// <summary>Sending and completing the objects of the work inbox.</summary>
+    public class cSendObjects
+    {
+        private Tools oTools;
+
+        public cSendObjects(ref Tools roTools)
+        {
+            oTools = roTools;
+        }
+
+        /// <summary>1 when every workspace row of oDs is an open routing that the current user holds.</summary>
+        public int ValidateOnSend(cWorkFlow.SendOption eOption, DataSet oDs, string sObjectName, ref string rsMsg)
+        {
+            return ValidateRows(oDs, sObjectName, "DOC", ref rsMsg);
+        }
+
+        public int ValidateOnSend(int iOption, DataSet oDs, string sObjectName, ref string rsMsg)
+        {
+            return ValidateRows(oDs, sObjectName, "DOC", ref rsMsg);
+        }
+
+        public int ValidateOnComplete(DataSet oDs, string sObjectName, string sObjectType, ref string rsMsg)
+        {
+            return ValidateRows(oDs, sObjectName, sObjectType, ref rsMsg);
+        }
+
+        private int ValidateRows(DataSet oDs, string sObjectName, string sObjectType, ref string rsMsg)
+        {
+            try
+            {
+                if (oDs == null || oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0) { rsMsg = "Select the object to send."; return 0; }
+                cWorkFlow oWF = new cWorkFlow(ref oTools);
+                cWFData oData = new cWFData(oTools);
+                foreach (DataRow oRow in oDs.Tables[0].Rows)
+                {
+                    int iRunId = -1, iRoutingId = -1;
+                    if (!oWF.RowRouting(oRow, sObjectType, ref iRunId, ref iRoutingId)) { rsMsg = sObjectName + ": the object has no workflow."; return 0; }
+                    DataTable oMine = oData.Table("SELECT RH.ROUTE_STATUS FROM WF_RUN_ROUTING_HISTORY RH WHERE RH.ROUTING_ID=@g AND RH.STATUS=0 AND RH.SENT_TO=@l",
+                        "g", iRoutingId, "l", oTools.LoginName ?? "");
+                    if (oMine.Rows.Count == 0) { rsMsg = sObjectName + ": you are not a user of the current stage of this workflow."; return 0; }
+                    if (Convert.ToInt32(oMine.Rows[0][0]) == 1) { rsMsg = sObjectName + ": the workflow is on hold."; return 0; }
+                }
+                return 1;
+            }
+            catch (Exception ex) { rsMsg = ex.Message; cWFData.Log(oTools, ex, "cSendObjects"); return -1; }
+        }
+
+        /// <summary>The current user completes his part of the routing iRoutingId of run iRunId; the run goes on to the next stage when the stage is done.</summary>
+        public int CompleteObject(int iRunId, int iRoutingId, cWorkFlow.WorkflowType eType, DataSet dsObjects, DataTable dtObjectId, DataTable dtOwners, DataSet dsDocsAndGroups, ref string rsMsg)
+        {
+            return Send(iRunId, iRoutingId, -1, "", ref rsMsg);
+        }
+
+        /// <summary>Sends the routing on to iNextStage (or the stage that follows when 0 or less).</summary>
+        internal int Send(int iRunId, int iRoutingId, int iNextStage, string sComments, ref string rsMsg)
+        {
+            try
+            {
+                cWorkFlow oWF = new cWorkFlow(ref oTools);
+                bool bTrans = false, bDone = false;
+                string sErr = "";
+                if (oWF.BeginTrans(ref bTrans, ref sErr) != 1) { rsMsg = sErr; return -1; }
+                if (oWF.CompleteRouting(iRunId, iRoutingId, sComments, iNextStage, ref bDone, ref sErr) != 1)
+                {
+                    oWF.RollBack(ref bTrans);
+                    rsMsg = sErr;
+                    return 0;
+                }
+                if (oWF.Commit(ref bTrans, ref sErr) != 1) { rsMsg = sErr; return -1; }
+                return 1;
+            }
+            catch (Exception ex) { rsMsg = ex.Message; cWFData.Log(oTools, ex, "cSendObjects"); return -1; }
+        }
+    }
+}
