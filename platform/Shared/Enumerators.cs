@@ -1,0 +1,104 @@
+namespace Shared
+{
+    public class Enumerators
+    {
+        public enum Objects { Document, Parts, Documents, Transmittal, Project, DOCUMENT, PLM, Task, GENEALOGY, Preferences }
+        public enum ReturnValue { Success, Failed }
+        public enum NativeApplication { SE, PROE }
+        public enum YesOrNo { Yes, No }
+        public enum ReadStatus { Read }
+        public enum HavingChild { No }
+        public class Mail
+        {
+            public enum ExternalMailList { COR_REQUEST_FOR_REPLY, DOC_MGMT, ReplaceDocument, DocumentPublishing }
+        }
+        public enum DocumentTaskLinkType { DocumentReview }
+        public enum WBSObjectType { Document }
+        public enum ObjectSendType { ManualSend, Consolidated, ToNextStageNew, ToNextStage }
+        public enum Part_Status { Released, Preliminary }
+        public class MessagesDialog
+        {
+            public enum MessageType { InvalidAttToGenoChange, PrintNative }
+        }
+        public enum FileIdentifier { ID, Document, FileIndex }
+        public enum ConfigureDetail { MyDocumentWorkspace, DocumentWorkspaceMenu, Selection }
+        public enum eReturnCode { Success = 1 }
+        public class Transmittal
+        {
+            public enum TransmittalCategory { CreateTransmittal, General, ReleaseForDevelopment, FinalRelease, ReleaseForReview }
+            public enum UICalledFrom { DocumentSearch, FromDocWorkspace }
+        }
+        public enum EventEnum { REF_MY_DOCUMENT }
+        public enum FormID { frm_dlgAddDocumentUI, FormDocCheckOutComments, NewPrintRequest, frmTemplateCharMapDetails, frmAnnotationsForm, SaveView }
+        public enum XrefGenelogyOrgin { AutoCAD }
+        public enum ProductArea { Document }
+        public class ControlSettings
+        {
+            public enum ViewerSettings { ActiveOffice, AutoVue, Nucleus_Viewer_DocuVision, Nucleus_Viewer_DocuVision_WebEnabled, JViewPro, PDF, WORD, None, NotAvailable, VueCheckout, Default, Local, Web, Native }
+            public enum ViewMode { Viewer, Nucleus_ViewMode_ReadOnly, View, Compare, Print, FILE }
+            public enum Menu_Entries { Doc_View }
+        }
+        public enum DocFileComposition { FilesFromExplorer, None, RxFFile, AnnotationFile }
+        public enum Filetransport { OpenType }
+        public enum ReturnCodes { Success = 1, Sucess = 1, Failure = -1, FAILURE = -1, SUCCESS = 1, RET_ERR = -1, RET_SUCCESS = 1, ProcessingError = -2, Successful = 1 }
+        public enum LogOperations { Copyout, View, SendMail }
+        public class Document
+        {
+            public enum CorrespondenceDisplayMode { NotSet, Resources, Documents, External }
+            public enum DocumentBrand { ATTACHEDFILES, SPECTERDOCS, DOCUMENT, CORRESPONDENCE, TRANSMITTAL, OUTLOOK_MAIL, Blank, Vendor }
+            public enum DocumentType { CorrespondenceDocument, ClientComment, SquadCheckComment, Correspondence, MainDocument }
+            public enum AssociationType { ClientComment, Spectre }
+            public enum AssoicationStatus { IsContainsSpecterDocument, IsContainsOtherFiles, IscontainsClientComment, IsContainsMarkUps, PartDrawingReference, ContainsSquadCheck, Specter, Attachments, BlueslipComments, Markup, Remark, SquadCheck }
+        }
+        public class Nucleus
+        {
+            public enum Nucleus_MDIChildMode { Nucleus_MDIChild_Modeless }
+        }
+        public class Array
+        {
+            public enum PartFormatSettings { PF_NUMBER, PF_CLIENT_DOC_NO, PF_VENDOR_DOC_NO }
+        }
+        public enum ObjectType { DOC, DOCUMENT, Document, Task, Doc, DCT }
+        public enum Workflow_operation { Assign, TakeOwnership }
+        public class Workflow
+        {
+            public enum WorkflowOperation { Route, ROUTE, BYPASS, BypassTaskRouting }
+            public enum StageApprovalType { SEQUENCE }
+        }
+        public class AutoView
+        {
+            public enum PrintingUnits { Automatic, Point, Twips }
+            public enum PageArea { MarginArea, PageArea }
+            public enum DocumentPages { ALL, Composite }
+        }
+        public enum AddFileType { eImportFromFolder, eBulkAdd, eBulkUpload, eBrowseandAdd, ADD_ATTC_FILE, UPDATE_EXISTING }
+        public enum FileOperationType { CheckOut, UndoCheckOut, CHECKOUT, CHECKIN }
+        public class WorkBreakdown
+        {
+            public enum ObjectType { Correspondence }
+        }
+        public enum BulkReplace { FileType, Submittal, Documents, DocBul, FromAddDocuments, DOCUMENT, Folder, Document, Upload, Workspace, AutoLink, WorkSpace, Related, BulkUpdate, AutoReplaceALL, AutoReplaceFILENAMEATTACHED, AutoReplaceDOCUMENTNUMBER, Task, Release, WorkSpaceDocument, BulkUpdateWS, BulkUpdateExplorer }
+        public enum FileComposition { ATTACTTED, COMPOSITE, File, Folder }
+        public enum ReturnType { Success }
+        public enum WorkspaceType { DOCS }
+        public enum WBSView { List }
+        public enum ViewType { PUBLIC, PRIVATE }
+        public class GeneralEnumerators
+        {
+            public enum Window_Doc_Search_Select { Document }
+        }
+        public enum DocumentControlObjects { LinkFileTypes }
+        public enum AcadSpaceType { ModelSpace }
+        public enum GetXref { XREF }
+        public enum eAgeingDaysPriority { ERegistration, EInitiated, EWorkedUpon, ENone }
+        public enum TransferOperation { Upload }
+        public enum WrenchServices {  }
+        public class ControlData
+        {
+            public enum DatabaseType { Oracle }
+        }
+        public enum BulkReplaceOption { StartsWith }
+        public enum BOM_Status { Pending, BOMSTATUS_CREATED }
+        public enum DocumentActions { UndoCheckout }
+    }
+}

@@ -1,0 +1,150 @@
+namespace Shared
+{
+    public class NucleusEnumerators
+    {
+        public enum Nucleus_Objects { Library = 10, TASK = 4, Document = 1, IDOCS = 1, DP_GENEALOGY2 = 2, GenerationCode = 11, DOCUMENT = 1, DOCUMENT_GENEALOGY = 2, Project = 3, DOCSEARCH = 1, NET_DOCUMENT = 1, Nucleus_Doc = 1, NODE = 12, ACTUAL_DOCUMENT = 1, DOC_INFO = 1, Workspace = 9, Correspondence_Module = 5, Document_Module = 1, DOCUMENTS = 1, GENEALOGY = 2, Submittal = 7, Category = 13, NUCLEUS_OBJECTS_DOCUMENT = 1, DOCUMENT_DETAILS = 1, DOC = 1, DocInfoRecord = 1, Correspondence = 5, DOCUMENTGENEALOGY = 2, Documents = 1, TRANSMITTAL = 6, OUTWARD_RECEIPTS = 14, Doc = 1, CORRESPONDENCE_ID = 5, PROJECT = 3, Genealogy = 2, Parts = 8, Tasks = 4, ProductStructure = 15, Processes = 16, Nucleus_Objects_Documents = 1 }
+        public enum ReturnCode_Nucleus { Successful = 1, Failure = -1, Success = 1, Failed = -1, Error = -1, DR_SUCCESS = 1, Passed = 1, FinalReturnCode = -2, SUCCESS = 1, Success_ = 1, Generic_Failure_ = -1, FAILURE = -1, UnHandledException = -3, PartialSuccess = -4, Process_Incomplete = -5, Done = 1, Succeed = 1, DATABASEERROR = -6, Unknown = -7, ObjectNotAvailable = -8, INVALID = -9, NONE = -10, Nucleus_FAILURE = -1, Nucleus_SUCCESS = 1, Fail = -1, Sucess = 1, Internalerror = -11, Succesful = 1, Succeeded = 1, ReturnError = -1, ReturnSuccess = 1, RET_ERR = -1, RET_SUCCESS = 1, None = -12, MultipleFailure = -13, RecordDoesNotExist = -14, Success_FailuresExist = -15, ProcessingError = -16, FAILED = -1, Status = -17, OK = 1, Warning = -18, FAIL = -1, Pass = 1, SchemaNotFound = -19, SUCCESS_RETURN_Nucleus = 1, ERROR_RETURN_Nucleus = -1, FunctionFaiure = -1, ReturnValue = -20, INT_RECORD_NOT_EXISTS = -21, INT_RECORD_FOUND = 1, Completed = 1, Partial = -22, PASS = 1, Informational = -23, MoreError = -24 }
+        public class Task
+        {
+            public enum QueryOperators { IN }
+            public enum Operations { UPDATE_CURRENT, Attach_Object, CREATE_TASK, ActionOftenUsed, UPDATE_TASK, AttachDocuments, AddActions }
+            public enum TaskProperties {  }
+        }
+        public class Document
+        {
+            public enum Operations { Update, PROCESS_ID_OBSOLETE_DOC_VALIDATE, PROCESS_ID_REVOKE_OBSOLETE_DOC_VALIDATE, REPLACE, AFFIX_STAMP, CHECK_OUT, Replace, CopyDocument, bulkCheckout, bulkUndoCheckOut, CHECK_IN, LINK_DOCUMENT, CopyDocuments, Delete, FileUpload, CHECKOUT, UNDO_CHECKOUT, CheckIn, ReleaseDocs, ADD_DOCUMENT, MATCHING_TASKS, Add_Document, ADD, RollBackVersion, LinkDocument, Link }
+            public enum DocumentProperties { ORDER_NO, USER_ASSOCIATIONS, REFERENCES, AssociatedDocs, VERSION, REVISION, Basic, DocGroupName, Associations, DocNumber, SPECTOR_FILE, COMMENT_FILE, RELETED_FILE, MARKUP_FILE, SQUADCHECK_FILE, ASSOCIATED, REFERENCE, PREV_REV }
+            public enum DocumentRevisionSeriesDetails { REV_SERIES_INTERNAL_EXTERNAL_REV_MAPPING, InternalRevNo, REVSERIESID, RevisionSeriesID, FILESTORE, NLC_DRS_File_Extension, ExternalRevisionNo, AllMappings, enmRevisionSeriesID, ALL }
+            public enum Objects { Document, DOCUMENTS, MOM, DOCUMENT, CHECKLIST_INSTANCE, FileType }
+            public enum ObjectSubType { PhysicalDocument, SUPP, IFA, IFC, IFD, IFHD, IFR, IFP, UNDEFINED, ASSO_DOC_ATTACHMENT, ASSO_DOC_MARKUP, ASSO_ASSO_ATTACHMENT, ASSO_ASSO_MARKUP, REF_DOC_MARKUP, REF_DOC_ATTACHMENT, REF_ASSO_MARKUP, Main_Document, Client_comments, Comments, Consolidated_Comment_File, Markups, Related_Files, RFI, ReviewFile, Spectra_files, Squad_Check_Comments, FileType_Document, CorrespondenceDocs, IssueTransmittalDocs, QueryDocs, RequestDocs, AssociatedDocs, RFQSupplierDocs, RFQClientDocs }
+            public enum Security { Start_Or_Flush_Workflow, ManageAssociates, AssociateView, StartWorkflow, AddEditSourceDocument, AttachInvitation, AddDocumentReference, ATTACHMENTS, CheckIN, CheckINAsChecked, AddSquadCheckReference, MODIFYDOCUMENT, ASSIGN, DocRevise, PERFORM_WORKFLOW_ACTIONS, View_DocumentDetails, AddLink, SubmitforApproval }
+            public enum REFERENCES { DOC_REFERENCES, DOC_INT_REV_NO }
+            public enum AssociatedType { SpectorFiles, RelatedFiles, PP, ClientComments, SquadCheckComments, PPR }
+            public enum DocumentType { Unknown, TemplateHtml, frmSearch, REPORT_VIEW_SETTING_FILE, DOCUMENT, SPECTERFILE, ATTACHMENT, COMMENT, CLIENTCOMMENT, SQUADCHKCOMMENT, CORRESPONDENCE, All }
+            public enum SearchType { BYCATEGORY, BYATTACH, Content, Attachments }
+            public enum ConsolidationPurpose { Preview, AttachToDocument }
+            public enum DocumentStatus { Obsolette }
+            public enum DocumentTypes { LCSDoc }
+        }
+        public enum ReturnCode { Success = 1, Failure = -1, OK = 1, FAILED = -1, NO = -2, Failed = -1 }
+        public class Utilities
+        {
+            public enum MessageSetting { NeverPrompt, YesToAll, NoToAll, DontShowNessageAgain, ShowMessage, Show_Again }
+            public enum Modules { Administration }
+            public enum Sub_Modules { Administration }
+            public enum Yes_No { No, YES, NO, Yes }
+            public enum Cache { CACHE_CHECK_OUT_WINDOW_HIDE }
+            public enum ReplyDuration { NotConfigured, High, Low, Medium }
+            public enum Cache_Category { ExportCopyOPtion }
+            public enum WBS_ExportCopyOption { CopyAs, OpenFile, OpenFolder, OpenFolderAndFile }
+            public enum UIS_CacheType { WBS }
+            public enum OpenForCommentingOptions { CURRENT_FILE, UPTO_DATE_VERSION, LATEST_SPECTOR }
+            public enum XMLCacheType { LATEST_COMMENT_OPEN_OPTION }
+            public enum BrowseOrBulkCacheType { None }
+            public enum eAssociations { Comment }
+        }
+        public class Cache
+        {
+            public enum CacheTypes { miscellaneous }
+            public enum CachePropertyTypes { MiscellaneousProperties }
+        }
+        public enum PrintStatus { Open }
+        public enum MY_DOCUMENTS {  }
+        public enum DOCUMENT {  }
+        public enum ReturnCode_Miscellaneous { DR_SUCCESS = 1 }
+        public class PLLPrintData
+        {
+            public enum SheetSize { A4 }
+        }
+        public enum SecurityAccess { Denied, NAV, Forbidden, NONE, None, NOPERMISSION, Object_NotDefined }
+        public enum REV_HISTORY { User_Revisions_Tracked }
+        public enum Object { Utilities }
+        public enum CustomObjectTypes { DOCUMENT, TASK, PART, PROJECT, PRODUCTSTRUCTURE, PRODUCTSYSTEM, CHANGE_REQUEST, CHANGE_NOTE, BOM, PROJECT_ORDER, MATERIALREQUISITION, TRANSMITTAL, USER, TIMESHEET, SUBMITTALS, USERORIGIN, BOQ, CONTRACTREFERENCE, SNAG, ISSUE, SAFETY, QUALITY, TASK_RULE, RULE }
+        public enum VersionStatus {  }
+        public enum CorrespondanceManagement { OrgType }
+        public enum AssociationType { WEI_ASSO_SPECTOR, WEI_ASSO_ATTACHMENT, WEI_ASSO_COMMENTS, WEI_ASSO_CLIENT_COMMENT, WEI_ASSO_MARKUP, WEI_ASSO_SQUADCHECK, AssoObjType_Document, SquadCheck, SourceFile, Comments, COMMENT, ANNOTATION_FILE }
+        public enum User_Associations { LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSO_SPECTOR, DESCRIPTION, DOC_ID_ASSO, ASSO_ID, ASSOCIATION_TYPE, ORIGINAL_F_NAME, ASSOC_PURPOSE, LAST_EDITED_ON, LAST_EDITED_BY_USER }
+        public enum Nucleus_LogOperation { Insert }
+        public enum Group {  }
+        public enum Customer {  }
+        public class Project
+        {
+            public enum ProjectProperties { BASE_PRJ_TYPE_ID, LAST_DOC_TMPL_ID }
+        }
+        public enum DocumentLinks { D_SPECTOR_FILE }
+        public enum TransmittalTemplateMaster { Document, AttachedDocument, TransToTeamCenter }
+        public enum ReferenceOperation { Get_Latest, Get_Version, Check_Out, View }
+        public enum ObjectType { WORK_BREAKDOWN_STRUCTURE, PROJECT, Document }
+        public enum ProjectOption { UpdateCorrespondence }
+        public class WorkFlow
+        {
+            public enum Operations { UPDATE_ROUTING_DETAILS }
+        }
+        public enum WFAssignAgain { DONOTREASSIGN }
+        public class ErrorsWarnings
+        {
+            public enum Nucleus_ErrorsWarnings { MSG_NOTSHOW }
+        }
+        public enum Nucleus_CacheTypes { Umsg_settings }
+        public enum Nucleus_LinkObjectTypes { Document }
+        public enum Nucleus_AssociationTypes { Trancient }
+        public class Submittal
+        {
+            public enum SubmittalProperties {  }
+            public enum Operations { ReplaceFile, Add_Edit_SubmittalPackageDocument }
+        }
+        public class WBS
+        {
+            public enum WBSRouteSubType { Add }
+        }
+        public class DMS
+        {
+            public enum WorkFlowStatus { Active }
+        }
+        public enum CacheType { CACHETYPE_GEN_KEY, CACHETYPE_PROJECT_GEN_KEY, EPCAppDocumentCache, EPCAppCorrespondenceCache }
+        public class Workflow
+        {
+            public enum UseCasesWrToWfMgt { Error_4008 }
+        }
+        public class CustomProperties
+        {
+            public enum ObjectType { Document }
+            public enum CustomPropertyStatus { Error }
+        }
+        public class DocGen
+        {
+            public class QueryModule
+            {
+                public enum DOCUMENT { DOCAssociationRelatedFile, Document, Organization, Task, Part, BOM, Workflow, Project }
+            }
+        }
+        public enum Nucleus_Privilege { VIEW_OBJECT, VIEW_PUBLISHED_COMMENTS }
+        public class Documents
+        {
+            public enum GenericErrorCauses { RECORD_MODIFIED_OR_DOESNOT_EXIST }
+        }
+        public enum RETURN_CODE { SUCCESS = 1 }
+        public class Search
+        {
+            public enum SearchableObject { DOCUMENT }
+            public enum SearchResultMode { PAGE_SEARCH }
+        }
+        public enum NucleusCore_ObjectTypes { GENERICOBJECT, DOCUMENT, TASK, PART, PROJECT, PRODUCTSTRUCTURE, PRODUCTINPROJECT, CHANGEREQUEST, CHANGENOTE, BOM, ORDERTYPE, TRANSMITTAL, USER, TIMESHEET, SUBMITTAL, USERORIGIN, BOQ, CRS, SNAGMODULE, ISSUEMODULE, SAFETY, QUALITY, TASKRULE, RULE }
+        public enum UIModules { CallFromSentItems }
+        public enum Nucleus_Form_Associated_Display_Modes { All_Revisions }
+        public enum DefaultMessage { DEF_NOLIST_OBJDTLS, DEF_NO_MAIL_SUPPLIED }
+        public enum FileXchange { ParameterNames, ConnectionClasses, MappingTypes, CloneRightsTypes }
+        public class Common
+        {
+            public enum DocumentType { DocumentInformation }
+        }
+        public class DocApp
+        {
+            public enum DocumentStatusNames { InReview, Reviewed, InUse }
+        }
+        public enum DocumentStatus { Released, Obsolete, WorkInProgress, Submitforapproval }
+        public enum AssociatedDocumentType { Specter, Comment }
+        public enum Services {  }
+        public enum CalledFrom_Nucleus { EditDetails }
+    }
+}
