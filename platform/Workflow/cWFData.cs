@@ -17,7 +17,7 @@ namespace Workflow
         /// <summary>The error log of the workflow classes.</summary>
         public static void Log(Tools roTools, Exception ex, string sClass)
         {
-            System.Diagnostics.Trace.WriteLine(sClass + " Workflow: " + ex);
+            roTools.ErrorLog(ex.ToString(), ex.Message, " ", sClass, " Workflow");
         }
 
         public bool InTransaction { get { return oTrans != null; } }

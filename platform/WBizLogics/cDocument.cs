@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using Shared;
+using WBizLogics.CEnum;
+
+namespace WBizLogics
+{
+    /// <summary>Document look-ups of the business layer, on the session's database.</summary>
+    public class cDocument
+    {
+        private Tools oTools;
+
+        public cDocument()
+        {
+            oTools = Tools.oCurrent;
+        }
+
+        public cDocument(ref Tools roTools)
+        {
+            oTools = roTools;
+        }
+
+        /// <summary>The genealogy key of a document given by its id (ID, Document) or its file (FileIndex).</summary>
+        public ReturnCodes GetGenoKey(Shared.Enumerators.FileIdentifier eIdentifier, int iId, ref int riGenoKey, ref string rsErr)
+        {
+            try
+            {
+                string sSql = eIdentifier == Shared.Enumerators.FileIdentifier.FileIndex
+                    ? "SELECT GENO_KEY FROM DOC_INFO WHERE FILE_ID=" + iId + " UNION SELECT GENO_KEY FROM DOC_INFO_REV WHERE FILE_ID=" + iId
+                    : "SELECT GENO_KEY FROM DOC_INFO WHERE IDOC_ID=" + iId;
+                string sValue = "";
+                if (oTools.GetFieldValue(sSql, ref sValue, ref rsErr) != 1) return ReturnCodes.ERROR;
+                if (sValue == "") { rsErr = "The document does not exist."; return ReturnCodes.Failure; }
+                riGenoKey = Convert.ToInt32(sValue);
+                return ReturnCodes.SUCCESS;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "cDocument", " WBizLogics");
+                return ReturnCodes.ERROR;
+            }
+        }
+
+        /// <summary>The documents of the comma-separated ids that can be released (IDOC_ID, DOC_NO, INT_REV_NO, GENO_KEY): not checked out, not obsolete, in no running workflow.</summary>
+        public ReturnCodes GetDocReleaseTemplate(string sDocIds, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                string sIds = string.Join(",", Array.ConvertAll(sDocIds.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), s => int.Parse(s.Trim()).ToString()));
+                if (sIds == "") { rsErr = "No document to release."; return ReturnCodes.Failure; }
+                roDs = new DataSet();
+                if (oTools.GetData(oTools.Native, new[] {
+                    "SELECT DI.IDOC_ID, DI.DOC_NO, DI.INT_REV_NO, DI.GENO_KEY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID=DI.FILE_ID " +
+                    "WHERE DI.IDOC_ID IN (" + sIds + ") AND COALESCE(FI.COUT_BY,'')='' AND DI.OBSOLETE_ON IS NULL " +
+                    "AND NOT EXISTS (SELECT 1 FROM WF_RUN WR WHERE WR.OBJECT_ID=DI.IDOC_ID AND WR.OBJECT_TYPE='DOC' AND WR.STATUS<>1)" }, ref roDs, ref rsErr) != 1)
+                    return ReturnCodes.ERROR;
+                if (roDs.Tables[0].Rows.Count == 0) { rsErr = "None of the documents can be released."; return ReturnCodes.Failure; }
+                return ReturnCodes.SUCCESS;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "cDocument", " WBizLogics");
+                return ReturnCodes.ERROR;
+            }
+        }
+    }
+}
