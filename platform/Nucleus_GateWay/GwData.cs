@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Npgsql;
+using Shared;
+
+namespace Nucleus_GateWay
+{
+    // Runs the gateway's own SQL with its values as parameters ("@p0", "@p1", ... in the order given).
+    internal class GwData
+    {
+        private readonly Tools oTools;
+        private NpgsqlConnection oConn;
+        private NpgsqlTransaction oTrans;
+
+        internal GwData(Tools roTools) { oTools = roTools; }
+
+        private static NpgsqlCommand Command(string sSql, NpgsqlConnection oCon, NpgsqlTransaction oTr, object[] aoValues)
+        {
+            NpgsqlCommand oCmd = new NpgsqlCommand(sSql, oCon, oTr);
+            for (int i = 0; aoValues != null && i < aoValues.Length; i++)
+                oCmd.Parameters.Add(new NpgsqlParameter("p" + i, aoValues[i] ?? DBNull.Value));
+            return oCmd;
+        }
+
+        // One result set per statement of the batch, appended to roDs as Tables[n].
+        internal DataSet Fill(string sSql, params object[] aoValues)
+        {
+            DataSet oDs = new DataSet();
+            Fill(ref oDs, sSql, aoValues);
+            return oDs;
+        }
+
+        internal void Fill(ref DataSet roDs, string sSql, params object[] aoValues)
+        {
+            if (roDs == null) roDs = new DataSet();
+            bool bOwn = oConn == null;
+            NpgsqlConnection oCon = bOwn ? new NpgsqlConnection(oTools.ConnectionString) : oConn;
+            try
+            {
+                if (bOwn) oCon.Open();
+                using (NpgsqlCommand oCmd = Command(sSql, oCon, oTrans, aoValues))
+                using (NpgsqlDataAdapter oDa = new NpgsqlDataAdapter(oCmd))
+                {
+                    DataSet oTmp = new DataSet();
+                    oDa.Fill(oTmp);
+                    while (oTmp.Tables.Count > 0)
+                    {
+                        DataTable oDt = oTmp.Tables[0];
+                        oTmp.Tables.Remove(oDt);
+                        oDt.TableName = roDs.Tables.Count == 0 ? "Table" : "Table" + roDs.Tables.Count;
+                        foreach (DataColumn oCol in oDt.Columns) oCol.ColumnName = oCol.ColumnName.ToUpperInvariant();
+                        roDs.Tables.Add(oDt);
+                    }
+                }
+            }
+            finally
+            {
+                if (bOwn) oCon.Dispose();
+            }
+        }
+
+        internal DataTable Table(string sSql, params object[] aoValues)
+        {
+            DataSet oDs = Fill(sSql, aoValues);
+            return oDs.Tables.Count > 0 ? oDs.Tables[0] : new DataTable();
+        }
+
+        internal object Scalar(string sSql, params object[] aoValues)
+        {
+            DataTable oDt = Table(sSql, aoValues);
+            return oDt.Rows.Count > 0 && oDt.Columns.Count > 0 ? oDt.Rows[0][0] : null;
+        }
+
+        internal int Exec(string sSql, params object[] aoValues)
+        {
+            if (oConn == null)
+            {
+                using (NpgsqlConnection oCon = new NpgsqlConnection(oTools.ConnectionString))
+                {
+                    oCon.Open();
+                    using (NpgsqlCommand oCmd = Command(sSql, oCon, null, aoValues)) return oCmd.ExecuteNonQuery();
+                }
+            }
+            using (NpgsqlCommand oCmd = Command(sSql, oConn, oTrans, aoValues)) return oCmd.ExecuteNonQuery();
+        }
+
+        // Runs the work in one transaction: all of it is kept or none.
+        internal void InTransaction(Action aWork)
+        {
+            using (oConn = new NpgsqlConnection(oTools.ConnectionString))
+            {
+                oConn.Open();
+                using (oTrans = oConn.BeginTransaction())
+                {
+                    try
+                    {
+                        aWork();
+                        oTrans.Commit();
+                    }
+                    finally
+                    {
+                        oTrans = null;
+                    }
+                }
+            }
+            oConn = null;
+        }
+
+        // The next id of a table's key: one more than the highest, taken under a lock held to the end of the transaction.
+        internal int NextID(string sTable, string sKey)
+        {
+            Exec("SELECT pg_advisory_xact_lock(hashtext(@p0))", sTable.ToUpperInvariant());
+            return Convert.ToInt32(Scalar("SELECT COALESCE(MAX(" + sKey + "), 0) + 1 FROM " + sTable));
+        }
+
+        // The columns of a table as the schema has them (name -> type), for rows written from the input tables.
+        internal Dictionary<string, string> Columns(string sTable)
+        {
+            Dictionary<string, string> dCols = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            DataTable oDt = Table("SELECT upper(column_name), CASE WHEN data_type = 'USER-DEFINED' THEN udt_name ELSE data_type END FROM information_schema.columns WHERE table_schema = current_schema() AND table_name = lower(@p0)", sTable);
+            foreach (DataRow oDr in oDt.Rows) dCols[Convert.ToString(oDr[0])] = Convert.ToString(oDr[1]);
+            return dCols;
+        }
+
+        // Inserts the values whose names are columns of the table; the others are left out.
+        internal void Insert(string sTable, Dictionary<string, object> dValues)
+        {
+            Dictionary<string, string> dCols = Columns(sTable);
+            List<string> lNames = new List<string>(), lParams = new List<string>();
+            List<object> lValues = new List<object>();
+            foreach (KeyValuePair<string, object> kv in dValues)
+            {
+                if (!dCols.ContainsKey(kv.Key)) continue;
+                lNames.Add(kv.Key);
+                lParams.Add("CAST(CAST(@p" + lValues.Count + " AS text) AS " + dCols[kv.Key] + ")");
+                lValues.Add(kv.Value == null || kv.Value == DBNull.Value ? null : Convert.ToString(kv.Value, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            Exec("INSERT INTO " + sTable + " (" + string.Join(", ", lNames) + ") VALUES (" + string.Join(", ", lParams) + ")", lValues.ToArray());
+        }
+
+        // Updates the named columns of the rows where sKey = oKey (and sKey2 = oKey2 when given).
+        internal int Update(string sTable, Dictionary<string, object> dValues, string sKey, object oKey, string sKey2 = null, object oKey2 = null)
+        {
+            Dictionary<string, string> dCols = Columns(sTable);
+            List<string> lSets = new List<string>();
+            List<object> lValues = new List<object>();
+            foreach (KeyValuePair<string, object> kv in dValues)
+            {
+                if (!dCols.ContainsKey(kv.Key)) continue;
+                lSets.Add(kv.Key + " = CAST(CAST(@p" + lValues.Count + " AS text) AS " + dCols[kv.Key] + ")");
+                lValues.Add(kv.Value == null || kv.Value == DBNull.Value ? null : Convert.ToString(kv.Value, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            if (lSets.Count == 0) return 0;
+            string sWhere = " WHERE " + sKey + " = @p" + lValues.Count;
+            lValues.Add(oKey);
+            if (sKey2 != null) { sWhere += " AND " + sKey2 + " = @p" + lValues.Count; lValues.Add(oKey2); }
+            return Exec("UPDATE " + sTable + " SET " + string.Join(", ", lSets) + sWhere, lValues.ToArray());
+        }
+
+        // The values of a row of an input table, by column name (empty texts and "NULL" as null).
+        internal static Dictionary<string, object> Values(DataRow oDr)
+        {
+            Dictionary<string, object> d = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            foreach (DataColumn oCol in oDr.Table.Columns)
+            {
+                object o = Value(oDr, oCol.ColumnName);
+                if (o != DBNull.Value) d[oCol.ColumnName] = o;
+            }
+            return d;
+        }
+
+        internal static object Value(DataRow oDr, string sCol)
+        {
+            if (oDr == null || !oDr.Table.Columns.Contains(sCol) || oDr[sCol] == DBNull.Value) return DBNull.Value;
+            string s = Convert.ToString(oDr[sCol]);
+            return s.Length == 0 || s == "NULL" ? (object)DBNull.Value : oDr[sCol];
+        }
+
+        internal static string Text(DataRow oDr, string sCol)
+        {
+            object o = Value(oDr, sCol);
+            return o == DBNull.Value ? string.Empty : Convert.ToString(o);
+        }
+
+        internal static int Int(DataRow oDr, string sCol, int iDefault = 0)
+        {
+            int i;
+            return int.TryParse(Text(oDr, sCol), out i) ? i : iDefault;
+        }
+
+        internal static object IntOrNull(DataRow oDr, string sCol)
+        {
+            int i;
+            return int.TryParse(Text(oDr, sCol), out i) ? (object)i : DBNull.Value;
+        }
+
+        internal static object DateOrNull(DataRow oDr, string sCol)
+        {
+            DateTime d;
+            return DateTime.TryParse(Text(oDr, sCol), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out d) ? (object)d : DBNull.Value;
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Shared;
+
+namespace Nucleus_GateWay
+{
+    public partial class cDocument
+    {
+        // Records a file of the vault in FILE_INDEX (a new row when iFileId is not set) and returns its id.
+        public NucleusEnumerators.ReturnCode_Nucleus ManageFile(ref int iFileId, string sFileName, string sFileUrl, string sSourcePath, int iFileSize, ref string rsErr, string sOriginalName,
+            NucleusEnumerators.Document.DocumentType eDocType = default(NucleusEnumerators.Document.DocumentType), int iEncrypted = 0)
+        {
+            try
+            {
+                string sName = string.IsNullOrEmpty(sOriginalName) || !sOriginalName.Contains(".") ? sFileName : System.IO.Path.GetFileName(sOriginalName);
+                Dictionary<string, object> d = new Dictionary<string, object> { { "ORIGINAL_F_NAME", sName }, { "FILE_TYPE", System.IO.Path.GetExtension(sName).ToUpperInvariant() },
+                    { "VAULT_PATH", sFileUrl }, { "SOURCE_LOCATION", sSourcePath }, { "IS_ENCRYPTED", iEncrypted }, { "SERVER_ID", oTools.ServerID }, { "DOC_TYPE", (int)eDocType } };
+                if (iFileId > 0 && oData.Update("FILE_INDEX", d, "FILE_ID", iFileId) > 0) return NucleusEnumerators.ReturnCode_Nucleus.Success;
+                int iNew = oData.NextID("FILE_INDEX", "FILE_ID");
+                d["FILE_ID"] = iNew;
+                oData.Insert("FILE_INDEX", d);
+                iFileId = iNew;
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "ManageFile", ref rsErr); }
+        }
+
+        // Each attachment row (INPUT_DOC_ATTACHMENTS, else INPUT_MAIN) becomes a DOC_INFO_ASSO row of the main document; ASSO_ID gets its id.
+        public NucleusEnumerators.ReturnCode_Nucleus AddAssoDocument(ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                DataTable oDt = roDs.Tables.Contains("INPUT_DOC_ATTACHMENTS") && roDs.Tables["INPUT_DOC_ATTACHMENTS"].Rows.Count > 0 ? roDs.Tables["INPUT_DOC_ATTACHMENTS"] : Main(roDs);
+                DataRow oMain = roDs.Tables.Contains("INPUT_MAIN") && roDs.Tables["INPUT_MAIN"].Rows.Count > 0 ? roDs.Tables["INPUT_MAIN"].Rows[0] : null;
+                string sFirstErr = string.Empty;
+                foreach (DataRow oDr in oDt.Rows)
+                {
+                    try
+                    {
+                        oData.InTransaction(() =>
+                        {
+                            int iDocId = GwData.Int(oDr, "MAIN_DOC_ID", GwData.Int(oMain, "MAIN_DOC_ID", GwData.Int(oMain, "IDOC_ID")));
+                            DataRow oDoc = Doc(iDocId);
+                            int iFileId = GwData.Int(oDr, "FILE_ID");
+                            if (iFileId <= 0 && GwData.Text(oDr, "FILE_NAME").Length > 0)
+                            {
+                                string sErr = string.Empty;
+                                if (ManageFile(ref iFileId, GwData.Text(oDr, "FILE_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "FILE_NAME")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                                    throw new Exception(sErr);
+                            }
+                            int iAssoId = oData.NextID("DOC_INFO_ASSO", "DOC_ID_ASSO");
+                            oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> {
+                                { "DOC_ID_ASSO", iAssoId }, { "LINK_OBJECT_ID", iDocId }, { "LINK_OBJECT_TYPE", 0 },
+                                { "LINK_OBJECT_INT_REV_NO", GwData.Text(oDr, "MAIN_DOC_REV_NO").Length > 0 ? GwData.Value(oDr, "MAIN_DOC_REV_NO") : oDoc["INT_REV_NO"] },
+                                { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", GwData.Int(oDr, "ASSO_TYPE", 1) }, { "FILE_ID", iFileId > 0 ? (object)iFileId : null },
+                                { "ASSO_ID", GwData.Value(oDr, "ASSO_ID") }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
+                                { "SHARE_TYPE", GwData.Value(oDr, "SHARE_TYPE") }, { "ROUTING_ID", GwData.Value(oDr, "ROUTING_ID") }, { "ROUTING_SUB_ID", GwData.Value(oDr, "ROUTING_SUB_ID") },
+                                { "RUN_ID", GwData.Value(oDr, "RUN_ID") }, { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
+                            Set(oDr, "ASSO_ID", iAssoId);
+                            Set(oDr, "FILE_ID", iFileId);
+                        });
+                        SetStatus(oDr, 1, string.Empty);
+                    }
+                    catch (Exception ex)
+                    {
+                        SetStatus(oDr, -1, ex.Message);
+                        if (sFirstErr.Length == 0) sFirstErr = ex.Message;
+                    }
+                }
+                if (sFirstErr.Length > 0) { rsErr = sFirstErr; return NucleusEnumerators.ReturnCode_Nucleus.Failure; }
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "AddAssoDocument", ref rsErr); }
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus ValidateAddAssoDocument(ref DataSet roDs, bool bCheckCheckedOut, ref string rsErr)
+        {
+            DataRow oMain = roDs != null && roDs.Tables.Contains("INPUT_MAIN") && roDs.Tables["INPUT_MAIN"].Rows.Count > 0 ? roDs.Tables["INPUT_MAIN"].Rows[0] : null;
+            return EachRow(ref roDs, "ValidateAddAssoDocument", ref rsErr, oDr =>
+            {
+                DataRow oDoc = Doc(GwData.Int(oDr, "MAIN_DOC_ID", GwData.Int(oMain, "MAIN_DOC_ID", GwData.Int(oDr, "IDOC_ID"))));
+                if (Convert.ToString(oDoc["DOC_STATUS"]) == "4") throw new Exception("The document is obsolete.");
+                if (bCheckCheckedOut)
+                {
+                    object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]);
+                    if (oBy != null && oBy != DBNull.Value && Convert.ToString(oBy).Length > 0 && !string.Equals(Convert.ToString(oBy), oTools.LoginName, StringComparison.OrdinalIgnoreCase))
+                        throw new Exception("The document is checked out by " + oBy + ".");
+                }
+            });
+        }
+
+        // The association's file is replaced by the new one; the old one is kept in DOC_INFO_ASSO_VER.
+        public NucleusEnumerators.ReturnCode_Nucleus ReplaceAssoDocument(ref DataSet roDs, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ReplaceAssoDocument", ref rsErr, oDr =>
+            {
+                int iAssoId = GwData.Int(oDr, "ASSO_IDOC_ID", GwData.Int(oDr, "ASSO_ID"));
+                DataTable oDt = oData.Table("SELECT * FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @p0", iAssoId);
+                if (oDt.Rows.Count == 0) throw new Exception("Association " + iAssoId + " does not exist.");
+                DataRow oAsso = oDt.Rows[0];
+                int iVer = Convert.ToInt32(oData.Scalar("SELECT COALESCE(MAX(ASSO_VER_NO), 0) + 1 FROM DOC_INFO_ASSO_VER WHERE DOC_ID_ASSO = @p0", iAssoId));
+                oData.Insert("DOC_INFO_ASSO_VER", new Dictionary<string, object> { { "DOC_ID_ASSO", iAssoId }, { "FILE_ID", oAsso["FILE_ID"] }, { "ASSO_VER_NO", iVer },
+                    { "ASSOC_PURPOSE", oAsso["ASSOC_PURPOSE"] }, { "LINK_OBJECT_INT_REV_NO", oAsso["LINK_OBJECT_INT_REV_NO"] }, { "CREATED_BY", oAsso["CREATED_BY"] }, { "CREATED_ON", oAsso["CREATED_ON"] },
+                    { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } });
+                oData.Update("DOC_INFO_ASSO", new Dictionary<string, object> { { "FILE_ID", GwData.Value(oDr, "NEW_FILE_ID") }, { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } }, "DOC_ID_ASSO", iAssoId);
+            });
+            AddResultTable(roDs);
+            return eRet;
+        }
+
+        // Moves the associations of the parent document to its current revision and version.
+        public NucleusEnumerators.ReturnCode_Nucleus UpdateAssoDocumentWithLatest(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "UpdateAssoDocumentWithLatest", ref rsErr, oDr =>
+            {
+                DataRow oDoc = Doc(GwData.Int(oDr, "PARENT_IDOC_ID"));
+                string sWhere = GwData.Int(oDr, "ASSO_IDOC_ID") > 0 ? " AND DOC_ID_ASSO = @p3" : "";
+                oData.Exec("UPDATE DOC_INFO_ASSO SET LINK_OBJECT_INT_REV_NO = @p1, LINK_OBJECT_VER_NO = @p2 WHERE LINK_OBJECT_ID = @p0 AND LINK_OBJECT_TYPE = 0" + sWhere,
+                    oDoc["IDOC_ID"], oDoc["INT_REV_NO"], oDoc["VERSION_NO"], GwData.Int(oDr, "ASSO_IDOC_ID"));
+            });
+        }
+
+        // The reference files of a drawing: each becomes a file (FILE_INDEX) referred to by the parent's document (DOC_REF_DOC).
+        public NucleusEnumerators.ReturnCode_Nucleus AddXrefFiles(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "AddXrefFiles", ref rsErr, oDr =>
+            {
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                string sErr = string.Empty;
+                if (iFileId <= 0 && ManageFile(ref iFileId, GwData.Text(oDr, "FILE_NAME"), GwData.Text(oDr, "FILE_LOCATION"), GwData.Text(oDr, "FILE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "FILE_NAME")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                    throw new Exception(sErr);
+                Set(oDr, "FILE_ID", iFileId);
+                DataTable oParent = oData.Table("SELECT IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "PARENT_FILE_ID"));
+                if (oParent.Rows.Count == 0) return;
+                DataTable oRef = oData.Table("SELECT IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE FILE_ID = @p0", iFileId);
+                if (oRef.Rows.Count == 0) return;
+                oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND REF_IDOC_ID = @p1", oParent.Rows[0]["IDOC_ID"], oRef.Rows[0]["IDOC_ID"]);
+                oData.Insert("DOC_REF_DOC", new Dictionary<string, object> { { "IDOC_ID", oParent.Rows[0]["IDOC_ID"] }, { "DOC_INT_REV_NO", oParent.Rows[0]["INT_REV_NO"] },
+                    { "REF_IDOC_ID", oRef.Rows[0]["IDOC_ID"] }, { "REF_INT_REV_NO", oRef.Rows[0]["INT_REV_NO"] }, { "REF_FILE_ID", iFileId } });
+            });
+        }
+
+        // The comment files (INPUT_COMMENTS) are gathered as comments of the document (DOC_INFO_ASSO, type Comment).
+        public NucleusEnumerators.ReturnCode_Nucleus CommentConsolidation(ref DataSet roDs, ref string rsErr)
+        {
+            DataSet oDs = roDs;
+            return EachRow(ref roDs, "CommentConsolidation", ref rsErr, oDr =>
+            {
+                DataRow oDoc = oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
+                if (!oDs.Tables.Contains("INPUT_COMMENTS")) return;
+                foreach (DataRow oC in oDs.Tables["INPUT_COMMENTS"].Rows)
+                {
+                    int iFileId = GwData.Int(oC, "FILE_ID");
+                    if (iFileId <= 0) continue;
+                    oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("DOC_INFO_ASSO", "DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
+                        { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
+                        { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", GwData.Value(oC, "PURPOSE") }, { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
+                }
+            });
+        }
+
+        // The reviewed comment file of a routing step is kept with the document (DOC_INFO_ASSO).
+        public NucleusEnumerators.ReturnCode_Nucleus ProcessReviewedComments(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "ProcessReviewedComments", ref rsErr, oDr =>
+            {
+                DataTable oDt = oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID"));
+                if (oDt.Rows.Count == 0) throw new Exception("The file " + GwData.Text(oDr, "FILE_ID") + " belongs to no document.");
+                DataRow oDoc = oDt.Rows[0];
+                int iFileId = 0;
+                string sErr = string.Empty;
+                string sUrl = GwData.Text(oDr, "REVIEWED_FILE_URL");
+                if (ManageFile(ref iFileId, System.IO.Path.GetFileName(sUrl), sUrl, sUrl, 0, ref sErr, System.IO.Path.GetFileName(sUrl)) != NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(sErr);
+                oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("DOC_INFO_ASSO", "DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
+                    { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
+                    { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
+                    { "ROUTING_ID", GwData.Value(oDr, "ROUTING_ID") }, { "ROUTING_SUB_ID", GwData.Value(oDr, "ROUTING_SUB_ID") }, { "RUN_ID", GwData.Value(oDr, "RUN_ID") },
+                    { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
+            });
+        }
+
+        // Reminders on a correspondence's reply date for the given users (CORR_NOTIFICATION).
+        public NucleusEnumerators.ReturnCode_Nucleus CreateNotificationForCorrespondence(ref DataSet roDs, ref string rsErr)
+        {
+            DataSet oDs = roDs;
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "CreateNotificationForCorrespondence", ref rsErr, oDr =>
+            {
+                List<string> lUsers = new List<string>();
+                if (oDs.Tables.Contains("INPUT_RESOURCES")) foreach (DataRow oR in oDs.Tables["INPUT_RESOURCES"].Rows) lUsers.Add(GwData.Text(oR, "LOGIN_NAME"));
+                if (lUsers.Count == 0) lUsers.Add(oTools.LoginName);
+                foreach (string sUser in lUsers)
+                {
+                    Dictionary<string, object> d = GwData.Values(oDr);
+                    d["LOGIN_NAME"] = sUser;
+                    d["CREATED_ON"] = DateTime.Now;
+                    oData.Insert("CORR_NOTIFICATION", d);
+                }
+            });
+            if (!roDs.Tables.Contains("PROCESS_DETAILS")) { DataTable oPd = Main(roDs).Copy(); oPd.TableName = "PROCESS_DETAILS"; roDs.Tables.Add(oPd); }
+            return eRet;
+        }
+
+        // A request to copy the file to another server (FILE_REPLICA_REQUEST), and its processing.
+        public NucleusEnumerators.ReturnCode_Nucleus CreateReplicationRequest(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "CreateReplicationRequest", ref rsErr, oDr =>
+            {
+                Dictionary<string, object> d = GwData.Values(oDr);
+                d["REQUESTED_BY"] = oTools.LoginName;
+                d["REQUESTED_ON"] = DateTime.Now;
+                d["STATUS"] = 0;
+                oData.Insert("FILE_REPLICA_REQUEST", d);
+            });
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus ProcessReplicationRequest(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "ProcessReplicationRequest", ref rsErr, oDr =>
+                oData.Exec("UPDATE FILE_REPLICA_REQUEST SET STATUS = 1 WHERE FILE_ID = @p0 AND SERVER_ID = @p1", GwData.Int(oDr, "FILE_ID"), GwData.Int(oDr, "SERVER_ID")));
+        }
+    }
+}

@@ -1,0 +1,465 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Shared;
+
+namespace Nucleus_GateWay
+{
+    public partial class cDocument
+    {
+        // A new document: its file in FILE_INDEX, the document in DOC_INFO and its first revision in DOC_INFO_REV.
+        public NucleusEnumerators.ReturnCode_Nucleus AddDocument(ref DataSet roDs, ref string rsErr, bool bCalledFromBulk, bool bAddFile)
+        {
+            DataSet oDs = roDs;
+            return EachRow(ref roDs, "AddDocument", ref rsErr, oDr =>
+            {
+                string sDocNo = GwData.Text(oDr, "DOC_NO"), sSheet = GwData.Text(oDr, "SHEET_NO");
+                if (sDocNo.Length > 0 && Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM DOC_INFO WHERE DOC_NO = @p0 AND SHEET_NO = @p1", sDocNo, sSheet)) > 0)
+                    throw new Exception("Document " + sDocNo + " sheet " + sSheet + " already exists.");
+                Dictionary<string, object> d = GwData.Values(oDr);
+                int iDocId = oData.NextID("DOC_INFO", "IDOC_ID");
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0 && (GwData.Text(oDr, "FILE_URL").Length > 0 || GwData.Text(oDr, "FILE_NAME").Length > 0))
+                {
+                    iFileId = oData.NextID("FILE_INDEX", "FILE_ID");
+                    string sName = GwData.Text(oDr, "ORIGINAL_F_NAME");
+                    if (sName.Length == 0) sName = GwData.Text(oDr, "FILE_NAME");
+                    oData.Insert("FILE_INDEX", new Dictionary<string, object> {
+                        { "FILE_ID", iFileId }, { "ORIGINAL_F_NAME", sName }, { "FILE_TYPE", System.IO.Path.GetExtension(sName).ToUpperInvariant() },
+                        { "VAULT_PATH", GwData.Value(oDr, "FILE_URL") }, { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_FILE_LOCATION") },
+                        { "IS_ENCRYPTED", GwData.Int(oDr, "IS_ENCRYPTED") }, { "SERVER_ID", oTools.ServerID }, { "DOC_TYPE", GwData.Value(oDr, "DOC_TYPE") } });
+                }
+                d["IDOC_ID"] = iDocId;
+                d["FILE_ID"] = iFileId > 0 ? (object)iFileId : null;
+                if (!d.ContainsKey("INT_REV_NO")) d["INT_REV_NO"] = 0;
+                if (!d.ContainsKey("REV_NO_INDEX")) d["REV_NO_INDEX"] = 0;
+                d["VERSION_NO"] = 1;
+                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = d.ContainsKey("RELEASED_ON") ? 3 : 0;
+                d["CREATED_BY"] = oTools.LoginName;
+                d["CREATED_ON"] = DateTime.Now;
+                d["LAST_EDITED_BY"] = oTools.LoginName;
+                d["LAST_EDITED_ON"] = DateTime.Now;
+                if (d.ContainsKey("ORDER_ID") && GwData.Int(oDr, "ORDER_ID") < 0) d.Remove("ORDER_ID");
+                oData.Insert("DOC_INFO", d);
+                oData.Insert("DOC_INFO_REV", d);
+                AddVersion(iDocId, d["INT_REV_NO"], 1, d["FILE_ID"]);
+                if (oDs.Tables.Contains("DOCUMENT_CUSTOM_PROPERTY"))
+                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], iDocId, Convert.ToInt32(d["INT_REV_NO"]));
+                if (oDs.Tables.Contains("INPUT_DOC_CORRESPONDENCE") && oDs.Tables["INPUT_DOC_CORRESPONDENCE"].Rows.Count > 0)
+                {
+                    DataRow oCorr = oDs.Tables["INPUT_DOC_CORRESPONDENCE"].Rows[0];
+                    Dictionary<string, object> dc = GwData.Values(oCorr);
+                    int iCorrId = oData.NextID("DOC_CORRESPONDENCE", "CORR_ID");
+                    dc["CORR_ID"] = iCorrId;
+                    dc["IDOC_ID"] = iDocId;
+                    oData.Insert("DOC_CORRESPONDENCE", dc);
+                    Set(oDr, "CORR_ID", iCorrId);
+                }
+                Set(oDr, "IDOC_ID", iDocId);
+                Set(oDr, "FILE_ID", iFileId);
+                Set(oDr, "INT_REV_NO", d["INT_REV_NO"]);
+                Set(oDr, "_ADD_REVISION_", 0);
+            });
+        }
+
+        // DOC_INFO_VER: the file of each version of a revision.
+        private void AddVersion(int iDocId, object oRevNo, int iVersion, object oFileId)
+        {
+            oData.Insert("DOC_INFO_VER", new Dictionary<string, object> { { "IDOC_ID", iDocId }, { "INT_REV_NO", oRevNo }, { "VERSION_NO", iVersion }, { "FILE_ID", oFileId },
+                { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
+        }
+
+        private void SaveCustomProperties(DataTable oDt, int iDocId, int iRevNo)
+        {
+            foreach (DataRow oCp in oDt.Rows)
+            {
+                string sField = GwData.Text(oCp, "CHAR_FIELD");
+                if (sField.Length == 0 || oData.Columns("CUSTOM_DOC_CHAR_DETAILS").ContainsKey(sField) == false) continue;
+                if (Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM CUSTOM_DOC_CHAR_DETAILS WHERE OBJECT_ID = @p0 AND OBJECT_REV_NO = @p1", iDocId, iRevNo)) == 0)
+                    oData.Insert("CUSTOM_DOC_CHAR_DETAILS", new Dictionary<string, object> { { "OBJECT_ID", iDocId }, { "OBJECT_REV_NO", iRevNo }, { "OBJECT_TYPE", 0 } });
+                oData.Update("CUSTOM_DOC_CHAR_DETAILS", new Dictionary<string, object> { { sField, GwData.Value(oCp, "CHAR_VALUE") } }, "OBJECT_ID", iDocId, "OBJECT_REV_NO", iRevNo);
+            }
+        }
+
+        // The document's properties as given (DOC_INFO and its current revision row).
+        public NucleusEnumerators.ReturnCode_Nucleus UpdateDocument(ref DataSet roDs, ref string rsErr, bool bUpdateRevision = false)
+        {
+            DataSet oDs = roDs;
+            return EachRow(ref roDs, "UpdateDocument", ref rsErr, oDr =>
+            {
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                DataRow oDoc = Doc(iDocId);
+                Dictionary<string, object> d = GwData.Values(oDr);
+                foreach (string s in new[] { "IDOC_ID", "FILE_ID", "VERSION_NO", "INT_REV_NO", "CREATED_BY", "CREATED_ON", "PROCESS_ID" }) d.Remove(s);
+                d["LAST_EDITED_BY"] = oTools.LoginName;
+                d["LAST_EDITED_ON"] = DateTime.Now;
+                oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
+                oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+                if (oDs.Tables.Contains("DOCUMENT_CUSTOM_PROPERTY"))
+                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], iDocId, Convert.ToInt32(oDoc["INT_REV_NO"]));
+            });
+        }
+
+        // Checks the document's file out to the user: FILE_INDEX.COUT_* are set.
+        public NucleusEnumerators.ReturnCode_Nucleus CheckOut(ref DataSet roDs, ref DataSet roDsOut, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "CheckOut", ref rsErr, oDr =>
+            {
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0) { iFileId = Convert.ToInt32(Doc(GwData.Int(oDr, "IDOC_ID"))["FILE_ID"]); Set(oDr, "FILE_ID", iFileId); }
+                object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", iFileId);
+                if (oBy != null && oBy != DBNull.Value && Convert.ToString(oBy).Length > 0)
+                    throw new Exception("The file is already checked out by " + oBy + ".");
+                oData.Update("FILE_INDEX", new Dictionary<string, object> {
+                    { "COUT_BY", oTools.LoginName }, { "COUT_ON", DateTime.Now }, { "COUT_PATH", GwData.Value(oDr, "COUT_PATH") },
+                    { "COUT_MCID", GwData.Text(oDr, "MAC_ID").Length > 0 ? GwData.Value(oDr, "MAC_ID") : Environment.MachineName },
+                    { "COUT_COMMENT", GwData.Value(oDr, "COUT_COMMENT") }, { "IS_CHECKEDOUT", 1 } }, "FILE_ID", iFileId);
+            });
+            roDsOut = roDs.Copy();
+            return eRet;
+        }
+
+        // Checks the file in: the new file (NEW_FILE_ID) becomes the document's file as a new version; the check-out is cleared unless kept.
+        public NucleusEnumerators.ReturnCode_Nucleus CheckIn(ref DataSet roDs, bool bKeepCheckedOut, ref string rsErr)
+        {
+            return EachRow(ref roDs, "CheckIn", ref rsErr, oDr =>
+            {
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 ? Doc(GwData.Int(oDr, "IDOC_ID"))
+                    : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", iFileId).Rows[0];
+                if (iFileId <= 0) iFileId = Convert.ToInt32(oDoc["FILE_ID"]);
+                DataRow oFile = oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", iFileId).Rows[0];
+                if (Convert.ToString(oFile["COUT_BY"]).Length == 0) throw new Exception("The file is not checked out.");
+                int iNewFileId = GwData.Int(oDr, "NEW_FILE_ID");
+                if (iNewFileId > 0 && iNewFileId != iFileId)
+                {
+                    int iVersion = oDoc["VERSION_NO"] == DBNull.Value ? 1 : Convert.ToInt32(oDoc["VERSION_NO"]) + 1;
+                    Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iNewFileId }, { "VERSION_NO", iVersion },
+                        { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } };
+                    oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
+                    oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
+                    AddVersion(Convert.ToInt32(oDoc["IDOC_ID"]), oDoc["INT_REV_NO"], iVersion, iNewFileId);
+                    oData.Update("FILE_INDEX", new Dictionary<string, object> { { "CIN_COMMENT", GwData.Value(oDr, "COMMENTS") }, { "CIN_PATH", GwData.Value(oDr, "SOURCE_LOCATION") },
+                        { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") } }, "FILE_ID", iNewFileId);
+                    if (bKeepCheckedOut)
+                        oData.Update("FILE_INDEX", new Dictionary<string, object> { { "COUT_BY", oFile["COUT_BY"] }, { "COUT_ON", oFile["COUT_ON"] },
+                            { "COUT_PATH", oFile["COUT_PATH"] }, { "COUT_MCID", oFile["COUT_MCID"] }, { "IS_CHECKEDOUT", 1 } }, "FILE_ID", iNewFileId);
+                    bKeepCheckedOutOld(iFileId);
+                }
+                else if (!bKeepCheckedOut) bKeepCheckedOutOld(iFileId);
+                oData.Update("FILE_INDEX", new Dictionary<string, object> { { "CIN_COMMENT", GwData.Value(oDr, "COMMENTS") } }, "FILE_ID", iFileId);
+            });
+        }
+
+        private void bKeepCheckedOutOld(int iFileId)
+        {
+            oData.Exec("UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL, COUT_MCID = NULL, COUT_COMMENT = NULL WHERE FILE_ID = @p0", iFileId);
+            if (oData.Columns("FILE_INDEX").ContainsKey("IS_CHECKEDOUT")) oData.Exec("UPDATE FILE_INDEX SET IS_CHECKEDOUT = 0 WHERE FILE_ID = @p0", iFileId);
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus UndoCheckOut(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "UndoCheckOut", ref rsErr, oDr =>
+            {
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0) iFileId = Convert.ToInt32(Doc(GwData.Int(oDr, "IDOC_ID"))["FILE_ID"]);
+                bKeepCheckedOutOld(iFileId);
+            });
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus ValidateCheckOut(ref DataSet roDs, out string rsErr)
+        {
+            string sErr = string.Empty;
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ValidateCheckOut", ref sErr, oDr =>
+            {
+                DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
+                object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]);
+                if (oBy != null && oBy != DBNull.Value && Convert.ToString(oBy).Length > 0) throw new Exception("The file is already checked out by " + oBy + ".");
+                if (Convert.ToString(oDoc["DOC_STATUS"]) == "4") throw new Exception("The document is obsolete.");
+            });
+            rsErr = sErr;
+            return eRet;
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus ValidateCheckIN(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "ValidateCheckIN", ref rsErr, oDr =>
+            {
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0) iFileId = Convert.ToInt32(Doc(GwData.Int(oDr, "IDOC_ID"))["FILE_ID"]);
+                object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", iFileId);
+                if (oBy == null || oBy == DBNull.Value || Convert.ToString(oBy).Length == 0) throw new Exception("The file is not checked out.");
+                if (!string.Equals(Convert.ToString(oBy), oTools.LoginName, StringComparison.OrdinalIgnoreCase)) throw new Exception("The file is checked out by " + oBy + ".");
+            });
+        }
+
+        // Tables[0]: the document as it stands; Tables[1]: whether a check-out needs a new revision (from the document type).
+        public NucleusEnumerators.ReturnCode_Nucleus CheckoutPrerequisites(int iDocId, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                Doc(iDocId);
+                roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0;" +
+                    " SELECT DI.IDOC_ID, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED, CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI WHERE DI.IDOC_ID = @p0", iDocId);
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "CheckoutPrerequisites", ref rsErr); }
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus CheckoutPrerequisites(ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                DataSet oOut = new DataSet();
+                foreach (DataRow oDr in Main(roDs).Rows)
+                {
+                    DataSet oOne = null;
+                    if (CheckoutPrerequisites(GwData.Int(oDr, "IDOC_ID"), ref oOne, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success) return NucleusEnumerators.ReturnCode_Nucleus.Failure;
+                    if (oOut.Tables.Count == 0) { oOut = oOne; continue; }
+                    oOut.Tables[0].Merge(oOne.Tables[0]);
+                    oOut.Tables[1].Merge(oOne.Tables[1]);
+                }
+                roDs = oOut;
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "CheckoutPrerequisites", ref rsErr); }
+        }
+
+        // Deletes the document with its revisions, links and associations (FILE_INDEX rows stay for the vault).
+        public NucleusEnumerators.ReturnCode_Nucleus DeleteDocument(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "DeleteDocument", ref rsErr, oDr =>
+            {
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                Doc(iDocId);
+                oData.Exec("DELETE FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @p0 OR (LINK_OBJECT_ID = @p0 AND LINK_OBJECT_TYPE = 0)", iDocId);
+                oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 OR REF_IDOC_ID = @p0", iDocId);
+                oData.Exec("DELETE FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = 0", iDocId);
+                oData.Exec("DELETE FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", iDocId);
+                oData.Exec("DELETE FROM DOC_INFO_REV WHERE IDOC_ID = @p0", iDocId);
+                oData.Exec("DELETE FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId);
+            });
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus ValidateObsolete(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "ValidateObsolete", ref rsErr, oDr =>
+            {
+                DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
+                if (Convert.ToString(oDoc["DOC_STATUS"]) == "4") throw new Exception("The document is already obsolete.");
+                object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]);
+                if (oBy != null && oBy != DBNull.Value && Convert.ToString(oBy).Length > 0) throw new Exception("The file is checked out by " + oBy + ".");
+            });
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus ObsoleteDocument(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "ObsoleteDocument", ref rsErr, oDr =>
+            {
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                DataRow oDoc = Doc(iDocId);
+                Dictionary<string, object> d = new Dictionary<string, object> { { "STATUS_ON_OBSOLETE", oDoc["DOC_STATUS"] }, { "DOC_STATUS", 4 },
+                    { "OBSOLETE_BY", oTools.LoginName }, { "OBSOLETE_ON", DateTime.Now }, { "OBSOLETE_COMMENTS", GwData.Value(oDr, "OBSOLETE_COMMENTS") } };
+                oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
+                oData.Update("DOC_INFO_REV", new Dictionary<string, object> { { "DOC_STATUS", 4 } }, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+            });
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus ValidateRevoke(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "ValidateRevoke", ref rsErr, oDr =>
+            {
+                if (Convert.ToString(Doc(GwData.Int(oDr, "IDOC_ID"))["DOC_STATUS"]) != "4") throw new Exception("The document is not obsolete.");
+            });
+        }
+
+        // Takes an obsolete document back to the status it had before.
+        public NucleusEnumerators.ReturnCode_Nucleus Revoke(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "Revoke", ref rsErr, oDr =>
+            {
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                DataRow oDoc = Doc(iDocId);
+                object oStatus = oDoc.Table.Columns.Contains("STATUS_ON_OBSOLETE") && oDoc["STATUS_ON_OBSOLETE"] != DBNull.Value ? oDoc["STATUS_ON_OBSOLETE"] : (object)0;
+                oData.Update("DOC_INFO", new Dictionary<string, object> { { "DOC_STATUS", oStatus }, { "REVOKED_BY", oTools.LoginName }, { "REVOKED_ON", DateTime.Now },
+                    { "REVOKE_COMMENTS", GwData.Value(oDr, "REVOKE_COMMENTS") } }, "IDOC_ID", iDocId);
+                oData.Update("DOC_INFO_REV", new Dictionary<string, object> { { "DOC_STATUS", oStatus } }, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+            });
+        }
+
+        // Releases the documents: DOC_STATUS 3 with the releasing user and date. Tables[1] lists the outcome per document.
+        public NucleusEnumerators.ReturnCode_Nucleus ReleaseDocs(ref DataSet roDs, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ReleaseDocs", ref rsErr, oDr =>
+            {
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                DataRow oDoc = Doc(iDocId);
+                Dictionary<string, object> d = new Dictionary<string, object> { { "DOC_STATUS", 3 }, { "RELEASED_BY", oTools.LoginName }, { "RELEASED_ON", DateTime.Now } };
+                oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
+                oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+            });
+            AddResultTable(roDs);
+            return eRet;
+        }
+
+        // The outcome per input row as Tables[1] (the callers read it after INPUT_MAIN).
+        private static void AddResultTable(DataSet oDs)
+        {
+            if (oDs == null || oDs.Tables.Count == 0 || oDs.Tables.Contains("RESULT")) return;
+            DataTable oRes = Main(oDs).Copy();
+            oRes.TableName = "RESULT";
+            oDs.Tables.Add(oRes);
+            if (oDs.Tables.IndexOf(oRes) != 1)
+            {
+                List<DataTable> lOthers = new List<DataTable>();
+                for (int i = 1; i < oDs.Tables.Count; i++) if (oDs.Tables[i] != oRes) lOthers.Add(oDs.Tables[i]);
+                foreach (DataTable oDt in lOthers) oDs.Tables.Remove(oDt);
+                foreach (DataTable oDt in lOthers) oDs.Tables.Add(oDt);
+            }
+        }
+
+        // DOC_REF_DOC: the document refers to REF_IDOC_ID.
+        public NucleusEnumerators.ReturnCode_Nucleus LinkDocument(ref DataSet roDs, ref string rsErr)
+        {
+            DataSet oDs = roDs;
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "LinkDocument", ref rsErr, oDr =>
+            {
+                DataTable oLinks = oDs.Tables.Contains("INPUT_LINK_DOC_DETAILS") && oDs.Tables["INPUT_LINK_DOC_DETAILS"].Rows.Count > 0 ? oDs.Tables["INPUT_LINK_DOC_DETAILS"] : oDr.Table;
+                foreach (DataRow oL in oLinks.Rows)
+                {
+                    int iDocId = GwData.Int(oL, "IDOC_ID", GwData.Int(oDr, "IDOC_ID"));
+                    int iRefId = GwData.Int(oL, "REF_IDOC_ID");
+                    if (iRefId <= 0) continue;
+                    DataRow oDoc = Doc(iDocId), oRef = Doc(iRefId);
+                    oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND REF_IDOC_ID = @p1", iDocId, iRefId);
+                    oData.Insert("DOC_REF_DOC", new Dictionary<string, object> { { "IDOC_ID", iDocId }, { "DOC_INT_REV_NO", oDoc["INT_REV_NO"] },
+                        { "REF_IDOC_ID", iRefId }, { "REF_INT_REV_NO", GwData.Text(oL, "REF_INT_REV_NO").Length > 0 ? GwData.Value(oL, "REF_INT_REV_NO") : oRef["INT_REV_NO"] },
+                        { "REF_FILE_ID", oRef["FILE_ID"] } });
+                }
+            });
+            AddResultTable(roDs);
+            return eRet;
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus DeLinkDocument(ref DataSet roDs, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "DeLinkDocument", ref rsErr, oDr =>
+                oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND REF_IDOC_ID = @p1", GwData.Int(oDr, "IDOC_ID"), GwData.Int(oDr, "REF_IDOC_ID")));
+            AddResultTable(roDs);
+            return eRet;
+        }
+
+        // DOC_CORRESPONDENCE: the reply (REPLY_CORR_ID) answers PARENT_CORR_ID.
+        public NucleusEnumerators.ReturnCode_Nucleus LinkCorrespondence(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "LinkCorrespondence", ref rsErr, oDr =>
+            {
+                oData.Update("DOC_CORRESPONDENCE", new Dictionary<string, object> { { "PARENT_CORR_ID", GwData.Value(oDr, "PARENT_CORR_ID") } }, "CORR_ID", GwData.Int(oDr, "REPLY_CORR_ID"));
+                oData.Update("DOC_CORRESPONDENCE", new Dictionary<string, object> { { "REPLY_STATUS", 1 } }, "CORR_ID", GwData.Int(oDr, "PARENT_CORR_ID"));
+            });
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus DeLinkCorrespondence(ref DataSet roDs, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "DeLinkCorrespondence", ref rsErr, oDr =>
+                oData.Update("DOC_CORRESPONDENCE", new Dictionary<string, object> { { "PARENT_CORR_ID", null } }, "CORR_ID", GwData.Int(oDr, "CORR_ID")));
+            AddResultTable(roDs);
+            return eRet;
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus GetCorrespondenceHierarchy(int iCorrId, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                roDs = oData.Fill("WITH RECURSIVE H AS (SELECT DC.*, 0 AS LVL FROM DOC_CORRESPONDENCE DC WHERE DC.CORR_ID = @p0" +
+                    " UNION ALL SELECT P.*, H.LVL + 1 FROM DOC_CORRESPONDENCE P JOIN H ON P.CORR_ID = H.PARENT_CORR_ID WHERE H.LVL < 100) SELECT * FROM H ORDER BY LVL", iCorrId);
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "GetCorrespondenceHierarchy", ref rsErr); }
+        }
+
+        // Links a correspondence to a task (WBS_OBJECTS) or project (ORDER_DOCUMENTS). Returns 1, or -1 with the error.
+        public int Link_Task_Project_Correspondence(int iCorrId, int iGroupCorrId, int iDocId, int iObjectId, int iObjectType, string sSubject, string sLoginName, ref string rsErr)
+        {
+            try
+            {
+                if (iObjectType == 2)
+                    oData.Insert("ORDER_DOCUMENTS", new Dictionary<string, object> { { "ORDER_ID", iObjectId }, { "IDOC_ID", iDocId } });
+                else
+                    oData.Insert("WBS_OBJECTS", new Dictionary<string, object> { { "TASK_ID", iObjectId }, { "OBJECT_ID", iDocId }, { "OBJECT_TYPE", 0 }, { "LINK_TYPE", 0 } });
+                return 1;
+            }
+            catch (Exception ex) { Fail(ex, "Link_Task_Project_Correspondence", ref rsErr); return -1; }
+        }
+
+        // DOC_LOG: one row per operation done on a document's file.
+        public NucleusEnumerators.ReturnCode_Nucleus LogOperation(ref DataSet roDs, ref string rsErr)
+        {
+            return EachRow(ref roDs, "LogOperation", ref rsErr, oDr =>
+            {
+                Dictionary<string, object> d = GwData.Values(oDr);
+                d["LOGIN_NAME"] = oTools.LoginName;
+                d["LOGGED_ON"] = DateTime.Now;
+                oData.Insert("DOC_LOG", d);
+            });
+        }
+
+        // Copies each document (its rows, with the same file) under a new id.
+        public NucleusEnumerators.ReturnCode_Nucleus CopyDocument(ref DataSet roDs, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "CopyDocument", ref rsErr, oDr =>
+            {
+                DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
+                Dictionary<string, object> d = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                foreach (DataColumn oCol in oDoc.Table.Columns) if (oDoc[oCol] != DBNull.Value) d[oCol.ColumnName] = oDoc[oCol];
+                foreach (KeyValuePair<string, object> kv in GwData.Values(oDr)) if (kv.Key != "IDOC_ID" && kv.Key != "PROCESS_ID") d[kv.Key] = kv.Value;
+                int iNew = oData.NextID("DOC_INFO", "IDOC_ID");
+                d["IDOC_ID"] = iNew; d["INT_REV_NO"] = 0; d["VERSION_NO"] = 1; d["DOC_STATUS"] = 0;
+                d["CREATED_BY"] = oTools.LoginName; d["CREATED_ON"] = DateTime.Now;
+                oData.Insert("DOC_INFO", d);
+                oData.Insert("DOC_INFO_REV", d);
+                DataRow oFile = oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]).Rows.Count > 0 ? oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]).Rows[0] : null;
+                Set(oDr, "IDOC_ID", iNew);
+                Set(oDr, "FILE_ID", oDoc["FILE_ID"]);
+                if (oFile != null) { Set(oDr, "ORIGINAL_F_NAME", oFile["ORIGINAL_F_NAME"]); Set(oDr, "FILE_URL", oFile["VAULT_PATH"]); }
+            });
+            AddResultTable(roDs);
+            return eRet;
+        }
+
+        // The new file of the document replaces its current one (same revision and version).
+        public NucleusEnumerators.ReturnCode_Nucleus Replace(ref DataSet roDs, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "Replace", ref rsErr, oDr =>
+            {
+                int iNew = GwData.Int(oDr, "NEW_FILE_ID");
+                DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 ? Doc(GwData.Int(oDr, "IDOC_ID")) : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
+                if (iNew <= 0) throw new Exception("No new file to replace with.");
+                Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iNew }, { "FILE_COMPOSITION", GwData.Value(oDr, "FILE_COMPOSITION") },
+                    { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } };
+                if (GwData.Text(oDr, "FILE_COMPOSITION").Length == 0) d.Remove("FILE_COMPOSITION");
+                oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
+                oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
+                oData.Update("FILE_INDEX", new Dictionary<string, object> { { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") } }, "FILE_ID", iNew);
+            });
+            AddResultTable(roDs);
+            return eRet;
+        }
+
+        // Takes the document back to the file of an earlier version (DOC_LOG keeps the files of the versions).
+        public NucleusEnumerators.ReturnCode_Nucleus RollBackVersion(ref DataSet roDs, ref string rsErr)
+        {
+            NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "RollBackVersion", ref rsErr, oDr =>
+            {
+                DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0) throw new Exception("No file of the version to roll back to.");
+                Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iFileId }, { "VERSION_NO", Convert.ToInt32(oDoc["VERSION_NO"]) + 1 } };
+                oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
+                oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
+            });
+            AddResultTable(roDs);
+            return eRet;
+        }
+    }
+}

@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading;
+using System.Windows.Forms;
+using Shared;
+
+namespace Nucleus_GateWay
+{
+    public partial class cDocument
+    {
+        private const string sAssoSelect = "SELECT DIA.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, UM.USER_NAME FROM DOC_INFO_ASSO DIA LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID" +
+            " LEFT JOIN USER_MSTR UM ON UM.LOGIN_NAME = DIA.CREATED_BY WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.LINK_OBJECT_TYPE = 0";
+
+        private void AddTable(DataSet oDs, string sName, string sSql, params object[] aoValues)
+        {
+            if (oDs.Tables.Contains(sName)) return;
+            DataTable oDt = oData.Table(sSql, aoValues);
+            oDt.TableName = sName;
+            oDt.DataSet?.Tables.Remove(oDt);
+            oDs.Tables.Add(oDt);
+        }
+
+        private void AddAssociations(DataSet oDs, int iDocId, string sName, string sTypes)
+        {
+            AddTable(oDs, sName, sAssoSelect + " AND DIA.ASSOCIATION_TYPE IN (" + sTypes + ") ORDER BY DIA.DOC_ID_ASSO", iDocId);
+        }
+
+        // One table per property asked for: the revision (Basic), its versions, revisions, associations, references and tasks.
+        public NucleusEnumerators.ReturnCode_Nucleus GetDocumentDetails(int iDocId, int iRevNo, List<NucleusEnumerators.Document.DocumentProperties> lProperties, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                DataRow oDoc = Doc(iDocId);
+                if (iRevNo < 0) iRevNo = Convert.ToInt32(oDoc["INT_REV_NO"]);
+                DataSet oDs = new DataSet();
+                List<string> lNames = new List<string>();
+                if (lProperties != null) foreach (var eProp in lProperties) lNames.Add(eProp.ToString().ToUpperInvariant());
+                if (lNames.Count == 0) lNames.Add("BASIC");
+                foreach (string sProp in lNames)
+                {
+                    switch (sProp)
+                    {
+                        case "VERSION":
+                            AddTable(oDs, "VERSION", "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, '' AS FILE_ICONS, DV.CREATED_ON AS FILE_UPLOADED_ON FROM DOC_INFO_VER DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
+                                " WHERE DV.IDOC_ID = @p0 AND DV.INT_REV_NO = @p1 ORDER BY DV.VERSION_NO DESC", iDocId, iRevNo);
+                            break;
+                        case "REVISION":
+                        case "PREV_REV":
+                            AddTable(oDs, sProp, "SELECT DR.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, '' AS FILE_ICONS FROM DOC_INFO_REV DR LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DR.FILE_ID" +
+                                " WHERE DR.IDOC_ID = @p0 AND (@p2 = 0 OR DR.INT_REV_NO < @p1) ORDER BY DR.INT_REV_NO DESC", iDocId, iRevNo, sProp == "PREV_REV" ? 1 : 0);
+                            break;
+                        case "USER_ASSOCIATIONS":
+                        case "ASSOCIATIONS":
+                            AddAssociations(oDs, iDocId, "ASSO_MARKUP", "0");
+                            AddAssociations(oDs, iDocId, "ASSO_COMMENTS", "1");
+                            AddAssociations(oDs, iDocId, "ASSO_SPECTOR", "4");
+                            AddAssociations(oDs, iDocId, "ASSO_DOC", "6");
+                            AddAssociations(oDs, iDocId, "ASSO_SQUAD_CHECK", "10");
+                            AddAssociations(oDs, iDocId, "ASSO_CLIENT_COMMENT", "11");
+                            AddAssociations(oDs, iDocId, "ASSO_ATTACHMENT", "13");
+                            break;
+                        case "MARKUP_FILE": AddAssociations(oDs, iDocId, "ASSO_MARKUP", "0"); break;
+                        case "SPECTOR_FILE": AddAssociations(oDs, iDocId, "ASSO_SPECTOR", "4"); break;
+                        case "RELETED_FILE": AddAssociations(oDs, iDocId, "ASSO_DOC", "6"); break;
+                        case "SQUADCHECK_FILE": AddAssociations(oDs, iDocId, "ASSO_SQUAD_CHECK", "10"); break;
+                        case "REFERENCES":
+                        case "REFERENCE":
+                            AddTable(oDs, "REFERENCE_INFO", "SELECT DRD.*, DI.DOC_NO, DI.SHEET_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, FI.ORIGINAL_F_NAME FROM DOC_REF_DOC DRD" +
+                                " JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.REF_IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DRD.IDOC_ID = @p0", iDocId);
+                            break;
+                        case "TASK_INFO":
+                            AddTable(oDs, "TASK_INFO", "SELECT WO.*, WD.TASK_NAME FROM WBS_OBJECTS WO LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID WHERE WO.OBJECT_ID = @p0 AND WO.OBJECT_TYPE = 0", iDocId);
+                            break;
+                        case "ORDER_NO":
+                            AddTable(oDs, "ORDER_NO", "SELECT OM.* FROM ORDER_MASTER OM JOIN DOC_INFO DI ON DI.ORDER_ID = OM.ORDER_ID WHERE DI.IDOC_ID = @p0", iDocId);
+                            break;
+                        default:
+                            AddTable(oDs, "BASIC", "SELECT DR.*, DI.DOC_STATUS AS CURRENT_DOC_STATUS, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_PATH, FI.VAULT_PATH, '' AS FILE_ICONS" +
+                                " FROM DOC_INFO_REV DR JOIN DOC_INFO DI ON DI.IDOC_ID = DR.IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DR.FILE_ID WHERE DR.IDOC_ID = @p0 AND DR.INT_REV_NO = @p1", iDocId, iRevNo);
+                            break;
+                    }
+                }
+                roDs = oDs;
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "GetDocumentDetails", ref rsErr); }
+        }
+
+        // The caller's filter text, as the module writes it (T-SQL), made runnable here.
+        private static string Filter(string sWhere)
+        {
+            if (string.IsNullOrEmpty(sWhere)) return string.Empty;
+            return System.Text.RegularExpressions.Regex.Replace(sWhere, @"(?<![A-Za-z0-9_'])N'", "'");
+        }
+
+        // The documents waiting in the user's workflow inbox (Tables[0]) and their count (Tables[1]).
+        public NucleusEnumerators.ReturnCode_Nucleus GetDocumentWorkspace(string sLoginName, int iPageRecords, string sColumns, string sWhere, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                Dictionary<string, string> dView = oData.Columns("DOCDETAILS_VIEW");
+                string sWs = "SELECT WR.OBJECT_TYPE, WR.OBJECT_ID, WFRH.ROUTING_ID, WFRH.ROUTING_SUB_ID, WFRH.RUN_ID, WFRH.GUIDED_UNGUIDED, WFRH.IS_READ, WFRH.SENT_BY, UM.USER_NAME," +
+                    " WFRH.SENT_DATE, WFRH.SENT_DATE AS SENT_DATE_STR, WFRH.FROM_STAGE_ID, WRSS.IS_EXTERNAL, WFRH.SENT_TO_STAGE_ID, WFRH.SENT_TO, WFRH.ROUTING_COMMENTS," +
+                    " WFRH.USR_ACCESS, WFRH.REQUEST, WFRH.PROGRESS_MODE, WRSS.APPROVAL_OF_STAGE, WRSS.STAGE_TYPE, WRSS.STAGE_ID, WFRH.PROGRESS_AND_CLOSURE, WR.WF_TEAM_ID," +
+                    " WR.GUIDED_UNGUIDED AS OBJECT_GUID_UNGUIDED, WFRH.DUE_DATE, WFRH.SEQUENCE FROM WF_RUN_ROUTING_HISTORY WFRH" +
+                    " JOIN WF_RUN_STAGE_STATUS WRSS ON WFRH.ROUTING_ID = WRSS.ROUTING_ID JOIN USER_MSTR UM ON WFRH.SENT_BY = UM.LOGIN_NAME JOIN WF_RUN WR ON WFRH.RUN_ID = WR.RUN_ID" +
+                    " WHERE WFRH.SENT_TO = @p0 AND WFRH.STATUS = 0 AND WR.OBJECT_TYPE = 'DOC' AND WFRH.ROUTE_STATUS = 0";
+                List<string> lCols = new List<string> { "WS.*" };
+                foreach (string sCol in dView.Keys)
+                    if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
+                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID";
+                string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + Filter(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
+                    "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + Filter(sWhere);
+                DataSet oDs = oData.Fill(sSql, sLoginName);
+                if (roDs == null || roDs.Tables.Count == 0) roDs = oDs;
+                else
+                {
+                    roDs.Tables[0].Merge(oDs.Tables[0]);
+                }
+                return oDs.Tables[0].Rows.Count > 0 ? NucleusEnumerators.ReturnCode_Nucleus.INT_RECORD_FOUND : NucleusEnumerators.ReturnCode_Nucleus.INT_RECORD_NOT_EXISTS;
+            }
+            catch (Exception ex) { return Fail(ex, "GetDocumentWorkspace", ref rsErr); }
+        }
+
+        // Reads the workspace on a worker; the result goes to the workspace form that the caller set on oTools, on its own thread.
+        public void GetDocumentWorkspaceAsync(string sLoginName, int iPageRecords, string sColumns, string sWhere, DataSet oDsDocuments, string sCulture)
+        {
+            Tools oTl = oTools;
+            Thread oWorker = new Thread(() =>
+            {
+                DataSet oDs = oDsDocuments == null ? null : oDsDocuments.Copy();
+                string sErr = string.Empty;
+                if (new cDocument(ref oTl).GetDocumentWorkspace(sLoginName, iPageRecords, sColumns, sWhere, ref oDs, ref sErr) == NucleusEnumerators.ReturnCode_Nucleus.Failure) return;
+                var oTarget = oTl.oDocWKSpace;
+                if (oTarget == null) return;
+                Control oCtl = oTarget as Control;
+                if (oCtl != null && oCtl.IsHandleCreated && !oCtl.IsDisposed) oCtl.BeginInvoke((MethodInvoker)(() => oTarget.FillDocWorkSpace(oDs)));
+                else if (oCtl == null) oTarget.FillDocWorkSpace(oDs);
+            });
+            oWorker.IsBackground = true;
+            if (!string.IsNullOrEmpty(sCulture)) try { oWorker.CurrentCulture = new System.Globalization.CultureInfo(sCulture); } catch { }
+            oWorker.Start();
+        }
+
+        // The user's own documents: created or last edited by the user, or checked out to the user (or the given ids).
+        public NucleusEnumerators.ReturnCode_Nucleus GetMyDocumentWorkspace(string sLoginName, int iDisplayCount, string sColumns, ref DataSet roDs, ref string rsErr, int[] aiDocIds)
+        {
+            try
+            {
+                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, OM.ORDER_NO FROM DOCDETAILS_VIEW DV JOIN DOC_INFO DI ON DI.IDOC_ID = DV.IDOC_ID" +
+                    " LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE ";
+                DataSet oDs;
+                if (aiDocIds != null)
+                    oDs = oData.Fill(sSql + "DI.IDOC_ID = ANY(@p0) ORDER BY DI.LAST_EDITED_ON DESC", aiDocIds);
+                else
+                    oDs = oData.Fill(sSql + "(DI.CREATED_BY = @p0 OR DI.LAST_EDITED_BY = @p0 OR FI.COUT_BY = @p0) ORDER BY DI.LAST_EDITED_ON DESC" + (iDisplayCount > 0 ? " LIMIT " + iDisplayCount : ""), sLoginName);
+                roDs = oDs;
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "GetMyDocumentWorkspace", ref rsErr); }
+        }
+
+        // The revision series (REV_SERIES_DTL_MSTR) of the project or of the system, with the internal and external numbers.
+        public NucleusEnumerators.ReturnCode_Nucleus GetDocumentRevisionSeries(int iProjectId, List<NucleusEnumerators.Document.DocumentRevisionSeriesDetails> lDetails, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                roDs = oData.Fill("SELECT RS.REV_SERIES_ID, RS.REV_SERIES_ID AS REVISION_SERIES_ID, RS.INTERNAL_REV_NO, RS.EXTERNAL_REV_NO, NULL::int AS TASK_ID FROM REV_SERIES_DTL_MSTR RS" +
+                    " WHERE @p0 <= 0 OR RS.REV_SERIES_ID = (SELECT OM.DOC_REV_SERIES_ID FROM ORDER_MASTER OM WHERE OM.ORDER_ID = @p0) ORDER BY RS.REV_SERIES_ID, RS.INTERNAL_REV_NO", iProjectId);
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "GetDocumentRevisionSeries", ref rsErr); }
+        }
+
+        public NucleusEnumerators.ReturnCode_Nucleus GetDocumentRevisionSeries(List<NucleusEnumerators.Document.DocumentRevisionSeriesDetails> lDetails, ref DataSet roDs, ref string rsErr)
+        {
+            return GetDocumentRevisionSeries(-1, lDetails, ref roDs, ref rsErr);
+        }
+
+        // Where the document is used: one table per kind, and "MAIN" with the count of each kind.
+        public NucleusEnumerators.ReturnCode_Nucleus GetUsageInformation(ref DataSet roDs, int iDocId, int iRevNo, ref string rsErr)
+        {
+            try
+            {
+                DataSet oDs = new DataSet();
+                AddTable(oDs, "PROJECT_INFO", "SELECT OM.ORDER_ID, OM.ORDER_NO, OM.ORDER_DESCRIPTION FROM ORDER_MASTER OM JOIN DOC_INFO DI ON DI.ORDER_ID = OM.ORDER_ID WHERE DI.IDOC_ID = @p0", iDocId);
+                AddTable(oDs, "TASK_INFO", "SELECT WO.TASK_ID, WD.TASK_NAME FROM WBS_OBJECTS WO LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID WHERE WO.OBJECT_ID = @p0 AND WO.OBJECT_TYPE = 0", iDocId);
+                AddTable(oDs, "CORRESPONDENCE_INFO", "SELECT DC.* FROM DOC_CORRESPONDENCE DC WHERE DC.IDOC_ID = @p0", iDocId);
+                AddTable(oDs, "TRANSMITTAL_INFO", "SELECT TD.TRANS_ID, TM.TRANS_REF_NO FROM TRANS_DOC_DET TD JOIN TRANSMITTAL_MST TM ON TM.TRANS_ID = TD.TRANS_ID WHERE TD.IDOC_ID = @p0", iDocId);
+                AddTable(oDs, "XREF_INFO", "SELECT DRD.IDOC_ID, DI.DOC_NO FROM DOC_REF_DOC DRD JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.IDOC_ID WHERE DRD.REF_IDOC_ID = @p0", iDocId);
+                DataTable oMain = new DataTable("MAIN");
+                foreach (string s in new[] { "Project", "Task", "Correspondence", "Transmittal", "Xref", "MOM", "Part", "BOM", "CN", "CR", "ReferencedDocuments" }) oMain.Columns.Add(s, typeof(int));
+                DataRow oDr = oMain.NewRow();
+                oDr["Project"] = oDs.Tables["PROJECT_INFO"].Rows.Count;
+                oDr["Task"] = oDs.Tables["TASK_INFO"].Rows.Count;
+                oDr["Correspondence"] = oDs.Tables["CORRESPONDENCE_INFO"].Rows.Count;
+                oDr["Transmittal"] = oDs.Tables["TRANSMITTAL_INFO"].Rows.Count;
+                oDr["Xref"] = oDs.Tables["XREF_INFO"].Rows.Count;
+                oDr["ReferencedDocuments"] = oDs.Tables["XREF_INFO"].Rows.Count;
+                foreach (string s in new[] { "MOM", "Part", "BOM", "CN", "CR" }) oDr[s] = 0;
+                oMain.Rows.Add(oDr);
+                oDs.Tables.Add(oMain);
+                roDs = oDs;
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "GetUsageInformation", ref rsErr); }
+        }
+
+        // The file types that may not be added for the genealogy (FILE_TYPE_RESTRICTION).
+        public NucleusEnumerators.ReturnCode_Nucleus GetRestrictedFileTypes(int iGenoKey, NucleusEnumerators.Document.Objects eObject, NucleusEnumerators.Document.ObjectSubType eSubType, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                roDs = oData.Fill("SELECT FILE_TYPE FROM FILE_TYPE_RESTRICTION WHERE (GENO_KEY = @p0 OR GENO_KEY IS NULL) AND OBJECT_TYPE = @p1 AND OBJECT_SUB_TYPE = @p2", iGenoKey, (int)eObject, (int)eSubType);
+                return NucleusEnumerators.ReturnCode_Nucleus.Success;
+            }
+            catch (Exception ex) { return Fail(ex, "GetRestrictedFileTypes", ref rsErr); }
+        }
+    }
+}
