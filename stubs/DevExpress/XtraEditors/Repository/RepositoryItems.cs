@@ -48,6 +48,34 @@ namespace DevExpress.XtraEditors.Repository
 
         public virtual string GetDisplayText(object oEditValue) => DisplayFormat.GetDisplayText(oEditValue);
 
+        // The editor that shows this item's settings, as a grid or tree list opens it in a cell.
+        public virtual BaseEdit CreateEditor()
+        {
+            BaseEdit oEdit;
+            switch (this)
+            {
+                case RepositoryItemCheckEdit _: oEdit = new CheckEdit(); break;
+                case RepositoryItemProgressBar _: oEdit = new ProgressBarControl(); break;
+                case RepositoryItemZoomTrackBar _: oEdit = new ZoomTrackBarControl(); break;
+                case RepositoryItemTrackBar _: oEdit = new TrackBarControl(); break;
+                case RepositoryItemImageComboBox _: oEdit = new ImageComboBoxEdit(); break;
+                case RepositoryItemComboBox _: oEdit = new ComboBoxEdit(); break;
+                case RepositoryItemLookUpEdit _: oEdit = new LookUpEdit(); break;
+                case RepositoryItemDateEdit _: oEdit = new DateEdit(); break;
+                case RepositoryItemMemoExEdit _: oEdit = new MemoExEdit(); break;
+                case RepositoryItemCheckedComboBoxEdit _: oEdit = new CheckedComboBoxEdit(); break;
+                case RepositoryItemPopupContainerEdit _: oEdit = new PopupContainerEdit(); break;
+                case RepositoryItemSpinEdit _: oEdit = new SpinEdit(); break;
+                case RepositoryItemTimeEdit _: oEdit = new TimeEdit(); break;
+                case RepositoryItemButtonEdit _: oEdit = new ButtonEdit(); break;
+                case RepositoryItemMemoEdit _: oEdit = new MemoEdit(); break;
+                default: oEdit = new TextEdit(); break;
+            }
+            oEdit.InplaceMode = true;
+            oEdit.SetProperties(this);
+            return oEdit;
+        }
+
         public void RaiseEditValueChanged(object oSender, EventArgs e) => EditValueChanged?.Invoke(oSender, e);
         public bool RaiseEditValueChanging(object oSender, ChangingEventArgs e) { EditValueChanging?.Invoke(oSender, e); return !e.Cancel; }
         public object RaiseParseEditValue(object oSender, object oValue) { var e = new ConvertEditValueEventArgs(oValue); ParseEditValue?.Invoke(oSender, e); return e.Value; }
@@ -121,7 +149,9 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
         public override string EditorTypeName => "ComboBoxEdit";
-        public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
+        private ComboBoxItemCollection oItems;
+        public ComboBoxItemCollection Items => oItems ?? (oItems = CreateItemCollection());
+        protected virtual ComboBoxItemCollection CreateItemCollection() => new ComboBoxItemCollection();
         public int DropDownRows { get; set; } = 7;
         public int DropDownItemHeight { get; set; }
         public bool Sorted { get; set; }
@@ -135,7 +165,8 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
         public override string EditorTypeName => "ImageComboBoxEdit";
-        public new ImageComboBoxItemCollection Items { get; } = new ImageComboBoxItemCollection();
+        public new ImageComboBoxItemCollection Items => (ImageComboBoxItemCollection)base.Items;
+        protected override ComboBoxItemCollection CreateItemCollection() => new ImageComboBoxItemCollection();
         public object SmallImages { get; set; }
         public object LargeImages { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
