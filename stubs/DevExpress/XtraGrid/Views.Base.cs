@@ -1,0 +1,950 @@
+// Stands in for the vendor's control library (DevExpress.XtraGrid.Views.Base): views that hold the rows of their data source in view order.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Security;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public enum ScrollVisibility { Auto, Always, Never }
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
+
+    public class BaseView : Component, ISupportInitialize
+    {
+        protected GridControl oGrid;
+        protected int iLock;
+
+        public string Name { get; set; }
+        public object Tag { get; set; }
+
+        public GridControl GridControl
+        {
+            get { return oGrid; }
+            set { SetGridControl(value); }
+        }
+
+        internal virtual void SetGridControl(GridControl oControl)
+        {
+            oGrid = oControl;
+            if (oControl != null && !oControl.ViewCollection.Contains(this)) oControl.ViewCollection.Add(this);
+        }
+
+        public BaseView ParentView { get; internal set; }
+        public virtual object DataSource { get { return null; } }
+        public virtual BaseEdit ActiveEditor { get { return null; } }
+        public void Focus() { if (oGrid != null) oGrid.Focus(); }
+        public virtual int DataRowCount { get { return 0; } }
+        public virtual int RowCount { get { return 0; } }
+        public virtual void PostEditor() { }
+        public virtual void RefreshData() { }
+
+        public void BeginInit() { iLock++; }
+        public void EndInit() { if (iLock > 0) iLock--; if (iLock == 0) LayoutChanged(); }
+        public void BeginUpdate() { iLock++; }
+        public void EndUpdate() { EndInit(); }
+        public virtual void LayoutChanged() { }
+
+        public event EventHandler Click;
+        public event EventHandler DoubleClick;
+        public event MouseEventHandler MouseDown;
+        public event MouseEventHandler MouseUp;
+        public event MouseEventHandler MouseMove;
+        public event KeyEventHandler KeyDown;
+        public event KeyEventHandler KeyUp;
+        public event EventHandler LostFocus;
+
+        internal void RaiseClick(EventArgs e) { Click?.Invoke(this, e); }
+        internal void RaiseDoubleClick(EventArgs e) { DoubleClick?.Invoke(this, e); }
+        internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, e); }
+        internal void RaiseMouseUp(MouseEventArgs e) { MouseUp?.Invoke(this, e); }
+        internal void RaiseMouseMove(MouseEventArgs e) { MouseMove?.Invoke(this, e); }
+        internal void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
+        internal void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
+        internal void RaiseLostFocus(EventArgs e) { LostFocus?.Invoke(this, e); }
+    }
+
+    public class ColumnView : BaseView
+    {
+        private readonly GridColumnCollection oColumns;
+        private readonly GridColumnSortInfoCollection oSortInfo;
+        private readonly List<GridColumn> oSortedColumns = new List<GridColumn>();
+        private readonly HashSet<DataRow> oSelected = new HashSet<DataRow>();
+        private readonly Dictionary<GridColumn, string> oAutoFilter = new Dictionary<GridColumn, string>();
+        private DataView oSource;
+        private DataView oRows;
+        private int iFocused = GridControl.InvalidRowHandle;
+        private GridColumn oFocusedColumn;
+        private bool bSync;
+        private string sFilter = "";
+        private bool bFilterEnabled = true;
+        private TextEdit oEditorProxy;
+
+        public ColumnView()
+        {
+            oColumns = new GridColumnCollection(this);
+            oSortInfo = new GridColumnSortInfoCollection(this);
+            OptionsFilter = CreateOptionsFilter();
+        }
+
+        public GridColumnCollection Columns { get { return oColumns; } }
+        public GridColumnSortInfoCollection SortInfo { get { return oSortInfo; } }
+        public ColumnViewOptionsFilter OptionsFilter { get; private set; }
+        internal virtual ColumnViewOptionsFilter CreateOptionsFilter() { return new ColumnViewOptionsFilter(); }
+        public ShowButtonModeEnum ShowButtonMode { get; set; }
+        public override object DataSource { get { return oSource; } }
+        internal DataView Rows { get { return oRows; } }
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event FocusedColumnChangedEventHandler FocusedColumnChanged;
+        public event SelectionChangedEventHandler SelectionChanged;
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event CellValueChangedEventHandler CellValueChanging;
+        public event CancelEventHandler ShowingEditor;
+        public event ValidateRowEventHandler ValidateRow;
+
+        // ---- data ----
+
+        internal void SetSource(DataView oView)
+        {
+            if (oSource != null) oSource.ListChanged -= Source_ListChanged;
+            oSource = oView;
+            if (oSource != null)
+            {
+                oSource.ListChanged += Source_ListChanged;
+                if (oColumns.Count == 0 && AutoPopulate) PopulateColumns();
+            }
+            oSelected.Clear();
+            iFocused = GridControl.InvalidRowHandle;
+            Rebuild();
+        }
+
+        internal virtual bool AutoPopulate { get { return true; } }
+
+        public void PopulateColumns()
+        {
+            if (oSource == null) return;
+            iLock++;
+            foreach (DataColumn oCol in oSource.Table.Columns)
+            {
+                GridColumn oColumn = oColumns.AddField(oCol.ColumnName);
+                oColumn.Caption = oCol.Caption;
+                oColumn.VisibleIndex = oColumns.Count - 1;
+            }
+            iLock--;
+        }
+
+        private void Source_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.Reset) Rebuild();
+        }
+
+        internal void Rebuild()
+        {
+            int iOldFocus = iFocused;
+            DataRow oOldRow = GetDataRow(iFocused);
+            oRows = null;
+            if (oSource != null)
+            {
+                string sRowFilter = BuildFilter();
+                try { oRows = new DataView(oSource.Table, sRowFilter, BuildSort(), oSource.RowStateFilter); }
+                catch (Exception) { oRows = new DataView(oSource.Table, oSource.RowFilter, oSource.Sort, oSource.RowStateFilter); }
+            }
+            oSelected.RemoveWhere(r => r.RowState == DataRowState.Detached || IndexOfRow(r) < 0);
+            int iNew = oOldRow == null ? -1 : IndexOfRow(oOldRow);
+            if (iNew < 0) iNew = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
+            iFocused = iNew;
+            if (IsMultiSelect && oSelected.Count == 0 && IsDataRow(iFocused)) oSelected.Add(GetDataRow(iFocused));
+            ShowInGrid();
+            if (iOldFocus != iFocused) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOldFocus, iFocused));
+        }
+
+        private string BuildFilter()
+        {
+            List<string> aParts = new List<string>();
+            if (!string.IsNullOrEmpty(oSource.RowFilter)) aParts.Add("(" + oSource.RowFilter + ")");
+            if (bFilterEnabled && sFilter.Length > 0) aParts.Add("(" + ToRowFilter(sFilter) + ")");
+            foreach (KeyValuePair<GridColumn, string> oPair in oAutoFilter)
+            {
+                if (string.IsNullOrEmpty(oPair.Value) || !oSource.Table.Columns.Contains(oPair.Key.FieldName)) continue;
+                string sValue = oPair.Value.Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]");
+                aParts.Add("Convert([" + oPair.Key.FieldName + "], 'System.String') LIKE '" + sValue + "*'");
+            }
+            return string.Join(" AND ", aParts);
+        }
+
+        internal static string ToRowFilter(string sCriteria)
+        {
+            string s = Regex.Replace(sCriteria, @"Contains\(\s*(\[[^\]]+\])\s*,\s*'([^']*)'\s*\)", "$1 LIKE '*$2*'", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"StartsWith\(\s*(\[[^\]]+\])\s*,\s*'([^']*)'\s*\)", "$1 LIKE '$2*'", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"EndsWith\(\s*(\[[^\]]+\])\s*,\s*'([^']*)'\s*\)", "$1 LIKE '*$2'", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"(\[[^\]]+\])\s+Is\s+Null", "$1 IS NULL", RegexOptions.IgnoreCase);
+            return s.Replace("==", "=").Replace("!=", "<>");
+        }
+
+        private string BuildSort()
+        {
+            List<string> aParts = new List<string>();
+            List<GridColumn> aKeys = oColumns.Cast<GridColumn>().Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList();
+            foreach (GridColumn oColumn in oSortedColumns) if (!aKeys.Contains(oColumn)) aKeys.Add(oColumn);
+            foreach (GridColumn oColumn in aKeys)
+            {
+                if (!oSource.Table.Columns.Contains(oColumn.FieldName)) continue;
+                aParts.Add("[" + oColumn.FieldName + "]" + (oColumn.SortOrder == ColumnSortOrder.Descending ? " DESC" : " ASC"));
+            }
+            return aParts.Count > 0 ? string.Join(", ", aParts) : oSource.Sort;
+        }
+
+        internal void SetSortColumn(GridColumn oColumn, bool bSorted)
+        {
+            oSortedColumns.Remove(oColumn);
+            if (bSorted) oSortedColumns.Add(oColumn);
+            oSortInfo.Sync(oSortedColumns);
+            SortChanged();
+        }
+
+        internal void ClearSorting()
+        {
+            foreach (GridColumn oColumn in oSortedColumns.ToArray()) oColumn.SortOrder = ColumnSortOrder.None;
+        }
+
+        internal void SortChanged()
+        {
+            if (iLock == 0 && oSource != null) Rebuild();
+        }
+
+        private int IndexOfRow(DataRow oRow)
+        {
+            if (oRows == null) return -1;
+            for (int i = 0; i < oRows.Count; i++) if (oRows[i].Row == oRow) return i;
+            return -1;
+        }
+
+        public override int RowCount { get { return oRows == null ? 0 : oRows.Count; } }
+        public override int DataRowCount { get { return RowCount; } }
+
+        public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
+        public bool IsValidRowHandle(int rowHandle) { return IsDataRow(rowHandle); }
+
+        public DataRow GetDataRow(int rowHandle)
+        {
+            return IsDataRow(rowHandle) ? oRows[rowHandle].Row : null;
+        }
+
+        public DataRow GetFocusedDataRow() { return GetDataRow(FocusedRowHandle); }
+
+        public int GetRowHandle(int dataSourceIndex)
+        {
+            if (oSource == null || dataSourceIndex < 0 || dataSourceIndex >= oSource.Count) return GridControl.InvalidRowHandle;
+            int i = IndexOfRow(oSource[dataSourceIndex].Row);
+            return i < 0 ? GridControl.InvalidRowHandle : i;
+        }
+
+        private string FieldOf(GridColumn oColumn) { return oColumn == null ? null : oColumn.FieldName; }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column) { return GetRowCellValue(rowHandle, FieldOf(column)); }
+
+        public object GetRowCellValue(int rowHandle, string fieldName)
+        {
+            if (!IsDataRow(rowHandle) || fieldName == null || !oRows.Table.Columns.Contains(fieldName)) return null;
+            return oRows[rowHandle][fieldName];
+        }
+
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+        {
+            return FormatValue(column, GetRowCellValue(rowHandle, column));
+        }
+
+        public string GetRowCellDisplayText(int rowHandle, string fieldName)
+        {
+            return GetRowCellDisplayText(rowHandle, oColumns[fieldName] ?? new GridColumn { FieldName = fieldName });
+        }
+
+        public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(FocusedRowHandle, column); }
+        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
+        public string GetFocusedRowCellDisplayText(GridColumn column) { return GetRowCellDisplayText(FocusedRowHandle, column); }
+        public string GetFocusedRowCellDisplayText(string fieldName) { return GetRowCellDisplayText(FocusedRowHandle, fieldName); }
+
+        public object FocusedValue
+        {
+            get { return oFocusedColumn == null ? null : GetRowCellValue(FocusedRowHandle, oFocusedColumn); }
+        }
+
+        internal static string FormatValue(GridColumn oColumn, object oValue)
+        {
+            if (oValue == null || oValue == DBNull.Value) return "";
+            string sFormat = oColumn == null ? "" : oColumn.DisplayFormat.FormatString;
+            if (string.IsNullOrEmpty(sFormat)) return Convert.ToString(oValue);
+            try { return sFormat.Contains("{0") ? string.Format(sFormat, oValue) : string.Format("{0:" + sFormat + "}", oValue); }
+            catch (FormatException) { return Convert.ToString(oValue); }
+        }
+
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            if (rowHandle == GridControl.AutoFilterRowHandle)
+            {
+                if (column == null) return;
+                oAutoFilter[column] = value == null ? "" : Convert.ToString(value);
+                Rebuild();
+                return;
+            }
+            if (!IsDataRow(rowHandle) || column == null || !oRows.Table.Columns.Contains(column.FieldName)) return;
+            DataRowView oRowView = oRows[rowHandle];
+            oRowView[column.FieldName] = value ?? DBNull.Value;
+            oRowView.EndEdit();
+            RefreshGrid();
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+        }
+
+        public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column, value); }
+        public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(FocusedRowHandle, fieldName, value); }
+
+        public void RefreshEditor(bool updateEditorValue)
+        {
+            if (IsShown && oGrid.oDgv.IsCurrentCellInEditMode && updateEditorValue) oGrid.oDgv.RefreshEdit();
+        }
+
+        public void SetRowCellValue(int rowHandle, string fieldName, object value)
+        {
+            SetRowCellValue(rowHandle, oColumns[fieldName] ?? new GridColumn { FieldName = fieldName }, value);
+        }
+
+        public void DeleteRow(int rowHandle)
+        {
+            if (!IsDataRow(rowHandle)) return;
+            DataRow oRow = GetDataRow(rowHandle);
+            oSelected.Remove(oRow);
+            oRow.Delete();
+            AfterDelete();
+        }
+
+        public void DeleteSelectedRows()
+        {
+            List<DataRow> aRows = GetSelectedRows().Select(h => GetDataRow(h)).ToList();
+            foreach (DataRow oRow in aRows) { oSelected.Remove(oRow); oRow.Delete(); }
+            AfterDelete();
+        }
+
+        private void AfterDelete()
+        {
+            int iOld = iFocused;
+            if (iFocused >= RowCount) iFocused = RowCount > 0 ? RowCount - 1 : GridControl.InvalidRowHandle;
+            if (IsMultiSelect && oSelected.Count == 0 && IsDataRow(iFocused)) oSelected.Add(GetDataRow(iFocused));
+            PushState();
+            if (iOld != iFocused) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iFocused));
+        }
+
+        public int LocateByDisplayText(int startRowHandle, GridColumn column, string text)
+        {
+            for (int i = Math.Max(0, startRowHandle); i < RowCount; i++)
+                if (GetRowCellDisplayText(i, column) == text) return i;
+            return GridControl.InvalidRowHandle;
+        }
+
+        public int LocateByValue(int startRowHandle, GridColumn column, object value)
+        {
+            for (int i = Math.Max(0, startRowHandle); i < RowCount; i++)
+                if (object.Equals(GetRowCellValue(i, column), value)) return i;
+            return GridControl.InvalidRowHandle;
+        }
+
+        public override void RefreshData()
+        {
+            if (oSource != null) Rebuild();
+        }
+
+        // ---- filter ----
+
+        public string ActiveFilterString
+        {
+            get { return sFilter; }
+            set { sFilter = value ?? ""; if (oSource != null) Rebuild(); }
+        }
+
+        public bool ActiveFilterEnabled
+        {
+            get { return bFilterEnabled; }
+            set { bFilterEnabled = value; if (oSource != null) Rebuild(); }
+        }
+
+        public string FilterPanelText
+        {
+            get
+            {
+                List<string> aParts = new List<string>();
+                if (sFilter.Length > 0) aParts.Add(sFilter);
+                foreach (KeyValuePair<GridColumn, string> oPair in oAutoFilter)
+                    if (!string.IsNullOrEmpty(oPair.Value)) aParts.Add("StartsWith([" + oPair.Key.FieldName + "], '" + oPair.Value + "')");
+                return string.Join(" And ", aParts);
+            }
+        }
+
+        public void ClearColumnsFilter()
+        {
+            oAutoFilter.Clear();
+            sFilter = "";
+            if (oSource != null) Rebuild();
+        }
+
+        // ---- focus and selection ----
+
+        internal virtual bool IsMultiSelect { get { return false; } }
+        internal virtual bool IsCellSelect { get { return false; } }
+
+        public int FocusedRowHandle
+        {
+            get { return IsDataRow(iFocused) ? iFocused : GridControl.InvalidRowHandle; }
+            set
+            {
+                if (!IsDataRow(value)) return;
+                int iOld = iFocused;
+                iFocused = value;
+                if (IsMultiSelect)
+                {
+                    oSelected.Clear();
+                    oSelected.Add(GetDataRow(value));
+                }
+                PushState();
+                if (iOld != value) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, value));
+                if (IsMultiSelect) RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
+            }
+        }
+
+        public GridColumn FocusedColumn
+        {
+            get { return oFocusedColumn; }
+            set
+            {
+                if (value == oFocusedColumn) return;
+                GridColumn oOld = oFocusedColumn;
+                oFocusedColumn = value;
+                PushState();
+                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(oOld, value));
+            }
+        }
+
+        public bool IsLastRow { get { return RowCount > 0 && FocusedRowHandle == RowCount - 1; } }
+        public bool IsFirstRow { get { return FocusedRowHandle == 0; } }
+
+        public void MoveFirst() { FocusedRowHandle = 0; }
+        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
+        public void MoveNext() { MoveBy(1); }
+        public void MovePrev() { MoveBy(-1); }
+
+        public void MoveBy(int delta)
+        {
+            if (RowCount == 0) return;
+            FocusedRowHandle = Math.Max(0, Math.Min(RowCount - 1, FocusedRowHandle + delta));
+        }
+
+        public int[] GetSelectedRows()
+        {
+            if (!IsMultiSelect) return IsDataRow(iFocused) ? new int[] { iFocused } : new int[0];
+            List<int> aHandles = new List<int>();
+            for (int i = 0; i < RowCount; i++) if (oSelected.Contains(oRows[i].Row)) aHandles.Add(i);
+            return aHandles.ToArray();
+        }
+
+        public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
+
+        public bool IsRowSelected(int rowHandle)
+        {
+            if (!IsMultiSelect) return IsDataRow(rowHandle) && rowHandle == iFocused;
+            return IsDataRow(rowHandle) && oSelected.Contains(oRows[rowHandle].Row);
+        }
+
+        public void SelectRow(int rowHandle)
+        {
+            if (!IsMultiSelect || !IsDataRow(rowHandle) || !oSelected.Add(GetDataRow(rowHandle))) return;
+            PushState();
+            RaiseSelectionChanged(CollectionChangeAction.Add, rowHandle);
+        }
+
+        public void UnselectRow(int rowHandle)
+        {
+            if (!IsMultiSelect || !IsDataRow(rowHandle) || !oSelected.Remove(GetDataRow(rowHandle))) return;
+            PushState();
+            RaiseSelectionChanged(CollectionChangeAction.Remove, rowHandle);
+        }
+
+        public void SelectRange(int startRowHandle, int endRowHandle)
+        {
+            if (!IsMultiSelect) return;
+            for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++)
+                if (IsDataRow(i)) oSelected.Add(GetDataRow(i));
+            PushState();
+            RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
+        }
+
+        public void SelectAll()
+        {
+            if (!IsMultiSelect) return;
+            for (int i = 0; i < RowCount; i++) oSelected.Add(GetDataRow(i));
+            PushState();
+            RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
+        }
+
+        public void ClearSelection()
+        {
+            if (oSelected.Count == 0) return;
+            oSelected.Clear();
+            PushState();
+            RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
+        }
+
+        public GridCell[] GetSelectedCells()
+        {
+            List<GridCell> aCells = new List<GridCell>();
+            if (IsCellSelect && IsShown)
+            {
+                foreach (DataGridViewCell oCell in oGrid.oDgv.SelectedCells)
+                    aCells.Add(new GridCell(oCell.RowIndex, oGrid.oDgv.Columns[oCell.ColumnIndex].Tag as GridColumn));
+                return aCells.OrderBy(c => c.RowHandle).ThenBy(c => c.Column == null ? 0 : c.Column.VisibleIndex).ToArray();
+            }
+            foreach (int h in GetSelectedRows())
+            {
+                if (IsCellSelect) { aCells.Add(new GridCell(h, oFocusedColumn)); continue; }
+                foreach (GridColumn oColumn in VisibleColumnList()) aCells.Add(new GridCell(h, oColumn));
+            }
+            return aCells.ToArray();
+        }
+
+        private void RaiseSelectionChanged(CollectionChangeAction eAction, int iRow)
+        {
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(eAction, iRow));
+        }
+
+        // ---- editing ----
+
+        public override BaseEdit ActiveEditor
+        {
+            get
+            {
+                if (!IsShown || !oGrid.oDgv.IsCurrentCellInEditMode || oGrid.oDgv.EditingControl == null) return null;
+                Control oEditing = oGrid.oDgv.EditingControl;
+                if (oEditorProxy == null)
+                {
+                    oEditorProxy = new TextEdit();
+                    oEditorProxy.TextChanged += (s, e) =>
+                    {
+                        if (oGrid != null && oGrid.oDgv.EditingControl != null && oGrid.oDgv.EditingControl.Text != oEditorProxy.Text)
+                        {
+                            oGrid.oDgv.EditingControl.Text = oEditorProxy.Text;
+                            oGrid.oDgv.NotifyCurrentCellDirty(true);
+                        }
+                    };
+                }
+                if (oEditorProxy.Text != oEditing.Text) oEditorProxy.Text = oEditing.Text;
+                return oEditorProxy;
+            }
+        }
+
+        public override void PostEditor()
+        {
+            if (!IsShown || !oGrid.oDgv.IsCurrentCellInEditMode) return;
+            oGrid.oDgv.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            EndRowEdit(oGrid.oDgv.CurrentCell == null ? -1 : oGrid.oDgv.CurrentCell.RowIndex);
+        }
+
+        public void ShowEditor() { if (IsShown) oGrid.oDgv.BeginEdit(true); }
+        public void CloseEditor() { PostEditor(); HideEditor(); }
+        public void HideEditor() { if (IsShown) oGrid.oDgv.EndEdit(); }
+
+        private void EndRowEdit(int iRow)
+        {
+            if (IsDataRow(iRow) && oRows[iRow].IsEdit) oRows[iRow].EndEdit();
+        }
+
+        // ---- layout ----
+
+        internal int NextVisibleIndex()
+        {
+            int iMax = -1;
+            foreach (GridColumn oColumn in oColumns) if (oColumn.VisibleIndex > iMax) iMax = oColumn.VisibleIndex;
+            return iMax + 1;
+        }
+
+        internal List<GridColumn> VisibleColumnList()
+        {
+            List<GridColumn> aColumns = oColumns.Cast<GridColumn>().Where(c => c.Visible).ToList();
+            return aColumns.OrderBy(c => c.VisibleIndex).ThenBy(c => aColumns.IndexOf(c)).ToList();
+        }
+
+        public GridColumnReadOnlyCollection VisibleColumns { get { return new GridColumnReadOnlyCollection(VisibleColumnList()); } }
+
+        public GridColumnReadOnlyCollection GroupedColumns
+        {
+            get { return new GridColumnReadOnlyCollection(oColumns.Cast<GridColumn>().Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex)); }
+        }
+
+        private int iDesignGroupCount;
+
+        public int GroupCount
+        {
+            get { return oColumns.Cast<GridColumn>().Count(c => c.GroupIndex >= 0); }
+            set
+            {
+                iDesignGroupCount = value;
+                foreach (GridColumn oColumn in oColumns) if (oColumn.GroupIndex >= value) oColumn.GroupIndex = -1;
+            }
+        }
+
+        internal int DesignGroupCount { get { return iDesignGroupCount; } }
+
+        public override void LayoutChanged()
+        {
+            if (iLock > 0) return;
+            if (oSource != null) Rebuild(); else ShowInGrid();
+        }
+
+        public void BestFitColumns()
+        {
+            if (IsShown) oGrid.oDgv.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+        }
+
+        internal void BestFitColumn(GridColumn oColumn)
+        {
+            if (!IsShown) return;
+            foreach (DataGridViewColumn oCol in oGrid.oDgv.Columns)
+                if (oCol.Tag == oColumn) oCol.Width = oCol.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true);
+        }
+
+        public void MakeRowVisible(int rowHandle, bool invalidate)
+        {
+            if (!IsShown || !IsDataRow(rowHandle) || rowHandle >= oGrid.oDgv.Rows.Count) return;
+            try { oGrid.oDgv.FirstDisplayedScrollingRowIndex = rowHandle; } catch (InvalidOperationException) { }
+        }
+
+        // ---- the grid on screen ----
+
+        private bool IsShown { get { return oGrid != null && oGrid.MainView == this; } }
+
+        private bool IsDgvBound
+        {
+            get { return IsShown && oRows != null && oGrid.oDgv.DataSource == oRows && oGrid.oDgv.Rows.Count == oRows.Count; }
+        }
+
+        internal virtual void ConfigureGrid(DataGridView oDgv) { }
+
+        private void ShowInGrid()
+        {
+            if (!IsShown || oGrid.IsInitializing) return;
+            DataGridView oDgv = oGrid.oDgv;
+            bSync = true;
+            try
+            {
+                ConfigureGrid(oDgv);
+                oDgv.DataSource = null;
+                oDgv.Columns.Clear();
+                DataTable oTable = oRows == null ? null : oRows.Table;
+                foreach (GridColumn oColumn in VisibleColumnList())
+                {
+                    DataColumn oDataCol = oTable != null && oTable.Columns.Contains(oColumn.FieldName) ? oTable.Columns[oColumn.FieldName] : null;
+                    DataGridViewColumn oCol;
+                    RepositoryItemCheckEdit oCheck = oColumn.ColumnEdit as RepositoryItemCheckEdit;
+                    if (oCheck != null || (oDataCol != null && oDataCol.DataType == typeof(bool)))
+                    {
+                        DataGridViewCheckBoxColumn oBox = new DataGridViewCheckBoxColumn();
+                        if (oCheck != null && oDataCol != null && oDataCol.DataType != typeof(bool))
+                        {
+                            oBox.TrueValue = oCheck.ValueChecked;
+                            oBox.FalseValue = oCheck.ValueUnchecked;
+                        }
+                        oCol = oBox;
+                    }
+                    else oCol = new DataGridViewTextBoxColumn();
+                    oCol.DataPropertyName = oColumn.FieldName;
+                    oCol.HeaderText = oColumn.OptionsColumn.ShowCaption ? oColumn.ToString() : "";
+                    oCol.Name = string.IsNullOrEmpty(oColumn.Name) ? oColumn.FieldName : oColumn.Name;
+                    oCol.Width = Math.Max(oColumn.Width, 20);
+                    oCol.Tag = oColumn;
+                    oCol.ReadOnly = !IsColumnEditable(oColumn);
+                    oCol.SortMode = oColumn.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
+                    oCol.DefaultCellStyle.Alignment = ToAlignment(oColumn.AppearanceCell.TextOptions.HAlignment);
+                    oDgv.Columns.Add(oCol);
+                }
+                oDgv.DataSource = oRows;
+            }
+            finally { bSync = false; }
+            PushState();
+        }
+
+        internal virtual bool IsViewEditable { get { return true; } }
+
+        private bool IsColumnEditable(GridColumn oColumn)
+        {
+            return IsViewEditable && oColumn.OptionsColumn.AllowEdit && !oColumn.OptionsColumn.ReadOnly;
+        }
+
+        private static DataGridViewContentAlignment ToAlignment(DevExpress.Utils.HorzAlignment eAlign)
+        {
+            if (eAlign == DevExpress.Utils.HorzAlignment.Center) return DataGridViewContentAlignment.MiddleCenter;
+            if (eAlign == DevExpress.Utils.HorzAlignment.Far) return DataGridViewContentAlignment.MiddleRight;
+            return DataGridViewContentAlignment.MiddleLeft;
+        }
+
+        private void RefreshGrid()
+        {
+            if (IsShown) oGrid.oDgv.Invalidate();
+        }
+
+        internal void PushState()
+        {
+            if (!IsDgvBound) return;
+            DataGridView oDgv = oGrid.oDgv;
+            bool bOld = bSync;
+            bSync = true;
+            try
+            {
+                if (IsDataRow(iFocused) && oDgv.Columns.Count > 0)
+                {
+                    int iCol = 0;
+                    foreach (DataGridViewColumn oCol in oDgv.Columns) if (oCol.Tag == oFocusedColumn && oFocusedColumn != null) iCol = oCol.Index;
+                    if (oDgv.CurrentCell == null || oDgv.CurrentCell.RowIndex != iFocused || oDgv.CurrentCell.ColumnIndex != iCol)
+                        oDgv.CurrentCell = oDgv.Rows[iFocused].Cells[iCol];
+                }
+                if (!IsCellSelect)
+                    for (int i = 0; i < oDgv.Rows.Count; i++)
+                    {
+                        bool bSel = IsRowSelected(i);
+                        if (oDgv.Rows[i].Selected != bSel) oDgv.Rows[i].Selected = bSel;
+                    }
+            }
+            catch (InvalidOperationException) { }
+            finally { bSync = bOld; }
+        }
+
+        internal void OnDgvCurrentCellChanged()
+        {
+            if (bSync || !IsDgvBound) return;
+            DataGridViewCell oCell = oGrid.oDgv.CurrentCell;
+            int iNew = oCell == null ? GridControl.InvalidRowHandle : oCell.RowIndex;
+            GridColumn oNewColumn = oCell == null ? null : oGrid.oDgv.Columns[oCell.ColumnIndex].Tag as GridColumn;
+            if (oNewColumn != null && oNewColumn != oFocusedColumn)
+            {
+                GridColumn oOld = oFocusedColumn;
+                oFocusedColumn = oNewColumn;
+                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(oOld, oNewColumn));
+            }
+            if (iNew != iFocused && oCell != null)
+            {
+                int iOld = iFocused;
+                EndRowEdit(iOld);
+                iFocused = iNew;
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iNew));
+            }
+        }
+
+        internal void OnDgvSelectionChanged()
+        {
+            if (bSync || !IsDgvBound) return;
+            oSelected.Clear();
+            if (IsCellSelect)
+                foreach (DataGridViewCell oCell in oGrid.oDgv.SelectedCells) oSelected.Add(GetDataRow(oCell.RowIndex));
+            else
+                foreach (DataGridViewRow oRow in oGrid.oDgv.SelectedRows) if (IsDataRow(oRow.Index)) oSelected.Add(GetDataRow(oRow.Index));
+            RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
+        }
+
+        internal void OnDgvCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            if (bSync || !IsDgvBound || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            EndRowEdit(e.RowIndex);
+            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, oColumn, GetRowCellValue(e.RowIndex, oColumn)));
+        }
+
+        internal void OnDgvDirtyStateChanged()
+        {
+            if (bSync || !IsDgvBound) return;
+            DataGridView oDgv = oGrid.oDgv;
+            if (oDgv.CurrentCell == null || !oDgv.IsCurrentCellDirty) return;
+            GridColumn oColumn = oDgv.Columns[oDgv.CurrentCell.ColumnIndex].Tag as GridColumn;
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(oDgv.CurrentCell.RowIndex, oColumn, oDgv.CurrentCell.EditedFormattedValue));
+            if (oDgv.CurrentCell is DataGridViewCheckBoxCell) oDgv.CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
+
+        internal void OnDgvCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            if (bSync) return;
+            CancelEventArgs oArgs = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, oArgs);
+            e.Cancel = oArgs.Cancel;
+        }
+
+        internal void OnDgvRowValidating(DataGridViewCellCancelEventArgs e)
+        {
+            if (bSync || !IsDgvBound || ValidateRow == null || !IsDataRow(e.RowIndex) || !oRows[e.RowIndex].IsEdit) return;
+            ValidateRowEventArgs oArgs = new ValidateRowEventArgs(e.RowIndex, oRows[e.RowIndex]);
+            ValidateRow(this, oArgs);
+            if (!oArgs.Valid)
+            {
+                e.Cancel = true;
+                if (!string.IsNullOrEmpty(oArgs.ErrorText)) MessageBox.Show(oArgs.ErrorText);
+            }
+        }
+
+        internal virtual void OnDgvCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (oColumn != null && !string.IsNullOrEmpty(oColumn.DisplayFormat.FormatString) && e.Value != null && e.Value != DBNull.Value && !(e.Value is bool))
+            {
+                e.Value = FormatValue(oColumn, e.Value);
+                e.FormattingApplied = true;
+            }
+        }
+
+        internal virtual void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e) { }
+        internal virtual void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e) { }
+
+        // ---- export ----
+
+        public void ExportToXls(string filePath)
+        {
+            List<GridColumn> aColumns = VisibleColumnList();
+            StringBuilder oXml = new StringBuilder();
+            oXml.AppendLine("<?xml version=\"1.0\"?>");
+            oXml.AppendLine("<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">");
+            oXml.AppendLine("<Worksheet ss:Name=\"Sheet1\"><Table>");
+            oXml.Append("<Row>");
+            foreach (GridColumn oColumn in aColumns) oXml.Append("<Cell><Data ss:Type=\"String\">" + SecurityElement.Escape(oColumn.ToString()) + "</Data></Cell>");
+            oXml.AppendLine("</Row>");
+            for (int i = 0; i < RowCount; i++)
+            {
+                oXml.Append("<Row>");
+                foreach (GridColumn oColumn in aColumns) oXml.Append("<Cell><Data ss:Type=\"String\">" + SecurityElement.Escape(GetRowCellDisplayText(i, oColumn)) + "</Data></Cell>");
+                oXml.AppendLine("</Row>");
+            }
+            oXml.AppendLine("</Table></Worksheet></Workbook>");
+            File.WriteAllText(filePath, oXml.ToString(), Encoding.UTF8);
+        }
+
+        public void ExportToXlsx(string filePath) { ExportToXls(filePath); }
+    }
+
+    public class ColumnViewOptionsFilter
+    {
+        public bool AllowFilterEditor { get; set; } = true;
+        public bool AllowColumnMRUFilterList { get; set; } = true;
+        public bool AllowMRUFilterList { get; set; } = true;
+    }
+
+    public class GridCell
+    {
+        public GridCell(int rowHandle, GridColumn column)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+        }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+        public int PrevFocusedRowHandle { get; private set; }
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
+
+    public class FocusedColumnChangedEventArgs : EventArgs
+    {
+        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
+        {
+            PrevFocusedColumn = prevFocusedColumn;
+            FocusedColumn = focusedColumn;
+        }
+        public GridColumn PrevFocusedColumn { get; private set; }
+        public GridColumn FocusedColumn { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+        }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+    }
+
+    public delegate void ValidateRowEventHandler(object sender, ValidateRowEventArgs e);
+
+    public class ValidateRowEventArgs : EventArgs
+    {
+        public ValidateRowEventArgs(int rowHandle, object row)
+        {
+            RowHandle = rowHandle;
+            Row = row;
+            Valid = true;
+        }
+        public int RowHandle { get; private set; }
+        public object Row { get; private set; }
+        public bool Valid { get; set; }
+        public string ErrorText { get; set; }
+    }
+
+    public delegate void DragObjectDropEventHandler(object sender, DragObjectDropEventArgs e);
+
+    public class DragObjectDropEventArgs : EventArgs
+    {
+        public DragObjectDropEventArgs(object dragObject) { DragObject = dragObject; }
+        public object DragObject { get; private set; }
+    }
+
+    public delegate void RowObjectCustomDrawEventHandler(object sender, RowObjectCustomDrawEventArgs e);
+
+    public class RowObjectCustomDrawEventArgs : EventArgs
+    {
+        public RowObjectCustomDrawEventArgs(Graphics graphics, int rowHandle, object info)
+        {
+            Graphics = graphics;
+            RowHandle = rowHandle;
+            Info = info;
+        }
+        public Graphics Graphics { get; private set; }
+        public int RowHandle { get; private set; }
+        public object Info { get; private set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
+
+    public class CustomRowCellEditEventArgs : EventArgs
+    {
+        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            RepositoryItem = repositoryItem;
+        }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+}

@@ -1,0 +1,441 @@
+// Stands in for the vendor's control library (DevExpress.XtraGrid.Views.Grid): the row grid view, its options, hit info and paint events.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Drawing;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public enum GridMultiSelectMode { RowSelect, CellSelect }
+    public enum GroupDrawMode { Default, Standard, Office2003 }
+
+    public class GridView : ColumnView
+    {
+        private readonly GridOptionsView oOptionsView = new GridOptionsView();
+        private readonly GridOptionsBehavior oOptionsBehavior = new GridOptionsBehavior();
+        private readonly GridOptionsSelection oOptionsSelection = new GridOptionsSelection();
+        private readonly GridOptionsCustomization oOptionsCustomization = new GridOptionsCustomization();
+        private readonly GridOptionsMenu oOptionsMenu = new GridOptionsMenu();
+        private readonly GridOptionsDetail oOptionsDetail = new GridOptionsDetail();
+        private readonly GridOptionsNavigation oOptionsNavigation = new GridOptionsNavigation();
+        private readonly GridOptionsLayout oOptionsLayout = new GridOptionsLayout();
+        private readonly GridOptionsPrint oOptionsPrint = new GridOptionsPrint();
+        private readonly GridViewAppearances oAppearance = new GridViewAppearances();
+        private readonly GridGroupSummaryItemCollection oGroupSummary = new GridGroupSummaryItemCollection();
+        private readonly StyleFormatConditionCollection oFormatConditions = new StyleFormatConditionCollection();
+        private readonly Dictionary<int, GridView> oDetailViews = new Dictionary<int, GridView>();
+        private readonly HashSet<int> oExpandedMasterRows = new HashSet<int>();
+
+        public GridView() { }
+        public GridView(GridControl ownerGrid) { GridControl = ownerGrid; }
+
+        public GridOptionsView OptionsView { get { return oOptionsView; } }
+        public GridOptionsBehavior OptionsBehavior { get { return oOptionsBehavior; } }
+        public GridOptionsSelection OptionsSelection { get { return oOptionsSelection; } }
+        public GridOptionsCustomization OptionsCustomization { get { return oOptionsCustomization; } }
+        public GridOptionsMenu OptionsMenu { get { return oOptionsMenu; } }
+        public GridOptionsDetail OptionsDetail { get { return oOptionsDetail; } }
+        public new GridOptionsFilter OptionsFilter { get { return (GridOptionsFilter)base.OptionsFilter; } }
+        internal override ColumnViewOptionsFilter CreateOptionsFilter() { return new GridOptionsFilter(); }
+        public GridOptionsNavigation OptionsNavigation { get { return oOptionsNavigation; } }
+        public GridOptionsLayout OptionsLayout { get { return oOptionsLayout; } }
+        public GridOptionsPrint OptionsPrint { get { return oOptionsPrint; } }
+        public GridViewAppearances Appearance { get { return oAppearance; } }
+        public GridGroupSummaryItemCollection GroupSummary { get { return oGroupSummary; } }
+        public StyleFormatConditionCollection FormatConditions { get { return oFormatConditions; } }
+
+        public string GroupFormat { get; set; } = "{0}: [#image]{1} {2}";
+        public int RowHeight { get; set; } = -1;
+        public int GroupRowHeight { get; set; } = -1;
+        public int DetailHeight { get; set; } = 350;
+        public ScrollVisibility HorzScrollVisibility { get; set; }
+        public ScrollVisibility VertScrollVisibility { get; set; }
+        public object Images { get; set; }
+        public Rectangle CustomizationFormBounds { get; set; }
+        public string ViewCaption { get; set; }
+
+        public event RowStyleEventHandler RowStyle;
+        public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
+        public event RowObjectCustomDrawEventHandler CustomDrawGroupRow;
+        public event DragObjectDropEventHandler DragObjectDrop;
+        public event EventHandler ShowCustomizationForm;
+
+        internal override bool IsMultiSelect { get { return oOptionsSelection.MultiSelect; } }
+        internal override bool IsCellSelect { get { return oOptionsSelection.MultiSelect && oOptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect; } }
+        internal override bool AutoPopulate { get { return oOptionsBehavior.AutoPopulateColumns; } }
+        internal override bool IsViewEditable { get { return oOptionsBehavior.Editable && !oOptionsBehavior.ReadOnly; } }
+
+        internal override void ConfigureGrid(DataGridView oDgv)
+        {
+            oDgv.MultiSelect = IsMultiSelect;
+            oDgv.SelectionMode = IsCellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
+            oDgv.RowHeadersVisible = oOptionsView.ShowIndicator;
+            oDgv.ColumnHeadersVisible = oOptionsView.ShowColumnHeaders;
+            oDgv.AllowUserToOrderColumns = oOptionsCustomization.AllowColumnMoving;
+            oDgv.AllowUserToResizeColumns = oOptionsCustomization.AllowColumnResizing;
+            oDgv.AutoSizeColumnsMode = oOptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+            oDgv.CellBorderStyle = oOptionsView.ShowVertLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleHorizontal;
+            if (RowHeight > 0) oDgv.RowTemplate.Height = RowHeight;
+            if (oAppearance.Row.Options.UseFont) oDgv.DefaultCellStyle.Font = oAppearance.Row.Font;
+            if (oAppearance.HeaderPanel.Options.UseFont) oDgv.ColumnHeadersDefaultCellStyle.Font = oAppearance.HeaderPanel.Font;
+            oDgv.ScrollBars = HorzScrollVisibility == ScrollVisibility.Never
+                ? (VertScrollVisibility == ScrollVisibility.Never ? ScrollBars.None : ScrollBars.Vertical)
+                : (VertScrollVisibility == ScrollVisibility.Never ? ScrollBars.Horizontal : ScrollBars.Both);
+        }
+
+        // ---- groups (rows are ordered by the grouped columns; no group rows are shown) ----
+
+        public bool IsGroupRow(int rowHandle) { return rowHandle < 0 && rowHandle > GridControl.NewItemRowHandle && rowHandle != GridControl.AutoFilterRowHandle; }
+        public void ExpandAllGroups() { }
+        public void CollapseAllGroups() { }
+        public void SetRowExpanded(int rowHandle, bool expanded) { }
+        public void ExpandGroupRow(int rowHandle, bool recursive) { }
+        public bool GetRowExpanded(int rowHandle) { return true; }
+        public string GetGroupRowDisplayText(int rowHandle) { return ""; }
+        public object GetGroupRowValue(int rowHandle) { return null; }
+
+        // ---- master-detail ----
+
+        public BaseView GetDetailView(int rowHandle, int relationIndex)
+        {
+            DataRow oRow = GetDataRow(rowHandle);
+            if (oRow == null || relationIndex < 0 || relationIndex >= oRow.Table.ChildRelations.Count || oGrid == null) return null;
+            int iKey = rowHandle * 64 + relationIndex;
+            GridView oDetail;
+            if (oDetailViews.TryGetValue(iKey, out oDetail)) return oDetail;
+            DataRelation oRelation = oRow.Table.ChildRelations[relationIndex];
+            GridLevelNode oNode = oGrid.LevelTree.Find(oRelation.RelationName);
+            GridView oTemplate = oNode == null ? null : oNode.LevelTemplate as GridView;
+            oDetail = new GridView();
+            oDetail.Name = oTemplate == null ? oRelation.RelationName : oTemplate.Name;
+            oDetail.ParentView = this;
+            oDetail.SourceRowHandle = rowHandle;
+            if (oTemplate != null)
+                foreach (GridColumn oColumn in oTemplate.Columns)
+                    oDetail.Columns.Add(new GridColumn { Name = oColumn.Name, FieldName = oColumn.FieldName, Caption = oColumn.Caption, VisibleIndex = oColumn.VisibleIndex, Width = oColumn.Width });
+            oDetail.oGrid = oGrid;
+            oDetail.SetSource(oRows_CreateChild(rowHandle, oRelation));
+            oDetailViews[iKey] = oDetail;
+            return oDetail;
+        }
+
+        private DataView oRows_CreateChild(int rowHandle, DataRelation oRelation)
+        {
+            return Rows[rowHandle].CreateChildView(oRelation);
+        }
+
+        public int SourceRowHandle { get; internal set; } = GridControl.InvalidRowHandle;
+
+        public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
+        public void CollapseMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, false); }
+        public bool GetMasterRowExpanded(int rowHandle) { return oExpandedMasterRows.Contains(rowHandle); }
+
+        public void SetMasterRowExpanded(int rowHandle, bool expand)
+        {
+            if (!IsDataRow(rowHandle)) return;
+            if (expand) oExpandedMasterRows.Add(rowHandle); else oExpandedMasterRows.Remove(rowHandle);
+        }
+
+        public override void RefreshData()
+        {
+            oDetailViews.Clear();
+            base.RefreshData();
+        }
+
+        // ---- hit test ----
+
+        public GridHitInfo CalcHitInfo(Point pt)
+        {
+            GridHitInfo oInfo = new GridHitInfo();
+            oInfo.HitPoint = pt;
+            if (oGrid == null || oGrid.MainView != this) return oInfo;
+            DataGridView oDgv = oGrid.oDgv;
+            DataGridView.HitTestInfo oHit = oDgv.HitTest(pt.X, pt.Y);
+            if (oHit.ColumnIndex >= 0) oInfo.Column = oDgv.Columns[oHit.ColumnIndex].Tag as GridColumn;
+            if (oHit.RowIndex >= 0) oInfo.RowHandle = oHit.RowIndex;
+            if (oHit.Type == DataGridViewHitTestType.Cell) oInfo.HitTest = GridHitTest.RowCell;
+            else if (oHit.Type == DataGridViewHitTestType.RowHeader) oInfo.HitTest = GridHitTest.RowIndicator;
+            else if (oHit.Type == DataGridViewHitTestType.ColumnHeader) oInfo.HitTest = GridHitTest.Column;
+            else if (oHit.Type == DataGridViewHitTestType.TopLeftHeader) oInfo.HitTest = GridHitTest.ColumnButton;
+            else if (oDgv.ClientRectangle.Contains(pt)) oInfo.HitTest = GridHitTest.EmptyRow;
+            return oInfo;
+        }
+
+        public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
+
+        // ---- layout persistence ----
+
+        public void SaveLayoutToXml(string xmlFile)
+        {
+            XElement oRoot = new XElement("Layout", new XAttribute("View", Name ?? ""), new XAttribute("Filter", ActiveFilterString));
+            foreach (GridColumn oColumn in Columns)
+                oRoot.Add(new XElement("Column",
+                    new XAttribute("Name", oColumn.Name ?? ""), new XAttribute("FieldName", oColumn.FieldName),
+                    new XAttribute("Caption", oColumn.Caption), new XAttribute("VisibleIndex", oColumn.VisibleIndex),
+                    new XAttribute("Width", oColumn.Width), new XAttribute("GroupIndex", oColumn.GroupIndex),
+                    new XAttribute("SortOrder", oColumn.SortOrder)));
+            oRoot.Save(xmlFile);
+        }
+
+        public void RestoreLayoutFromXml(string xmlFile)
+        {
+            XElement oRoot = XElement.Load(xmlFile);
+            BeginUpdate();
+            try
+            {
+                foreach (XElement oEl in oRoot.Elements("Column"))
+                {
+                    GridColumn oColumn = Columns.ColumnByName((string)oEl.Attribute("Name")) ?? Columns[(string)oEl.Attribute("FieldName")];
+                    if (oColumn == null) continue;
+                    oColumn.VisibleIndex = (int)oEl.Attribute("VisibleIndex");
+                    oColumn.Width = (int)oEl.Attribute("Width");
+                    oColumn.GroupIndex = (int)oEl.Attribute("GroupIndex");
+                    oColumn.SortOrder = (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)oEl.Attribute("SortOrder"));
+                }
+                if (oRoot.Attribute("Filter") != null) ActiveFilterString = (string)oRoot.Attribute("Filter");
+            }
+            finally { EndUpdate(); }
+        }
+
+        // ---- painting ----
+
+        internal override void OnDgvCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            base.OnDgvCellFormatting(e);
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || oFormatConditions.Count == 0) return;
+            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            foreach (StyleFormatCondition oCondition in oFormatConditions)
+            {
+                if (!oCondition.ApplyToRow && oCondition.Column != null && oCondition.Column != oColumn) continue;
+                if (!oCondition.Matches(GetRowCellValue(e.RowIndex, oCondition.Column ?? oColumn))) continue;
+                ApplyAppearance(e.CellStyle, oCondition.Appearance);
+            }
+        }
+
+        private static void ApplyAppearance(DataGridViewCellStyle oStyle, AppearanceObject oAppearance)
+        {
+            if (oAppearance.BackColor != Color.Empty) oStyle.BackColor = oAppearance.BackColor;
+            if (oAppearance.ForeColor != Color.Empty) oStyle.ForeColor = oAppearance.ForeColor;
+            if (oAppearance.Options.UseFont) oStyle.Font = oAppearance.Font;
+        }
+
+        internal override void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e)
+        {
+            if (RowStyle == null || e.RowIndex < 0) return;
+            RowStyleEventArgs oArgs = new RowStyleEventArgs(e.RowIndex, new AppearanceObject());
+            RowStyle(this, oArgs);
+            DataGridViewRow oRow = oGrid.oDgv.Rows[e.RowIndex];
+            ApplyAppearance(oRow.DefaultCellStyle, oArgs.Appearance);
+        }
+
+        internal override void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            if (CustomDrawColumnHeader == null || e.RowIndex != -1 || e.ColumnIndex < 0) return;
+            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumnInfoArgs oInfo = new GridColumnInfoArgs(e, oColumn);
+            ColumnHeaderCustomDrawEventArgs oArgs = new ColumnHeaderCustomDrawEventArgs(e.Graphics, e.CellBounds, oColumn, oInfo, new AppearanceObject());
+            CustomDrawColumnHeader(this, oArgs);
+            e.Handled = oArgs.Handled;
+        }
+    }
+
+    public class GridOptionsView
+    {
+        public bool ShowGroupPanel { get; set; } = true;
+        public bool ColumnAutoWidth { get; set; } = true;
+        public bool ShowAutoFilterRow { get; set; }
+        public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+        public bool ShowIndicator { get; set; } = true;
+        public GroupDrawMode GroupDrawMode { get; set; }
+        public bool ShowDetailButtons { get; set; } = true;
+        public bool ShowChildrenInGroupPanel { get; set; }
+        public bool ShowGroupedColumns { get; set; }
+        public bool ShowVertLines { get; set; } = true;
+        public bool ShowHorzLines { get; set; } = true;
+        public bool ShowColumnHeaders { get; set; } = true;
+        public bool ShowFooter { get; set; }
+        public bool EnableAppearanceEvenRow { get; set; }
+        public bool EnableAppearanceOddRow { get; set; }
+    }
+
+    public class GridOptionsBehavior
+    {
+        public bool Editable { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AutoPopulateColumns { get; set; } = true;
+        public bool AutoExpandAllGroups { get; set; }
+        public bool AutoSelectAllInEditor { get; set; } = true;
+        public bool KeepGroupExpandedOnSorting { get; set; } = true;
+        public bool ImmediateUpdateRowPosition { get; set; } = true;
+        public bool CopyToClipboardWithColumnHeaders { get; set; } = true;
+    }
+
+    public class GridOptionsSelection
+    {
+        public bool MultiSelect { get; set; }
+        public GridMultiSelectMode MultiSelectMode { get; set; }
+        public bool EnableAppearanceFocusedCell { get; set; } = true;
+        public bool EnableAppearanceFocusedRow { get; set; } = true;
+        public bool EnableAppearanceHideSelection { get; set; } = true;
+    }
+
+    public class GridOptionsCustomization
+    {
+        public bool AllowColumnMoving { get; set; } = true;
+        public bool AllowColumnResizing { get; set; } = true;
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+        public bool AllowQuickHideColumns { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public bool AllowRowSizing { get; set; }
+    }
+
+    public class GridOptionsMenu
+    {
+        public bool EnableColumnMenu { get; set; } = true;
+        public bool EnableFooterMenu { get; set; } = true;
+        public bool EnableGroupPanelMenu { get; set; } = true;
+        public bool ShowGroupSummaryEditorItem { get; set; }
+        public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
+        public bool ShowGroupSortSummaryItems { get; set; } = true;
+    }
+
+    public class GridOptionsDetail
+    {
+        public bool ShowDetailTabs { get; set; } = true;
+        public bool EnableDetailToolTip { get; set; }
+        public bool EnableMasterViewMode { get; set; } = true;
+    }
+
+    public class GridOptionsFilter : ColumnViewOptionsFilter
+    {
+        public bool ShowAllTableValuesInFilterPopup { get; set; }
+    }
+
+    public class GridOptionsNavigation
+    {
+        public bool AutoFocusNewRow { get; set; }
+        public bool AutoMoveRowFocus { get; set; } = true;
+    }
+
+    public class GridOptionsLayout
+    {
+        public bool AddNewColumns { get; set; } = true;
+    }
+
+    public class GridOptionsPrint
+    {
+        public bool AutoWidth { get; set; } = true;
+    }
+
+    public class GridViewAppearances
+    {
+        public AppearanceObject Row { get; } = new AppearanceObject();
+        public AppearanceObject EvenRow { get; } = new AppearanceObject();
+        public AppearanceObject OddRow { get; } = new AppearanceObject();
+        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
+        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
+        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
+        public AppearanceObject GroupRow { get; } = new AppearanceObject();
+    }
+
+    public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
+
+    public class RowStyleEventArgs : EventArgs
+    {
+        public RowStyleEventArgs(int rowHandle, AppearanceObject appearance)
+        {
+            RowHandle = rowHandle;
+            Appearance = appearance;
+        }
+        public int RowHandle { get; private set; }
+        public AppearanceObject Appearance { get; private set; }
+    }
+
+    public delegate void ColumnHeaderCustomDrawEventHandler(object sender, ColumnHeaderCustomDrawEventArgs e);
+
+    public class ColumnHeaderCustomDrawEventArgs : EventArgs
+    {
+        public ColumnHeaderCustomDrawEventArgs(Graphics graphics, Rectangle bounds, GridColumn column, GridColumnInfoArgs info, AppearanceObject appearance)
+        {
+            Graphics = graphics;
+            Bounds = bounds;
+            Column = column;
+            Info = info;
+            Appearance = appearance;
+            Painter = new GridColumnHeaderPainter();
+        }
+        public Graphics Graphics { get; private set; }
+        public Rectangle Bounds { get; private set; }
+        public GridColumn Column { get; private set; }
+        public GridColumnInfoArgs Info { get; private set; }
+        public GridColumnHeaderPainter Painter { get; private set; }
+        public AppearanceObject Appearance { get; private set; }
+        public bool Handled { get; set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public enum GridHitTest { None, RowCell, RowIndicator, Column, ColumnButton, EmptyRow, GroupPanel, RowDetail, Row }
+
+    public class GridHitInfo
+    {
+        public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
+        public GridColumn Column { get; internal set; }
+        public GridHitTest HitTest { get; internal set; }
+        public Point HitPoint { get; internal set; }
+        public bool InRow { get { return RowHandle != GridControl.InvalidRowHandle && (HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator); } }
+        public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
+        public bool InColumn { get { return HitTest == GridHitTest.Column; } }
+        public bool InColumnPanel { get { return HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnButton; } }
+        public bool IsValid { get { return HitTest != GridHitTest.None; } }
+    }
+
+    public class GridGroupRowInfo
+    {
+        public GridColumn Column { get; set; }
+        public object EditValue { get; set; }
+        public string GroupText { get; set; }
+        public int RowHandle { get; set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Drawing
+{
+    public class GridColumnInfoArgs
+    {
+        private readonly DataGridViewCellPaintingEventArgs oPaint;
+
+        internal GridColumnInfoArgs(DataGridViewCellPaintingEventArgs paint, GridColumn column)
+        {
+            oPaint = paint;
+            Column = column;
+            InnerElements = new List<object> { "Caption", "SortGlyph" };
+        }
+        public GridColumn Column { get; private set; }
+        public List<object> InnerElements { get; private set; }
+        internal DataGridViewCellPaintingEventArgs Paint { get { return oPaint; } }
+    }
+
+    public class GridColumnHeaderPainter
+    {
+        public void DrawObject(GridColumnInfoArgs info)
+        {
+            DataGridViewPaintParts eParts = DataGridViewPaintParts.Background | DataGridViewPaintParts.Border;
+            if (info.InnerElements.Count > 0) eParts = DataGridViewPaintParts.All;
+            info.Paint.Paint(info.Paint.ClipBounds, eParts);
+        }
+    }
+}
