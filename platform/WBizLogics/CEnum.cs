@@ -8,7 +8,7 @@ namespace WBizLogics.CEnum
         DocumentScreen, Task, Admin, Deliverables, RQCTask, RevisionHistorySummary, ADD_DOCS, ADHOC_DOCS, BulkDocuments, CREATE, DELETE,
         DeliverableSummary, FileIn, FileInEdit, FromTask, IsFromCorrespondence, IsFromMail, IsFromTask, Link_Document,
         MULTIPLE_FROM_DOCUMENT_EXPLORER, MULTIPLE_FROM_WORKSPACE, MasterSelect, OfDocument, ProjectFile, Reference_Document, Submittal,
-        TASK_DOCS, TaskDocuments, Tasks, WorkflowBusinessRule
+        TASK_DOCS, TaskDocuments, Tasks, WorkflowBusinessRule, MultipleDocumentLookUp
     }
     public enum MultipleDocumentOperationMode { SingleDocument, MultipleDocfromRelationShipType, REVISION_OPERATION, SingleEdit, BulkEdit, NEW_OPERATION }
     public enum FileOptions { RegularFile, WrenchDoc, WrenchTemplate }

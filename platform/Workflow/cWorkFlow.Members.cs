@@ -259,6 +259,63 @@ namespace Workflow
             catch (Exception ex) { rsErr = ex.Message; Log(ex); return -1; }
         }
 
+        /// <summary>The team of the given name (WF_TEAM_ID, WF_TEAM_NAME).</summary>
+        public int GetTeamInfo(string sTeamName, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                roDs = new DataSet();
+                roDs.Tables.Add(oData.Table("SELECT WF_TEAM_ID, WF_TEAM_NAME FROM WF_TEAM_MST WHERE WF_TEAM_NAME=@n AND IS_DELETED=0", "n", sTeamName ?? ""));
+                return 1;
+            }
+            catch (Exception ex) { rsErr = ex.Message; Log(ex); return -1; }
+        }
+
+        private const string sResourceColumns = "SD.WF_TEAM_ID, SD.STAGE_ID, SD.STAGE_NAME, R.LOGIN_NAME, UM.USER_NAME, R.SEQUENCE, R.LOCK_SEQUENCE, R.SEND_MAIL, 0 AS RESOURCE_TYPE, 'O'::text AS ROW_STATUS ";
+
+        /// <summary>The users of each stage for the object (iObjType 0 document, 1 task): its run's own, else the team's.</summary>
+        public NucleusEnumerators.ReturnCode_Nucleus GetWFresources(int iObjectId, int iObjType, int iTeamId, ref DataSet roDs, bool bWithNames, ref string rsErr)
+        {
+            try
+            {
+                DataRow oRun = ActiveRun(iObjectId, iObjType == 1 ? "TSK" : "DOC");
+                if (oRun == null) return GetWFresources(0, 0, 0, 0, iTeamId, ref roDs, bWithNames, ref rsErr);
+                roDs = new DataSet();
+                roDs.Tables.Add(oData.Table("SELECT SD.WF_TEAM_ID, SD.STAGE_ID, SD.STAGE_NAME, R.LOGIN_NAME, UM.USER_NAME, R.SEQUENCE, 0 AS LOCK_SEQUENCE, 0 AS SEND_MAIL, 0 AS RESOURCE_TYPE, 'O'::text AS ROW_STATUS " +
+                    "FROM WF_RUN_STAGE_RES_LIST R INNER JOIN WF_RUN WR ON WR.RUN_ID=R.RUN_ID INNER JOIN WF_TEAM_STAGE_DET SD ON SD.WF_TEAM_ID=WR.WF_TEAM_ID AND SD.STAGE_ID=R.STAGE_ID " +
+                    "LEFT JOIN USER_MSTR UM ON UM.LOGIN_NAME=R.LOGIN_NAME WHERE R.RUN_ID=@r ORDER BY SD.STAGE_ID, R.SEQUENCE", "r", Convert.ToInt32(oRun["RUN_ID"])));
+                if (roDs.Tables[0].Rows.Count == 0) return GetWFresources(0, 0, 0, 0, Convert.ToInt32(oRun["WF_TEAM_ID"]), ref roDs, bWithNames, ref rsErr);
+                return NucleusEnumerators.ReturnCode_Nucleus.Succesful;
+            }
+            catch (Exception ex) { rsErr = ex.Message; Log(ex); return NucleusEnumerators.ReturnCode_Nucleus.Failure; }
+        }
+
+        /// <summary>The users of each stage of the team.</summary>
+        public NucleusEnumerators.ReturnCode_Nucleus GetWFresources(int iOrderId, int iAreaCodeId, int iSystemId, int iDocGenoKey, int iTeamId, ref DataSet roDs, bool bWithNames, ref string rsErr)
+        {
+            try
+            {
+                roDs = new DataSet();
+                roDs.Tables.Add(oData.Table("SELECT " + sResourceColumns + "FROM WF_TEAM_RES_DET R INNER JOIN WF_TEAM_STAGE_DET SD ON SD.WF_TEAM_ID=R.WF_TEAM_ID AND SD.STAGE_ID=R.STAGE_ID " +
+                    "LEFT JOIN USER_MSTR UM ON UM.LOGIN_NAME=R.LOGIN_NAME WHERE R.WF_TEAM_ID=@w ORDER BY SD.STAGE_ID, R.SEQUENCE", "w", iTeamId));
+                return NucleusEnumerators.ReturnCode_Nucleus.Succesful;
+            }
+            catch (Exception ex) { rsErr = ex.Message; Log(ex); return NucleusEnumerators.ReturnCode_Nucleus.Failure; }
+        }
+
+        /// <summary>The routing history of the object's latest run.</summary>
+        public int GetRoutHistory(int iObjectId, string sObjectType, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                int iRunId = oData.Int("SELECT MAX(RUN_ID) FROM WF_RUN WHERE OBJECT_ID=@o AND OBJECT_TYPE=@t", "o", iObjectId, "t", sObjectType);
+                roDs = new DataSet();
+                roDs.Tables.Add(ucWorkflowView.History(oData, iRunId));
+                return 1;
+            }
+            catch (Exception ex) { rsErr = ex.Message; Log(ex); return -1; }
+        }
+
         /// <summary>The users to be told about an object of a task (iTaskId) or of a genealogy (iObjectId -2): LOGIN_NAME, SUBJECT, MESSGE.</summary>
         public int CollectResoursePool(int iObjectId, int iKey, ref DataSet roDs, ref string rsErr)
         {
