@@ -136,13 +136,13 @@ namespace Workflow
             return oDt;
         }
 
-        /// <summary>Starts a run of the object on the team and sends it to the first stage. Returns the run id, or less than 1.</summary>
+        /// <summary>Starts a run of the object on the team and sends it to the first stage (or iUnguidedWFStage). Returns the run id, or less than 1.</summary>
         internal int StartRun(int iObjectId, string sObjectType, int iTeamId, int iOrderId, DataTable dtUsers, string sComments, ref string rsErr)
         {
             if (ActiveRun(iObjectId, sObjectType) != null) { rsErr = "The object already has a workflow."; return 0; }
             DataTable oTeam = oData.Table("SELECT BYPASS_FIRST_STAGE_ON_START FROM WF_TEAM_MST WHERE WF_TEAM_ID=@w", "w", iTeamId);
             if (oTeam.Rows.Count == 0) { rsErr = "The workflow team does not exist."; return 0; }
-            int iFirst = FirstStage(iTeamId);
+            int iFirst = iUnguidedWFStage > 0 ? iUnguidedWFStage : FirstStage(iTeamId);
             if (iFirst < 0) { rsErr = "The workflow team has no stages."; return 0; }
 
             int iRunId = oData.NextId("WF_RUN", "RUN_ID");
