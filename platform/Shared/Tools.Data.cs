@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using Npgsql;
+using SqlServer;
 
 namespace Shared
 {
-    // The data methods of Tools: the module's SQL runs against the PostgreSQL database of ConnectionString.
+    // The data methods of Tools: the module's SQL runs, translated by SqlServer.Translator, against the PostgreSQL database of ConnectionString.
     public partial class Tools
     {
         /// <summary>Selects the program's own database (the first argument of GetData and ExecuteSQL).</summary>
@@ -17,7 +21,7 @@ namespace Shared
             return sSql.StartsWith("*,") ? sSql.Substring(2) : sSql;
         }
 
-        /// <summary>Runs each element as one command; its result sets are appended to roDs in order. Returns 1, or less than 1 with the error.</summary>
+        /// <summary>Runs each element as one command; its result sets are appended to oDs in order. Returns 1, or less than 1 with the error.</summary>
         public int GetData(string vAppName, string[] savSql, ref DataSet oDs, ref string sErrMsg)
         {
             try
@@ -29,17 +33,7 @@ namespace Shared
                     foreach (string sSql in savSql)
                     {
                         if (sSql == null) continue;
-                        using (var oCmd = new NpgsqlCommand(StripPrefix(sSql), oConn))
-                        using (var oRdr = oCmd.ExecuteReader())
-                        {
-                            do
-                            {
-                                if (oRdr.FieldCount == 0) continue;
-                                DataTable oDt = new DataTable(oDs.Tables.Count == 0 ? "Table" : "Table" + oDs.Tables.Count);
-                                oDt.Load(new SingleResultReader(oRdr));
-                                oDs.Tables.Add(oDt);
-                            } while (!oRdr.IsClosed && oRdr.NextResult());
-                        }
+                        RunSteps(oConn, null, Translator.Translate(StripPrefix(sSql)), new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase), oDs, null);
                     }
                 }
                 return 1;
@@ -51,11 +45,25 @@ namespace Shared
             }
         }
 
-        /// <summary>Runs all statements in one transaction. Returns 1, or less than 1 with the error (nothing is kept then).</summary>
+        public int GetData(string vAppName, string[] savSql, ref DataSet oDs, out string sErrMsg, bool bOutError = true)
+        {
+            sErrMsg = "";
+            return GetData(vAppName, savSql, ref oDs, ref sErrMsg);
+        }
+
+        public int GetData(string vAppName, string[] savSql, out DataSet oDs, out string sErrMsg, int iOutForm = 0)
+        {
+            oDs = new DataSet();
+            sErrMsg = "";
+            return GetData(vAppName, savSql, ref oDs, ref sErrMsg);
+        }
+
+        /// <summary>Runs all statements in one transaction; rsResults gets each statement's row count. Returns 1, or less than 1 with the error (nothing is kept then).</summary>
         public int ExecuteSQL(string vAppName, string[] savSql, ref string[] rsResults, ref string sErrMsg)
         {
             try
             {
+                List<string> asCounts = new List<string>();
                 using (var oConn = new NpgsqlConnection(ConnectionString))
                 {
                     oConn.Open();
@@ -64,12 +72,14 @@ namespace Shared
                         foreach (string sSql in savSql)
                         {
                             if (sSql == null) continue;
-                            using (var oCmd = new NpgsqlCommand(StripPrefix(sSql), oConn, oTrans))
-                                oCmd.ExecuteNonQuery();
+                            int[] aiCount = { 0 };
+                            RunSteps(oConn, oTrans, Translator.Translate(StripPrefix(sSql)), new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase), new DataSet(), aiCount);
+                            asCounts.Add(aiCount[0].ToString());
                         }
                         oTrans.Commit();
                     }
                 }
+                rsResults = asCounts.ToArray();
                 return 1;
             }
             catch (Exception ex)
@@ -79,7 +89,7 @@ namespace Shared
             }
         }
 
-        /// <summary>The first column of the first row of the statement's result.</summary>
+        /// <summary>The first column of the first row of the statement's result ("" when there is none).</summary>
         public int GetFieldValue(string sSql, ref string rsValue, ref string sErrMsg)
         {
             DataSet oDs = new DataSet();
@@ -89,50 +99,165 @@ namespace Shared
             return 1;
         }
 
+        /// <summary>The value of sField in the first row of sTable that meets sWhere (all rows when sWhere is empty).</summary>
+        public int GetFieldValue(string sField, string sTable, string sWhere, ref string rsValue, ref string sErrMsg)
+        {
+            string sSql = "SELECT " + sField + " FROM " + sTable + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere);
+            return GetFieldValue(sSql, ref rsValue, ref sErrMsg);
+        }
+
+        /// <summary>Takes the next number of the counter column sField of sTable (SYS_COUNTERS) and advances it.</summary>
+        public int GetNextID(string sField, string sTable, ref int riNextID, ref string sErrMsg)
+        {
+            return NextID(sField, sTable, null, null, ref riNextID, ref sErrMsg);
+        }
+
+        /// <summary>As GetNextID, on the row of sTable (MASTER_MST) whose sKeyField equals sKeyValue.</summary>
+        public int GetNextID(string sField, string sTable, ref int riNextID, string sKeyField, string sKeyValue, ref string sErrMsg)
+        {
+            return NextID(sField, sTable, sKeyField, sKeyValue, ref riNextID, ref sErrMsg);
+        }
+
+        private int NextID(string sField, string sTable, string sKeyField, string sKeyValue, ref int riNextID, ref string sErrMsg)
+        {
+            try
+            {
+                foreach (string sName in new[] { sField, sTable, sKeyField ?? "X" })
+                    if (!Regex.IsMatch(sName, @"^\w+$")) throw new ArgumentException("Not a column or table name: " + sName);
+                string sSql = "UPDATE " + sTable + " SET " + sField + " = COALESCE(" + sField + ", 1) + 1" +
+                              (sKeyField == null ? "" : " WHERE CAST(" + sKeyField + " AS text) = @key") + " RETURNING " + sField + " - 1";
+                using (var oConn = new NpgsqlConnection(ConnectionString))
+                using (var oCmd = new NpgsqlCommand(sSql, oConn))
+                {
+                    if (sKeyField != null) oCmd.Parameters.AddWithValue("key", sKeyValue);
+                    oConn.Open();
+                    object oValue = oCmd.ExecuteScalar();
+                    if (oValue == null || oValue == DBNull.Value) throw new Exception("No counter " + sField + " in " + sTable + ".");
+                    riNextID = Convert.ToInt32(oValue);
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                sErrMsg = ex.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>The database server's date and time.</summary>
+        public int GetDate(ref string rsDate, ref string sErrMsg)
+        {
+            try
+            {
+                using (var oConn = new NpgsqlConnection(ConnectionString))
+                using (var oCmd = new NpgsqlCommand("SELECT localtimestamp(0)", oConn))
+                {
+                    oConn.Open();
+                    rsDate = Convert.ToDateTime(oCmd.ExecuteScalar()).ToString(CultureInfo.CurrentCulture);
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                sErrMsg = ex.Message;
+                return -1;
+            }
+        }
+
         /// <summary>Escapes a value that the caller puts between quotes in its SQL.</summary>
         public string CompileSQL(string sValue)
         {
             return sValue == null ? "" : sValue.Replace("'", "''");
         }
 
-        /// <summary>Reads one result set of a reader that holds several (DataTable.Load would read them all).</summary>
-        private sealed class SingleResultReader : System.Data.Common.DbDataReader
+        /// <summary>Makes the LIKE wildcards of a value match literally (the caller adds its own %).</summary>
+        public string CompileValueFilter(string sValue)
         {
-            private readonly NpgsqlDataReader oRdr;
-            public SingleResultReader(NpgsqlDataReader roRdr) { oRdr = roRdr; }
-            public override bool NextResult() { return false; }
-            public override bool Read() { return oRdr.Read(); }
-            public override void Close() { }
-            public override DataTable GetSchemaTable() { return oRdr.GetSchemaTable(); }
-            public override int FieldCount => oRdr.FieldCount;
-            public override object this[int i] => oRdr[i];
-            public override object this[string s] => oRdr[s];
-            public override int Depth => 0;
-            public override bool HasRows => oRdr.HasRows;
-            public override bool IsClosed => false;
-            public override int RecordsAffected => oRdr.RecordsAffected;
-            public override bool GetBoolean(int i) => oRdr.GetBoolean(i);
-            public override byte GetByte(int i) => oRdr.GetByte(i);
-            public override long GetBytes(int i, long o, byte[] b, int bo, int l) => oRdr.GetBytes(i, o, b, bo, l);
-            public override char GetChar(int i) => oRdr.GetChar(i);
-            public override long GetChars(int i, long o, char[] b, int bo, int l) => oRdr.GetChars(i, o, b, bo, l);
-            public override string GetDataTypeName(int i) => oRdr.GetDataTypeName(i);
-            public override DateTime GetDateTime(int i) => oRdr.GetDateTime(i);
-            public override decimal GetDecimal(int i) => oRdr.GetDecimal(i);
-            public override double GetDouble(int i) => oRdr.GetDouble(i);
-            public override Type GetFieldType(int i) => oRdr.GetFieldType(i);
-            public override float GetFloat(int i) => oRdr.GetFloat(i);
-            public override Guid GetGuid(int i) => oRdr.GetGuid(i);
-            public override short GetInt16(int i) => oRdr.GetInt16(i);
-            public override int GetInt32(int i) => oRdr.GetInt32(i);
-            public override long GetInt64(int i) => oRdr.GetInt64(i);
-            public override string GetName(int i) => oRdr.GetName(i);
-            public override int GetOrdinal(string s) => oRdr.GetOrdinal(s);
-            public override string GetString(int i) => oRdr.GetString(i);
-            public override object GetValue(int i) => oRdr.GetValue(i);
-            public override int GetValues(object[] a) => oRdr.GetValues(a);
-            public override bool IsDBNull(int i) => oRdr.IsDBNull(i);
-            public override System.Collections.IEnumerator GetEnumerator() { while (Read()) yield return this; }
+            return sValue == null ? "" : sValue.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_");
+        }
+
+        public string HandleWildCharsInWhereClause(string sValue)
+        {
+            return CompileValueFilter(sValue);
+        }
+
+        /// <summary>Makes the wildcards of a value match literally in a DataView RowFilter LIKE.</summary>
+        public string CompileRowFilter(string sValue)
+        {
+            if (sValue == null) return "";
+            return Regex.Replace(sValue, @"[\[\]\*%]", m => "[" + m.Value + "]");
+        }
+
+        private static void RunSteps(NpgsqlConnection oConn, NpgsqlTransaction oTrans, List<Step> aoSteps, Dictionary<string, object> oVars, DataSet oDs, int[] aiCount)
+        {
+            foreach (Step oStep in aoSteps)
+            {
+                if (oStep.Condition != null)
+                {
+                    object oTrue = Scalar(oConn, oTrans, "SELECT CASE WHEN " + Bind(oStep.Condition, oVars) + " THEN 1 ELSE 0 END");
+                    RunSteps(oConn, oTrans, Convert.ToInt32(oTrue) == 1 ? oStep.Then : oStep.Else, oVars, oDs, aiCount);
+                }
+                else if (oStep.Variable != null)
+                    oVars[oStep.Variable] = Scalar(oConn, oTrans, Bind(oStep.Sql, oVars));
+                else
+                    Fill(oConn, oTrans, Bind(oStep.Sql, oVars), oDs, aiCount);
+            }
+        }
+
+        /// <summary>Puts the values of the batch's @variables into the statement.</summary>
+        private static string Bind(string sSql, Dictionary<string, object> oVars)
+        {
+            if (oVars.Count == 0) return sSql;
+            return Regex.Replace(sSql, @"@(\w+)", m =>
+            {
+                object oValue;
+                if (!oVars.TryGetValue(m.Groups[1].Value, out oValue)) return m.Value;
+                if (oValue == null || oValue == DBNull.Value) return "NULL";
+                if (oValue is string) return "'" + ((string)oValue).Replace("'", "''") + "'";
+                return Convert.ToString(oValue, CultureInfo.InvariantCulture);
+            });
+        }
+
+        private static object Scalar(NpgsqlConnection oConn, NpgsqlTransaction oTrans, string sSql)
+        {
+            using (var oCmd = new NpgsqlCommand(sSql, oConn, oTrans))
+                return oCmd.ExecuteScalar();
+        }
+
+        /// <summary>Appends each result set of the statement to oDs as Table, Table1, ... with SQL Server's column names and types.</summary>
+        private static void Fill(NpgsqlConnection oConn, NpgsqlTransaction oTrans, string sSql, DataSet oDs, int[] aiCount)
+        {
+            using (var oCmd = new NpgsqlCommand(sSql, oConn, oTrans))
+            using (var oRdr = oCmd.ExecuteReader())
+            {
+                do
+                {
+                    if (oRdr.FieldCount == 0) continue;
+                    DataTable oDt = new DataTable(oDs.Tables.Count == 0 ? "Table" : "Table" + oDs.Tables.Count);
+                    for (int i = 0; i < oRdr.FieldCount; i++)
+                    {
+                        string sName = oRdr.GetName(i);
+                        if (sName == sName.ToLowerInvariant()) sName = sName.ToUpperInvariant();
+                        string sUnique = sName;
+                        for (int n = 1; oDt.Columns.Contains(sUnique); n++) sUnique = sName + n;
+                        Type oType = oRdr.GetFieldType(i);
+                        if (oType == typeof(long)) oType = typeof(int);
+                        oDt.Columns.Add(sUnique, oType);
+                    }
+                    object[] aoValues = new object[oRdr.FieldCount];
+                    oDt.BeginLoadData();
+                    while (oRdr.Read())
+                    {
+                        oRdr.GetValues(aoValues);
+                        for (int i = 0; i < aoValues.Length; i++)
+                            if (aoValues[i] is long) aoValues[i] = Convert.ToInt32(aoValues[i]);
+                        oDt.Rows.Add(aoValues);
+                    }
+                    oDt.EndLoadData();
+                    oDs.Tables.Add(oDt);
+                } while (oRdr.NextResult());
+                if (aiCount != null && oRdr.RecordsAffected > 0) aiCount[0] += oRdr.RecordsAffected;
+            }
         }
     }
 }
