@@ -1,8 +1,1868 @@
--- The tables, keys and functions that the document module's SQL and the gateway use (PostgreSQL).
+-- The tables, keys and functions that the document module's SQL and the gateway use (PostgreSQL; stubs/SqlServer/compat.sql is loaded first).
 CREATE EXTENSION IF NOT EXISTS citext;
 
-CREATE TABLE USER_MSTR (
-  LOGIN_NAME citext PRIMARY KEY,
-  USER_NAME citext,
-  USERDISABLED int NOT NULL DEFAULT 0
+-- Tables (columns named by the module's SQL). Text columns are citext: SQL Server compared text case-insensitively.
+CREATE TABLE DOC_INFO (
+  IDOC_ID integer NOT NULL,
+  FILE_ID integer,
+  GENO_KEY integer,
+  DOC_NO citext,
+  INT_REV_NO integer,
+  ORDER_ID integer,
+  REV_NO_VALUE citext,
+  SHEET_NO citext,
+  VERSION_NO integer,
+  DOC_DESCRIPTION citext,
+  USER_REV_NO_VALUE citext,
+  DOC_STATUS integer,
+  SHEET_SIZE integer,
+  DOC_ORIGIN citext,
+  LCS_CODE citext,
+  INT_APPR_STATUS_CODE citext,
+  CREATED_BY citext,
+  APP_STAT_CODE citext,
+  FILE_COMPOSITION integer,
+  REV_NO_INDEX integer,
+  REV_SERIES_ID integer,
+  CLIENT_DOC_NO citext,
+  VENDOR_DOC_NO citext,
+  DOC_ORIGIN_TYPE citext,
+  USER_REV_SERIES_ID integer,
+  LAST_EDITED_BY citext,
+  RELEASED_BY citext,
+  TEMPLATE_ID integer,
+  USER_REV_NO_INDEX integer,
+  NO_OF_SHEETS citext,
+  IS_DEPENDENT integer,
+  IS_PUBLISHED integer,
+  LAST_EDITED_ON timestamp,
+  APPROVED_BY citext,
+  APR_REQ_CODE citext,
+  RELEASED_ON timestamp,
+  APPROVED_ON timestamp,
+  CREATED_ON timestamp,
+  END_OF_LIFE citext,
+  EXT_AGENCY_TRN_RCPT_DATE timestamp,
+  EXT_AGENCY_TRN_NO citext,
+  OBSOLETE_ON timestamp,
+  OBSOLETE_BY citext,
+  USER_REV_NO_STATUS citext,
+  ASSOCIATION_STATUS citext,
+  REV_REQ citext,
+  SRV_ID integer,
+  CLIENT_REF citext,
+  RECIVE_BACK_ON timestamp,
+  REV_REQ_INTERNAL citext,
+  AUTOCAD_SPACE citext,
+  EXPECTED_RCPT_DATE timestamp,
+  OBSOLETE_COMMENTS citext,
+  REVOKED_BY citext,
+  REVOKED_ON timestamp,
+  REVOKE_COMMENTS citext,
+  DOC_WF_TEAM_ID integer,
+  OVERRIDEN_BY citext,
+  STATUS_ON_OBSOLETE citext,
+  FETCH_MODE integer,
+  FETCH_OPTION integer,
+  AREACODE_ID integer,
+  SYSTEM_ID integer,
+  NEXT_LCS_CODE citext,
+  NEXT_LCS_REV_SER_ID integer,
+  NEXT_REV_OVERRIDDEN citext,
+  NEXT_USER_REV_NO_INDEX integer,
+  NEXT_USER_REV_NO_VALUE citext,
+  EXPECTED_RECEIVE_BACK_DATE timestamp,
+  ORIGINAL_F_NAME citext,
+  PRIMARY KEY (IDOC_ID)
 );
+CREATE TABLE FILE_INDEX (
+  FILE_ID integer NOT NULL,
+  ORIGINAL_F_NAME citext,
+  FILE_TYPE citext,
+  COUT_BY citext,
+  DOC_TYPE citext,
+  COUT_PATH citext,
+  SOURCE_LOCATION citext,
+  COUT_ON timestamp,
+  COUT_MCID citext,
+  COUT_COMMENT citext,
+  CIN_COMMENT citext,
+  SERVER_ID integer,
+  CIN_PATH citext,
+  IS_ENCRYPTED integer,
+  UPLOAD_STATUS citext,
+  VAULT_PATH citext,
+  BCOZ citext,
+  FAILED citext,
+  IS_CHECKEDOUT integer,
+  LOGIN_NAME citext,
+  PDF_CREATION_STATUS integer,
+  QUERY citext,
+  RETURNED citext,
+  THE citext,
+  PRIMARY KEY (FILE_ID)
+);
+CREATE TABLE DP_LEVEL_DOC (
+  GENO_KEY integer NOT NULL,
+  GENO_CORRES integer,
+  DOC_ORIGIN_CODE citext,
+  REVISION_SERIES_ID integer,
+  CAN_CHANGE_NUM_LOGIC integer,
+  DOC_NUM_TMPL_ID integer,
+  WORK_FLOW_TEAM_ID integer,
+  SHEET_SIZE_ID integer,
+  CORR_SOURCE integer,
+  CORRESPONDENCE_TYPE citext,
+  ADD_AS_RELEASED citext,
+  CHARACTERS_FILE citext,
+  CHARACTERS_FILE_PROJECT citext,
+  SELECT_DOCUMENT_TEMPLATE citext,
+  USE_FILE integer,
+  USE_FILE_PROJECT integer,
+  START_WORKFLOW citext,
+  PROJ_MANDATORY citext,
+  DEFAULT_XREF_GENEALOGY citext,
+  ADD_AS_FIRST_STAGE_RES citext,
+  DEF_GENO_KEY_COMMENT citext,
+  DOC_DESCRIPTION_EQUALS_TASK_NAME citext,
+  INC_REV_NO_ON_REPLACE integer,
+  RECEIPT_DETAILS citext,
+  SEC_GENO_WF_RES citext,
+  STAMPS_TO_BE_PUT_ON timestamp,
+  TRANSMITTAL_NEEDED citext,
+  TRUEB citext,
+  NUMBER_OF_VERSIONS integer,
+  DEF_GENO_KEY_REFERENCE citext,
+  USER_REV_HISTORY citext,
+  CAN_VIEW_AUTO_DRAFT_TO_ALL integer,
+  INHERIT_CUSTOM_PROPERTY_TO_LINK_OBJECT citext,
+  PRIMARY KEY (GENO_KEY)
+);
+CREATE TABLE GENEALOGY (
+  GENO_KEY integer NOT NULL,
+  GENEALOGY_STRING citext,
+  OBJECT integer,
+  PARENT_GENO_KEY integer,
+  LEVEL_NUMBER integer,
+  LEVEL_CODE citext,
+  LEVEL_DESCRIPTION citext,
+  IS_HIDDEN_IN_TREE integer,
+  OBJECT_CATEGORY citext,
+  GEN_STR_DISP_STYLE_CODE citext,
+  PRIMARY KEY (GENO_KEY)
+);
+CREATE TABLE ORDER_MASTER (
+  ORDER_ID integer NOT NULL,
+  ORDER_NO citext,
+  ORDER_SHORT_DESCRIPTION citext,
+  ORDER_DESCRIPTION citext,
+  DOC_REV_SERIES_ID integer,
+  CUSTOMER citext,
+  GENO_KEY integer,
+  AGING_DAYS integer,
+  PM_DESIGNATION citext,
+  PROJECT_MANAGER citext,
+  REMARKS citext,
+  MAIL_GENO_KEY integer,
+  INHERIT_CUSTOM_PROPERTY_TO_LINK_OBJECT citext,
+  PRIMARY KEY (ORDER_ID)
+);
+CREATE TABLE USER_MSTR (
+  LOGIN_NAME citext NOT NULL,
+  USER_NAME citext,
+  USERDISABLED integer NOT NULL DEFAULT 0,
+  XREF_GENO_KEY integer,
+  EXT_MAIL_ID integer,
+  LOCAL_FILE_DELETION integer,
+  AUDIT_XREF integer,
+  PURGE_XREF integer,
+  XREF_SHT_SIZE integer,
+  S_COPY_OPT citext,
+  WBS_VIEW_FILE_ID integer,
+  DEFAULT_CHECK_OUT_PATH citext,
+  DISPLN_CODE citext,
+  ON_ADDING_DELETE_LOCAL_FILE integer,
+  SIGN_FILE_ID integer,
+  APPROVE_TYPE citext,
+  COMMON_XREF_LOCATION citext,
+  M__COPY_OPT citext,
+  LOGIN_ID integer,
+  SEQUENCE integer,
+  CRITERIA citext,
+  DEFAULT_COPY_OUT_PATH citext,
+  DENY_EXT_MAIL citext,
+  INITIAL citext,
+  MYDOC_DISPLAY_COUNT integer,
+  ORIGIN_CODE citext,
+  ROW_STATUS citext,
+  PRIMARY KEY (LOGIN_NAME)
+);
+CREATE TABLE WBS_OBJECTS (
+  TASK_ID integer,
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  LINK_TYPE integer,
+  TASK_REV_NO integer
+);
+CREATE TABLE WBS_DETAILS (
+  TASK_ID integer NOT NULL,
+  TASK_NAME citext,
+  WBS_ID integer,
+  SHEET_NO citext,
+  GENO_KEY integer,
+  DOC_NO citext,
+  CLIENT_DOC_NO citext,
+  VENDOR_DOC_NO citext,
+  SYSTEM_ID integer,
+  STATUS integer,
+  WF_TEAM_ID integer,
+  AREACODE_ID integer,
+  TASK_REVNO integer,
+  DOC_GENO_KEY integer,
+  INT_STATUS_CODE citext,
+  PLAN_FINISH_DATE timestamp,
+  APPROVED_BY citext,
+  APR_REQ_CODE citext,
+  DOC_ORGIN_CODE citext,
+  PLAN_START_DATE timestamp,
+  IS_DOCUMENTTASK integer,
+  REMARKS citext,
+  ACT_FINISH_DATE timestamp,
+  ACT_START_DATE timestamp,
+  BUDGETED_DURATION numeric,
+  INTR_FINISH_DATE timestamp,
+  INTR_START_DATE timestamp,
+  MEETING_DATE timestamp,
+  PERCENT_COMPLETED numeric,
+  FORECAST_FINISH_DATE timestamp,
+  FORECAST_START_DATE timestamp,
+  PRIMARY KEY (TASK_ID)
+);
+CREATE TABLE DOC_SIZE_MSTR (
+  SHT_SIZE integer NOT NULL,
+  SHT_DESC citext,
+  PRIMARY KEY (SHT_SIZE)
+);
+CREATE TABLE DOC_INFO_ASSO (
+  LINK_OBJECT_ID integer,
+  ASSOCIATION_TYPE integer,
+  FILE_ID integer,
+  DOC_ID_ASSO integer,
+  LINK_OBJECT_INT_REV_NO integer,
+  LINK_OBJECT_VER_NO integer,
+  CREATED_BY citext,
+  LINK_OBJECT_TYPE citext,
+  ASSOC_PURPOSE citext,
+  CREATED_ON timestamp,
+  DESCRIPTION citext,
+  AUTO_ATTACH citext,
+  ASSO_ID integer
+);
+CREATE TABLE DOC_INFO_REV (
+  IDOC_ID integer NOT NULL,
+  INT_REV_NO integer NOT NULL,
+  FILE_ID integer,
+  VERSION_NO integer,
+  GENO_KEY integer,
+  DOC_NO citext,
+  REV_NO_VALUE citext,
+  DOC_DESCRIPTION citext,
+  SHEET_NO citext,
+  USER_REV_NO_VALUE citext,
+  ORDER_ID integer,
+  SHEET_SIZE integer,
+  APP_STAT_CODE citext,
+  DOC_STATUS integer,
+  NO_OF_SHEETS citext,
+  LCS_CODE citext,
+  REVISION_REMARKS citext,
+  END_OF_LIFE citext,
+  FILE_COMPOSITION integer,
+  REV_NO_INDEX integer,
+  TEMPLATE_ID integer,
+  PRIMARY KEY (IDOC_ID, INT_REV_NO)
+);
+CREATE TABLE REV_SERIES_DTL_MSTR (
+  REV_SERIES_ID integer NOT NULL,
+  INTERNAL_REV_NO integer NOT NULL,
+  EXTERNAL_REV_NO citext,
+  EXTERNAL_REV_NO_MINOR citext,
+  PRIMARY KEY (REV_SERIES_ID, INTERNAL_REV_NO)
+);
+CREATE TABLE CUSTOM_CHAR_MSTR (
+  CHAR_ID integer NOT NULL,
+  DEFAULT_VALUE citext,
+  CHAR_NAME citext,
+  LOV_TYPE integer,
+  DATA_TYPE integer,
+  TABLE_ID integer,
+  FIELD_NAME citext,
+  DECIMAL_SIZE citext,
+  FIELD_SIZE citext,
+  IS_MANDATORY integer,
+  PRIMARY KEY (CHAR_ID)
+);
+CREATE TABLE WF_RUN (
+  RUN_ID integer NOT NULL,
+  OBJECT_ID integer,
+  OBJECT_TYPE citext,
+  WF_TEAM_ID integer,
+  GUIDED_UNGUIDED integer,
+  STATUS integer,
+  ROUTING_SUB_ID integer,
+  PRIMARY KEY (RUN_ID)
+);
+CREATE TABLE WF_TEAM_MST (
+  WF_TEAM_ID integer NOT NULL,
+  WF_TEAM_NAME citext,
+  BYPASS_FIRST_STAGE_ON_START citext,
+  WF_ID integer,
+  PRIMARY KEY (WF_TEAM_ID)
+);
+CREATE TABLE CUSTOM_OBJ_TYPE_CLASS_LINK (
+  OBJ_TYPE_ID integer,
+  CLASS_ID integer,
+  OBJ_TYPE integer,
+  O_C_LINK_ID integer,
+  FIELD_OBJECT_TYPE citext,
+  IS_MODIFIED integer
+);
+CREATE TABLE CUSTOM_CLASS_CHAR_MSTR (
+  CLASS_ID integer,
+  CHAR_ID integer,
+  IS_MANDATORY integer,
+  IS_OBSOLETE integer,
+  MULTIPLE_LOV citext
+);
+CREATE TABLE SYS_CONFIG (
+  CORR_NUM_TEMPLATE integer,
+  CAN_CHANGE_REV_IN_ORDER integer,
+  CHECKOUT_TO_SOURCE integer,
+  PERMENANT_DELETE_DOCUMENT integer,
+  PRSRV_TRANS_RELEASE_DOC integer,
+  PR_DEFAULT_PURPOSE citext,
+  RESET_PATH_XREF integer,
+  ALLOW_MULTIPLE_SQUAD_CHECK integer,
+  CHKLST_MANDATORY integer,
+  DEF_GENO_KEY_CORRES integer,
+  DEF_GENO_KEY_CORRES_WRENCH integer,
+  DOCUMENT_PAGES integer,
+  ENABLE_COPYOUT integer,
+  FILE_CHUNK_SIZE integer,
+  FORCE_COLOR_TOBLACK integer,
+  NUMBER_COPIES integer,
+  NUMBER_OF_REVISIONS integer,
+  OUTPUT_SINGLE_PAGE integer,
+  PAGE_AREA integer,
+  PREVIEW_FOOTER_FORMAT citext,
+  PREVIEW_HEADER_FORMAT citext,
+  PREVIEW_ORIENTATION citext,
+  PRINTING_UNITS integer,
+  USE_MINOR_FIRST_APPROVAL_ONLY integer,
+  PR_DEFAULT_COPIES integer,
+  PR_MAX_COPIES integer,
+  PR_MAX_OPEN_REQ citext,
+  WF_APPROVED_ALL_MANUAL_STAGE citext,
+  DB_TYPE citext,
+  WM_APPROVED citext,
+  WM_HDR_FTR citext,
+  WM_OBSOLETE citext,
+  WM_RELESAED citext,
+  WM_UNDER_REVISION citext,
+  WM_WF_COMPLETED citext,
+  WM_WIP citext,
+  WM_OLD_VERSION citext,
+  WM_OLD_REVISION citext
+);
+CREATE TABLE DOC_CORRESPONDENCE (
+  CORR_ID integer NOT NULL,
+  IDOC_ID integer,
+  REPLY_RECEIVED_BY citext,
+  REPLY_REQUIRED citext,
+  MAIL_DIRECTION citext,
+  CORR_ISSUE_DATE timestamp,
+  CORR_RECEIPT_DATE timestamp,
+  EXPECTED_REPLY_DATE timestamp,
+  EXPECTED_REPLY_RECEIPT_DATE timestamp,
+  LETTER_DATE timestamp,
+  REPLAY_EXPECTED_FROM citext,
+  REPLAY_RECEIPT_DATE timestamp,
+  TO_BE_REPLIED_BY citext,
+  REPLY_STATUS citext,
+  AGEING_DAYS_PRIORITY citext,
+  MAIL_BODY citext,
+  MAIL_CC citext,
+  MAIL_FROM citext,
+  MAIL_SUBJECT citext,
+  MAIL_TO citext,
+  CORR_SOURCE integer,
+  FETCH_MODE integer,
+  MAIL_RECEIPT_DATE timestamp,
+  CORR_STATUS citext,
+  PRIMARY KEY (CORR_ID)
+);
+CREATE TABLE DOC_ORG_MSTR (
+  ID integer,
+  DESCR citext,
+  CODE citext
+);
+CREATE TABLE CUSTOMER_MSTR (
+  CUSTOMER_CODE citext NOT NULL,
+  NAME citext,
+  PRIMARY KEY (CUSTOMER_CODE)
+);
+CREATE TABLE CONFIG_DOC (
+  REV_SERIES_ID integer,
+  DEF_GENO_KEY_COMMENT citext,
+  DOC_NUM_AUTOGEN citext,
+  SHEETNO_AUTO_INCREMENT citext,
+  DEF_GENO_KEY_SQUAD_CHECK_COMMENT citext,
+  RESTRICT_ORIGIN_WISE_DOC_ACCESS citext,
+  SHOW_UPLOAD_MANAGER integer,
+  ALLOW_DUPLICATE_FILE_NAME integer,
+  ALLOW_MANAGE_AUTO_LINK_TASKS integer,
+  ALLOW_OLD_VERSION_DOCUMENTS integer,
+  ALLOW_STATUS_INDPNDNT_LCS integer,
+  CLEAR_CUST_WS_DET_ON_REV citext,
+  DEL_LOC_FILES_ON_ADD integer,
+  DEL_LOC_FILES_ON_CHECK_IN integer,
+  ENABLE_PUBLISHING integer,
+  HIDE_REVISION_REQUIRED integer,
+  PROMPT_MAIL_CHOICE citext,
+  SHOW_REF_DOC_LATEST_VER integer,
+  SIG_MARK_UP citext,
+  SPECTER_FILENAME_LOGIC citext,
+  CHK_DEF_TSK_GENO_FOR_AUTO_LINK citext,
+  FETCH_RASTER_XREF citext
+);
+CREATE TABLE DOC_INFO_LINKS (
+  X_IDOC_ID integer,
+  IDOC_ID integer,
+  INT_REV_NO integer,
+  X_INT_REV_NO integer,
+  QUANTITY numeric,
+  RESET_XREF_PATH citext,
+  LINK_FILE_LOCATION citext
+);
+CREATE TABLE CUSTOM_OBJECT_TYPE_CHAR_LINK (
+  FIELD_NAME citext,
+  CHAR_ID integer,
+  OBJECT_TYPE integer,
+  CHAR_NAME citext
+);
+CREATE TABLE DOC_LINK_TYPES (
+  EXTENSION citext,
+  LINK_TYPE_ID integer,
+  ALLOW_LINKING integer,
+  ASSOCIATED_APPLICATION integer,
+  FETCH_MODE integer,
+  FILE_TYPE citext,
+  IS_XREF_MANDATORY integer,
+  PROCESS_XREF_AUTOMATICALLY integer,
+  CONSIDER_DEPENDENT citext,
+  DESCR citext,
+  MODE citext
+);
+CREATE TABLE CUSTOM_LOV_MSTR (
+  LOV_ID integer,
+  CHAR_ID integer,
+  CLASS_ID integer,
+  LOV_VALUE citext,
+  LOV_DISPLAY citext,
+  LOV_DESCRIPTION citext
+);
+CREATE TABLE DOC_INFO_VER (
+  IDOC_ID integer NOT NULL,
+  VERSION_NO integer NOT NULL,
+  INT_REV_NO integer NOT NULL,
+  FILE_ID integer,
+  IS_TRANS_DOC integer,
+  DOC_NO citext,
+  FILE_COMPOSITION integer,
+  ROWNUM integer,
+  PRIMARY KEY (IDOC_ID, VERSION_NO, INT_REV_NO)
+);
+CREATE TABLE DOC_CORRESPONDENCE_DET (
+  CORR_ID integer,
+  PARENT_CORR_ID integer,
+  GROUP_CAPTION citext,
+  GROUP_CORR_ID integer,
+  OBJECT_ID integer,
+  OBJECT_TYPE integer
+);
+CREATE TABLE ORDER_LCS (
+  STATUS_DESC citext,
+  ORDER_ID integer,
+  STATUS_CODE citext,
+  ORD_LCS_ID integer,
+  REV_SERIES_ID integer
+);
+CREATE TABLE WF_RUN_ROUTING_HISTORY (
+  RUN_ID integer,
+  ROUTING_ID integer,
+  SENT_TO citext,
+  STATUS integer,
+  SENT_TO_STAGE_ID integer,
+  SENT_BY citext,
+  ROUTING_SUB_ID integer,
+  SENT_DATE timestamp,
+  GUIDED_UNGUIDED integer,
+  ROUTE_STATUS integer,
+  CHECK_OUT_DURATION citext,
+  FROM_STAGE_ID integer,
+  DUE_DATE timestamp,
+  PROGRESS_AND_CLOSURE citext,
+  PROGRESS_MODE citext,
+  REQUEST citext,
+  ROUTE_SUB_TYPE integer,
+  ROUTING_COMMENTS citext,
+  ROUTING_COMMENTS_ID integer,
+  USR_ACCESS citext,
+  IS_READ integer,
+  WF_RUN citext,
+  WR citext
+);
+CREATE TABLE PART_DOCUMENTS (
+  IDOC_ID integer,
+  PART_ID integer,
+  LINK_TYPE integer,
+  DOC_REVNO integer,
+  LINKED_REFERED_DESC citext
+);
+CREATE TABLE TRANS_DOC_DET (
+  TRANS_ID integer,
+  IDOC_ID integer,
+  INT_REV_NO integer,
+  REV_NO_VALUE citext,
+  VERSION_NO integer,
+  USER_REV_NO_VALUE citext
+);
+CREATE TABLE LIFECYCLE_STATUS_MASTER (
+  STATUS_CODE citext NOT NULL,
+  REV_SERIES_ID integer NOT NULL,
+  STATUS_DESC citext,
+  STATUS_TYPE citext,
+  USE_EXT_REV_SERIES integer,
+  PRIMARY KEY (STATUS_CODE, REV_SERIES_ID)
+);
+CREATE TABLE DOCUMENT_COMMENTING (
+  IDOC_ID integer,
+  LOGIN_NAME citext,
+  MACHINE_NAME citext,
+  VERSION_NO integer,
+  ID integer,
+  PATH citext
+);
+CREATE TABLE NGEN_TEMPLATE_MASTER (
+  TEMPLATE_ID integer,
+  TEMPLATE_DESC citext,
+  MODULE_ID integer,
+  TEMPLATE_CODE citext
+);
+CREATE TABLE WF_TEAM_STAGE_DET (
+  WF_TEAM_ID integer,
+  STAGE_ID integer,
+  STAGE_NAME citext,
+  STAGE_TYPE integer,
+  ACCEPTED citext,
+  APPROVAL_OF_PARALLEL_STAGES citext,
+  APPROVAL_OF_STAGE citext,
+  IS_COND integer,
+  MOREINFO citext,
+  REJECTED citext,
+  TIME_ALLOT numeric
+);
+CREATE TABLE APPROV_STAT_MSTR (
+  APP_STAT_CODE citext NOT NULL,
+  DESCRIPTION citext,
+  PRIMARY KEY (APP_STAT_CODE)
+);
+CREATE TABLE INT_STAT_MSTR (
+  INTR_STAT_CODE citext NOT NULL,
+  INTR_STAT_DESC citext,
+  REVISION_REQUIRED citext,
+  PRIMARY KEY (INTR_STAT_CODE)
+);
+CREATE TABLE PART_MASTER (
+  PART_ID integer NOT NULL,
+  INT_REV_NO integer NOT NULL,
+  PART_NO citext,
+  SOURCE_ID integer,
+  PART_DESC citext,
+  REV_SERIES_ID integer,
+  PART_STATUS citext,
+  PART_TYPE_ID integer,
+  UOM_CODE citext,
+  PRIMARY KEY (PART_ID, INT_REV_NO)
+);
+CREATE TABLE TEMPLATE_HDR (
+  TEMPLATE_ID integer NOT NULL,
+  TEMPLATE_NAME citext,
+  FILE_ID integer,
+  TEMPLATE_TYPE citext,
+  GENO_KEY integer,
+  PRIMARY KEY (TEMPLATE_ID)
+);
+CREATE TABLE DISCIPLINE_MSTR (
+  DISPLN_CODE citext NOT NULL,
+  DISPLN_NAME citext,
+  PRIMARY KEY (DISPLN_CODE)
+);
+CREATE TABLE ORDER_AREA (
+  ORD_AREA_ID integer,
+  AREA_CODE citext,
+  ORDER_ID integer,
+  AREA_DESCRIPTION citext,
+  FILTER_TASK_RES_AREA citext
+);
+CREATE TABLE OTHUNIT_HDR_MSTR (
+  OTHER_UNIT_CODE citext,
+  OTHER_UNIT_NAME citext
+);
+CREATE TABLE VENDOR_HDR_MST (
+  VENDOR_CODE citext,
+  VENDOR_NAME citext
+);
+CREATE TABLE ORDER_INT_STATUS_CODES (
+  INT_STATUS_CODE citext,
+  ORDER_ID integer,
+  INT_STATUS_DESC citext
+);
+CREATE TABLE DOC_APR_REQ_CODES_MSTR (
+  APR_REQ_DESC citext,
+  APR_REQ_CODE citext
+);
+CREATE TABLE ORDER_SYSTEM (
+  ORD_SYS_ID integer,
+  SYSTEM_CODE citext,
+  ORDER_ID integer,
+  FILTER_TASK_RES_SYSTEM citext
+);
+CREATE TABLE TRANSMITTAL_MST (
+  TRANS_ID integer NOT NULL,
+  TRANS_CATEGORY integer,
+  TRANS_STATUS integer,
+  CREATED_ON timestamp,
+  RELEASED_ON timestamp,
+  TRANS_REF_NO citext,
+  LCS_CODE citext,
+  TRANS_TYPE_CODE citext,
+  ACKNOWLEDGE_ON timestamp,
+  PROJECT_ID integer,
+  PRIMARY KEY (TRANS_ID)
+);
+CREATE TABLE CUSTOM_PROJECT_LOV (
+  ORDER_ID integer,
+  LOV_ID integer
+);
+CREATE TABLE DOC_REF_DOC (
+  REF_IDOC_ID integer,
+  REF_FILE_ID integer,
+  IDOC_ID integer,
+  DOC_INT_REV_NO integer,
+  REF_INT_REV_NO integer
+);
+CREATE TABLE FORM_MENU_MSTR (
+  FORM_NAME citext,
+  LOGIN_NAME citext,
+  MENU_NAME citext,
+  OBJECT integer,
+  PROJECT citext,
+  MENU_ID integer,
+  MENU_ORDER citext
+);
+CREATE TABLE REV_SERIES_HDR_MST (
+  REV_SERIES_ID integer NOT NULL,
+  DESCR citext,
+  IS_DOC_SERIES integer,
+  PRIMARY KEY (REV_SERIES_ID)
+);
+CREATE TABLE WRENCH_FILE_TYPE_MASTER (
+  FILE_TYPE citext,
+  FILE_TYPE_ID integer,
+  DESCRIPTION citext,
+  IS_RESTRICTED integer
+);
+CREATE TABLE DOC_LINK_DEFAULTS (
+  GENO_KEY integer,
+  SHT_SIZE integer
+);
+CREATE TABLE WS_VIEWS (
+  FILE_ID integer,
+  TYPE citext,
+  VIEW_TYPE citext,
+  IS_PUBLIC integer,
+  VIEW_NAME citext,
+  LOGIN_NAME citext,
+  ADV_VIEW_TYPE citext
+);
+CREATE TABLE CR_OBJECTS (
+  OBJECT_ID integer,
+  CR_ID integer,
+  OBJECT_TYPE integer,
+  INT_REV_NO integer
+);
+CREATE TABLE DCN_OBJECTS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  DCN_ID integer,
+  REVISION_NO integer
+);
+CREATE TABLE OBJECT_GENO_FIELDS (
+  GENO_KEY integer,
+  VIEW_ID integer,
+  CUSTOMIZE_OBJECT integer,
+  IS_SELECTED_VIEW integer,
+  DEFAULT_VALUE_INTERNAL citext,
+  DISPLAY integer,
+  FIELD_NAME citext
+);
+CREATE TABLE OBJECT_GENO_VIEW_RESTRICTED_GROUPS (
+  CUSTOMIZE_OBJECT integer,
+  GENO_KEY integer,
+  GROUP_CODE citext,
+  VIEW_ID integer
+);
+CREATE TABLE PRINT_MANAGER (
+  PRINT_STATUS integer,
+  IDOC_ID integer,
+  REQUEST_ID integer,
+  REQUEST_FROM citext,
+  REV_NO integer,
+  COPIES integer,
+  HANDLED_ON timestamp,
+  PRINT_COMMENT citext,
+  PURPOSE_CODE integer,
+  REQUEST_DATE timestamp,
+  SRV_ID integer
+);
+CREATE TABLE REPLICATION_VIEW (
+  LOGIN_NAME citext,
+  TYPE citext,
+  FILE_ID integer,
+  VIEW_NAME citext
+);
+CREATE TABLE USERS_IN_GROUP (
+  LOGIN_NAME citext,
+  GROUP_CODE citext,
+  IS_PRIMARY integer
+);
+CREATE TABLE WBS_HEADER (
+  WBS_ID integer,
+  ORDER_ID integer,
+  WBS_NAME citext
+);
+CREATE TABLE CUSTOM_TASK_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE LEVEL_MASTER (
+  LEVEL_NUMBER integer,
+  OBJECT integer,
+  LARGE_ICON_FILE_ID integer,
+  SMALL_ICON_FILE_ID integer,
+  LEVEL_FIELD_NAME citext
+);
+CREATE TABLE ORDER_DOCUMENTS (
+  IDOC_ID integer,
+  ORDER_ID integer,
+  INT_REV_NO integer
+);
+CREATE TABLE ORDER_DOC_LINK_TYPES (
+  ALLOW_LINKING integer,
+  LINK_TYPE_ID integer,
+  ORDER_ID integer,
+  IS_XREF_MANDATORY integer,
+  PROCESS_XREF_AUTOMATICALLY integer
+);
+CREATE TABLE PART_GROUP_MSTR (
+  GROUP_CODE citext,
+  GROUP_DESC citext,
+  GROUP_ID integer
+);
+CREATE TABLE USER_FETCH_MODE_SETTINGS (
+  FETCH_MODE integer,
+  FETCH_OPTION integer,
+  FILE_TYPE citext,
+  LOGIN_NAME citext
+);
+CREATE TABLE WF_RUN_STAGE_STATUS (
+  ROUTING_ID integer,
+  STAGE_ID integer,
+  STAGE_TYPE integer,
+  IS_EXTERNAL integer,
+  APPROVAL_OF_STAGE citext,
+  RUN_ID integer,
+  STATUS integer
+);
+CREATE TABLE DOC_SEARCH_VIEWS (
+  IS_PUBLIC integer,
+  VIEW_NAME citext,
+  FILE_ID integer,
+  LOGIN_NAME citext,
+  IS_ADVANCED_VIEW integer
+);
+CREATE TABLE MENU_ITEM_DETAILS (
+  IS_DENIED integer,
+  MENU_ID integer,
+  MENU_ITEM_NAME citext,
+  SL_NO integer,
+  VISIBLE citext
+);
+CREATE TABLE WS_USER_DEFAULT_VIEWS (
+  IS_WF_PANE integer,
+  LOGIN_NAME citext,
+  TYPE citext,
+  FILE_ID integer
+);
+CREATE TABLE DOCUMENT_REVIEW_COMMENTING (
+  IDOC_ID integer,
+  LOGIN_NAME citext,
+  VERSION_NO integer,
+  MACHINE_NAME citext,
+  PATH citext
+);
+CREATE TABLE DOC_LCS_HISTORY (
+  FILE_ID integer,
+  IDOC_ID integer,
+  INT_REV_NO integer,
+  TRANS_ID integer,
+  USER_REV_NO_INDEX integer,
+  USER_REV_SERIES_ID integer
+);
+CREATE TABLE DP_LEVEL_DOC_AD_NUMBER_OPTION (
+  GENO_KEY integer,
+  OBJECT_PROPERTIES citext,
+  NUMBER_FROM integer,
+  NUMBER_LENGTH integer,
+  NUMBER_TO integer,
+  POSITION_FROM integer,
+  POSITION_TO integer,
+  LAST_EDITED_BY citext,
+  LAST_EDITED_ON timestamp,
+  CONDITION citext,
+  IIS citext,
+  TTO citext
+);
+CREATE TABLE OBJECT_GENO_VIEWS (
+  VIEW_ID integer,
+  VIEW_NAME citext,
+  IS_BASIC integer,
+  CUSTOMIZE_VIEW integer
+);
+CREATE TABLE ORDER_GENEALOGY (
+  WF_TEAM_ID integer,
+  ORDER_ID integer,
+  GENO_KEY integer,
+  ORD_LCS_ID integer
+);
+CREATE TABLE CR_MST (
+  CR_ID integer,
+  CR_CATEGORY citext,
+  CR_REF_NO citext
+);
+CREATE TABLE CUSTOM_CLASS_MSTR (
+  CLASS_ID integer,
+  CLASS_NAME citext,
+  INHERIT_ON_REVISE integer
+);
+CREATE TABLE DCN_MST (
+  DCN_ID integer,
+  DCN_REF_NO citext
+);
+CREATE TABLE DOC_GENO_TEMPLATES (
+  GENO_KEY integer,
+  TEMPLATE_ID integer
+);
+CREATE TABLE DP_LEVEL_DOC_APPR_MAP (
+  APP_STAT_CODE citext,
+  CLIENT_CODE citext,
+  GENO_KEY integer,
+  DISPLN_CODE citext,
+  DISPLN_NAME citext
+);
+CREATE TABLE MESSAGE_SETTING (
+  LOGIN_NAME citext,
+  DOCUMENT_VIEW citext,
+  DOC_RELEASE_MAIL citext,
+  ADD_DOC_MAIL citext,
+  DOC_UPDATION_MAIL citext
+);
+CREATE TABLE ORDER_APP_STATUS_CODES (
+  APP_STAT_CODE citext,
+  ORDER_ID integer,
+  CLIENT_CODE citext,
+  DESCRIPTION citext
+);
+CREATE TABLE ORDER_DOC_TEMPLATES (
+  ORDER_ID integer,
+  TEMPLATE_ID integer
+);
+CREATE TABLE ORDER_RESOURCES (
+  ORDER_ID integer,
+  LOGIN_NAME citext,
+  MAIL_FETCH_ON timestamp
+);
+CREATE TABLE PEN_SETTINGS_MSTR (
+  PEN_ID integer,
+  PEN_NAME citext
+);
+CREATE TABLE PERSONAL_FOLDER_CUSTOM_CHAR_LOV (
+  FOLDER_ID integer,
+  LOV_ID integer
+);
+CREATE TABLE PROJECT_VIEW (
+  ORDER_ID integer,
+  VIEW_ID integer,
+  OBJECT_TYPE integer
+);
+CREATE TABLE WF_STAGE_DET (
+  STAGE_ID integer,
+  WF_ID integer,
+  STAGE_NAME citext
+);
+CREATE TABLE CONFIG_PART (
+  DOC_NO_EQLTO_PART_NO citext,
+  DOC_NO_EQLTO_PART_NO_GENO_CODE citext,
+  DOC_NO_EQLTO_PART_NO_PART_TYPE citext
+);
+CREATE TABLE CR_CATEGORY_MSTR (
+  CATEGORY_ID integer
+);
+CREATE TABLE FILE_REPLICA (
+  FILE_ID integer,
+  SERVER_ID integer,
+  VAULT_PATH citext,
+  LAST_ACCESSED timestamp,
+  STATUS integer
+);
+CREATE TABLE FILE_TYPE_MASTER (
+  SIGNATURE_ID citext,
+  APPLICATION_NAME citext,
+  IS_WIN_SETTING integer,
+  FILE_TYPE_ID integer,
+  FILE_TYPE citext
+);
+CREATE TABLE MOM_MASTER (
+  OBJECT_ID integer,
+  OBJECT_TYPE citext,
+  BOARD_CODE citext,
+  MOM_REF_NO citext
+);
+CREATE TABLE OBJECT_VIEWS_CACHE (
+  GENO_KEY integer,
+  VIEW_ID integer,
+  CUSTOMIZE_OBJECT integer,
+  LOGIN_NAME citext,
+  IS_PERSONALIZE integer
+);
+CREATE TABLE PEN_SETTINGS (
+  PEN_ID integer,
+  COLOR_INDEX integer,
+  PEN_WIDTH numeric
+);
+CREATE TABLE PRINT_DOC_OBJECT_LINK (
+  OBJECT_ID integer,
+  OBJECT_REV_NO integer,
+  REQUEST_ID integer,
+  OBJECT_TYPE integer
+);
+CREATE TABLE PRINT_PURPOSE_MSTR (
+  PURPOSE_ID integer,
+  PURPOSE_DESC citext
+);
+CREATE TABLE SERVER_MST (
+  SERVER_ID integer NOT NULL,
+  ALLOW_REPLICATION integer,
+  DISABLED integer,
+  SERVER_DESC citext,
+  SERVER_URL citext,
+  SERVER_VAULT_PATH citext,
+  WRENCH_DRIVE_LETTER citext,
+  PRIMARY KEY (SERVER_ID)
+);
+CREATE TABLE SOURCE_MASTER (
+  SOURCE_ID integer
+);
+CREATE TABLE TEMPLATE_DTL (
+  CHAR_MODE integer,
+  GROUP_CODE citext,
+  BOOKMARK_MSG citext,
+  CONTAINER citext,
+  LOCATION citext,
+  SIGNATURE integer,
+  TEMPLATE_DTL_ID integer,
+  WF_ID integer,
+  STAGE_ID integer,
+  WRENCH_FIELD citext,
+  WRENCH_TABLE citext,
+  CHAR_NAME citext,
+  INITIAL citext,
+  INTEGRATED_OBJECT citext,
+  IS_NAME integer,
+  OBJECT_TYPE integer,
+  QUERY_FIELD citext,
+  QUERY_NAME citext,
+  SIGNATURE_LOGIN_NAME citext,
+  TEMPLATE_ID integer
+);
+CREATE TABLE TEMPLATE_DTL_CUSTOM (
+  CHAR_ID integer,
+  TEMPLATE_ID integer,
+  CLASS_ID integer,
+  BOOKMARK_MSG citext,
+  CHAR_MODE integer,
+  CONTAINER citext,
+  LOCATION citext,
+  SIGNATURE integer,
+  INITIAL citext
+);
+CREATE TABLE BLOCK_INSERT_POSITION (
+  DONOT_SHOW integer,
+  IDOC_ID integer,
+  INSERT_POINT_X numeric,
+  INSERT_POINT_Y numeric,
+  INSERT_POINT_Z numeric,
+  LOGIN_NAME citext,
+  ROTATION_ANGLE numeric,
+  SCALE_X numeric,
+  SCALE_Y numeric,
+  SCALE_Z numeric
+);
+CREATE TABLE CONFIG_PRINT_PAPERSIZE (
+  PEN_ID integer,
+  SHEET_SIZE integer,
+  FILE_TYPE citext,
+  PER_MILLIMETER numeric,
+  UNITS integer
+);
+CREATE TABLE CUSTOM_CLASS_WORKFLOW_LINK (
+  CHAR_ID integer,
+  DESTINATION_STAGE_ID integer,
+  IS_MANDATORY integer,
+  O_C_LINK_ID integer,
+  SOURCE_STAGE_ID integer,
+  WF_ID integer,
+  WF_TEAM_ID integer,
+  CLASS_ID integer
+);
+CREATE TABLE CUSTOM_DOC_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE DOCUMENT_STATUS_TYPE (
+  STATUS_DESC citext,
+  STATUS_TYPE_ID integer
+);
+CREATE TABLE DOC_INFO_LINKS_LOCATIONS (
+  LINK_FILE_LOCATION citext,
+  IDOC_ID integer,
+  INT_REV_NO integer,
+  LINK_FILE_NAME citext,
+  X_IDOC_ID integer,
+  X_INT_REV_NO integer
+);
+CREATE TABLE DP_LEVEL_PROJECT (
+  GENO_KEY integer,
+  CAN_CHANGE_NUM_LOGIC integer,
+  PROJECT_NUM_TMPL_ID integer
+);
+CREATE TABLE MESSAGE_CONTENT_MASTER (
+  MESSAGE_CONTENT_ID integer,
+  MESSAGE_CONTENT citext
+);
+CREATE TABLE PERSONAL_FOLDER (
+  FOLDER_ID integer,
+  CREATED_USER_ID integer,
+  FOLDER_NAME citext,
+  FOLDER_STRING citext,
+  OBJECT_SUB_TYPE integer
+);
+CREATE TABLE RESTRICTED_FILE_TYPE_DTLS (
+  FILE_TYPE_ID integer,
+  IS_RESTRICTED integer,
+  OBJECT_ID integer,
+  OBJECT_SUB_TYPE integer,
+  OBJECT_TYPE integer
+);
+CREATE TABLE TEMPLATE_DTL_FIELD_LIST (
+  TEMPLATE_DTL_ID integer,
+  DISPLAY_NAME citext,
+  DISPLAY_ORDER citext,
+  WRENCH_FIELD citext,
+  CONTAINER citext
+);
+CREATE TABLE CORRESPONDENCE_RECIPIENTS (
+  CORR_ID integer,
+  RECIPIENTS citext
+);
+CREATE TABLE DP_LEVEL_TASK (
+  GENO_KEY integer,
+  ADD_AS_FIRST_STAGE_RES citext
+);
+CREATE TABLE OBJECT_FIELD_MSTR (
+  FIELD_DESCRIPTION citext,
+  FIELD_DESCRIPTION_DE citext,
+  FIELD_DESCRIPTION_ES citext,
+  FIELD_DESCRIPTION_FR citext,
+  FIELD_DESCRIPTION_HI citext,
+  FIELD_DESCRIPTION_JA citext,
+  FIELD_DESCRIPTION_PT citext,
+  FIELD_DESCRIPTION_RU citext,
+  FIELD_DESCRIPTION_ZH_CN citext,
+  CORR_SOURCE integer,
+  CUSTOMIZE_OBJECT integer,
+  FIELD_NAME citext,
+  GROUP_ID integer,
+  DATA_TYPE integer
+);
+CREATE TABLE OBJECT_GENO_GROUP (
+  GROUP_ID integer,
+  GROUP_DESCRIPTION citext,
+  GROUP_DESCRIPTION_DE citext,
+  GROUP_DESCRIPTION_ES citext,
+  GROUP_DESCRIPTION_FR citext,
+  GROUP_DESCRIPTION_HI citext,
+  GROUP_DESCRIPTION_JA citext,
+  GROUP_DESCRIPTION_PT citext,
+  GROUP_DESCRIPTION_RU citext,
+  GROUP_DESCRIPTION_ZH_CN citext,
+  CUSTOMIZE_GROUP integer
+);
+CREATE TABLE OBJECT_GENO_VIEW_LINK (
+  GENO_KEY integer,
+  VIEW_ID integer,
+  CUSTOMIZE_OBJECT integer
+);
+CREATE TABLE ORDER_TYPE (
+  ORDER_ID integer,
+  DOC_NUM_TEMPLATE_ID integer,
+  ORDER_TYPE_ID integer
+);
+CREATE TABLE SCAN_MANAGER (
+  SCAN_STATUS integer,
+  REQUEST_ID integer,
+  APPROVED_BY citext,
+  APPROVED_ON timestamp,
+  FILE_ID integer,
+  RE_SCAN_BY citext,
+  RE_SCAN_ON timestamp
+);
+CREATE TABLE TEMPLATE_HTML_LINK (
+  TEMPLATE_ID integer,
+  FILE_ID integer,
+  ID integer
+);
+CREATE TABLE USER_CACHE (
+  LOGIN_NAME citext,
+  CHECK_STATE citext,
+  OPEN_AUTOCAD citext,
+  OPEN_EXCEL citext,
+  OPEN_MICROSTATION citext,
+  OPEN_OTHERAPPS citext,
+  OPEN_PPT citext,
+  OPEN_SOLIDWORKS citext,
+  OPEN_VISIO citext,
+  OPEN_WORD citext,
+  SEND_MAIL_ATTACHMENTS citext,
+  SEND_MAIL_CLIENT_COMMENTS citext,
+  SEND_MAIL_COMMENTS citext,
+  SEND_MAIL_DOCUMENT citext,
+  SEND_MAIL_OPTION citext,
+  SEND_MAIL_SPECTER citext,
+  SEND_MAIL_SQUADCHECK_COMMENTS citext
+);
+CREATE TABLE USER_GROUP_MSTR (
+  GROUP_CODE citext NOT NULL,
+  GROUP_DESC citext,
+  PRIMARY KEY (GROUP_CODE)
+);
+CREATE TABLE WATERMARK_SETTING (
+  ALIGNMENT citext,
+  FONT_COLOR citext,
+  FONT_NAME citext,
+  FONT_SIZE numeric,
+  FONT_STYLE citext,
+  OPACITY numeric,
+  POSITION citext,
+  STATUS_TYPE_ID integer,
+  WM_SETTINGS_ID integer,
+  TEXT citext
+);
+CREATE TABLE WF_MST (
+  LAST_EDITED_ON timestamp,
+  FILE_ID integer,
+  WF_NAME citext,
+  CREATED_ON timestamp,
+  DOC_DESCRIPTION citext,
+  DOC_NO citext,
+  NO_OF_SHEETS citext,
+  ORDER_ID integer,
+  REV_NO_VALUE citext,
+  SHEET_NO citext,
+  TEMPLATE_NAME citext,
+  VERSION_NO integer,
+  WF_ID integer,
+  IDOC_ID integer,
+  TEMPLATE_ID integer
+);
+CREATE TABLE CUSTOM_BOM_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_BOQ_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_CHANGE_NOTE_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_CHANGE_REQUEST_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_CRS_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_GENO_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_ISSUE_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_OBJECT_CHAR_LOV_VALUES (
+  LOV_ID integer,
+  OBJECT_ID integer,
+  CHAR_ID integer,
+  OBJECT_REV_NO integer,
+  OBJECT_TYPE integer
+);
+CREATE TABLE CUSTOM_PART_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_PRODUCT_STRUCTURE_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_PRODUCT_SYSTEM_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_PROJECT_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_PROJECT_ORDER_TYPE_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_QUALITY_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_RULE_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_SAFETY_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_SNAG_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_SUBMITTAL_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_TASK_RULE_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_TIMESHEET_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_TRANSMITTAL_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_USER_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE CUSTOM_USER_ORIGIN_CHAR_DETAILS (
+  OBJECT_ID integer,
+  OBJECT_TYPE integer,
+  OBJECT_REV_NO integer
+);
+CREATE TABLE DOC_INFO_ASSO_VER (
+  DOC_ID_ASSO integer,
+  FILE_ID integer,
+  ASSO_VER_NO integer,
+  ASSOC_PURPOSE citext,
+  CREATED_BY citext,
+  CREATED_ON timestamp,
+  LAST_EDITED_BY citext,
+  LAST_EDITED_ON timestamp,
+  LINK_OBJECT_INT_REV_NO integer
+);
+CREATE TABLE DOC_PROPERTIES_DISPLAY (
+  DATA_SIZE citext,
+  DATA_TYPE integer,
+  FIELD_DESC citext,
+  FIELD_DESC_DE citext,
+  FIELD_DESC_ES citext,
+  FIELD_DESC_FR citext,
+  FIELD_DESC_HI citext,
+  FIELD_DESC_JA citext,
+  FIELD_DESC_PT citext,
+  FIELD_DESC_RU citext,
+  FIELD_DESC_ZH_CN citext,
+  FIELD_NAME citext,
+  GROUP_NAME citext,
+  GROUP_NAME_DE citext,
+  GROUP_NAME_ES citext,
+  GROUP_NAME_FR citext,
+  GROUP_NAME_HI citext,
+  GROUP_NAME_JA citext,
+  GROUP_NAME_PT citext,
+  GROUP_NAME_RU citext,
+  GROUP_NAME_ZH_CN citext,
+  GROUP_SEQUENCE integer,
+  IS_EDITABLE integer,
+  IS_FOR_CORRESPONDENCE integer,
+  IS_LOV integer,
+  IS_VISIBLE integer,
+  SEQUENCE integer
+);
+CREATE TABLE DP_LEVEL_DOC_DEFAULT_GENO_KEY (
+  DEF_GENO_KEY integer,
+  GENO_KEY integer
+);
+CREATE TABLE DP_LEVEL_DOC_NOTIFICATION_GROUP_POOL (
+  GENO_KEY integer,
+  GROUP_CODE citext,
+  OPERATION_TYPE integer,
+  LOGIN_NAME citext,
+  FILTER_PROJECTS citext
+);
+CREATE TABLE DP_LEVEL_DOC_NOTIFICATION_RESOURCE_POOL (
+  LOGIN_NAME citext,
+  GENO_KEY integer,
+  FILTER_PROJECTS citext,
+  OPERATION_TYPE integer
+);
+CREATE TABLE EXPLORER_PF_SEND_TO (
+  OBJECT_ID integer,
+  FOLDER_ID integer,
+  FOLDER_TYPE citext
+);
+CREATE TABLE OBJECT_GENO_FIELDS_PERSONALIZE (
+  CUSTOMIZE_OBJECT integer,
+  FIELD_NAME citext,
+  GROUP_ID integer,
+  SL_NO integer,
+  VIEW_ID integer,
+  GENO_KEY integer,
+  LOGIN_NAME citext
+);
+CREATE TABLE OBJECT_GENO_GROUPS_DEFAULT_VIEW (
+  GENO_KEY integer,
+  VIEW_ID integer,
+  CUSTOMIZE_OBJECT integer,
+  GROUP_CODE citext
+);
+CREATE TABLE ORDER_DOC_NUM_TEMPLATE (
+  DOC_NUM_TEMPLATE_ID integer,
+  ORDER_ID integer
+);
+CREATE TABLE ORDER_TYPE_MSTR (
+  ORDER_TYPE_ID integer
+);
+CREATE TABLE ORIGIN (
+  ORIGIN citext,
+  ORIGIN_CODE citext,
+  ORIGIN_NAME citext
+);
+CREATE TABLE PART_DOCUMENTS_REV (
+  IDOC_ID integer,
+  INT_DOC_REV_NO integer,
+  PART_ID integer
+);
+CREATE TABLE PART_TYPE_MASTER (
+  PART_TYPE_CODE citext,
+  PART_TYPE_ID integer,
+  PART_MASTER citext
+);
+CREATE TABLE PDF_CONSOLIDATION_REQUEST (
+  CONS_BY citext,
+  DOC_ID integer,
+  FILE_ID integer,
+  ORIGINAL_FILE_NAME citext,
+  QUEVE_ID integer,
+  REMARKS citext,
+  REV_NO integer,
+  REV_NO_VALUE citext,
+  STATUS integer,
+  VER_NO integer
+);
+CREATE TABLE PDF_SIGNATURE (
+  REMARK citext,
+  STATUS integer,
+  SPECTOR_ID integer,
+  STAMP_ID integer
+);
+CREATE TABLE PEN_SETTINGS_DEFAULT (
+  COLOR_INDEX integer,
+  PEN_WIDTH numeric
+);
+CREATE TABLE PRINTER_DEFAULTS (
+  SHEET_SIZE integer,
+  DEFAULT_PRINTER citext
+);
+CREATE TABLE PUBLISHED_DOCUMENTS (
+  IDOC_ID integer,
+  INT_VERSION_NO integer
+);
+CREATE TABLE SEC_GENEALOGY_USER (
+  CAN_ADD integer,
+  GENO_KEY integer,
+  OBJECT_TYPE integer,
+  LOGIN_NAME citext
+);
+CREATE TABLE SEC_GENEALOGY_USER_GRP (
+  GENO_KEY integer,
+  OBJECT_TYPE integer,
+  GROUP_CODE citext,
+  CAN_ADD integer
+);
+CREATE TABLE TASKDETAILS_VIEW (
+  TASK_ID integer,
+  ORDER_ID integer,
+  APP_STATUS_CODE citext,
+  DOC_ORGIN_CODE citext,
+  WBS_ID integer
+);
+CREATE TABLE TEMP_NEXT_STAGE_IDS (
+  ROUTING_ID integer,
+  RUN_ID integer,
+  STAGE_ID integer
+);
+CREATE TABLE TRANSMITTAL_ATTACHMENT (
+  IDOC_ID integer,
+  INT_REV_NO integer
+);
+CREATE TABLE VCUSTOMPROPERTY (
+  OBJ_TYPE integer,
+  OBJ_TYPE_ID integer,
+  TABLE_ID integer
+);
+CREATE TABLE WBS_OBJECTS_REV (
+  OBJECT_TYPE integer,
+  OBJECT_ID integer,
+  TASK_ID integer,
+  REV_NO integer
+);
+CREATE TABLE WBS_TASK_RULES (
+  STAGE_NAME citext,
+  TASK_ID integer,
+  ACT_FINISH_DATE timestamp,
+  FORECAST_FINISH_DATE timestamp,
+  SL_NO integer
+);
+CREATE TABLE WF_RUN_ROUTING_HISTORY_REV (
+  OBJECT_ID integer,
+  OBJECT_TYPE citext,
+  CYCLE citext,
+  RUN_ID integer,
+  WF_TEAM_ID integer,
+  BY_USER_NAME citext,
+  CLIP citext,
+  DUR_HH_MM citext,
+  FROM_ROUTING_ID integer,
+  FROM_ROUTING_SUB_ID integer,
+  FROM_STAGE_NAME citext,
+  LAST_EDITED_ON timestamp,
+  PERCENT_USER_COMPLETED citext,
+  PLAN_DATE timestamp,
+  REASSIGN_DETAILS citext,
+  REQUEST citext,
+  ROUTE_SUB_TYPE integer,
+  ROUTING_COMMENTS citext,
+  ROUTING_COMMENTS_ID integer,
+  ROUTING_ID integer,
+  ROUTING_SUB_ID integer,
+  SENTBY citext,
+  SENTTO citext,
+  SENT_BY citext,
+  SENT_DATE timestamp,
+  SENT_TO citext,
+  SENT_TO_STAGE_ID integer,
+  SEQUENCE integer,
+  SL_NO integer,
+  STAGE_NAME citext,
+  STATUS integer,
+  TIME_SPENT_FORMAT citext,
+  USER_NAME citext,
+  USER_PERCENT_DESC citext
+);
+CREATE TABLE WF_RUN_STAGE_RES_LIST (
+  LOGIN_NAME citext,
+  RUN_ID integer
+);
+CREATE TABLE WF_TEAM_LINK_DET (
+  DESTINATION_STAGE_ID integer,
+  SOURCE_STAGE_ID integer,
+  WF_TEAM_ID integer
+);
+CREATE TABLE ASSOCIATION_PURPOSE (
+  PURPOSE_ID integer
+);
+CREATE TABLE BOARD_MSTR (
+  BOARD_CODE citext,
+  DESCRIPTION citext
+);
+CREATE TABLE BOM_GROUP_MASTER (
+  BOM_GROUP citext,
+  BOM_GROUP_ID integer
+);
+CREATE TABLE BOM_HDR (
+  BOM_GROUP_ID integer,
+  BOM_ID integer,
+  BOM_USAGE_ID integer,
+  INT_REV_NO integer,
+  IS_VARIANT integer,
+  PARENT_PART_ID integer,
+  REV_SERIES_ID integer
+);
+CREATE TABLE BOM_USAGE_MASTER (
+  BOM_USAGE citext,
+  BOM_USAGE_ID integer
+);
+CREATE TABLE CONFIG_VIEWER (
+  VIEWER_ID integer
+);
+CREATE TABLE CORR_NOTIFICATION (
+  CORR_ID integer
+);
+CREATE TABLE CORR_NOTIFICATION_USERS (
+  LOGIN_NAME citext,
+  CORR_ID integer
+);
+CREATE TABLE CR_ATTACHMENTS (
+  IDOC_ID integer,
+  INT_REV_NO integer
+);
+CREATE TABLE CUSTOM_CHAR_SEC_USER (
+  CAN_ADD integer,
+  CAN_MODIFY integer,
+  CAN_VIEW integer,
+  CHAR_ID integer,
+  LOGIN_NAME citext,
+  O_C_LINK_ID integer
+);
+CREATE TABLE CUSTOM_CHAR_SEC_USER_GRP (
+  CHAR_ID integer,
+  O_C_LINK_ID integer,
+  CAN_ADD integer,
+  CAN_MODIFY integer,
+  CAN_VIEW integer,
+  USER_GROUP_ID citext
+);
+CREATE TABLE DOCDETAILS_VIEW (
+  IDOC_ID integer,
+  LCS_CODE citext,
+  APP_STAT_CODE citext,
+  INT_APPR_STATUS_CODE citext,
+  ORDER_ID integer
+);
+CREATE TABLE DOC_ANNOT_COMMENTS (
+  ASSO_ID integer,
+  COMMENT_BY citext,
+  COMMENT_ID integer,
+  COMMENT_TEXT citext
+);
+CREATE TABLE DOC_TEMPLATE_MAP_CHAR_LIST (
+  ID integer
+);
+CREATE TABLE DP_LEVEL_DOC_FILENAME_ADVANCED_PROPERTIES (
+  DISPLAY_FIELD_NAME citext,
+  FIELD_NAME citext,
+  PROPERTY_ID integer
+);
+CREATE TABLE DP_LEVEL_DOC_FILENAME_STRUCTURE (
+  PROPERTY_ID integer,
+  SL_NO integer,
+  GENO_KEY integer,
+  PROPERTY_TYPE citext,
+  SEPARATOR citext
+);
+CREATE TABLE EXPLORER_FOLDER (
+  FOLDER_ID integer,
+  RULE_DESC citext
+);
+CREATE TABLE EXPORT_TEMPLATE_DEFAULT_COLUMN (
+  ID integer
+);
+CREATE TABLE EXPORT_TEMPLATE_MAPPING_FIELDS (
+  ID integer
+);
+CREATE TABLE EXPORT_TEMPLATE_MST (
+  ID integer
+);
+CREATE TABLE FILE_SIGNATURES (
+  FILE_TYPE citext,
+  SIGNATURE integer,
+  SIGNATURE_ID citext
+);
+CREATE TABLE GENEALOGY_VIEW_SETTINGS (
+  GEN_STR_DISP_PATTERN citext,
+  OBJECT integer
+);
+CREATE TABLE GENO_FETCH_MAIL (
+  GENO_KEY integer,
+  LOGIN_NAME citext,
+  MAIL_FETCH_ON timestamp
+);
+CREATE TABLE HIDDEN_EXPLORER_MODULES (
+  ID integer
+);
+CREATE TABLE MAPPING_FILE_EXTENTIONS (
+  FILE_EXTETION citext,
+  FILE_TYPE citext
+);
+CREATE TABLE NGEN_NUMBER_DETAILS (
+  GEN_NO citext,
+  TEMPLATE_ID integer
+);
+CREATE TABLE ORDER_AREA_RESOURCES (
+  ORDER_ID integer,
+  ORD_AREA_ID integer,
+  LOGIN_NAME citext
+);
+CREATE TABLE ORDER_RES_GROUP (
+  ORDER_ID integer,
+  LOGIN_NAME citext,
+  USER_GROUP_ID citext
+);
+CREATE TABLE PDF_CONSOLIDATION_DETAILS (
+  COMMENT_FILE_ID integer,
+  MAIN_FILE_ID integer,
+  CONS_BY citext,
+  QUEVE_ID integer
+);
+CREATE TABLE SEARCH_PROPERTIES (
+  FIELD citext,
+  FORM_NAME citext,
+  LOGIN_NAME citext,
+  NAME citext,
+  SEARCH_TYPE integer,
+  SORT_ORDER citext,
+  VIEW_ID integer
+);
+CREATE TABLE SHORTCUTS (
+  LOGIN_NAME citext,
+  OBJECT integer,
+  OBJECT_ID integer,
+  SHORTCUT_DESCR citext,
+  SHORTCUT_NAME citext
+);
+CREATE TABLE TRANS_QUEUE (
+  OBJECT_ID integer,
+  RUN_ID integer,
+  STATUS integer
+);
+CREATE TABLE UOM_MSTR (
+  UOM_CODE citext
+);
+CREATE TABLE VIEWSHORTCUTS (
+  LOGIN_NAME citext,
+  OBJECT_ID integer,
+  OBJECT integer,
+  SHORTCUT_NAME citext,
+  SHORTCUT_DESCR citext,
+  SHORTCUT_TYPE citext,
+  MODULE_OBJ_TYPE citext
+);
+CREATE TABLE VIEW_DP_LEVEL_DOC_RESOURCE_POOL (
+  FLTR_WF_RES integer,
+  GENO_KEY integer,
+  LOGIN_NAME citext
+);
+CREATE TABLE WATERMARK_PROPERTIES (
+  WM_PROPERTY_DESC citext,
+  WM_PROPERTY_ID integer
+);
+CREATE TABLE WEI_REGISTER (
+  WEI_CLIENT_ASSY_NAME citext,
+  WEI_CLIENT_CLASS_NAME citext,
+  WEI_CLIENT_INIT_METHOD_NAME citext,
+  WEI_SRV_ASSY_NAME citext,
+  WEI_SRV_CLASS_NAME citext
+);
+CREATE TABLE WF_DEFAULTS (
+  COMPLETED_STAGE_FILLCOLOR citext,
+  COMPLETED_STAGE_FORECOLOR citext,
+  CURRENT_STAGE_FILLCOLOR citext,
+  CURRENT_STAGE_FORECOLOR citext,
+  DEFAULT_STAGE_FILLCOLOR citext,
+  DEFAULT_STAGE_FORECOLOR citext,
+  DRAW_WIDTH citext,
+  HOLDED_STAGE_FILLCOLOR citext,
+  HOLDED_STAGE_FORECOLOR citext,
+  SERVER_ID integer
+);
+CREATE TABLE WF_TEAM_CC_RES_DET (
+  WF_TEAM_ID integer,
+  LOGIN_NAME citext,
+  STAGE_ID integer,
+  LOCK_SEQUENCE integer,
+  SEND_MAIL citext,
+  SEQUENCE integer
+);
+CREATE TABLE WF_TEAM_RES_DET (
+  WF_TEAM_ID integer,
+  STAGE_ID integer,
+  LOGIN_NAME citext,
+  SEQUENCE integer,
+  SEND_MAIL citext,
+  LOCK_SEQUENCE integer
+);
+CREATE TABLE WF_TEAM_STAGE_CC_RES_GROUP (
+  WF_TEAM_ID integer,
+  GROUP_CODE citext,
+  STAGE_ID integer,
+  LOCK_SEQUENCE integer,
+  SEND_MAIL citext,
+  SEQUENCE integer
+);
+CREATE TABLE WF_TEAM_STAGE_RES_GROUP (
+  ID integer
+);
+CREATE TABLE SYS_COUNTERS (
+  NEXT_PEN_ID integer,
+  NEXT_FILE_TYPE_ID integer,
+  NEXT_MENU_ID integer,
+  NEXT_WRENCH_FILE_TYPE_ID integer,
+  NEXT_HTML_TEMPLATE_FILE_ID integer,
+  NEXT_TEMPLATE_DTL_ID integer
+);
+CREATE TABLE MASTER_MST (
+  MASTER_ID integer,
+  NEXT_ID integer
+);
+
+-- Functions and procedures the module's SQL calls (T-SQL procedures become functions; EXEC p becomes SELECT * FROM p(...)).
+CREATE FUNCTION dbo.fnGETUSERID(p_login text) RETURNS integer AS $$
+  SELECT LOGIN_ID FROM USER_MSTR WHERE LOGIN_NAME = p_login::citext $$ LANGUAGE sql STABLE;
+
+CREATE FUNCTION FN_PARAM_SPLIT(p_list text, p_sep text) RETURNS TABLE (ITEM citext) AS $$
+  SELECT trim(x)::citext FROM unnest(string_to_array(p_list, p_sep)) AS x WHERE trim(x) <> '' $$ LANGUAGE sql IMMUTABLE;
+
+-- Resources of a workflow team's stages (and its CC resources), limited to the pool of a project, genealogy or system/area.
+CREATE FUNCTION dbo.team_resources(p_team integer, p_cc boolean)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT R.WF_TEAM_ID, R.STAGE_ID, S.STAGE_NAME, R.LOGIN_NAME, U.USER_NAME, R.SEQUENCE::text::citext, R.SEND_MAIL::text::citext, R.LOCK_SEQUENCE::text::citext
+  FROM WF_TEAM_RES_DET R JOIN USER_MSTR U ON U.LOGIN_NAME = R.LOGIN_NAME
+  LEFT JOIN WF_TEAM_STAGE_DET S ON S.WF_TEAM_ID = R.WF_TEAM_ID AND S.STAGE_ID = R.STAGE_ID
+  WHERE R.WF_TEAM_ID = p_team AND NOT p_cc AND U.USERDISABLED = 0
+  UNION ALL
+  SELECT R.WF_TEAM_ID, R.STAGE_ID, S.STAGE_NAME, R.LOGIN_NAME, U.USER_NAME, R.SEQUENCE::text::citext, R.SEND_MAIL::text::citext, R.LOCK_SEQUENCE::text::citext
+  FROM WF_TEAM_CC_RES_DET R JOIN USER_MSTR U ON U.LOGIN_NAME = R.LOGIN_NAME
+  LEFT JOIN WF_TEAM_STAGE_DET S ON S.WF_TEAM_ID = R.WF_TEAM_ID AND S.STAGE_ID = R.STAGE_ID
+  WHERE R.WF_TEAM_ID = p_team AND p_cc AND U.USERDISABLED = 0 $$ LANGUAGE sql STABLE;
+
+CREATE FUNCTION dbo.GET_SYSTEM_AREA_RES(p_order integer, p_system integer, p_area integer) RETURNS TABLE (LOGIN_NAME citext) AS $$
+  SELECT DISTINCT A.LOGIN_NAME FROM ORDER_AREA_RESOURCES A WHERE A.ORDER_ID = p_order AND (p_area <= 0 OR A.ORD_AREA_ID = p_area)
+  UNION SELECT R.LOGIN_NAME FROM ORDER_RESOURCES R WHERE R.ORDER_ID = p_order AND p_area <= 0 $$ LANGUAGE sql STABLE;
+
+CREATE FUNCTION dbo.GET_RESOURCEPOOL_ORDER_WITHOUT_PREV(p_team integer, p_order integer, p_object integer, p_type text)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT T.* FROM dbo.team_resources(p_team, false) T WHERE T.LOGIN_NAME IN (SELECT R.LOGIN_NAME FROM ORDER_RESOURCES R WHERE R.ORDER_ID = p_order) $$ LANGUAGE sql STABLE;
+CREATE FUNCTION dbo.GET_RESOURCEPOOL_ORDER_WITHOUT_PREV_OVERLOAD(p_team integer, p_order integer, p_object integer, p_type text, p_geno integer)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT * FROM dbo.GET_RESOURCEPOOL_ORDER_WITHOUT_PREV(p_team, p_order, p_object, p_type) $$ LANGUAGE sql STABLE;
+CREATE FUNCTION dbo.GET_RESOURCEPOOL_ORDER_CC(p_team integer, p_order integer, p_object integer, p_type text)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT T.* FROM dbo.team_resources(p_team, true) T WHERE T.LOGIN_NAME IN (SELECT R.LOGIN_NAME FROM ORDER_RESOURCES R WHERE R.ORDER_ID = p_order) $$ LANGUAGE sql STABLE;
+CREATE FUNCTION dbo.GET_RESOURCEPOOL_GENO_WITHOUT_PREV(p_team integer, p_geno integer, p_object integer, p_type text)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT * FROM dbo.team_resources(p_team, false) $$ LANGUAGE sql STABLE;
+CREATE FUNCTION dbo.GET_RESOURCEPOOL_GENO_CC(p_team integer, p_geno integer, p_object integer, p_type text)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT * FROM dbo.team_resources(p_team, true) $$ LANGUAGE sql STABLE;
+CREATE FUNCTION dbo.GET_RESOURCEPOOL_SYSTEM_AREA_WITHOUT_PREV(p_team integer, p_order integer, p_system integer, p_area integer, p_object integer, p_type text)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT T.* FROM dbo.team_resources(p_team, false) T WHERE T.LOGIN_NAME IN (SELECT A.LOGIN_NAME FROM dbo.GET_SYSTEM_AREA_RES(p_order, p_system, p_area) A) $$ LANGUAGE sql STABLE;
+CREATE FUNCTION dbo.GET_RESOURCEPOOL_SYSTEM_AREA_CC(p_team integer, p_order integer, p_system integer, p_area integer, p_object integer, p_type text)
+RETURNS TABLE (WF_TEAM_ID integer, STAGE_ID integer, STAGE_NAME citext, LOGIN_NAME citext, USER_NAME citext, SEQUENCE citext, SEND_MAIL citext, LOCK_SEQUENCE citext) AS $$
+  SELECT T.* FROM dbo.team_resources(p_team, true) T WHERE T.LOGIN_NAME IN (SELECT A.LOGIN_NAME FROM dbo.GET_SYSTEM_AREA_RES(p_order, p_system, p_area) A) $$ LANGUAGE sql STABLE;
+
+-- CAN_DELETE_DOC: a version sent on a transmittal or linked to another object is kept (CAN_DELETE 0).
+CREATE FUNCTION CAN_DELETE_DOC(p_doc integer, p_rev integer, p_ver integer) RETURNS TABLE (CAN_DELETE integer) AS $$
+  SELECT CASE WHEN EXISTS (SELECT 1 FROM TRANS_DOC_DET T WHERE T.IDOC_ID = p_doc AND T.INT_REV_NO = p_rev AND T.VERSION_NO = p_ver)
+                OR EXISTS (SELECT 1 FROM DOC_INFO_ASSO A WHERE A.LINK_OBJECT_ID = p_doc AND A.LINK_OBJECT_INT_REV_NO = p_rev AND A.LINK_OBJECT_VER_NO = p_ver)
+              THEN 0 ELSE 1 END $$ LANGUAGE sql STABLE;
+
+-- The document types (genealogy levels) of documents (p_category 0) or correspondence (1).
+CREATE FUNCTION COLLECT_GENEALOGY_LEVELS_DOC(p_login text, p_category integer, p_status integer)
+RETURNS TABLE (GENO_KEY integer, GENEALOGY_STRING citext, LEVEL_DESCRIPTION citext) AS $$
+  SELECT G.GENO_KEY, G.GENEALOGY_STRING, G.LEVEL_DESCRIPTION FROM GENEALOGY G JOIN DP_LEVEL_DOC D ON D.GENO_KEY = G.GENO_KEY
+  WHERE coalesce(D.GENO_CORRES, 0) = p_category ORDER BY G.GENEALOGY_STRING $$ LANGUAGE sql STABLE;
+
+-- The restricted file types of an object (a genealogy) copied to its children, to all objects of its type, or from its parent.
+CREATE FUNCTION SP_SET_EXTEND_TO_CHILD_RESTRICTED_FILE_TYPE_DTLS(OBJECT_ID integer, OBJECT_TYPE integer, OBJECT_SUB_TYPE text) RETURNS integer AS $$
+  WITH RECURSIVE CH AS (SELECT G.GENO_KEY FROM GENEALOGY G WHERE G.PARENT_GENO_KEY = $1
+                        UNION SELECT G.GENO_KEY FROM GENEALOGY G JOIN CH ON G.PARENT_GENO_KEY = CH.GENO_KEY),
+  DEL AS (DELETE FROM RESTRICTED_FILE_TYPE_DTLS R WHERE R.OBJECT_TYPE = $2 AND R.OBJECT_ID IN (SELECT GENO_KEY FROM CH)
+          AND R.OBJECT_SUB_TYPE IN (SELECT ITEM::text::integer FROM FN_PARAM_SPLIT($3, ',')) RETURNING 1),
+  INS AS (INSERT INTO RESTRICTED_FILE_TYPE_DTLS (FILE_TYPE_ID, IS_RESTRICTED, OBJECT_ID, OBJECT_SUB_TYPE, OBJECT_TYPE)
+          SELECT R.FILE_TYPE_ID, R.IS_RESTRICTED, CH.GENO_KEY, R.OBJECT_SUB_TYPE, R.OBJECT_TYPE FROM RESTRICTED_FILE_TYPE_DTLS R CROSS JOIN CH
+          WHERE R.OBJECT_ID = $1 AND R.OBJECT_TYPE = $2 AND R.OBJECT_SUB_TYPE IN (SELECT ITEM::text::integer FROM FN_PARAM_SPLIT($3, ',')) RETURNING 1)
+  SELECT (SELECT count(*) FROM INS)::integer $$ LANGUAGE sql;
+CREATE FUNCTION SP_SET_APPLY_FOR_ALL_OBJECT_RESTRICTED_FILE_TYPE_DTLS(OBJECT_ID integer, OBJECT_TYPE integer, OBJECT_SUB_TYPE text) RETURNS integer AS $$
+  WITH ALLG AS (SELECT G.GENO_KEY FROM GENEALOGY G WHERE G.GENO_KEY <> $1 AND G.OBJECT = (SELECT G2.OBJECT FROM GENEALOGY G2 WHERE G2.GENO_KEY = $1)),
+  DEL AS (DELETE FROM RESTRICTED_FILE_TYPE_DTLS R WHERE R.OBJECT_TYPE = $2 AND R.OBJECT_ID IN (SELECT GENO_KEY FROM ALLG)
+          AND R.OBJECT_SUB_TYPE IN (SELECT ITEM::text::integer FROM FN_PARAM_SPLIT($3, ',')) RETURNING 1),
+  INS AS (INSERT INTO RESTRICTED_FILE_TYPE_DTLS (FILE_TYPE_ID, IS_RESTRICTED, OBJECT_ID, OBJECT_SUB_TYPE, OBJECT_TYPE)
+          SELECT R.FILE_TYPE_ID, R.IS_RESTRICTED, A.GENO_KEY, R.OBJECT_SUB_TYPE, R.OBJECT_TYPE FROM RESTRICTED_FILE_TYPE_DTLS R CROSS JOIN ALLG A
+          WHERE R.OBJECT_ID = $1 AND R.OBJECT_TYPE = $2 AND R.OBJECT_SUB_TYPE IN (SELECT ITEM::text::integer FROM FN_PARAM_SPLIT($3, ',')) RETURNING 1)
+  SELECT (SELECT count(*) FROM INS)::integer $$ LANGUAGE sql;
+CREATE FUNCTION SP_SET_INHERIT_FROM_PARENT_RESTRICTED_FILE_TYPE_DTLS(OBJECT_ID integer, OBJECT_TYPE integer, OBJECT_SUB_TYPE text) RETURNS integer AS $$
+  WITH PAR AS (SELECT G.PARENT_GENO_KEY AS GENO_KEY FROM GENEALOGY G WHERE G.GENO_KEY = $1),
+  DEL AS (DELETE FROM RESTRICTED_FILE_TYPE_DTLS R WHERE R.OBJECT_TYPE = $2 AND R.OBJECT_ID = $1
+          AND R.OBJECT_SUB_TYPE IN (SELECT ITEM::text::integer FROM FN_PARAM_SPLIT($3, ',')) RETURNING 1),
+  INS AS (INSERT INTO RESTRICTED_FILE_TYPE_DTLS (FILE_TYPE_ID, IS_RESTRICTED, OBJECT_ID, OBJECT_SUB_TYPE, OBJECT_TYPE)
+          SELECT R.FILE_TYPE_ID, R.IS_RESTRICTED, $1, R.OBJECT_SUB_TYPE, R.OBJECT_TYPE FROM RESTRICTED_FILE_TYPE_DTLS R
+          WHERE R.OBJECT_ID = (SELECT GENO_KEY FROM PAR) AND R.OBJECT_TYPE = $2 AND R.OBJECT_SUB_TYPE IN (SELECT ITEM::text::integer FROM FN_PARAM_SPLIT($3, ',')) RETURNING 1)
+  SELECT (SELECT count(*) FROM INS)::integer $$ LANGUAGE sql;

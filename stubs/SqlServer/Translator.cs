@@ -122,6 +122,7 @@ namespace SqlServer
 
             private List<Step> ParseStatement()
             {
+                if (p >= aoToks.Count) return new List<Step>();
                 Tok t = aoToks[p];
                 if (t.Is("IF"))
                 {
@@ -193,7 +194,7 @@ namespace SqlServer
                                 else return;
                             }
                         }
-                        else if (!t.Is("WITH") && StartsStatement(p) && !t.Is("SELECT")) return;
+                        else if (!t.Is("WITH") && !t.Is("ELSE") && !t.Is("END") && StartsStatement(p) && !t.Is("SELECT")) return;
                     }
                     else if (iDepth == 0 && t.Is("CASE")) iCase++;
                     p++;
@@ -207,6 +208,7 @@ namespace SqlServer
                 s = Regex.Replace(s, "\\bAS\\s+\u0001(\\d+)\u0002", m => "AS \"" + asLiterals[int.Parse(m.Groups[1].Value)] + "\"", I);
                 s = Regex.Replace(s, @"\b(DATEADD|DATEDIFF|DATEPART)\s*\(\s*(\w+)\s*,", m => m.Groups[1].Value + "('" + m.Groups[2].Value + "',", I);
                 s = FullText(s);
+                s = AssignAlias(s);
                 s = Convert(s);
                 s = Regex.Replace(s, @"\bN?VARCHAR\s*\(\s*MAX\s*\)", "text", I);
                 s = Regex.Replace(s, @"\bNVARCHAR\b", "varchar", I);
@@ -271,6 +273,40 @@ namespace SqlServer
                 return s;
             }
 
+            /// <summary>SELECT x = expr becomes SELECT expr AS x.</summary>
+            private static string AssignAlias(string s)
+            {
+                StringBuilder sb = new StringBuilder();
+                int iDone = 0;
+                foreach (Match m in Regex.Matches(s, @"\bSELECT\b", I))
+                {
+                    if (m.Index < iDone) continue;
+                    int iFrom = m.Index + m.Length, iDepth = 0, i = iFrom;
+                    for (; i < s.Length; i++)
+                    {
+                        if (s[i] == '(') iDepth++;
+                        else if (s[i] == ')') { if (iDepth == 0) break; iDepth--; }
+                        else if (iDepth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1]) && s[i - 1] != '_') && Regex.IsMatch(s.Substring(i, Math.Min(10, s.Length - i)), @"^(FROM|WHERE|UNION|INTO|ORDER)\b", I)) break;
+                    }
+                    List<string> a = Args(s.Substring(iFrom, i - iFrom));
+                    bool bChanged = false;
+                    for (int k = 0; k < a.Count; k++)
+                    {
+                        Match mp = Regex.Match(a[k], @"^((?:DISTINCT\s+)?(?:TOP\s*\(?\s*\d+\s*\)?\s+)?)([A-Za-z_]\w*)\s*=(?!=)\s*(.+)$", I | RegexOptions.Singleline);
+                        if (mp.Success && !Regex.IsMatch(mp.Groups[2].Value, @"^(DISTINCT|TOP|CASE|NOT)$", I))
+                        {
+                            a[k] = mp.Groups[1].Value + mp.Groups[3].Value + " AS " + mp.Groups[2].Value;
+                            bChanged = true;
+                        }
+                    }
+                    if (!bChanged) continue;
+                    sb.Append(s, iDone, iFrom - iDone).Append(' ').Append(string.Join(", ", a)).Append(' ');
+                    iDone = i;
+                }
+                sb.Append(s.Substring(iDone));
+                return sb.ToString();
+            }
+
             /// <summary>SELECT TOP n ... becomes SELECT ... LIMIT n at the end of the same query.</summary>
             private static string Top(string s)
             {
@@ -316,7 +352,7 @@ namespace SqlServer
                         if (i < s.Length && s[i] == '(') i = Close(s, i) + 1;
                     }
                     string sItem = s.Substring(m.Index + m.Length, i - m.Index - m.Length);
-                    Match ma = Regex.Match(s.Substring(i), @"^\s+(AS\s+)?(?!(WHERE|ON|INNER|LEFT|RIGHT|JOIN|CROSS|OUTER|ORDER|GROUP|UNION|FULL)\b)([A-Za-z_]\w*)", I);
+                    Match ma = Regex.Match(s.Substring(i), @"^\s*(AS\s+)?(?!(WHERE|ON|INNER|LEFT|RIGHT|JOIN|CROSS|OUTER|ORDER|GROUP|UNION|FULL)\b)([A-Za-z_]\w*)", I);
                     string sAlias = ma.Success ? " " + ma.Groups[3].Value : " apply_" + (++n);
                     int iAfter = i + (ma.Success ? ma.Length : 0);
                     bool bOuter = m.Groups[1].Value.Equals("OUTER", StringComparison.OrdinalIgnoreCase);

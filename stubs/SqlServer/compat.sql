@@ -12,6 +12,8 @@ CREATE FUNCTION isnull(bigint, text) RETURNS bigint AS $$ SELECT coalesce($1, CA
 CREATE FUNCTION isnull(numeric, text) RETURNS numeric AS $$ SELECT coalesce($1, CASE WHEN trim($2) = '' THEN 0 ELSE $2::numeric END) $$ LANGUAGE sql IMMUTABLE;
 CREATE FUNCTION isnull(timestamp, text) RETURNS timestamp AS $$ SELECT coalesce($1, CASE WHEN trim($2) = '' THEN timestamp '1900-01-01' ELSE $2::timestamp END) $$ LANGUAGE sql IMMUTABLE;
 CREATE FUNCTION isnull(citext, integer) RETURNS citext AS $$ SELECT coalesce($1, $2::text::citext) $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION isnull(citext, text) RETURNS citext AS $$ SELECT coalesce($1, $2::citext) $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION isnull(bigint, integer) RETURNS bigint AS $$ SELECT coalesce($1, $2) $$ LANGUAGE sql IMMUTABLE;
 
 CREATE FUNCTION len(text) RETURNS integer AS $$ SELECT length(rtrim($1)) $$ LANGUAGE sql IMMUTABLE;
 CREATE FUNCTION charindex(text, text, integer DEFAULT 1) RETURNS integer AS $$
@@ -99,3 +101,13 @@ CREATE VIEW sys.columns AS
   SELECT a.attrelid::integer AS object_id, a.attname::citext AS name,
          (CASE WHEN a.atttypmod > 4 THEN (a.atttypmod - 4) * 2 ELSE -1 END)::integer AS max_length
   FROM pg_attribute a JOIN sys.objects o ON o.object_id = a.attrelid::integer WHERE a.attnum > 0 AND NOT a.attisdropped;
+
+CREATE FUNCTION isnumeric(text) RETURNS integer AS $$ SELECT CASE WHEN $1 ~ '^\s*[-+]?(\d+\.?\d*|\.\d+)([eE][-+]?\d+)?\s*$' THEN 1 ELSE 0 END $$ LANGUAGE sql IMMUTABLE;
+-- PARSENAME(x, n): the n-th dot-separated part counted from the right.
+CREATE FUNCTION parsename(text, integer) RETURNS text AS $$
+  SELECT CASE WHEN $2 BETWEEN 1 AND 4 AND $2 <= array_length(string_to_array($1, '.'), 1)
+    THEN (string_to_array($1, '.'))[array_length(string_to_array($1, '.'), 1) - $2 + 1] END $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION tsql_gt_ci_int(citext, integer) RETURNS boolean AS $$ SELECT CASE WHEN $1 ~ '^\s*-?\d+\s*$' THEN trim($1::text)::bigint > $2 ELSE $1::text > $2::text END $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION tsql_lt_ci_int(citext, integer) RETURNS boolean AS $$ SELECT CASE WHEN $1 ~ '^\s*-?\d+\s*$' THEN trim($1::text)::bigint < $2 ELSE $1::text < $2::text END $$ LANGUAGE sql IMMUTABLE;
+CREATE OPERATOR > (LEFTARG = citext, RIGHTARG = integer, FUNCTION = tsql_gt_ci_int);
+CREATE OPERATOR < (LEFTARG = citext, RIGHTARG = integer, FUNCTION = tsql_lt_ci_int);
