@@ -204,6 +204,7 @@ namespace SqlServer
             private string Rewrite(string s)
             {
                 s = Regex.Replace(s, "(?<![\\w])N(?=\u0001)", "");
+                s = Regex.Replace(s, @"\bDO\b", "\"do\"", I);
                 s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", "", I);
                 s = Regex.Replace(s, "\\bAS\\s+\u0001(\\d+)\u0002", m => "AS \"" + asLiterals[int.Parse(m.Groups[1].Value)] + "\"", I);
                 s = Regex.Replace(s, @"\b(DATEADD|DATEDIFF|DATEPART)\s*\(\s*(\w+)\s*,", m => m.Groups[1].Value + "('" + m.Groups[2].Value + "',", I);
