@@ -56,6 +56,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap add_exisitng16x16 {
             get {
                 object obj = ResourceManager.GetObject("add_exisitng16x16", resourceCulture);
@@ -63,6 +66,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap add_existing16x16 {
             get {
                 object obj = ResourceManager.GetObject("add_existing16x16", resourceCulture);
@@ -70,6 +76,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap add_existing16x161 {
             get {
                 object obj = ResourceManager.GetObject("add_existing16x161", resourceCulture);
@@ -77,6 +86,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Adobe_PDF_Document_icon16x16 {
             get {
                 object obj = ResourceManager.GetObject("Adobe_PDF_Document_icon16x16", resourceCulture);
@@ -84,6 +96,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Adobe_PDF_Document_icon16x161 {
             get {
                 object obj = ResourceManager.GetObject("Adobe_PDF_Document_icon16x161", resourceCulture);
@@ -91,6 +106,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap annotate {
             get {
                 object obj = ResourceManager.GetObject("annotate", resourceCulture);
@@ -98,6 +116,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap audit16x16 {
             get {
                 object obj = ResourceManager.GetObject("audit16x16", resourceCulture);
@@ -105,6 +126,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Auto_Route_Mail_16x16 {
             get {
                 object obj = ResourceManager.GetObject("Auto_Route_Mail_16x16", resourceCulture);
@@ -112,6 +136,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap btnOpenForEdit2 {
             get {
                 object obj = ResourceManager.GetObject("btnOpenForEdit2", resourceCulture);
@@ -119,6 +146,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap btnOpenForEdit_Image {
             get {
                 object obj = ResourceManager.GetObject("btnOpenForEdit_Image", resourceCulture);
@@ -126,6 +156,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Bulk_Attach_Comments {
             get {
                 object obj = ResourceManager.GetObject("Bulk_Attach_Comments", resourceCulture);
@@ -133,6 +166,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap CancelCommentingReview16X16 {
             get {
                 object obj = ResourceManager.GetObject("CancelCommentingReview16X16", resourceCulture);
@@ -140,6 +176,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap CancelCommentingReview16X161 {
             get {
                 object obj = ResourceManager.GetObject("CancelCommentingReview16X161", resourceCulture);
@@ -147,6 +186,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap CancelCommentingReview16X162 {
             get {
                 object obj = ResourceManager.GetObject("CancelCommentingReview16X162", resourceCulture);
@@ -154,6 +196,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Close {
             get {
                 object obj = ResourceManager.GetObject("Close", resourceCulture);
@@ -161,6 +206,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap cmnucheckIn2_Image {
             get {
                 object obj = ResourceManager.GetObject("cmnucheckIn2_Image", resourceCulture);
@@ -168,6 +216,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap cmnuCheckOut2_Image {
             get {
                 object obj = ResourceManager.GetObject("cmnuCheckOut2_Image", resourceCulture);
@@ -175,6 +226,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap cmnuShowDetails2_Image {
             get {
                 object obj = ResourceManager.GetObject("cmnuShowDetails2_Image", resourceCulture);
@@ -182,6 +236,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap comment1 {
             get {
                 object obj = ResourceManager.GetObject("comment1", resourceCulture);
@@ -189,6 +246,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap comment2 {
             get {
                 object obj = ResourceManager.GetObject("comment2", resourceCulture);
@@ -196,6 +256,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Compare {
             get {
                 object obj = ResourceManager.GetObject("Compare", resourceCulture);
@@ -203,6 +266,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Compare1 {
             get {
                 object obj = ResourceManager.GetObject("Compare1", resourceCulture);
@@ -210,6 +276,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap CompareLatest {
             get {
                 object obj = ResourceManager.GetObject("CompareLatest", resourceCulture);
@@ -217,6 +286,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap CompareLatest1 {
             get {
                 object obj = ResourceManager.GetObject("CompareLatest1", resourceCulture);
@@ -224,6 +296,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Delete {
             get {
                 object obj = ResourceManager.GetObject("Delete", resourceCulture);
@@ -231,6 +306,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap delete_16x {
             get {
                 object obj = ResourceManager.GetObject("delete_16x", resourceCulture);
@@ -238,6 +316,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap DISK04 {
             get {
                 object obj = ResourceManager.GetObject("DISK04", resourceCulture);
@@ -245,6 +326,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Export_Wizard {
             get {
                 object obj = ResourceManager.GetObject("Export_Wizard", resourceCulture);
@@ -252,6 +336,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Fast_Track {
             get {
                 object obj = ResourceManager.GetObject("Fast_Track", resourceCulture);
@@ -259,6 +346,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap General_Transmittal {
             get {
                 object obj = ResourceManager.GetObject("General_Transmittal", resourceCulture);
@@ -266,6 +356,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap icon32 {
             get {
                 object obj = ResourceManager.GetObject("icon32", resourceCulture);
@@ -273,6 +366,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap mnuDCR_Image {
             get {
                 object obj = ResourceManager.GetObject("mnuDCR_Image", resourceCulture);
@@ -280,6 +376,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap navBarItemCopy_SmallImage {
             get {
                 object obj = ResourceManager.GetObject("navBarItemCopy_SmallImage", resourceCulture);
@@ -287,6 +386,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap navBarItemRoute_SmallImage {
             get {
                 object obj = ResourceManager.GetObject("navBarItemRoute_SmallImage", resourceCulture);
@@ -294,6 +396,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap navBarItemView1 {
             get {
                 object obj = ResourceManager.GetObject("navBarItemView1", resourceCulture);
@@ -301,6 +406,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap navBarItemView_SmallImage {
             get {
                 object obj = ResourceManager.GetObject("navBarItemView_SmallImage", resourceCulture);
@@ -308,6 +416,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap nbgRecentItems1 {
             get {
                 object obj = ResourceManager.GetObject("nbgRecentItems1", resourceCulture);
@@ -315,6 +426,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap nbiCR1 {
             get {
                 object obj = ResourceManager.GetObject("nbiCR1", resourceCulture);
@@ -322,6 +436,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap nbiForward_SmallImage {
             get {
                 object obj = ResourceManager.GetObject("nbiForward_SmallImage", resourceCulture);
@@ -329,6 +446,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap nbiReassignUser1 {
             get {
                 object obj = ResourceManager.GetObject("nbiReassignUser1", resourceCulture);
@@ -336,6 +456,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap nbiReassignUser_SmallImage {
             get {
                 object obj = ResourceManager.GetObject("nbiReassignUser_SmallImage", resourceCulture);
@@ -343,6 +466,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap nbiShowWF1 {
             get {
                 object obj = ResourceManager.GetObject("nbiShowWF1", resourceCulture);
@@ -350,6 +476,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap NOTE11 {
             get {
                 object obj = ResourceManager.GetObject("NOTE11", resourceCulture);
@@ -357,6 +486,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap PDF_icon16x16 {
             get {
                 object obj = ResourceManager.GetObject("PDF_icon16x16", resourceCulture);
@@ -364,6 +496,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Personal_Folder___16 {
             get {
                 object obj = ResourceManager.GetObject("Personal_Folder___16", resourceCulture);
@@ -371,6 +506,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Personalize_icon16x161 {
             get {
                 object obj = ResourceManager.GetObject("Personalize_icon16x161", resourceCulture);
@@ -378,6 +516,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Postage_stamp {
             get {
                 object obj = ResourceManager.GetObject("Postage_stamp", resourceCulture);
@@ -385,6 +526,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap purge_16X16 {
             get {
                 object obj = ResourceManager.GetObject("purge_16X16", resourceCulture);
@@ -392,6 +536,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap reference1 {
             get {
                 object obj = ResourceManager.GetObject("reference1", resourceCulture);
@@ -399,6 +546,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Refresh {
             get {
                 object obj = ResourceManager.GetObject("Refresh", resourceCulture);
@@ -406,6 +556,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Register {
             get {
                 object obj = ResourceManager.GetObject("Register", resourceCulture);
@@ -413,6 +566,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Replace {
             get {
                 object obj = ResourceManager.GetObject("Replace", resourceCulture);
@@ -420,6 +576,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Replace1 {
             get {
                 object obj = ResourceManager.GetObject("Replace1", resourceCulture);
@@ -427,6 +586,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Revoke {
             get {
                 object obj = ResourceManager.GetObject("Revoke", resourceCulture);
@@ -434,6 +596,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Search01 {
             get {
                 object obj = ResourceManager.GetObject("Search01", resourceCulture);
@@ -441,6 +606,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Search_Property_16 {
             get {
                 object obj = ResourceManager.GetObject("Search_Property_16", resourceCulture);
@@ -448,6 +616,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Sent_Mail_icon162 {
             get {
                 object obj = ResourceManager.GetObject("Sent_Mail_icon162", resourceCulture);
@@ -455,6 +626,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap task_16X161 {
             get {
                 object obj = ResourceManager.GetObject("task_16X161", resourceCulture);
@@ -462,6 +636,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap toolStripMenuItem3_Image {
             get {
                 object obj = ResourceManager.GetObject("toolStripMenuItem3_Image", resourceCulture);
@@ -469,6 +646,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap tsbtnCheckin_Image {
             get {
                 object obj = ResourceManager.GetObject("tsbtnCheckin_Image", resourceCulture);
@@ -476,6 +656,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap tsbtnCheckout_Image {
             get {
                 object obj = ResourceManager.GetObject("tsbtnCheckout_Image", resourceCulture);
@@ -483,6 +666,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap tsmAtttach_Image {
             get {
                 object obj = ResourceManager.GetObject("tsmAtttach_Image", resourceCulture);
@@ -490,6 +676,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap tsmDetach3_Image {
             get {
                 object obj = ResourceManager.GetObject("tsmDetach3_Image", resourceCulture);
@@ -497,6 +686,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap UPRECEIPTDET {
             get {
                 object obj = ResourceManager.GetObject("UPRECEIPTDET", resourceCulture);
@@ -504,6 +696,9 @@ namespace Document.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap WorkFlow {
             get {
                 object obj = ResourceManager.GetObject("WorkFlow", resourceCulture);
