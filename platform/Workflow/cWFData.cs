@@ -86,7 +86,8 @@ namespace Workflow
         public int Int(string sSql, params object[] aoArgs)
         {
             object oVal = Run(sSql, aoArgs, c => c.ExecuteScalar());
-            return oVal == null || oVal == DBNull.Value ? -1 : Convert.ToInt32(oVal);
+            int iVal;
+            return oVal != null && int.TryParse(Convert.ToString(oVal), out iVal) ? iVal : -1;
         }
 
         /// <summary>The next free number of a key column.</summary>
