@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Collections;
 using Shared;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 
 namespace Document
 {

@@ -7,8 +7,8 @@ using DevExpress.Utils;
 
 using Shared;
 using WSecurity;
-using Shared.Constants;
-using Shared.Resources;
+using Nucleus = Shared.Nucleus;
+// using Shared.Resources;
 using WMsg;
 using static Shared.Enumerators;
 

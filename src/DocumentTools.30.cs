@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Utilities;
 using Nucleus_GateWay;
 using Shared;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 using WMsg;
 using System.ComponentModel;
 using System.IO;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Shared;
-using Shared.Enumerators;
+using static Shared.Enumerators;
 using WMsg;
 using Nucleus_GateWay;
 using Send = Nucleus_GateWay.SendFile;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
-using ShareData = Shared.ShareData;
+// using ShareData = Shared.ShareData;
 using Shared;
 using DevExpress.XtraExport;
 using System.Security.Cryptography;

@@ -8,7 +8,7 @@ using WMsg;
 using Nucleus_GateWay;
 using System.Data;
 using System.Windows.Forms;
-using Shared.Enumerators;
+using static Shared.Enumerators;
 using WSecurity;
 using vs = Shared.NucleusEnumerators.VersionStatus;
 using wbs = Shared.Enumerators.ObjectType;

@@ -24,7 +24,7 @@ using DevExpress.XtraEditors;
 
 using Nucleus_GateWay;
 using Automation;
-using Shared.Authentication;
+// using Shared.Authentication;
 using System.ServiceProcess;
 using System.Text.RegularExpressions;
 using Leadtools.Pdf;

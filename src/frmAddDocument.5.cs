@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using Shared;
 using Nucleus_GateWay;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 using FileManager;
 using System.IO;
 

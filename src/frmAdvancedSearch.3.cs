@@ -11,19 +11,19 @@ using System.Linq;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using BaseControls = Lassalle.Flow.Controls;
-using Shared.Enumerators.Document;
+using static Shared.Enumerators.Document;
 
 using Shared;
 using WSecurity;
 using WBizLogics;
 using System.Threading;
 using CustomProperties.Configuration;
-using Shared.Controls.Extension;
+// using Shared.Controls.Extension;
 using Lassalle.Flow;
-using Shared.Extensions;
+// using Shared.Extensions;
 using DevExpress.XtraGrid.Views.Grid;
-using Shared.Enumerators.ControlData;
-using Shared.Models;
+using static Shared.Enumerators.ControlData;
+// using Shared.Models;
 
 namespace Document
 {

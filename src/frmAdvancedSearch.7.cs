@@ -8,7 +8,7 @@ using System.IO;
 
 using Shared;
 using WSecurity;
-using Shared.Enumerators;
+using static Shared.Enumerators;
 using Utilities;
 using WrenchEditorControl;
 using FileManager;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.IO;
 using Shared;
-using Shared.NucleusEnumerators.Document;
+using static Shared.NucleusEnumerators.Document;
 using DevExpress.XtraEditors;
 using System.Globalization;
 using Utilities;

@@ -10,7 +10,7 @@ using WSecurity;
 using System.Data.SqlClient;
 using Shared;
 using Utilities;
-using Shared.Dot_Net_Code_Files.Enumerators;
+// using Shared.Dot_Net_Code_Files.Enumerators;
 using CustomProperties;
 using System.Globalization;
 

@@ -10,9 +10,9 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 
 using Shared;
-using Shared.NucleusEnumerators;
-using Shared.NucleusEnumerators.Document;
-using Shared.NucleusEnumerators.Workflow;
+using static Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators.Document;
+using static Shared.NucleusEnumerators.Workflow;
 
 
 using WSecurity;

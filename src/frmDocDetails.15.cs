@@ -11,10 +11,10 @@ using WMsg;
 using Nucleus_GateWay;
 using DevExpress.XtraTab;
 using Utilities;
-using Shared.NucleusEnumerators;
-using Shared.NucleusEnumerators.Document;
+using static Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators.Document;
 using DevExpress.XtraTreeList.Nodes;
-using Shared.NucleusEnumerators.Services;
+// using Shared.NucleusEnumerators.Services;
 using WBizLogics;
 #endregion
 

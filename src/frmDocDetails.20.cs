@@ -20,7 +20,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Linq.Expressions;
 using System.Diagnostics.Eventing.Reader;
 using static Shared.DrawingRegisterEnumerators;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
 using WrenchControls;
 using DevExpress.XtraTreeList.Nodes;

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Shared = Nucleus.Shared;
+using Shared;
 using System.Linq;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;

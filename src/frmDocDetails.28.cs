@@ -3,7 +3,7 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using System.Data;
 using Shared;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 using Nucleus_GateWay;
 using WSecurity;
 using WMsg;

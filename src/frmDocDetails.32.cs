@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using Shared;
-using Shared.CommonDocInformation;
+// using Shared.CommonDocInformation;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraTreeList.Menu;

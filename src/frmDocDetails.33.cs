@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 
-using NucleusConstants = Nucleus.Constants;
+using NucleusConstants = Shared.Nucleus.Constants;
 
 using Shared;
 using WSecurity;

@@ -7,8 +7,8 @@ using System.Windows.Forms;
 using Nucleus_GateWay;
 using Search;
 using Shared;
-using Shared.NucleusEnumerators;
-using Shared.NucleusEnumerators.Document;
+using static Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators.Document;
 using WBizLogics.CEnum;
 using WMsg;
 

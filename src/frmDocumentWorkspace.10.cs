@@ -6,12 +6,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Lassalle.Flow;
 
-using WSM = WSecurity.Shared;
+// using WSM = WSecurity.Shared;
 using SDM = Services.Document.Shared;
 using SWM = Services.Workflow.Shared;
 using NGL = Nucleus_GateWay.Shared;
 using SSH = Shared.NucleusEnumerators;
-using NLA = Nucleus.Shared;
+// using NLA = Nucleus.Shared;
 using SDS = Document.SplitterDistance;
 
 using Utilities;

@@ -9,7 +9,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraNavBar;
 using Lassalle.Flow;
 using Shared;
-using Shared.Enumerators;
+using static Shared.Enumerators;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using WMsg;

@@ -5,11 +5,11 @@ using System.Data;
 using System.Windows.Forms;
 using Shared;
 using Nucleus_GateWay;
-using Shared.NucleusEnumerators.Document;
-using Shared.NucleusEnumerators;
-using Shared.NucleusEnumerators.Group;
-using Shared.NucleusEnumerators.Customer;
-using Shared.NucleusEnumerators.Project;
+using static Shared.NucleusEnumerators.Document;
+using static Shared.NucleusEnumerators;
+// using Shared.NucleusEnumerators.Group;
+// using Shared.NucleusEnumerators.Customer;
+using static Shared.NucleusEnumerators.Project;
 using WMsg;
 
 namespace Document

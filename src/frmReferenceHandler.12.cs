@@ -13,9 +13,9 @@ namespace Document
     using LevelManager;
     using WMsg;
     using Microsoft.Win32;
-    using Nucleus.FileTools;
-    using Nucleus.MacroManager;
-    using Nucleus.Revisions;
+    // using Nucleus.FileTools;
+    // using Nucleus.MacroManager;
+    // using Nucleus.Revisions;
     using Shared;
     using WizardDemo;
     using WrenchFile;

@@ -28,7 +28,7 @@ using WrenchDrive;
 
 using DevExpress.XtraEditors.Popup;
 using Level_Manager;
-using Nucleus.Core.Application_File;
+// using Nucleus.Core.Application_File;
 #endregion
 
 namespace Document

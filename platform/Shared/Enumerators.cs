@@ -10,7 +10,7 @@ namespace Shared
         public enum HavingChild { No }
         public class Mail
         {
-            public enum ExternalMailList { COR_REQUEST_FOR_REPLY, DOC_MGMT, ReplaceDocument, DocumentPublishing }
+            public enum ExternalMailList { COR_REQUEST_FOR_REPLY, DOC_MGMT, ReplaceDocument, DocumentPublishing, WorkspacePortalMail }
         }
         public enum DocumentTaskLinkType { DocumentReview }
         public enum WBSObjectType { Document }
@@ -34,8 +34,8 @@ namespace Shared
         public enum ProductArea { Document }
         public class ControlSettings
         {
-            public enum ViewerSettings { ActiveOffice, AutoVue, Nucleus_Viewer_DocuVision, Nucleus_Viewer_DocuVision_WebEnabled, JViewPro, PDF, WORD, None, NotAvailable, VueCheckout, Default, Local, Web, Native }
-            public enum ViewMode { Viewer, Nucleus_ViewMode_ReadOnly, View, Compare, Print, FILE }
+            public enum ViewerSettings { ActiveOffice, AutoVue, Nucleus_Viewer_DocuVision, Nucleus_Viewer_DocuVision_WebEnabled, JViewPro, PDF, WORD, None, NotAvailable, VueCheckout, Default, Local, Web, Native, AUTOVUE, JVIEW, AUTOVUE_INBUILT, AUTOVUE_MARKUP_WINDOW, EXTERNALVIEWER, URLs_VIEW, Thumbnail }
+            public enum ViewMode { Viewer, Nucleus_ViewMode_ReadOnly, View, Compare, Print, FILE, LATEST }
             public enum Menu_Entries { Doc_View }
         }
         public enum DocFileComposition { FilesFromExplorer, None, RxFFile, AnnotationFile }

@@ -2,8 +2,8 @@ namespace Shared
 {
     public class NucleusEnumerators
     {
-        public enum Nucleus_Objects { Library = 10, TASK = 4, Document = 1, IDOCS = 1, DP_GENEALOGY2 = 2, GenerationCode = 11, DOCUMENT = 1, DOCUMENT_GENEALOGY = 2, Project = 3, DOCSEARCH = 1, NET_DOCUMENT = 1, Nucleus_Doc = 1, NODE = 12, ACTUAL_DOCUMENT = 1, DOC_INFO = 1, Workspace = 9, Correspondence_Module = 5, Document_Module = 1, DOCUMENTS = 1, GENEALOGY = 2, Submittal = 7, Category = 13, NUCLEUS_OBJECTS_DOCUMENT = 1, DOCUMENT_DETAILS = 1, DOC = 1, DocInfoRecord = 1, Correspondence = 5, DOCUMENTGENEALOGY = 2, Documents = 1, TRANSMITTAL = 6, OUTWARD_RECEIPTS = 14, Doc = 1, CORRESPONDENCE_ID = 5, PROJECT = 3, Genealogy = 2, Parts = 8, Tasks = 4, ProductStructure = 15, Processes = 16, Nucleus_Objects_Documents = 1 }
-        public enum ReturnCode_Nucleus { Successful = 1, Failure = -1, Success = 1, Failed = -1, Error = -1, DR_SUCCESS = 1, Passed = 1, FinalReturnCode = -2, SUCCESS = 1, Success_ = 1, Generic_Failure_ = -1, FAILURE = -1, UnHandledException = -3, PartialSuccess = -4, Process_Incomplete = -5, Done = 1, Succeed = 1, DATABASEERROR = -6, Unknown = -7, ObjectNotAvailable = -8, INVALID = -9, NONE = -10, Nucleus_FAILURE = -1, Nucleus_SUCCESS = 1, Fail = -1, Sucess = 1, Internalerror = -11, Succesful = 1, Succeeded = 1, ReturnError = -1, ReturnSuccess = 1, RET_ERR = -1, RET_SUCCESS = 1, None = -12, MultipleFailure = -13, RecordDoesNotExist = -14, Success_FailuresExist = -15, ProcessingError = -16, FAILED = -1, Status = -17, OK = 1, Warning = -18, FAIL = -1, Pass = 1, SchemaNotFound = -19, SUCCESS_RETURN_Nucleus = 1, ERROR_RETURN_Nucleus = -1, FunctionFaiure = -1, ReturnValue = -20, INT_RECORD_NOT_EXISTS = -21, INT_RECORD_FOUND = 1, Completed = 1, Partial = -22, PASS = 1, Informational = -23, MoreError = -24 }
+        public enum Nucleus_Objects { Library = 10, TASK = 4, Document = 1, IDOCS = 1, DP_GENEALOGY2 = 2, GenerationCode = 11, DOCUMENT = 1, DOCUMENT_GENEALOGY = 2, Project = 3, DOCSEARCH = 1, NET_DOCUMENT = 1, Nucleus_Doc = 1, NODE = 12, ACTUAL_DOCUMENT = 1, DOC_INFO = 1, Workspace = 9, Correspondence_Module = 5, Document_Module = 1, DOCUMENTS = 1, GENEALOGY = 2, Submittal = 7, Category = 13, NUCLEUS_OBJECTS_DOCUMENT = 1, DOCUMENT_DETAILS = 1, DOC = 1, DocInfoRecord = 1, Correspondence = 5, DOCUMENTGENEALOGY = 2, Documents = 1, TRANSMITTAL = 6, OUTWARD_RECEIPTS = 14, Doc = 1, CORRESPONDENCE_ID = 5, PROJECT = 3, Genealogy = 2, Parts = 8, Tasks = 4, ProductStructure = 15, Processes = 16, Nucleus_Objects_Documents = 1, MY_DOCUMENTS = 17, None = 0 }
+        public enum ReturnCode_Nucleus { Successful = 1, Failure = -1, Success = 1, Failed = -1, Error = -1, DR_SUCCESS = 1, Passed = 1, FinalReturnCode = -2, SUCCESS = 1, Success_ = 1, Generic_Failure_ = -1, FAILURE = -1, UnHandledException = -3, PartialSuccess = -4, Process_Incomplete = -5, Done = 1, Succeed = 1, DATABASEERROR = -6, Unknown = -7, ObjectNotAvailable = -8, INVALID = -9, NONE = -10, Nucleus_FAILURE = -1, Nucleus_SUCCESS = 1, Fail = -1, Sucess = 1, Internalerror = -11, Succesful = 1, Succeeded = 1, ReturnError = -1, ReturnSuccess = 1, RET_ERR = -1, RET_SUCCESS = 1, None = -12, MultipleFailure = -13, RecordDoesNotExist = -14, Success_FailuresExist = -15, ProcessingError = -16, FAILED = -1, Status = -17, OK = 1, Warning = -18, FAIL = -1, Pass = 1, SchemaNotFound = -19, SUCCESS_RETURN_Nucleus = 1, ERROR_RETURN_Nucleus = -1, FunctionFaiure = -1, ReturnValue = -20, INT_RECORD_NOT_EXISTS = -21, INT_RECORD_FOUND = 1, Completed = 1, Partial = -22, PASS = 1, Informational = -23, MoreError = -24, status_failed = -1, status_success = 1 }
         public class Task
         {
             public enum QueryOperators { IN }
@@ -14,13 +14,13 @@ namespace Shared
         {
             public enum Operations { Update, PROCESS_ID_OBSOLETE_DOC_VALIDATE, PROCESS_ID_REVOKE_OBSOLETE_DOC_VALIDATE, REPLACE, AFFIX_STAMP, CHECK_OUT, Replace, CopyDocument, bulkCheckout, bulkUndoCheckOut, CHECK_IN, LINK_DOCUMENT, CopyDocuments, Delete, FileUpload, CHECKOUT, UNDO_CHECKOUT, CheckIn, ReleaseDocs, ADD_DOCUMENT, MATCHING_TASKS, Add_Document, ADD, RollBackVersion, LinkDocument, Link }
             public enum DocumentProperties { ORDER_NO, USER_ASSOCIATIONS, REFERENCES, AssociatedDocs, VERSION, REVISION, Basic, DocGroupName, Associations, DocNumber, SPECTOR_FILE, COMMENT_FILE, RELETED_FILE, MARKUP_FILE, SQUADCHECK_FILE, ASSOCIATED, REFERENCE, PREV_REV }
-            public enum DocumentRevisionSeriesDetails { REV_SERIES_INTERNAL_EXTERNAL_REV_MAPPING, InternalRevNo, REVSERIESID, RevisionSeriesID, FILESTORE, NLC_DRS_File_Extension, ExternalRevisionNo, AllMappings, enmRevisionSeriesID, ALL }
+            public enum DocumentRevisionSeriesDetails { REV_SERIES_INTERNAL_EXTERNAL_REV_MAPPING, InternalRevNo, REVSERIESID, RevisionSeriesID, FILESTORE, NLC_DRS_File_Extension, ExternalRevisionNo, AllMappings, enmRevisionSeriesID, ALL, INTERNAL, EXTERNAL }
             public enum Objects { Document, DOCUMENTS, MOM, DOCUMENT, CHECKLIST_INSTANCE, FileType }
             public enum ObjectSubType { PhysicalDocument, SUPP, IFA, IFC, IFD, IFHD, IFR, IFP, UNDEFINED, ASSO_DOC_ATTACHMENT, ASSO_DOC_MARKUP, ASSO_ASSO_ATTACHMENT, ASSO_ASSO_MARKUP, REF_DOC_MARKUP, REF_DOC_ATTACHMENT, REF_ASSO_MARKUP, Main_Document, Client_comments, Comments, Consolidated_Comment_File, Markups, Related_Files, RFI, ReviewFile, Spectra_files, Squad_Check_Comments, FileType_Document, CorrespondenceDocs, IssueTransmittalDocs, QueryDocs, RequestDocs, AssociatedDocs, RFQSupplierDocs, RFQClientDocs }
             public enum Security { Start_Or_Flush_Workflow, ManageAssociates, AssociateView, StartWorkflow, AddEditSourceDocument, AttachInvitation, AddDocumentReference, ATTACHMENTS, CheckIN, CheckINAsChecked, AddSquadCheckReference, MODIFYDOCUMENT, ASSIGN, DocRevise, PERFORM_WORKFLOW_ACTIONS, View_DocumentDetails, AddLink, SubmitforApproval }
             public enum REFERENCES { DOC_REFERENCES, DOC_INT_REV_NO }
             public enum AssociatedType { SpectorFiles, RelatedFiles, PP, ClientComments, SquadCheckComments, PPR }
-            public enum DocumentType { Unknown, TemplateHtml, frmSearch, REPORT_VIEW_SETTING_FILE, DOCUMENT, SPECTERFILE, ATTACHMENT, COMMENT, CLIENTCOMMENT, SQUADCHKCOMMENT, CORRESPONDENCE, All }
+            public enum DocumentType { Unknown, TemplateHtml, frmSearch, REPORT_VIEW_SETTING_FILE, DOCUMENT, SPECTERFILE, ATTACHMENT, COMMENT, CLIENTCOMMENT, SQUADCHKCOMMENT, CORRESPONDENCE, All, Comment }
             public enum SearchType { BYCATEGORY, BYATTACH, Content, Attachments }
             public enum ConsolidationPurpose { Preview, AttachToDocument }
             public enum DocumentStatus { Obsolette }
@@ -29,7 +29,7 @@ namespace Shared
         public enum ReturnCode { Success = 1, Failure = -1, OK = 1, FAILED = -1, NO = -2, Failed = -1 }
         public class Utilities
         {
-            public enum MessageSetting { NeverPrompt, YesToAll, NoToAll, DontShowNessageAgain, ShowMessage, Show_Again }
+            public enum MessageSetting { NeverPrompt, YesToAll, NoToAll, DontShowNessageAgain, ShowMessage, Show_Again, MESSAGE_DISABLED, MESSAGE_ENABLED }
             public enum Modules { Administration }
             public enum Sub_Modules { Administration }
             public enum Yes_No { No, YES, NO, Yes }
@@ -49,8 +49,6 @@ namespace Shared
             public enum CachePropertyTypes { MiscellaneousProperties }
         }
         public enum PrintStatus { Open }
-        public enum MY_DOCUMENTS {  }
-        public enum DOCUMENT {  }
         public enum ReturnCode_Miscellaneous { DR_SUCCESS = 1 }
         public class PLLPrintData
         {
@@ -60,7 +58,7 @@ namespace Shared
         public enum REV_HISTORY { User_Revisions_Tracked }
         public enum Object { Utilities }
         public enum CustomObjectTypes { DOCUMENT, TASK, PART, PROJECT, PRODUCTSTRUCTURE, PRODUCTSYSTEM, CHANGE_REQUEST, CHANGE_NOTE, BOM, PROJECT_ORDER, MATERIALREQUISITION, TRANSMITTAL, USER, TIMESHEET, SUBMITTALS, USERORIGIN, BOQ, CONTRACTREFERENCE, SNAG, ISSUE, SAFETY, QUALITY, TASK_RULE, RULE }
-        public enum VersionStatus {  }
+        public enum VersionStatus { Released, Obsolete, InProcess }
         public enum CorrespondanceManagement { OrgType }
         public enum AssociationType { WEI_ASSO_SPECTOR, WEI_ASSO_ATTACHMENT, WEI_ASSO_COMMENTS, WEI_ASSO_CLIENT_COMMENT, WEI_ASSO_MARKUP, WEI_ASSO_SQUADCHECK, AssoObjType_Document, SquadCheck, SourceFile, Comments, COMMENT, ANNOTATION_FILE }
         public enum User_Associations { LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSO_SPECTOR, DESCRIPTION, DOC_ID_ASSO, ASSO_ID, ASSOCIATION_TYPE, ORIGINAL_F_NAME, ASSOC_PURPOSE, LAST_EDITED_ON, LAST_EDITED_BY_USER }
@@ -133,7 +131,13 @@ namespace Shared
         public enum UIModules { CallFromSentItems }
         public enum Nucleus_Form_Associated_Display_Modes { All_Revisions }
         public enum DefaultMessage { DEF_NOLIST_OBJDTLS, DEF_NO_MAIL_SUPPLIED }
-        public enum FileXchange { ParameterNames, ConnectionClasses, MappingTypes, CloneRightsTypes }
+        public class FileXchange
+        {
+            public enum ParameterNames {  }
+            public enum ConnectionClasses {  }
+            public enum MappingTypes {  }
+            public enum CloneRightsTypes {  }
+        }
         public class Common
         {
             public enum DocumentType { DocumentInformation }
