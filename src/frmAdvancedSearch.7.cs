@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 
 using Shared;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using static Shared.Enumerators;
 using Utilities;
 using WrenchEditorControl;

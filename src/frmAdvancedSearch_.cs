@@ -11,7 +11,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors.Controls;
 using Shared;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using DevExpress.XtraEditors;
 
 namespace Document

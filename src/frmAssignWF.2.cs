@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using Shared;
-using SharedForms;
+// using SharedForms;
 
 using WMsg;
 

@@ -8,7 +8,7 @@ using Utilities;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using Shared;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using System.Collections.Generic;
 using System.Reflection;
 using DevExpress.XtraPrinting;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Linq;
 using WBizLogics;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using System.Data.SqlClient;
 using Shared;
 using Utilities;

@@ -17,7 +17,7 @@ using CustomProperties;
 using FileManager;
 using NumberGenerator;
 using WrenchWardRobe;
-using Wsecurity;
+// using Wsecurity;
 using Shared;
 using AppEvent;
 using DevExpress.XtraTreeList.Nodes;

@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 using System.Diagnostics;
 using System.Timers;
 using Nodes = DevExpress.XtraTreeList.Nodes;
-using WSecurityInterface;
+// using WSecurityInterface;
 using WSecurity;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraNavBar;

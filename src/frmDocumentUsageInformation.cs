@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Utilities;
 using WBizLogics;
 using WMsg;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using Nucleus_GateWay;
 namespace Document
 {

@@ -17,7 +17,7 @@ using Shared;
 
 
 using WSecurity;
-using WSecurityII;
+// using WSecurityII;
 using WcmData;
 using WCustomizedControls;
 using Shared;

@@ -6,7 +6,7 @@ using System.Data;
 using System.Data.OleDb ;
 using System.IO;
 using Shared;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;

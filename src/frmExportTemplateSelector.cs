@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Shared;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using Utilities;
 using WorkFlow;
 using WMsg;

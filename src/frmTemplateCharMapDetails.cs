@@ -6,7 +6,7 @@ namespace Document {
     using System.Data;
     using DevExpress.XtraGrid.Columns;
     using Shared;
-    using WSecurity;
+    using WSecurity; using Tools = Shared.Tools;
     using WBizLogics;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.DXErrorProvider;

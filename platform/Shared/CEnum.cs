@@ -1,13 +1,6 @@
-namespace Shared
+// Shared.CEnum is a namespace, so that `using Shared;` brings no second CEnum beside WBizLogics.CEnum.
+namespace Shared.CEnum
 {
-    public class CEnum
-    {
-        public enum RelationType { RELATION_ADHOC }
-        public enum ReturnCodes { Failure = -1, RETURN_SUCCESS = -2, SUCCESS = 1, Success = 1, Pending = -3 }
-        public enum MultipleDocumentAccessMode { MyDocuments, AssignedDocuments, ActiveProjectDocuments, ActiveProjectApproved, ActiveProjectDocLst, ExPlorer, ActivetaskDocuments, XMLUpload, SaveAsIntray, SaveAsLetterOut, SaveAsLetterIn, OUTLOOK_ORDER, OUTLOOK_ORDER_REVDOC, OUTLOOK_CORRESPONDENCE, DocumentSearch, ADDAS_DOCUMENTMGMT, TASKREL_DOCUMENT, WBSDocs, FromBrowser, TransmitalDocs, AttachToTask, AttachToCorr, AttachToTransmittal, FromHomeTab }
-        public enum Relation { Order }
-        public enum BOMCategory { P_BOM }
-        public enum SchemaMode { AttributeValues, FILE_OBJECT_STATE }
-        public enum MultipleDocumentOperationMode { Add }
-    }
+    /// <summary>How a template field is mapped (TEMPLATE_DTL.CHAR_MODE).</summary>
+    public enum SchemaMode { AttributeValues = 1, FILE_OBJECT_STATE = 2 }
 }

@@ -3,9 +3,9 @@ namespace Shared
     public class Enumerators
     {
         public enum Objects { Document, Parts, Documents, Transmittal, Project, DOCUMENT, PLM, Task, GENEALOGY, Preferences }
-        public enum ReturnValue { Success, Failed }
+        public enum ReturnValue { Success = 1, Failed = -1 }
         public enum NativeApplication { SE, PROE }
-        public enum YesOrNo { Yes, No }
+        public enum YesOrNo { Yes = 1, No = 0 }
         public enum ReadStatus { Read }
         public enum HavingChild { No }
         public class Mail
@@ -38,9 +38,9 @@ namespace Shared
             public enum ViewMode { Viewer, Nucleus_ViewMode_ReadOnly, View, Compare, Print, FILE, LATEST }
             public enum Menu_Entries { Doc_View }
         }
-        public enum DocFileComposition { FilesFromExplorer, None, RxFFile, AnnotationFile }
+        public enum DocFileComposition { FilesFromExplorer = 1, None = 0, RxFFile = 2, AnnotationFile = 3 }
         public enum Filetransport { OpenType }
-        public enum ReturnCodes { Success = 1, Sucess = 1, Failure = -1, FAILURE = -1, SUCCESS = 1, RET_ERR = -1, RET_SUCCESS = 1, ProcessingError = -2, Successful = 1 }
+        public enum ReturnCodes { Success = 1, Sucess = 1, Failure = -1, FAILURE = -1, SUCCESS = 1, RET_ERR = -1, RET_SUCCESS = 1, ProcessingError = -2, Successful = 1, SQLNoRecordFound = -3 }
         public enum LogOperations { Copyout, View, SendMail }
         public class Document
         {
@@ -78,8 +78,8 @@ namespace Shared
             public enum ObjectType { Correspondence }
         }
         public enum BulkReplace { FileType, Submittal, Documents, DocBul, FromAddDocuments, DOCUMENT, Folder, Document, Upload, Workspace, AutoLink, WorkSpace, Related, BulkUpdate, AutoReplaceALL, AutoReplaceFILENAMEATTACHED, AutoReplaceDOCUMENTNUMBER, Task, Release, WorkSpaceDocument, BulkUpdateWS, BulkUpdateExplorer }
-        public enum FileComposition { ATTACTTED, COMPOSITE, File, Folder }
-        public enum ReturnType { Success }
+        public enum FileComposition { ATTACTTED = 3, COMPOSITE = 2, File = 0, Folder = 1 }
+        public enum ReturnType { Success = 1 }
         public enum WorkspaceType { DOCS }
         public enum WBSView { List }
         public enum ViewType { PUBLIC, PRIVATE }

@@ -23,7 +23,7 @@ namespace Shared
             public enum DocumentType { Unknown, TemplateHtml, frmSearch, REPORT_VIEW_SETTING_FILE, DOCUMENT, SPECTERFILE, ATTACHMENT, COMMENT, CLIENTCOMMENT, SQUADCHKCOMMENT, CORRESPONDENCE, All, Comment }
             public enum SearchType { BYCATEGORY, BYATTACH, Content, Attachments }
             public enum ConsolidationPurpose { Preview, AttachToDocument }
-            public enum DocumentStatus { Obsolette }
+            public enum DocumentStatus { Obsolette = 4 }
             public enum DocumentTypes { LCSDoc }
         }
         public enum ReturnCode { Success = 1, Failure = -1, OK = 1, FAILED = -1, NO = -2, Failed = -1 }
@@ -32,7 +32,7 @@ namespace Shared
             public enum MessageSetting { NeverPrompt, YesToAll, NoToAll, DontShowNessageAgain, ShowMessage, Show_Again, MESSAGE_DISABLED, MESSAGE_ENABLED }
             public enum Modules { Administration }
             public enum Sub_Modules { Administration }
-            public enum Yes_No { No, YES, NO, Yes }
+            public enum Yes_No { No = 0, YES = 1, NO = 0, Yes = 1 }
             public enum Cache { CACHE_CHECK_OUT_WINDOW_HIDE }
             public enum ReplyDuration { NotConfigured, High, Low, Medium }
             public enum Cache_Category { ExportCopyOPtion }
@@ -55,9 +55,9 @@ namespace Shared
             public enum SheetSize { A4 }
         }
         public enum SecurityAccess { Denied, NAV, Forbidden, NONE, None, NOPERMISSION, Object_NotDefined }
-        public enum REV_HISTORY { User_Revisions_Tracked }
+        public enum REV_HISTORY { User_Revisions_Tracked = 1 }
         public enum Object { Utilities }
-        public enum CustomObjectTypes { DOCUMENT, TASK, PART, PROJECT, PRODUCTSTRUCTURE, PRODUCTSYSTEM, CHANGE_REQUEST, CHANGE_NOTE, BOM, PROJECT_ORDER, MATERIALREQUISITION, TRANSMITTAL, USER, TIMESHEET, SUBMITTALS, USERORIGIN, BOQ, CONTRACTREFERENCE, SNAG, ISSUE, SAFETY, QUALITY, TASK_RULE, RULE }
+        public enum CustomObjectTypes { DOCUMENT = 10, TASK = 20, PART = 30, PROJECT = 40, PRODUCTSTRUCTURE = 50, PRODUCTSYSTEM = 60, CHANGE_REQUEST = 70, CHANGE_NOTE = 80, BOM = 90, PROJECT_ORDER = 100, MATERIALREQUISITION = 110, TRANSMITTAL = 120, USER = 130, TIMESHEET = 140, SUBMITTALS = 150, USERORIGIN = 160, BOQ = 170, CONTRACTREFERENCE = 180, SNAG = 190, ISSUE = 200, SAFETY = 210, QUALITY = 220, TASK_RULE = 230, RULE = 240 }
         public enum VersionStatus { Released, Obsolete, InProcess }
         public enum CorrespondanceManagement { OrgType }
         public enum AssociationType { WEI_ASSO_SPECTOR, WEI_ASSO_ATTACHMENT, WEI_ASSO_COMMENTS, WEI_ASSO_CLIENT_COMMENT, WEI_ASSO_MARKUP, WEI_ASSO_SQUADCHECK, AssoObjType_Document, SquadCheck, SourceFile, Comments, COMMENT, ANNOTATION_FILE }
@@ -127,7 +127,7 @@ namespace Shared
             public enum SearchableObject { DOCUMENT }
             public enum SearchResultMode { PAGE_SEARCH }
         }
-        public enum NucleusCore_ObjectTypes { GENERICOBJECT, DOCUMENT, TASK, PART, PROJECT, PRODUCTSTRUCTURE, PRODUCTINPROJECT, CHANGEREQUEST, CHANGENOTE, BOM, ORDERTYPE, TRANSMITTAL, USER, TIMESHEET, SUBMITTAL, USERORIGIN, BOQ, CRS, SNAGMODULE, ISSUEMODULE, SAFETY, QUALITY, TASKRULE, RULE }
+        public enum NucleusCore_ObjectTypes { GENERICOBJECT = 0, DOCUMENT = 10, TASK = 20, PART = 30, PROJECT = 40, PRODUCTSTRUCTURE = 50, PRODUCTINPROJECT = 60, CHANGEREQUEST = 70, CHANGENOTE = 80, BOM = 90, ORDERTYPE = 100, TRANSMITTAL = 120, USER = 130, TIMESHEET = 140, SUBMITTAL = 150, USERORIGIN = 160, BOQ = 170, CRS = 180, SNAGMODULE = 190, ISSUEMODULE = 200, SAFETY = 210, QUALITY = 220, TASKRULE = 230, RULE = 240 }
         public enum UIModules { CallFromSentItems }
         public enum Nucleus_Form_Associated_Display_Modes { All_Revisions }
         public enum DefaultMessage { DEF_NOLIST_OBJDTLS, DEF_NO_MAIL_SUPPLIED }
@@ -146,7 +146,7 @@ namespace Shared
         {
             public enum DocumentStatusNames { InReview, Reviewed, InUse }
         }
-        public enum DocumentStatus { Released, Obsolete, WorkInProgress, Submitforapproval }
+        public enum DocumentStatus { Released = 3, Obsolete = 4, WorkInProgress = 0, Submitforapproval = 1 }
         public enum AssociatedDocumentType { Specter, Comment }
         public enum Services {  }
         public enum CalledFrom_Nucleus { EditDetails }

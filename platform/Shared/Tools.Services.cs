@@ -21,7 +21,7 @@ namespace Shared
         public enum RefreshWS { Document = 1, NavigationTree = 2, RefreshCounters = 3, RecordModified = 4, ShortCut_Refresh = 5, PreQuery = 6, PostQuery = 7, DontShowMessage_Or_DontMonitor = 8, SUBMITTAL = 9, REF_MY_DOCUMENT = 10 }
         public enum WorkspaceView { Document = 1 }
         public enum AttachmentType { OriginalFile = 1, SupportingDocs = 2, SupportingRouteFiles = 3 }
-        public enum CharDataType { Char = 1, Number = 2, Text = 3 }
+        public enum CharDataType { Char = 1, Number = 2, Text = 4 }
         public enum ProcessReturnValues { SPSuccess = 1, SPFailure = -1 }
         public enum MessageBoxCaption { Document_Workspace = 1 }
         public enum TransmittalCategory { ExternalTransmittal = 1 }

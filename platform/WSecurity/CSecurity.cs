@@ -8,7 +8,7 @@ namespace WSecurity
     /// <summary>The user's rights on the program's objects: SEC_OBJECT_RIGHTS holds, per user or group, the rights on an object type (OBJECT_ID -1) or on one object.</summary>
     public class CSecurity
     {
-        private Tools oTools;
+        private Shared.Tools oTools;
 
         [Flags]
         public enum SecurityAccess : long
@@ -87,7 +87,7 @@ namespace WSecurity
             Write = 1L << 58
         }
 
-        public CSecurity(ref Tools roTools)
+        public CSecurity(ref Shared.Tools roTools)
         {
             oTools = roTools;
         }
