@@ -1,2 +1,45 @@
 -- The plainest data that a first start needs.
 INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('ADMIN', 'Administrator', 0);
+
+-- ===== Core libraries: message texts (the numbers the module uses), the administrators' group and its rights =====
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
+  (700001, E'You cannot add a document to a project which does not have a revision series defined'),
+  (700020, E'Failed to validate document''s relation with other modules'),
+  (700021, E'Failed to validate document''s relation with other modules'),
+  (700059, E'Failed to update template. Selected document seems to be deleted from ''WRENCH'''),
+  (700083, E'Failed to find a location to copy out'),
+  (700084, E'Failed to retrieve document details'),
+  (700120, E'Failed to assign workflow details, Selected document seems to be deleted from ''WRENCH'''),
+  (700128, E'This document is Obsolete and you cannot assign workflow'),
+  (700129, E'Document is not in ''Work in progress'' and cannot assign a new workflow at this stage'),
+  (702052, E'No file is selected to preview'),
+  (702053, E'Selected file does not exist.'),
+  (702062, E'Failed to Print request details'),
+  (702063, E'Please Select Print Purpose'),
+  (702065, E'Please specify print comments'),
+  (708008, E'Failed to show document details. Selected document seems to be deleted from ''WRENCH''.'),
+  (708022, E'The Refered document is already checked out. Please check in the file and try again'),
+  (708105, E'This document checked out by different user'),
+  (1100309, E'Failed to get revision series management data'),
+  (1100310, E'Document: With out defining a revision series you can not uncheck the ''Allow project wise  revision number mapping'''),
+  (1100311, E'Document:  With out defining a  revision number series as ''Default'' you can not uncheck the ''Allow project wise revision number mapping'''),
+  (1100312, E'Failed to read configuration details'),
+  (1100349, E'Are you sure to remove the selected view ?'),
+  (2020149, E'Failed to get the file details'),
+  (2100053, E'You are about to abort the action.\n Document Number, Client/Vendor Document numbers will not get updated in to WRENCH.\n Do you want to continue?'),
+  (2100071, E'View saved successfully'),
+  (2100072, E'Select a view to replace.'),
+  (2100073, E'Failed to delete view.'),
+  (2100075, E'Are you sure you want to replace this view?'),
+  (2100076, E'Cannot save view without name'),
+  (2100077, E'Failed to copy the view layout file'),
+  (2100078, E'View saved successfully.'),
+  (2100303, E'You donot have enough rights to detach this correspondence. \n\\rEither the document is not in your work space or you donot have edit right in this document''s genealogy.'),
+  (2222408, E'In valid object id'),
+  (2222409, E'Object type not in correct format'),
+  (9000004, E'The file is larger than the allowed size.'),
+  (9000005, E'The name can''t contain the characters: ');
+INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) SELECT 'ADMIN', 'ADMIN'
+  WHERE NOT EXISTS (SELECT 1 FROM USERS_IN_GROUP WHERE LOGIN_NAME = 'ADMIN' AND GROUP_CODE = 'ADMIN');
+-- The administrators' group holds every right on every object.
+INSERT INTO SEC_OBJECT_RIGHTS (GROUP_CODE, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES ('ADMIN', -1, -1, -1);

@@ -21,6 +21,8 @@ namespace Shell
                 MessageBox.Show(sErrMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return 1;
             }
+            oTools.LoadSession(ref sErrMsg);
+            Hooks.Set(ref oTools);
             Application.Run(new frmMain(ref oTools));
             return 0;
         }

@@ -233,7 +233,7 @@ namespace Shared
         {
             string sFound = new string((sName ?? "").Where(c => acIllegal.Contains(c)).Distinct().ToArray());
             if (sFound.Length == 0) return 1;
-            sErrMsg = GetMessage("The name can't contain the characters: ", 2100076, true) + sFound;
+            sErrMsg = GetMessage("The name can't contain the characters: ", 9000005, true) + sFound;
             return -1;
         }
 

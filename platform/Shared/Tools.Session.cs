@@ -254,7 +254,7 @@ namespace Shared
         {
             long lLimit = bForZip ? lMaxZipSize : lMaxFileSize;
             if (lLimit <= 0 || lSize <= lLimit) return 1;
-            rsErr = GetMessage("The file is larger than the allowed size of " + (lLimit / (1024 * 1024)) + " MB.", 9000004, true);
+            rsErr = GetMessage("The file is larger than the allowed size.", 9000004, true) + " (" + (lLimit / (1024 * 1024)) + " MB)";
             return -1;
         }
 

@@ -5,7 +5,7 @@ using Shared;
 
 namespace WSecurity
 {
-    /// <summary>The user's rights on the program's objects: SEC_OBJECT_RIGHTS holds, per user or group, the rights on an object type (OBJECT_ID -1) or on one object.</summary>
+    /// <summary>The user's rights on the program's objects: SEC_OBJECT_RIGHTS holds, per user or group (USERS_IN_GROUP), the rights (a mask of SecurityAccess) on an object type (OBJECT_ID -1; OBJECT_TYPE -1 for every type) or on one object.</summary>
     public class CSecurity
     {
         private Shared.Tools oTools;
@@ -153,7 +153,7 @@ namespace WSecurity
         {
             long lRights = 0;
             using (var oConn = new NpgsqlConnection(oTools.ConnectionString))
-            using (var oCmd = new NpgsqlCommand("SELECT R.RIGHTS FROM SEC_OBJECT_RIGHTS R WHERE R.OBJECT_TYPE = @type AND (R.OBJECT_ID = -1 OR R.OBJECT_ID = @id) AND (R.LOGIN_NAME = CAST(@login AS citext) OR R.GROUP_CODE IN (SELECT G.GROUP_CODE FROM USERS_IN_GROUP G WHERE G.LOGIN_NAME = CAST(@login AS citext)))", oConn))
+            using (var oCmd = new NpgsqlCommand("SELECT R.RIGHTS FROM SEC_OBJECT_RIGHTS R WHERE (R.OBJECT_TYPE = -1 OR R.OBJECT_TYPE = @type) AND (R.OBJECT_ID = -1 OR R.OBJECT_ID = @id) AND (R.LOGIN_NAME = CAST(@login AS citext) OR R.GROUP_CODE IN (SELECT G.GROUP_CODE FROM USERS_IN_GROUP G WHERE G.LOGIN_NAME = CAST(@login AS citext)))", oConn))
             {
                 oCmd.Parameters.AddWithValue("type", iObjectType);
                 oCmd.Parameters.AddWithValue("id", iObjectId);
