@@ -48,10 +48,10 @@ namespace DevExpress.XtraGrid
             oDgv.CurrentCellChanged += (s, e) => View?.OnDgvCurrentCellChanged();
             oDgv.SelectionChanged += (s, e) => View?.OnDgvSelectionChanged();
             oDgv.DataBindingComplete += (s, e) => View?.PushState();
-            oDgv.CellValueChanged += (s, e) => View?.OnDgvCellValueChanged(e);
-            oDgv.CurrentCellDirtyStateChanged += (s, e) => View?.OnDgvDirtyStateChanged();
-            oDgv.CellBeginEdit += (s, e) => View?.OnDgvCellBeginEdit(e);
             oDgv.RowValidating += (s, e) => View?.OnDgvRowValidating(e);
+            oDgv.CellMouseDown += (s, e) => View?.OnDgvCellMouseDown(e);
+            oDgv.CellClick += (s, e) => View?.OnDgvCellClick(e);
+            oDgv.Scroll += (s, e) => View?.CloseEditor();
             oDgv.CellFormatting += (s, e) => View?.OnDgvCellFormatting(e);
             oDgv.CellPainting += (s, e) => View?.OnDgvCellPainting(e);
             oDgv.RowPrePaint += (s, e) => View?.OnDgvRowPrePaint(e);
@@ -62,7 +62,7 @@ namespace DevExpress.XtraGrid
             oDgv.MouseUp += (s, e) => { View?.RaiseMouseUp(e); OnMouseUp(e); };
             oDgv.MouseMove += (s, e) => { View?.RaiseMouseMove(e); OnMouseMove(e); };
             oDgv.MouseClick += (s, e) => OnMouseClick(e);
-            oDgv.KeyDown += (s, e) => { View?.RaiseKeyDown(e); if (!e.Handled) OnKeyDown(e); };
+            oDgv.KeyDown += (s, e) => { View?.OnDgvKeyDown(e); View?.RaiseKeyDown(e); if (!e.Handled) OnKeyDown(e); };
             oDgv.KeyUp += (s, e) => { View?.RaiseKeyUp(e); if (!e.Handled) OnKeyUp(e); };
             oDgv.LostFocus += (s, e) => View?.RaiseLostFocus(e);
             oDgv.DragEnter += (s, e) => OnDragEnter(e);

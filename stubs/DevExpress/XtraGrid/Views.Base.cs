@@ -89,7 +89,10 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool bSync;
         private string sFilter = "";
         private bool bFilterEnabled = true;
-        private TextEdit oEditorProxy;
+        private BaseEdit oActiveEditor;
+        private GridColumn oEditColumn;
+        private int iEditRow = GridControl.InvalidRowHandle;
+        private bool bRowModified;
 
         public ColumnView()
         {
@@ -152,6 +155,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void Rebuild()
         {
+            HideEditor();
             int iOldFocus = iFocused;
             DataRow oOldRow = GetDataRow(iFocused);
             oRows = null;
@@ -312,7 +316,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void RefreshEditor(bool updateEditorValue)
         {
-            if (IsShown && oGrid.oDgv.IsCurrentCellInEditMode && updateEditorValue) oGrid.oDgv.RefreshEdit();
+            if (oActiveEditor == null || !updateEditorValue) return;
+            object oValue = GetRowCellValue(iEditRow, oEditColumn);
+            oActiveEditor.EditValue = oValue == DBNull.Value ? null : oValue;
         }
 
         public void SetRowCellValue(int rowHandle, string fieldName, object value)
@@ -527,39 +533,85 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---- editing ----
 
-        public override BaseEdit ActiveEditor
+        public override BaseEdit ActiveEditor { get { return oActiveEditor; } }
+
+        // Opens the column's repository editor over the focused cell, as the grid does on a click in an editable cell.
+        public void ShowEditor()
         {
-            get
+            CloseEditor();
+            int iRow = FocusedRowHandle;
+            GridColumn oColumn = oFocusedColumn ?? VisibleColumnList().FirstOrDefault();
+            if (!IsShown || !IsDataRow(iRow) || oColumn == null || !IsColumnEditable(oColumn) || IsCheckColumn(oColumn)) return;
+            DataGridViewColumn oCol = DgvColumnOf(oColumn);
+            if (oCol == null || iRow >= oGrid.oDgv.Rows.Count) return;
+            CancelEventArgs oArgs = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, oArgs);
+            if (oArgs.Cancel) return;
+            Rectangle oBounds = oGrid.oDgv.GetCellDisplayRectangle(oCol.Index, iRow, false);
+            if (oBounds.IsEmpty) return;
+            RepositoryItem oItem = oColumn.ColumnEdit ?? new RepositoryItemTextEdit();
+            BaseEdit oEdit = oItem.CreateEditor();
+            oEdit.Bounds = oBounds;
+            object oValue = GetRowCellValue(iRow, oColumn);
+            oEdit.EditValue = oValue == DBNull.Value ? null : oValue;
+            oEdit.IsModified = false;
+            oEdit.EditValueChanged += (s, e) =>
             {
-                if (!IsShown || !oGrid.oDgv.IsCurrentCellInEditMode || oGrid.oDgv.EditingControl == null) return null;
-                Control oEditing = oGrid.oDgv.EditingControl;
-                if (oEditorProxy == null)
-                {
-                    oEditorProxy = new TextEdit();
-                    oEditorProxy.TextChanged += (s, e) =>
-                    {
-                        if (oGrid != null && oGrid.oDgv.EditingControl != null && oGrid.oDgv.EditingControl.Text != oEditorProxy.Text)
-                        {
-                            oGrid.oDgv.EditingControl.Text = oEditorProxy.Text;
-                            oGrid.oDgv.NotifyCurrentCellDirty(true);
-                        }
-                    };
-                }
-                if (oEditorProxy.Text != oEditing.Text) oEditorProxy.Text = oEditing.Text;
-                return oEditorProxy;
-            }
+                if (oActiveEditor == s) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(iEditRow, oEditColumn, oActiveEditor.EditValue));
+            };
+            oEdit.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Enter) { CloseEditor(); oGrid.oDgv.Focus(); e.Handled = true; }
+                else if (e.KeyCode == Keys.Escape) { HideEditor(); oGrid.oDgv.Focus(); e.Handled = true; }
+            };
+            oEdit.Leave += (s, e) => { if (oActiveEditor == s) CloseEditor(); };
+            iEditRow = iRow;
+            oEditColumn = oColumn;
+            oActiveEditor = oEdit;
+            oGrid.oDgv.Controls.Add(oEdit);
+            oEdit.BringToFront();
+            oEdit.Focus();
         }
 
         public override void PostEditor()
         {
-            if (!IsShown || !oGrid.oDgv.IsCurrentCellInEditMode) return;
-            oGrid.oDgv.CommitEdit(DataGridViewDataErrorContexts.Commit);
-            EndRowEdit(oGrid.oDgv.CurrentCell == null ? -1 : oGrid.oDgv.CurrentCell.RowIndex);
+            if (oActiveEditor == null || !IsDataRow(iEditRow)) return;
+            if (!oActiveEditor.DoValidate()) return;
+            object oValue = oActiveEditor.EditValue ?? DBNull.Value;
+            if (oActiveEditor.Properties.ReadOnly || object.Equals(oValue, GetRowCellValue(iEditRow, oEditColumn))) return;
+            bRowModified = true;
+            SetRowCellValue(iEditRow, oEditColumn, oValue);
         }
 
-        public void ShowEditor() { if (IsShown) oGrid.oDgv.BeginEdit(true); }
-        public void CloseEditor() { PostEditor(); HideEditor(); }
-        public void HideEditor() { if (IsShown) oGrid.oDgv.EndEdit(); }
+        public void CloseEditor()
+        {
+            PostEditor();
+            HideEditor();
+        }
+
+        public void HideEditor()
+        {
+            if (oActiveEditor == null) return;
+            BaseEdit oEdit = oActiveEditor;
+            oActiveEditor = null;
+            oEditColumn = null;
+            iEditRow = GridControl.InvalidRowHandle;
+            if (oEdit.Parent != null) oEdit.Parent.Controls.Remove(oEdit);
+            oEdit.Dispose();
+        }
+
+        private bool IsCheckColumn(GridColumn oColumn)
+        {
+            if (oColumn.ColumnEdit is RepositoryItemCheckEdit) return true;
+            return oRows != null && oRows.Table.Columns.Contains(oColumn.FieldName) && oRows.Table.Columns[oColumn.FieldName].DataType == typeof(bool);
+        }
+
+        private DataGridViewColumn DgvColumnOf(GridColumn oColumn)
+        {
+            if (!IsShown) return null;
+            foreach (DataGridViewColumn oCol in oGrid.oDgv.Columns) if (oCol.Tag == oColumn) return oCol;
+            return null;
+        }
 
         private void EndRowEdit(int iRow)
         {
@@ -656,11 +708,6 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (oCheck != null || (oDataCol != null && oDataCol.DataType == typeof(bool)))
                     {
                         DataGridViewCheckBoxColumn oBox = new DataGridViewCheckBoxColumn();
-                        if (oCheck != null && oDataCol != null && oDataCol.DataType != typeof(bool))
-                        {
-                            oBox.TrueValue = oCheck.ValueChecked;
-                            oBox.FalseValue = oCheck.ValueUnchecked;
-                        }
                         oCol = oBox;
                     }
                     else oCol = new DataGridViewTextBoxColumn();
@@ -669,7 +716,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     oCol.Name = string.IsNullOrEmpty(oColumn.Name) ? oColumn.FieldName : oColumn.Name;
                     oCol.Width = Math.Max(oColumn.Width, 20);
                     oCol.Tag = oColumn;
-                    oCol.ReadOnly = !IsColumnEditable(oColumn);
+                    oCol.ReadOnly = true;
                     oCol.SortMode = oColumn.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
                     oCol.DefaultCellStyle.Alignment = ToAlignment(oColumn.AppearanceCell.TextOptions.HAlignment);
                     oDgv.Columns.Add(oCol);
@@ -741,6 +788,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 int iOld = iFocused;
                 EndRowEdit(iOld);
+                CloseEditor();
                 iFocused = iNew;
                 FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iNew));
             }
@@ -757,38 +805,56 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
         }
 
-        internal void OnDgvCellValueChanged(DataGridViewCellEventArgs e)
+        // A click on a check cell flips the row's value between the editor's checked and unchecked values.
+        private void ToggleCheck(int iRow, GridColumn oColumn)
         {
-            if (bSync || !IsDgvBound || e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            EndRowEdit(e.RowIndex);
+            CloseEditor();
+            RepositoryItemCheckEdit oCheck = oColumn.ColumnEdit as RepositoryItemCheckEdit;
+            object oCurrent = GetRowCellValue(iRow, oColumn);
+            bool bChecked = oCheck != null ? oCheck.GetCheckState(oCurrent) == CheckState.Checked : oCurrent is bool && (bool)oCurrent;
+            object oValue = oCheck == null ? !bChecked : oCheck.GetEditValue(!bChecked);
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(iRow, oColumn, oValue));
+            bRowModified = true;
+            SetRowCellValue(iRow, oColumn, oValue);
+            if (oCheck == null) return;
+            BaseEdit oEdit = oCheck.CreateEditor();
+            oCheck.RaiseEditValueChanged(oEdit, EventArgs.Empty);
+            oCheck.RaiseCheckedChanged(oEdit, EventArgs.Empty);
+            oCheck.RaiseCheckStateChanged(oEdit, EventArgs.Empty);
+            oEdit.Dispose();
+        }
+
+        private bool bClickOnCurrent;
+
+        internal void OnDgvCellMouseDown(DataGridViewCellMouseEventArgs e)
+        {
+            DataGridViewCell oCell = IsShown ? oGrid.oDgv.CurrentCell : null;
+            bClickOnCurrent = oCell != null && oCell.RowIndex == e.RowIndex && oCell.ColumnIndex == e.ColumnIndex && e.Button == MouseButtons.Left;
+        }
+
+        internal void OnDgvCellClick(DataGridViewCellEventArgs e)
+        {
+            if (bSync || !IsDgvBound || e.RowIndex < 0 || e.ColumnIndex < 0 || Control.ModifierKeys != Keys.None) return;
             GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, oColumn, GetRowCellValue(e.RowIndex, oColumn)));
+            if (oColumn == null || e.RowIndex != FocusedRowHandle || !IsColumnEditable(oColumn)) return;
+            if (IsCheckColumn(oColumn)) ToggleCheck(e.RowIndex, oColumn);
+            else if (bClickOnCurrent) ShowEditor();
         }
 
-        internal void OnDgvDirtyStateChanged()
+        internal void OnDgvKeyDown(KeyEventArgs e)
         {
-            if (bSync || !IsDgvBound) return;
-            DataGridView oDgv = oGrid.oDgv;
-            if (oDgv.CurrentCell == null || !oDgv.IsCurrentCellDirty) return;
-            GridColumn oColumn = oDgv.Columns[oDgv.CurrentCell.ColumnIndex].Tag as GridColumn;
-            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(oDgv.CurrentCell.RowIndex, oColumn, oDgv.CurrentCell.EditedFormattedValue));
-            if (oDgv.CurrentCell is DataGridViewCheckBoxCell) oDgv.CommitEdit(DataGridViewDataErrorContexts.Commit);
-        }
-
-        internal void OnDgvCellBeginEdit(DataGridViewCellCancelEventArgs e)
-        {
-            if (bSync) return;
-            CancelEventArgs oArgs = new CancelEventArgs();
-            ShowingEditor?.Invoke(this, oArgs);
-            e.Cancel = oArgs.Cancel;
+            if (oActiveEditor != null || !IsDataRow(FocusedRowHandle) || oFocusedColumn == null || !IsColumnEditable(oFocusedColumn)) return;
+            if (e.KeyCode == Keys.F2 && !IsCheckColumn(oFocusedColumn)) { ShowEditor(); e.Handled = true; }
+            else if (e.KeyCode == Keys.Space && IsCheckColumn(oFocusedColumn)) { ToggleCheck(FocusedRowHandle, oFocusedColumn); e.Handled = true; }
         }
 
         internal void OnDgvRowValidating(DataGridViewCellCancelEventArgs e)
         {
-            if (bSync || !IsDgvBound || ValidateRow == null || !IsDataRow(e.RowIndex) || !oRows[e.RowIndex].IsEdit) return;
+            if (bSync || !IsDgvBound || !bRowModified || ValidateRow == null || !IsDataRow(e.RowIndex)) return;
             ValidateRowEventArgs oArgs = new ValidateRowEventArgs(e.RowIndex, oRows[e.RowIndex]);
             ValidateRow(this, oArgs);
-            if (!oArgs.Valid)
+            if (oArgs.Valid) bRowModified = false;
+            else
             {
                 e.Cancel = true;
                 if (!string.IsNullOrEmpty(oArgs.ErrorText)) MessageBox.Show(oArgs.ErrorText);
@@ -799,6 +865,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
             GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (oGrid.oDgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
             if (oColumn != null && !string.IsNullOrEmpty(oColumn.DisplayFormat.FormatString) && e.Value != null && e.Value != DBNull.Value && !(e.Value is bool))
             {
                 e.Value = FormatValue(oColumn, e.Value);
@@ -806,7 +873,18 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        internal virtual void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e) { }
+        // Mono's check box cell paints only bool values, so a check editor's own values are painted here.
+        internal virtual void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(oGrid.oDgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)) return;
+            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            RepositoryItemCheckEdit oCheck = oColumn == null ? null : oColumn.ColumnEdit as RepositoryItemCheckEdit;
+            bool bChecked = oCheck != null ? oCheck.GetCheckState(e.Value) == CheckState.Checked : e.Value is bool && (bool)e.Value;
+            e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0 || oGrid.oDgv.Rows[e.RowIndex].Selected);
+            Point oAt = new Point(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2);
+            CheckBoxRenderer.DrawCheckBox(e.Graphics, oAt, bChecked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+            e.Handled = true;
+        }
         internal virtual void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e) { }
 
         // ---- export ----

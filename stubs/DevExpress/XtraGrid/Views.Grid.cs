@@ -89,9 +89,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (RowHeight > 0) oDgv.RowTemplate.Height = RowHeight;
             if (oAppearance.Row.Options.UseFont) oDgv.DefaultCellStyle.Font = oAppearance.Row.Font;
             if (oAppearance.HeaderPanel.Options.UseFont) oDgv.ColumnHeadersDefaultCellStyle.Font = oAppearance.HeaderPanel.Font;
-            oDgv.ScrollBars = HorzScrollVisibility == ScrollVisibility.Never
-                ? (VertScrollVisibility == ScrollVisibility.Never ? ScrollBars.None : ScrollBars.Vertical)
-                : (VertScrollVisibility == ScrollVisibility.Never ? ScrollBars.Horizontal : ScrollBars.Both);
+            bool bHorz = !oOptionsView.ColumnAutoWidth && HorzScrollVisibility != ScrollVisibility.Never;
+            bool bVert = VertScrollVisibility != ScrollVisibility.Never;
+            oDgv.ScrollBars = bHorz ? (bVert ? ScrollBars.Both : ScrollBars.Horizontal) : (bVert ? ScrollBars.Vertical : ScrollBars.None);
         }
 
         // ---- groups (rows are ordered by the grouped columns; no group rows are shown) ----
@@ -241,6 +241,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal override void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
         {
+            base.OnDgvCellPainting(e);
             if (CustomDrawColumnHeader == null || e.RowIndex != -1 || e.ColumnIndex < 0) return;
             GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
             GridColumnInfoArgs oInfo = new GridColumnInfoArgs(e, oColumn);
