@@ -56,6 +56,7 @@ namespace DevExpress.XtraGrid
             oDgv.CellPainting += (s, e) => View?.OnDgvCellPainting(e);
             oDgv.RowPrePaint += (s, e) => View?.OnDgvRowPrePaint(e);
             oDgv.DataError += (s, e) => e.ThrowException = false;
+            oDgv.SizeChanged += (s, e) => View?.FitColumns();
             oDgv.Click += (s, e) => { View?.RaiseClick(e); OnClick(e); };
             oDgv.DoubleClick += (s, e) => { View?.RaiseDoubleClick(e); OnDoubleClick(e); };
             oDgv.MouseDown += (s, e) => { View?.RaiseMouseDown(e); OnMouseDown(e); };

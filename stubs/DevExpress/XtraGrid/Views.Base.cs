@@ -51,10 +51,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public virtual void RefreshData() { }
 
         public void BeginInit() { iLock++; }
-        public void EndInit() { if (iLock > 0) iLock--; if (iLock == 0) LayoutChanged(); }
+        public void EndInit() { if (iLock > 0) iLock--; if (iLock == 0) DataChanged(); }
         public void BeginUpdate() { iLock++; }
         public void EndUpdate() { EndInit(); }
         public virtual void LayoutChanged() { }
+        internal virtual void DataChanged() { LayoutChanged(); }
 
         public event EventHandler Click;
         public event EventHandler DoubleClick;
@@ -656,7 +657,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public override void LayoutChanged()
         {
-            if (iLock > 0) return;
+            if (iLock == 0) ShowInGrid();
+        }
+
+        internal override void DataChanged()
+        {
             if (oSource != null) Rebuild(); else ShowInGrid();
         }
 
@@ -688,6 +693,33 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         internal virtual void ConfigureGrid(DataGridView oDgv) { }
+        internal virtual bool IsColumnAutoWidth { get { return false; } }
+
+        // Spreads the grid's width over the shown columns in proportion to their widths, as the column auto width option does.
+        internal void FitColumns()
+        {
+            if (!IsShown || !IsColumnAutoWidth || oGrid.oDgv.Columns.Count == 0) return;
+            DataGridView oDgv = oGrid.oDgv;
+            int iSpace = oDgv.ClientSize.Width - (oDgv.RowHeadersVisible ? oDgv.RowHeadersWidth : 0) - 3;
+            if (oDgv.Controls.OfType<VScrollBar>().Any(v => v.Visible)) iSpace -= SystemInformation.VerticalScrollBarWidth;
+            int iTotal = 0;
+            foreach (DataGridViewColumn oCol in oDgv.Columns) iTotal += Math.Max(((GridColumn)oCol.Tag).Width, 20);
+            if (iSpace <= oDgv.Columns.Count * 20 || iTotal == 0) return;
+            int iUsed = 0;
+            for (int i = 0; i < oDgv.Columns.Count; i++)
+            {
+                int iWidth = i == oDgv.Columns.Count - 1 ? iSpace - iUsed : iSpace * Math.Max(((GridColumn)oDgv.Columns[i].Tag).Width, 20) / iTotal;
+                oDgv.Columns[i].Width = Math.Max(iWidth, 20);
+                iUsed += oDgv.Columns[i].Width;
+            }
+        }
+
+        private void SyncSelectionMode(DataGridView oDgv)
+        {
+            DataGridViewSelectionMode eMode = IsCellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
+            if (oDgv.SelectionMode != eMode) oDgv.SelectionMode = eMode;
+            if (oDgv.MultiSelect != IsMultiSelect) oDgv.MultiSelect = IsMultiSelect;
+        }
 
         private void ShowInGrid()
         {
@@ -722,6 +754,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     oDgv.Columns.Add(oCol);
                 }
                 oDgv.DataSource = oRows;
+                FitColumns();
             }
             finally { bSync = false; }
             PushState();
@@ -754,6 +787,7 @@ namespace DevExpress.XtraGrid.Views.Base
             bSync = true;
             try
             {
+                SyncSelectionMode(oDgv);
                 if (IsDataRow(iFocused) && oDgv.Columns.Count > 0)
                 {
                     int iCol = 0;

@@ -74,17 +74,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override bool IsMultiSelect { get { return oOptionsSelection.MultiSelect; } }
         internal override bool IsCellSelect { get { return oOptionsSelection.MultiSelect && oOptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect; } }
         internal override bool AutoPopulate { get { return oOptionsBehavior.AutoPopulateColumns; } }
+        internal override bool IsColumnAutoWidth { get { return oOptionsView.ColumnAutoWidth; } }
         internal override bool IsViewEditable { get { return oOptionsBehavior.Editable && !oOptionsBehavior.ReadOnly; } }
 
         internal override void ConfigureGrid(DataGridView oDgv)
         {
-            oDgv.MultiSelect = IsMultiSelect;
-            oDgv.SelectionMode = IsCellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
             oDgv.RowHeadersVisible = oOptionsView.ShowIndicator;
             oDgv.ColumnHeadersVisible = oOptionsView.ShowColumnHeaders;
             oDgv.AllowUserToOrderColumns = oOptionsCustomization.AllowColumnMoving;
             oDgv.AllowUserToResizeColumns = oOptionsCustomization.AllowColumnResizing;
-            oDgv.AutoSizeColumnsMode = oOptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
             oDgv.CellBorderStyle = oOptionsView.ShowVertLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleHorizontal;
             if (RowHeight > 0) oDgv.RowTemplate.Height = RowHeight;
             if (oAppearance.Row.Options.UseFont) oDgv.DefaultCellStyle.Font = oAppearance.Row.Font;
