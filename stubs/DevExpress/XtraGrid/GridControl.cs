@@ -50,6 +50,7 @@ namespace DevExpress.XtraGrid
             oDgv.DataBindingComplete += (s, e) => View?.PushState();
             oDgv.RowValidating += (s, e) => View?.OnDgvRowValidating(e);
             oDgv.CellMouseDown += (s, e) => View?.OnDgvCellMouseDown(e);
+            oDgv.ColumnHeaderMouseClick += (s, e) => View?.OnDgvColumnHeaderMouseClick(e);
             oDgv.CellClick += (s, e) => View?.OnDgvCellClick(e);
             oDgv.Scroll += (s, e) => View?.CloseEditor();
             oDgv.CellFormatting += (s, e) => View?.OnDgvCellFormatting(e);
@@ -72,6 +73,12 @@ namespace DevExpress.XtraGrid
         }
 
         private ColumnView View { get { return oMainView as ColumnView; } }
+
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            oDgv.Focus();
+        }
 
         public BaseView MainView
         {

@@ -166,7 +166,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 try { oRows = new DataView(oSource.Table, sRowFilter, BuildSort(), oSource.RowStateFilter); }
                 catch (Exception) { oRows = new DataView(oSource.Table, oSource.RowFilter, oSource.Sort, oSource.RowStateFilter); }
             }
-            oSelected.RemoveWhere(r => r.RowState == DataRowState.Detached || IndexOfRow(r) < 0);
+            HashSet<DataRow> oShown = new HashSet<DataRow>();
+            for (int i = 0; i < RowCount; i++) oShown.Add(oRows[i].Row);
+            oSelected.RemoveWhere(r => !oShown.Contains(r));
             int iNew = oOldRow == null ? -1 : IndexOfRow(oOldRow);
             if (iNew < 0) iNew = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
             iFocused = iNew;
@@ -749,11 +751,16 @@ namespace DevExpress.XtraGrid.Views.Base
                     oCol.Width = Math.Max(oColumn.Width, 20);
                     oCol.Tag = oColumn;
                     oCol.ReadOnly = true;
-                    oCol.SortMode = oColumn.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
+                    oCol.SortMode = DataGridViewColumnSortMode.Programmatic;
                     oCol.DefaultCellStyle.Alignment = ToAlignment(oColumn.AppearanceCell.TextOptions.HAlignment);
                     oDgv.Columns.Add(oCol);
                 }
                 oDgv.DataSource = oRows;
+                foreach (DataGridViewColumn oCol in oDgv.Columns)
+                {
+                    ColumnSortOrder eOrder = ((GridColumn)oCol.Tag).SortOrder;
+                    oCol.HeaderCell.SortGlyphDirection = eOrder == ColumnSortOrder.Ascending ? SortOrder.Ascending : eOrder == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
+                }
                 FitColumns();
             }
             finally { bSync = false; }
@@ -856,6 +863,22 @@ namespace DevExpress.XtraGrid.Views.Base
             oCheck.RaiseCheckedChanged(oEdit, EventArgs.Empty);
             oCheck.RaiseCheckStateChanged(oEdit, EventArgs.Empty);
             oEdit.Dispose();
+        }
+
+        internal virtual bool IsSortAllowed { get { return true; } }
+
+        // A click on a column header sorts by that column alone, flipping the order on a second click.
+        internal void OnDgvColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (!IsDgvBound || e.Button != MouseButtons.Left || e.ColumnIndex < 0 || !IsSortAllowed) return;
+            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (oColumn == null || oColumn.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False) return;
+            ColumnSortOrder eOrder = oColumn.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
+            iLock++;
+            foreach (GridColumn oOther in oSortedColumns.ToArray()) if (oOther != oColumn && oOther.GroupIndex < 0) oOther.SortOrder = ColumnSortOrder.None;
+            oColumn.SortOrder = eOrder;
+            iLock--;
+            Rebuild();
         }
 
         private bool bClickOnCurrent;
