@@ -15,8 +15,13 @@ namespace DevExpress.XtraEditors.Repository
     // Settings and events of an editor. A host (grid, tree, standalone editor) raises the events through the Raise* methods.
     public class RepositoryItem : Component, ISupportInitialize
     {
+        private bool bReadOnly;
         public string Name { get; set; } = "";
-        public bool ReadOnly { get; set; }
+        public bool ReadOnly { get { return bReadOnly; } set { bReadOnly = value; OnPropertiesChanged(); } }
+
+        // Tells the editors showing this item that a setting they show has changed.
+        public event EventHandler PropertiesChanged;
+        protected void OnPropertiesChanged() { PropertiesChanged?.Invoke(this, EventArgs.Empty); }
         public bool AutoHeight { get; set; } = true;
         public bool AllowFocused { get; set; } = true;
         public object Tag { get; set; }
@@ -28,6 +33,7 @@ namespace DevExpress.XtraEditors.Repository
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
         public virtual string EditorTypeName => "TextEdit";
+        public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
@@ -42,9 +48,9 @@ namespace DevExpress.XtraEditors.Repository
         public event CancelEventHandler Validating;
 
         public void BeginInit() { }
-        public void EndInit() { }
+        public void EndInit() { OnPropertiesChanged(); }
         public void BeginUpdate() { }
-        public void EndUpdate() { }
+        public void EndUpdate() { OnPropertiesChanged(); }
 
         public virtual string GetDisplayText(object oEditValue) => DisplayFormat.GetDisplayText(oEditValue);
 
@@ -97,13 +103,13 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTextEdit : RepositoryItem
     {
-        public int MaxLength { get; set; }
-        public bool AllowNullInput { get; set; } = true;
+        private int iMaxLength;
+        public int MaxLength { get { return iMaxLength; } set { iMaxLength = value; OnPropertiesChanged(); } }
+        public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
         public string NullText { get; set; } = "";
         public char PasswordChar { get; set; }
         public CharacterCasing CharacterCasing { get; set; }
         public MaskProperties Mask { get; } = new MaskProperties();
-        public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public bool UseSystemPasswordChar { get; set; }
     }
 
@@ -122,7 +128,8 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); }
         public override string EditorTypeName => "ButtonEdit";
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-        public TextEditStyles TextEditStyle { get; set; }
+        private TextEditStyles eTextEditStyle;
+        public TextEditStyles TextEditStyle { get { return eTextEditStyle; } set { eTextEditStyle = value; OnPropertiesChanged(); } }
         public event ButtonPressedEventHandler ButtonClick;
         public event ButtonPressedEventHandler ButtonPressed;
         public void RaiseButtonClick(object oSender, ButtonPressedEventArgs e) => ButtonClick?.Invoke(oSender, e);
@@ -179,6 +186,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
     {
+        public RepositoryItemDateEdit() { DisplayFormat.FormatType = FormatType.DateTime; DisplayFormat.FormatString = "d"; EditFormat.FormatType = FormatType.DateTime; EditFormat.FormatString = "d"; }
         public override string EditorTypeName => "DateEdit";
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
         public RepositoryItemTimeEdit VistaTimeProperties { get; } = new RepositoryItemTimeEdit();
@@ -276,7 +284,8 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         public override string EditorTypeName => "CheckEdit";
-        public string Caption { get; set; } = "";
+        private string sCaption = "";
+        public string Caption { get { return sCaption; } set { sCaption = value ?? ""; OnPropertiesChanged(); } }
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
         public object ValueGrayed { get; set; }
