@@ -110,14 +110,18 @@ namespace DevExpress.XtraTreeList
                     oView.ListChanged += View_ListChanged;
                     if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
                 }
+                TreeListNode oOld = oFocusedNode;
                 oRowNodes.Clear();
                 oNodes.List.Clear();
                 Selection.ClearSilent();
                 oFocusedNode = null;
                 bDirty = true;
-                EnsureNodes();
-                if (oNodes.Count > 0) FocusedNode = oNodes.FirstNode;
-                else OnFocusedNodeSet(null);
+                bSilentFocus = true;
+                try { EnsureNodes(); } finally { bSilentFocus = false; }
+                TreeListNode oFirst = oFocusedNode;
+                oFocusedNode = oOld;
+                if (oFirst != null) FocusedNode = oFirst;
+                else if (oOld != null) { oFocusedNode = null; OnFocusedNodeSet(oOld); }
                 Invalidate();
             }
         }
@@ -192,8 +196,15 @@ namespace DevExpress.XtraTreeList
                 ApplySort(oNodes);
             }
             finally { bBuilding = false; }
-            if (oFocusedNode == null && oNodes.Count > 0) { oFocusedNode = oNodes.FirstNode; if (Selection.Count == 0) Selection.Add(oFocusedNode); }
+            if (oFocusedNode == null && oNodes.Count > 0)
+            {
+                oFocusedNode = oNodes.FirstNode;
+                if (bSilentFocus) return;
+                if (Selection.Count == 0) Selection.Add(oFocusedNode);
+                OnFocusedNodeSet(null);
+            }
         }
+        private bool bSilentFocus;
 
         public object GetDataRecordByNode(TreeListNode oNode)
         {
