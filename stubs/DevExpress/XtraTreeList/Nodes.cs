@@ -284,8 +284,8 @@ namespace DevExpress.XtraTreeList.Columns
         public TreeList TreeList { get; }
         public int Count => aColumns.Count;
         public TreeListColumn this[int i] => aColumns[i];
-        public TreeListColumn this[string sFieldName] => aColumns.Find(c => c.FieldName == sFieldName) ?? aColumns.Find(c => c.Name == sFieldName);
-        public TreeListColumn ColumnByFieldName(string sFieldName) => aColumns.Find(c => c.FieldName == sFieldName);
+        public TreeListColumn this[string sFieldName] => ColumnByFieldName(sFieldName) ?? aColumns.Find(c => c.Name == sFieldName);
+        public TreeListColumn ColumnByFieldName(string sFieldName) => aColumns.Find(c => c.FieldName == sFieldName) ?? aColumns.Find(c => string.Equals(c.FieldName, sFieldName, StringComparison.OrdinalIgnoreCase));
         public TreeListColumn ColumnByName(string sName) => aColumns.Find(c => c.Name == sName);
         public int IndexOf(TreeListColumn c) => aColumns.IndexOf(c);
         public IEnumerator GetEnumerator() => aColumns.GetEnumerator();

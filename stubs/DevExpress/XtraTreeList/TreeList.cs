@@ -140,7 +140,7 @@ namespace DevExpress.XtraTreeList
             int i = 0;
             foreach (DataColumn c in oView.Table.Columns)
             {
-                bool bService = c.ColumnName == KeyFieldName || c.ColumnName == ParentFieldName;
+                bool bService = string.Equals(c.ColumnName, KeyFieldName, StringComparison.OrdinalIgnoreCase) || string.Equals(c.ColumnName, ParentFieldName, StringComparison.OrdinalIgnoreCase);
                 if (bService && !OptionsBehavior.PopulateServiceColumns) continue;
                 var col = new TreeListColumn { FieldName = c.ColumnName, Caption = c.ColumnName, Name = "col" + c.ColumnName };
                 col.RawVisibleIndex = i++;
@@ -162,7 +162,7 @@ namespace DevExpress.XtraTreeList
             {
                 bDirty = false;
                 DataTable t = oView.Table;
-                bool bHier = t.Columns.Contains(KeyFieldName) && t.Columns.Contains(ParentFieldName);
+                bool bHier = !string.IsNullOrEmpty(KeyFieldName) && !string.IsNullOrEmpty(ParentFieldName) && t.Columns.Contains(KeyFieldName) && t.Columns.Contains(ParentFieldName);
                 var oKeys = new Dictionary<string, TreeListNode>();
                 var aRows = new List<TreeListNode>();
                 var oOld = new Dictionary<DataRow, TreeListNode>(oRowNodes);
@@ -229,7 +229,7 @@ namespace DevExpress.XtraTreeList
                     if (r != null) foreach (DataColumn c in oView.Table.Columns) if (r.Table.Columns.Contains(c.ColumnName)) rNew[c] = r[c.ColumnName];
                     r = rNew;
                 }
-                if (oParentNode != null && oView.Table.Columns.Contains(ParentFieldName) && oView.Table.Columns.Contains(KeyFieldName)) r[ParentFieldName] = oParentNode.GetValue(KeyFieldName) ?? DBNull.Value;
+                if (oParentNode != null && !string.IsNullOrEmpty(ParentFieldName) && !string.IsNullOrEmpty(KeyFieldName) && oView.Table.Columns.Contains(ParentFieldName) && oView.Table.Columns.Contains(KeyFieldName)) r[ParentFieldName] = oParentNode.GetValue(KeyFieldName) ?? DBNull.Value;
                 if (r.RowState == DataRowState.Detached) oView.Table.Rows.Add(r);
                 bDirty = true;
                 EnsureNodes();
