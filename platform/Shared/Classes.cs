@@ -146,3 +146,9 @@ namespace Shared
         }
     }
 }
+
+namespace Shared
+{
+    /// <summary>The first message number of each module's messages (Tools.GetMessage numbers are the base plus the message's own number).</summary>
+    public enum WMsgClass { DOCUMENT_MANAGEMENT = 700000 }
+}

@@ -1,6 +1,6 @@
 using System.Collections.Specialized;
 using System.Data;
-// using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid;
 
 namespace Shared
 {
@@ -47,7 +47,7 @@ namespace Shared
         void AutoRefreshWS();
         void SetSplitterDistance();
         void SetRepositoryForCommaSeperated();
-        // int GetLocatedHandle(GridView oView);  (with the DevExpress GridView stand-in)
+        int GetLocatedHandle(GridView oView);
         int SelectedFolderId { get; set; }
         int NewFolderId { get; set; }
         bool OnLoad { get; set; }

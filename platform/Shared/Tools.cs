@@ -20,11 +20,42 @@ namespace Shared
 
         public Tools()
         {
-            oCurrent = this;
         }
 
-        /// <summary>Connection string of the document database (shell's settings).</summary>
-        public string ConnectionString { get; set; }
+        private string sConnectionString;
+
+        /// <summary>Connection string of the document database (shell's settings). The Tools given one is the session that the static message lookups read through.</summary>
+        public string ConnectionString
+        {
+            get { return sConnectionString; }
+            set { sConnectionString = value; oCurrent = this; }
+        }
+
+        /// <summary>Set on a Tools made for a worker thread (1).</summary>
+        public int RunningOnThread { get; set; }
+
+        /// <summary>The session's Tools, on a Tools made for a worker thread.</summary>
+        public Tools oToolsShared { get; set; }
+
+        /// <summary>Readies a Tools made for a worker thread: it takes the session's database and vault, and opens the database once. Returns 1, or -1.</summary>
+        public int Initilise()
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(sConnectionString) && oCurrent != null)
+                {
+                    VaultPath = oCurrent.VaultPath;
+                    sConnectionString = oCurrent.ConnectionString;
+                }
+                using (var oConn = new Npgsql.NpgsqlConnection(sConnectionString)) oConn.Open();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                ErrorLog(ex.ToString(), ex.Message, "Initilise", "Tools", "Shared");
+                return -1;
+            }
+        }
 
         /// <summary>Folder of the file vault (shell's settings).</summary>
         public string VaultPath { get; set; }
