@@ -10,7 +10,7 @@ using System.IO;
 using FileManager;
 using Nucleus_GateWay;
 using NumberGenerator;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 using RevisionManagement;
 using CheckList;
 

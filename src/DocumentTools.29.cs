@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using WSecurity;
 using WBizLogics;
 
-using Nucleus_GateWay;
+using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using Shared;
 using WMsg;
 

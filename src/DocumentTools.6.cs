@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
-using Nucleus_GateWay;
+using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using AutoVue;
 using System.IO;
 using System.Windows.Forms;

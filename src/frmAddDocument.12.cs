@@ -34,7 +34,7 @@ using static Shared.NucleusEnumerators;
 using Document.Model;
 using WFileManager;
 using DocGen;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 #endregion
 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Nucleus_GateWay;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 using Shared;
 using Utilities;
 using System.Data;

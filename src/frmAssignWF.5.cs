@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Shared;
 using Nucleus_GateWay;
 using DevExpress.XtraTreeList.Nodes;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTab;
 using System.Net.Mail;

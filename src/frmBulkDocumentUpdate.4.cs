@@ -29,7 +29,7 @@ namespace Document
     using Shared;
     using Utilities;
     using WMsg;
-    using Workflow;
+    using Workflow; using cWorkFlow = Workflow.cWorkFlow;
     using WSecurity;
     using CustomProperties;
     using CustomControlLibrary;

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using Shared;
 using Services;
 using WMsg;
-using Nucleus_GateWay;
+using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using DevExpress.XtraTab;
 using Utilities;
 using static Shared.NucleusEnumerators;

@@ -16,7 +16,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.ViewInfo;
 using WMsg;
 using System.Collections.Generic;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 
 using Nucleus_GateWay;
 using ReturnCode = Shared.NucleusEnumerators.ReturnCode_Nucleus;

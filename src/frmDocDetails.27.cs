@@ -10,7 +10,7 @@ using WMsg;
 using Nucleus_GateWay;
 using System.Drawing;
 using Lassalle.Flow;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 using System.Linq;
 
 namespace Document

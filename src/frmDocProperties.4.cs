@@ -6,7 +6,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using Shared;
 using WBizLogics;
-using Nucleus_GateWay;
+using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using Utilities;
 
 namespace Document
