@@ -35,6 +35,9 @@ namespace Shared
                 lMaxZipSize = ConvertToInt(oSettings["MaxZipSizeMB"]) * 1024L * 1024L;
                 if (!string.IsNullOrEmpty(oSettings["DateTimeFormat"])) sLocalDateTimeFormat = oSettings["DateTimeFormat"];
                 if (!string.IsNullOrEmpty(oSettings["DateFormat"])) sLocalDateFormat = oSettings["DateFormat"];
+                string sErr = "";
+                Tools oMe = this;
+                bAdminGroupUser = new WSecurity.Tools(ref oMe).GetAdminAccess(LoginName, ref sErr) == 1;
 
                 using (var oConn = new NpgsqlConnection(ConnectionString))
                 {
@@ -47,9 +50,6 @@ namespace Shared
                             DocumentPublishing = Flag(Column(oRdr, "ENABLE_PUBLISHING"));
                         }
                 }
-                string sErr = "";
-                Tools oMe = this;
-                bAdminGroupUser = new WSecurity.Tools(ref oMe).GetAdminAccess(LoginName, ref sErr) == 1;
                 return 1;
             }
             catch (Exception ex)
