@@ -48,21 +48,23 @@ namespace DevExpress.XtraGrid
             oDgv.CurrentCellChanged += (s, e) => View?.OnDgvCurrentCellChanged();
             oDgv.SelectionChanged += (s, e) => View?.OnDgvSelectionChanged();
             oDgv.DataBindingComplete += (s, e) => View?.PushState();
-            oDgv.CellValueChanged += (s, e) => View?.OnDgvCellValueChanged(e);
-            oDgv.CurrentCellDirtyStateChanged += (s, e) => View?.OnDgvDirtyStateChanged();
-            oDgv.CellBeginEdit += (s, e) => View?.OnDgvCellBeginEdit(e);
             oDgv.RowValidating += (s, e) => View?.OnDgvRowValidating(e);
+            oDgv.CellMouseDown += (s, e) => View?.OnDgvCellMouseDown(e);
+            oDgv.ColumnHeaderMouseClick += (s, e) => View?.OnDgvColumnHeaderMouseClick(e);
+            oDgv.CellClick += (s, e) => View?.OnDgvCellClick(e);
+            oDgv.Scroll += (s, e) => View?.CloseEditor();
             oDgv.CellFormatting += (s, e) => View?.OnDgvCellFormatting(e);
             oDgv.CellPainting += (s, e) => View?.OnDgvCellPainting(e);
             oDgv.RowPrePaint += (s, e) => View?.OnDgvRowPrePaint(e);
             oDgv.DataError += (s, e) => e.ThrowException = false;
+            oDgv.SizeChanged += (s, e) => View?.FitColumns();
             oDgv.Click += (s, e) => { View?.RaiseClick(e); OnClick(e); };
             oDgv.DoubleClick += (s, e) => { View?.RaiseDoubleClick(e); OnDoubleClick(e); };
             oDgv.MouseDown += (s, e) => { View?.RaiseMouseDown(e); OnMouseDown(e); };
             oDgv.MouseUp += (s, e) => { View?.RaiseMouseUp(e); OnMouseUp(e); };
             oDgv.MouseMove += (s, e) => { View?.RaiseMouseMove(e); OnMouseMove(e); };
             oDgv.MouseClick += (s, e) => OnMouseClick(e);
-            oDgv.KeyDown += (s, e) => { View?.RaiseKeyDown(e); if (!e.Handled) OnKeyDown(e); };
+            oDgv.KeyDown += (s, e) => { View?.OnDgvKeyDown(e); View?.RaiseKeyDown(e); if (!e.Handled) OnKeyDown(e); };
             oDgv.KeyUp += (s, e) => { View?.RaiseKeyUp(e); if (!e.Handled) OnKeyUp(e); };
             oDgv.LostFocus += (s, e) => View?.RaiseLostFocus(e);
             oDgv.DragEnter += (s, e) => OnDragEnter(e);
@@ -71,6 +73,12 @@ namespace DevExpress.XtraGrid
         }
 
         private ColumnView View { get { return oMainView as ColumnView; } }
+
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            oDgv.Focus();
+        }
 
         public BaseView MainView
         {

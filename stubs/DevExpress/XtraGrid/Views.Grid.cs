@@ -74,24 +74,23 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override bool IsMultiSelect { get { return oOptionsSelection.MultiSelect; } }
         internal override bool IsCellSelect { get { return oOptionsSelection.MultiSelect && oOptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect; } }
         internal override bool AutoPopulate { get { return oOptionsBehavior.AutoPopulateColumns; } }
+        internal override bool IsSortAllowed { get { return oOptionsCustomization.AllowSort; } }
+        internal override bool IsColumnAutoWidth { get { return oOptionsView.ColumnAutoWidth; } }
         internal override bool IsViewEditable { get { return oOptionsBehavior.Editable && !oOptionsBehavior.ReadOnly; } }
 
         internal override void ConfigureGrid(DataGridView oDgv)
         {
-            oDgv.MultiSelect = IsMultiSelect;
-            oDgv.SelectionMode = IsCellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
             oDgv.RowHeadersVisible = oOptionsView.ShowIndicator;
             oDgv.ColumnHeadersVisible = oOptionsView.ShowColumnHeaders;
             oDgv.AllowUserToOrderColumns = oOptionsCustomization.AllowColumnMoving;
             oDgv.AllowUserToResizeColumns = oOptionsCustomization.AllowColumnResizing;
-            oDgv.AutoSizeColumnsMode = oOptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
             oDgv.CellBorderStyle = oOptionsView.ShowVertLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleHorizontal;
             if (RowHeight > 0) oDgv.RowTemplate.Height = RowHeight;
             if (oAppearance.Row.Options.UseFont) oDgv.DefaultCellStyle.Font = oAppearance.Row.Font;
             if (oAppearance.HeaderPanel.Options.UseFont) oDgv.ColumnHeadersDefaultCellStyle.Font = oAppearance.HeaderPanel.Font;
-            oDgv.ScrollBars = HorzScrollVisibility == ScrollVisibility.Never
-                ? (VertScrollVisibility == ScrollVisibility.Never ? ScrollBars.None : ScrollBars.Vertical)
-                : (VertScrollVisibility == ScrollVisibility.Never ? ScrollBars.Horizontal : ScrollBars.Both);
+            bool bHorz = !oOptionsView.ColumnAutoWidth && HorzScrollVisibility != ScrollVisibility.Never;
+            bool bVert = VertScrollVisibility != ScrollVisibility.Never;
+            oDgv.ScrollBars = bHorz ? (bVert ? ScrollBars.Both : ScrollBars.Horizontal) : (bVert ? ScrollBars.Vertical : ScrollBars.None);
         }
 
         // ---- groups (rows are ordered by the grouped columns; no group rows are shown) ----
@@ -241,6 +240,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal override void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
         {
+            base.OnDgvCellPainting(e);
             if (CustomDrawColumnHeader == null || e.RowIndex != -1 || e.ColumnIndex < 0) return;
             GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
             GridColumnInfoArgs oInfo = new GridColumnInfoArgs(e, oColumn);
