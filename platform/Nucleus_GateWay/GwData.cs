@@ -88,23 +88,23 @@ namespace Nucleus_GateWay
         // Runs the work in one transaction: all of it is kept or none.
         internal void InTransaction(Action aWork)
         {
-            using (oConn = new NpgsqlConnection(oTools.ConnectionString))
+            try
             {
-                oConn.Open();
-                using (oTrans = oConn.BeginTransaction())
+                using (oConn = new NpgsqlConnection(oTools.ConnectionString))
                 {
-                    try
+                    oConn.Open();
+                    using (oTrans = oConn.BeginTransaction())
                     {
                         aWork();
                         oTrans.Commit();
                     }
-                    finally
-                    {
-                        oTrans = null;
-                    }
                 }
             }
-            oConn = null;
+            finally
+            {
+                oTrans = null;
+                oConn = null;
+            }
         }
 
         // The next id of a table's key: one more than the highest, taken under a lock held to the end of the transaction.
