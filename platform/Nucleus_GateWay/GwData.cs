@@ -63,7 +63,10 @@ namespace Nucleus_GateWay
         internal DataTable Table(string sSql, params object[] aoValues)
         {
             DataSet oDs = Fill(sSql, aoValues);
-            return oDs.Tables.Count > 0 ? oDs.Tables[0] : new DataTable();
+            if (oDs.Tables.Count == 0) return new DataTable();
+            DataTable oDt = oDs.Tables[0];
+            oDs.Tables.Remove(oDt);
+            return oDt;
         }
 
         internal object Scalar(string sSql, params object[] aoValues)

@@ -17,7 +17,6 @@ namespace Nucleus_GateWay
             if (oDs.Tables.Contains(sName)) return;
             DataTable oDt = oData.Table(sSql, aoValues);
             oDt.TableName = sName;
-            oDt.DataSet?.Tables.Remove(oDt);
             oDs.Tables.Add(oDt);
         }
 
