@@ -7,8 +7,8 @@ using System.Windows.Forms;
 using System.IO;
 
 using Shared;
-using WSecurity;
-using Shared.Enumerators;
+using WSecurity; using Tools = Shared.Tools;
+using static Shared.Enumerators;
 using Utilities;
 using WrenchEditorControl;
 using FileManager;

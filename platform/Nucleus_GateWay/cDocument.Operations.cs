@@ -392,15 +392,16 @@ namespace Nucleus_GateWay
             catch (Exception ex) { Fail(ex, "Link_Task_Project_Correspondence", ref rsErr); return -1; }
         }
 
-        // DOC_LOG: one row per operation done on a document's file.
+        // The operation log (OPERATION_LOG): one row per operation done on a document.
         public NucleusEnumerators.ReturnCode_Nucleus LogOperation(ref DataSet roDs, ref string rsErr)
         {
             return EachRow(ref roDs, "LogOperation", ref rsErr, oDr =>
             {
-                Dictionary<string, object> d = GwData.Values(oDr);
-                d["LOGIN_NAME"] = oTools.LoginName;
-                d["LOGGED_ON"] = DateTime.Now;
-                oData.Insert("DOC_LOG", d);
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                if (iDocId <= 0) iDocId = Convert.ToInt32(oData.Scalar("SELECT IDOC_ID FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")) ?? 0);
+                oData.Exec("INSERT INTO OPERATION_LOG (OPERATION, OBJECT_TYPE, OBJECT_ID, REVISION_NO, VERSION_NO, REMARKS, LOGIN_NAME, MACHINE_NAME, LOGGED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, now())",
+                    GwData.Text(oDr, "OPERATION_TYPE"), Enumerators.Objects.Document.ToString(), iDocId, GwData.IntOrNull(oDr, "INT_REV_NO"), GwData.IntOrNull(oDr, "VERSION_NO"),
+                    GwData.Value(oDr, "DESCRIPTION"), oTools.LoginName, Environment.MachineName);
             });
         }
 
