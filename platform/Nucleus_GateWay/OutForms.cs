@@ -1,0 +1,46 @@
+using System;
+using System.Data;
+using Shared;
+
+namespace Nucleus_GateWay
+{
+    // The forms of the gateway methods that some callers call with "out" where the others pass "ref".
+    public static class OutForms
+    {
+        public static NucleusEnumerators.ReturnCode_Nucleus GetSchema_Document(this cDocument oDoc, NucleusEnumerators.Document.Operations eOperation, out DataSet roDs, out string rsErr)
+        { roDs = null; rsErr = string.Empty; return oDoc.GetSchema_Document(eOperation, ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus GetSchemaUpdateDocument(this cDocument oDoc, out DataSet roDs, out string rsErr)
+        { roDs = null; rsErr = string.Empty; return oDoc.GetSchemaUpdateDocument(ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus GetSchemaReplace(this cDocument oDoc, out DataSet roDs, out string rsErr)
+        { roDs = null; rsErr = string.Empty; return oDoc.GetSchemaReplace(ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus GetSchemaLogOperation(this cDocument oDoc, out DataSet roDs, out string rsErr)
+        { roDs = null; rsErr = string.Empty; return oDoc.GetSchemaLogOperation(ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus CheckoutPrerequisites(this cDocument oDoc, int iDocId, out DataSet roDs, out string rsErr)
+        { roDs = null; rsErr = string.Empty; return oDoc.CheckoutPrerequisites(iDocId, ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus Replace(this cDocument oDoc, ref DataSet roDs, out string rsErr)
+        { rsErr = string.Empty; return oDoc.Replace(ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus LogOperation(this cDocument oDoc, ref DataSet roDs, out string rsErr)
+        { rsErr = string.Empty; return oDoc.LogOperation(ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus UndoCheckOut(this cDocument oDoc, ref DataSet roDs, out string rsErr)
+        { rsErr = string.Empty; return oDoc.UndoCheckOut(ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus CopyDocument(this cDocument oDoc, ref DataSet roDs, out string rsErr)
+        { rsErr = string.Empty; return oDoc.CopyDocument(ref roDs, ref rsErr); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus UpdateDocument(this cDocument oDoc, ref DataSet roDs, out string rsErr, bool bUpdateRevision)
+        { rsErr = string.Empty; return oDoc.UpdateDocument(ref roDs, ref rsErr, bUpdateRevision); }
+
+        public static NucleusEnumerators.ReturnCode_Nucleus GetCalendarDetailsOfTheDay(this cUtilities oUtil, DateTime dtDay, int iOrderId, out DataSet roDs, out string rsErr)
+        { roDs = null; rsErr = string.Empty; return oUtil.GetCalendarDetailsOfTheDay(dtDay, iOrderId, ref roDs, ref rsErr); }
+
+        public static void ShowHelpWindow(this cUtilities oUtil, DataSet dsTable, string sMessage, int iSaveSuccess, out int iHelpOpen)
+        { iHelpOpen = 0; oUtil.ShowHelpWindow(dsTable, sMessage, iSaveSuccess, ref iHelpOpen); }
+    }
+}
