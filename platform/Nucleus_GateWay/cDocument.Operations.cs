@@ -34,7 +34,12 @@ namespace Nucleus_GateWay
                 if (!d.ContainsKey("INT_REV_NO")) d["INT_REV_NO"] = 0;
                 if (!d.ContainsKey("REV_NO_INDEX")) d["REV_NO_INDEX"] = 0;
                 d["VERSION_NO"] = 1;
-                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = d.ContainsKey("RELEASED_ON") ? 3 : 0;
+                if (GwData.Int(oDr, "IS_RELEASED") == 1)
+                {
+                    if (!d.ContainsKey("RELEASED_BY")) d["RELEASED_BY"] = oTools.LoginName;
+                    if (!d.ContainsKey("RELEASED_ON")) d["RELEASED_ON"] = DateTime.Now;
+                }
+                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = GwData.Int(oDr, "IS_RELEASED") == 1 ? 3 : 0;
                 d["CREATED_BY"] = oTools.LoginName;
                 d["CREATED_ON"] = DateTime.Now;
                 d["LAST_EDITED_BY"] = oTools.LoginName;

@@ -122,13 +122,13 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetDocumentWorkspace", ref rsErr); }
         }
 
-        // Reads the workspace on a worker; the result goes to the workspace form that the caller set on oTools, on its own thread.
+        // Reads the whole workspace on a worker; the result goes to the workspace form that the caller set on oTools, on its own thread.
         public void GetDocumentWorkspaceAsync(string sLoginName, int iPageRecords, string sColumns, string sWhere, DataSet oDsDocuments, string sCulture)
         {
             Tools oTl = oTools;
             Thread oWorker = new Thread(() =>
             {
-                DataSet oDs = oDsDocuments == null ? null : oDsDocuments.Copy();
+                DataSet oDs = null;
                 string sErr = string.Empty;
                 if (new cDocument(ref oTl).GetDocumentWorkspace(sLoginName, iPageRecords, sColumns, sWhere, ref oDs, ref sErr) == NucleusEnumerators.ReturnCode_Nucleus.Failure) return;
                 var oTarget = oTl.oDocWKSpace;
