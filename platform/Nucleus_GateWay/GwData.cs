@@ -110,11 +110,13 @@ namespace Nucleus_GateWay
             }
         }
 
-        // The next id of a table's key: one more than the highest, taken under a lock held to the end of the transaction.
-        internal int NextID(string sTable, string sKey)
+        // The next id from its counter column of SYS_COUNTERS.
+        internal int NextID(string sCounter)
         {
-            Exec("SELECT pg_advisory_xact_lock(hashtext(@p0))", sTable.ToUpperInvariant());
-            return Convert.ToInt32(Scalar("SELECT COALESCE(MAX(" + sKey + "), 0) + 1 FROM " + sTable));
+            int iId = 0;
+            string sErr = string.Empty;
+            if (oTools.GetNextID(sCounter, "SYS_COUNTERS", ref iId, ref sErr) < 1) throw new Exception(sErr);
+            return iId;
         }
 
         // The columns of a table as the schema has them (name -> type), for rows written from the input tables.

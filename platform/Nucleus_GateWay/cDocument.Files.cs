@@ -17,7 +17,7 @@ namespace Nucleus_GateWay
                 Dictionary<string, object> d = new Dictionary<string, object> { { "ORIGINAL_F_NAME", sName }, { "FILE_TYPE", System.IO.Path.GetExtension(sName).ToUpperInvariant() },
                     { "VAULT_PATH", sFileUrl }, { "SOURCE_LOCATION", sSourcePath }, { "IS_ENCRYPTED", iEncrypted }, { "SERVER_ID", oTools.ServerID }, { "DOC_TYPE", (int)eDocType } };
                 if (iFileId > 0 && oData.Update("FILE_INDEX", d, "FILE_ID", iFileId) > 0) return NucleusEnumerators.ReturnCode_Nucleus.Success;
-                int iNew = oData.NextID("FILE_INDEX", "FILE_ID");
+                int iNew = oData.NextID("NEXT_FILE_ID");
                 d["FILE_ID"] = iNew;
                 oData.Insert("FILE_INDEX", d);
                 iFileId = iNew;
@@ -49,7 +49,7 @@ namespace Nucleus_GateWay
                                 if (ManageFile(ref iFileId, GwData.Text(oDr, "FILE_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "FILE_NAME")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
                                     throw new Exception(sErr);
                             }
-                            int iAssoId = oData.NextID("DOC_INFO_ASSO", "DOC_ID_ASSO");
+                            int iAssoId = oData.NextID("NEXT_DOC_ID_ASSO");
                             oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> {
                                 { "DOC_ID_ASSO", iAssoId }, { "LINK_OBJECT_ID", iDocId }, { "LINK_OBJECT_TYPE", 0 },
                                 { "LINK_OBJECT_INT_REV_NO", GwData.Text(oDr, "MAIN_DOC_REV_NO").Length > 0 ? GwData.Value(oDr, "MAIN_DOC_REV_NO") : oDoc["INT_REV_NO"] },
@@ -153,7 +153,7 @@ namespace Nucleus_GateWay
                 {
                     int iFileId = GwData.Int(oC, "FILE_ID");
                     if (iFileId <= 0) continue;
-                    oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("DOC_INFO_ASSO", "DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
+                    oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("NEXT_DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
                         { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
                         { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", GwData.Value(oC, "PURPOSE") }, { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
                 }
@@ -172,7 +172,7 @@ namespace Nucleus_GateWay
                 string sErr = string.Empty;
                 string sUrl = GwData.Text(oDr, "REVIEWED_FILE_URL");
                 if (ManageFile(ref iFileId, System.IO.Path.GetFileName(sUrl), sUrl, sUrl, 0, ref sErr, System.IO.Path.GetFileName(sUrl)) != NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(sErr);
-                oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("DOC_INFO_ASSO", "DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
+                oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("NEXT_DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
                     { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
                     { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
                     { "ROUTING_ID", GwData.Value(oDr, "ROUTING_ID") }, { "ROUTING_SUB_ID", GwData.Value(oDr, "ROUTING_SUB_ID") }, { "RUN_ID", GwData.Value(oDr, "RUN_ID") },

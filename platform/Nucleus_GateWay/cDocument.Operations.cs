@@ -17,11 +17,11 @@ namespace Nucleus_GateWay
                 if (sDocNo.Length > 0 && Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM DOC_INFO WHERE DOC_NO = @p0 AND SHEET_NO = @p1", sDocNo, sSheet)) > 0)
                     throw new Exception("Document " + sDocNo + " sheet " + sSheet + " already exists.");
                 Dictionary<string, object> d = GwData.Values(oDr);
-                int iDocId = oData.NextID("DOC_INFO", "IDOC_ID");
+                int iDocId = oData.NextID("NEXT_IDOC_ID");
                 int iFileId = GwData.Int(oDr, "FILE_ID");
                 if (iFileId <= 0 && (GwData.Text(oDr, "FILE_URL").Length > 0 || GwData.Text(oDr, "FILE_NAME").Length > 0))
                 {
-                    iFileId = oData.NextID("FILE_INDEX", "FILE_ID");
+                    iFileId = oData.NextID("NEXT_FILE_ID");
                     string sName = GwData.Text(oDr, "ORIGINAL_F_NAME");
                     if (sName.Length == 0) sName = GwData.Text(oDr, "FILE_NAME");
                     oData.Insert("FILE_INDEX", new Dictionary<string, object> {
@@ -54,7 +54,7 @@ namespace Nucleus_GateWay
                 {
                     DataRow oCorr = oDs.Tables["INPUT_DOC_CORRESPONDENCE"].Rows[0];
                     Dictionary<string, object> dc = GwData.Values(oCorr);
-                    int iCorrId = oData.NextID("DOC_CORRESPONDENCE", "CORR_ID");
+                    int iCorrId = oData.NextID("NEXT_CORR_ID");
                     dc["CORR_ID"] = iCorrId;
                     dc["IDOC_ID"] = iDocId;
                     oData.Insert("DOC_CORRESPONDENCE", dc);
@@ -419,7 +419,7 @@ namespace Nucleus_GateWay
                 Dictionary<string, object> d = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                 foreach (DataColumn oCol in oDoc.Table.Columns) if (oDoc[oCol] != DBNull.Value) d[oCol.ColumnName] = oDoc[oCol];
                 foreach (KeyValuePair<string, object> kv in GwData.Values(oDr)) if (kv.Key != "IDOC_ID" && kv.Key != "PROCESS_ID") d[kv.Key] = kv.Value;
-                int iNew = oData.NextID("DOC_INFO", "IDOC_ID");
+                int iNew = oData.NextID("NEXT_IDOC_ID");
                 d["IDOC_ID"] = iNew; d["INT_REV_NO"] = 0; d["VERSION_NO"] = 1; d["DOC_STATUS"] = 0;
                 d["CREATED_BY"] = oTools.LoginName; d["CREATED_ON"] = DateTime.Now;
                 oData.Insert("DOC_INFO", d);

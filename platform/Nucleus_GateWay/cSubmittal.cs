@@ -41,7 +41,7 @@ namespace Nucleus_GateWay
                                 object oFile = oData.Scalar("SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId);
                                 if (oFile == null) throw new Exception("Document " + iDocId + " does not exist.");
                                 oData.Exec("DELETE FROM SUBMITTAL_FILES WHERE SUBMITTAL_ID = @p0 AND IDOC_ID = @p1", iSubmittalId, iDocId);
-                                oData.Insert("SUBMITTAL_FILES", new Dictionary<string, object> { { "SUBMITTAL_FILE_ID", oData.NextID("SUBMITTAL_FILES", "SUBMITTAL_FILE_ID") },
+                                oData.Insert("SUBMITTAL_FILES", new Dictionary<string, object> { { "SUBMITTAL_FILE_ID", oData.NextID("NEXT_SUBMITTAL_FILE_ID") },
                                     { "SUBMITTAL_ID", iSubmittalId }, { "IDOC_ID", iDocId }, { "INT_REV_NO", GwData.Value(oDr, "INT_REV_NO") }, { "FILE_ID", oFile } });
                             }
                         });

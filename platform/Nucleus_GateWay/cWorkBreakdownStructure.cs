@@ -66,7 +66,7 @@ namespace Nucleus_GateWay
                             d.Remove("PROCESS_ID");
                             if (sOp.Contains("CREATE"))
                             {
-                                iTaskId = oData.NextID("WBS_DETAILS", "TASK_ID");
+                                iTaskId = oData.NextID("NEXT_TASK_ID");
                                 d["TASK_ID"] = iTaskId;
                                 oData.Insert("WBS_DETAILS", d);
                                 if (!oDr.Table.Columns.Contains("TASK_ID")) oDr.Table.Columns.Add("TASK_ID", typeof(string));

@@ -78,8 +78,8 @@ namespace Nucleus_GateWay
             if (Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = 'DOC' AND STATUS = 0", iDocId)) > 0) return;
             DataTable oStage = oData.Table("SELECT STAGE_ID, STAGE_TYPE, APPROVAL_OF_STAGE FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID = @p0 ORDER BY STAGE_ID LIMIT 1", iTeamId);
             if (oStage.Rows.Count == 0) throw new Exception("The workflow team " + iTeamId + " has no stage.");
-            int iRunId = oData.NextID("WF_RUN", "RUN_ID");
-            int iRoutingId = oData.NextID("WF_RUN_STAGE_STATUS", "ROUTING_ID");
+            int iRunId = oData.NextID("NEXT_RUN_ID");
+            int iRoutingId = oData.NextID("NEXT_ROUTING_ID");
             oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS) VALUES (@p0, @p1, 'DOC', @p2, 0, 0)", iRunId, iDocId, iTeamId);
             oData.Exec("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, APPROVAL_OF_STAGE, IS_EXTERNAL, STATUS) VALUES (@p0, @p1, @p2, @p3, @p4, 0, 0)",
                 iRoutingId, iRunId, oStage.Rows[0]["STAGE_ID"], oStage.Rows[0]["STAGE_TYPE"], oStage.Rows[0]["APPROVAL_OF_STAGE"]);
