@@ -175,6 +175,15 @@ namespace Nucleus_GateWay
             return d;
         }
 
+        // A condition that the module wrote in T-SQL (" AND X = N'..'"), as the translator makes it runnable here.
+        internal static string Condition(string sTsql)
+        {
+            if (string.IsNullOrWhiteSpace(sTsql)) return string.Empty;
+            const string sHead = "SELECT * FROM Q WHERE 1 = 1 ";
+            string sSql = SqlServer.Translator.TranslateStatement(sHead + sTsql);
+            return sSql.StartsWith(sHead) ? sSql.Substring(sHead.Length) : System.Text.RegularExpressions.Regex.Replace(sTsql, @"(?<![A-Za-z0-9_'])N'", "'");
+        }
+
         internal static object Value(DataRow oDr, string sCol)
         {
             if (oDr == null || !oDr.Table.Columns.Contains(sCol) || oDr[sCol] == DBNull.Value) return DBNull.Value;

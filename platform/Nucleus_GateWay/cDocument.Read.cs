@@ -86,13 +86,6 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetDocumentDetails", ref rsErr); }
         }
 
-        // The caller's filter text, as the module writes it (T-SQL), made runnable here.
-        private static string Filter(string sWhere)
-        {
-            if (string.IsNullOrEmpty(sWhere)) return string.Empty;
-            return System.Text.RegularExpressions.Regex.Replace(sWhere, @"(?<![A-Za-z0-9_'])N'", "'");
-        }
-
         // The documents waiting in the user's workflow inbox (Tables[0]) and their count (Tables[1]).
         public NucleusEnumerators.ReturnCode_Nucleus GetDocumentWorkspace(string sLoginName, int iPageRecords, string sColumns, string sWhere, ref DataSet roDs, ref string rsErr)
         {
@@ -109,8 +102,8 @@ namespace Nucleus_GateWay
                 foreach (string sCol in dView.Keys)
                     if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
                 string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID";
-                string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + Filter(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
-                    "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + Filter(sWhere);
+                string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
+                    "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere);
                 DataSet oDs = oData.Fill(sSql, sLoginName);
                 if (roDs == null || roDs.Tables.Count == 0) roDs = oDs;
                 else

@@ -76,7 +76,7 @@ namespace Nucleus_GateWay
                     " LEFT JOIN CUSTOM_DOC_CHAR_DETAILS CC ON CC.OBJECT_ID = DV.IDOC_ID AND CC.OBJECT_REV_NO = DV.INT_REV_NO WHERE 1 = 1";
                 foreach (string s in lWhere) sSql += " AND " + s;
                 if (!string.IsNullOrEmpty(sCondition) && sCondition.Trim().Length > 0)
-                    sSql = "SELECT * FROM (" + sSql + ") Q WHERE " + System.Text.RegularExpressions.Regex.Replace(sCondition, @"(?<![A-Za-z0-9_'])N'", "'");
+                    sSql = "SELECT * FROM (" + sSql + ") Q WHERE 1 = 1 " + GwData.Condition("AND " + sCondition);
                 sSql += " ORDER BY DOC_NO, SHEET_NO";
                 DataRow oMain = roDsInput != null && roDsInput.Tables.Contains("INPUT_MAIN") && roDsInput.Tables["INPUT_MAIN"].Rows.Count > 0 ? roDsInput.Tables["INPUT_MAIN"].Rows[0] : null;
                 int iRows = GwData.Int(oMain, "ROW_COUNT"), iPage = GwData.Int(oMain, "PAGE_NUMBER", 1);

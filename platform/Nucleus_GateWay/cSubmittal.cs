@@ -80,7 +80,7 @@ namespace Nucleus_GateWay
         {
             try
             {
-                string sFilter = System.Text.RegularExpressions.Regex.Replace(sWhere ?? string.Empty, @"(?<![A-Za-z0-9_'])N'", "'");
+                string sFilter = GwData.Condition(sWhere);
                 roDs = oData.Fill("SELECT * FROM (SELECT SH.*, OM.ORDER_NO, (SELECT COUNT(*) FROM SUBMITTAL_FILES SF WHERE SF.SUBMITTAL_ID = SH.SUBMITTAL_ID) AS FILE_COUNT" +
                     " FROM SUBMITTAL_HEADER SH LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = SH.ORDER_ID) Q WHERE 1 = 1 " + sFilter + " ORDER BY SUBMITTAL_ID DESC" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : ""));
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
