@@ -1,14 +1,27 @@
 using System;
-using System.Data;
+using System.Collections.Generic;
 using Shared;
+using CSecurity = WSecurity.CSecurity;
 
 namespace Nucleus_GateWay
 {
-    // Rights on an object: a genealogy whose security lists users (SEC_GENEALOGY_USER) grants them to those users only.
+    // Rights on an object, as the program's security (WSecurity.CSecurity) holds them.
     public class cSecurity : GwBase
     {
         // SecurityAccess names only refusals; any other value grants.
         private const NucleusEnumerators.SecurityAccess eGranted = (NucleusEnumerators.SecurityAccess)100;
+
+        private static readonly Dictionary<string, CSecurity.SecurityAccess> dRights = new Dictionary<string, CSecurity.SecurityAccess>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "CheckIN", CSecurity.SecurityAccess.Checkin }, { "CheckINAsChecked", CSecurity.SecurityAccess.Checkin },
+            { "MODIFYDOCUMENT", CSecurity.SecurityAccess.Modify }, { "ManageAssociates", CSecurity.SecurityAccess.Modify }, { "AddEditSourceDocument", CSecurity.SecurityAccess.Modify },
+            { "DocRevise", CSecurity.SecurityAccess.AddRevision }, { "ATTACHMENTS", CSecurity.SecurityAccess.Attach }, { "AttachInvitation", CSecurity.SecurityAccess.Attach },
+            { "View_DocumentDetails", CSecurity.SecurityAccess.View }, { "AssociateView", CSecurity.SecurityAccess.View },
+            { "AddDocumentReference", CSecurity.SecurityAccess.Reference }, { "AddLink", CSecurity.SecurityAccess.Reference },
+            { "AddSquadCheckReference", CSecurity.SecurityAccess.SquadCheckAdd },
+            { "Start_Or_Flush_Workflow", CSecurity.SecurityAccess.Change }, { "StartWorkflow", CSecurity.SecurityAccess.Change }, { "PERFORM_WORKFLOW_ACTIONS", CSecurity.SecurityAccess.Change },
+            { "ASSIGN", CSecurity.SecurityAccess.Change }, { "SubmitforApproval", CSecurity.SecurityAccess.Change }
+        };
 
         public cSecurity(ref Tools oApp) : base(oApp, "cSecurity") { }
 
@@ -16,18 +29,13 @@ namespace Nucleus_GateWay
         {
             try
             {
-                int iGenoKey = iObjectId;
-                if (eObject == NucleusEnumerators.Nucleus_Objects.Document)
-                {
-                    object o = oData.Scalar("SELECT GENO_KEY FROM DOC_INFO WHERE IDOC_ID = @p0", iObjectId);
-                    if (o == null) throw new Exception("Document " + iObjectId + " does not exist.");
-                    iGenoKey = o == DBNull.Value ? 0 : Convert.ToInt32(o);
-                }
-                object oDefined = oData.Scalar("SELECT COUNT(*) FROM SEC_GENEALOGY_USER WHERE GENO_KEY = @p0", iGenoKey);
-                if (Convert.ToInt32(oDefined) == 0) { reAccess = eGranted; return NucleusEnumerators.ReturnCode_Nucleus.Success; }
-                object oUser = oData.Scalar("SELECT COUNT(*) FROM SEC_GENEALOGY_USER WHERE GENO_KEY = @p0 AND LOGIN_NAME = @p1", iGenoKey, sLoginName);
-                reAccess = Convert.ToInt32(oUser) > 0 ? eGranted : NucleusEnumerators.SecurityAccess.None;
-                if (reAccess == NucleusEnumerators.SecurityAccess.None) rsErr = "You have no rights to " + eRight + " on this object.";
+                CSecurity.SecurityAccess eAccess;
+                if (!dRights.TryGetValue(eRight.ToString(), out eAccess) && !Enum.TryParse(eRight.ToString(), true, out eAccess)) eAccess = CSecurity.SecurityAccess.Access;
+                Tools oTl = oTools;
+                string sMsg = string.Empty;
+                bool bGranted = new CSecurity(ref oTl).SM_CheckSecurity(eObject, iObjectId, sLoginName, eAccess, ref sMsg);
+                reAccess = bGranted ? eGranted : NucleusEnumerators.SecurityAccess.None;
+                if (!bGranted) rsErr = sMsg;
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { reAccess = NucleusEnumerators.SecurityAccess.None; return Fail(ex, "CheckSecurity", ref rsErr); }
