@@ -90,6 +90,15 @@ namespace Workflow
             return oVal != null && int.TryParse(Convert.ToString(oVal), out iVal) ? iVal : -1;
         }
 
+        /// <summary>The next number of a counter of SYS_COUNTERS (NEXT_RUN_ID, NEXT_ROUTING_ID).</summary>
+        public int NextCounter(string sCounter)
+        {
+            int iId = 0;
+            string sErr = "";
+            if (oTools.GetNextID(sCounter, "SYS_COUNTERS", ref iId, ref sErr) < 1) throw new Exception(sErr);
+            return iId;
+        }
+
         /// <summary>The next free number of a key column.</summary>
         public int NextId(string sTable, string sColumn)
         {

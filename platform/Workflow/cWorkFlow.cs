@@ -145,7 +145,7 @@ namespace Workflow
             int iFirst = iUnguidedWFStage > 0 ? iUnguidedWFStage : FirstStage(iTeamId);
             if (iFirst < 0) { rsErr = "The workflow team has no stages."; return 0; }
 
-            int iRunId = oData.NextId("WF_RUN", "RUN_ID");
+            int iRunId = oData.NextCounter("NEXT_RUN_ID");
             oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,0,0,@p,@l,now())",
                 "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "p", iOrderId, "l", oTools.LoginName);
             if (dtUsers != null && dtUsers.Columns.Contains("LOGIN_NAME") && dtUsers.Columns.Contains("STAGE_ID"))
@@ -186,7 +186,7 @@ namespace Workflow
             if (oUsers == null || oUsers.Rows.Count == 0) oUsers = StageUsers(iRunId, iTeamId, iToStage);
             if (oUsers.Rows.Count == 0) { rsErr = "The stage has no users."; return 0; }
 
-            int iRoutingId = oData.NextId("WF_RUN_STAGE_STATUS", "ROUTING_ID");
+            int iRoutingId = oData.NextCounter("NEXT_ROUTING_ID");
             oData.Exec("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, IS_EXTERNAL, APPROVAL_OF_STAGE, STATUS) " +
                 "SELECT @g, @r, STAGE_ID, COALESCE(STAGE_TYPE,0), COALESCE(IS_EXTERNAL,0), COALESCE(APPROVAL_OF_STAGE,'0'), 0 FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID=@w AND STAGE_ID=@s",
                 "g", iRoutingId, "r", iRunId, "w", iTeamId, "s", iToStage);
