@@ -68,7 +68,7 @@ namespace Workflow
         {
             try
             {
-                frmSendObject oFrm = new frmSendObject(ref oTools) { WSDetails = oDs, DefaultTab = eTab, CalledFrom = SendUIInvokedFrom, bPreviewOnly = eOption == cWorkFlow.SendUIOption.preview };
+                frmSendObject oFrm = new frmSendObject(ref oTools) { WSDetails = oDs, DefaultTab = eTab, CalledFrom = SendUIInvokedFrom };
                 oFrm.ShowDialog();
                 return 1;
             }

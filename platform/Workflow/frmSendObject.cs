@@ -27,7 +27,6 @@ namespace Workflow
         public bool bIsObsolette { get; set; }
         public bool bRevokedAndNoActiveWFlow { get; set; }
         public bool bIsCalledFromDocDetails { get; set; }
-        internal bool bPreviewOnly { get; set; }
         internal bool bSent { get; private set; }
 
         public frmSendObject(ref Tools roTools)
@@ -79,7 +78,7 @@ namespace Workflow
             cboNextStage.DisplayMember = "STAGE_NAME";
             cboNextStage.ValueMember = "STAGE_ID";
             cboNextStage.DataSource = oStages;
-            bool bCanSend = !bPreviewOnly && !bIsObsolette && iRoutingId > 0;
+            bool bCanSend = !bIsObsolette && iRoutingId > 0;
             btnSend.Enabled = bCanSend;
             cboNextStage.Enabled = bCanSend;
             txtComments.Enabled = bCanSend;
