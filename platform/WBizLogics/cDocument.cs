@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using Shared;
 using WBizLogics.CEnum;
+using Workflow;
 
 namespace WBizLogics
 {
@@ -25,13 +26,10 @@ namespace WBizLogics
         {
             try
             {
-                string sSql = eIdentifier == Shared.Enumerators.FileIdentifier.FileIndex
-                    ? "SELECT GENO_KEY FROM DOC_INFO WHERE FILE_ID=" + iId + " UNION SELECT GENO_KEY FROM DOC_INFO_REV WHERE FILE_ID=" + iId
-                    : "SELECT GENO_KEY FROM DOC_INFO WHERE IDOC_ID=" + iId;
-                string sValue = "";
-                if (oTools.GetFieldValue(sSql, ref sValue, ref rsErr) != 1) return ReturnCodes.ERROR;
-                if (sValue == "") { rsErr = "The document does not exist."; return ReturnCodes.Failure; }
-                riGenoKey = Convert.ToInt32(sValue);
+                riGenoKey = new cWFData(oTools).Int(eIdentifier == Shared.Enumerators.FileIdentifier.FileIndex
+                    ? "SELECT GENO_KEY FROM DOC_INFO WHERE FILE_ID=@i UNION SELECT GENO_KEY FROM DOC_INFO_REV WHERE FILE_ID=@i LIMIT 1"
+                    : "SELECT GENO_KEY FROM DOC_INFO WHERE IDOC_ID=@i", "i", iId);
+                if (riGenoKey < 0) { rsErr = "The document does not exist."; return ReturnCodes.Failure; }
                 return ReturnCodes.SUCCESS;
             }
             catch (Exception ex)
@@ -47,14 +45,13 @@ namespace WBizLogics
         {
             try
             {
-                string sIds = string.Join(",", Array.ConvertAll(sDocIds.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), s => int.Parse(s.Trim()).ToString()));
-                if (sIds == "") { rsErr = "No document to release."; return ReturnCodes.Failure; }
+                int[] aiIds = Array.ConvertAll(sDocIds.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), sId => int.Parse(sId.Trim()));
+                if (aiIds.Length == 0) { rsErr = "No document to release."; return ReturnCodes.Failure; }
                 roDs = new DataSet();
-                if (oTools.GetData(oTools.Native, new[] {
+                roDs.Tables.Add(new cWFData(oTools).Table(
                     "SELECT DI.IDOC_ID, DI.DOC_NO, DI.INT_REV_NO, DI.GENO_KEY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID=DI.FILE_ID " +
-                    "WHERE DI.IDOC_ID IN (" + sIds + ") AND COALESCE(FI.COUT_BY,'')='' AND DI.OBSOLETE_ON IS NULL " +
-                    "AND NOT EXISTS (SELECT 1 FROM WF_RUN WR WHERE WR.OBJECT_ID=DI.IDOC_ID AND WR.OBJECT_TYPE='DOC' AND WR.STATUS<>1)" }, ref roDs, ref rsErr) != 1)
-                    return ReturnCodes.ERROR;
+                    "WHERE DI.IDOC_ID = ANY(@ids) AND COALESCE(FI.COUT_BY,'')='' AND DI.OBSOLETE_ON IS NULL " +
+                    "AND NOT EXISTS (SELECT 1 FROM WF_RUN WR WHERE WR.OBJECT_ID=DI.IDOC_ID AND WR.OBJECT_TYPE='DOC' AND WR.STATUS<>1)", "ids", aiIds));
                 if (roDs.Tables[0].Rows.Count == 0) { rsErr = "None of the documents can be released."; return ReturnCodes.Failure; }
                 return ReturnCodes.SUCCESS;
             }
