@@ -445,8 +445,7 @@ CREATE TABLE DOC_INFO_LINKS (
 CREATE TABLE CUSTOM_OBJECT_TYPE_CHAR_LINK (
   FIELD_NAME citext,
   CHAR_ID integer,
-  OBJECT_TYPE integer,
-  CHAR_NAME citext
+  OBJECT_TYPE integer
 );
 CREATE TABLE DOC_LINK_TYPES (
   EXTENSION citext,
@@ -792,7 +791,8 @@ CREATE TABLE WF_RUN_STAGE_STATUS (
   IS_EXTERNAL integer,
   APPROVAL_OF_STAGE citext,
   RUN_ID integer,
-  STATUS integer
+  STATUS integer,
+  IS_HELD integer
 );
 CREATE TABLE DOC_SEARCH_VIEWS (
   IS_PUBLIC integer,
@@ -827,7 +827,8 @@ CREATE TABLE DOC_LCS_HISTORY (
   INT_REV_NO integer,
   TRANS_ID integer,
   USER_REV_NO_INDEX integer,
-  USER_REV_SERIES_ID integer
+  USER_REV_SERIES_ID integer,
+  USER_REV_NO_VALUE citext
 );
 CREATE TABLE DP_LEVEL_DOC_AD_NUMBER_OPTION (
   GENO_KEY integer,
@@ -946,7 +947,8 @@ CREATE TABLE MOM_MASTER (
   OBJECT_ID integer,
   OBJECT_TYPE citext,
   BOARD_CODE citext,
-  MOM_REF_NO citext
+  MOM_REF_NO citext,
+  OBJECT_REVNO integer
 );
 CREATE TABLE OBJECT_VIEWS_CACHE (
   GENO_KEY integer,
@@ -1198,11 +1200,9 @@ CREATE TABLE WF_MST (
   ORDER_ID integer,
   REV_NO_VALUE citext,
   SHEET_NO citext,
-  TEMPLATE_NAME citext,
   VERSION_NO integer,
   WF_ID integer,
-  IDOC_ID integer,
-  TEMPLATE_ID integer
+  IDOC_ID integer
 );
 CREATE TABLE CUSTOM_BOM_CHAR_DETAILS (
   OBJECT_ID integer,
@@ -1459,8 +1459,8 @@ CREATE TABLE SEC_GENEALOGY_USER (
 CREATE TABLE SEC_GENEALOGY_USER_GRP (
   GENO_KEY integer,
   OBJECT_TYPE integer,
-  GROUP_CODE citext,
-  CAN_ADD integer
+  CAN_ADD integer,
+  USER_GROUP_ID citext
 );
 CREATE TABLE TASKDETAILS_VIEW (
   TASK_ID integer,
@@ -1487,7 +1487,8 @@ CREATE TABLE WBS_OBJECTS_REV (
   OBJECT_TYPE integer,
   OBJECT_ID integer,
   TASK_ID integer,
-  REV_NO integer
+  REV_NO integer,
+  REVISION_NO integer
 );
 CREATE TABLE WBS_TASK_RULES (
   STAGE_NAME citext,
@@ -1595,13 +1596,6 @@ CREATE TABLE CUSTOM_CHAR_SEC_USER_GRP (
   CAN_VIEW integer,
   USER_GROUP_ID citext
 );
-CREATE TABLE DOCDETAILS_VIEW (
-  IDOC_ID integer,
-  LCS_CODE citext,
-  APP_STAT_CODE citext,
-  INT_APPR_STATUS_CODE citext,
-  ORDER_ID integer
-);
 CREATE TABLE DOC_ANNOT_COMMENTS (
   ASSO_ID integer,
   COMMENT_BY citext,
@@ -1708,7 +1702,9 @@ CREATE TABLE VIEWSHORTCUTS (
   SHORTCUT_NAME citext,
   SHORTCUT_DESCR citext,
   SHORTCUT_TYPE citext,
-  MODULE_OBJ_TYPE citext
+  MODULE_OBJ_TYPE citext,
+  OBJECT_NO citext,
+  PROJECT_ENQUIRY citext
 );
 CREATE TABLE VIEW_DP_LEVEL_DOC_RESOURCE_POOL (
   FLTR_WF_RES integer,
@@ -1777,6 +1773,9 @@ CREATE TABLE MASTER_MST (
   MASTER_ID integer,
   NEXT_ID integer
 );
+
+-- The document details the workflow queries join (the latest revision of each document).
+CREATE VIEW DOCDETAILS_VIEW AS SELECT DI.* FROM DOC_INFO DI;
 
 -- Functions and procedures the module's SQL calls (T-SQL procedures become functions; EXEC p becomes SELECT * FROM p(...)).
 CREATE FUNCTION dbo.fnGETUSERID(p_login text) RETURNS integer AS $$
