@@ -16,18 +16,18 @@ namespace Shared
             oTools = oApp;
         }
 
-        /// <summary>Initialises the window or control roObject of sModule/sFormName. Returns 1, or WEI_ERROR with the error.</summary>
-        public int Initialise<T>(string sModule, string sFormName, ref T roObject, ref string rsErr)
+        /// <summary>Initialises the window or control frmMainform of sSubModule/sFormName. Returns 1, or WEI_ERROR with the error.</summary>
+        public int Initialise<T>(string sSubModule, string sFormName, ref T frmMainform, ref string sErrorMessage)
         {
             try
             {
-                Form oForm = (object)roObject as Form;
+                Form oForm = (object)frmMainform as Form;
                 if (oForm != null && oForm.Icon == null && Form.ActiveForm != null) oForm.Icon = Form.ActiveForm.Icon;
                 return (int)WEI_Helper.RESULT.WEI_SUCCESS;
             }
             catch (Exception ex)
             {
-                rsErr = ex.Message;
+                sErrorMessage = ex.Message;
                 oTools.ErrorLog(ex.ToString(), ex.Message, "Initialise", "CWEIManager", "Shared");
                 return (int)WEI_Helper.RESULT.WEI_ERROR;
             }
@@ -42,7 +42,7 @@ namespace Shared
     /// <summary>Adapts a form of a module to the user's interface settings.</summary>
     public class CGuiApi
     {
-        public int CustomiseUI(string sAssemblyName, ref Form roForm, ref string rsErr)
+        public int CustomiseUI(string subModuleName, ref Form frmMainform, ref string sErrorMessage)
         {
             return (int)WEI_Helper.RESULT.WEI_SUCCESS;
         }

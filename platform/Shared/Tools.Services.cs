@@ -144,13 +144,13 @@ namespace Shared
         public string LogFolder { get { return Path.Combine(LocalUserAppDataPath, "Logs"); } }
 
         /// <summary>Appends the error to ErrorLog.txt in the user's data folder.</summary>
-        public void ErrorLog(string sDetail, string sMessage, string sMethod, string sClass, string sModule)
+        public void ErrorLog(string strError, string strMessage, string strErrorPath, string strFormName, string strModule)
         {
             try
             {
                 Directory.CreateDirectory(LogFolder);
                 File.AppendAllText(Path.Combine(LogFolder, "ErrorLog.txt"),
-                    DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " | " + LoginName + " | " + (sModule ?? "").Trim() + " | " + sClass + " | " + (sMethod ?? "").Trim() + " | " + sMessage + Environment.NewLine + sDetail + Environment.NewLine);
+                    DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " | " + LoginName + " | " + (strModule ?? "").Trim() + " | " + strFormName + " | " + (strErrorPath ?? "").Trim() + " | " + strMessage + Environment.NewLine + strError + Environment.NewLine);
             }
             catch { }
         }
