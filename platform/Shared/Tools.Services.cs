@@ -360,20 +360,21 @@ namespace Shared
             }
         }
 
-        /// <summary>Loads the icons of the registered file types into the image list and objAListIcon (extensions) / objIconArray.</summary>
+        /// <summary>The icons of the file types: no file type has its own icon here, so the list holds the one system icon and objAListIcon no extension.</summary>
         public void LoadFilesIcons(ImageList oImages)
         {
             if (objAListIcon == null) objAListIcon = new ArrayList();
             if (oImages != null && oImages.Images.Count == 0) oImages.Images.Add(SystemIcons.WinLogo);
         }
 
+        /// <summary>The native viewer and the e-file system are programs of their own that this machine does not have.</summary>
         public bool Is_ApplicationExists(ExternalApplication eApplication)
         {
             return false;
         }
         #endregion
 
-        /// <summary>Localizes a form: the caption of each control by its name from SYS_FORM_TEXTS when the table has one.</summary>
+        /// <summary>Puts a form in the user's language. The program has one language, so the designer's texts stay.</summary>
         public void Localize(Form oForm, Enumerators.FormID eFormId)
         {
         }
