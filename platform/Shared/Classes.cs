@@ -6,7 +6,7 @@ using System.Xml;
 
 namespace Shared
 {
-    /// <summary>Prepares a window of a module for the user (WEI: the window's environment): its caption from the messages and the session.</summary>
+    /// <summary>Prepares a window of a module for the user (WEI: the window's environment): it takes the icon of the active window.</summary>
     public class CWEIManager
     {
         private Tools oTools;
