@@ -199,12 +199,13 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetUsageInformation", ref rsErr); }
         }
 
-        // The file types that may not be added for the genealogy (FILE_TYPE_RESTRICTION).
+        // The file types restricted for the genealogy (RESTRICTED_FILE_TYPE_DTLS, with WRENCH_FILE_TYPE_MASTER).
         public NucleusEnumerators.ReturnCode_Nucleus GetRestrictedFileTypes(int iGenoKey, NucleusEnumerators.Document.Objects eObject, NucleusEnumerators.Document.ObjectSubType eSubType, ref DataSet roDs, ref string rsErr)
         {
             try
             {
-                roDs = oData.Fill("SELECT FILE_TYPE FROM FILE_TYPE_RESTRICTION WHERE (GENO_KEY = @p0 OR GENO_KEY IS NULL) AND OBJECT_TYPE = @p1 AND OBJECT_SUB_TYPE = @p2", iGenoKey, (int)eObject, (int)eSubType);
+                roDs = oData.Fill("SELECT RMT.FILE_TYPE_ID, WFM.FILE_TYPE, WFM.DESCRIPTION, RMT.IS_RESTRICTED FROM RESTRICTED_FILE_TYPE_DTLS RMT JOIN WRENCH_FILE_TYPE_MASTER WFM ON WFM.FILE_TYPE_ID = RMT.FILE_TYPE_ID" +
+                    " WHERE RMT.OBJECT_ID = @p0 AND RMT.OBJECT_TYPE = @p1 AND RMT.OBJECT_SUB_TYPE = @p2 AND RMT.IS_RESTRICTED = 1", iGenoKey, (int)eObject, (int)eSubType);
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "GetRestrictedFileTypes", ref rsErr); }
