@@ -188,6 +188,47 @@ namespace Shared
             return Regex.Replace(sValue, @"[\[\]\*%]", m => "[" + m.Value + "]");
         }
 
+        /// <summary>The share type a new comment of the association type starts with: no table names a default, so comments start unshared (0).</summary>
+        public int GetDefaultCommentShareType(int iAssociationType)
+        {
+            return 0;
+        }
+
+        /// <summary>Checks the FILE_TYPE (".EXT") of each row of the first table against the restricted file types;
+        /// a restricted one gets ERROR and ERROR_INDEX and the result is -1. Without bNoMessage the reason is shown.</summary>
+        public int GetRestrictedFileTypes(DataSet oDsFileTypes, ref string sErrMsg, bool bNoMessage)
+        {
+            try
+            {
+                DataTable oDt = oDsFileTypes.Tables[0];
+                int iRet = 1;
+                using (var oConn = new NpgsqlConnection(ConnectionString))
+                using (var oCmd = new NpgsqlCommand("SELECT 1 FROM WRENCH_FILE_TYPE_MASTER WHERE IS_RESTRICTED = 1 AND ltrim(FILE_TYPE, '.') = ltrim(CAST(@type AS citext), '.')", oConn))
+                {
+                    oCmd.Parameters.Add(new NpgsqlParameter("type", DbType.String));
+                    oConn.Open();
+                    for (int i = 0; i < oDt.Rows.Count; i++)
+                    {
+                        string sType = Convert.ToString(oDt.Rows[i]["FILE_TYPE"]);
+                        oCmd.Parameters[0].Value = sType;
+                        if (oCmd.ExecuteScalar() == null) continue;
+                        sErrMsg = "The file type " + sType + " is restricted: " + Convert.ToString(oDt.Rows[i]["PATH"]);
+                        oDt.Rows[i]["ERROR"] = sErrMsg;
+                        if (oDt.Columns.Contains("ERROR_INDEX")) oDt.Rows[i]["ERROR_INDEX"] = i;
+                        iRet = -1;
+                    }
+                }
+                if (iRet == -1 && !bNoMessage)
+                    System.Windows.Forms.MessageBox.Show(sErrMsg, ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                return iRet;
+            }
+            catch (Exception ex)
+            {
+                sErrMsg = ex.Message;
+                return -1;
+            }
+        }
+
         private static void RunSteps(NpgsqlConnection oConn, NpgsqlTransaction oTrans, List<Step> aoSteps, Dictionary<string, object> oVars, DataSet oDs, int[] aiCount)
         {
             foreach (Step oStep in aoSteps)
@@ -233,7 +274,9 @@ namespace Shared
                 do
                 {
                     if (oRdr.FieldCount == 0) continue;
-                    DataTable oDt = new DataTable(oDs.Tables.Count == 0 ? "Table" : "Table" + oDs.Tables.Count);
+                    string sTable = "Table";
+                    for (int n = oDs.Tables.Count; oDs.Tables.Contains(sTable); n++) sTable = "Table" + n;
+                    DataTable oDt = new DataTable(sTable);
                     for (int i = 0; i < oRdr.FieldCount; i++)
                     {
                         string sName = oRdr.GetName(i);
