@@ -111,3 +111,8 @@ CREATE FUNCTION tsql_gt_ci_int(citext, integer) RETURNS boolean AS $$ SELECT CAS
 CREATE FUNCTION tsql_lt_ci_int(citext, integer) RETURNS boolean AS $$ SELECT CASE WHEN $1 ~ '^\s*-?\d+\s*$' THEN trim($1::text)::bigint < $2 ELSE $1::text < $2::text END $$ LANGUAGE sql IMMUTABLE;
 CREATE OPERATOR > (LEFTARG = citext, RIGHTARG = integer, FUNCTION = tsql_gt_ci_int);
 CREATE OPERATOR < (LEFTARG = citext, RIGHTARG = integer, FUNCTION = tsql_lt_ci_int);
+-- datetime +/- a number of days.
+CREATE FUNCTION tsql_date_add_days(timestamp, numeric) RETURNS timestamp AS $$ SELECT $1 + $2 * interval '1 day' $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION tsql_date_sub_days(timestamp, numeric) RETURNS timestamp AS $$ SELECT $1 - $2 * interval '1 day' $$ LANGUAGE sql IMMUTABLE;
+CREATE OPERATOR + (LEFTARG = timestamp, RIGHTARG = numeric, FUNCTION = tsql_date_add_days);
+CREATE OPERATOR - (LEFTARG = timestamp, RIGHTARG = numeric, FUNCTION = tsql_date_sub_days);
