@@ -70,6 +70,40 @@ namespace Tests
         }
 
         [Fact]
+        public void DateFunctionsNoLockAndUpdateFrom()
+        {
+            Tools oTools = TestDb.NewTools();
+            TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, DATA_TYPE, DEFAULT_VALUE, CHAR_NAME) VALUES (9101, 3, '<<CURRENT DATE>>5', 'T_DB4')");
+            TestDb.Execute("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (FIELD_NAME, CHAR_ID, OBJECT_TYPE) VALUES ('T_DB4', 9101, 0)");
+            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, FILE_ID) VALUES (9102, 9102)");
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, COUT_ON) VALUES (9102, localtimestamp - interval '90 minutes')");
+            TestDb.Execute("INSERT INTO FILE_REPLICA (FILE_ID, SERVER_ID, STATUS) VALUES (9102, 1, 2)");
+            string[] sResults = null;
+            string sErr = "";
+            // frmPendingReplRequests.cs: UPDATE ... FROM the same table
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, new[] { " UPDATE FILE_REPLICA SET STATUS = 0 FROM FILE_REPLICA WHERE FILE_ID=9102 AND SERVER_ID=1" }, ref sResults, ref sErr));
+            Assert.Equal("1", sResults[0]);
+            DataSet oDs = new DataSet();
+            string[] sSql = {
+                // DocumentTools.10.cs: CONVERT(NVARCHAR(16), ..., 120), DATEADD(D, ...), CHARINDEX, LEN
+                @"*,SELECT COT.FIELD_NAME, LOV_TYPE,DATA_TYPE,CASE WHEN CCM.DATA_TYPE != 3 THEN CCM.DEFAULT_VALUE ELSE CASE WHEN CCM.DEFAULT_VALUE = '<<CURRENT DATE>>' THEN CONVERT(NVARCHAR(16),GETDATE(),120)
+                    WHEN CHARINDEX('<<CURRENT DATE>>',CCM.DEFAULT_VALUE) > 0
+                    THEN CONVERT(NVARCHAR(16),DATEADD(D, CAST(SUBSTRING(CCM.DEFAULT_VALUE,CHARINDEX('>>',CCM.DEFAULT_VALUE)+2,LEN(CCM.DEFAULT_VALUE)) AS INT),GETDATE()),120)
+                    ELSE CCM.DEFAULT_VALUE END END DEFAULT_VALUE,CCM.CHAR_NAME,CCM.CHAR_ID FROM CUSTOM_CHAR_MSTR CCM INNER JOIN CUSTOM_OBJECT_TYPE_CHAR_LINK COT ON CCM.CHAR_ID = COT.CHAR_ID  WHERE COT.FIELD_NAME IN( N'T_DB4')",
+                // DocumentTools.40.cs: DATEDIFF(mi, ...)
+                "*,SELECT datediff(mi,isnull(COUT_ON,getdate()),getdate())/60 as newhour, datediff(mi,isnull(COUT_ON,getdate()),getdate())%60 as newmin FROM DOC_INFO INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DOC_INFO.FILE_ID WHERE COUT_ON IS NOT NULL AND IDOC_ID= 9102",
+                // DocumentTools.60.cs: WITH (NOLOCK)
+                "*,SELECT LOCAL_FILE_DELETION FROM USER_MSTR WITH (NOLOCK) WHERE LOGIN_NAME = N'ADMIN'",
+                "*,SELECT STATUS FROM FILE_REPLICA WHERE FILE_ID = 9102" };
+            Assert.Equal(1, oTools.GetData(oTools.Native, sSql, ref oDs, ref sErr));
+            Assert.StartsWith(System.DateTime.Now.AddDays(5).ToString("yyyy-MM-dd"), oDs.Tables[0].Rows[0]["DEFAULT_VALUE"].ToString());
+            Assert.Equal(1, oDs.Tables[1].Rows[0]["NEWHOUR"]);
+            Assert.Equal(30, oDs.Tables[1].Rows[0]["NEWMIN"]);
+            Assert.Single(oDs.Tables[2].Rows);
+            Assert.Equal(0, oDs.Tables[3].Rows[0]["STATUS"]);
+        }
+
+        [Fact]
         public void DeclareBatchPicksItsBranch()
         {
             // frmAddDocument.8.cs (shortened to two of its branches): variables set from queries decide the IF
