@@ -24,7 +24,7 @@ using DevExpress.XtraEditors;
 
 using Nucleus_GateWay;
 using Automation;
-using Shared.Authentication;
+// using Shared.Authentication;
 using System.ServiceProcess;
 using System.Text.RegularExpressions;
 using Leadtools.Pdf;
@@ -34,7 +34,7 @@ using static Shared.NucleusEnumerators;
 using Document.Model;
 using WFileManager;
 using DocGen;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 #endregion
 
 

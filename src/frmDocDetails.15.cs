@@ -8,13 +8,13 @@ using System.Collections.Generic;
 using Shared;
 using Services;
 using WMsg;
-using Nucleus_GateWay;
+using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using DevExpress.XtraTab;
 using Utilities;
-using Shared.NucleusEnumerators;
-using Shared.NucleusEnumerators.Document;
+using static Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators.Document;
 using DevExpress.XtraTreeList.Nodes;
-using Shared.NucleusEnumerators.Services;
+// using Shared.NucleusEnumerators.Services;
 using WBizLogics;
 #endregion
 
