@@ -194,6 +194,19 @@ namespace Shared
             return 0;
         }
 
+        /// <summary>The file types restricted for the object (genealogy) and sub type, from the gateway.</summary>
+        public int GetRestrictedFileTypes(ref DataSet oDsFileTypes, int iObjectId, NucleusEnumerators.Document.Objects eObject, NucleusEnumerators.Document.ObjectSubType eSubType, ref string sErrMsg)
+        {
+            Tools oThis = this;
+            return (int)new Nucleus_GateWay.cDocument(ref oThis).GetRestrictedFileTypes(iObjectId, eObject, eSubType, ref oDsFileTypes, ref sErrMsg);
+        }
+
+        /// <summary>The database is SQL Server's stand-in, so the Oracle branches stay unused (the enum names only Oracle, 0).</summary>
+        public Enumerators.ControlData.DatabaseType DB_Type
+        {
+            get { return (Enumerators.ControlData.DatabaseType)1; }
+        }
+
         /// <summary>Checks the FILE_TYPE (".EXT") of each row of the first table against the restricted file types;
         /// a restricted one gets ERROR and ERROR_INDEX and the result is -1. Without bNoMessage the reason is shown.</summary>
         public int GetRestrictedFileTypes(DataSet oDsFileTypes, ref string sErrMsg, bool bNoMessage)

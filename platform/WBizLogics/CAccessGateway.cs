@@ -1,0 +1,33 @@
+using System.Data;
+using Shared;
+
+namespace WBizLogics.CEnum
+{
+    // WBizLogics.CEnum is a namespace (files that import Shared read Shared.CEnum bare); its return codes.
+    public enum ReturnCodes { Failure = -1, ERROR = -1, Pending = 0, SUCCESS = 1, Success = 1, RETURN_SUCCESS = 1, Done = 1 }
+}
+
+namespace WBizLogics
+{
+    /// <summary>The business layer's static data access: hands on to the data methods of the session's Tools.</summary>
+    public static partial class CAccessGateway
+    {
+        /// <summary>The session's Tools; the shell sets it when it creates Tools.</summary>
+        public static Tools oTools;
+
+        public static CEnum.ReturnCodes GetData(string[] savSql, ref DataSet oDs, ref string sErrMsg)
+        {
+            return oTools.GetData(oTools.Native, savSql, ref oDs, ref sErrMsg) == 1 ? CEnum.ReturnCodes.SUCCESS : CEnum.ReturnCodes.Failure;
+        }
+
+        public static CEnum.ReturnCodes GetFieldValue(string sSql, ref string rsValue, ref string sErrMsg)
+        {
+            return oTools.GetFieldValue(sSql, ref rsValue, ref sErrMsg) == 1 ? CEnum.ReturnCodes.SUCCESS : CEnum.ReturnCodes.Failure;
+        }
+
+        public static CEnum.ReturnCodes GetNextID(string sField, string sTable, ref int riNextID, ref string sErrMsg)
+        {
+            return oTools.GetNextID(sField, sTable, ref riNextID, ref sErrMsg) == 1 ? CEnum.ReturnCodes.SUCCESS : CEnum.ReturnCodes.Failure;
+        }
+    }
+}
