@@ -8,9 +8,7 @@ using System.Security;
 using DevExpress.Utils;
 using Nucleus_GateWay;
 using CustomProperties;
-using Utilities.clsUtility;
 using DevExpress.XtraEditors;
-using Utilities.ClsUtilities;
 using DevExpress.XtraGrid.Views.Grid;
 #endregion
 namespace Document

@@ -53,8 +53,6 @@ using System.Net.Mime;
 using DocumentAutomation;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using Utilities.Helpers;
-using Utilities.LogHelper;
 using CMDefinition;
 using EPC;
 using DevExpress.XtraGrid.Menu;

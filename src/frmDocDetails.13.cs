@@ -15,8 +15,6 @@ using Nucleus_GateWay.Helpers;
 using DevExpress.XtraGrid.Views.Grid;
 using CustomEventArgs;
 using DevExpress.XtraEditors.Controls;
-using Utilities.Layout;
-using Utilities.Markup;
 using Document.Constant;
 using System.Net.Http;
 using TaldeTiaApp.Supplychain.TaldeTiaSCM;
