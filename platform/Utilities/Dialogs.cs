@@ -322,7 +322,7 @@ namespace Utilities
         public Button btnClose;
         private Tools oTools;
         private DataSet oDsFailed;
-        public string SelectedPath { get; private set; }
+        private string SelectedPath;
         public bool bPartialSuccess { get; set; }
         public bool bCalledForGenerateTemplate { get; set; }
 

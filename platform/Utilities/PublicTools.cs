@@ -6,7 +6,11 @@ using Shared;
 
 namespace Utilities
 {
-    public enum Helper { ApplicationName }
+    /// <summary>The program's name for message captions where no Tools is at hand.</summary>
+    public static class Helper
+    {
+        public static string ApplicationName { get; set; } = "Document";
+    }
 
     /// <summary>The work-breakdown (task) side of documents: the tasks a document is linked to.</summary>
     public class WBSPublicTools

@@ -136,7 +136,8 @@ namespace Utilities
             if (oDsGroups != null && oDsGroups.Tables.Count > 0 && oDsGroups.Tables[0].Columns.Contains("GROUP_CODE"))
             {
                 foreach (DataRow oDr in oDtAll.Rows)
-                    if (oDsGroups.Tables[0].Select("GROUP_CODE = '" + Convert.ToString(oDr["GROUP_CODE"]).Replace("'", "''") + "'").Length > 0)
+                    if (oDsGroups.Tables[0].Select("GROUP_CODE = '" + Convert.ToString(oDr["GROUP_CODE"]).Replace("'", "''") + "'"
+                        + (oDsGroups.Tables[0].Columns.Contains("CHK") ? " AND CHK = 1" : "")).Length > 0)
                         oDr["CHK"] = 1;
             }
             oDsGroups = new DataSet();
