@@ -76,12 +76,28 @@ namespace Utilities
                 rsErr = "Document " + Convert.ToString(oDr["DOC_NO"]) + " is already checked out by " + sCoutBy + ".";
                 return 0;
             }
-            int iFileId = UtilData.ToInt(oDr["FILE_ID"]);
             Directory.CreateDirectory(Path.GetDirectoryName(sTarget));
-            File.Copy(VaultFile(iFileId), sTarget, true);
-            UtilData.Execute(oTools, "UPDATE FILE_INDEX SET COUT_BY = @by, COUT_PATH = @path, COUT_ON = now(), COUT_MCID = @mc, COUT_COMMENT = @cm, IS_CHECKEDOUT = 1 WHERE FILE_ID = @f",
-                "by", oTools.LoginName, "path", sTarget, "mc", Environment.MachineName, "cm", sComment, "f", iFileId);
-            return 1;
+            File.Copy(VaultFile(UtilData.ToInt(oDr["FILE_ID"])), sTarget, true);
+            DataSet oDs = GatewayInput(oDr, "COUT_PATH", sTarget, "COUT_COMMENT", sComment);
+            DataSet oDsOut = null;
+            return new Nucleus_GateWay.cDocument(ref oTools).CheckOut(ref oDs, ref oDsOut, ref rsErr) == NucleusEnumerators.ReturnCode_Nucleus.Success ? 1 : -1;
+        }
+
+        /// <summary>The gateway's input for one document: INPUT_MAIN with IDOC_ID, FILE_ID and the given columns and values.</summary>
+        private static DataSet GatewayInput(DataRow oDr, params string[] asColumnsAndValues)
+        {
+            DataTable oDt = new DataTable("INPUT_MAIN");
+            oDt.Columns.Add("IDOC_ID", typeof(int));
+            oDt.Columns.Add("FILE_ID", typeof(int));
+            for (int i = 0; i + 1 < asColumnsAndValues.Length; i += 2) oDt.Columns.Add(asColumnsAndValues[i]);
+            DataRow oDrIn = oDt.NewRow();
+            oDrIn["IDOC_ID"] = UtilData.ToInt(oDr["IDOC_ID"]);
+            oDrIn["FILE_ID"] = UtilData.ToInt(oDr["FILE_ID"]);
+            for (int i = 0; i + 1 < asColumnsAndValues.Length; i += 2) oDrIn[asColumnsAndValues[i]] = asColumnsAndValues[i + 1];
+            oDt.Rows.Add(oDrIn);
+            DataSet oDs = new DataSet();
+            oDs.Tables.Add(oDt);
+            return oDs;
         }
 
         /// <summary>The check-in window: the file at the chosen location goes back to the vault as a new version and the check-out ends. roDsXRefInfo holds the document row after.</summary>
@@ -125,6 +141,7 @@ namespace Utilities
             }
         }
 
+        /// <summary>The file at sSource goes into the vault as the document's new version (the gateway's check-in).</summary>
         private int CheckInFile(DataRow oDr, string sSource, string sComment, ref string rsErr)
         {
             string sCoutBy = Convert.ToString(oDr["COUT_BY"]).Trim();
@@ -133,20 +150,10 @@ namespace Utilities
                 rsErr = sCoutBy.Length == 0 ? "The document is not checked out." : "The document is checked out by " + sCoutBy + ".";
                 return 0;
             }
-            if (!File.Exists(sSource))
-            {
-                rsErr = "The file " + sSource + " does not exist.";
-                return 0;
-            }
-            int iFileId = UtilData.ToInt(oDr["FILE_ID"]);
-            string sVault = VaultFile(iFileId);
-            Directory.CreateDirectory(Path.GetDirectoryName(sVault));
-            File.Copy(sSource, sVault, true);
-            UtilData.Execute(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_PATH = NULL, COUT_ON = NULL, COUT_MCID = NULL, IS_CHECKEDOUT = 0, CIN_COMMENT = @cm, CIN_PATH = @p WHERE FILE_ID = @f",
-                "cm", sComment, "p", sSource, "f", iFileId);
-            UtilData.Execute(oTools, "UPDATE DOC_INFO SET VERSION_NO = COALESCE(VERSION_NO, 0) + 1, LAST_EDITED_BY = @by, LAST_EDITED_ON = now() WHERE IDOC_ID = @id",
-                "by", oTools.LoginName, "id", UtilData.ToInt(oDr["IDOC_ID"]));
-            return 1;
+            int iNewFileId = -1;
+            if (Add_File(ref iNewFileId, sSource, ref rsErr, NucleusEnumerators.Document.DocumentType.DOCUMENT) < 1) return -1;
+            DataSet oDs = GatewayInput(oDr, "NEW_FILE_ID", iNewFileId.ToString(), "COMMENTS", sComment, "SOURCE_LOCATION", sSource);
+            return new Nucleus_GateWay.cDocument(ref oTools).CheckIn(ref oDs, false, ref rsErr) == NucleusEnumerators.ReturnCode_Nucleus.Success ? 1 : -1;
         }
 
         /// <summary>Ends the check-out without keeping the changes.</summary>
@@ -154,9 +161,14 @@ namespace Utilities
         {
             try
             {
-                UtilData.Execute(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_PATH = NULL, COUT_ON = NULL, COUT_MCID = NULL, COUT_COMMENT = NULL, IS_CHECKEDOUT = 0 " +
-                    "WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @id)", "id", iDocId);
-                return 1;
+                DataRow oDr = DocumentRow(iDocId);
+                if (oDr == null)
+                {
+                    rsErr = "The document does not exist.";
+                    return -1;
+                }
+                DataSet oDs = GatewayInput(oDr);
+                return new Nucleus_GateWay.cDocument(ref oTools).UndoCheckOut(ref oDs, ref rsErr) == NucleusEnumerators.ReturnCode_Nucleus.Success ? 1 : -1;
             }
             catch (Exception ex)
             {

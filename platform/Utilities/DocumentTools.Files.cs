@@ -91,8 +91,8 @@ namespace Utilities
                 string sVaultName = riFileId + Path.GetExtension(sPath);
                 Directory.CreateDirectory(oTools.VaultPath);
                 File.Copy(sPath, Path.Combine(oTools.VaultPath, sVaultName), true);
-                UtilData.Execute(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, DOC_TYPE, VAULT_PATH, SOURCE_LOCATION) VALUES (@f, @n, @d, @v, @s)",
-                    "f", riFileId, "n", Path.GetFileName(sPath), "d", (int)eType, "v", sVaultName, "s", sPath);
+                UtilData.Execute(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, VAULT_PATH, SOURCE_LOCATION) VALUES (@f, @n, @t, @d, @v, @s)",
+                    "f", riFileId, "n", Path.GetFileName(sPath), "t", Path.GetExtension(sPath).ToUpperInvariant(), "d", (int)eType, "v", sVaultName, "s", sPath);
                 return 1;
             }
             catch (Exception ex)
@@ -384,7 +384,7 @@ namespace Utilities
             }
         }
 
-        /// <summary>The file type of the document's file: riFileTypeId (FILE_TYPE), the extension, the name and riFileId.</summary>
+        /// <summary>The file type of the document's file: riFileTypeId (FILE_TYPE_MASTER), the extension, the name and riFileId.</summary>
         public void GetFileType(int iDocId, ref int riFileTypeId, ref string rsExt, ref string rsName, ref int riFileId)
         {
             try
@@ -394,7 +394,7 @@ namespace Utilities
                 rsName = Convert.ToString(oDr["ORIGINAL_F_NAME"]);
                 rsExt = Path.GetExtension(rsName);
                 riFileId = UtilData.ToInt(oDr["FILE_ID"]);
-                riFileTypeId = UtilData.ToInt(oDr["FILE_TYPE"]);
+                riFileTypeId = UtilData.ToInt(UtilData.Scalar(oTools, "SELECT FILE_TYPE_ID FROM FILE_TYPE_MASTER WHERE FILE_TYPE = @t", "t", rsExt));
             }
             catch (Exception ex)
             {
