@@ -209,38 +209,45 @@ namespace Utilities
         }
     }
 
-    /// <summary>Asks a question with a "don't show again" box; iMessageBoxResult 0 = Yes, 1 = No.</summary>
+    /// <summary>Asks a question: iButtons 0 Yes/No with a "don't show again" box, 3 also "Yes to All"/"No to All". iMessageBoxResult 0 Yes, 1 No, 2 No to All, 3 Yes to All.</summary>
     public class frmMessageBox : Form
     {
         public Label lblMessage;
         public CheckBox chkDontShow;
-        public Button btnYes;
-        public Button btnNo;
+        public FlowLayoutPanel pnlButtons;
         public string sFrom { get; set; } = string.Empty;
         public bool bIsFromNucleus { get; set; }
         public int iDontShow { get; private set; }
         public int iMessageBoxResult { get; private set; } = -1;
 
-        public frmMessageBox(ref Tools roTools, int iDefault, string sMessage, ref int riResponse)
+        public frmMessageBox(ref Tools roTools, int iButtons, string sMessage, ref int riResponse)
         {
             Text = roTools.ApplicationName;
             StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(420, 150);
-            lblMessage = new Label { Left = 10, Top = 10, Width = 400, Height = 60, Text = sMessage };
-            chkDontShow = new CheckBox { Left = 10, Top = 75, Width = 300, Text = "Do not show this message again" };
-            btnYes = new Button { Text = "Yes", Left = 245, Top = 110, Width = 75 };
-            btnNo = new Button { Text = "No", Left = 330, Top = 110, Width = 75 };
-            btnYes.Click += (s, e) => Answer(0);
-            btnNo.Click += (s, e) => Answer(1);
-            Controls.AddRange(new Control[] { lblMessage, chkDontShow, btnYes, btnNo });
-            AcceptButton = iDefault == 0 ? btnYes : btnNo;
+            ClientSize = new Size(440, 150);
+            lblMessage = new Label { Left = 10, Top = 10, Width = 420, Height = 60, Text = sMessage };
+            chkDontShow = new CheckBox { Left = 10, Top = 75, Width = 300, Text = "Do not show this message again", Visible = iButtons != 3 };
+            pnlButtons = new FlowLayoutPanel { Left = 10, Top = 105, Width = 420, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+            Controls.AddRange(new Control[] { lblMessage, chkDontShow, pnlButtons });
+            if (iButtons == 3)
+            {
+                AddButton("No to All", 2);
+                AddButton("Yes to All", 3);
+            }
+            AddButton("No", 1);
+            AddButton("Yes", 0);
         }
 
-        private void Answer(int iAnswer)
+        private void AddButton(string sCaption, int iAnswer)
         {
-            iMessageBoxResult = iAnswer;
-            iDontShow = chkDontShow.Checked ? 1 : 0;
-            Close();
+            Button oBtn = new Button { Text = sCaption, Width = 80 };
+            oBtn.Click += (s, e) =>
+            {
+                iMessageBoxResult = iAnswer;
+                iDontShow = chkDontShow.Checked ? 1 : 0;
+                Close();
+            };
+            pnlButtons.Controls.Add(oBtn);
         }
     }
 

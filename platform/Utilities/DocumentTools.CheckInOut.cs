@@ -128,7 +128,6 @@ namespace Utilities
                     throw new ApplicationException(sErr);
                 rsSrcLocation = sSource;
                 DataRow oDrAfter = DocumentRow(viDocID);
-                oDrAfter.Table.Columns.Add("FILE_COMPOSITION");
                 roDsXRefInfo = new DataSet();
                 roDsXRefInfo.Tables.Add(oDrAfter.Table);
                 oDtCheckinDetails.Rows.Add(viDocID, oDrAfter["INT_REV_NO"], oDrAfter["FILE_ID"], oDrAfter["ORIGINAL_F_NAME"], sSource, sComment);

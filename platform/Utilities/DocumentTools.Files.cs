@@ -362,19 +362,19 @@ namespace Utilities
                 oFrm.ShowDialog();
         }
 
-        /// <summary>The documents of oDs.Tables[0] (IDOC_ID) that are obsolete; returns how many (0 none, -1 error).</summary>
+        /// <summary>Returns 1; rsErr names the documents of oDs.Tables[0] (IDOC_ID) that are obsolete, for the caller to warn about (-1 on error).</summary>
         public int CheckObsoleteDocuments(DataSet oDs, ref string rsErr)
         {
             try
             {
-                int iObsolete = 0;
+                System.Collections.Generic.List<string> lstObsolete = new System.Collections.Generic.List<string>();
                 foreach (DataRow oDr in oDs.Tables[0].Rows)
                 {
-                    object oStatus = UtilData.Scalar(oTools, "SELECT 1 FROM DOC_INFO WHERE IDOC_ID = @id AND OBSOLETE_ON IS NOT NULL", "id", UtilData.ToInt(oDr["IDOC_ID"]));
-                    if (oStatus != null) iObsolete++;
+                    object oDocNo = UtilData.Scalar(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = @id AND OBSOLETE_ON IS NOT NULL", "id", UtilData.ToInt(oDr["IDOC_ID"]));
+                    if (oDocNo != null) lstObsolete.Add(Convert.ToString(oDocNo));
                 }
-                if (iObsolete > 0) rsErr = iObsolete + " of the selected documents are obsolete.";
-                return iObsolete;
+                rsErr = lstObsolete.Count == 0 ? string.Empty : "The following documents are obsolete: " + string.Join(", ", lstObsolete);
+                return 1;
             }
             catch (Exception ex)
             {

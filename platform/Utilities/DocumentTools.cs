@@ -67,7 +67,7 @@ namespace Utilities
         private DataRow DocumentRow(int iDocId)
         {
             DataTable oDt = UtilData.Query(oTools,
-                "SELECT D.IDOC_ID, D.DOC_NO, D.SHEET_NO, D.INT_REV_NO, D.VERSION_NO, D.GENO_KEY, D.ORDER_ID, D.DOC_STATUS, D.DOC_DESCRIPTION, " +
+                "SELECT D.IDOC_ID, D.DOC_NO, D.SHEET_NO, D.INT_REV_NO, D.VERSION_NO, D.GENO_KEY, D.ORDER_ID, D.DOC_STATUS, D.DOC_DESCRIPTION, D.FILE_COMPOSITION, " +
                 "D.FILE_ID, F.ORIGINAL_F_NAME, F.FILE_TYPE, F.COUT_BY, F.COUT_PATH, F.COUT_ON, F.COUT_MCID, F.COUT_COMMENT, F.IS_CHECKEDOUT, F.VAULT_PATH " +
                 "FROM DOC_INFO D LEFT JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = @id", "id", iDocId);
             return oDt.Rows.Count > 0 ? oDt.Rows[0] : null;
