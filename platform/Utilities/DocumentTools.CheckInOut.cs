@@ -37,6 +37,7 @@ namespace Utilities
                 if (oDr == null) throw new ApplicationException("The document does not exist.");
                 string sTarget = Path.Combine(DefaultClientFolder(), Convert.ToString(oDr["ORIGINAL_F_NAME"]));
                 string sComment = string.Empty;
+                if (iChkOutWindowHide == -1) iChkOutWindowHide = ReadCache("CHECK_OUT_WINDOW_HIDE") == "1" ? 1 : 0;
                 if (iChkOutWindowHide != 1)
                 {
                     using (frmCheckInOutWindow oFrm = new frmCheckInOutWindow("Check Out " + Convert.ToString(oDr["DOC_NO"]), sTarget, true))
@@ -50,6 +51,7 @@ namespace Utilities
                         sTarget = oFrm.txtPath.Text.Trim();
                         sComment = oFrm.txtComments.Text;
                         iChkOutWindowHide = oFrm.chkHide.Checked ? 1 : 0;
+                        if (iChkOutWindowHide == 1) WriteCache("CHECK_OUT_WINDOW_HIDE", "1");
                     }
                 }
                 string sErr = string.Empty;
