@@ -22,6 +22,7 @@ namespace DevExpress.XtraGrid
         public const int AutoFilterRowHandle = -999997;
 
         internal readonly DataGridView oDgv;
+        internal readonly Panel oFilterRow = new Panel { Dock = DockStyle.Top, Height = 22, Visible = false };
         private BaseView oMainView;
         private BaseView oFocusedView;
         private object oDataSource;
@@ -45,6 +46,7 @@ namespace DevExpress.XtraGrid
             oDgv.BorderStyle = BorderStyle.None;
             oDgv.RowTemplate.Height = 20;
             Controls.Add(oDgv);
+            Controls.Add(oFilterRow);
             oDgv.CurrentCellChanged += (s, e) => View?.OnDgvCurrentCellChanged();
             oDgv.SelectionChanged += (s, e) => View?.OnDgvSelectionChanged();
             oDgv.DataBindingComplete += (s, e) => View?.PushState();
@@ -57,7 +59,9 @@ namespace DevExpress.XtraGrid
             oDgv.CellPainting += (s, e) => View?.OnDgvCellPainting(e);
             oDgv.RowPrePaint += (s, e) => View?.OnDgvRowPrePaint(e);
             oDgv.DataError += (s, e) => e.ThrowException = false;
-            oDgv.SizeChanged += (s, e) => View?.FitColumns();
+            oDgv.SizeChanged += (s, e) => { View?.FitColumns(); View?.SyncFilterRow(); };
+            oDgv.ColumnWidthChanged += (s, e) => View?.SyncFilterRow();
+            oDgv.Scroll += (s, e) => View?.SyncFilterRow();
             oDgv.Click += (s, e) => { View?.RaiseClick(e); OnClick(e); };
             oDgv.DoubleClick += (s, e) => { View?.RaiseDoubleClick(e); OnDoubleClick(e); };
             oDgv.MouseDown += (s, e) => { View?.RaiseMouseDown(e); OnMouseDown(e); };

@@ -186,7 +186,10 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (string.IsNullOrEmpty(oPair.Value) || !oSource.Table.Columns.Contains(oPair.Key.FieldName)) continue;
                 string sValue = oPair.Value.Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]");
-                aParts.Add("Convert([" + oPair.Key.FieldName + "], 'System.String') LIKE '" + sValue + "*'");
+                string sField = "Convert([" + oPair.Key.FieldName + "], 'System.String')";
+                AutoFilterCondition eCondition = oPair.Key.OptionsFilter.AutoFilterCondition;
+                if (eCondition == AutoFilterCondition.Equals) aParts.Add(sField + " = '" + oPair.Value.Replace("'", "''") + "'");
+                else aParts.Add(sField + " LIKE '" + (eCondition == AutoFilterCondition.Contains ? "*" : "") + sValue + "*'");
             }
             return string.Join(" AND ", aParts);
         }
@@ -403,6 +406,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             oAutoFilter.Clear();
             sFilter = "";
+            if (IsShown) foreach (Control oBox in oGrid.oFilterRow.Controls) oBox.Text = "";
             if (oSource != null) Rebuild();
         }
 
@@ -695,6 +699,37 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         internal virtual void ConfigureGrid(DataGridView oDgv) { }
+        internal virtual bool ShowsAutoFilterRow { get { return false; } }
+
+        // The auto filter row: a box over each shown column; what is typed there filters the rows on that column.
+        internal void SyncFilterRow()
+        {
+            if (!IsShown) return;
+            Panel oRow = oGrid.oFilterRow;
+            DataGridView oDgv = oGrid.oDgv;
+            oRow.Visible = ShowsAutoFilterRow;
+            if (!oRow.Visible) return;
+            List<GridColumn> aColumns = oDgv.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag).ToList();
+            if (!oRow.Controls.Cast<Control>().Select(c => (GridColumn)c.Tag).SequenceEqual(aColumns))
+            {
+                oRow.Controls.Clear();
+                foreach (GridColumn oColumn in aColumns)
+                {
+                    string sValue;
+                    TextBox oBox = new TextBox { Tag = oColumn, BorderStyle = BorderStyle.FixedSingle };
+                    oBox.Text = oAutoFilter.TryGetValue(oColumn, out sValue) ? sValue : "";
+                    oBox.Enabled = oColumn.OptionsFilter.AllowAutoFilter && oColumn.OptionsFilter.AllowFilter;
+                    oBox.TextChanged += (s, e) => SetRowCellValue(GridControl.AutoFilterRowHandle, (GridColumn)((Control)s).Tag, ((Control)s).Text);
+                    oRow.Controls.Add(oBox);
+                }
+            }
+            foreach (TextBox oBox in oRow.Controls)
+            {
+                Rectangle oRect = oDgv.GetColumnDisplayRectangle(aColumns.IndexOf((GridColumn)oBox.Tag), false);
+                oBox.Bounds = new Rectangle(oRect.X, 0, oRect.Width, oRow.Height);
+                oBox.Visible = oRect.Width > 0;
+            }
+        }
         internal virtual bool IsColumnAutoWidth { get { return false; } }
 
         // Spreads the grid's width over the shown columns in proportion to their widths, as the column auto width option does.
@@ -764,6 +799,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 FitColumns();
             }
             finally { bSync = false; }
+            SyncFilterRow();
             PushState();
         }
 
@@ -795,6 +831,7 @@ namespace DevExpress.XtraGrid.Views.Base
             try
             {
                 SyncSelectionMode(oDgv);
+                if (oGrid.oFilterRow.Visible != ShowsAutoFilterRow) SyncFilterRow();
                 if (IsDataRow(iFocused) && oDgv.Columns.Count > 0)
                 {
                     int iCol = 0;
@@ -937,7 +974,9 @@ namespace DevExpress.XtraGrid.Views.Base
             GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
             RepositoryItemCheckEdit oCheck = oColumn == null ? null : oColumn.ColumnEdit as RepositoryItemCheckEdit;
             bool bChecked = oCheck != null ? oCheck.GetCheckState(e.Value) == CheckState.Checked : e.Value is bool && (bool)e.Value;
-            e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0 || oGrid.oDgv.Rows[e.RowIndex].Selected);
+            bool bSelected = (e.State & DataGridViewElementStates.Selected) != 0 || oGrid.oDgv.Rows[e.RowIndex].Selected;
+            using (SolidBrush oBrush = new SolidBrush(bSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor)) e.Graphics.FillRectangle(oBrush, e.CellBounds);
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
             Point oAt = new Point(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2);
             CheckBoxRenderer.DrawCheckBox(e.Graphics, oAt, bChecked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
             e.Handled = true;

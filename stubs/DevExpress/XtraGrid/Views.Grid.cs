@@ -74,6 +74,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override bool IsMultiSelect { get { return oOptionsSelection.MultiSelect; } }
         internal override bool IsCellSelect { get { return oOptionsSelection.MultiSelect && oOptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect; } }
         internal override bool AutoPopulate { get { return oOptionsBehavior.AutoPopulateColumns; } }
+        internal override bool ShowsAutoFilterRow { get { return oOptionsView.ShowAutoFilterRow; } }
         internal override bool IsSortAllowed { get { return oOptionsCustomization.AllowSort; } }
         internal override bool IsColumnAutoWidth { get { return oOptionsView.ColumnAutoWidth; } }
         internal override bool IsViewEditable { get { return oOptionsBehavior.Editable && !oOptionsBehavior.ReadOnly; } }
