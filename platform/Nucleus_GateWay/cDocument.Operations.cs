@@ -17,11 +17,11 @@ namespace Nucleus_GateWay
                 if (sDocNo.Length > 0 && Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM DOC_INFO WHERE DOC_NO = @p0 AND SHEET_NO = @p1", sDocNo, sSheet)) > 0)
                     throw new Exception("Document " + sDocNo + " sheet " + sSheet + " already exists.");
                 Dictionary<string, object> d = GwData.Values(oDr);
-                int iDocId = oData.NextID("DOC_INFO", "IDOC_ID");
+                int iDocId = oData.NextID("NEXT_IDOC_ID");
                 int iFileId = GwData.Int(oDr, "FILE_ID");
                 if (iFileId <= 0 && (GwData.Text(oDr, "FILE_URL").Length > 0 || GwData.Text(oDr, "FILE_NAME").Length > 0))
                 {
-                    iFileId = oData.NextID("FILE_INDEX", "FILE_ID");
+                    iFileId = oData.NextID("NEXT_FILE_ID");
                     string sName = GwData.Text(oDr, "ORIGINAL_F_NAME");
                     if (sName.Length == 0) sName = GwData.Text(oDr, "FILE_NAME");
                     oData.Insert("FILE_INDEX", new Dictionary<string, object> {
@@ -34,7 +34,12 @@ namespace Nucleus_GateWay
                 if (!d.ContainsKey("INT_REV_NO")) d["INT_REV_NO"] = 0;
                 if (!d.ContainsKey("REV_NO_INDEX")) d["REV_NO_INDEX"] = 0;
                 d["VERSION_NO"] = 1;
-                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = d.ContainsKey("RELEASED_ON") ? 3 : 0;
+                if (GwData.Int(oDr, "IS_RELEASED") == 1)
+                {
+                    if (!d.ContainsKey("RELEASED_BY")) d["RELEASED_BY"] = oTools.LoginName;
+                    if (!d.ContainsKey("RELEASED_ON")) d["RELEASED_ON"] = DateTime.Now;
+                }
+                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = GwData.Int(oDr, "IS_RELEASED") == 1 ? 3 : 0;
                 d["CREATED_BY"] = oTools.LoginName;
                 d["CREATED_ON"] = DateTime.Now;
                 d["LAST_EDITED_BY"] = oTools.LoginName;
@@ -49,7 +54,7 @@ namespace Nucleus_GateWay
                 {
                     DataRow oCorr = oDs.Tables["INPUT_DOC_CORRESPONDENCE"].Rows[0];
                     Dictionary<string, object> dc = GwData.Values(oCorr);
-                    int iCorrId = oData.NextID("DOC_CORRESPONDENCE", "CORR_ID");
+                    int iCorrId = oData.NextID("NEXT_CORR_ID");
                     dc["CORR_ID"] = iCorrId;
                     dc["IDOC_ID"] = iDocId;
                     oData.Insert("DOC_CORRESPONDENCE", dc);
@@ -392,15 +397,16 @@ namespace Nucleus_GateWay
             catch (Exception ex) { Fail(ex, "Link_Task_Project_Correspondence", ref rsErr); return -1; }
         }
 
-        // DOC_LOG: one row per operation done on a document's file.
+        // The operation log (OPERATION_LOG): one row per operation done on a document.
         public NucleusEnumerators.ReturnCode_Nucleus LogOperation(ref DataSet roDs, ref string rsErr)
         {
             return EachRow(ref roDs, "LogOperation", ref rsErr, oDr =>
             {
-                Dictionary<string, object> d = GwData.Values(oDr);
-                d["LOGIN_NAME"] = oTools.LoginName;
-                d["LOGGED_ON"] = DateTime.Now;
-                oData.Insert("DOC_LOG", d);
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                if (iDocId <= 0) iDocId = Convert.ToInt32(oData.Scalar("SELECT IDOC_ID FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")) ?? 0);
+                oData.Exec("INSERT INTO OPERATION_LOG (OPERATION, OBJECT_TYPE, OBJECT_ID, REVISION_NO, VERSION_NO, REMARKS, LOGIN_NAME, MACHINE_NAME, LOGGED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, now())",
+                    GwData.Text(oDr, "OPERATION_TYPE"), Enumerators.Objects.Document.ToString(), iDocId, GwData.IntOrNull(oDr, "INT_REV_NO"), GwData.IntOrNull(oDr, "VERSION_NO"),
+                    GwData.Value(oDr, "DESCRIPTION"), oTools.LoginName, Environment.MachineName);
             });
         }
 
@@ -413,7 +419,7 @@ namespace Nucleus_GateWay
                 Dictionary<string, object> d = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                 foreach (DataColumn oCol in oDoc.Table.Columns) if (oDoc[oCol] != DBNull.Value) d[oCol.ColumnName] = oDoc[oCol];
                 foreach (KeyValuePair<string, object> kv in GwData.Values(oDr)) if (kv.Key != "IDOC_ID" && kv.Key != "PROCESS_ID") d[kv.Key] = kv.Value;
-                int iNew = oData.NextID("DOC_INFO", "IDOC_ID");
+                int iNew = oData.NextID("NEXT_IDOC_ID");
                 d["IDOC_ID"] = iNew; d["INT_REV_NO"] = 0; d["VERSION_NO"] = 1; d["DOC_STATUS"] = 0;
                 d["CREATED_BY"] = oTools.LoginName; d["CREATED_ON"] = DateTime.Now;
                 oData.Insert("DOC_INFO", d);
