@@ -14,7 +14,7 @@ namespace Tests
     {
         private static Tools NewUser(string sLogin)
         {
-            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME) VALUES (@l, @l) ON CONFLICT DO NOTHING", "l", sLogin);
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, LOGIN_ID) VALUES (@l, @l, (SELECT COALESCE(MAX(LOGIN_ID), 0) + 1 FROM USER_MSTR)) ON CONFLICT DO NOTHING", "l", sLogin);
             Tools oTools = TestDb.NewTools();
             if (string.IsNullOrEmpty(oTools.VaultPath)) oTools.VaultPath = Path.Combine(Path.GetTempPath(), "document-test-vault");
             oTools.LoginName = sLogin;

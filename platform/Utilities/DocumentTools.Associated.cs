@@ -33,7 +33,7 @@ namespace Utilities
                     string sFile = roDs.Tables[0].Columns.Contains("FILE_PATH") && Convert.ToString(oDr["FILE_PATH"]).Length > 0 ? Convert.ToString(oDr["FILE_PATH"]) : sPath;
                     int iFileId = -1, iAssoId = -1;
                     if (Add_File(ref iFileId, sFile, ref rsErr, NucleusEnumerators.Document.DocumentType.ATTACHMENT) < 1) return -1;
-                    iAssoId = UtilData.NextId(oTools, "DOC_INFO_ASSO", "DOC_ID_ASSO");
+                    iAssoId = UtilData.NextId(oTools, "NEXT_DOC_ID_ASSO");
                     int iDocId = UtilData.ToInt(oDr["LINK_OBJECT_ID"]);
                     DataRow oDoc = DocumentRow(iDocId);
                     UtilData.Execute(oTools, "INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, ASSO_ID, LINK_OBJECT_ID, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, LINK_OBJECT_TYPE, ASSOCIATION_TYPE, FILE_ID, DESCRIPTION, CREATED_BY, CREATED_ON, AUTO_ATTACH) " +

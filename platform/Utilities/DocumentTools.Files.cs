@@ -87,7 +87,7 @@ namespace Utilities
                     rsErr = "The file " + sPath + " does not exist.";
                     return -1;
                 }
-                riFileId = UtilData.NextId(oTools, "FILE_INDEX", "FILE_ID");
+                riFileId = UtilData.NextId(oTools, "NEXT_FILE_ID");
                 string sVaultName = riFileId + Path.GetExtension(sPath);
                 Directory.CreateDirectory(oTools.VaultPath);
                 File.Copy(sPath, Path.Combine(oTools.VaultPath, sVaultName), true);

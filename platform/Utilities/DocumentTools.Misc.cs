@@ -210,9 +210,9 @@ namespace Utilities
                 int[] aiIds = Array.ConvertAll(sDocIds.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), s => int.Parse(s.Trim()));
                 roDs = new DataSet();
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT D.IDOC_ID, D.IDOC_ID AS OBJECT_ID, D.DOC_NO, D.INT_REV_NO, D.VERSION_NO, R.RUN_ID, H.ROUTING_ID, H.ROUTING_SUB_ID, R.WF_TEAM_ID " +
-                    "FROM DOC_INFO D LEFT JOIN WF_RUN R ON R.OBJECT_ID = D.IDOC_ID AND R.OBJECT_TYPE = @t " +
+                    "FROM DOC_INFO D LEFT JOIN WF_RUN R ON R.OBJECT_ID = D.IDOC_ID AND R.OBJECT_TYPE = 'DOC' " +
                     "LEFT JOIN WF_RUN_ROUTING_HISTORY H ON H.RUN_ID = R.RUN_ID AND H.SENT_TO = @l " +
-                    "WHERE D.IDOC_ID = ANY(@ids) ORDER BY D.IDOC_ID", "t", (int)NucleusEnumerators.Nucleus_Objects.DOCUMENT, "l", oTools.LoginName, "ids", aiIds));
+                    "WHERE D.IDOC_ID = ANY(@ids) ORDER BY D.IDOC_ID", "l", oTools.LoginName, "ids", aiIds));
                 return 1;
             }
             catch (Exception ex)
@@ -248,8 +248,7 @@ namespace Utilities
         {
             try
             {
-                int iType = sObjectType == "TSK" ? (int)NucleusEnumerators.Nucleus_Objects.TASK : (int)NucleusEnumerators.Nucleus_Objects.DOCUMENT;
-                riFirstNode = UtilData.ToInt(UtilData.Scalar(oTools, "SELECT MIN(RUN_ID) FROM WF_RUN WHERE OBJECT_ID = @o AND OBJECT_TYPE = @t", "o", iObjectId, "t", iType));
+                riFirstNode = UtilData.ToInt(UtilData.Scalar(oTools, "SELECT MIN(RUN_ID) FROM WF_RUN WHERE OBJECT_ID = @o AND OBJECT_TYPE = @t", "o", iObjectId, "t", sObjectType == "TSK" ? "TSK" : "DOC"));
                 rbHasWF = riFirstNode > 0;
                 return 1;
             }
@@ -409,7 +408,7 @@ namespace Utilities
                 DataSet oDsMail = new DataSet();
                 oMail.CreateMailDatasetTemplate(ref oDsMail, ref rsErr);
                 DataTable oDtUsers = UtilData.Query(oTools, "SELECT DISTINCT H.SENT_TO AS LOGIN_NAME FROM WF_RUN R JOIN WF_RUN_ROUTING_HISTORY H ON H.RUN_ID = R.RUN_ID " +
-                    "WHERE R.OBJECT_ID = @d UNION SELECT CREATED_BY FROM DOC_INFO WHERE IDOC_ID = @d", "d", iDocId);
+                    "WHERE R.OBJECT_ID = @d AND R.OBJECT_TYPE = 'DOC' UNION SELECT CREATED_BY FROM DOC_INFO WHERE IDOC_ID = @d", "d", iDocId);
                 foreach (DataRow oDr in oDtUsers.Rows)
                 {
                     string sLogin = Convert.ToString(oDr["LOGIN_NAME"]);

@@ -218,7 +218,7 @@ namespace Utilities
         {
             try
             {
-                riDocId = UtilData.NextId(oTools, "DOC_INFO", "IDOC_ID");
+                riDocId = UtilData.NextId(oTools, "NEXT_IDOC_ID");
                 return 1;
             }
             catch (Exception ex)

@@ -72,8 +72,7 @@ namespace Utilities
         {
             try
             {
-                return UtilData.Scalar(oTools, "SELECT 1 FROM WF_RUN WHERE OBJECT_ID = @t AND OBJECT_TYPE = @ty",
-                    "t", iTaskId, "ty", (int)NucleusEnumerators.Nucleus_Objects.TASK) != null ? 1 : 0;
+                return UtilData.Scalar(oTools, "SELECT 1 FROM WF_RUN WHERE OBJECT_ID = @t AND OBJECT_TYPE = 'TSK'", "t", iTaskId) != null ? 1 : 0;
             }
             catch (Exception ex)
             {
@@ -275,7 +274,7 @@ namespace Utilities
             try
             {
                 int iTransId = -1;
-                iTransId = UtilData.NextId(oTools, "TRANSMITTAL_MST", "TRANS_ID");
+                iTransId = UtilData.NextId(oTools, "NEXT_TRANS_ID");
                 UtilData.Execute(oTools, "INSERT INTO TRANSMITTAL_MST (TRANS_ID, TRANS_CATEGORY, TRANS_STATUS, CREATED_ON) VALUES (@t, @c, 0, now())", "t", iTransId, "c", (int)eCategory);
                 foreach (DataRow oDr in dsDocs.Tables[0].Rows)
                     UtilData.Execute(oTools, "INSERT INTO TRANS_DOC_DET (TRANS_ID, IDOC_ID, INT_REV_NO, VERSION_NO) SELECT @t, IDOC_ID, INT_REV_NO, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = @d",

@@ -45,10 +45,13 @@ namespace Utilities
                 oCmd.Parameters.AddWithValue((string)aoArgs[i], aoArgs[i + 1] ?? DBNull.Value);
         }
 
-        /// <summary>The next key of the table (the keys are given by this library's code, never by a caller).</summary>
-        public static int NextId(Tools oTools, string sTable, string sKey)
+        /// <summary>The next id from its counter column of SYS_COUNTERS (as the gateway takes them).</summary>
+        public static int NextId(Tools oTools, string sCounter)
         {
-            return Convert.ToInt32(Scalar(oTools, "SELECT COALESCE(MAX(" + sKey + "), 0) + 1 FROM " + sTable));
+            int iId = 0;
+            string sErr = string.Empty;
+            if (oTools.GetNextID(sCounter, "SYS_COUNTERS", ref iId, ref sErr) < 1) throw new ApplicationException(sErr);
+            return iId;
         }
 
         public static int ToInt(object oValue)
