@@ -21,7 +21,7 @@ namespace Utilities
             try
             {
                 SelectedDataRowHandles = new List<int>();
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 if (oView == null) return 0;
                 List<int> lstHandles = new List<int>(oView.GetSelectedRows());
                 if (lstHandles.Count == 0 && oView.FocusedRowHandle >= 0)

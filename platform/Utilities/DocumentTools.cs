@@ -177,7 +177,7 @@ namespace Utilities
                     rsErr = "The document does not exist.";
                     return -1;
                 }
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 roDs.Tables.Add(oDr.Table);
                 return 1;
             }
@@ -202,7 +202,7 @@ namespace Utilities
                     if (oDtOut == null) oDtOut = oDr.Table.Clone();
                     oDtOut.ImportRow(oDr);
                 }
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 if (oDtOut != null) roDs.Tables.Add(oDtOut);
                 return 1;
             }

@@ -115,7 +115,7 @@ namespace Utilities
                 {
                     foreach (string sName in aasLists[i])
                     {
-                        DataTable oDtUser = UtilData.Query(oTools, "SELECT LOGIN_NAME, EXT_MAIL_ID FROM USER_MSTR WHERE LOGIN_NAME = @n OR EXT_MAIL_ID = @n", "n", sName);
+                        DataTable oDtUser = UtilData.Query(oTools, "SELECT LOGIN_NAME, EXT_MAIL_ID FROM USER_MSTR WHERE LOGIN_NAME = @n OR CAST(EXT_MAIL_ID AS text) = @n", "n", sName);
                         if (oDtUser.Rows.Count > 0)
                             oDt.Rows.Add(oDtUser.Rows[0]["LOGIN_NAME"], oDtUser.Rows[0]["EXT_MAIL_ID"], i == 1 ? 1 : 0);
                         else if (sName.Contains("@"))

@@ -48,7 +48,7 @@ namespace Utilities
         {
             try
             {
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT W.TASK_ID, D.TASK_NAME FROM WBS_OBJECTS W LEFT JOIN WBS_DETAILS D ON D.TASK_ID = W.TASK_ID " +
                     "WHERE W.OBJECT_ID = @o AND W.OBJECT_TYPE = 0 ORDER BY W.TASK_ID", "o", iDocId));
                 return 1;
@@ -194,7 +194,7 @@ namespace Utilities
         {
             try
             {
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT O.APP_STAT_CODE, A.DESCRIPTION, COALESCE(A.REVISION_REQUIRED, 0) AS REVISION_REQUIRED " +
                     "FROM ORDER_APP_STATUS_CODES O JOIN APPROV_STAT_MSTR A ON A.APP_STAT_CODE = O.APP_STAT_CODE WHERE O.ORDER_ID = @o ORDER BY O.APP_STAT_CODE", "o", iOrderId));
                 return 1;
@@ -228,7 +228,7 @@ namespace Utilities
         {
             try
             {
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT M.APP_STAT_CODE, A.DESCRIPTION, COALESCE(A.REVISION_REQUIRED, 0) AS REVISION_REQUIRED, M.CLIENT_CODE " +
                     "FROM DP_LEVEL_DOC_APPR_MAP M JOIN APPROV_STAT_MSTR A ON A.APP_STAT_CODE = M.APP_STAT_CODE WHERE M.GENO_KEY = @g ORDER BY M.APP_STAT_CODE", "g", iGenoKey));
                 return 1;
