@@ -54,7 +54,7 @@ namespace Utilities
             }
         }
 
-        /// <summary>Asks for one of the user's personal folders and sends the selected objects there.</summary>
+        /// <summary>Asks for one of the user's personal folders and sends the selected objects there. False with no error when there is nothing to do (the user is told).</summary>
         public bool SendToPersonalFolder(GridView oView, int iObjectType, string sIdColumn, ref string rsErr)
         {
             try
@@ -62,7 +62,7 @@ namespace Utilities
                 DataSet oDs = new DataSet();
                 if (GetGridsSelectedObjectsAndGroupedObjects(oView, sIdColumn, ref oDs, "") <= 0)
                 {
-                    rsErr = "Select the objects to send to the personal folder.";
+                    MessageBox.Show("Select the objects to send to the personal folder.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
                 DataTable oDtFolders = UtilData.Query(oTools,
@@ -70,7 +70,7 @@ namespace Utilities
                     "login", oTools.LoginName);
                 if (oDtFolders.Rows.Count == 0)
                 {
-                    rsErr = "You have no personal folder.";
+                    MessageBox.Show("You have no personal folder. Create one first.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
                 int iFolderId;
