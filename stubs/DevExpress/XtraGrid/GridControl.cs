@@ -22,9 +22,12 @@ namespace DevExpress.XtraGrid
         public const int AutoFilterRowHandle = -999997;
 
         internal readonly DataGridView oDgv;
+        internal readonly DataGridView oDetailDgv;
         internal readonly Panel oFilterRow = new Panel { Dock = DockStyle.Top, Height = 22, Visible = false };
+        private readonly SplitContainer oSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, Panel2Collapsed = true };
         private BaseView oMainView;
         private BaseView oFocusedView;
+        private ColumnView oDetailView;
         private object oDataSource;
         private string sDataMember = "";
         private int iInit;
@@ -33,50 +36,72 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            oDgv = new DataGridView();
-            oDgv.Dock = DockStyle.Fill;
-            oDgv.AutoGenerateColumns = false;
-            oDgv.AllowUserToAddRows = false;
-            oDgv.AllowUserToDeleteRows = false;
-            oDgv.AllowUserToResizeRows = false;
-            oDgv.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            oDgv.MultiSelect = false;
-            oDgv.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
-            oDgv.BackgroundColor = SystemColors.Window;
-            oDgv.BorderStyle = BorderStyle.None;
-            oDgv.RowTemplate.Height = 20;
-            Controls.Add(oDgv);
-            Controls.Add(oFilterRow);
-            oDgv.CurrentCellChanged += (s, e) => View?.OnDgvCurrentCellChanged();
-            oDgv.SelectionChanged += (s, e) => View?.OnDgvSelectionChanged();
-            oDgv.DataBindingComplete += (s, e) => View?.PushState();
-            oDgv.RowValidating += (s, e) => View?.OnDgvRowValidating(e);
-            oDgv.CellMouseDown += (s, e) => View?.OnDgvCellMouseDown(e);
-            oDgv.ColumnHeaderMouseClick += (s, e) => View?.OnDgvColumnHeaderMouseClick(e);
-            oDgv.CellClick += (s, e) => View?.OnDgvCellClick(e);
-            oDgv.Scroll += (s, e) => View?.CloseEditor();
-            oDgv.CellFormatting += (s, e) => View?.OnDgvCellFormatting(e);
-            oDgv.CellPainting += (s, e) => View?.OnDgvCellPainting(e);
-            oDgv.RowPrePaint += (s, e) => View?.OnDgvRowPrePaint(e);
-            oDgv.DataError += (s, e) => e.ThrowException = false;
-            oDgv.SizeChanged += (s, e) => { View?.FitColumns(); View?.SyncFilterRow(); };
-            oDgv.ColumnWidthChanged += (s, e) => View?.SyncFilterRow();
-            oDgv.Scroll += (s, e) => View?.SyncFilterRow();
-            oDgv.Click += (s, e) => { View?.RaiseClick(e); OnClick(e); };
-            oDgv.DoubleClick += (s, e) => { View?.RaiseDoubleClick(e); OnDoubleClick(e); };
-            oDgv.MouseDown += (s, e) => { View?.RaiseMouseDown(e); OnMouseDown(e); };
-            oDgv.MouseUp += (s, e) => { View?.RaiseMouseUp(e); OnMouseUp(e); };
-            oDgv.MouseMove += (s, e) => { View?.RaiseMouseMove(e); OnMouseMove(e); };
-            oDgv.MouseClick += (s, e) => OnMouseClick(e);
-            oDgv.KeyDown += (s, e) => { View?.OnDgvKeyDown(e); View?.RaiseKeyDown(e); if (!e.Handled) OnKeyDown(e); };
-            oDgv.KeyUp += (s, e) => { View?.RaiseKeyUp(e); if (!e.Handled) OnKeyUp(e); };
-            oDgv.LostFocus += (s, e) => View?.RaiseLostFocus(e);
-            oDgv.DragEnter += (s, e) => OnDragEnter(e);
-            oDgv.DragOver += (s, e) => OnDragOver(e);
-            oDgv.DragDrop += (s, e) => OnDragDrop(e);
+            oDgv = NewGrid();
+            oDetailDgv = NewGrid();
+            oSplit.Panel1.Controls.Add(oDgv);
+            oSplit.Panel1.Controls.Add(oFilterRow);
+            oSplit.Panel2.Controls.Add(oDetailDgv);
+            Controls.Add(oSplit);
+            oDgv.Enter += (s, e) => oFocusedView = null;
+            oDetailDgv.Enter += (s, e) => oFocusedView = oDetailView;
         }
 
-        private ColumnView View { get { return oMainView as ColumnView; } }
+        // The main view shows in the upper grid; the focused master row's detail view, if its data has one, in the lower grid.
+        private DataGridView NewGrid()
+        {
+            DataGridView d = new DataGridView();
+            d.Dock = DockStyle.Fill;
+            d.AutoGenerateColumns = false;
+            d.AllowUserToAddRows = false;
+            d.AllowUserToDeleteRows = false;
+            d.AllowUserToResizeRows = false;
+            d.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            d.MultiSelect = false;
+            d.BackgroundColor = SystemColors.Window;
+            d.BorderStyle = BorderStyle.None;
+            d.RowTemplate.Height = 20;
+            Func<ColumnView> V = () => d == oDgv ? oMainView as ColumnView : oDetailView;
+            Func<MouseEventArgs, MouseEventArgs> G = e => { Point p = ToGrid(d, e.Location); return new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta); };
+            d.CurrentCellChanged += (s, e) => V()?.OnDgvCurrentCellChanged();
+            d.SelectionChanged += (s, e) => V()?.OnDgvSelectionChanged();
+            d.DataBindingComplete += (s, e) => V()?.PushState();
+            d.RowValidating += (s, e) => V()?.OnDgvRowValidating(e);
+            d.CellMouseDown += (s, e) => V()?.OnDgvCellMouseDown(e);
+            d.ColumnHeaderMouseClick += (s, e) => V()?.OnDgvColumnHeaderMouseClick(e);
+            d.CellClick += (s, e) => V()?.OnDgvCellClick(e);
+            d.CellFormatting += (s, e) => V()?.OnDgvCellFormatting(e);
+            d.CellPainting += (s, e) => V()?.OnDgvCellPainting(e);
+            d.RowPrePaint += (s, e) => V()?.OnDgvRowPrePaint(e);
+            d.DataError += (s, e) => e.ThrowException = false;
+            d.SizeChanged += (s, e) => { V()?.FitColumns(); V()?.SyncFilterRow(); };
+            d.ColumnWidthChanged += (s, e) => V()?.SyncFilterRow();
+            d.Scroll += (s, e) => { V()?.CloseEditor(); V()?.SyncFilterRow(); };
+            d.Click += (s, e) => { V()?.RaiseClick(e); OnClick(e); };
+            d.DoubleClick += (s, e) => { V()?.RaiseDoubleClick(e); OnDoubleClick(e); };
+            d.MouseDown += (s, e) => { V()?.RaiseMouseDown(G(e)); OnMouseDown(G(e)); };
+            d.MouseUp += (s, e) => { V()?.RaiseMouseUp(G(e)); OnMouseUp(G(e)); };
+            d.MouseMove += (s, e) => { V()?.RaiseMouseMove(G(e)); OnMouseMove(G(e)); };
+            d.MouseClick += (s, e) => OnMouseClick(G(e));
+            d.KeyDown += (s, e) => { V()?.OnDgvKeyDown(e); V()?.RaiseKeyDown(e); if (!e.Handled) OnKeyDown(e); };
+            d.KeyUp += (s, e) => { V()?.RaiseKeyUp(e); if (!e.Handled) OnKeyUp(e); };
+            d.LostFocus += (s, e) => V()?.RaiseLostFocus(e);
+            d.DragEnter += (s, e) => OnDragEnter(e);
+            d.DragOver += (s, e) => OnDragOver(e);
+            d.DragDrop += (s, e) => OnDragDrop(e);
+            return d;
+        }
+
+        internal Point ToGrid(Control c, Point pt)
+        {
+            for (; c != null && c != this; c = c.Parent) pt.Offset(c.Left, c.Top);
+            return pt;
+        }
+
+        internal Point FromGrid(Control c, Point pt)
+        {
+            Point oOrigin = ToGrid(c, Point.Empty);
+            return new Point(pt.X - oOrigin.X, pt.Y - oOrigin.Y);
+        }
 
         protected override void OnGotFocus(EventArgs e)
         {
@@ -90,14 +115,35 @@ namespace DevExpress.XtraGrid
             set
             {
                 if (oMainView == value) return;
+                if (oMainView is ColumnView) ((ColumnView)oMainView).Attach(null);
                 oMainView = value;
                 if (value != null)
                 {
                     if (!oViews.Contains(value)) oViews.Add(value);
                     value.SetGridControl(this);
+                    if (value is ColumnView) ((ColumnView)value).Attach(oDgv);
                 }
                 Bind();
             }
+        }
+
+        // Shows the detail view of the main view's focused row below it, or hides the lower grid.
+        internal void ShowDetail()
+        {
+            Views.Grid.GridView oMain = oMainView as Views.Grid.GridView;
+            ColumnView oDetail = oMain == null ? null : oMain.GetFocusedDetailView();
+            if (oDetail == oDetailView) return;
+            if (oDetailView != null) oDetailView.Attach(null);
+            if (oFocusedView == oDetailView) oFocusedView = null;
+            oDetailView = oDetail;
+            if (oDetail == null) { oSplit.Panel2Collapsed = true; return; }
+            if (oSplit.Panel2Collapsed)
+            {
+                oSplit.Panel2Collapsed = false;
+                int iDistance = Math.Max(oSplit.Height - Math.Min(oMain.DetailHeight, oSplit.Height / 2), 0);
+                if (iDistance > oSplit.Panel1MinSize) oSplit.SplitterDistance = iDistance;
+            }
+            oDetail.Attach(oDetailDgv);
         }
 
         public BaseView DefaultView { get { return oMainView; } }
@@ -105,7 +151,13 @@ namespace DevExpress.XtraGrid
         public BaseView FocusedView
         {
             get { return oFocusedView ?? oMainView; }
-            set { oFocusedView = value == oMainView ? null : value; }
+            set
+            {
+                Views.Grid.GridView oDetail = value as Views.Grid.GridView;
+                if (oDetail != null && oDetail.ParentView == oMainView && oDetail.MasterRow != null)
+                    ((ColumnView)oMainView).FocusedRowHandle = ((ColumnView)oMainView).IndexOfRow(oDetail.MasterRow);
+                oFocusedView = value == oMainView ? null : value;
+            }
         }
 
         public object DataSource
@@ -128,13 +180,14 @@ namespace DevExpress.XtraGrid
         protected override void OnContextMenuStripChanged(EventArgs e)
         {
             oDgv.ContextMenuStrip = ContextMenuStrip;
+            oDetailDgv.ContextMenuStrip = ContextMenuStrip;
             base.OnContextMenuStripChanged(e);
         }
 
         public override bool AllowDrop
         {
             get { return base.AllowDrop; }
-            set { base.AllowDrop = value; oDgv.AllowDrop = value; }
+            set { base.AllowDrop = value; oDgv.AllowDrop = value; oDetailDgv.AllowDrop = value; }
         }
 
         internal bool IsInitializing { get { return iInit > 0; } }
@@ -164,7 +217,7 @@ namespace DevExpress.XtraGrid
 
         public void ExportToXls(string sFilePath)
         {
-            View?.ExportToXls(sFilePath);
+            (oMainView as ColumnView)?.ExportToXls(sFilePath);
         }
 
         internal DataView ResolveSource()

@@ -131,10 +131,12 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             oSelected.Clear();
             iFocused = GridControl.InvalidRowHandle;
+            SourceChanged();
             Rebuild();
         }
 
         internal virtual bool AutoPopulate { get { return true; } }
+        internal virtual void SourceChanged() { }
 
         public void PopulateColumns()
         {
@@ -174,7 +176,8 @@ namespace DevExpress.XtraGrid.Views.Base
             iFocused = iNew;
             if (IsMultiSelect && oSelected.Count == 0 && IsDataRow(iFocused)) oSelected.Add(GetDataRow(iFocused));
             ShowInGrid();
-            if (iOldFocus != iFocused) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOldFocus, iFocused));
+            if (iOldFocus != iFocused) RaiseFocusedRowChanged(iOldFocus, iFocused);
+            else if (IsMainShown) oGrid.ShowDetail();
         }
 
         private string BuildFilter()
@@ -234,7 +237,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (iLock == 0 && oSource != null) Rebuild();
         }
 
-        private int IndexOfRow(DataRow oRow)
+        internal int IndexOfRow(DataRow oRow)
         {
             if (oRows == null) return -1;
             for (int i = 0; i < oRows.Count; i++) if (oRows[i].Row == oRow) return i;
@@ -354,7 +357,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (iFocused >= RowCount) iFocused = RowCount > 0 ? RowCount - 1 : GridControl.InvalidRowHandle;
             if (IsMultiSelect && oSelected.Count == 0 && IsDataRow(iFocused)) oSelected.Add(GetDataRow(iFocused));
             PushState();
-            if (iOld != iFocused) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iFocused));
+            if (iOld != iFocused) RaiseFocusedRowChanged(iOld, iFocused);
         }
 
         public int LocateByDisplayText(int startRowHandle, GridColumn column, string text)
@@ -406,7 +409,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             oAutoFilter.Clear();
             sFilter = "";
-            if (IsShown) foreach (Control oBox in oGrid.oFilterRow.Controls) oBox.Text = "";
+            if (IsMainShown) foreach (Control oBox in oGrid.oFilterRow.Controls) oBox.Text = "";
             if (oSource != null) Rebuild();
         }
 
@@ -429,7 +432,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     oSelected.Add(GetDataRow(value));
                 }
                 PushState();
-                if (iOld != value) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, value));
+                if (iOld != value) RaiseFocusedRowChanged(iOld, value);
                 if (IsMultiSelect) RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
             }
         }
@@ -521,8 +524,8 @@ namespace DevExpress.XtraGrid.Views.Base
             List<GridCell> aCells = new List<GridCell>();
             if (IsCellSelect && IsShown)
             {
-                foreach (DataGridViewCell oCell in oGrid.oDgv.SelectedCells)
-                    aCells.Add(new GridCell(oCell.RowIndex, oGrid.oDgv.Columns[oCell.ColumnIndex].Tag as GridColumn));
+                foreach (DataGridViewCell oCell in Dgv.SelectedCells)
+                    aCells.Add(new GridCell(oCell.RowIndex, Dgv.Columns[oCell.ColumnIndex].Tag as GridColumn));
                 return aCells.OrderBy(c => c.RowHandle).ThenBy(c => c.Column == null ? 0 : c.Column.VisibleIndex).ToArray();
             }
             foreach (int h in GetSelectedRows())
@@ -531,6 +534,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 foreach (GridColumn oColumn in VisibleColumnList()) aCells.Add(new GridCell(h, oColumn));
             }
             return aCells.ToArray();
+        }
+
+        private void RaiseFocusedRowChanged(int iOld, int iNew)
+        {
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iNew));
+            if (IsMainShown) oGrid.ShowDetail();
         }
 
         private void RaiseSelectionChanged(CollectionChangeAction eAction, int iRow)
@@ -550,11 +559,11 @@ namespace DevExpress.XtraGrid.Views.Base
             GridColumn oColumn = oFocusedColumn ?? VisibleColumnList().FirstOrDefault();
             if (!IsShown || !IsDataRow(iRow) || oColumn == null || !IsColumnEditable(oColumn) || IsCheckColumn(oColumn)) return;
             DataGridViewColumn oCol = DgvColumnOf(oColumn);
-            if (oCol == null || iRow >= oGrid.oDgv.Rows.Count) return;
+            if (oCol == null || iRow >= Dgv.Rows.Count) return;
             CancelEventArgs oArgs = new CancelEventArgs();
             ShowingEditor?.Invoke(this, oArgs);
             if (oArgs.Cancel) return;
-            Rectangle oBounds = oGrid.oDgv.GetCellDisplayRectangle(oCol.Index, iRow, false);
+            Rectangle oBounds = Dgv.GetCellDisplayRectangle(oCol.Index, iRow, false);
             if (oBounds.IsEmpty) return;
             RepositoryItem oItem = oColumn.ColumnEdit ?? new RepositoryItemTextEdit();
             BaseEdit oEdit = oItem.CreateEditor();
@@ -568,14 +577,14 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             oEdit.KeyDown += (s, e) =>
             {
-                if (e.KeyCode == Keys.Enter) { CloseEditor(); oGrid.oDgv.Focus(); e.Handled = true; }
-                else if (e.KeyCode == Keys.Escape) { HideEditor(); oGrid.oDgv.Focus(); e.Handled = true; }
+                if (e.KeyCode == Keys.Enter) { CloseEditor(); Dgv.Focus(); e.Handled = true; }
+                else if (e.KeyCode == Keys.Escape) { HideEditor(); Dgv.Focus(); e.Handled = true; }
             };
             oEdit.Leave += (s, e) => { if (oActiveEditor == s) CloseEditor(); };
             iEditRow = iRow;
             oEditColumn = oColumn;
             oActiveEditor = oEdit;
-            oGrid.oDgv.Controls.Add(oEdit);
+            Dgv.Controls.Add(oEdit);
             oEdit.BringToFront();
             oEdit.Focus();
         }
@@ -616,7 +625,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private DataGridViewColumn DgvColumnOf(GridColumn oColumn)
         {
             if (!IsShown) return null;
-            foreach (DataGridViewColumn oCol in oGrid.oDgv.Columns) if (oCol.Tag == oColumn) return oCol;
+            foreach (DataGridViewColumn oCol in Dgv.Columns) if (oCol.Tag == oColumn) return oCol;
             return null;
         }
 
@@ -673,29 +682,40 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void BestFitColumns()
         {
-            if (IsShown) oGrid.oDgv.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+            if (IsShown) Dgv.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
         }
 
         internal void BestFitColumn(GridColumn oColumn)
         {
             if (!IsShown) return;
-            foreach (DataGridViewColumn oCol in oGrid.oDgv.Columns)
+            foreach (DataGridViewColumn oCol in Dgv.Columns)
                 if (oCol.Tag == oColumn) oCol.Width = oCol.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true);
         }
 
         public void MakeRowVisible(int rowHandle, bool invalidate)
         {
-            if (!IsShown || !IsDataRow(rowHandle) || rowHandle >= oGrid.oDgv.Rows.Count) return;
-            try { oGrid.oDgv.FirstDisplayedScrollingRowIndex = rowHandle; } catch (InvalidOperationException) { }
+            if (!IsShown || !IsDataRow(rowHandle) || rowHandle >= Dgv.Rows.Count) return;
+            try { Dgv.FirstDisplayedScrollingRowIndex = rowHandle; } catch (InvalidOperationException) { }
         }
 
         // ---- the grid on screen ----
 
-        private bool IsShown { get { return oGrid != null && oGrid.MainView == this; } }
+        private DataGridView oShownIn;
+        internal DataGridView Dgv { get { return oShownIn; } }
+        private bool IsShown { get { return oShownIn != null && oGrid != null; } }
+        private bool IsMainShown { get { return IsShown && oShownIn == oGrid.oDgv; } }
+
+        internal void Attach(DataGridView oDgv)
+        {
+            if (oShownIn == oDgv) return;
+            HideEditor();
+            oShownIn = oDgv;
+            ShowInGrid();
+        }
 
         private bool IsDgvBound
         {
-            get { return IsShown && oRows != null && oGrid.oDgv.DataSource == oRows && oGrid.oDgv.Rows.Count == oRows.Count; }
+            get { return IsShown && oRows != null && Dgv.DataSource == oRows && Dgv.Rows.Count == oRows.Count; }
         }
 
         internal virtual void ConfigureGrid(DataGridView oDgv) { }
@@ -704,9 +724,9 @@ namespace DevExpress.XtraGrid.Views.Base
         // The auto filter row: a box over each shown column; what is typed there filters the rows on that column.
         internal void SyncFilterRow()
         {
-            if (!IsShown) return;
+            if (!IsMainShown) return;
             Panel oRow = oGrid.oFilterRow;
-            DataGridView oDgv = oGrid.oDgv;
+            DataGridView oDgv = Dgv;
             oRow.Visible = ShowsAutoFilterRow;
             if (!oRow.Visible) return;
             List<GridColumn> aColumns = oDgv.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag).ToList();
@@ -735,8 +755,8 @@ namespace DevExpress.XtraGrid.Views.Base
         // Spreads the grid's width over the shown columns in proportion to their widths, as the column auto width option does.
         internal void FitColumns()
         {
-            if (!IsShown || !IsColumnAutoWidth || oGrid.oDgv.Columns.Count == 0) return;
-            DataGridView oDgv = oGrid.oDgv;
+            if (!IsShown || !IsColumnAutoWidth || Dgv.Columns.Count == 0) return;
+            DataGridView oDgv = Dgv;
             int iSpace = oDgv.ClientSize.Width - (oDgv.RowHeadersVisible ? oDgv.RowHeadersWidth : 0) - 3;
             if (oDgv.Controls.OfType<VScrollBar>().Any(v => v.Visible)) iSpace -= SystemInformation.VerticalScrollBarWidth;
             int iTotal = 0;
@@ -761,7 +781,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private void ShowInGrid()
         {
             if (!IsShown || oGrid.IsInitializing) return;
-            DataGridView oDgv = oGrid.oDgv;
+            DataGridView oDgv = Dgv;
             bSync = true;
             try
             {
@@ -819,19 +839,19 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void RefreshGrid()
         {
-            if (IsShown) oGrid.oDgv.Invalidate();
+            if (IsShown) Dgv.Invalidate();
         }
 
         internal void PushState()
         {
             if (!IsDgvBound) return;
-            DataGridView oDgv = oGrid.oDgv;
+            DataGridView oDgv = Dgv;
             bool bOld = bSync;
             bSync = true;
             try
             {
                 SyncSelectionMode(oDgv);
-                if (oGrid.oFilterRow.Visible != ShowsAutoFilterRow) SyncFilterRow();
+                if (IsMainShown && oGrid.oFilterRow.Visible != ShowsAutoFilterRow) SyncFilterRow();
                 if (IsDataRow(iFocused) && oDgv.Columns.Count > 0)
                 {
                     int iCol = 0;
@@ -853,9 +873,9 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void OnDgvCurrentCellChanged()
         {
             if (bSync || !IsDgvBound) return;
-            DataGridViewCell oCell = oGrid.oDgv.CurrentCell;
+            DataGridViewCell oCell = Dgv.CurrentCell;
             int iNew = oCell == null ? GridControl.InvalidRowHandle : oCell.RowIndex;
-            GridColumn oNewColumn = oCell == null ? null : oGrid.oDgv.Columns[oCell.ColumnIndex].Tag as GridColumn;
+            GridColumn oNewColumn = oCell == null ? null : Dgv.Columns[oCell.ColumnIndex].Tag as GridColumn;
             if (oNewColumn != null && oNewColumn != oFocusedColumn)
             {
                 GridColumn oOld = oFocusedColumn;
@@ -868,7 +888,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 EndRowEdit(iOld);
                 CloseEditor();
                 iFocused = iNew;
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iNew));
+                RaiseFocusedRowChanged(iOld, iNew);
             }
         }
 
@@ -877,9 +897,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (bSync || !IsDgvBound) return;
             oSelected.Clear();
             if (IsCellSelect)
-                foreach (DataGridViewCell oCell in oGrid.oDgv.SelectedCells) oSelected.Add(GetDataRow(oCell.RowIndex));
+                foreach (DataGridViewCell oCell in Dgv.SelectedCells) oSelected.Add(GetDataRow(oCell.RowIndex));
             else
-                foreach (DataGridViewRow oRow in oGrid.oDgv.SelectedRows) if (IsDataRow(oRow.Index)) oSelected.Add(GetDataRow(oRow.Index));
+                foreach (DataGridViewRow oRow in Dgv.SelectedRows) if (IsDataRow(oRow.Index)) oSelected.Add(GetDataRow(oRow.Index));
             RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
         }
 
@@ -908,7 +928,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void OnDgvColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
         {
             if (!IsDgvBound || e.Button != MouseButtons.Left || e.ColumnIndex < 0 || !IsSortAllowed) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             if (oColumn == null || oColumn.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False) return;
             ColumnSortOrder eOrder = oColumn.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
             iLock++;
@@ -922,14 +942,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void OnDgvCellMouseDown(DataGridViewCellMouseEventArgs e)
         {
-            DataGridViewCell oCell = IsShown ? oGrid.oDgv.CurrentCell : null;
+            DataGridViewCell oCell = IsShown ? Dgv.CurrentCell : null;
             bClickOnCurrent = oCell != null && oCell.RowIndex == e.RowIndex && oCell.ColumnIndex == e.ColumnIndex && e.Button == MouseButtons.Left;
         }
 
         internal void OnDgvCellClick(DataGridViewCellEventArgs e)
         {
             if (bSync || !IsDgvBound || e.RowIndex < 0 || e.ColumnIndex < 0 || Control.ModifierKeys != Keys.None) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             if (oColumn == null || e.RowIndex != FocusedRowHandle || !IsColumnEditable(oColumn)) return;
             if (IsCheckColumn(oColumn)) ToggleCheck(e.RowIndex, oColumn);
             else if (bClickOnCurrent) ShowEditor();
@@ -958,8 +978,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual void OnDgvCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
-            if (oGrid.oDgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (Dgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
             if (oColumn != null && !string.IsNullOrEmpty(oColumn.DisplayFormat.FormatString) && e.Value != null && e.Value != DBNull.Value && !(e.Value is bool))
             {
                 e.Value = FormatValue(oColumn, e.Value);
@@ -970,11 +990,11 @@ namespace DevExpress.XtraGrid.Views.Base
         // Mono's check box cell paints only bool values, so a check editor's own values are painted here.
         internal virtual void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(oGrid.oDgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(Dgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)) return;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             RepositoryItemCheckEdit oCheck = oColumn == null ? null : oColumn.ColumnEdit as RepositoryItemCheckEdit;
             bool bChecked = oCheck != null ? oCheck.GetCheckState(e.Value) == CheckState.Checked : e.Value is bool && (bool)e.Value;
-            bool bSelected = (e.State & DataGridViewElementStates.Selected) != 0 || oGrid.oDgv.Rows[e.RowIndex].Selected;
+            bool bSelected = (e.State & DataGridViewElementStates.Selected) != 0 || Dgv.Rows[e.RowIndex].Selected;
             using (SolidBrush oBrush = new SolidBrush(bSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor)) e.Graphics.FillRectangle(oBrush, e.CellBounds);
             e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
             Point oAt = new Point(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2);

@@ -34,7 +34,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private readonly GridViewAppearances oAppearance = new GridViewAppearances();
         private readonly GridGroupSummaryItemCollection oGroupSummary = new GridGroupSummaryItemCollection();
         private readonly StyleFormatConditionCollection oFormatConditions = new StyleFormatConditionCollection();
-        private readonly Dictionary<int, GridView> oDetailViews = new Dictionary<int, GridView>();
+        private readonly Dictionary<Tuple<DataRow, int>, GridView> oDetailViews = new Dictionary<Tuple<DataRow, int>, GridView>();
         private readonly HashSet<int> oExpandedMasterRows = new HashSet<int>();
 
         public GridView() { }
@@ -111,31 +111,59 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             DataRow oRow = GetDataRow(rowHandle);
             if (oRow == null || relationIndex < 0 || relationIndex >= oRow.Table.ChildRelations.Count || oGrid == null) return null;
-            int iKey = rowHandle * 64 + relationIndex;
+            Tuple<DataRow, int> oKey = Tuple.Create(oRow, relationIndex);
             GridView oDetail;
-            if (oDetailViews.TryGetValue(iKey, out oDetail)) return oDetail;
+            if (oDetailViews.TryGetValue(oKey, out oDetail)) return oDetail;
             DataRelation oRelation = oRow.Table.ChildRelations[relationIndex];
             GridLevelNode oNode = oGrid.LevelTree.Find(oRelation.RelationName);
             GridView oTemplate = oNode == null ? null : oNode.LevelTemplate as GridView;
             oDetail = new GridView();
             oDetail.Name = oTemplate == null ? oRelation.RelationName : oTemplate.Name;
             oDetail.ParentView = this;
-            oDetail.SourceRowHandle = rowHandle;
+            oDetail.MasterRow = oRow;
             if (oTemplate != null)
+            {
+                oDetail.OptionsSelection.MultiSelect = oTemplate.OptionsSelection.MultiSelect;
+                oDetail.OptionsBehavior.Editable = oTemplate.OptionsBehavior.Editable;
                 foreach (GridColumn oColumn in oTemplate.Columns)
-                    oDetail.Columns.Add(new GridColumn { Name = oColumn.Name, FieldName = oColumn.FieldName, Caption = oColumn.Caption, VisibleIndex = oColumn.VisibleIndex, Width = oColumn.Width });
+                    oDetail.Columns.Add(new GridColumn { Name = oColumn.Name, FieldName = oColumn.FieldName, Caption = oColumn.Caption, VisibleIndex = oColumn.VisibleIndex, Width = oColumn.Width, ColumnEdit = oColumn.ColumnEdit });
+            }
             oDetail.oGrid = oGrid;
-            oDetail.SetSource(oRows_CreateChild(rowHandle, oRelation));
-            oDetailViews[iKey] = oDetail;
+            oDetail.SetSource(new DataView(oRelation.ChildTable, ChildFilter(oRelation, oRow), "", DataViewRowState.CurrentRows));
+            oDetailViews[oKey] = oDetail;
             return oDetail;
         }
 
-        private DataView oRows_CreateChild(int rowHandle, DataRelation oRelation)
+        // The rows of the relation's child table that belong to the master row, as a row filter.
+        private static string ChildFilter(DataRelation oRelation, DataRow oRow)
         {
-            return Rows[rowHandle].CreateChildView(oRelation);
+            List<string> aParts = new List<string>();
+            for (int i = 0; i < oRelation.ChildColumns.Length; i++)
+            {
+                object oValue = oRow[oRelation.ParentColumns[i]];
+                string sColumn = "[" + oRelation.ChildColumns[i].ColumnName.Replace("]", "\\]") + "]";
+                if (oValue == DBNull.Value) aParts.Add(sColumn + " IS NULL");
+                else if (oValue is string || oValue is Guid || oValue is char) aParts.Add(sColumn + " = '" + oValue.ToString().Replace("'", "''") + "'");
+                else if (oValue is DateTime) aParts.Add(sColumn + " = #" + ((DateTime)oValue).ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#");
+                else if (oValue is bool) aParts.Add(sColumn + " = " + ((bool)oValue ? "true" : "false"));
+                else aParts.Add(sColumn + " = " + Convert.ToString(oValue, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return string.Join(" AND ", aParts);
         }
 
-        public int SourceRowHandle { get; internal set; } = GridControl.InvalidRowHandle;
+        internal GridView GetFocusedDetailView()
+        {
+            DataRow oRow = GetDataRow(FocusedRowHandle);
+            if (oRow == null || !oOptionsDetail.EnableMasterViewMode || oRow.Table.ChildRelations.Count == 0) return null;
+            int iRelation = 0;
+            for (int i = 0; i < oRow.Table.ChildRelations.Count; i++)
+                if (oGrid.LevelTree.Find(oRow.Table.ChildRelations[i].RelationName) != null) { iRelation = i; break; }
+            return GetDetailView(FocusedRowHandle, iRelation) as GridView;
+        }
+
+        internal DataRow MasterRow { get; private set; }
+
+        public int SourceRowHandle { get { return ParentView is ColumnView && MasterRow != null ? ((ColumnView)ParentView).IndexOfRow(MasterRow) : GridControl.InvalidRowHandle; } }
 
         public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
         public void CollapseMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, false); }
@@ -147,11 +175,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (expand) oExpandedMasterRows.Add(rowHandle); else oExpandedMasterRows.Remove(rowHandle);
         }
 
-        public override void RefreshData()
-        {
-            oDetailViews.Clear();
-            base.RefreshData();
-        }
+        internal override void SourceChanged() { oDetailViews.Clear(); }
 
         // ---- hit test ----
 
@@ -159,16 +183,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             GridHitInfo oInfo = new GridHitInfo();
             oInfo.HitPoint = pt;
-            if (oGrid == null || oGrid.MainView != this) return oInfo;
-            DataGridView oDgv = oGrid.oDgv;
-            DataGridView.HitTestInfo oHit = oDgv.HitTest(pt.X, pt.Y);
+            DataGridView oDgv = Dgv;
+            if (oDgv == null) return oInfo;
+            Point oAt = oGrid.FromGrid(oDgv, pt);
+            DataGridView.HitTestInfo oHit = oDgv.HitTest(oAt.X, oAt.Y);
             if (oHit.ColumnIndex >= 0) oInfo.Column = oDgv.Columns[oHit.ColumnIndex].Tag as GridColumn;
             if (oHit.RowIndex >= 0) oInfo.RowHandle = oHit.RowIndex;
             if (oHit.Type == DataGridViewHitTestType.Cell) oInfo.HitTest = GridHitTest.RowCell;
             else if (oHit.Type == DataGridViewHitTestType.RowHeader) oInfo.HitTest = GridHitTest.RowIndicator;
             else if (oHit.Type == DataGridViewHitTestType.ColumnHeader) oInfo.HitTest = GridHitTest.Column;
             else if (oHit.Type == DataGridViewHitTestType.TopLeftHeader) oInfo.HitTest = GridHitTest.ColumnButton;
-            else if (oDgv.ClientRectangle.Contains(pt)) oInfo.HitTest = GridHitTest.EmptyRow;
+            else if (oDgv.ClientRectangle.Contains(oAt)) oInfo.HitTest = GridHitTest.EmptyRow;
             return oInfo;
         }
 
@@ -214,7 +239,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.OnDgvCellFormatting(e);
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || oFormatConditions.Count == 0) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             foreach (StyleFormatCondition oCondition in oFormatConditions)
             {
                 if (!oCondition.ApplyToRow && oCondition.Column != null && oCondition.Column != oColumn) continue;
@@ -235,7 +260,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (RowStyle == null || e.RowIndex < 0) return;
             RowStyleEventArgs oArgs = new RowStyleEventArgs(e.RowIndex, new AppearanceObject());
             RowStyle(this, oArgs);
-            DataGridViewRow oRow = oGrid.oDgv.Rows[e.RowIndex];
+            DataGridViewRow oRow = Dgv.Rows[e.RowIndex];
             ApplyAppearance(oRow.DefaultCellStyle, oArgs.Appearance);
         }
 
@@ -243,7 +268,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.OnDgvCellPainting(e);
             if (CustomDrawColumnHeader == null || e.RowIndex != -1 || e.ColumnIndex < 0) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             GridColumnInfoArgs oInfo = new GridColumnInfoArgs(e, oColumn);
             ColumnHeaderCustomDrawEventArgs oArgs = new ColumnHeaderCustomDrawEventArgs(e.Graphics, e.CellBounds, oColumn, oInfo, new AppearanceObject());
             CustomDrawColumnHeader(this, oArgs);
