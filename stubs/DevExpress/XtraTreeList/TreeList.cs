@@ -110,14 +110,18 @@ namespace DevExpress.XtraTreeList
                     oView.ListChanged += View_ListChanged;
                     if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
                 }
+                TreeListNode oOld = oFocusedNode;
                 oRowNodes.Clear();
                 oNodes.List.Clear();
                 Selection.ClearSilent();
                 oFocusedNode = null;
                 bDirty = true;
-                EnsureNodes();
-                if (oNodes.Count > 0) FocusedNode = oNodes.FirstNode;
-                else OnFocusedNodeSet(null);
+                bSilentFocus = true;
+                try { EnsureNodes(); } finally { bSilentFocus = false; }
+                TreeListNode oFirst = oFocusedNode;
+                oFocusedNode = oOld;
+                if (oFirst != null) FocusedNode = oFirst;
+                else if (oOld != null) { oFocusedNode = null; OnFocusedNodeSet(oOld); }
                 Invalidate();
             }
         }
@@ -136,7 +140,7 @@ namespace DevExpress.XtraTreeList
             int i = 0;
             foreach (DataColumn c in oView.Table.Columns)
             {
-                bool bService = c.ColumnName == KeyFieldName || c.ColumnName == ParentFieldName;
+                bool bService = string.Equals(c.ColumnName, KeyFieldName, StringComparison.OrdinalIgnoreCase) || string.Equals(c.ColumnName, ParentFieldName, StringComparison.OrdinalIgnoreCase);
                 if (bService && !OptionsBehavior.PopulateServiceColumns) continue;
                 var col = new TreeListColumn { FieldName = c.ColumnName, Caption = c.ColumnName, Name = "col" + c.ColumnName };
                 col.RawVisibleIndex = i++;
@@ -158,7 +162,7 @@ namespace DevExpress.XtraTreeList
             {
                 bDirty = false;
                 DataTable t = oView.Table;
-                bool bHier = t.Columns.Contains(KeyFieldName) && t.Columns.Contains(ParentFieldName);
+                bool bHier = !string.IsNullOrEmpty(KeyFieldName) && !string.IsNullOrEmpty(ParentFieldName) && t.Columns.Contains(KeyFieldName) && t.Columns.Contains(ParentFieldName);
                 var oKeys = new Dictionary<string, TreeListNode>();
                 var aRows = new List<TreeListNode>();
                 var oOld = new Dictionary<DataRow, TreeListNode>(oRowNodes);
@@ -192,8 +196,15 @@ namespace DevExpress.XtraTreeList
                 ApplySort(oNodes);
             }
             finally { bBuilding = false; }
-            if (oFocusedNode == null && oNodes.Count > 0) { oFocusedNode = oNodes.FirstNode; if (Selection.Count == 0) Selection.Add(oFocusedNode); }
+            if (oFocusedNode == null && oNodes.Count > 0)
+            {
+                oFocusedNode = oNodes.FirstNode;
+                if (bSilentFocus) return;
+                if (Selection.Count == 0) Selection.Add(oFocusedNode);
+                OnFocusedNodeSet(null);
+            }
         }
+        private bool bSilentFocus;
 
         public object GetDataRecordByNode(TreeListNode oNode)
         {
@@ -218,7 +229,7 @@ namespace DevExpress.XtraTreeList
                     if (r != null) foreach (DataColumn c in oView.Table.Columns) if (r.Table.Columns.Contains(c.ColumnName)) rNew[c] = r[c.ColumnName];
                     r = rNew;
                 }
-                if (oParentNode != null && oView.Table.Columns.Contains(ParentFieldName) && oView.Table.Columns.Contains(KeyFieldName)) r[ParentFieldName] = oParentNode.GetValue(KeyFieldName) ?? DBNull.Value;
+                if (oParentNode != null && !string.IsNullOrEmpty(ParentFieldName) && !string.IsNullOrEmpty(KeyFieldName) && oView.Table.Columns.Contains(ParentFieldName) && oView.Table.Columns.Contains(KeyFieldName)) r[ParentFieldName] = oParentNode.GetValue(KeyFieldName) ?? DBNull.Value;
                 if (r.RowState == DataRowState.Detached) oView.Table.Rows.Add(r);
                 bDirty = true;
                 EnsureNodes();
