@@ -298,6 +298,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (oValue == null || oValue == DBNull.Value) return "";
             string sFormat = oColumn == null ? "" : oColumn.DisplayFormat.FormatString;
+            if (string.IsNullOrEmpty(sFormat) && oColumn != null && oColumn.ColumnEdit != null && !(oColumn.ColumnEdit is RepositoryItemCheckEdit)) return oColumn.ColumnEdit.GetDisplayText(oValue);
             if (string.IsNullOrEmpty(sFormat)) return Convert.ToString(oValue);
             try { return sFormat.Contains("{0") ? string.Format(sFormat, oValue) : string.Format("{0:" + sFormat + "}", oValue); }
             catch (FormatException) { return Convert.ToString(oValue); }
@@ -980,7 +981,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
             GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             if (Dgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
-            if (oColumn != null && !string.IsNullOrEmpty(oColumn.DisplayFormat.FormatString) && e.Value != null && e.Value != DBNull.Value && !(e.Value is bool))
+            if (oColumn != null && (oColumn.DisplayFormat.FormatString.Length > 0 || oColumn.ColumnEdit != null) && e.Value != null && e.Value != DBNull.Value)
             {
                 e.Value = FormatValue(oColumn, e.Value);
                 e.FormattingApplied = true;
