@@ -38,7 +38,6 @@ namespace DevExpress.XtraGrid.Columns
         public int MinWidth { get; set; }
         public int MaxWidth { get; set; }
         public object Tag { get; set; }
-        public string ToolTip { get; set; }
         public ColumnGroupInterval GroupInterval { get; set; }
         public ColumnSortMode SortMode { get; set; }
         public OptionsColumn OptionsColumn { get { return oOptionsColumn; } }
@@ -48,8 +47,6 @@ namespace DevExpress.XtraGrid.Columns
         public FormatInfo DisplayFormat { get { return oDisplayFormat; } }
         public RepositoryItem ColumnEdit { get { return oColumnEdit; } set { oColumnEdit = value; Changed(); } }
         public string ColumnEditName { get { return oColumnEdit == null ? "" : oColumnEdit.Name; } }
-        public ColumnView View { get { return oView; } }
-        public int AbsoluteIndex { get { return oView == null ? -1 : oView.Columns.IndexOf(this); } }
 
         public bool Visible
         {
@@ -197,14 +194,6 @@ namespace DevExpress.XtraGrid.Columns
             oColumn.FieldName = fieldName;
             oColumn.Name = "col" + fieldName;
             Add(oColumn);
-            return oColumn;
-        }
-
-        public GridColumn AddVisible(string fieldName, string caption)
-        {
-            GridColumn oColumn = AddField(fieldName);
-            oColumn.Caption = caption;
-            oColumn.Visible = true;
             return oColumn;
         }
 

@@ -175,7 +175,6 @@ namespace DevExpress.XtraGrid
         public BaseViewCollection ViewCollection { get { return oViews; } }
         public GridLevelTree LevelTree { get { return oLevelTree; } }
         public bool ShowOnlyPredefinedDetails { get; set; }
-        public bool UseEmbeddedNavigator { get; set; }
 
         protected override void OnContextMenuStripChanged(EventArgs e)
         {
@@ -294,9 +293,7 @@ namespace DevExpress.XtraGrid
         public AppearanceObject Appearance { get { return oAppearance; } }
         public FormatConditionEnum Condition { get; set; }
         public object Value1 { get; set; }
-        public object Value2 { get; set; }
         public GridColumn Column { get; set; }
-        public bool ApplyToRow { get; set; }
 
         internal bool Matches(object oValue)
         {
@@ -318,11 +315,9 @@ namespace DevExpress.XtraGrid
         public GridSummaryItem() { }
         public GridSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat)
         {
-            SummaryType = summaryType;
             FieldName = fieldName;
             DisplayFormat = displayFormat;
         }
-        public SummaryItemType SummaryType { get; set; }
         public string FieldName { get; set; }
         public string DisplayFormat { get; set; }
     }
@@ -331,11 +326,7 @@ namespace DevExpress.XtraGrid
     {
         public GridGroupSummaryItem() { }
         public GridGroupSummaryItem(SummaryItemType summaryType, string fieldName, GridColumn showInColumn, string displayFormat)
-            : base(summaryType, fieldName, displayFormat)
-        {
-            ShowInGroupColumnFooter = showInColumn;
-        }
-        public GridColumn ShowInGroupColumnFooter { get; set; }
+            : base(summaryType, fieldName, displayFormat) { }
     }
 
     public class GridGroupSummaryItemCollection : CollectionBase

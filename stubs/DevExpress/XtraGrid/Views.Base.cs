@@ -138,7 +138,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual bool AutoPopulate { get { return true; } }
         internal virtual void SourceChanged() { }
 
-        public void PopulateColumns()
+        private void PopulateColumns()
         {
             if (oSource == null) return;
             iLock++;
@@ -248,7 +248,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public override int DataRowCount { get { return RowCount; } }
 
         public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
-        public bool IsValidRowHandle(int rowHandle) { return IsDataRow(rowHandle); }
 
         public DataRow GetDataRow(int rowHandle)
         {
@@ -368,13 +367,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return GridControl.InvalidRowHandle;
         }
 
-        public int LocateByValue(int startRowHandle, GridColumn column, object value)
-        {
-            for (int i = Math.Max(0, startRowHandle); i < RowCount; i++)
-                if (object.Equals(GetRowCellValue(i, column), value)) return i;
-            return GridControl.InvalidRowHandle;
-        }
-
         public override void RefreshData()
         {
             if (oSource != null) Rebuild();
@@ -404,14 +396,6 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (!string.IsNullOrEmpty(oPair.Value)) aParts.Add("StartsWith([" + oPair.Key.FieldName + "], '" + oPair.Value + "')");
                 return string.Join(" And ", aParts);
             }
-        }
-
-        public void ClearColumnsFilter()
-        {
-            oAutoFilter.Clear();
-            sFilter = "";
-            if (IsMainShown) foreach (Control oBox in oGrid.oFilterRow.Controls) oBox.Text = "";
-            if (oSource != null) Rebuild();
         }
 
         // ---- focus and selection ----
@@ -452,12 +436,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public bool IsLastRow { get { return RowCount > 0 && FocusedRowHandle == RowCount - 1; } }
-        public bool IsFirstRow { get { return FocusedRowHandle == 0; } }
 
         public void MoveFirst() { FocusedRowHandle = 0; }
-        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
-        public void MoveNext() { MoveBy(1); }
-        public void MovePrev() { MoveBy(-1); }
 
         public void MoveBy(int delta)
         {
@@ -493,15 +473,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (!IsMultiSelect || !IsDataRow(rowHandle) || !oSelected.Remove(GetDataRow(rowHandle))) return;
             PushState();
             RaiseSelectionChanged(CollectionChangeAction.Remove, rowHandle);
-        }
-
-        public void SelectRange(int startRowHandle, int endRowHandle)
-        {
-            if (!IsMultiSelect) return;
-            for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++)
-                if (IsDataRow(i)) oSelected.Add(GetDataRow(i));
-            PushState();
-            RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
         }
 
         public void SelectAll()
@@ -553,7 +524,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public override BaseEdit ActiveEditor { get { return oActiveEditor; } }
 
         // Opens the column's repository editor over the focused cell, as the grid does on a click in an editable cell.
-        public void ShowEditor()
+        internal void ShowEditor()
         {
             CloseEditor();
             int iRow = FocusedRowHandle;
@@ -600,13 +571,13 @@ namespace DevExpress.XtraGrid.Views.Base
             SetRowCellValue(iEditRow, oEditColumn, oValue);
         }
 
-        public void CloseEditor()
+        internal void CloseEditor()
         {
             PostEditor();
             HideEditor();
         }
 
-        public void HideEditor()
+        internal void HideEditor()
         {
             if (oActiveEditor == null) return;
             BaseEdit oEdit = oActiveEditor;
@@ -679,11 +650,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void DataChanged()
         {
             if (oSource != null) Rebuild(); else ShowInGrid();
-        }
-
-        public void BestFitColumns()
-        {
-            if (IsShown) Dgv.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
         }
 
         internal void BestFitColumn(GridColumn oColumn)
@@ -969,11 +935,7 @@ namespace DevExpress.XtraGrid.Views.Base
             ValidateRowEventArgs oArgs = new ValidateRowEventArgs(e.RowIndex, oRows[e.RowIndex]);
             ValidateRow(this, oArgs);
             if (oArgs.Valid) bRowModified = false;
-            else
-            {
-                e.Cancel = true;
-                if (!string.IsNullOrEmpty(oArgs.ErrorText)) MessageBox.Show(oArgs.ErrorText);
-            }
+            else e.Cancel = true;
         }
 
         internal virtual void OnDgvCellFormatting(DataGridViewCellFormattingEventArgs e)
@@ -981,7 +943,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
             GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             if (Dgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
-            if (oColumn != null && (oColumn.DisplayFormat.FormatString.Length > 0 || oColumn.ColumnEdit != null) && e.Value != null && e.Value != DBNull.Value)
+            if (oColumn != null && (!string.IsNullOrEmpty(oColumn.DisplayFormat.FormatString) || oColumn.ColumnEdit != null) && e.Value != null && e.Value != DBNull.Value)
             {
                 e.Value = FormatValue(oColumn, e.Value);
                 e.FormattingApplied = true;
@@ -1026,7 +988,6 @@ namespace DevExpress.XtraGrid.Views.Base
             File.WriteAllText(filePath, oXml.ToString(), Encoding.UTF8);
         }
 
-        public void ExportToXlsx(string filePath) { ExportToXls(filePath); }
     }
 
     public class ColumnViewOptionsFilter
@@ -1101,7 +1062,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowHandle { get; private set; }
         public object Row { get; private set; }
         public bool Valid { get; set; }
-        public string ErrorText { get; set; }
     }
 
     public delegate void DragObjectDropEventHandler(object sender, DragObjectDropEventArgs e);
@@ -1128,7 +1088,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool Handled { get; set; }
     }
 
-    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
 
     public class CustomRowCellEditEventArgs : EventArgs
     {

@@ -63,7 +63,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ScrollVisibility VertScrollVisibility { get; set; }
         public object Images { get; set; }
         public Rectangle CustomizationFormBounds { get; set; }
-        public string ViewCaption { get; set; }
 
         public event RowStyleEventHandler RowStyle;
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
@@ -101,7 +100,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void CollapseAllGroups() { }
         public void SetRowExpanded(int rowHandle, bool expanded) { }
         public void ExpandGroupRow(int rowHandle, bool recursive) { }
-        public bool GetRowExpanded(int rowHandle) { return true; }
         public string GetGroupRowDisplayText(int rowHandle) { return ""; }
         public object GetGroupRowValue(int rowHandle) { return null; }
 
@@ -154,7 +152,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal GridView GetFocusedDetailView()
         {
             DataRow oRow = GetDataRow(FocusedRowHandle);
-            if (oRow == null || !oOptionsDetail.EnableMasterViewMode || oRow.Table.ChildRelations.Count == 0) return null;
+            if (oRow == null || oRow.Table.ChildRelations.Count == 0) return null;
             int iRelation = 0;
             for (int i = 0; i < oRow.Table.ChildRelations.Count; i++)
                 if (oGrid.LevelTree.Find(oRow.Table.ChildRelations[i].RelationName) != null) { iRelation = i; break; }
@@ -167,7 +165,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
         public void CollapseMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, false); }
-        public bool GetMasterRowExpanded(int rowHandle) { return oExpandedMasterRows.Contains(rowHandle); }
 
         public void SetMasterRowExpanded(int rowHandle, bool expand)
         {
@@ -242,7 +239,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             foreach (StyleFormatCondition oCondition in oFormatConditions)
             {
-                if (!oCondition.ApplyToRow && oCondition.Column != null && oCondition.Column != oColumn) continue;
+                if (oCondition.Column != null && oCondition.Column != oColumn) continue;
                 if (!oCondition.Matches(GetRowCellValue(e.RowIndex, oCondition.Column ?? oColumn))) continue;
                 ApplyAppearance(e.CellStyle, oCondition.Appearance);
             }
@@ -291,8 +288,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowFooter { get; set; }
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
     }
 
     public class GridOptionsBehavior
@@ -303,7 +298,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AutoExpandAllGroups { get; set; }
         public bool AutoSelectAllInEditor { get; set; } = true;
         public bool KeepGroupExpandedOnSorting { get; set; } = true;
-        public bool ImmediateUpdateRowPosition { get; set; } = true;
         public bool CopyToClipboardWithColumnHeaders { get; set; } = true;
     }
 
@@ -341,7 +335,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool ShowDetailTabs { get; set; } = true;
         public bool EnableDetailToolTip { get; set; }
-        public bool EnableMasterViewMode { get; set; } = true;
     }
 
     public class GridOptionsFilter : ColumnViewOptionsFilter
@@ -352,7 +345,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsNavigation
     {
         public bool AutoFocusNewRow { get; set; }
-        public bool AutoMoveRowFocus { get; set; } = true;
     }
 
     public class GridOptionsLayout
@@ -371,9 +363,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject GroupRow { get; } = new AppearanceObject();
     }
 
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
@@ -423,10 +412,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridHitTest HitTest { get; internal set; }
         public Point HitPoint { get; internal set; }
         public bool InRow { get { return RowHandle != GridControl.InvalidRowHandle && (HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator); } }
-        public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
         public bool InColumn { get { return HitTest == GridHitTest.Column; } }
-        public bool InColumnPanel { get { return HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnButton; } }
-        public bool IsValid { get { return HitTest != GridHitTest.None; } }
     }
 
     public class GridGroupRowInfo
