@@ -9,10 +9,7 @@ namespace DevExpress.Utils
     public enum DefaultBoolean { True, False, Default }
     public enum FormatType { None, Numeric, DateTime, Custom }
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
-    public enum WordWrap { Default, Wrap, NoWrap }
-    public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
-    public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
+    public enum EditorShowMode { Default, MouseDown, MouseUp, Click }
 
     public class FormatInfo
     {
@@ -35,9 +32,6 @@ namespace DevExpress.Utils
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
-        public WordWrap WordWrap { get; set; }
-        public Trimming Trimming { get; set; }
     }
 
     public class AppearanceOptions
@@ -46,8 +40,6 @@ namespace DevExpress.Utils
         public bool UseFont { get; set; }
         public bool UseBackColor { get; set; }
         public bool UseForeColor { get; set; }
-        public bool UseBorderColor { get; set; }
-        public bool UseImage { get; set; }
     }
 
     public class AppearanceObject
@@ -57,16 +49,13 @@ namespace DevExpress.Utils
         public Color BackColor { get; set; }
         public Color BackColor2 { get; set; }
         public Color ForeColor { get; set; }
-        public Color BorderColor { get; set; }
-        public Image Image { get; set; }
         public TextOptions TextOptions { get; } = new TextOptions();
         public AppearanceOptions Options { get; } = new AppearanceOptions();
-        public void Reset() { oFont = null; BackColor = BackColor2 = ForeColor = BorderColor = Color.Empty; }
         public void Assign(AppearanceObject oSource)
         {
             if (oSource == null) return;
             oFont = oSource.oFont; BackColor = oSource.BackColor; BackColor2 = oSource.BackColor2;
-            ForeColor = oSource.ForeColor; BorderColor = oSource.BorderColor;
+            ForeColor = oSource.ForeColor;
             TextOptions.HAlignment = oSource.TextOptions.HAlignment;
         }
     }
@@ -77,7 +66,6 @@ namespace DevExpress.Utils
     {
         public KeyShortcut(Keys eKey) { Key = eKey; }
         public Keys Key { get; }
-        public static KeyShortcut Empty => new KeyShortcut(Keys.None);
     }
 
     public class SuperToolTip
@@ -87,13 +75,9 @@ namespace DevExpress.Utils
 
     public class ToolTipControlInfo
     {
-        public ToolTipControlInfo() { }
         public ToolTipControlInfo(object oObject, string sText) { Object = oObject; Text = sText; }
-        public ToolTipControlInfo(object oObject, string sText, string sTitle) : this(oObject, sText) { Title = sTitle; }
         public object Object { get; set; }
         public string Text { get; set; }
-        public string Title { get; set; }
-        public SuperToolTip SuperTip { get; set; }
     }
 
     public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
@@ -117,10 +101,6 @@ namespace DevExpress.Utils
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
         public bool Rounded { get; set; }
         public bool ShowBeak { get; set; }
-        public bool AllowHtmlText { get; set; }
-        public int InitialDelay { get { return oTip.InitialDelay; } set { oTip.InitialDelay = value; } }
-        public int AutoPopDelay { get { return oTip.AutoPopDelay; } set { oTip.AutoPopDelay = value; } }
-        public int ReshowDelay { get { return oTip.ReshowDelay; } set { oTip.ReshowDelay = value; } }
 
         public void Attach(Control oControl)
         {
@@ -138,8 +118,6 @@ namespace DevExpress.Utils
             oLastObject = e.Info.Object;
             oTip.Show(e.Info.Text ?? "", oControl, pt.X + 12, pt.Y + 18, oTip.AutoPopDelay);
         }
-
-        public void HideHint() { }
 
         protected override void Dispose(bool bDisposing) { if (bDisposing) oTip.Dispose(); base.Dispose(bDisposing); }
     }

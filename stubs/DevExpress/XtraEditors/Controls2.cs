@@ -10,22 +10,17 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
     {
-        public override string EditorTypeName => "PopupContainerEdit";
         public PopupContainerControl PopupControl { get; set; }
     }
 
     public class RepositoryItemTrackBar : RepositoryItem
     {
-        public override string EditorTypeName => "TrackBarControl";
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 10;
-        public int SmallChange { get; set; } = 1;
-        public int LargeChange { get; set; } = 5;
     }
 
     public class RepositoryItemZoomTrackBar : RepositoryItemTrackBar
     {
-        public override string EditorTypeName => "ZoomTrackBarControl";
         public int Middle { get; set; }
         public ScrollThumbStyle ScrollThumbStyle { get; set; }
     }

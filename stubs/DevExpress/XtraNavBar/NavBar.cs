@@ -22,7 +22,7 @@ namespace DevExpress.XtraNavBar
         public string Name { get; set; } = "";
         public object Tag { get; set; }
         public event EventHandler ItemChanged;
-        public NavBarControl NavBar { get; internal set; }
+        internal NavBarControl NavBar { get; set; }
         public string Caption { get { return sCaption; } set { sCaption = value ?? ""; Changed(); } }
         protected void Changed() { ItemChanged?.Invoke(this, EventArgs.Empty); NavBar?.LayoutGroups(); }
     }
@@ -35,21 +35,15 @@ namespace DevExpress.XtraNavBar
         public string Hint { get; set; } = "";
         public Image SmallImage { get { return oSmallImage; } set { oSmallImage = value; Changed(); } }
         public Image LargeImage { get { return oLargeImage; } set { oLargeImage = value; Changed(); } }
-        public int SmallImageIndex { get; set; } = -1;
-        public int LargeImageIndex { get; set; } = -1;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
     public class NavBarItem : NavElement
     {
         private bool bEnabled = true;
-        public NavBarItem() { }
-        public NavBarItem(string sCaption) { Caption = sCaption; }
         public bool Enabled { get { return bEnabled; } set { bEnabled = value; Changed(); } }
         public bool CanDrag { get; set; } = true;
         public event NavBarLinkEventHandler LinkClicked;
-        public event NavBarLinkEventHandler LinkPressed;
-        internal void RaiseLinkPressed(NavBarItemLink oLink) => LinkPressed?.Invoke(this, new NavBarLinkEventArgs(oLink));
         internal void RaiseLinkClicked(NavBarItemLink oLink) => LinkClicked?.Invoke(this, new NavBarLinkEventArgs(oLink));
     }
 
@@ -62,12 +56,10 @@ namespace DevExpress.XtraNavBar
         public string Caption => Item.Caption;
         public bool Visible => Item.Visible;
         public bool Enabled => Item.Enabled;
-        public Rectangle Bounds { get; internal set; }
-        public int Index => Group == null ? -1 : Group.ItemLinks.IndexOf(this);
+        internal Rectangle Bounds { get; set; }
         public void PerformClick()
         {
             if (!Enabled) return;
-            Item.RaiseLinkPressed(this);
             Item.RaiseLinkClicked(this);
             NavBar?.RaiseLinkClicked(this);
         }
@@ -78,12 +70,7 @@ namespace DevExpress.XtraNavBar
         private readonly NavBarGroup oGroup;
         public NavLinkCollection(NavBarGroup oGroup) { this.oGroup = oGroup; }
         public NavBarItemLink this[int i] => (NavBarItemLink)List[i];
-        public NavBarItemLink Add(NavBarItem oItem) { var l = new NavBarItemLink(oItem); Add(l); return l; }
-        public int Add(NavBarItemLink oLink) { oLink.Group = oGroup; int i = List.Add(oLink); oGroup.NavBar?.LayoutGroups(); return i; }
         public void AddRange(NavBarItemLink[] aLinks) { foreach (var l in aLinks) { l.Group = oGroup; List.Add(l); } oGroup.NavBar?.LayoutGroups(); }
-        public void Remove(NavBarItemLink oLink) { List.Remove(oLink); oGroup.NavBar?.LayoutGroups(); }
-        public void Remove(NavBarItem oItem) { foreach (NavBarItemLink l in List.Cast<NavBarItemLink>().ToList()) if (l.Item == oItem) List.Remove(l); oGroup.NavBar?.LayoutGroups(); }
-        public int IndexOf(NavBarItemLink oLink) => List.IndexOf(oLink);
         protected override void OnClearComplete() { oGroup.NavBar?.LayoutGroups(); }
     }
 
@@ -95,20 +82,18 @@ namespace DevExpress.XtraNavBar
         private NavBarGroupControlContainer oContainer;
 
         public NavBarGroup() { ItemLinks = new NavLinkCollection(this); }
-        public NavBarGroup(string sCaption) : this() { Caption = sCaption; }
         public NavLinkCollection ItemLinks { get; }
         public List<NavBarItemLink> VisibleItemLinks => ItemLinks.Cast<NavBarItemLink>().Where(l => l.Visible).ToList();
         public NavBarGroupStyle GroupStyle { get { return eStyle; } set { eStyle = value; Changed(); } }
         public int GroupClientHeight { get { return iClientHeight; } set { iClientHeight = value; Changed(); } }
         public NavBarDragDrop DragDropFlags { get; set; }
         public bool NavigationPaneVisible { get; set; } = true;
-        public bool UseSmallImage { get; set; } = true;
-        public Rectangle CaptionBounds { get; internal set; }
+        internal Rectangle CaptionBounds { get; set; }
 
         public NavBarGroupControlContainer ControlContainer
         {
             get { return oContainer; }
-            set { oContainer = value; if (value != null) value.OwnerGroup = this; Changed(); }
+            set { oContainer = value; Changed(); }
         }
 
         public bool Expanded
@@ -127,7 +112,6 @@ namespace DevExpress.XtraNavBar
     public class NavBarGroupControlContainer : Panel
     {
         public NavBarGroupControlContainer() { BackColor = SystemColors.Window; }
-        public NavBarGroup OwnerGroup { get; internal set; }
     }
 
     public class NavBarGroupCollection : CollectionBase
@@ -135,13 +119,9 @@ namespace DevExpress.XtraNavBar
         private readonly NavBarControl oNavBar;
         public NavBarGroupCollection(NavBarControl oNavBar) { this.oNavBar = oNavBar; }
         public NavBarGroup this[int i] => (NavBarGroup)List[i];
-        public NavBarGroup this[string sName] => List.Cast<NavBarGroup>().FirstOrDefault(g => g.Name == sName || g.Caption == sName);
-        public NavBarGroup Add() { var g = new NavBarGroup(); Add(g); return g; }
         public int Add(NavBarGroup g) { g.NavBar = oNavBar; int i = List.Add(g); oNavBar.LayoutGroups(); return i; }
         public void AddRange(NavBarGroup[] aGroups) { foreach (var g in aGroups) { g.NavBar = oNavBar; List.Add(g); } oNavBar.LayoutGroups(); }
         public void Remove(NavBarGroup g) { List.Remove(g); oNavBar.LayoutGroups(); }
-        public bool Contains(NavBarGroup g) => List.Contains(g);
-        public int IndexOf(NavBarGroup g) => List.IndexOf(g);
         protected override void OnClearComplete() { oNavBar.LayoutGroups(); }
     }
 
@@ -150,11 +130,8 @@ namespace DevExpress.XtraNavBar
         private readonly NavBarControl oNavBar;
         public NavItemCollection(NavBarControl oNavBar) { this.oNavBar = oNavBar; }
         public NavBarItem this[int i] => (NavBarItem)List[i];
-        public NavBarItem Add() { var o = new NavBarItem(); Add(o); return o; }
         public int Add(NavBarItem o) { o.NavBar = oNavBar; return List.Add(o); }
         public void AddRange(NavBarItem[] aItems) { foreach (var o in aItems) Add(o); }
-        public void Remove(NavBarItem o) { List.Remove(o); }
-        public bool Contains(NavBarItem o) => List.Contains(o);
     }
 
     public class NavBarLinkEventArgs : EventArgs
@@ -180,7 +157,6 @@ namespace DevExpress.XtraNavBar
         public bool ShowSplitter { get; set; } = true;
         public bool ShowOverflowPanel { get; set; } = true;
         public bool ShowExpandButton { get; set; } = true;
-        public bool ShowOverflowButton { get; set; } = true;
         public NavPaneState NavPaneState
         {
             get { return eState; }
@@ -202,8 +178,6 @@ namespace DevExpress.XtraNavBar
         public bool InGroupButton { get; internal set; }
         public bool InGroupCaption { get; internal set; }
         public bool InLink { get; internal set; }
-        public bool InGroup => Group != null;
-        public Point HitPoint { get; internal set; }
     }
 
     // Groups are drawn one under the other: a caption with an expand button, then the item links or the group's control container.
@@ -229,15 +203,15 @@ namespace DevExpress.XtraNavBar
         public OptionsNavPane OptionsNavPane { get; }
         public string ContentButtonHint { get; set; }
         public bool AllowSelectedLink { get; set; }
-        public NavBarItemLink SelectedLink { get; set; }
+        private NavBarItemLink SelectedLink { get; set; }
         public NavBarDragDrop DragDropFlags { get; set; }
         public object SmallImages { get; set; }
         public object LargeImages { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public BaseViewInfoRegistrator View { get { return oView; } set { oView = value ?? new ExplorerBarViewInfoRegistrator(); LayoutGroups(); } }
-        public bool IsNavigationPane => oView is NavigationPaneViewInfoRegistrator;
-        public int GroupCaptionHeight => Font.Height + 10;
-        public int LinkHeight => Math.Max(Font.Height + 6, 20);
+        private bool IsNavigationPane => oView is NavigationPaneViewInfoRegistrator;
+        private int GroupCaptionHeight => Font.Height + 10;
+        private int LinkHeight => Math.Max(Font.Height + 6, 20);
 
         public event NavBarGroupEventHandler GroupExpanded;
         public event NavBarGroupEventHandler GroupCollapsed;
@@ -258,8 +232,6 @@ namespace DevExpress.XtraNavBar
 
         public void BeginInit() { iInit++; }
         public void EndInit() { if (iInit > 0) iInit--; LayoutGroups(); }
-        public void BeginUpdate() { iInit++; }
-        public void EndUpdate() { EndInit(); }
 
         internal void RaiseLinkClicked(NavBarItemLink oLink)
         {
@@ -345,7 +317,7 @@ namespace DevExpress.XtraNavBar
                     g.DrawRectangle(SystemPens.ControlDarkDark, r.X, r.Y, r.Width - 1, r.Height - 1);
                     int x = r.X + 6;
                     if (grp.SmallImage != null) { g.DrawImage(grp.SmallImage, x, r.Y + (r.Height - 16) / 2, 16, 16); x += 20; }
-                    TextRenderer.DrawText(g, grp.Caption, oBold, new Rectangle(x, r.Y, r.Width - x - 20, r.Height), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+                    TextRenderer.DrawText(g, grp.Caption, grp.Appearance.Options.UseFont ? grp.Appearance.Font : oBold, new Rectangle(x, r.Y, r.Width - x - 20, r.Height), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
                     if (!IsNavigationPane) TextRenderer.DrawText(g, grp.Expanded ? "\u25B2" : "\u25BC", oFont, GroupButtonBounds(grp), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
                     if (!ShowsContent(grp) || grp.GroupStyle == NavBarGroupStyle.ControlContainer) continue;
                     foreach (NavBarItemLink l in grp.ItemLinks)
@@ -365,7 +337,7 @@ namespace DevExpress.XtraNavBar
 
         public NavBarHitInfo CalcHitInfo(Point pt)
         {
-            var h = new NavBarHitInfo { HitPoint = pt };
+            var h = new NavBarHitInfo();
             Point p = new Point(pt.X - AutoScrollPosition.X, pt.Y - AutoScrollPosition.Y);
             foreach (NavBarGroup g in Groups)
             {
@@ -408,5 +380,4 @@ namespace DevExpress.XtraNavBar.ViewInfo
     public class XPExplorerBarViewInfoRegistrator : ExplorerBarViewInfoRegistrator { }
     public class AdvExplorerBarViewInfoRegistrator : ExplorerBarViewInfoRegistrator { }
     public class NavigationPaneViewInfoRegistrator : BaseViewInfoRegistrator { }
-    public class SkinNavigationPaneViewInfoRegistrator : NavigationPaneViewInfoRegistrator { }
 }

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Nodes.Operations;
 
 namespace DevExpress.XtraTreeList
 {
@@ -40,7 +39,7 @@ namespace DevExpress.XtraTreeList
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
             BackColor = SystemColors.Window;
-            Nodes = new TreeListNodes(this);
+            Nodes = new TreeListNodes(this, null);
             Columns = new TreeListColumnCollection(this);
             Selection = new TreeListMultiSelection(this);
             Controls.Add(oVScroll);
@@ -65,14 +64,9 @@ namespace DevExpress.XtraTreeList
         public string ParentFieldName { get; set; } = "ParentID";
         public object RootValue { get; set; } = 0;
         public string ImageIndexFieldName { get; set; } = "";
-        public string DataMember { get; set; } = "";
         public object SelectImageList { get; set; }
-        public object StateImageList { get; set; }
-        public object ColumnsImageList { get; set; }
-        public BorderStyle BorderStyle { get; set; } = BorderStyle.FixedSingle;
         public BaseEdit ActiveEditor { get; private set; }
-        public bool IsUnboundMode => oView == null;
-        public int RowHeight => Math.Max(Font.Height + 4, 18);
+        private int RowHeight => Math.Max(Font.Height + 4, 18);
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
         public event BeforeFocusNodeEventHandler BeforeFocusNode;
@@ -82,14 +76,8 @@ namespace DevExpress.XtraTreeList
         public event CellValueChangedEventHandler CellValueChanging;
         public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
         public event NodeEventHandler AfterExpand;
-        public event NodeEventHandler AfterCollapse;
-        public event BeforeExpandEventHandler BeforeExpand;
-        public event BeforeCollapseEventHandler BeforeCollapse;
-        public event NodeEventHandler AfterCheckNode;
         public event FocusedColumnChangedEventHandler FocusedColumnChanged;
         public event EventHandler ShownEditor;
-        public event CancelEventHandler ShowingEditor;
-        public event EventHandler HiddenEditor;
         public event NodeChangedEventHandler NodeChanged;
 
         // ---- data ----
@@ -102,13 +90,13 @@ namespace DevExpress.XtraTreeList
                 if (oView != null) oView.ListChanged -= View_ListChanged;
                 oDataSource = value;
                 object o = value;
-                if (o is DataSet ds) o = !string.IsNullOrEmpty(DataMember) && ds.Tables.Contains(DataMember) ? ds.Tables[DataMember] : (ds.Tables.Count > 0 ? ds.Tables[0] : null);
+                if (o is DataSet ds) o = ds.Tables.Count > 0 ? ds.Tables[0] : null;
                 if (o is DataTable t) o = t.DefaultView;
                 oView = o as DataView;
                 if (oView != null)
                 {
                     oView.ListChanged += View_ListChanged;
-                    if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
+                    if (Columns.Count == 0) PopulateColumns();
                 }
                 TreeListNode oOld = oFocusedNode;
                 oRowNodes.Clear();
@@ -133,7 +121,7 @@ namespace DevExpress.XtraTreeList
             if (iUpdate == 0) Invalidate();
         }
 
-        public void PopulateColumns()
+        private void PopulateColumns()
         {
             if (oView == null) return;
             var aNew = new List<TreeListColumn>();
@@ -176,7 +164,7 @@ namespace DevExpress.XtraTreeList
                     oRowNodes[r] = n;
                     aRows.Add(n);
                     if (bHier) { string k = Convert.ToString(r[KeyFieldName]); if (!oKeys.ContainsKey(k)) oKeys[k] = n; }
-                    if (!string.IsNullOrEmpty(ImageIndexFieldName) && t.Columns.Contains(ImageIndexFieldName) && int.TryParse(Convert.ToString(r[ImageIndexFieldName]), out int iImg)) n.ImageIndex = n.SelectImageIndex = iImg;
+                    if (!string.IsNullOrEmpty(ImageIndexFieldName) && t.Columns.Contains(ImageIndexFieldName) && int.TryParse(Convert.ToString(r[ImageIndexFieldName]), out int iImg)) n.ImageIndex = iImg;
                 }
                 oNodes.List.Clear();
                 string sRoot = Convert.ToString(RootValue);
@@ -213,11 +201,8 @@ namespace DevExpress.XtraTreeList
             return null;
         }
 
-        public TreeListNode AppendNode(object oNodeData, TreeListNode oParentNode) => AppendNode(oNodeData, oParentNode, null);
-        public TreeListNode AppendNode(object oNodeData, int iParentNodeId) => AppendNode(oNodeData, iParentNodeId < 0 ? null : FindNodeByID(iParentNodeId), null);
-
         // Adds a node from an array of values (one per column) or a data row; in a bound tree it adds the row to the table.
-        public TreeListNode AppendNode(object oNodeData, TreeListNode oParentNode, object oTag)
+        public TreeListNode AppendNode(object oNodeData, TreeListNode oParentNode)
         {
             if (oView != null)
             {
@@ -234,16 +219,15 @@ namespace DevExpress.XtraTreeList
                 bDirty = true;
                 EnsureNodes();
                 oRowNodes.TryGetValue(r, out TreeListNode nb);
-                if (nb != null) nb.Tag = oTag;
                 Invalidate();
                 return nb;
             }
             TreeListNodes oOwner = oParentNode == null ? oNodes : oParentNode.Nodes;
-            var n = new TreeListNode(iNextId++, oOwner) { Tag = oTag };
+            var n = new TreeListNode(iNextId++, oOwner);
             CopyValues(oNodeData, (c, v) => n.oValues[c] = v);
             oOwner.AddInternal(n);
             if (oFocusedNode == null && iUpdate == 0) FocusedNode = n;
-            NodeChanged?.Invoke(this, new NodeChangedEventArgs(n, NodeChangeTypeEnum.Add));
+            NodeChanged?.Invoke(this, new NodeChangedEventArgs(n));
             if (iUpdate == 0) Invalidate();
             return n;
         }
@@ -265,10 +249,10 @@ namespace DevExpress.XtraTreeList
                 oRowNodes.Remove(oNode.oRow);
                 oNode.oRow.Delete();
             }
-            oNode.Owner.RemoveInternal(oNode);
+            oNode.owner.RemoveInternal(oNode);
             Selection.RemoveSilent(oNode);
             if (oFocusedNode == oNode) { oFocusedNode = null; FocusedNode = oNodes.FirstNode; }
-            NodeChanged?.Invoke(this, new NodeChangedEventArgs(oNode, NodeChangeTypeEnum.Remove));
+            NodeChanged?.Invoke(this, new NodeChangedEventArgs(oNode));
             Invalidate();
         }
 
@@ -280,19 +264,18 @@ namespace DevExpress.XtraTreeList
             Selection.ClearSilent();
             TreeListNode oOld = oFocusedNode;
             oFocusedNode = null;
-            if (oOld != null) FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oOld, null));
+            if (oOld != null) FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(null));
             Invalidate();
         }
 
         public TreeListNode FindNodeByID(int iId) => AllNodes().FirstOrDefault(n => n.Id == iId);
-        public TreeListNode FindNodeByKeyID(object oKey) => FindNodeByFieldValue(KeyFieldName, oKey);
         public TreeListNode FindNodeByFieldValue(string sFieldName, object oValue)
         {
             string s = Convert.ToString(oValue);
             return AllNodes().FirstOrDefault(n => { object v = n.GetValue(sFieldName); return Equals(v, oValue) || Convert.ToString(v) == s; });
         }
 
-        public IEnumerable<TreeListNode> AllNodes()
+        internal IEnumerable<TreeListNode> AllNodes()
         {
             EnsureNodes();
             var aStack = new Stack<TreeListNode>(oNodes.List.AsEnumerable().Reverse());
@@ -304,7 +287,6 @@ namespace DevExpress.XtraTreeList
             }
         }
 
-        public TreeListNodesIterator NodesIterator => new TreeListNodesIterator(this);
 
         internal TreeListColumn ResolveColumn(object oColumnId)
         {
@@ -320,23 +302,10 @@ namespace DevExpress.XtraTreeList
             if (iUpdate == 0) Invalidate();
         }
 
-        internal void OnNodeCheckChanged(TreeListNode oNode)
-        {
-            AfterCheckNode?.Invoke(this, new NodeEventArgs(oNode));
-            NodeChanged?.Invoke(this, new NodeChangedEventArgs(oNode, NodeChangeTypeEnum.CheckedState));
-            Invalidate();
-        }
-
-        internal bool RaiseBeforeExpandCollapse(TreeListNode oNode, bool bExpand)
-        {
-            if (bExpand) { var e = new BeforeExpandEventArgs(oNode); BeforeExpand?.Invoke(this, e); return e.CanExpand; }
-            var c = new BeforeCollapseEventArgs(oNode); BeforeCollapse?.Invoke(this, c); return c.CanCollapse;
-        }
-
         internal void OnNodeExpandedChanged(TreeListNode oNode)
         {
-            if (oNode.Expanded) AfterExpand?.Invoke(this, new NodeEventArgs(oNode)); else AfterCollapse?.Invoke(this, new NodeEventArgs(oNode));
-            NodeChanged?.Invoke(this, new NodeChangedEventArgs(oNode, oNode.Expanded ? NodeChangeTypeEnum.Expanded : NodeChangeTypeEnum.Collapsed));
+            if (oNode.Expanded) AfterExpand?.Invoke(this, new NodeEventArgs(oNode));
+            NodeChanged?.Invoke(this, new NodeChangedEventArgs(oNode));
             if (iUpdate == 0) { CloseEditor(); Invalidate(); }
         }
 
@@ -394,9 +363,7 @@ namespace DevExpress.XtraTreeList
             TreeListNode oOld = oFocusedNode;
             if (oNode != oOld)
             {
-                var b = new BeforeFocusNodeEventArgs(oOld, oNode);
-                BeforeFocusNode?.Invoke(this, b);
-                if (!b.CanFocus) return;
+                BeforeFocusNode?.Invoke(this, new BeforeFocusNodeEventArgs(oNode));
                 CloseEditor();
                 oFocusedNode = oNode;
             }
@@ -416,37 +383,24 @@ namespace DevExpress.XtraTreeList
 
         private void OnFocusedNodeSet(TreeListNode oOld)
         {
-            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oOld, oFocusedNode));
+            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oFocusedNode));
             AfterFocusNode?.Invoke(this, new NodeEventArgs(oFocusedNode));
         }
 
-        public TreeListColumn FocusedColumn
+        private TreeListColumn FocusedColumn
         {
             get { return oFocusedColumn; }
             set
             {
                 if (oFocusedColumn == value) return;
                 CloseEditor();
-                TreeListColumn oOld = oFocusedColumn;
                 oFocusedColumn = value;
-                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(oOld, value));
+                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(value));
                 Invalidate();
             }
         }
 
         public void MoveFirst() { FocusedNode = VisibleNodesList().FirstOrDefault(); }
-        public void MoveLast() { FocusedNode = VisibleNodesList().LastOrDefault(); }
-        public void MoveNext() { Move(1); }
-        public void MovePrev() { Move(-1); }
-        private void Move(int iDelta)
-        {
-            var a = VisibleNodesList();
-            int i = a.IndexOf(oFocusedNode) + iDelta;
-            if (i >= 0 && i < a.Count) FocusedNode = a[i];
-        }
-
-        public void SelectAll() { Selection.ClearSilent(); Selection.Add(AllNodes().ToList()); }
-
         public void ExpandAll() { BeginUpdate(); foreach (TreeListNode n in AllNodes().ToList()) n.Expanded = true; EndUpdate(); }
         public void CollapseAll() { BeginUpdate(); foreach (TreeListNode n in AllNodes().ToList()) n.Expanded = false; EndUpdate(); }
 
@@ -466,22 +420,14 @@ namespace DevExpress.XtraTreeList
 
         public void BeginUpdate() { iUpdate++; }
         public void EndUpdate() { if (iUpdate > 0) iUpdate--; if (iUpdate == 0) { EnsureNodes(); Invalidate(); } }
-        public void BeginUnboundLoad() { BeginUpdate(); }
-        public void EndUnboundLoad() { EndUpdate(); if (oFocusedNode == null && oNodes.Count > 0) FocusedNode = oNodes.FirstNode; }
-        public void BeginSort() { BeginUpdate(); }
-        public void EndSort() { EndUpdate(); }
-        public void BestFitColumns() { foreach (TreeListColumn c in VisibleColumns()) c.BestFit(); }
 
         // ---- editing ----
-        public void ShowEditor()
+        private void ShowEditor()
         {
             CloseEditor();
             TreeListNode n = oFocusedNode;
             TreeListColumn c = oFocusedColumn ?? VisibleColumns().FirstOrDefault();
             if (n == null || c == null || !CanEdit(c)) return;
-            var e = new CancelEventArgs();
-            ShowingEditor?.Invoke(this, e);
-            if (e.Cancel) return;
             Rectangle r = CellBounds(n, c);
             if (r.IsEmpty) return;
             RepositoryItem oItem = c.ColumnEdit ?? new RepositoryItemTextEdit();
@@ -511,7 +457,7 @@ namespace DevExpress.XtraTreeList
             else if (e.KeyCode == Keys.Escape) { CancelCurrentEdit(); e.Handled = true; }
         }
 
-        private bool CanEdit(TreeListColumn c) => OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && c.OptionsColumn.AllowEdit;
+        private bool CanEdit(TreeListColumn c) => OptionsBehavior.Editable && c.OptionsColumn.AllowEdit;
 
         public bool PostEditor()
         {
@@ -531,12 +477,10 @@ namespace DevExpress.XtraTreeList
             oEditNode = null; oEditColumn = null;
             Controls.Remove(o);
             o.Dispose();
-            HiddenEditor?.Invoke(this, EventArgs.Empty);
             Invalidate();
         }
 
-        public void CancelCurrentEdit() { if (ActiveEditor != null) { oEditNode = null; CloseEditor(); Focus(); } }
-        public void HideEditor() { CloseEditor(); }
+        private void CancelCurrentEdit() { if (ActiveEditor != null) { oEditNode = null; CloseEditor(); Focus(); } }
         public bool EndCurrentEdit() { bool b = PostEditor(); CloseEditor(); return b; }
 
         // ---- layout and painting ----
@@ -555,10 +499,10 @@ namespace DevExpress.XtraTreeList
         }
 
         internal int VisibleColumnCount => Columns.Cast<TreeListColumn>().Count(c => c.Visible);
-        public List<TreeListColumn> VisibleColumns() => Columns.Cast<TreeListColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ThenBy(c => c.AbsoluteIndex).ToList();
+        internal List<TreeListColumn> VisibleColumns() => Columns.Cast<TreeListColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ThenBy(c => c.AbsoluteIndex).ToList();
         internal bool IsFirstVisible(TreeListColumn c) => VisibleColumns().FirstOrDefault() == c;
 
-        public List<TreeListNode> VisibleNodesList()
+        internal List<TreeListNode> VisibleNodesList()
         {
             EnsureNodes();
             var a = new List<TreeListNode>();
@@ -573,14 +517,13 @@ namespace DevExpress.XtraTreeList
         internal int IndentOf(TreeListNode n)
         {
             int i = n.Level * iIndent + (OptionsView.ShowRoot ? iIndent : 0);
-            if (OptionsView.ShowCheckBoxes) i += iIndent;
             if (SelectImageList is ImageList il && il.Images.Count > 0) i += il.ImageSize.Width + 2;
             return i;
         }
 
         private int[] ColumnWidths(List<TreeListColumn> aCols, int iAvail)
         {
-            var a = aCols.Select(c => Math.Max(c.MinWidth, c.Width)).ToArray();
+            var a = aCols.Select(c => Math.Max(20, c.Width)).ToArray();
             if (OptionsView.AutoWidth && a.Length > 0)
             {
                 int iTotal = a.Sum();
@@ -601,7 +544,7 @@ namespace DevExpress.XtraTreeList
             oVScroll.Maximum = Math.Max(0, aVisible.Count - 1);
             oVScroll.LargeChange = iRows;
             if (!bV && oVScroll.Value != 0) oVScroll.Value = 0;
-            int iWidth = IndicatorWidth + VisibleColumns().Sum(c => Math.Max(c.MinWidth, c.Width));
+            int iWidth = IndicatorWidth + VisibleColumns().Sum(c => Math.Max(20, c.Width));
             int iClient = ClientSize.Width - (bV ? oVScroll.Width : 0);
             bool bH = !OptionsView.AutoWidth && iWidth > iClient;
             if (oHScroll.Visible != bH) oHScroll.Visible = bH;
@@ -609,7 +552,7 @@ namespace DevExpress.XtraTreeList
             oHScroll.LargeChange = Math.Max(1, iClient);
         }
 
-        public Rectangle CellBounds(TreeListNode n, TreeListColumn c)
+        private Rectangle CellBounds(TreeListNode n, TreeListColumn c)
         {
             UpdateScroll();
             int i = aVisible.IndexOf(n);
@@ -681,8 +624,8 @@ namespace DevExpress.XtraTreeList
                     var oApp = new AppearanceObject();
                     oApp.Assign(c.AppearanceCell);
                     AppearanceObject oRowApp = i % 2 == 0 ? Appearance.EvenRow : Appearance.OddRow;
-                    if (oRowApp.Options.UseBackColor || OptionsView.EnableAppearanceEvenRow || OptionsView.EnableAppearanceOddRow) { if (!oRowApp.BackColor.IsEmpty) oApp.BackColor = oRowApp.BackColor; if (!oRowApp.ForeColor.IsEmpty) oApp.ForeColor = oRowApp.ForeColor; }
-                    NodeCellStyle?.Invoke(this, new GetCustomNodeCellStyleEventArgs(n, c, oApp));
+                    if (oRowApp.Options.UseBackColor || oRowApp.Options.UseForeColor) { if (!oRowApp.BackColor.IsEmpty) oApp.BackColor = oRowApp.BackColor; if (!oRowApp.ForeColor.IsEmpty) oApp.ForeColor = oRowApp.ForeColor; }
+                    NodeCellStyle?.Invoke(this, new GetCustomNodeCellStyleEventArgs(n, oApp));
                     Color cBack = oApp.BackColor.IsEmpty ? BackColor : oApp.BackColor;
                     Color cFore = oApp.ForeColor.IsEmpty ? ForeColor : oApp.ForeColor;
                     if (bSel && (bFocused ? OptionsSelection.EnableAppearanceFocusedRow : true) && !(bFocused && c == oFocusedColumn && !OptionsSelection.EnableAppearanceFocusedCell))
@@ -706,14 +649,14 @@ namespace DevExpress.XtraTreeList
                         Font f = oApp.Options.UseFont ? oApp.Font : Font;
                         TextRenderer.DrawText(g, c.GetDisplayText(oValue), f, rText, cFore, eFlags);
                     }
-                    if (OptionsView.ShowVertLines) g.DrawLine(SystemPens.ControlLight, rCell.Right - 1, y, rCell.Right - 1, y + RowHeight - 1);
+                    g.DrawLine(SystemPens.ControlLight, rCell.Right - 1, y, rCell.Right - 1, y + RowHeight - 1);
                     if (bFocused && c == oFocusedColumn && OptionsView.ShowFocusedFrame && ContainsFocus) ControlPaint.DrawFocusRectangle(g, rText);
                     x += aW[k];
                 }
                 if (OptionsView.ShowHorzLines) g.DrawLine(SystemPens.ControlLight, rRow.Left, y + RowHeight - 1, x, y + RowHeight - 1);
             }
             g.ResetClip();
-            if (BorderStyle != BorderStyle.None) ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
         }
 
         private void DrawTreePart(Graphics g, TreeListNode n, Rectangle rCell)
@@ -722,7 +665,7 @@ namespace DevExpress.XtraTreeList
             int yMid = rCell.Y + rCell.Height / 2;
             if (OptionsView.ShowRoot || n.Level > 0)
             {
-                if (n.HasChildren && OptionsView.ShowButtons)
+                if (n.HasChildren)
                 {
                     var r = new Rectangle(x + 3, yMid - 5, 9, 9);
                     g.FillRectangle(SystemBrushes.Window, r);
@@ -732,14 +675,9 @@ namespace DevExpress.XtraTreeList
                 }
                 x += iIndent;
             }
-            if (OptionsView.ShowCheckBoxes)
-            {
-                ControlPaint.DrawCheckBox(g, new Rectangle(x + 1, yMid - 6, 13, 13), n.CheckState == CheckState.Checked ? ButtonState.Checked : n.CheckState == CheckState.Indeterminate ? ButtonState.Inactive : ButtonState.Normal);
-                x += iIndent;
-            }
             if (SelectImageList is ImageList il && il.Images.Count > 0)
             {
-                int iImg = n == oFocusedNode && n.SelectImageIndex >= 0 ? n.SelectImageIndex : n.ImageIndex;
+                int iImg = n.ImageIndex;
                 if (iImg >= 0 && iImg < il.Images.Count) g.DrawImage(il.Images[iImg], x, yMid - il.ImageSize.Height / 2, il.ImageSize.Width, il.ImageSize.Height);
             }
         }
@@ -747,7 +685,7 @@ namespace DevExpress.XtraTreeList
         public TreeListHitInfo CalcHitInfo(Point pt)
         {
             UpdateScroll();
-            var h = new TreeListHitInfo { MousePoint = pt };
+            var h = new TreeListHitInfo();
             Rectangle rData = DataArea;
             var aCols = VisibleColumns();
             int[] aW = ColumnWidths(aCols, rData.Width - IndicatorWidth);
@@ -774,7 +712,6 @@ namespace DevExpress.XtraTreeList
             {
                 int x = xStart + n.Level * iIndent;
                 if (OptionsView.ShowRoot || n.Level > 0) { if (pt.X < x + iIndent) { h.HitInfoType = n.HasChildren ? HitInfoType.Button : HitInfoType.Row; return h; } x += iIndent; }
-                if (OptionsView.ShowCheckBoxes) { if (pt.X < x + iIndent) { h.HitInfoType = HitInfoType.NodeCheckBox; return h; } x += iIndent; }
                 if (pt.X < xStart + IndentOf(n)) { h.HitInfoType = HitInfoType.SelectImage; return h; }
             }
             h.HitInfoType = HitInfoType.Cell;
@@ -789,7 +726,6 @@ namespace DevExpress.XtraTreeList
             if (DXMouseEventArgs.GetMouseArgs(e).Handled) return;
             if (h.Node == null) return;
             if (h.HitInfoType == HitInfoType.Button && e.Button == MouseButtons.Left) { h.Node.Expanded = !h.Node.Expanded; return; }
-            if (h.HitInfoType == HitInfoType.NodeCheckBox && e.Button == MouseButtons.Left) { h.Node.Checked = !h.Node.Checked; return; }
             bool bWasFocused = h.Node == oFocusedNode && h.Column == oFocusedColumn;
             if (e.Button == MouseButtons.Right && Selection.Contains(h.Node) && OptionsSelection.MultiSelect) { oFocusedColumn = h.Column ?? oFocusedColumn; return; }
             SetFocusedNodeCore(h.Node, (ModifierKeys & Keys.Control) != 0, (ModifierKeys & Keys.Shift) != 0);
@@ -798,7 +734,7 @@ namespace DevExpress.XtraTreeList
                 && (bWasFocused || OptionsBehavior.ImmediateEditor || h.Column.ColumnEdit is RepositoryItemCheckEdit))
             {
                 ShowEditor();
-                if (ActiveEditor is CheckEdit ce && !ce.Properties.ReadOnly) { ce.Checked = !ce.Checked; }
+                if (ActiveEditor is CheckEdit ce && !ce.Properties.ReadOnly) ce.Checked = !ce.Checked;
             }
         }
 
@@ -837,7 +773,6 @@ namespace DevExpress.XtraTreeList
                 case Keys.Right: if (oFocusedNode != null && oFocusedNode.HasChildren) { if (!oFocusedNode.Expanded) oFocusedNode.Expanded = true; else oTarget = oFocusedNode.Nodes.FirstNode; } break;
                 case Keys.Add: if (oFocusedNode != null) oFocusedNode.Expanded = true; break;
                 case Keys.Subtract: if (oFocusedNode != null) oFocusedNode.Expanded = false; break;
-                case Keys.Space: if (OptionsView.ShowCheckBoxes && oFocusedNode != null) oFocusedNode.Checked = !oFocusedNode.Checked; break;
                 case Keys.F2: case Keys.Enter: ShowEditor(); break;
             }
             if (oTarget != null) { SetFocusedNodeCore(oTarget, false, bShift); e.Handled = true; }
@@ -846,16 +781,5 @@ namespace DevExpress.XtraTreeList
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Invalidate(); }
         protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
         protected override void OnResize(EventArgs e) { CloseEditor(); base.OnResize(e); Invalidate(); }
-    }
-
-    public class TreeListNodesIterator
-    {
-        private readonly TreeList oTree;
-        public TreeListNodesIterator(TreeList oTree) { this.oTree = oTree; }
-        public void DoOperation(TreeListOperation oOperation) { foreach (TreeListNode n in oTree.AllNodes().ToList()) oOperation.Execute(n); }
-        public void DoLocalOperation(TreeListOperation oOperation, TreeListNodes oNodes)
-        {
-            foreach (TreeListNode n in oNodes.List.ToList()) { oOperation.Execute(n); if (oOperation.NeedsVisitChildren(n)) DoLocalOperation(oOperation, n.Nodes); }
-        }
     }
 }

@@ -9,18 +9,19 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
-    public enum ImageLocation { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
+    public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight }
 }
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Glyph, Ellipsis, Close, Right, Left, Up, Down, OK, Plus, Minus, Redo, Undo, Delete, Combo, SpinUp, SpinDown, SpinRight, SpinLeft, DropDown, Search, Clear, Separator, CloseInline }
+    public enum ButtonPredefines { Glyph, Ellipsis, Close, Right, Down, Plus, Delete, Combo, DropDown, CloseInline }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum ShowDropDown { SingleClick, DoubleClick, Never }
     public enum StyleIndeterminate { Unchecked, Grayed, Inactive }
-    public enum CheckStyles { Standard, Radio, Style1, Style2, Style3, Style4, Style5, Style6, Style7, Style8, Style9, Style10, Style11, Style12, Style13, Style14, Style15, Style16, UserDefined }
+    // A check edit with a RadioGroupIndex is drawn as a radio button whatever its style.
+    public enum CheckStyles { Standard, Radio }
     public enum EditValueChangedFiringMode { Default, Buffered }
-    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
+    public enum PopupCloseMode { Normal, Cancel }
 
     public class EditorButton
     {
@@ -30,9 +31,8 @@ namespace DevExpress.XtraEditors.Controls
             : this(eKind, sCaption, iWidth, bEnabled, bVisible, bIsLeft, eImageLocation, oImage, oShortcut, oAppearance, sToolTip, oTag, oSuperTip, false) { }
         public EditorButton(ButtonPredefines eKind, string sCaption, int iWidth, bool bEnabled, bool bVisible, bool bIsLeft, ImageLocation eImageLocation, Image oImage, KeyShortcut oShortcut, AppearanceObject oAppearance, string sToolTip, object oTag, SuperToolTip oSuperTip, bool bIsDefault)
         {
-            Kind = eKind; Caption = sCaption; Width = iWidth; Enabled = bEnabled; Visible = bVisible; IsLeft = bIsLeft;
-            ImageLocation = eImageLocation; Image = oImage; Shortcut = oShortcut; ToolTip = sToolTip; Tag = oTag; SuperTip = oSuperTip; IsDefaultButton = bIsDefault;
-            if (oAppearance != null) Appearance.Assign(oAppearance);
+            Kind = eKind; Caption = sCaption; Width = iWidth; Enabled = bEnabled; Visible = bVisible;
+            Image = oImage; ToolTip = sToolTip; Tag = oTag;
         }
 
         internal EditorButtonCollection Collection;
@@ -41,15 +41,9 @@ namespace DevExpress.XtraEditors.Controls
         public int Width { get; set; } = -1;
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
-        public bool IsLeft { get; set; }
-        public ImageLocation ImageLocation { get; set; }
         public Image Image { get; set; }
-        public KeyShortcut Shortcut { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public string ToolTip { get; set; } = "";
         public object Tag { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public bool IsDefaultButton { get; set; }
         public int Index => Collection == null ? -1 : Collection.IndexOf(this);
 
         // What the button shows when drawn by a stand-in editor.
@@ -61,13 +55,9 @@ namespace DevExpress.XtraEditors.Controls
                 switch (Kind)
                 {
                     case ButtonPredefines.Combo: case ButtonPredefines.DropDown: case ButtonPredefines.Down: return "\u25BE";
-                    case ButtonPredefines.Close: case ButtonPredefines.CloseInline: case ButtonPredefines.Delete: case ButtonPredefines.Clear: return "x";
+                    case ButtonPredefines.Close: case ButtonPredefines.CloseInline: case ButtonPredefines.Delete: return "x";
                     case ButtonPredefines.Plus: return "+";
-                    case ButtonPredefines.Minus: return "-";
                     case ButtonPredefines.Right: return ">";
-                    case ButtonPredefines.Left: return "<";
-                    case ButtonPredefines.Up: return "^";
-                    case ButtonPredefines.OK: return "OK";
                     case ButtonPredefines.Glyph: return "";
                     default: return "...";
                 }
@@ -85,7 +75,6 @@ namespace DevExpress.XtraEditors.Controls
         public void Remove(EditorButton oButton) { List.Remove(oButton); }
         public int IndexOf(EditorButton oButton) => List.IndexOf(oButton);
         public bool Contains(EditorButton oButton) => List.Contains(oButton);
-        public int VisibleCount { get { int n = 0; foreach (EditorButton b in List) if (b.Visible) n++; return n; } }
         protected override void OnInsertComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnRemoveComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnClearComplete() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
@@ -132,9 +121,6 @@ namespace DevExpress.XtraEditors.Controls
     public class ImageComboBoxItem
     {
         public ImageComboBoxItem() { }
-        public ImageComboBoxItem(object oValue) { Value = oValue; Description = oValue?.ToString() ?? ""; }
-        public ImageComboBoxItem(string sDescription, object oValue) { Description = sDescription; Value = oValue; }
-        public ImageComboBoxItem(string sDescription, int iImageIndex) { Description = sDescription; Value = sDescription; ImageIndex = iImageIndex; }
         public ImageComboBoxItem(string sDescription, object oValue, int iImageIndex) { Description = sDescription; Value = oValue; ImageIndex = iImageIndex; }
         public string Description { get; set; } = "";
         public object Value { get; set; }
@@ -170,61 +156,29 @@ namespace DevExpress.XtraEditors.Controls
             foreach (ImageComboBoxItem o in List) if (Equals(o.Value, oValue) || (o.Value != null && oValue != null && o.Value.ToString() == oValue.ToString())) return o;
             return null;
         }
-        public string GetDescription(object oValue) => GetItem(oValue)?.Description ?? (oValue?.ToString() ?? "");
     }
 
     public class CheckedListBoxItem
     {
-        public CheckedListBoxItem() { }
-        public CheckedListBoxItem(object oValue) { Value = oValue; }
-        public CheckedListBoxItem(object oValue, bool bChecked) { Value = oValue; CheckState = bChecked ? CheckState.Checked : CheckState.Unchecked; }
         public CheckedListBoxItem(object oValue, string sDescription) { Value = oValue; Description = sDescription; }
-        public CheckedListBoxItem(object oValue, CheckState eState) { Value = oValue; CheckState = eState; }
         public CheckedListBoxItem(object oValue, string sDescription, CheckState eState) { Value = oValue; Description = sDescription; CheckState = eState; }
-        public CheckedListBoxItem(object oValue, string sDescription, CheckState eState, bool bEnabled) { Value = oValue; Description = sDescription; CheckState = eState; Enabled = bEnabled; }
         public object Value { get; set; }
         public string Description { get; set; }
         public CheckState CheckState { get; set; }
-        public bool Enabled { get; set; } = true;
-        public object Tag { get; set; }
         public override string ToString() => string.IsNullOrEmpty(Description) ? (Value?.ToString() ?? "") : Description;
     }
 
     public class CheckedListBoxItemCollection : CollectionBase
     {
-        public event EventHandler CollectionChanged;
-        public CheckedListBoxItem this[int i] => (CheckedListBoxItem)List[i];
-        public CheckedListBoxItem this[object oValue] { get { foreach (CheckedListBoxItem o in List) if (Equals(o.Value, oValue)) return o; return null; } }
-        public int Add(CheckedListBoxItem oItem) { int i = List.Add(oItem); return i; }
-        public int Add(object oValue) => Add(new CheckedListBoxItem(oValue));
-        public int Add(object oValue, bool bChecked) => Add(new CheckedListBoxItem(oValue, bChecked));
-        public int Add(object oValue, string sDescription) => Add(new CheckedListBoxItem(oValue, sDescription));
-        public int Add(object oValue, string sDescription, CheckState eState, bool bEnabled) => Add(new CheckedListBoxItem(oValue, sDescription, eState, bEnabled));
         public void AddRange(CheckedListBoxItem[] aItems) { foreach (var o in aItems) List.Add(o); }
-        public void Remove(CheckedListBoxItem oItem) { List.Remove(oItem); }
-        public int IndexOf(CheckedListBoxItem oItem) => List.IndexOf(oItem);
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
-        protected override void OnInsertComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
-        protected override void OnRemoveComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
-        protected override void OnClearComplete() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo() { }
-        public LookUpColumnInfo(string sFieldName) { FieldName = sFieldName; Caption = sFieldName; }
         public LookUpColumnInfo(string sFieldName, string sCaption) { FieldName = sFieldName; Caption = sCaption; }
-        public LookUpColumnInfo(string sFieldName, string sCaption, int iWidth) : this(sFieldName, sCaption) { Width = iWidth; }
         public string FieldName { get; set; }
         public string Caption { get; set; }
-        public int Width { get; set; } = 20;
-        public bool Visible { get; set; } = true;
     }
 
-    public class LookUpColumnInfoCollection : List<LookUpColumnInfo>
-    {
-        public void AddRange(LookUpColumnInfo[] aColumns) { base.AddRange(aColumns); }
-        public LookUpColumnInfo this[string sFieldName] => Find(c => c.FieldName == sFieldName);
-    }
+    public class LookUpColumnInfoCollection : List<LookUpColumnInfo> { }
 }

@@ -10,7 +10,7 @@ using DevExpress.XtraEditors.Mask;
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public enum ScrollThumbStyle { Default, ArrowDownRight, ArrowUpLeft }
+    public enum ScrollThumbStyle { Default, ArrowDownRight }
 
     // Settings and events of an editor. A host (grid, tree, standalone editor) raises the events through the Raise* methods.
     public class RepositoryItem : Component, ISupportInitialize
@@ -29,16 +29,11 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-        public virtual string EditorTypeName => "TextEdit";
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
         public event ConvertEditValueEventHandler ParseEditValue;
-        public event ConvertEditValueEventHandler FormatEditValue;
         public event KeyEventHandler KeyDown;
         public event KeyEventHandler KeyUp;
         public event KeyPressEventHandler KeyPress;
@@ -85,7 +80,6 @@ namespace DevExpress.XtraEditors.Repository
         public void RaiseEditValueChanged(object oSender, EventArgs e) => EditValueChanged?.Invoke(oSender, e);
         public bool RaiseEditValueChanging(object oSender, ChangingEventArgs e) { EditValueChanging?.Invoke(oSender, e); return !e.Cancel; }
         public object RaiseParseEditValue(object oSender, object oValue) { var e = new ConvertEditValueEventArgs(oValue); ParseEditValue?.Invoke(oSender, e); return e.Value; }
-        public object RaiseFormatEditValue(object oSender, object oValue) { var e = new ConvertEditValueEventArgs(oValue); FormatEditValue?.Invoke(oSender, e); return e.Value; }
         public void RaiseKeyDown(object oSender, KeyEventArgs e) => KeyDown?.Invoke(oSender, e);
         public void RaiseKeyUp(object oSender, KeyEventArgs e) => KeyUp?.Invoke(oSender, e);
         public void RaiseKeyPress(object oSender, KeyPressEventArgs e) => KeyPress?.Invoke(oSender, e);
@@ -106,27 +100,18 @@ namespace DevExpress.XtraEditors.Repository
         private int iMaxLength;
         public int MaxLength { get { return iMaxLength; } set { iMaxLength = value; OnPropertiesChanged(); } }
         public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
-        public string NullText { get; set; } = "";
-        public char PasswordChar { get; set; }
         public CharacterCasing CharacterCasing { get; set; }
         public MaskProperties Mask { get; } = new MaskProperties();
-        public bool UseSystemPasswordChar { get; set; }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
-        public override string EditorTypeName => "MemoEdit";
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
-        public bool WordWrap { get; set; } = true;
-        public bool AcceptsReturn { get; set; } = true;
-        public bool AcceptsTab { get; set; }
-        public int LinesCount { get; set; }
     }
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); }
-        public override string EditorTypeName => "ButtonEdit";
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         private TextEditStyles eTextEditStyle;
         public TextEditStyles TextEditStyle { get { return eTextEditStyle; } set { eTextEditStyle = value; OnPropertiesChanged(); } }
@@ -141,13 +126,9 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemPopupBase() { Buttons.Clear(); Buttons.Add(new EditorButton(ButtonPredefines.Combo)); }
         public ShowDropDown ShowDropDown { get; set; }
         public Size PopupFormSize { get; set; }
-        public Size PopupFormMinSize { get; set; }
-        public bool CloseOnOuterMouseClick { get; set; } = true;
-        public bool ShowPopupCloseButton { get; set; } = true;
         public event CancelEventHandler QueryPopUp;
         public event EventHandler Popup;
         public event ClosedEventHandler Closed;
-        public event CancelEventHandler QueryCloseUp;
         public bool RaiseQueryPopUp(object oSender) { var e = new CancelEventArgs(); QueryPopUp?.Invoke(oSender, e); return !e.Cancel; }
         public void RaisePopup(object oSender, EventArgs e) => Popup?.Invoke(oSender, e);
         public void RaiseClosed(object oSender, ClosedEventArgs e) => Closed?.Invoke(oSender, e);
@@ -155,14 +136,12 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
-        public override string EditorTypeName => "ComboBoxEdit";
         private ComboBoxItemCollection oItems;
         public ComboBoxItemCollection Items => oItems ?? (oItems = CreateItemCollection());
         protected virtual ComboBoxItemCollection CreateItemCollection() => new ComboBoxItemCollection();
         public int DropDownRows { get; set; } = 7;
         public int DropDownItemHeight { get; set; }
         public bool Sorted { get; set; }
-        public bool ImmediatePopup { get; set; }
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
         public void RaiseSelectedIndexChanged(object oSender, EventArgs e) => SelectedIndexChanged?.Invoke(oSender, e);
@@ -171,7 +150,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
-        public override string EditorTypeName => "ImageComboBoxEdit";
         public new ImageComboBoxItemCollection Items => (ImageComboBoxItemCollection)base.Items;
         protected override ComboBoxItemCollection CreateItemCollection() => new ImageComboBoxItemCollection();
         public object SmallImages { get; set; }
@@ -187,28 +165,21 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
     {
         public RepositoryItemDateEdit() { DisplayFormat.FormatType = FormatType.DateTime; DisplayFormat.FormatString = "d"; EditFormat.FormatType = FormatType.DateTime; EditFormat.FormatString = "d"; }
-        public override string EditorTypeName => "DateEdit";
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
         public RepositoryItemTimeEdit VistaTimeProperties { get; } = new RepositoryItemTimeEdit();
         public bool ShowToday { get; set; } = true;
-        public bool ShowClear { get; set; } = true;
         public DateTime MinValue { get; set; } = DateTime.MinValue;
         public DateTime MaxValue { get; set; } = DateTime.MaxValue;
-        public DefaultBoolean VistaDisplayMode { get; set; }
-        public DefaultBoolean VistaEditTime { get; set; }
-        public DateTime NullDate { get; set; }
         public event EventHandler DateTimeChanged;
         public void RaiseDateTimeChanged(object oSender, EventArgs e) => DateTimeChanged?.Invoke(oSender, e);
     }
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
-        public override string EditorTypeName => "TimeEdit";
     }
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
-        public override string EditorTypeName => "SpinEdit";
         public bool IsFloatValue { get; set; } = true;
         public decimal MinValue { get; set; }
         public decimal MaxValue { get; set; }
@@ -217,21 +188,17 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTimeSpanEdit : RepositoryItemSpinEdit
     {
-        public override string EditorTypeName => "TimeSpanEdit";
     }
 
     public class RepositoryItemMemoExEdit : RepositoryItemPopupBase
     {
         public RepositoryItemMemoExEdit() { Buttons.Clear(); Buttons.Add(new EditorButton(ButtonPredefines.DropDown)); }
-        public override string EditorTypeName => "MemoExEdit";
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
         public bool ShowIcon { get; set; } = true;
-        public bool WordWrap { get; set; } = true;
     }
 
     public class RepositoryItemLookUpEdit : RepositoryItemPopupBase
     {
-        public override string EditorTypeName => "LookUpEdit";
         public object DataSource { get; set; }
         public string DisplayMember { get; set; } = "";
         public string ValueMember { get; set; } = "";
@@ -273,7 +240,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupBase
     {
-        public override string EditorTypeName => "CheckedComboBoxEdit";
         public CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
         public char SeparatorChar { get; set; } = ',';
         public object DataSource { get; set; }
@@ -283,7 +249,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
-        public override string EditorTypeName => "CheckEdit";
         private string sCaption = "";
         public string Caption { get { return sCaption; } set { sCaption = value ?? ""; OnPropertiesChanged(); } }
         public object ValueChecked { get; set; } = true;
@@ -314,7 +279,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
-        public override string EditorTypeName => "ProgressBarControl";
         public bool ShowTitle { get; set; }
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 100;
