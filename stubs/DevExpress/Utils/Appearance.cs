@@ -102,7 +102,7 @@ namespace DevExpress.Utils
         public bool Rounded { get; set; }
         public bool ShowBeak { get; set; }
 
-        public void Attach(Control oControl)
+        internal void Attach(Control oControl)
         {
             oControl.MouseMove += (s, e) => QueryTip(oControl, e.Location);
             oControl.MouseLeave += (s, e) => { oTip.Hide(oControl); oLastObject = null; };

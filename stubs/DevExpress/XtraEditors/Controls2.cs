@@ -63,9 +63,9 @@ namespace DevExpress.XtraEditors
             try { oInner.Text = e.DisplayText ?? ""; } finally { bSyncing = false; }
         }
 
-        public void RefreshDisplayText() { ShowEditValue(); }
+        private void RefreshDisplayText() { ShowEditValue(); }
 
-        public override void ShowPopup()
+        protected override void ShowPopup()
         {
             PopupContainerControl oPopup = Properties.PopupControl;
             if (oPopup == null || IsPopupOpen) return;
@@ -86,7 +86,6 @@ namespace DevExpress.XtraEditors
             oDrop.Show(this, new Point(0, Height));
         }
 
-        public override void ClosePopup() { oDrop?.Close(); base.ClosePopup(); }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); RefreshDisplayText(); }
     }
 

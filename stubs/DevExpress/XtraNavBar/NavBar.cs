@@ -20,7 +20,6 @@ namespace DevExpress.XtraNavBar
     {
         private string sCaption = "";
         public string Name { get; set; } = "";
-        public object Tag { get; set; }
         public event EventHandler ItemChanged;
         internal NavBarControl NavBar { get; set; }
         public string Caption { get { return sCaption; } set { sCaption = value ?? ""; Changed(); } }
@@ -51,13 +50,13 @@ namespace DevExpress.XtraNavBar
     {
         public NavBarItemLink(NavBarItem oItem) { Item = oItem; }
         public NavBarItem Item { get; }
-        public NavBarGroup Group { get; internal set; }
-        public NavBarControl NavBar => Group?.NavBar;
+        internal NavBarGroup Group { get; set; }
+        internal NavBarControl NavBar => Group?.NavBar;
         public string Caption => Item.Caption;
         public bool Visible => Item.Visible;
         public bool Enabled => Item.Enabled;
         internal Rectangle Bounds { get; set; }
-        public void PerformClick()
+        internal void PerformClick()
         {
             if (!Enabled) return;
             Item.RaiseLinkClicked(this);
@@ -69,7 +68,6 @@ namespace DevExpress.XtraNavBar
     {
         private readonly NavBarGroup oGroup;
         public NavLinkCollection(NavBarGroup oGroup) { this.oGroup = oGroup; }
-        public NavBarItemLink this[int i] => (NavBarItemLink)List[i];
         public void AddRange(NavBarItemLink[] aLinks) { foreach (var l in aLinks) { l.Group = oGroup; List.Add(l); } oGroup.NavBar?.LayoutGroups(); }
         protected override void OnClearComplete() { oGroup.NavBar?.LayoutGroups(); }
     }
@@ -118,10 +116,9 @@ namespace DevExpress.XtraNavBar
     {
         private readonly NavBarControl oNavBar;
         public NavBarGroupCollection(NavBarControl oNavBar) { this.oNavBar = oNavBar; }
-        public NavBarGroup this[int i] => (NavBarGroup)List[i];
+        internal NavBarGroup this[int i] => (NavBarGroup)List[i];
         public int Add(NavBarGroup g) { g.NavBar = oNavBar; int i = List.Add(g); oNavBar.LayoutGroups(); return i; }
         public void AddRange(NavBarGroup[] aGroups) { foreach (var g in aGroups) { g.NavBar = oNavBar; List.Add(g); } oNavBar.LayoutGroups(); }
-        public void Remove(NavBarGroup g) { List.Remove(g); oNavBar.LayoutGroups(); }
         protected override void OnClearComplete() { oNavBar.LayoutGroups(); }
     }
 
@@ -129,7 +126,6 @@ namespace DevExpress.XtraNavBar
     {
         private readonly NavBarControl oNavBar;
         public NavItemCollection(NavBarControl oNavBar) { this.oNavBar = oNavBar; }
-        public NavBarItem this[int i] => (NavBarItem)List[i];
         public int Add(NavBarItem o) { o.NavBar = oNavBar; return List.Add(o); }
         public void AddRange(NavBarItem[] aItems) { foreach (var o in aItems) Add(o); }
     }
@@ -206,7 +202,6 @@ namespace DevExpress.XtraNavBar
         private NavBarItemLink SelectedLink { get; set; }
         public NavBarDragDrop DragDropFlags { get; set; }
         public object SmallImages { get; set; }
-        public object LargeImages { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public BaseViewInfoRegistrator View { get { return oView; } set { oView = value ?? new ExplorerBarViewInfoRegistrator(); LayoutGroups(); } }
         private bool IsNavigationPane => oView is NavigationPaneViewInfoRegistrator;

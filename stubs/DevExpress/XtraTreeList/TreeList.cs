@@ -434,7 +434,6 @@ namespace DevExpress.XtraTreeList
             BaseEdit oEdit = oItem.CreateEditor();
             oEdit.Bounds = r;
             oEdit.EditValue = n.GetValue(c);
-            oEdit.IsModified = false;
             oEdit.EditValueChanged += (s, a) =>
             {
                 if (oEditNode == null) return;

@@ -47,7 +47,7 @@ namespace DevExpress.XtraEditors.Controls
         public int Index => Collection == null ? -1 : Collection.IndexOf(this);
 
         // What the button shows when drawn by a stand-in editor.
-        public string DisplayText
+        internal string DisplayText
         {
             get
             {
@@ -67,14 +67,11 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButtonCollection : CollectionBase
     {
-        public event EventHandler CollectionChanged;
+        internal event EventHandler CollectionChanged;
         public EditorButton this[int i] => (EditorButton)List[i];
         public int Add(EditorButton oButton) { oButton.Collection = this; return List.Add(oButton); }
         public void AddRange(EditorButton[] aButtons) { foreach (var b in aButtons) Add(b); }
-        public void Insert(int i, EditorButton oButton) { oButton.Collection = this; List.Insert(i, oButton); }
-        public void Remove(EditorButton oButton) { List.Remove(oButton); }
-        public int IndexOf(EditorButton oButton) => List.IndexOf(oButton);
-        public bool Contains(EditorButton oButton) => List.Contains(oButton);
+        internal int IndexOf(EditorButton oButton) => List.IndexOf(oButton);
         protected override void OnInsertComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnRemoveComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnClearComplete() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
@@ -99,7 +96,6 @@ namespace DevExpress.XtraEditors.Controls
     {
         public ConvertEditValueEventArgs(object oValue) { Value = oValue; }
         public object Value { get; set; }
-        public bool Handled { get; set; }
     }
     public delegate void ConvertEditValueEventHandler(object sender, ConvertEditValueEventArgs e);
 
@@ -107,7 +103,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public QueryDisplayTextEventArgs(object oEditValue, string sDisplayText) { EditValue = oEditValue; DisplayText = sDisplayText; }
         public object EditValue { get; }
-        public string DisplayText { get; set; }
+        internal string DisplayText { get; set; }
     }
     public delegate void QueryDisplayTextEventHandler(object sender, QueryDisplayTextEventArgs e);
 
@@ -130,17 +126,12 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ComboBoxItemCollection : CollectionBase
     {
-        public event EventHandler CollectionChanged;
-        public object this[int i] { get => List[i]; set => List[i] = value; }
+        internal event EventHandler CollectionChanged;
         public int Add(object oItem) => List.Add(oItem);
         public void AddRange(object[] aItems) { foreach (var o in aItems) List.Add(o); }
         public void AddRange(ICollection aItems) { foreach (var o in aItems) List.Add(o); }
-        public void Insert(int i, object oItem) { List.Insert(i, oItem); }
         public void Remove(object oItem) { List.Remove(oItem); }
         public bool Contains(object oItem) => List.Contains(oItem);
-        public int IndexOf(object oItem) => List.IndexOf(oItem);
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
         protected override void OnInsertComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnRemoveComplete(int index, object value) { CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnClearComplete() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
@@ -148,10 +139,9 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ImageComboBoxItemCollection : ComboBoxItemCollection
     {
-        public new ImageComboBoxItem this[int i] { get => (ImageComboBoxItem)List[i]; set => List[i] = value; }
         public int Add(ImageComboBoxItem oItem) => List.Add(oItem);
         public void AddRange(ImageComboBoxItem[] aItems) { foreach (var o in aItems) List.Add(o); }
-        public ImageComboBoxItem GetItem(object oValue)
+        internal ImageComboBoxItem GetItem(object oValue)
         {
             foreach (ImageComboBoxItem o in List) if (Equals(o.Value, oValue) || (o.Value != null && oValue != null && o.Value.ToString() == oValue.ToString())) return o;
             return null;

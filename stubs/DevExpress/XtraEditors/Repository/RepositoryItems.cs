@@ -20,12 +20,10 @@ namespace DevExpress.XtraEditors.Repository
         public bool ReadOnly { get { return bReadOnly; } set { bReadOnly = value; OnPropertiesChanged(); } }
 
         // Tells the editors showing this item that a setting they show has changed.
-        public event EventHandler PropertiesChanged;
+        internal event EventHandler PropertiesChanged;
         protected void OnPropertiesChanged() { PropertiesChanged?.Invoke(this, EventArgs.Empty); }
         public bool AutoHeight { get; set; } = true;
         public bool AllowFocused { get; set; } = true;
-        public object Tag { get; set; }
-        public BorderStyle BorderStyle { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -44,13 +42,11 @@ namespace DevExpress.XtraEditors.Repository
 
         public void BeginInit() { }
         public void EndInit() { OnPropertiesChanged(); }
-        public void BeginUpdate() { }
-        public void EndUpdate() { OnPropertiesChanged(); }
 
-        public virtual string GetDisplayText(object oEditValue) => DisplayFormat.GetDisplayText(oEditValue);
+        internal virtual string GetDisplayText(object oEditValue) => DisplayFormat.GetDisplayText(oEditValue);
 
         // The editor that shows this item's settings, as a grid or tree list opens it in a cell.
-        public virtual BaseEdit CreateEditor()
+        internal virtual BaseEdit CreateEditor()
         {
             BaseEdit oEdit;
             switch (this)
@@ -77,22 +73,21 @@ namespace DevExpress.XtraEditors.Repository
             return oEdit;
         }
 
-        public void RaiseEditValueChanged(object oSender, EventArgs e) => EditValueChanged?.Invoke(oSender, e);
-        public bool RaiseEditValueChanging(object oSender, ChangingEventArgs e) { EditValueChanging?.Invoke(oSender, e); return !e.Cancel; }
-        public object RaiseParseEditValue(object oSender, object oValue) { var e = new ConvertEditValueEventArgs(oValue); ParseEditValue?.Invoke(oSender, e); return e.Value; }
-        public void RaiseKeyDown(object oSender, KeyEventArgs e) => KeyDown?.Invoke(oSender, e);
-        public void RaiseKeyUp(object oSender, KeyEventArgs e) => KeyUp?.Invoke(oSender, e);
-        public void RaiseKeyPress(object oSender, KeyPressEventArgs e) => KeyPress?.Invoke(oSender, e);
-        public void RaiseEnter(object oSender, EventArgs e) => Enter?.Invoke(oSender, e);
-        public void RaiseLeave(object oSender, EventArgs e) => Leave?.Invoke(oSender, e);
-        public void RaiseClick(object oSender, EventArgs e) => Click?.Invoke(oSender, e);
-        public void RaiseValidating(object oSender, CancelEventArgs e) => Validating?.Invoke(oSender, e);
+        internal void RaiseEditValueChanged(object oSender, EventArgs e) => EditValueChanged?.Invoke(oSender, e);
+        internal bool RaiseEditValueChanging(object oSender, ChangingEventArgs e) { EditValueChanging?.Invoke(oSender, e); return !e.Cancel; }
+        internal object RaiseParseEditValue(object oSender, object oValue) { var e = new ConvertEditValueEventArgs(oValue); ParseEditValue?.Invoke(oSender, e); return e.Value; }
+        internal void RaiseKeyDown(object oSender, KeyEventArgs e) => KeyDown?.Invoke(oSender, e);
+        internal void RaiseKeyUp(object oSender, KeyEventArgs e) => KeyUp?.Invoke(oSender, e);
+        internal void RaiseKeyPress(object oSender, KeyPressEventArgs e) => KeyPress?.Invoke(oSender, e);
+        internal void RaiseEnter(object oSender, EventArgs e) => Enter?.Invoke(oSender, e);
+        internal void RaiseLeave(object oSender, EventArgs e) => Leave?.Invoke(oSender, e);
+        internal void RaiseClick(object oSender, EventArgs e) => Click?.Invoke(oSender, e);
+        internal void RaiseValidating(object oSender, CancelEventArgs e) => Validating?.Invoke(oSender, e);
     }
 
     public class RepositoryItemCollection : List<RepositoryItem>
     {
         public new void AddRange(IEnumerable<RepositoryItem> aItems) { base.AddRange(aItems); }
-        public RepositoryItem this[string sName] => Find(r => r.Name == sName);
     }
 
     public class RepositoryItemTextEdit : RepositoryItem
@@ -100,7 +95,6 @@ namespace DevExpress.XtraEditors.Repository
         private int iMaxLength;
         public int MaxLength { get { return iMaxLength; } set { iMaxLength = value; OnPropertiesChanged(); } }
         public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
-        public CharacterCasing CharacterCasing { get; set; }
         public MaskProperties Mask { get; } = new MaskProperties();
     }
 
@@ -117,8 +111,8 @@ namespace DevExpress.XtraEditors.Repository
         public TextEditStyles TextEditStyle { get { return eTextEditStyle; } set { eTextEditStyle = value; OnPropertiesChanged(); } }
         public event ButtonPressedEventHandler ButtonClick;
         public event ButtonPressedEventHandler ButtonPressed;
-        public void RaiseButtonClick(object oSender, ButtonPressedEventArgs e) => ButtonClick?.Invoke(oSender, e);
-        public void RaiseButtonPressed(object oSender, ButtonPressedEventArgs e) => ButtonPressed?.Invoke(oSender, e);
+        internal void RaiseButtonClick(object oSender, ButtonPressedEventArgs e) => ButtonClick?.Invoke(oSender, e);
+        internal void RaiseButtonPressed(object oSender, ButtonPressedEventArgs e) => ButtonPressed?.Invoke(oSender, e);
     }
 
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
@@ -129,9 +123,9 @@ namespace DevExpress.XtraEditors.Repository
         public event CancelEventHandler QueryPopUp;
         public event EventHandler Popup;
         public event ClosedEventHandler Closed;
-        public bool RaiseQueryPopUp(object oSender) { var e = new CancelEventArgs(); QueryPopUp?.Invoke(oSender, e); return !e.Cancel; }
-        public void RaisePopup(object oSender, EventArgs e) => Popup?.Invoke(oSender, e);
-        public void RaiseClosed(object oSender, ClosedEventArgs e) => Closed?.Invoke(oSender, e);
+        internal bool RaiseQueryPopUp(object oSender) { var e = new CancelEventArgs(); QueryPopUp?.Invoke(oSender, e); return !e.Cancel; }
+        internal void RaisePopup(object oSender, EventArgs e) => Popup?.Invoke(oSender, e);
+        internal void RaiseClosed(object oSender, ClosedEventArgs e) => Closed?.Invoke(oSender, e);
     }
 
     public class RepositoryItemComboBox : RepositoryItemPopupBase
@@ -144,8 +138,8 @@ namespace DevExpress.XtraEditors.Repository
         public bool Sorted { get; set; }
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
-        public void RaiseSelectedIndexChanged(object oSender, EventArgs e) => SelectedIndexChanged?.Invoke(oSender, e);
-        public void RaiseSelectedValueChanged(object oSender, EventArgs e) => SelectedValueChanged?.Invoke(oSender, e);
+        internal void RaiseSelectedIndexChanged(object oSender, EventArgs e) => SelectedIndexChanged?.Invoke(oSender, e);
+        internal void RaiseSelectedValueChanged(object oSender, EventArgs e) => SelectedValueChanged?.Invoke(oSender, e);
     }
 
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
@@ -154,8 +148,7 @@ namespace DevExpress.XtraEditors.Repository
         protected override ComboBoxItemCollection CreateItemCollection() => new ImageComboBoxItemCollection();
         public object SmallImages { get; set; }
         public object LargeImages { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
-        public override string GetDisplayText(object oEditValue)
+        internal override string GetDisplayText(object oEditValue)
         {
             var o = Items.GetItem(oEditValue);
             return o != null ? o.Description : base.GetDisplayText(oEditValue);
@@ -168,10 +161,8 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
         public RepositoryItemTimeEdit VistaTimeProperties { get; } = new RepositoryItemTimeEdit();
         public bool ShowToday { get; set; } = true;
-        public DateTime MinValue { get; set; } = DateTime.MinValue;
-        public DateTime MaxValue { get; set; } = DateTime.MaxValue;
         public event EventHandler DateTimeChanged;
-        public void RaiseDateTimeChanged(object oSender, EventArgs e) => DateTimeChanged?.Invoke(oSender, e);
+        internal void RaiseDateTimeChanged(object oSender, EventArgs e) => DateTimeChanged?.Invoke(oSender, e);
     }
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
@@ -183,7 +174,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool IsFloatValue { get; set; } = true;
         public decimal MinValue { get; set; }
         public decimal MaxValue { get; set; }
-        public decimal Increment { get; set; } = 1;
     }
 
     public class RepositoryItemTimeSpanEdit : RepositoryItemSpinEdit
@@ -205,24 +195,23 @@ namespace DevExpress.XtraEditors.Repository
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
-        public int DropDownRows { get; set; } = 7;
 
         // The display member's value of the row whose value member equals the value.
-        public override string GetDisplayText(object oEditValue)
+        internal override string GetDisplayText(object oEditValue)
         {
             object oRow = FindRow(oEditValue);
             if (oRow != null && DisplayMember != "") return Convert.ToString(GetValue(oRow, DisplayMember));
             return base.GetDisplayText(oEditValue);
         }
 
-        public object FindRow(object oValue)
+        internal object FindRow(object oValue)
         {
             if (oValue == null || ValueMember == "") return null;
             foreach (object oRow in Rows()) if (Equals(Convert.ToString(GetValue(oRow, ValueMember)), Convert.ToString(oValue))) return oRow;
             return null;
         }
 
-        public System.Collections.IEnumerable Rows()
+        internal System.Collections.IEnumerable Rows()
         {
             object oSource = DataSource;
             if (oSource is System.Data.DataTable t) oSource = t.DefaultView;
@@ -230,7 +219,7 @@ namespace DevExpress.XtraEditors.Repository
             return oSource as System.Collections.IEnumerable ?? new object[0];
         }
 
-        public static object GetValue(object oRow, string sMember)
+        internal static object GetValue(object oRow, string sMember)
         {
             if (oRow is System.Data.DataRowView drv) return drv.Row.Table.Columns.Contains(sMember) ? drv[sMember] : null;
             var p = TypeDescriptor.GetProperties(oRow)[sMember];
@@ -241,10 +230,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupBase
     {
         public CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
-        public char SeparatorChar { get; set; } = ',';
-        public object DataSource { get; set; }
-        public string DisplayMember { get; set; } = "";
-        public string ValueMember { get; set; } = "";
+        internal const char SeparatorChar = ',';
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -261,17 +247,17 @@ namespace DevExpress.XtraEditors.Repository
         public int RadioGroupIndex { get; set; } = -1;
         public event EventHandler CheckedChanged;
         public event EventHandler CheckStateChanged;
-        public void RaiseCheckedChanged(object oSender, EventArgs e) => CheckedChanged?.Invoke(oSender, e);
-        public void RaiseCheckStateChanged(object oSender, EventArgs e) => CheckStateChanged?.Invoke(oSender, e);
+        internal void RaiseCheckedChanged(object oSender, EventArgs e) => CheckedChanged?.Invoke(oSender, e);
+        internal void RaiseCheckStateChanged(object oSender, EventArgs e) => CheckStateChanged?.Invoke(oSender, e);
 
-        public CheckState GetCheckState(object oEditValue)
+        internal CheckState GetCheckState(object oEditValue)
         {
             if (Equals(oEditValue, ValueChecked) || (oEditValue != null && ValueChecked != null && oEditValue.ToString() == ValueChecked.ToString())) return CheckState.Checked;
             if (Equals(oEditValue, ValueUnchecked) || (oEditValue != null && ValueUnchecked != null && oEditValue.ToString() == ValueUnchecked.ToString())) return CheckState.Unchecked;
             if (oEditValue is bool b) return b ? CheckState.Checked : CheckState.Unchecked;
             return AllowGrayed ? CheckState.Indeterminate : CheckState.Unchecked;
         }
-        public object GetEditValue(bool bChecked) => bChecked ? ValueChecked : ValueUnchecked;
+        internal object GetEditValue(bool bChecked) => bChecked ? ValueChecked : ValueUnchecked;
 
         public ViewInfo.CheckEditViewInfo CreateViewInfo() => new ViewInfo.CheckEditViewInfo(this);
         public Drawing.CheckEditPainter CreatePainter() => new Drawing.CheckEditPainter();
@@ -280,7 +266,5 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemProgressBar : RepositoryItem
     {
         public bool ShowTitle { get; set; }
-        public int Minimum { get; set; }
-        public int Maximum { get; set; } = 100;
     }
 }
