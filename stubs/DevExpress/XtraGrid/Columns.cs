@@ -188,7 +188,7 @@ namespace DevExpress.XtraGrid.Columns
             oView.LayoutChanged();
         }
 
-        public GridColumn AddField(string fieldName)
+        internal GridColumn AddField(string fieldName)
         {
             GridColumn oColumn = new GridColumn();
             oColumn.FieldName = fieldName;

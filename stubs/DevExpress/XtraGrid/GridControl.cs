@@ -18,8 +18,8 @@ namespace DevExpress.XtraGrid
     public class GridControl : EditorContainer
     {
         public const int InvalidRowHandle = int.MinValue;
-        public const int NewItemRowHandle = int.MinValue + 1;
-        public const int AutoFilterRowHandle = -999997;
+        internal const int NewItemRowHandle = int.MinValue + 1;
+        internal const int AutoFilterRowHandle = -999997;
 
         internal readonly DataGridView oDgv;
         internal readonly DataGridView oDetailDgv;

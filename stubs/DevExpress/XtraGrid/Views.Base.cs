@@ -54,7 +54,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndInit() { if (iLock > 0) iLock--; if (iLock == 0) DataChanged(); }
         public void BeginUpdate() { iLock++; }
         public void EndUpdate() { EndInit(); }
-        public virtual void LayoutChanged() { }
+        internal virtual void LayoutChanged() { }
         internal virtual void DataChanged() { LayoutChanged(); }
 
         public event EventHandler Click;
@@ -642,7 +642,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal int DesignGroupCount { get { return iDesignGroupCount; } }
 
-        public override void LayoutChanged()
+        internal override void LayoutChanged()
         {
             if (iLock == 0) ShowInGrid();
         }

@@ -161,7 +161,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal DataRow MasterRow { get; private set; }
 
-        public int SourceRowHandle { get { return ParentView is ColumnView && MasterRow != null ? ((ColumnView)ParentView).IndexOfRow(MasterRow) : GridControl.InvalidRowHandle; } }
 
         public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
         public void CollapseMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, false); }
