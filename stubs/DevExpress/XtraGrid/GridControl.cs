@@ -211,7 +211,9 @@ namespace DevExpress.XtraGrid
 
         public BaseView GetViewAt(Point pt)
         {
-            return ClientRectangle.Contains(pt) ? MainView : null;
+            if (!ClientRectangle.Contains(pt)) return null;
+            if (oDetailView != null && !oSplit.Panel2Collapsed && new Rectangle(ToGrid(oDetailDgv, Point.Empty), oDetailDgv.Size).Contains(pt)) return oDetailView;
+            return MainView;
         }
 
         public void ExportToXls(string sFilePath)
@@ -242,7 +244,11 @@ namespace DevExpress.XtraGrid
         private void Bind()
         {
             if (iInit > 0) return;
-            if (oMainView is ColumnView) ((ColumnView)oMainView).SetSource(ResolveSource());
+            ColumnView oView = oMainView as ColumnView;
+            if (oView == null) return;
+            DataView oSource = ResolveSource();
+            if (oSource != null && oSource == oView.DataSource) oView.RefreshData();
+            else oView.SetSource(oSource);
         }
     }
 
