@@ -71,7 +71,6 @@ namespace DevExpress.XtraGrid
             d.CellClick += (s, e) => V()?.OnDgvCellClick(e);
             d.CellFormatting += (s, e) => V()?.OnDgvCellFormatting(e);
             d.CellPainting += (s, e) => V()?.OnDgvCellPainting(e);
-            d.RowPrePaint += (s, e) => V()?.OnDgvRowPrePaint(e);
             d.DataError += (s, e) => e.ThrowException = false;
             d.SizeChanged += (s, e) => { V()?.FitColumns(); V()?.SyncFilterRow(); };
             d.ColumnWidthChanged += (s, e) => V()?.SyncFilterRow();

@@ -964,7 +964,6 @@ namespace DevExpress.XtraGrid.Views.Base
             CheckBoxRenderer.DrawCheckBox(e.Graphics, oAt, bChecked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
             e.Handled = true;
         }
-        internal virtual void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e) { }
 
         // ---- export ----
 

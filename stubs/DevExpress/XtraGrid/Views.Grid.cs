@@ -234,7 +234,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override void OnDgvCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             base.OnDgvCellFormatting(e);
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || oFormatConditions.Count == 0) return;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (RowStyle != null)
+            {
+                RowStyleEventArgs oArgs = new RowStyleEventArgs(e.RowIndex, new AppearanceObject());
+                RowStyle(this, oArgs);
+                ApplyAppearance(e.CellStyle, oArgs.Appearance);
+            }
             GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             foreach (StyleFormatCondition oCondition in oFormatConditions)
             {
@@ -249,15 +255,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (oAppearance.BackColor != Color.Empty) oStyle.BackColor = oAppearance.BackColor;
             if (oAppearance.ForeColor != Color.Empty) oStyle.ForeColor = oAppearance.ForeColor;
             if (oAppearance.Options.UseFont) oStyle.Font = oAppearance.Font;
-        }
-
-        internal override void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e)
-        {
-            if (RowStyle == null || e.RowIndex < 0) return;
-            RowStyleEventArgs oArgs = new RowStyleEventArgs(e.RowIndex, new AppearanceObject());
-            RowStyle(this, oArgs);
-            DataGridViewRow oRow = Dgv.Rows[e.RowIndex];
-            ApplyAppearance(oRow.DefaultCellStyle, oArgs.Appearance);
         }
 
         internal override void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
