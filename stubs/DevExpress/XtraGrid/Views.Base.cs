@@ -542,7 +542,6 @@ namespace DevExpress.XtraGrid.Views.Base
             oEdit.Bounds = oBounds;
             object oValue = GetRowCellValue(iRow, oColumn);
             oEdit.EditValue = oValue == DBNull.Value ? null : oValue;
-            oEdit.IsModified = false;
             oEdit.EditValueChanged += (s, e) =>
             {
                 if (oActiveEditor == s) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(iEditRow, oEditColumn, oActiveEditor.EditValue));
