@@ -18,8 +18,8 @@ namespace DevExpress.XtraGrid
     public class GridControl : EditorContainer
     {
         public const int InvalidRowHandle = int.MinValue;
-        public const int NewItemRowHandle = int.MinValue + 1;
-        public const int AutoFilterRowHandle = -999997;
+        internal const int NewItemRowHandle = int.MinValue + 1;
+        internal const int AutoFilterRowHandle = -999997;
 
         internal readonly DataGridView oDgv;
         internal readonly DataGridView oDetailDgv;
@@ -71,7 +71,6 @@ namespace DevExpress.XtraGrid
             d.CellClick += (s, e) => V()?.OnDgvCellClick(e);
             d.CellFormatting += (s, e) => V()?.OnDgvCellFormatting(e);
             d.CellPainting += (s, e) => V()?.OnDgvCellPainting(e);
-            d.RowPrePaint += (s, e) => V()?.OnDgvRowPrePaint(e);
             d.DataError += (s, e) => e.ThrowException = false;
             d.SizeChanged += (s, e) => { V()?.FitColumns(); V()?.SyncFilterRow(); };
             d.ColumnWidthChanged += (s, e) => V()?.SyncFilterRow();
@@ -211,7 +210,9 @@ namespace DevExpress.XtraGrid
 
         public BaseView GetViewAt(Point pt)
         {
-            return ClientRectangle.Contains(pt) ? MainView : null;
+            if (!ClientRectangle.Contains(pt)) return null;
+            if (oDetailView != null && !oSplit.Panel2Collapsed && new Rectangle(ToGrid(oDetailDgv, Point.Empty), oDetailDgv.Size).Contains(pt)) return oDetailView;
+            return MainView;
         }
 
         public void ExportToXls(string sFilePath)
@@ -242,7 +243,11 @@ namespace DevExpress.XtraGrid
         private void Bind()
         {
             if (iInit > 0) return;
-            if (oMainView is ColumnView) ((ColumnView)oMainView).SetSource(ResolveSource());
+            ColumnView oView = oMainView as ColumnView;
+            if (oView == null) return;
+            DataView oSource = ResolveSource();
+            if (oSource != null && oSource == oView.DataSource) oView.RefreshData();
+            else oView.SetSource(oSource);
         }
     }
 
