@@ -8,7 +8,6 @@ using DevExpress.Utils;
 using Shared;
 using WSecurity;
 using Nucleus = Shared.Nucleus;
-// using Shared.Resources;
 using WMsg;
 using static Shared.Enumerators;
 

@@ -10,7 +10,6 @@ using DevExpress.XtraEditors.Controls ;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
 

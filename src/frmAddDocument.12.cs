@@ -15,7 +15,6 @@ using SelObj = WorkSpaceSelector.Nucleus.UI;
 using DevExpress;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList;
@@ -24,7 +23,6 @@ using DevExpress.XtraEditors;
 
 using Nucleus_GateWay;
 using Automation;
-// using Shared.Authentication;
 using System.ServiceProcess;
 using System.Text.RegularExpressions;
 using Leadtools.Pdf;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Shared;
 using Nucleus_GateWay;
-using DevExpress.XtraGrid.Views.Layout;
 using System.Data;
 using System.Globalization;
 using DevExpress.XtraGrid.Columns;

@@ -8,17 +8,13 @@ using System.Globalization;
 
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraBars;
-using DevExpress.XtraPrinting;
 using DevExpress.Utils;
 
 using Shared;
 using Nucleus_GateWay;
 using WMsg;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraEditors.Repository;
 
 namespace Document

@@ -33,12 +33,6 @@ using MiTeC.Outlook.Model;
 using MiTeC.Outlook.Storage;
 using NewWrenchLib.ExceptionLogging;
 using Newtonsoft.Json;
-// using Nucleus.GateWay.WrenchNucleusClient.Document;
-// using Nucleus.GateWay.WrenchNucleusClient.RevManager;
-// using Nucleus.GateWay.WrenchNucleusClient.Searches;
-// using Nucleus.GateWay.WrenchNucleusClient.Workflow;
-// using Nucleus.GateWay.WrenchNucleusClient.WrenchCustomProperties;
-// using Nucleus.GateWay.WrenchNucleusClient.WrenchServices;
 using WrenchClientHelper;
 using static Document.WrenchPreviewUC;
 using static Shared.Enumerators.Document;
@@ -46,7 +40,6 @@ using static Shared.Enumerators.Workflow;
 using static Shared.Enumerators.WrenchServices;
 using Image = System.Drawing.Image;
 using WMsg;
-// using Shared.DataClasses.Request.DocumentList.DocumentDownload;
 
 namespace Document
 {

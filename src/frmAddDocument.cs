@@ -18,7 +18,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.Utils.Menu;
 using WSecurity;
 using WBizLogics;
 using Utilities;

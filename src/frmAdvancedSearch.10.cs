@@ -15,7 +15,6 @@ using DevExpress.XtraNavBar;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraEditors.Repository;
 
 namespace Document

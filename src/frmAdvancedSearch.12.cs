@@ -14,7 +14,6 @@ using ZALVATIA.Common.ClientManager;
 using AppLib;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -18,12 +18,9 @@ using WSecurity;
 using WBizLogics;
 using System.Threading;
 using CustomProperties.Configuration;
-// using Shared.Controls.Extension;
 using Lassalle.Flow;
-// using Shared.Extensions;
 using DevExpress.XtraGrid.Views.Grid;
 using static Shared.Enumerators.ControlData;
-// using Shared.Models;
 
 namespace Document
 {

@@ -10,7 +10,6 @@ using System.Globalization;
 //External Component
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Scrolling;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 

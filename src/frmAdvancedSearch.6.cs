@@ -10,7 +10,6 @@ using System.Threading;
 using Document.Functions;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using DevExpress.XtraPrinting;
 using System.Linq;
 
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using DevExpress.Utils;
-using DevExpress.Utils.Win;
 using DevExpress.Data;
 using DevExpress.XtraTab;
 using DevExpress.XtraEditors;
@@ -12,7 +11,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 
 using Shared;

@@ -1,14 +1,12 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors.Controls;
 using Shared;
 using WSecurity; using Tools = Shared.Tools;

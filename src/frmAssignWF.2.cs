@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using Shared;
-// using SharedForms;
 
 using WMsg;
 

@@ -11,7 +11,6 @@ using Shared;
 using WSecurity; using Tools = Shared.Tools;
 using System.Collections.Generic;
 using System.Reflection;
-using DevExpress.XtraPrinting;
 
 namespace Document
 {

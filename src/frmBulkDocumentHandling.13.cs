@@ -10,7 +10,6 @@ using WSecurity; using Tools = Shared.Tools;
 using System.Data.SqlClient;
 using Shared;
 using Utilities;
-// using Shared.Dot_Net_Code_Files.Enumerators;
 using CustomProperties;
 using System.Globalization;
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraNavBar;
 using DevExpress.Utils;
 using DevExpress.Data;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

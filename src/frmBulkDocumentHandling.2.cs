@@ -8,8 +8,6 @@ using DevExpress.XtraEditors;
 using System.Security.AccessControl;
 using DevExpress.XtraEditors.Repository;
 using Shared;
-using DevExpress.Printing;
-using DevExpress.XtraPrinting;
 using DocGen;
 using WBizLogics;
 using DevExpress.XtraGrid;

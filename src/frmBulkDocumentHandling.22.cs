@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WMsg;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;

@@ -36,7 +36,6 @@ using DevExpress.XtraEditors.Repository;
 
 using WMsg;
 
-using DevExpress.Utils.Menu;
 
 using DevExpress.XtraGrid;
 
@@ -44,7 +43,6 @@ using DevExpress.Utils;
 
 using DevExpress.XtraNavBar.ViewInfo;
 
-using DevExpress.XtraEditors.DXErrorProvider;
 
 using DevExpress.XtraGrid.Views.Grid;
 

@@ -13,7 +13,6 @@ namespace Document
     using System.Text;
     using System.Windows.Forms;
 
-    using DevExpress.XtraSplashScreen;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.ViewInfo;
     using DevExpress.XtraEditors.Repository;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Collections.Generic;
-// using Shared.Classes;
 using System.IO;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-// using WSecurityAU;
 using Nucleus_GateWay;
 using Document.BL;
 using DevExpress.XtraGrid;

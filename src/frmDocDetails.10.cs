@@ -17,8 +17,6 @@ using System.ServiceProcess;
 using System.Runtime.CompilerServices;
 using System.Security;
 using Microsoft.SqlServer.Server;
-using DevExpress.XtraTreeList.Localization;
-using DevExpress.XtraTreeList.Menu;
 using System.Runtime.ExceptionServices;
 
 namespace Document

@@ -4,12 +4,10 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraPrinting;
 
 using Nucleus_GateWay;
 

@@ -14,7 +14,6 @@ using Utilities;
 using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
 using DevExpress.XtraTreeList.Nodes;
-// using Shared.NucleusEnumerators.Services;
 using WBizLogics;
 #endregion
 

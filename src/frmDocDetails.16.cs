@@ -10,7 +10,6 @@ using CUSTOMER_LOGICS = Document.CUSTOMERDOCUMENT_LOGICS;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using System.ServiceProcess;
 using Document.TMS_SERVICES;

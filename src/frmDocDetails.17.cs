@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using DevExpress.XtraPrinting;
 using DMS.CustomControls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -8,7 +8,6 @@ using Shared;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using FileManager;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;

@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Base;
 using WMsg;
 using System.IO;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid.Views.Grid;
 
 #endregion

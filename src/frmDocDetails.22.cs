@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 
-using DevExpress.XtraTreeList.ViewInfo;
 using WMsg;
 using System.Collections.Generic;
 using Workflow; using cWorkFlow = Workflow.cWorkFlow;

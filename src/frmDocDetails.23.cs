@@ -11,11 +11,8 @@ using System.Windows.Forms;
 
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Registrator;
-using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraNavBar;
@@ -24,9 +21,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Columns;
 using System.Linq.Expressions;
-using DevExpress.Data.Linq.Helpers;
-using DevExpress.Data.Linq;
-using DevExpress.XtraTreeList.ViewInfo;
 using EPCBL;
 using WSecurity;
 

@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using Shared;
 using DevExpress.Utils;
-using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;

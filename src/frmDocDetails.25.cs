@@ -18,7 +18,6 @@ using LevelManager;
 using NumberGenerator;
 using DevExpress.Utils;
 using CheckList;
-using DevExpress.XtraPrinting;
 
 namespace Document
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Shared;
 using WSecurity;
 using System.IO;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList.Nodes;
 using WMsg;
 using DevExpress.XtraTreeList;

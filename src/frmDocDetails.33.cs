@@ -16,7 +16,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList;
 using CreatePS;
 
-using DevExpress.Printing;
 #endregion
 
 namespace Document

@@ -10,8 +10,6 @@ using WorkspaceCustomer;
 using Search;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.RepositoryItems;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList;

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Views.Layout;
 
 namespace Document
 {

@@ -7,7 +7,6 @@ using Services.DAL;
 using WorkFlow;
 using Search;
 using ACL;
-// using Nucleus.Shared;
 using CheckList;
 using ScanningStation;
 using ScanningStation.DAL;
@@ -19,12 +18,9 @@ using WMsg;
 using WBizLogics;
 using Microsoft.VisualBasic.CompilerServices;
 using NucleusManager;
-// using Nucleus.GateWay;
 using System.Linq;
 using WrenchEditorControl;
-// using Shared.Components;
 using static WBizLogics.CEnum;
-// using Shared.Host;
 using Services;
 
 namespace Document

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using System.Diagnostics;
 using System.Timers;
 using Nodes = DevExpress.XtraTreeList.Nodes;
-// using WSecurityInterface;
 using WSecurity;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraNavBar;

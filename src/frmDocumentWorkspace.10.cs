@@ -6,21 +6,16 @@ using System.Collections.Generic;
 using System.Linq;
 using Lassalle.Flow;
 
-// using WSM = WSecurity.Shared;
 using SDM = Services.Document.Shared;
 using SWM = Services.Workflow.Shared;
 using NGL = Nucleus_GateWay.Shared;
 using SSH = Shared.NucleusEnumerators;
-// using NLA = Nucleus.Shared;
 using SDS = Document.SplitterDistance;
 
 using Utilities;
 using WMsg;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Columns.Frozen;
-using DevExpress.XtraGrid.Frozen;
 using DevExpress.XtraGrid.Views.Grid;
 using WorkSpace.UI;
 

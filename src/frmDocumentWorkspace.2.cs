@@ -14,7 +14,6 @@ using DevExpress.XtraEditors.Repository;
 using System.Globalization;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList.Columns;
 using Utilities;

@@ -8,15 +8,12 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
-using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraPrinting;
 
 using HtmlAgilityPack;
 using WMsg;

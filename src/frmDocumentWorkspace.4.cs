@@ -17,7 +17,6 @@ using Shared;
 
 
 using WSecurity;
-// using WSecurityII;
 using WcmData;
 using WCustomizedControls;
 using Shared;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraGrid.Views.Layout;
 using Shared;
 using System.Drawing.Printing;
 using WMsg;

@@ -18,7 +18,6 @@ using WMsg;
 using Utilities;
 using System.Collections.Generic;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
 using Document.FileSystemAssist;
 using System.Data.OleDb;

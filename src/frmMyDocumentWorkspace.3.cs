@@ -6,15 +6,12 @@ using DevExpress.XtraEditors;
 using System.Drawing;
 using Lassalle.Flow;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
 using System.Data;
-using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using System.IO;
 using PDFViewerDLL;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Data;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -27,7 +24,6 @@ using Shared;
 
 using System.Drawing.Printing;
 using System.Linq;
-using DevExpress.XtraGrid.Views.Grid.Customization;
 using DevExpress.XtraEditors.Repository;
 using WBizLogics;
 namespace Document

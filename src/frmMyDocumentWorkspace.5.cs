@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Menu;
 using System.Data.SqlClient;
 using DevExpress.XtraEditors;
 using WrenchEditorControl;

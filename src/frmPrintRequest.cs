@@ -7,8 +7,6 @@ using Shared;
 using Nucleus_GateWay;
 using static Shared.NucleusEnumerators.Document;
 using static Shared.NucleusEnumerators;
-// using Shared.NucleusEnumerators.Group;
-// using Shared.NucleusEnumerators.Customer;
 using static Shared.NucleusEnumerators.Project;
 using WMsg;
 

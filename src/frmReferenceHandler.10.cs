@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraTreeList.StyleFormatConditions;
 using System.IO;
 using DevExpress.XtraTreeList.Columns;
 

@@ -9,7 +9,6 @@ namespace Document
     using DevExpress.XtraTreeList;
     using DevExpress.XtraTreeList.Columns;
     using DevExpress.XtraTreeList.Nodes;
-    using DevExpress.XtraTreeList.ViewInfo;
     using LevelManager;
     using WMsg;
     using Microsoft.Win32;

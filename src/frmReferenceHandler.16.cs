@@ -5,8 +5,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraPrinting;
 using Shared;
 using WSecurity;
 

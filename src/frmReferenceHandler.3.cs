@@ -4,8 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Menu;
-using DevExpress.XtraTreeList.Nodes.Operations;
 using Shared;
 using DevExpress.XtraNavBar;
 using WMsg;

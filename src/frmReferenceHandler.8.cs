@@ -12,7 +12,6 @@ using WSecurity;
 using SearchResults;
 using Worksets;
 using AppLink;
-// using CommonUtils = Shared.CommonUtils;
 using DevExpress.XtraTreeList;
 using RevisionManagement;
 using WrenchStatus;

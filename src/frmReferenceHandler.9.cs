@@ -26,9 +26,7 @@ using Shared;
 using System.Resources;
 using WrenchDrive;
 
-using DevExpress.XtraEditors.Popup;
 using Level_Manager;
-// using Nucleus.Core.Application_File;
 #endregion
 
 namespace Document

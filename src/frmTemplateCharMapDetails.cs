@@ -9,7 +9,6 @@ namespace Document {
     using WSecurity; using Tools = Shared.Tools;
     using WBizLogics;
     using DevExpress.XtraEditors.Controls;
-    using DevExpress.XtraEditors.DXErrorProvider;
     using DevExpress.XtraTreeList;
     using DevExpress.XtraTreeList.Nodes;
     using System.Linq;

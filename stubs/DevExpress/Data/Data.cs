@@ -28,6 +28,3 @@ namespace DevExpress.Data
     }
 }
 
-namespace DevExpress.Data.Filtering { internal static class NamespaceMarker { } }
-namespace DevExpress.Data.Linq { internal static class NamespaceMarker { } }
-namespace DevExpress.Data.Linq.Helpers { internal static class NamespaceMarker { } }

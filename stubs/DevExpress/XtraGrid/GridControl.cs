@@ -342,18 +342,3 @@ namespace DevExpress.XtraGrid
     }
 }
 
-namespace DevExpress.XtraGrid.Registrator { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Scrolling { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Helpers { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Frozen { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.RepositoryItems { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views.Data { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views.Banded { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views.Base.ViewInfo { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views.Grid.Drawing { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views.Grid.Customization { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views.Layout { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Views.Layout.ViewInfo { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Menu { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraGrid.Columns.Frozen { internal static class NamespaceMarker { } }
