@@ -33,6 +33,7 @@ namespace Shell
             Tools oTools = new Tools();
             oTools.ConnectionString = Environment.GetEnvironmentVariable("DOC_CONNECTION") ?? ConfigurationManager.AppSettings["ConnectionString"];
             oTools.VaultPath = Environment.GetEnvironmentVariable("DOC_VAULT") ?? ConfigurationManager.AppSettings["VaultFolder"];
+            WBizLogics.CAccessGateway.oTools = oTools;
             return oTools;
         }
     }

@@ -95,7 +95,7 @@ namespace Shared
         public enum WrenchServices {  }
         public class ControlData
         {
-            public enum DatabaseType { Oracle }
+            public enum DatabaseType { Oracle, SqlServer }
         }
         public enum BulkReplaceOption { StartsWith }
         public enum BOM_Status { Pending, BOMSTATUS_CREATED }

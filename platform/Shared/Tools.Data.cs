@@ -201,10 +201,10 @@ namespace Shared
             return (int)new Nucleus_GateWay.cDocument(ref oThis).GetRestrictedFileTypes(iObjectId, eObject, eSubType, ref oDsFileTypes, ref sErrMsg);
         }
 
-        /// <summary>The database is SQL Server's stand-in, so the Oracle branches stay unused (the enum names only Oracle, 0).</summary>
+        /// <summary>The database is SQL Server's stand-in, so the Oracle branches stay unused.</summary>
         public Enumerators.ControlData.DatabaseType DB_Type
         {
-            get { return (Enumerators.ControlData.DatabaseType)1; }
+            get { return Enumerators.ControlData.DatabaseType.SqlServer; }
         }
 
         /// <summary>Checks the FILE_TYPE (".EXT") of each row of the first table against the restricted file types;
