@@ -54,7 +54,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndInit() { if (iLock > 0) iLock--; if (iLock == 0) DataChanged(); }
         public void BeginUpdate() { iLock++; }
         public void EndUpdate() { EndInit(); }
-        public virtual void LayoutChanged() { }
+        internal virtual void LayoutChanged() { }
         internal virtual void DataChanged() { LayoutChanged(); }
 
         public event EventHandler Click;
@@ -131,12 +131,14 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             oSelected.Clear();
             iFocused = GridControl.InvalidRowHandle;
+            SourceChanged();
             Rebuild();
         }
 
         internal virtual bool AutoPopulate { get { return true; } }
+        internal virtual void SourceChanged() { }
 
-        public void PopulateColumns()
+        private void PopulateColumns()
         {
             if (oSource == null) return;
             iLock++;
@@ -174,7 +176,8 @@ namespace DevExpress.XtraGrid.Views.Base
             iFocused = iNew;
             if (IsMultiSelect && oSelected.Count == 0 && IsDataRow(iFocused)) oSelected.Add(GetDataRow(iFocused));
             ShowInGrid();
-            if (iOldFocus != iFocused) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOldFocus, iFocused));
+            if (iOldFocus != iFocused) RaiseFocusedRowChanged(iOldFocus, iFocused);
+            else if (IsMainShown) oGrid.ShowDetail();
         }
 
         private string BuildFilter()
@@ -186,7 +189,10 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (string.IsNullOrEmpty(oPair.Value) || !oSource.Table.Columns.Contains(oPair.Key.FieldName)) continue;
                 string sValue = oPair.Value.Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]");
-                aParts.Add("Convert([" + oPair.Key.FieldName + "], 'System.String') LIKE '" + sValue + "*'");
+                string sField = "Convert([" + oPair.Key.FieldName + "], 'System.String')";
+                AutoFilterCondition eCondition = oPair.Key.OptionsFilter.AutoFilterCondition;
+                if (eCondition == AutoFilterCondition.Equals) aParts.Add(sField + " = '" + oPair.Value.Replace("'", "''") + "'");
+                else aParts.Add(sField + " LIKE '" + (eCondition == AutoFilterCondition.Contains ? "*" : "") + sValue + "*'");
             }
             return string.Join(" AND ", aParts);
         }
@@ -231,7 +237,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (iLock == 0 && oSource != null) Rebuild();
         }
 
-        private int IndexOfRow(DataRow oRow)
+        internal int IndexOfRow(DataRow oRow)
         {
             if (oRows == null) return -1;
             for (int i = 0; i < oRows.Count; i++) if (oRows[i].Row == oRow) return i;
@@ -242,7 +248,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public override int DataRowCount { get { return RowCount; } }
 
         public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
-        public bool IsValidRowHandle(int rowHandle) { return IsDataRow(rowHandle); }
 
         public DataRow GetDataRow(int rowHandle)
         {
@@ -292,6 +297,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (oValue == null || oValue == DBNull.Value) return "";
             string sFormat = oColumn == null ? "" : oColumn.DisplayFormat.FormatString;
+            if (string.IsNullOrEmpty(sFormat) && oColumn != null && oColumn.ColumnEdit != null && !(oColumn.ColumnEdit is RepositoryItemCheckEdit)) return oColumn.ColumnEdit.GetDisplayText(oValue);
             if (string.IsNullOrEmpty(sFormat)) return Convert.ToString(oValue);
             try { return sFormat.Contains("{0") ? string.Format(sFormat, oValue) : string.Format("{0:" + sFormat + "}", oValue); }
             catch (FormatException) { return Convert.ToString(oValue); }
@@ -351,20 +357,13 @@ namespace DevExpress.XtraGrid.Views.Base
             if (iFocused >= RowCount) iFocused = RowCount > 0 ? RowCount - 1 : GridControl.InvalidRowHandle;
             if (IsMultiSelect && oSelected.Count == 0 && IsDataRow(iFocused)) oSelected.Add(GetDataRow(iFocused));
             PushState();
-            if (iOld != iFocused) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iFocused));
+            if (iOld != iFocused) RaiseFocusedRowChanged(iOld, iFocused);
         }
 
         public int LocateByDisplayText(int startRowHandle, GridColumn column, string text)
         {
             for (int i = Math.Max(0, startRowHandle); i < RowCount; i++)
                 if (GetRowCellDisplayText(i, column) == text) return i;
-            return GridControl.InvalidRowHandle;
-        }
-
-        public int LocateByValue(int startRowHandle, GridColumn column, object value)
-        {
-            for (int i = Math.Max(0, startRowHandle); i < RowCount; i++)
-                if (object.Equals(GetRowCellValue(i, column), value)) return i;
             return GridControl.InvalidRowHandle;
         }
 
@@ -399,13 +398,6 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public void ClearColumnsFilter()
-        {
-            oAutoFilter.Clear();
-            sFilter = "";
-            if (oSource != null) Rebuild();
-        }
-
         // ---- focus and selection ----
 
         internal virtual bool IsMultiSelect { get { return false; } }
@@ -425,7 +417,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     oSelected.Add(GetDataRow(value));
                 }
                 PushState();
-                if (iOld != value) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, value));
+                if (iOld != value) RaiseFocusedRowChanged(iOld, value);
                 if (IsMultiSelect) RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
             }
         }
@@ -444,12 +436,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public bool IsLastRow { get { return RowCount > 0 && FocusedRowHandle == RowCount - 1; } }
-        public bool IsFirstRow { get { return FocusedRowHandle == 0; } }
 
         public void MoveFirst() { FocusedRowHandle = 0; }
-        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
-        public void MoveNext() { MoveBy(1); }
-        public void MovePrev() { MoveBy(-1); }
 
         public void MoveBy(int delta)
         {
@@ -487,15 +475,6 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseSelectionChanged(CollectionChangeAction.Remove, rowHandle);
         }
 
-        public void SelectRange(int startRowHandle, int endRowHandle)
-        {
-            if (!IsMultiSelect) return;
-            for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++)
-                if (IsDataRow(i)) oSelected.Add(GetDataRow(i));
-            PushState();
-            RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
-        }
-
         public void SelectAll()
         {
             if (!IsMultiSelect) return;
@@ -517,8 +496,8 @@ namespace DevExpress.XtraGrid.Views.Base
             List<GridCell> aCells = new List<GridCell>();
             if (IsCellSelect && IsShown)
             {
-                foreach (DataGridViewCell oCell in oGrid.oDgv.SelectedCells)
-                    aCells.Add(new GridCell(oCell.RowIndex, oGrid.oDgv.Columns[oCell.ColumnIndex].Tag as GridColumn));
+                foreach (DataGridViewCell oCell in Dgv.SelectedCells)
+                    aCells.Add(new GridCell(oCell.RowIndex, Dgv.Columns[oCell.ColumnIndex].Tag as GridColumn));
                 return aCells.OrderBy(c => c.RowHandle).ThenBy(c => c.Column == null ? 0 : c.Column.VisibleIndex).ToArray();
             }
             foreach (int h in GetSelectedRows())
@@ -527,6 +506,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 foreach (GridColumn oColumn in VisibleColumnList()) aCells.Add(new GridCell(h, oColumn));
             }
             return aCells.ToArray();
+        }
+
+        private void RaiseFocusedRowChanged(int iOld, int iNew)
+        {
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iNew));
+            if (IsMainShown) oGrid.ShowDetail();
         }
 
         private void RaiseSelectionChanged(CollectionChangeAction eAction, int iRow)
@@ -539,39 +524,38 @@ namespace DevExpress.XtraGrid.Views.Base
         public override BaseEdit ActiveEditor { get { return oActiveEditor; } }
 
         // Opens the column's repository editor over the focused cell, as the grid does on a click in an editable cell.
-        public void ShowEditor()
+        internal void ShowEditor()
         {
             CloseEditor();
             int iRow = FocusedRowHandle;
             GridColumn oColumn = oFocusedColumn ?? VisibleColumnList().FirstOrDefault();
             if (!IsShown || !IsDataRow(iRow) || oColumn == null || !IsColumnEditable(oColumn) || IsCheckColumn(oColumn)) return;
             DataGridViewColumn oCol = DgvColumnOf(oColumn);
-            if (oCol == null || iRow >= oGrid.oDgv.Rows.Count) return;
+            if (oCol == null || iRow >= Dgv.Rows.Count) return;
             CancelEventArgs oArgs = new CancelEventArgs();
             ShowingEditor?.Invoke(this, oArgs);
             if (oArgs.Cancel) return;
-            Rectangle oBounds = oGrid.oDgv.GetCellDisplayRectangle(oCol.Index, iRow, false);
+            Rectangle oBounds = Dgv.GetCellDisplayRectangle(oCol.Index, iRow, false);
             if (oBounds.IsEmpty) return;
             RepositoryItem oItem = oColumn.ColumnEdit ?? new RepositoryItemTextEdit();
             BaseEdit oEdit = oItem.CreateEditor();
             oEdit.Bounds = oBounds;
             object oValue = GetRowCellValue(iRow, oColumn);
             oEdit.EditValue = oValue == DBNull.Value ? null : oValue;
-            oEdit.IsModified = false;
             oEdit.EditValueChanged += (s, e) =>
             {
                 if (oActiveEditor == s) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(iEditRow, oEditColumn, oActiveEditor.EditValue));
             };
             oEdit.KeyDown += (s, e) =>
             {
-                if (e.KeyCode == Keys.Enter) { CloseEditor(); oGrid.oDgv.Focus(); e.Handled = true; }
-                else if (e.KeyCode == Keys.Escape) { HideEditor(); oGrid.oDgv.Focus(); e.Handled = true; }
+                if (e.KeyCode == Keys.Enter) { CloseEditor(); Dgv.Focus(); e.Handled = true; }
+                else if (e.KeyCode == Keys.Escape) { HideEditor(); Dgv.Focus(); e.Handled = true; }
             };
             oEdit.Leave += (s, e) => { if (oActiveEditor == s) CloseEditor(); };
             iEditRow = iRow;
             oEditColumn = oColumn;
             oActiveEditor = oEdit;
-            oGrid.oDgv.Controls.Add(oEdit);
+            Dgv.Controls.Add(oEdit);
             oEdit.BringToFront();
             oEdit.Focus();
         }
@@ -586,13 +570,13 @@ namespace DevExpress.XtraGrid.Views.Base
             SetRowCellValue(iEditRow, oEditColumn, oValue);
         }
 
-        public void CloseEditor()
+        internal void CloseEditor()
         {
             PostEditor();
             HideEditor();
         }
 
-        public void HideEditor()
+        internal void HideEditor()
         {
             if (oActiveEditor == null) return;
             BaseEdit oEdit = oActiveEditor;
@@ -612,7 +596,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private DataGridViewColumn DgvColumnOf(GridColumn oColumn)
         {
             if (!IsShown) return null;
-            foreach (DataGridViewColumn oCol in oGrid.oDgv.Columns) if (oCol.Tag == oColumn) return oCol;
+            foreach (DataGridViewColumn oCol in Dgv.Columns) if (oCol.Tag == oColumn) return oCol;
             return null;
         }
 
@@ -657,7 +641,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal int DesignGroupCount { get { return iDesignGroupCount; } }
 
-        public override void LayoutChanged()
+        internal override void LayoutChanged()
         {
             if (iLock == 0) ShowInGrid();
         }
@@ -667,41 +651,78 @@ namespace DevExpress.XtraGrid.Views.Base
             if (oSource != null) Rebuild(); else ShowInGrid();
         }
 
-        public void BestFitColumns()
-        {
-            if (IsShown) oGrid.oDgv.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
-        }
-
         internal void BestFitColumn(GridColumn oColumn)
         {
             if (!IsShown) return;
-            foreach (DataGridViewColumn oCol in oGrid.oDgv.Columns)
+            foreach (DataGridViewColumn oCol in Dgv.Columns)
                 if (oCol.Tag == oColumn) oCol.Width = oCol.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true);
         }
 
         public void MakeRowVisible(int rowHandle, bool invalidate)
         {
-            if (!IsShown || !IsDataRow(rowHandle) || rowHandle >= oGrid.oDgv.Rows.Count) return;
-            try { oGrid.oDgv.FirstDisplayedScrollingRowIndex = rowHandle; } catch (InvalidOperationException) { }
+            if (!IsShown || !IsDataRow(rowHandle) || rowHandle >= Dgv.Rows.Count) return;
+            try { Dgv.FirstDisplayedScrollingRowIndex = rowHandle; } catch (InvalidOperationException) { }
         }
 
         // ---- the grid on screen ----
 
-        private bool IsShown { get { return oGrid != null && oGrid.MainView == this; } }
+        private DataGridView oShownIn;
+        internal DataGridView Dgv { get { return oShownIn; } }
+        private bool IsShown { get { return oShownIn != null && oGrid != null; } }
+        private bool IsMainShown { get { return IsShown && oShownIn == oGrid.oDgv; } }
+
+        internal void Attach(DataGridView oDgv)
+        {
+            if (oShownIn == oDgv) return;
+            HideEditor();
+            oShownIn = oDgv;
+            ShowInGrid();
+        }
 
         private bool IsDgvBound
         {
-            get { return IsShown && oRows != null && oGrid.oDgv.DataSource == oRows && oGrid.oDgv.Rows.Count == oRows.Count; }
+            get { return IsShown && oRows != null && Dgv.DataSource == oRows && Dgv.Rows.Count == oRows.Count; }
         }
 
         internal virtual void ConfigureGrid(DataGridView oDgv) { }
+        internal virtual bool ShowsAutoFilterRow { get { return false; } }
+
+        // The auto filter row: a box over each shown column; what is typed there filters the rows on that column.
+        internal void SyncFilterRow()
+        {
+            if (!IsMainShown) return;
+            Panel oRow = oGrid.oFilterRow;
+            DataGridView oDgv = Dgv;
+            oRow.Visible = ShowsAutoFilterRow;
+            if (!oRow.Visible) return;
+            List<GridColumn> aColumns = oDgv.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag).ToList();
+            if (!oRow.Controls.Cast<Control>().Select(c => (GridColumn)c.Tag).SequenceEqual(aColumns))
+            {
+                oRow.Controls.Clear();
+                foreach (GridColumn oColumn in aColumns)
+                {
+                    string sValue;
+                    TextBox oBox = new TextBox { Tag = oColumn, BorderStyle = BorderStyle.FixedSingle };
+                    oBox.Text = oAutoFilter.TryGetValue(oColumn, out sValue) ? sValue : "";
+                    oBox.Enabled = oColumn.OptionsFilter.AllowAutoFilter && oColumn.OptionsFilter.AllowFilter;
+                    oBox.TextChanged += (s, e) => SetRowCellValue(GridControl.AutoFilterRowHandle, (GridColumn)((Control)s).Tag, ((Control)s).Text);
+                    oRow.Controls.Add(oBox);
+                }
+            }
+            foreach (TextBox oBox in oRow.Controls)
+            {
+                Rectangle oRect = oDgv.GetColumnDisplayRectangle(aColumns.IndexOf((GridColumn)oBox.Tag), false);
+                oBox.Bounds = new Rectangle(oRect.X, 0, oRect.Width, oRow.Height);
+                oBox.Visible = oRect.Width > 0;
+            }
+        }
         internal virtual bool IsColumnAutoWidth { get { return false; } }
 
         // Spreads the grid's width over the shown columns in proportion to their widths, as the column auto width option does.
         internal void FitColumns()
         {
-            if (!IsShown || !IsColumnAutoWidth || oGrid.oDgv.Columns.Count == 0) return;
-            DataGridView oDgv = oGrid.oDgv;
+            if (!IsShown || !IsColumnAutoWidth || Dgv.Columns.Count == 0) return;
+            DataGridView oDgv = Dgv;
             int iSpace = oDgv.ClientSize.Width - (oDgv.RowHeadersVisible ? oDgv.RowHeadersWidth : 0) - 3;
             if (oDgv.Controls.OfType<VScrollBar>().Any(v => v.Visible)) iSpace -= SystemInformation.VerticalScrollBarWidth;
             int iTotal = 0;
@@ -726,7 +747,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private void ShowInGrid()
         {
             if (!IsShown || oGrid.IsInitializing) return;
-            DataGridView oDgv = oGrid.oDgv;
+            DataGridView oDgv = Dgv;
             bSync = true;
             try
             {
@@ -764,6 +785,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 FitColumns();
             }
             finally { bSync = false; }
+            SyncFilterRow();
             PushState();
         }
 
@@ -783,18 +805,19 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void RefreshGrid()
         {
-            if (IsShown) oGrid.oDgv.Invalidate();
+            if (IsShown) Dgv.Invalidate();
         }
 
         internal void PushState()
         {
             if (!IsDgvBound) return;
-            DataGridView oDgv = oGrid.oDgv;
+            DataGridView oDgv = Dgv;
             bool bOld = bSync;
             bSync = true;
             try
             {
                 SyncSelectionMode(oDgv);
+                if (IsMainShown && oGrid.oFilterRow.Visible != ShowsAutoFilterRow) SyncFilterRow();
                 if (IsDataRow(iFocused) && oDgv.Columns.Count > 0)
                 {
                     int iCol = 0;
@@ -816,9 +839,9 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void OnDgvCurrentCellChanged()
         {
             if (bSync || !IsDgvBound) return;
-            DataGridViewCell oCell = oGrid.oDgv.CurrentCell;
+            DataGridViewCell oCell = Dgv.CurrentCell;
             int iNew = oCell == null ? GridControl.InvalidRowHandle : oCell.RowIndex;
-            GridColumn oNewColumn = oCell == null ? null : oGrid.oDgv.Columns[oCell.ColumnIndex].Tag as GridColumn;
+            GridColumn oNewColumn = oCell == null ? null : Dgv.Columns[oCell.ColumnIndex].Tag as GridColumn;
             if (oNewColumn != null && oNewColumn != oFocusedColumn)
             {
                 GridColumn oOld = oFocusedColumn;
@@ -831,7 +854,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 EndRowEdit(iOld);
                 CloseEditor();
                 iFocused = iNew;
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iOld, iNew));
+                RaiseFocusedRowChanged(iOld, iNew);
             }
         }
 
@@ -840,9 +863,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (bSync || !IsDgvBound) return;
             oSelected.Clear();
             if (IsCellSelect)
-                foreach (DataGridViewCell oCell in oGrid.oDgv.SelectedCells) oSelected.Add(GetDataRow(oCell.RowIndex));
+                foreach (DataGridViewCell oCell in Dgv.SelectedCells) oSelected.Add(GetDataRow(oCell.RowIndex));
             else
-                foreach (DataGridViewRow oRow in oGrid.oDgv.SelectedRows) if (IsDataRow(oRow.Index)) oSelected.Add(GetDataRow(oRow.Index));
+                foreach (DataGridViewRow oRow in Dgv.SelectedRows) if (IsDataRow(oRow.Index)) oSelected.Add(GetDataRow(oRow.Index));
             RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
         }
 
@@ -871,7 +894,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void OnDgvColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
         {
             if (!IsDgvBound || e.Button != MouseButtons.Left || e.ColumnIndex < 0 || !IsSortAllowed) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             if (oColumn == null || oColumn.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False) return;
             ColumnSortOrder eOrder = oColumn.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
             iLock++;
@@ -885,14 +908,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void OnDgvCellMouseDown(DataGridViewCellMouseEventArgs e)
         {
-            DataGridViewCell oCell = IsShown ? oGrid.oDgv.CurrentCell : null;
+            DataGridViewCell oCell = IsShown ? Dgv.CurrentCell : null;
             bClickOnCurrent = oCell != null && oCell.RowIndex == e.RowIndex && oCell.ColumnIndex == e.ColumnIndex && e.Button == MouseButtons.Left;
         }
 
         internal void OnDgvCellClick(DataGridViewCellEventArgs e)
         {
             if (bSync || !IsDgvBound || e.RowIndex < 0 || e.ColumnIndex < 0 || Control.ModifierKeys != Keys.None) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             if (oColumn == null || e.RowIndex != FocusedRowHandle || !IsColumnEditable(oColumn)) return;
             if (IsCheckColumn(oColumn)) ToggleCheck(e.RowIndex, oColumn);
             else if (bClickOnCurrent) ShowEditor();
@@ -911,19 +934,15 @@ namespace DevExpress.XtraGrid.Views.Base
             ValidateRowEventArgs oArgs = new ValidateRowEventArgs(e.RowIndex, oRows[e.RowIndex]);
             ValidateRow(this, oArgs);
             if (oArgs.Valid) bRowModified = false;
-            else
-            {
-                e.Cancel = true;
-                if (!string.IsNullOrEmpty(oArgs.ErrorText)) MessageBox.Show(oArgs.ErrorText);
-            }
+            else e.Cancel = true;
         }
 
         internal virtual void OnDgvCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
-            if (oGrid.oDgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
-            if (oColumn != null && !string.IsNullOrEmpty(oColumn.DisplayFormat.FormatString) && e.Value != null && e.Value != DBNull.Value && !(e.Value is bool))
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (Dgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) return;
+            if (oColumn != null && (!string.IsNullOrEmpty(oColumn.DisplayFormat.FormatString) || oColumn.ColumnEdit != null) && e.Value != null && e.Value != DBNull.Value)
             {
                 e.Value = FormatValue(oColumn, e.Value);
                 e.FormattingApplied = true;
@@ -933,16 +952,17 @@ namespace DevExpress.XtraGrid.Views.Base
         // Mono's check box cell paints only bool values, so a check editor's own values are painted here.
         internal virtual void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(oGrid.oDgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(Dgv.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)) return;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             RepositoryItemCheckEdit oCheck = oColumn == null ? null : oColumn.ColumnEdit as RepositoryItemCheckEdit;
             bool bChecked = oCheck != null ? oCheck.GetCheckState(e.Value) == CheckState.Checked : e.Value is bool && (bool)e.Value;
-            e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0 || oGrid.oDgv.Rows[e.RowIndex].Selected);
+            bool bSelected = (e.State & DataGridViewElementStates.Selected) != 0 || Dgv.Rows[e.RowIndex].Selected;
+            using (SolidBrush oBrush = new SolidBrush(bSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor)) e.Graphics.FillRectangle(oBrush, e.CellBounds);
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
             Point oAt = new Point(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2);
             CheckBoxRenderer.DrawCheckBox(e.Graphics, oAt, bChecked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
             e.Handled = true;
         }
-        internal virtual void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e) { }
 
         // ---- export ----
 
@@ -966,7 +986,6 @@ namespace DevExpress.XtraGrid.Views.Base
             File.WriteAllText(filePath, oXml.ToString(), Encoding.UTF8);
         }
 
-        public void ExportToXlsx(string filePath) { ExportToXls(filePath); }
     }
 
     public class ColumnViewOptionsFilter
@@ -1041,7 +1060,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowHandle { get; private set; }
         public object Row { get; private set; }
         public bool Valid { get; set; }
-        public string ErrorText { get; set; }
     }
 
     public delegate void DragObjectDropEventHandler(object sender, DragObjectDropEventArgs e);
@@ -1068,7 +1086,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool Handled { get; set; }
     }
 
-    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
 
     public class CustomRowCellEditEventArgs : EventArgs
     {

@@ -34,7 +34,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private readonly GridViewAppearances oAppearance = new GridViewAppearances();
         private readonly GridGroupSummaryItemCollection oGroupSummary = new GridGroupSummaryItemCollection();
         private readonly StyleFormatConditionCollection oFormatConditions = new StyleFormatConditionCollection();
-        private readonly Dictionary<int, GridView> oDetailViews = new Dictionary<int, GridView>();
+        private readonly Dictionary<Tuple<DataRow, int>, GridView> oDetailViews = new Dictionary<Tuple<DataRow, int>, GridView>();
         private readonly HashSet<int> oExpandedMasterRows = new HashSet<int>();
 
         public GridView() { }
@@ -63,7 +63,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ScrollVisibility VertScrollVisibility { get; set; }
         public object Images { get; set; }
         public Rectangle CustomizationFormBounds { get; set; }
-        public string ViewCaption { get; set; }
 
         public event RowStyleEventHandler RowStyle;
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
@@ -74,6 +73,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override bool IsMultiSelect { get { return oOptionsSelection.MultiSelect; } }
         internal override bool IsCellSelect { get { return oOptionsSelection.MultiSelect && oOptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect; } }
         internal override bool AutoPopulate { get { return oOptionsBehavior.AutoPopulateColumns; } }
+        internal override bool ShowsAutoFilterRow { get { return oOptionsView.ShowAutoFilterRow; } }
         internal override bool IsSortAllowed { get { return oOptionsCustomization.AllowSort; } }
         internal override bool IsColumnAutoWidth { get { return oOptionsView.ColumnAutoWidth; } }
         internal override bool IsViewEditable { get { return oOptionsBehavior.Editable && !oOptionsBehavior.ReadOnly; } }
@@ -100,7 +100,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void CollapseAllGroups() { }
         public void SetRowExpanded(int rowHandle, bool expanded) { }
         public void ExpandGroupRow(int rowHandle, bool recursive) { }
-        public bool GetRowExpanded(int rowHandle) { return true; }
         public string GetGroupRowDisplayText(int rowHandle) { return ""; }
         public object GetGroupRowValue(int rowHandle) { return null; }
 
@@ -110,35 +109,61 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             DataRow oRow = GetDataRow(rowHandle);
             if (oRow == null || relationIndex < 0 || relationIndex >= oRow.Table.ChildRelations.Count || oGrid == null) return null;
-            int iKey = rowHandle * 64 + relationIndex;
+            Tuple<DataRow, int> oKey = Tuple.Create(oRow, relationIndex);
             GridView oDetail;
-            if (oDetailViews.TryGetValue(iKey, out oDetail)) return oDetail;
+            if (oDetailViews.TryGetValue(oKey, out oDetail)) return oDetail;
             DataRelation oRelation = oRow.Table.ChildRelations[relationIndex];
             GridLevelNode oNode = oGrid.LevelTree.Find(oRelation.RelationName);
             GridView oTemplate = oNode == null ? null : oNode.LevelTemplate as GridView;
             oDetail = new GridView();
             oDetail.Name = oTemplate == null ? oRelation.RelationName : oTemplate.Name;
             oDetail.ParentView = this;
-            oDetail.SourceRowHandle = rowHandle;
+            oDetail.MasterRow = oRow;
             if (oTemplate != null)
+            {
+                oDetail.OptionsSelection.MultiSelect = oTemplate.OptionsSelection.MultiSelect;
+                oDetail.OptionsBehavior.Editable = oTemplate.OptionsBehavior.Editable;
                 foreach (GridColumn oColumn in oTemplate.Columns)
-                    oDetail.Columns.Add(new GridColumn { Name = oColumn.Name, FieldName = oColumn.FieldName, Caption = oColumn.Caption, VisibleIndex = oColumn.VisibleIndex, Width = oColumn.Width });
+                    oDetail.Columns.Add(new GridColumn { Name = oColumn.Name, FieldName = oColumn.FieldName, Caption = oColumn.Caption, VisibleIndex = oColumn.VisibleIndex, Width = oColumn.Width, ColumnEdit = oColumn.ColumnEdit });
+            }
             oDetail.oGrid = oGrid;
-            oDetail.SetSource(oRows_CreateChild(rowHandle, oRelation));
-            oDetailViews[iKey] = oDetail;
+            oDetail.SetSource(new DataView(oRelation.ChildTable, ChildFilter(oRelation, oRow), "", DataViewRowState.CurrentRows));
+            oDetailViews[oKey] = oDetail;
             return oDetail;
         }
 
-        private DataView oRows_CreateChild(int rowHandle, DataRelation oRelation)
+        // The rows of the relation's child table that belong to the master row, as a row filter.
+        private static string ChildFilter(DataRelation oRelation, DataRow oRow)
         {
-            return Rows[rowHandle].CreateChildView(oRelation);
+            List<string> aParts = new List<string>();
+            for (int i = 0; i < oRelation.ChildColumns.Length; i++)
+            {
+                object oValue = oRow[oRelation.ParentColumns[i]];
+                string sColumn = "[" + oRelation.ChildColumns[i].ColumnName.Replace("]", "\\]") + "]";
+                if (oValue == DBNull.Value) aParts.Add(sColumn + " IS NULL");
+                else if (oValue is string || oValue is Guid || oValue is char) aParts.Add(sColumn + " = '" + oValue.ToString().Replace("'", "''") + "'");
+                else if (oValue is DateTime) aParts.Add(sColumn + " = #" + ((DateTime)oValue).ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#");
+                else if (oValue is bool) aParts.Add(sColumn + " = " + ((bool)oValue ? "true" : "false"));
+                else aParts.Add(sColumn + " = " + Convert.ToString(oValue, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return string.Join(" AND ", aParts);
         }
 
-        public int SourceRowHandle { get; internal set; } = GridControl.InvalidRowHandle;
+        internal GridView GetFocusedDetailView()
+        {
+            DataRow oRow = GetDataRow(FocusedRowHandle);
+            if (oRow == null || oRow.Table.ChildRelations.Count == 0) return null;
+            int iRelation = 0;
+            for (int i = 0; i < oRow.Table.ChildRelations.Count; i++)
+                if (oGrid.LevelTree.Find(oRow.Table.ChildRelations[i].RelationName) != null) { iRelation = i; break; }
+            return GetDetailView(FocusedRowHandle, iRelation) as GridView;
+        }
+
+        internal DataRow MasterRow { get; private set; }
+
 
         public void ExpandMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, true); }
         public void CollapseMasterRow(int rowHandle) { SetMasterRowExpanded(rowHandle, false); }
-        public bool GetMasterRowExpanded(int rowHandle) { return oExpandedMasterRows.Contains(rowHandle); }
 
         public void SetMasterRowExpanded(int rowHandle, bool expand)
         {
@@ -146,11 +171,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (expand) oExpandedMasterRows.Add(rowHandle); else oExpandedMasterRows.Remove(rowHandle);
         }
 
-        public override void RefreshData()
-        {
-            oDetailViews.Clear();
-            base.RefreshData();
-        }
+        internal override void SourceChanged() { oDetailViews.Clear(); }
 
         // ---- hit test ----
 
@@ -158,16 +179,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             GridHitInfo oInfo = new GridHitInfo();
             oInfo.HitPoint = pt;
-            if (oGrid == null || oGrid.MainView != this) return oInfo;
-            DataGridView oDgv = oGrid.oDgv;
-            DataGridView.HitTestInfo oHit = oDgv.HitTest(pt.X, pt.Y);
+            DataGridView oDgv = Dgv;
+            if (oDgv == null) return oInfo;
+            Point oAt = oGrid.FromGrid(oDgv, pt);
+            DataGridView.HitTestInfo oHit = oDgv.HitTest(oAt.X, oAt.Y);
             if (oHit.ColumnIndex >= 0) oInfo.Column = oDgv.Columns[oHit.ColumnIndex].Tag as GridColumn;
             if (oHit.RowIndex >= 0) oInfo.RowHandle = oHit.RowIndex;
             if (oHit.Type == DataGridViewHitTestType.Cell) oInfo.HitTest = GridHitTest.RowCell;
             else if (oHit.Type == DataGridViewHitTestType.RowHeader) oInfo.HitTest = GridHitTest.RowIndicator;
             else if (oHit.Type == DataGridViewHitTestType.ColumnHeader) oInfo.HitTest = GridHitTest.Column;
             else if (oHit.Type == DataGridViewHitTestType.TopLeftHeader) oInfo.HitTest = GridHitTest.ColumnButton;
-            else if (oDgv.ClientRectangle.Contains(pt)) oInfo.HitTest = GridHitTest.EmptyRow;
+            else if (oDgv.ClientRectangle.Contains(oAt)) oInfo.HitTest = GridHitTest.EmptyRow;
             return oInfo;
         }
 
@@ -212,11 +234,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override void OnDgvCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             base.OnDgvCellFormatting(e);
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || oFormatConditions.Count == 0) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (RowStyle != null)
+            {
+                RowStyleEventArgs oArgs = new RowStyleEventArgs(e.RowIndex, new AppearanceObject());
+                RowStyle(this, oArgs);
+                ApplyAppearance(e.CellStyle, oArgs.Appearance);
+            }
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             foreach (StyleFormatCondition oCondition in oFormatConditions)
             {
-                if (!oCondition.ApplyToRow && oCondition.Column != null && oCondition.Column != oColumn) continue;
+                if (oCondition.Column != null && oCondition.Column != oColumn) continue;
                 if (!oCondition.Matches(GetRowCellValue(e.RowIndex, oCondition.Column ?? oColumn))) continue;
                 ApplyAppearance(e.CellStyle, oCondition.Appearance);
             }
@@ -229,20 +257,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (oAppearance.Options.UseFont) oStyle.Font = oAppearance.Font;
         }
 
-        internal override void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e)
-        {
-            if (RowStyle == null || e.RowIndex < 0) return;
-            RowStyleEventArgs oArgs = new RowStyleEventArgs(e.RowIndex, new AppearanceObject());
-            RowStyle(this, oArgs);
-            DataGridViewRow oRow = oGrid.oDgv.Rows[e.RowIndex];
-            ApplyAppearance(oRow.DefaultCellStyle, oArgs.Appearance);
-        }
-
         internal override void OnDgvCellPainting(DataGridViewCellPaintingEventArgs e)
         {
             base.OnDgvCellPainting(e);
             if (CustomDrawColumnHeader == null || e.RowIndex != -1 || e.ColumnIndex < 0) return;
-            GridColumn oColumn = oGrid.oDgv.Columns[e.ColumnIndex].Tag as GridColumn;
+            GridColumn oColumn = Dgv.Columns[e.ColumnIndex].Tag as GridColumn;
             GridColumnInfoArgs oInfo = new GridColumnInfoArgs(e, oColumn);
             ColumnHeaderCustomDrawEventArgs oArgs = new ColumnHeaderCustomDrawEventArgs(e.Graphics, e.CellBounds, oColumn, oInfo, new AppearanceObject());
             CustomDrawColumnHeader(this, oArgs);
@@ -265,8 +284,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowFooter { get; set; }
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
     }
 
     public class GridOptionsBehavior
@@ -277,7 +294,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AutoExpandAllGroups { get; set; }
         public bool AutoSelectAllInEditor { get; set; } = true;
         public bool KeepGroupExpandedOnSorting { get; set; } = true;
-        public bool ImmediateUpdateRowPosition { get; set; } = true;
         public bool CopyToClipboardWithColumnHeaders { get; set; } = true;
     }
 
@@ -315,7 +331,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool ShowDetailTabs { get; set; } = true;
         public bool EnableDetailToolTip { get; set; }
-        public bool EnableMasterViewMode { get; set; } = true;
     }
 
     public class GridOptionsFilter : ColumnViewOptionsFilter
@@ -326,7 +341,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsNavigation
     {
         public bool AutoFocusNewRow { get; set; }
-        public bool AutoMoveRowFocus { get; set; } = true;
     }
 
     public class GridOptionsLayout
@@ -345,9 +359,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject GroupRow { get; } = new AppearanceObject();
     }
 
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
@@ -397,10 +408,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridHitTest HitTest { get; internal set; }
         public Point HitPoint { get; internal set; }
         public bool InRow { get { return RowHandle != GridControl.InvalidRowHandle && (HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator); } }
-        public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
         public bool InColumn { get { return HitTest == GridHitTest.Column; } }
-        public bool InColumnPanel { get { return HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnButton; } }
-        public bool IsValid { get { return HitTest != GridHitTest.None; } }
     }
 
     public class GridGroupRowInfo
