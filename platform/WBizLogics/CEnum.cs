@@ -1,8 +1,7 @@
-// The business layer's enumerations. CEnum is a namespace here, so that files importing both Shared
+// The business layer's enumerations (ReturnCodes is beside CAccessGateway). CEnum is a namespace here, so that files importing both Shared
 // (which has a class CEnum) and WBizLogics still read a bare CEnum as Shared's.
 namespace WBizLogics.CEnum
 {
-    public enum ReturnCodes { ERROR = -1, Failure = -1, Pending = 0, SUCCESS = 1, Success = 1, Done = 1, RETURN_SUCCESS = 1 }
     public enum MultipleDocumentAccessMode
     {
         DocumentScreen, Task, Admin, Deliverables, RQCTask, RevisionHistorySummary, ADD_DOCS, ADHOC_DOCS, BulkDocuments, CREATE, DELETE,
