@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Xml.XPath;
-using ZALVATIA.Common;
-using ZALVATIA.ClientManager;
-using ZALVATIA.Common.ClientManager;
 
 using AppLib;
 using DevExpress.XtraNavBar;
