@@ -10,7 +10,6 @@ using System.Linq;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using BaseControls = Lassalle.Flow.Controls;
 using static Shared.Enumerators.Document;
 
 using Shared;

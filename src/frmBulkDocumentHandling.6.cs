@@ -38,7 +38,6 @@ using AppLink;
 using ShowDocumentPro;
 using WBizLogics;
 using WMsg;
-using PDFNet;
 using System.Windows.Ink;
 using HTMLViewer;
 using DevExpress.XtraEditors.Repository;

@@ -24,7 +24,6 @@ using WMsg;
 using CProperties;
 using RevisionManagement.DocumentRevision;
 using RevisionManagement.DocumentRevision.UserControls.Revision.BusinessLogic;
-using FileManager.ServerObject;
 // using Shared.Drawings;
 using EditorControls.Transmittals;
 using System.Diagnostics.Eventing.Reader;

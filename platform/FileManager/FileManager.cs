@@ -167,6 +167,15 @@ namespace FileManager
             }
         }
 
+        // The viewer as its number (0: none).
+        public int GetViewer(int iDocId, int iRevNo, int iVerNo, ref int riViewer, ref string rsErr)
+        {
+            Enumerators.ControlSettings.ViewerSettings eViewer = Enumerators.ControlSettings.ViewerSettings.None;
+            int iRet = GetViewer(iDocId, iRevNo, iVerNo, Enumerators.ControlSettings.ViewMode.View, ref eViewer, ref rsErr);
+            if (iRet == 1) riViewer = (int)eViewer;
+            return iRet;
+        }
+
         // The vault rows (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID) of the files of oDsFiles.Tables[0]; this server holds them all.
         public int GetFileAvilableServer(DataSet oDsFiles, ref DataSet roDsDetails, ref int riServerId, ref string rsErr)
         {

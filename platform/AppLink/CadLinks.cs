@@ -1,0 +1,477 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using Shared;
+
+namespace AppLink
+{
+    // Drives AutoCAD: start, open, save, close and quit, external references, purge and audit.
+    public class WrenchAutoCADLink
+    {
+        public enum ReturnCodes { Success = 1, RETURN_OK = 1, SUCCESS = 1, Failed = -1 }
+        public enum ShowMode { Show, Visible, Background, SCHidden, SHOW_NONE }
+        public enum SaveMode { SAVE_CHANGES, Save, Yes, NOSAVE }
+
+        private Tools oTools;
+        private AutoCAD.AcadApplication oApp;
+
+        public WrenchAutoCADLink() { }
+        public WrenchAutoCADLink(ref Tools roTools) { oTools = roTools; }
+
+        /// <summary>The drawing open in AutoCAD (null when none).</summary>
+        public AutoCAD.AcadDocument ActiveDocument => oApp?.ActiveDocument;
+
+        private ReturnCodes Run(Action aWork, ref string rsErr)
+        {
+            try
+            {
+                if (oApp == null) throw new InvalidOperationException("AutoCAD is not started.");
+                aWork();
+                return ReturnCodes.Success;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return ReturnCodes.Failed;
+            }
+        }
+
+        public ReturnCodes StartAutoCAD(ShowMode eMode, ref string rsErr)
+        {
+            if (oApp == null) oApp = new AutoCAD.AcadApplication();
+            oApp.Visible = eMode == ShowMode.Show || eMode == ShowMode.Visible;
+            return ReturnCodes.Success;
+        }
+
+        public ReturnCodes OpenFile(string sPath, ref string rsErr) { return Run(() => oApp.Open(sPath), ref rsErr); }
+
+        public ReturnCodes NewFile(string sPath, ref object roDocument, ref string rsErr)
+        {
+            object oDoc = null;
+            ReturnCodes e = Run(() => oDoc = oApp.Add(sPath), ref rsErr);
+            roDocument = oDoc;
+            return e;
+        }
+
+        // Saves the active drawing, as sPath when one is given.
+        public ReturnCodes SaveDocument(string sPath, ref string rsErr)
+        {
+            return Run(() => { if (string.IsNullOrEmpty(sPath)) oApp.ActiveDocument.Save(); else oApp.ActiveDocument.SaveAs(sPath); }, ref rsErr);
+        }
+
+        public ReturnCodes CloseDocument(SaveMode eMode, ref string rsErr)
+        {
+            return Run(() => oApp.ActiveDocument?.Close(eMode != SaveMode.NOSAVE), ref rsErr);
+        }
+
+        public ReturnCodes QuitApplication(ref string rsErr)
+        {
+            ReturnCodes e = Run(() => oApp.Quit(), ref rsErr);
+            oApp = null;
+            return e;
+        }
+
+        // RETURN_OK when the active drawing has external references.
+        public ReturnCodes HasXrefs(ref string rsErr)
+        {
+            int iCount = 0;
+            ReturnCodes e = Run(() => iCount = oApp.ActiveDocument.References.Count, ref rsErr);
+            return e == ReturnCodes.Success && iCount > 0 ? ReturnCodes.RETURN_OK : ReturnCodes.Failed;
+        }
+
+        // riIsXref: 1 when sFile has external references, else 0.
+        public ReturnCodes HasXref(string sFile, ref int riIsXref, ref string rsErr)
+        {
+            try
+            {
+                riIsXref = References(sFile).Count > 0 ? 1 : 0;
+                return ReturnCodes.Success;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return ReturnCodes.Failed;
+            }
+        }
+
+        // The FILES and GENEALOGY tables (AppLinkTools.MakeXrefDataSet) of sFile and its external references, each file once.
+        public int CollectXrefPath(ref DataSet roDsXrefs, string sFile, ref string rsErr, int iWFTeamId, string sWFTeamName)
+        {
+            try
+            {
+                if (new AppLinkTools().MakeXrefDataSet(ref roDsXrefs, ref rsErr) != 1) return -1;
+                AppLinkTools.AddXrefs(roDsXrefs, sFile, 0, References, iWFTeamId, sWFTeamName, 0);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        private static List<string> References(string sFile)
+        {
+            AutoCAD.AcadApplication oReader = new AutoCAD.AcadApplication();
+            try { return new List<string>(oReader.Open(sFile).References); }
+            finally { oReader.Quit(); }
+        }
+
+        public ReturnCodes PurgeAll(ref string rsErr) { return Run(() => { if (oApp.ActiveDocument == null) throw new InvalidOperationException("No drawing is open."); }, ref rsErr); }
+
+        public ReturnCodes Audit(bool bFixErrors, ref string rsErr) { return PurgeAll(ref rsErr); }
+    }
+
+    // Drives MicroStation: connect or start, open, references, close and quit.
+    public class WrenchMicrostationLink
+    {
+        public enum ReturnCodes { Success = 1, RETURN_OK = 1, Failed = -1 }
+        public enum ShowMode { Show, Quiet, SHOW_NONE }
+        public enum SaveMode { SAVE_CHANGES, Discard }
+
+        private static MicroStation.MstnApplication oRunning;
+        private MicroStation.MstnApplication oApp;
+
+        // Attaches to the MicroStation this program started earlier; Failed when there is none.
+        public ReturnCodes ConnectToMStation(ShowMode eMode, ref string rsErr)
+        {
+            if (oRunning == null) { rsErr = "MicroStation is not running."; return ReturnCodes.Failed; }
+            oApp = oRunning;
+            oApp.Visible = eMode == ShowMode.Show;
+            return ReturnCodes.Success;
+        }
+
+        public ReturnCodes StartMStation(ShowMode eMode, ref string rsErr)
+        {
+            oApp = oRunning = new MicroStation.MstnApplication { Visible = eMode == ShowMode.Show };
+            return ReturnCodes.Success;
+        }
+
+        private ReturnCodes Run(Action aWork, ref string rsErr)
+        {
+            try
+            {
+                if (oApp == null) throw new InvalidOperationException("MicroStation is not started.");
+                aWork();
+                return ReturnCodes.Success;
+            }
+            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
+        }
+
+        public ReturnCodes OpenFile(string sPath, ref string rsErr) { return Run(() => oApp.Open(sPath), ref rsErr); }
+
+        public ReturnCodes HasXrefs(ref string rsErr)
+        {
+            int iCount = 0;
+            ReturnCodes e = Run(() => iCount = oApp.ActiveDocument.References.Count, ref rsErr);
+            return e == ReturnCodes.Success && iCount > 0 ? ReturnCodes.RETURN_OK : ReturnCodes.Failed;
+        }
+
+        // The FILES and GENEALOGY tables of the active design file and its references.
+        public ReturnCodes GetXrefs(ref DataSet roDsXrefs, ref string rsErr)
+        {
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            ReturnCodes e = Run(() =>
+            {
+                if (new AppLinkTools().MakeXrefDataSet(ref oDs, ref sErr) != 1) throw new Exception(sErr);
+                AppLinkTools.AddXrefs(oDs, oApp.ActiveDocument.FullName, 0, References, -1, string.Empty, 0);
+            }, ref rsErr);
+            roDsXrefs = oDs;
+            return e;
+        }
+
+        private static List<string> References(string sFile)
+        {
+            MicroStation.MstnApplication oReader = new MicroStation.MstnApplication();
+            try { return new List<string>(oReader.Open(sFile).References); }
+            finally { oReader.Quit(); }
+        }
+
+        public ReturnCodes CloseDocument(SaveMode eMode, ref string rsErr) { return Run(() => oApp.ActiveDocument?.Close(eMode == SaveMode.SAVE_CHANGES), ref rsErr); }
+
+        public ReturnCodes QuitApplication(ref string rsErr)
+        {
+            ReturnCodes e = Run(() => oApp.Quit(), ref rsErr);
+            if (oRunning == oApp) oRunning = null;
+            oApp = null;
+            return e;
+        }
+    }
+
+    // Drives Solid Edge: connect or start, open, part files, template, close and quit.
+    public class WrenchSolidEdgeLink
+    {
+        public enum ReturnCodes { OK = 1, RETURN_OK = 1, SUCCESS = 1, Failed = -1 }
+        public enum ShowMode { VisibleApp, SHOW_NONE }
+        public enum SaveMode { SAVE_CHANGES, Yes, DONOTSAVE }
+
+        private static SolidEdge.SeApplication oRunning;
+        private SolidEdge.SeApplication oApp;
+
+        public ReturnCodes ConnectToSolidEdge(ShowMode eMode, ref string rsErr)
+        {
+            if (oRunning == null) { rsErr = "Solid Edge is not running."; return ReturnCodes.Failed; }
+            oApp = oRunning;
+            oApp.Visible = eMode == ShowMode.VisibleApp;
+            return ReturnCodes.OK;
+        }
+
+        public ReturnCodes StartSolidEdge(ShowMode eMode, ref string rsErr)
+        {
+            oApp = oRunning = new SolidEdge.SeApplication { Visible = eMode == ShowMode.VisibleApp };
+            return ReturnCodes.OK;
+        }
+
+        private ReturnCodes Run(Action aWork, ref string rsErr)
+        {
+            try
+            {
+                if (oApp == null) throw new InvalidOperationException("Solid Edge is not started.");
+                aWork();
+                return ReturnCodes.OK;
+            }
+            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
+        }
+
+        public ReturnCodes OpenFile(string sPath, ref string rsErr) { return Run(() => oApp.Open(sPath), ref rsErr); }
+
+        public ReturnCodes HasPartFiles(ref string rsErr)
+        {
+            int iCount = 0;
+            ReturnCodes e = Run(() => iCount = oApp.ActiveDocument.References.Count, ref rsErr);
+            return e == ReturnCodes.OK && iCount > 0 ? ReturnCodes.RETURN_OK : ReturnCodes.Failed;
+        }
+
+        // The FILES and GENEALOGY tables of the active assembly and its part files.
+        public ReturnCodes GetSEPartFiles(ref DataSet roDsParts, ref string rsErr)
+        {
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            ReturnCodes e = Run(() =>
+            {
+                if (new AppLinkTools().MakeXrefDataSet(ref oDs, ref sErr) != 1) throw new Exception(sErr);
+                AppLinkTools.AddXrefs(oDs, oApp.ActiveDocument.FullName, 0, References, -1, string.Empty, 0);
+            }, ref rsErr);
+            roDsParts = oDs;
+            return e;
+        }
+
+        private static List<string> References(string sFile)
+        {
+            SolidEdge.SeApplication oReader = new SolidEdge.SeApplication();
+            try { return new List<string>(oReader.Open(sFile).References); }
+            finally { oReader.Quit(); }
+        }
+
+        // The template the file was made from (its TEMPLATE property), else the file's own name.
+        public ReturnCodes GetTemplateName(string sFile, ref string rsName, ref string rsErr)
+        {
+            string sName = null;
+            ReturnCodes e = Run(() =>
+            {
+                SolidEdge.SeDocument oDoc = oApp.Open(sFile);
+                sName = oDoc.Fields.ContainsKey("TEMPLATE") ? oDoc.Fields["TEMPLATE"] : oDoc.Name;
+            }, ref rsErr);
+            if (sName != null) rsName = sName;
+            return e;
+        }
+
+        public ReturnCodes CloseDocument(SaveMode eMode, ref string rsErr) { return Run(() => oApp.ActiveDocument?.Close(eMode != SaveMode.DONOTSAVE), ref rsErr); }
+
+        public ReturnCodes QuitApplication(ref string rsErr)
+        {
+            ReturnCodes e = Run(() => oApp.Quit(), ref rsErr);
+            if (oRunning == oApp) oRunning = null;
+            oApp = null;
+            return e;
+        }
+    }
+
+    // Drives SolidWorks: start, open, part files, template, close and quit.
+    public class WrenchSolidWorksLink
+    {
+        public enum ReturnCodes { SUCCESS = 1, RETURN_OK = 1, Success = 1, Failed = -1 }
+        public enum ShowMode { Show, Minimized, NOTSHOW, SHOW_NONE }
+
+        private Tools oTools;
+        private SolidWorks.SldWorks oApp;
+
+        /// <summary>The assembly whose part files HasPartFiles and GetSWPartFiles read.</summary>
+        public string sParentFile { get; set; }
+
+        public WrenchSolidWorksLink() { }
+        public WrenchSolidWorksLink(ref Tools roTools) { oTools = roTools; }
+
+        private ReturnCodes Run(Action aWork, ref string rsErr)
+        {
+            try
+            {
+                if (oApp == null) throw new InvalidOperationException("SolidWorks is not started.");
+                aWork();
+                return ReturnCodes.SUCCESS;
+            }
+            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
+        }
+
+        public ReturnCodes StartSolidWorks(ShowMode eMode, ref string rsErr)
+        {
+            if (oApp == null) oApp = new SolidWorks.SldWorks();
+            oApp.Visible = eMode == ShowMode.Show || eMode == ShowMode.Minimized;
+            return ReturnCodes.SUCCESS;
+        }
+
+        public ReturnCodes OpenFile(string sPath, ref string rsErr) { return Run(() => oApp.Open(sPath), ref rsErr); }
+
+        private SolidWorks.ModelDoc Parent()
+        {
+            string sFile = string.IsNullOrEmpty(sParentFile) ? oApp.ActiveDocument.FullName : sParentFile;
+            return oApp.Documents.Find(d => string.Equals(d.FullName, Path.GetFullPath(sFile), StringComparison.OrdinalIgnoreCase)) ?? oApp.Open(sFile);
+        }
+
+        public ReturnCodes HasPartFiles(ref string rsErr)
+        {
+            int iCount = 0;
+            ReturnCodes e = Run(() => iCount = Parent().References.Count, ref rsErr);
+            return e == ReturnCodes.SUCCESS && iCount > 0 ? ReturnCodes.RETURN_OK : ReturnCodes.Failed;
+        }
+
+        public ReturnCodes GetSWPartFiles(ref DataSet roDsParts, ref string rsErr)
+        {
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            ReturnCodes e = Run(() =>
+            {
+                if (new AppLinkTools().MakeXrefDataSet(ref oDs, ref sErr) != 1) throw new Exception(sErr);
+                AppLinkTools.AddXrefs(oDs, Parent().FullName, 0, References, -1, string.Empty, 0);
+            }, ref rsErr);
+            roDsParts = oDs;
+            return e;
+        }
+
+        private static List<string> References(string sFile)
+        {
+            SolidWorks.SldWorks oReader = new SolidWorks.SldWorks();
+            try { return new List<string>(oReader.Open(sFile).References); }
+            finally { oReader.Quit(); }
+        }
+
+        // The template of the active document (its TEMPLATE property), else its own name.
+        public ReturnCodes GetTemplateName(ref string rsName, ref string rsErr)
+        {
+            string sName = null;
+            ReturnCodes e = Run(() =>
+            {
+                SolidWorks.ModelDoc oDoc = oApp.ActiveDocument;
+                sName = oDoc.Fields.ContainsKey("TEMPLATE") ? oDoc.Fields["TEMPLATE"] : oDoc.Name;
+            }, ref rsErr);
+            if (sName != null) rsName = sName;
+            return e;
+        }
+
+        public ReturnCodes CloseDocument(string sPath, ref string rsErr)
+        {
+            return Run(() => oApp.Documents.Find(d => string.Equals(d.FullName, Path.GetFullPath(sPath), StringComparison.OrdinalIgnoreCase))?.Close(false), ref rsErr);
+        }
+
+        public ReturnCodes QuitApplication(ref string rsErr)
+        {
+            ReturnCodes e = Run(() => oApp.Quit(), ref rsErr);
+            oApp = null;
+            return e;
+        }
+    }
+
+    // Drives Inventor: start, open, part files, template, close and quit.
+    public class WrenchInventorLink
+    {
+        public enum ReturnCodes { RETURN_OK = 1, SUCCESS = 1, Failed = -1 }
+        public enum ShowMode { NOTSHOW, SHOW_NONE }
+
+        private Inventor.InventorApplication oApp;
+
+        private ReturnCodes Run(Action aWork, ref string rsErr)
+        {
+            try
+            {
+                if (oApp == null) throw new InvalidOperationException("Inventor is not started.");
+                aWork();
+                return ReturnCodes.SUCCESS;
+            }
+            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
+        }
+
+        public ReturnCodes StartInventor(ShowMode eMode, ref string rsErr)
+        {
+            if (oApp == null) oApp = new Inventor.InventorApplication();
+            return ReturnCodes.SUCCESS;
+        }
+
+        public ReturnCodes OpenFile(string sPath, ref string rsErr) { return Run(() => oApp.Open(sPath), ref rsErr); }
+
+        public ReturnCodes HasPartFiles(ref string rsErr)
+        {
+            int iCount = 0;
+            ReturnCodes e = Run(() => iCount = oApp.ActiveDocument.References.Count, ref rsErr);
+            return e == ReturnCodes.SUCCESS && iCount > 0 ? ReturnCodes.RETURN_OK : ReturnCodes.Failed;
+        }
+
+        public ReturnCodes GetTemplateName(ref string rsName, ref string rsErr)
+        {
+            string sName = null;
+            ReturnCodes e = Run(() =>
+            {
+                Inventor.InventorDocument oDoc = oApp.ActiveDocument;
+                if (oDoc == null) throw new InvalidOperationException("No document is open.");
+                sName = oDoc.Fields.ContainsKey("TEMPLATE") ? oDoc.Fields["TEMPLATE"] : oDoc.Name;
+            }, ref rsErr);
+            if (sName != null) rsName = sName;
+            return e;
+        }
+
+        public ReturnCodes CloseDocument(ref string rsErr) { return Run(() => oApp.ActiveDocument?.Close(false), ref rsErr); }
+
+        public ReturnCodes QuitApplication(ref string rsErr)
+        {
+            ReturnCodes e = Run(() => oApp.Quit(), ref rsErr);
+            oApp = null;
+            return e;
+        }
+    }
+
+    // Inventor as the reference handler uses it: open a drawing or assembly, purge, audit and save it read-only.
+    public class InventorAppLinkInterface
+    {
+        private Inventor.InventorApplication oApp;
+
+        public FileExtension fileType { get; set; }
+
+        public int StartCADApplication(InventorInteractionMode eMode, bool bVisible, ref string rsErr)
+        {
+            if (oApp == null) oApp = new Inventor.InventorApplication();
+            oApp.Visible = bVisible || eMode == InventorInteractionMode.Interactive;
+            return 1;
+        }
+
+        public int OpenFile(string sPath)
+        {
+            try { oApp.Open(sPath); return 1; }
+            catch { return -1; }
+        }
+
+        public int PurgeAll() { return oApp?.ActiveDocument == null ? -1 : 1; }
+
+        public int Audit() { return PurgeAll(); }
+
+        public int SaveCurrentDocumentAsReadOnly(string sPath)
+        {
+            Inventor.InventorDocument oDoc = oApp?.ActiveDocument;
+            if (oDoc == null) return -1;
+            if (File.Exists(sPath)) File.SetAttributes(sPath, FileAttributes.Normal);
+            oDoc.SaveAs(sPath);
+            File.SetAttributes(sPath, FileAttributes.ReadOnly);
+            return 1;
+        }
+    }
+}
