@@ -11,7 +11,6 @@ using System.Xml.XPath;
 using AppLib;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -10,22 +10,17 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
     {
-        public override string EditorTypeName => "PopupContainerEdit";
         public PopupContainerControl PopupControl { get; set; }
     }
 
     public class RepositoryItemTrackBar : RepositoryItem
     {
-        public override string EditorTypeName => "TrackBarControl";
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 10;
-        public int SmallChange { get; set; } = 1;
-        public int LargeChange { get; set; } = 5;
     }
 
     public class RepositoryItemZoomTrackBar : RepositoryItemTrackBar
     {
-        public override string EditorTypeName => "ZoomTrackBarControl";
         public int Middle { get; set; }
         public ScrollThumbStyle ScrollThumbStyle { get; set; }
     }
@@ -68,9 +63,9 @@ namespace DevExpress.XtraEditors
             try { oInner.Text = e.DisplayText ?? ""; } finally { bSyncing = false; }
         }
 
-        public void RefreshDisplayText() { ShowEditValue(); }
+        private void RefreshDisplayText() { ShowEditValue(); }
 
-        public override void ShowPopup()
+        protected override void ShowPopup()
         {
             PopupContainerControl oPopup = Properties.PopupControl;
             if (oPopup == null || IsPopupOpen) return;
@@ -91,7 +86,6 @@ namespace DevExpress.XtraEditors
             oDrop.Show(this, new Point(0, Height));
         }
 
-        public override void ClosePopup() { oDrop?.Close(); base.ClosePopup(); }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); RefreshDisplayText(); }
     }
 
