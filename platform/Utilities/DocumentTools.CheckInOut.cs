@@ -9,17 +9,6 @@ namespace Utilities
     // Check-out and check-in: the dialogs, the FILE_INDEX row and the file between vault and client.
     public partial class DocumentTools
     {
-        /// <summary>The vault file of FILE_INDEX row iFileId (VAULT_PATH under the vault folder).</summary>
-        private string VaultFile(int iFileId)
-        {
-            DataTable oDt = UtilData.Query(oTools, "SELECT FILE_ID, ORIGINAL_F_NAME, VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = @f", "f", iFileId);
-            if (oDt.Rows.Count == 0) throw new ApplicationException("The file " + iFileId + " is not in the vault.");
-            string sVaultPath = Convert.ToString(oDt.Rows[0]["VAULT_PATH"]).Trim();
-            if (sVaultPath.Length == 0)
-                sVaultPath = iFileId + Path.GetExtension(Convert.ToString(oDt.Rows[0]["ORIGINAL_F_NAME"]));
-            return Path.Combine(oTools.VaultPath ?? "", sVaultPath);
-        }
-
         private string DefaultClientFolder()
         {
             string sPath = Convert.ToString(UtilData.Scalar(oTools, "SELECT DEFAULT_CHECK_OUT_PATH FROM USER_MSTR WHERE LOGIN_NAME = @l", "l", oTools.LoginName) ?? "").Trim();
@@ -78,8 +67,7 @@ namespace Utilities
                 rsErr = "Document " + Convert.ToString(oDr["DOC_NO"]) + " is already checked out by " + sCoutBy + ".";
                 return 0;
             }
-            Directory.CreateDirectory(Path.GetDirectoryName(sTarget));
-            File.Copy(VaultFile(UtilData.ToInt(oDr["FILE_ID"])), sTarget, true);
+            if (new FileManager.FileManager(ref oTools).Copy(UtilData.ToInt(oDr["FILE_ID"]), sTarget, ref rsErr) < 1) return -1;
             DataSet oDs = GatewayInput(oDr, "COUT_PATH", sTarget, "COUT_COMMENT", sComment);
             DataSet oDsOut = null;
             return new Nucleus_GateWay.cDocument(ref oTools).CheckOut(ref oDs, ref oDsOut, ref rsErr) == NucleusEnumerators.ReturnCode_Nucleus.Success ? 1 : -1;

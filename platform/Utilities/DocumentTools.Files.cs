@@ -65,9 +65,7 @@ namespace Utilities
                     rsPath = Path.Combine(Path.GetTempPath(), sName);
                 else if (Directory.Exists(rsPath))
                     rsPath = Path.Combine(rsPath, sName);
-                Directory.CreateDirectory(Path.GetDirectoryName(rsPath));
-                File.Copy(VaultFile(iFileId), rsPath, true);
-                return 1;
+                return new FileManager.FileManager(ref oTools).Copy(iFileId, rsPath, ref rsErr);
             }
             catch (Exception ex)
             {
@@ -87,13 +85,8 @@ namespace Utilities
                     rsErr = "The file " + sPath + " does not exist.";
                     return -1;
                 }
-                riFileId = UtilData.NextId(oTools, "NEXT_FILE_ID");
-                string sVaultName = riFileId + Path.GetExtension(sPath);
-                Directory.CreateDirectory(oTools.VaultPath);
-                File.Copy(sPath, Path.Combine(oTools.VaultPath, sVaultName), true);
-                UtilData.Execute(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, VAULT_PATH, SOURCE_LOCATION) VALUES (@f, @n, @t, @d, @v, @s)",
-                    "f", riFileId, "n", Path.GetFileName(sPath), "t", Path.GetExtension(sPath).ToUpperInvariant(), "d", (int)eType, "v", sVaultName, "s", sPath);
-                return 1;
+                riFileId = 0;
+                return new FileManager.FileManager(ref oTools).Save(ref riFileId, sPath, ref rsErr, false, eType);
             }
             catch (Exception ex)
             {
@@ -108,7 +101,7 @@ namespace Utilities
         {
             try
             {
-                File.Copy(sPath, VaultFile(iFileId), true);
+                if (new FileManager.FileManager(ref oTools).Overwrite(iFileId, sPath, ref rsErr) < 1) return -1;
                 UtilData.Execute(oTools, "UPDATE FILE_INDEX SET ORIGINAL_F_NAME = @n, SOURCE_LOCATION = @s WHERE FILE_ID = @f",
                     "n", Path.GetFileName(sPath), "s", sPath, "f", iFileId);
                 return 1;
@@ -126,10 +119,7 @@ namespace Utilities
         {
             try
             {
-                string sVault = VaultFile(iFileId);
-                if (File.Exists(sVault)) File.Delete(sVault);
-                UtilData.Execute(oTools, "DELETE FROM FILE_INDEX WHERE FILE_ID = @f", "f", iFileId);
-                return 1;
+                return new FileManager.FileManager(ref oTools).Delete(iFileId, ref rsErr);
             }
             catch (Exception ex)
             {
