@@ -148,23 +148,17 @@ namespace FileManager
             }
         }
 
-        // The viewer for the document: the one CONFIG_VIEWER names, else the built-in viewer.
+        // The viewer for the document: the viewer window (AutoVue.frmJview) for every file, by the name each view mode's callers test
+        // (LATEST: AUTOVUE, read-only markup view: Nucleus_Viewer_DocuVision, the others: AutoVue).
         public int GetViewer(int iDocId, int iRevNo, int iVerNo, Enumerators.ControlSettings.ViewMode eMode, ref Enumerators.ControlSettings.ViewerSettings reViewer, ref string rsErr)
         {
-            try
+            switch (eMode)
             {
-                object oViewer = oData.Scalar("SELECT VIEWER_ID FROM CONFIG_VIEWER ORDER BY VIEWER_ID LIMIT 1");
-                reViewer = oViewer == null || oViewer == DBNull.Value || !Enum.IsDefined(typeof(Enumerators.ControlSettings.ViewerSettings), Convert.ToInt32(oViewer))
-                    ? Enumerators.ControlSettings.ViewerSettings.AUTOVUE_INBUILT
-                    : (Enumerators.ControlSettings.ViewerSettings)Convert.ToInt32(oViewer);
-                return 1;
+                case Enumerators.ControlSettings.ViewMode.LATEST: reViewer = Enumerators.ControlSettings.ViewerSettings.AUTOVUE; break;
+                case Enumerators.ControlSettings.ViewMode.Nucleus_ViewMode_ReadOnly: reViewer = Enumerators.ControlSettings.ViewerSettings.Nucleus_Viewer_DocuVision; break;
+                default: reViewer = Enumerators.ControlSettings.ViewerSettings.AutoVue; break;
             }
-            catch (Exception ex)
-            {
-                rsErr = ex.Message;
-                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "FileManager", " FileManager");
-                return -1;
-            }
+            return 1;
         }
 
         // The viewer as its number (0: none).

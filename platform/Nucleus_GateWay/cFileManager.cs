@@ -35,11 +35,12 @@ namespace Nucleus_GateWay
             return UploadFile(sSourcePath, ref rsFileUrl, ref riEncrypted, ref rsErr, iDocId, oProgress);
         }
 
-        // Copies the vault file sFileUrl to sTargetPath: 1, or -1 with the message when the vault has no such file.
+        // Copies the vault file sFileUrl (without one, that of FILE_INDEX row iFileId) to sTargetPath: 1, or -1 with the message when the vault has no such file.
         public int DownloadFile(string sFileUrl, string sTargetPath, ref string rsErr, int iFileId, object oProgress = null)
         {
             try
             {
+                if (string.IsNullOrWhiteSpace(sFileUrl) && iFileId > 0) return new FileManager.FileManager(ref oTools).Copy(iFileId, sTargetPath, ref rsErr);
                 return FileManager.FileManager.Fetch(oTools, sFileUrl, sTargetPath, ref rsErr);
             }
             catch (Exception ex) { return (int)Fail(ex, "DownloadFile", ref rsErr); }
