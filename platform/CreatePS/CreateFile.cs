@@ -19,10 +19,13 @@ namespace CreatePS
             try
             {
                 if (!File.Exists(sPath)) { rsErr = "The file " + sPath + " can't be found."; return -1; }
+                bool bKnown = false;
+                foreach (string sInstalled in PrinterSettings.InstalledPrinters)
+                    if (string.IsNullOrEmpty(sPrinterName) || string.Equals(sInstalled, sPrinterName, StringComparison.OrdinalIgnoreCase)) bKnown = true;
+                if (!bKnown) { rsErr = "The printer '" + sPrinterName + "' is not available."; return -1; }
                 using (PrintDocument oDoc = new PrintDocument())
                 {
                     if (!string.IsNullOrEmpty(sPrinterName)) oDoc.PrinterSettings.PrinterName = sPrinterName;
-                    if (!oDoc.PrinterSettings.IsValid) { rsErr = "The printer '" + sPrinterName + "' is not available."; return -1; }
                     oDoc.DocumentName = sJobName + " - " + Path.GetFileName(sPath);
                     oDoc.PrintPage += (s, e) =>
                     {
