@@ -20,8 +20,6 @@ namespace Nucleus_GateWay
                     rsErr = "The file " + sSourcePath + " does not exist.";
                     return -1;
                 }
-                long lSize = new FileInfo(sSourcePath).Length;
-                if (oTools.CheckFileSizeExceedsAllowedSize(lSize, false, ref rsErr) < 1) return -1;
                 rsFileUrl = FileManager.FileManager.Store(oTools, sSourcePath);
                 riEncrypted = 0;
                 return 1;
