@@ -21,7 +21,6 @@ using WMsg;
 using CProperties;
 using RevisionManagement.DocumentRevision;
 using RevisionManagement.DocumentRevision.UserControls.Revision.BusinessLogic;
-using FileManager.ServerObject;
 using EditorControls.Transmittals;
 using System.Diagnostics.Eventing.Reader;
 using Document.SmartAlerts;
