@@ -51,6 +51,29 @@ namespace Workflow
             catch (Exception ex) { rsMsg = ex.Message; cWFData.Log(oTools, ex, "cSendObjects"); return -1; }
         }
 
+        /// <summary>Draws the routing history (GetRoutHistory's rows) in the diagram: one box per stage visit with its users and state, linked in order.</summary>
+        public void DrawRoutingHistory(Lassalle.Flow.AddFlow afFlow, DataSet oDs)
+        {
+            try
+            {
+                afFlow.Clear();
+                if (oDs == null || oDs.Tables.Count == 0) return;
+                Lassalle.Flow.Node oPrev = null;
+                float fTop = 10;
+                foreach (DataRow oRouting in new cWorkFlow(ref oTools).SelectDistinct(oDs.Tables[0], new[] { "ROUTING_ID", "STAGE_NAME" }).Rows)
+                {
+                    string sText = oRouting["STAGE_NAME"].ToString();
+                    foreach (DataRow oRow in oDs.Tables[0].Select("ROUTING_ID = " + Convert.ToInt32(oRouting["ROUTING_ID"])))
+                        sText += Environment.NewLine + oRow["SENT_TO"] + " (" + oRow["STATE"] + ")";
+                    Lassalle.Flow.Node oNode = afFlow.AddNode(new Lassalle.Flow.Node(10, fTop, 220, 60, sText) { Tag = oRouting["ROUTING_ID"] });
+                    if (oPrev != null) afFlow.AddLink(new Lassalle.Flow.Link(oPrev, oNode, ""));
+                    oPrev = oNode;
+                    fTop += 90;
+                }
+            }
+            catch (Exception ex) { cWFData.Log(oTools, ex, "cSendObjects"); }
+        }
+
         /// <summary>The current user completes his part of the routing iRoutingId of run iRunId; the run goes on to the next stage when the stage is done.</summary>
         public int CompleteObject(int iRunId, int iRoutingId, cWorkFlow.WorkflowType eType, DataSet dsObjects, DataTable dtObjectId, DataTable dtOwners, DataSet dsDocsAndGroups, ref string rsMsg)
         {

@@ -39,6 +39,14 @@ namespace Workflow
             oData = new cWFData(oTools);
         }
 
+        /// <summary>The caller's diagram control that the workflow is drawn in.</summary>
+        private Lassalle.Flow.AddFlow afWorkFlow;
+
+        public cWorkFlow(ref Lassalle.Flow.AddFlow rafWorkFlow, ref Tools roTools) : this(ref roTools)
+        {
+            afWorkFlow = rafWorkFlow;
+        }
+
         private void Log(Exception ex)
         {
             cWFData.Log(oTools, ex, "cWorkFlow");
