@@ -470,7 +470,6 @@ namespace Document
         private void rpiUserRevNo_Leave(object sender, System.EventArgs e)
         {
         }
-        private delegate void StartUpdateDelegate();
         /// <summary>
         /// The controls are locked on the UI thread. When called from another thread, Invoke
         /// re-enters this method there and blocks the caller until the controls are disabled. The
@@ -520,7 +519,6 @@ namespace Document
             {
             }
         }
-        private delegate void ShowProgressDelegate(string sProgressMessage);
         /// <summary>
         /// Progress text is marshalled to the UI thread the same way. Any exception is swallowed,
         /// so a progress update never aborts the running work.

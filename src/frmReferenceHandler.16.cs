@@ -140,6 +140,120 @@ namespace Document
         }
 
         /// <summary>
+        /// The main file is never a dependent reference: a tick on the root row is taken back in
+        /// the tree and in FILES.
+        /// </summary>
+        private void rpiDependent_CheckedChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                if (xtlXrefs.Selection.Count > 0 && xtlXrefs.Selection[0]["IS_ROOT"].ToString() == "1" && xtlXrefs.Selection[0]["IS_DEPENDENT"].ToString() == "1")
+                {
+                    xtlXrefs.Selection[0]["IS_DEPENDENT"] = 0;
+                    DataRow[] dr = oDsXrefs.Tables["FILES"].Select("IS_ROOT = 1");
+                    if (dr.Length > 0)
+                        dr[0]["IS_DEPENDENT"] = 0;
+                }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "rpiDependent_CheckedChanged", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// A dependent reference belongs to one parent only. Returns 1 when the XREFVIEW row is not
+        /// dependent or is linked under one parent, 2 (with the reason in rsErr) when it is the main
+        /// file or several parents of this structure refer to it, 0 on an error.
+        /// </summary>
+        private int CheckRefHandleParentLinking(DataRow roDrXref, ref string rsErr)
+        {
+            try
+            {
+                if (roDrXref["IS_DEPENDENT"].ToString() != "1")
+                    return 1;
+
+                if (roDrXref["IS_ROOT"].ToString() == "1")
+                {
+                    rsErr = "The main file '" + roDrXref["FILE_NAME"].ToString() + "' can't be a dependent reference.";
+                    return 2;
+                }
+
+                DataRow[] oDrParents = oDsXrefs.Tables["XREFVIEW"].Select("CHILD_SL_NO = " + Convert.ToInt32(roDrXref["CHILD_SL_NO"]).ToString());
+                if (oDrParents.Length > 1)
+                {
+                    rsErr = "'" + roDrXref["FILE_NAME"].ToString() + "' is referred to by " + oDrParents.Length.ToString() + " files here. A dependent reference can belong to one parent only.";
+                    return 2;
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "CheckRefHandleParentLinking", this.Name, "Document");
+                }
+                catch { }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// Looks up the stored document of sFileName and the documents that already refer to it.
+        /// Returns 1 when none other than this main document does (or the file is not stored), 2
+        /// (with the parent's number in rsErr) when another document already refers to it, 0 on an
+        /// error.
+        /// </summary>
+        private int GetParentDetails(string sFileName, ref string rsErr)
+        {
+            try
+            {
+                int iMainDocId = -1;
+                DataRow[] oDrRoot = oDsXrefs.Tables["FILES"].Select("IS_ROOT = 1");
+                if (oDrRoot.Length > 0)
+                    Int32.TryParse(oDrRoot[0]["IDOC_ID"].ToString(), out iMainDocId);
+                if (iMainDocId <= 0)
+                    iMainDocId = iBOM_DOCID;
+
+                DataTable oDtParents = new DataTable();
+                using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+                using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand(
+                    "SELECT DISTINCT P.IDOC_ID, P.DOC_NO FROM DOC_INFO_LINKS L INNER JOIN DOC_INFO P ON P.IDOC_ID = L.IDOC_ID " +
+                    "WHERE L.X_IDOC_ID IN (SELECT D.IDOC_ID FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE F.ORIGINAL_F_NAME = CAST(@p0 AS citext)) " +
+                    "AND L.IDOC_ID <> @p1", oConn))
+                {
+                    oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p0", Path.GetFileName(sFileName)));
+                    oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p1", iMainDocId));
+                    oConn.Open();
+                    using (Npgsql.NpgsqlDataAdapter oDa = new Npgsql.NpgsqlDataAdapter(oCmd))
+                        oDa.Fill(oDtParents);
+                }
+
+                if (oDtParents.Rows.Count > 0)
+                {
+                    rsErr = "'" + Path.GetFileName(sFileName) + "' is already referred to by document " + oDtParents.Rows[0]["DOC_NO"].ToString() + ". A dependent reference can belong to one parent only.";
+                    return 2;
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "GetParentDetails", this.Name, "Document");
+                }
+                catch { }
+                return 0;
+            }
+        }
+
+        /// <summary>
         /// Cleanup runs on every close. Temporary files always go. Stored records go only when the
         /// dialog did not finish with iReturn 1. The shared xref state is cleared only on cancel,
         /// and only for this main file.

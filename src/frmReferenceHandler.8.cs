@@ -428,6 +428,128 @@ namespace Document
         }
 
         /// <summary>
+        /// Express mode: the references are the files beside the main file, without reading the
+        /// file itself. Option 0 takes the main file's folder, 1 the folder and all its sub
+        /// folders, 2 the folder and its immediate sub folders, 3 the sub folder named as the main
+        /// file. Each becomes a first-level reference; stored ones are matched by name in the
+        /// order. The tree is bound to the result. Returns 1, or -1 when the main file is missing
+        /// or on an error.
+        /// </summary>
+        private int GetFilesForExpressMode(int iFetchOption, string sMainFile, ref DataSet roDsXrefs)
+        {
+            int iRetVal = -1;
+            try
+            {
+                if (sMainFile == string.Empty || !File.Exists(sMainFile))
+                    return iRetVal;
+
+                string sFolder = Path.GetDirectoryName(sMainFile);
+                System.Collections.Generic.List<string> lstFiles = new System.Collections.Generic.List<string>();
+                if (iFetchOption == 1)
+                {
+                    lstFiles.AddRange(Directory.GetFiles(sFolder, "*", SearchOption.AllDirectories));
+                }
+                else if (iFetchOption == 2)
+                {
+                    lstFiles.AddRange(Directory.GetFiles(sFolder));
+                    foreach (string sSubFolder in Directory.GetDirectories(sFolder))
+                        lstFiles.AddRange(Directory.GetFiles(sSubFolder));
+                }
+                else if (iFetchOption == 3)
+                {
+                    string sSubFolder = Path.Combine(sFolder, Path.GetFileNameWithoutExtension(sMainFile));
+                    if (Directory.Exists(sSubFolder))
+                        lstFiles.AddRange(Directory.GetFiles(sSubFolder, "*", SearchOption.AllDirectories));
+                }
+                else
+                {
+                    lstFiles.AddRange(Directory.GetFiles(sFolder));
+                }
+
+                if (MakeXrefDataSet(ref roDsXrefs) != 1 || Add_MainFile(ref roDsXrefs, sMainFile) != 1)
+                    return iRetVal;
+
+                int iSlNo = 1;
+                foreach (string sFile in lstFiles)
+                {
+                    if (string.Equals(Path.GetFullPath(sFile), Path.GetFullPath(sMainFile), StringComparison.OrdinalIgnoreCase))
+                        continue;
+
+                    DataRow oDr = roDsXrefs.Tables["FILES"].NewRow();
+                    oDr["SL_NO"] = ++iSlNo;
+                    oDr["FILE_NAME"] = Path.GetFileName(sFile);
+                    oDr["FILE_PATH"] = sFile;
+                    oDr["IS_ROOT"] = (int)Enumerators.YesOrNo.No;
+                    oDr["WRENCH_STATUS"] = (int)Enumerators.YesOrNo.No;
+                    oDr["IS_FIRST_LEVEL"] = (int)Enumerators.YesOrNo.Yes;
+                    oDr["MESSAGE"] = "";
+                    oDr["READ_STATUS"] = (int)Enumerators.ReadStatus.Read;
+                    oDr["HAS_CHILD"] = (int)Enumerators.HavingChild.No;
+                    oDr["IDOC_ID"] = 0;
+                    oDr["REVISION_NO"] = 0;
+                    oDr["SHEET_NO"] = "1";
+                    oDr["NO_OF_SHEETS"] = 1;
+                    oDr["IS_DEPENDENT"] = (int)Enumerators.YesOrNo.No;
+                    oDr["DOC_NO"] = Path.GetFileNameWithoutExtension(sFile);
+                    oDr["DOC_DESC"] = Path.GetFileName(sFile);
+                    oDr["QUANTITY"] = 1;
+                    oDr["REQUIRED"] = (int)Enumerators.YesOrNo.Yes;
+                    oDr["WF_TEAM_ID"] = iWFteamId;
+                    oDr["WF_TEAM_NAME"] = sWfTeamName;
+                    oDr["IS_ASSEMBLY"] = 0;
+
+                    using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+                    using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand(
+                        "SELECT DI.IDOC_ID, DI.INT_REV_NO, DI.IS_DEPENDENT, FI.COUT_BY FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID " +
+                        "WHERE FI.ORIGINAL_F_NAME = CAST(@p0 AS citext) AND DI.ORDER_ID = @p1 ORDER BY DI.INT_REV_NO DESC LIMIT 1", oConn))
+                    {
+                        oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p0", Path.GetFileName(sFile)));
+                        oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p1", iOrderID));
+                        oConn.Open();
+                        using (Npgsql.NpgsqlDataReader oRd = oCmd.ExecuteReader())
+                        {
+                            if (oRd.Read())
+                            {
+                                oDr["WRENCH_STATUS"] = 1;
+                                oDr["IDOC_ID"] = oRd.GetValue(0);
+                                oDr["REVISION_NO"] = oRd.GetValue(1);
+                                if (!oRd.IsDBNull(2)) oDr["IS_DEPENDENT"] = oRd.GetValue(2);
+                                if (!oRd.IsDBNull(3)) oDr["COUT_BY"] = oRd.GetValue(3).ToString();
+                            }
+                        }
+                    }
+
+                    roDsXrefs.Tables["FILES"].Rows.Add(oDr);
+                    roDsXrefs.Tables["GENEALOGY"].Rows.Add(1, iSlNo);
+                }
+
+                if (iSlNo > 1)
+                    roDsXrefs.Tables["FILES"].Select("IS_ROOT = 1")[0]["HAS_CHILD"] = 1;
+                roDsXrefs.AcceptChanges();
+
+                xtlXrefs.ClearNodes();
+                if (CreateXrefViewTable(ref roDsXrefs) == 1)
+                {
+                    xtlXrefs.DataSource = roDsXrefs.Tables["XREFVIEW"].DefaultView;
+                    xtlXrefs.KeyFieldName = "SL_No";
+                    xtlXrefs.ParentFieldName = "PARENT_SL_No";
+                    xtlXrefs.ExpandAll();
+                    iRetVal = 1;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "GetFilesForExpressMode", this.Name, " Document");
+                }
+                catch { }
+            }
+            return iRetVal;
+        }
+
+        /// <summary>
         /// Shows a status message unless it is empty. Messages containing "Overlapping_File_Array"
         /// are suppressed rather than shown.
         /// </summary>

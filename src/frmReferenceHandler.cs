@@ -306,6 +306,32 @@ namespace Document
             IsForCheckIN = rIsForCheckIN;
         }
 
+        /// <summary>
+        /// View mode for an action on a document (undo check-out): the document's reference
+        /// structure with its check-out column, so checked-out references can be checked in first.
+        /// OK goes on with the action; any other close is Cancelled.
+        /// </summary>
+        public frmReferenceHandler(ref Shared.Tools roTools, DataSet roDsXref, int riObjectID, int riObjectRevNo, Shared.Enumerators.DocumentActions reAction)
+        {
+            InitializeComponent();
+            oTools = roTools;
+            iBOM_DOCID = riObjectID;
+            iBOM_DocRevNo = riObjectRevNo;
+            ShowBOM = true;
+            IsForCheckOut = true;
+            bForAdd = false;
+            btnFetch.Enabled = false;
+            chkClearReset.Visible = false;
+            btnBuildBom.Visible = false;
+        }
+
+        public DataSet oDsLinkingData = new DataSet();
+
+        public bool Cancelled
+        {
+            get { return iReturn != 1; }
+        }
+
         public int Application
         {
             get { return iApplication; }
@@ -678,6 +704,99 @@ namespace Document
                     oTools.ErrorLog(Ex.ToString(), Ex.Message, " ", this.Name, "Document");
                 }
                 catch { }
+            }
+        }
+
+        /// <summary>
+        /// Checks the dependent references, and in add mode saves the references not yet stored.
+        /// iReturn becomes 1 and the dialog closes only when both pass.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                iReturn = -1;
+                if (ValidateDependency() != 1)
+                    return;
+
+                bClearXrefPath = chkClearReset.Checked;
+                if (bForAdd && oDsXrefs != null && oDsXrefs.Tables.Contains("FILES"))
+                {
+                    if (SaveXrefs() != 1)
+                        return;
+                }
+
+                iReturn = 1;
+                this.Close();
+            }
+            catch (Exception Ex)
+            {
+                MessageBox.Show(Ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, "btnOK_Click", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Opens the fetch options for the main file. The dialog edits the row of oDsFetchOptions
+        /// itself; its mode and option are shown and copied into the document details.
+        /// </summary>
+        private void lnklblLinkOptions_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            frmFetchOptions oFrmFetchOptions = null;
+            try
+            {
+                if (oDsFetchOptions == null || oDsFetchOptions.Tables.Count == 0 || oDsFetchOptions.Tables[0].Rows.Count == 0)
+                    return;
+
+                oFrmFetchOptions = new frmFetchOptions(ref oTools, ref oDsFetchOptions);
+                oFrmFetchOptions.StartPosition = FormStartPosition.CenterParent;
+                oFrmFetchOptions.ShowDialog(this);
+
+                DataRow oDrFetch = oDsFetchOptions.Tables[0].Rows[0];
+                int iFetchMode = 0;
+                int iFetchOption = 0;
+                Int32.TryParse(oDrFetch["FETCH_MODE"].ToString(), out iFetchMode);
+                Int32.TryParse(oDrFetch["FETCH_OPTION"].ToString(), out iFetchOption);
+
+                lblFetchModeDesc.Text = iFetchMode == 1 ? "Express" : "Automatic";
+                lblFetchOptionDesc.Text = "";
+                if (iFetchMode == 1)
+                {
+                    if (iFetchOption == 0)
+                        lblFetchOptionDesc.Text = "Consider files from the same folder only";
+                    else if (iFetchOption == 1)
+                        lblFetchOptionDesc.Text = "Consider files from the same folder and all its sub folders";
+                    else if (iFetchOption == 2)
+                        lblFetchOptionDesc.Text = "Consider files and folders from the same folder";
+                    else if (iFetchOption == 3)
+                        lblFetchOptionDesc.Text = "Auto link sub folder contents to its parent file based on the same name";
+                }
+
+                if (oDsDocDetials != null && oDsDocDetials.Tables.Count > 0 && oDsDocDetials.Tables[0].Rows.Count > 0 &&
+                    oDsDocDetials.Tables[0].Columns.Contains("FETCH_MODE") && oDsDocDetials.Tables[0].Columns.Contains("FETCH_OPTION"))
+                {
+                    oDsDocDetials.Tables[0].Rows[0]["FETCH_MODE"] = iFetchMode;
+                    oDsDocDetials.Tables[0].Rows[0]["FETCH_OPTION"] = iFetchOption;
+                    oDsDocDetials.AcceptChanges();
+                }
+            }
+            catch (Exception Ex)
+            {
+                MessageBox.Show(Ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, "lnklblLinkOptions_LinkClicked", this.Name, "Document");
+                }
+                catch { }
+            }
+            finally
+            {
+                if (oFrmFetchOptions != null)
+                    oFrmFetchOptions.Dispose();
             }
         }
 
