@@ -8,9 +8,6 @@ using WMsg;
 using System.Linq;
 using System.Collections.Generic;
 using Nucleus_GateWay;
-using Nucleus_GateWay.Utilities;
-using Nucleus_GateWay.Project;
-using Nucleus_GateWay.Masters;
 
 #endregion
 

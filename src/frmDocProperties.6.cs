@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using WSecurity;
 using Security.BuisinessLogics;
 using Services.DAL;
-using WorkFlow;
 using Search;
 using ACL;
 using CheckList;
@@ -12,7 +11,6 @@ using ScanningStation;
 using ScanningStation.DAL;
 using Utilities;
 using Shared;
-using WorkFlow.BizLogic;
 using Drawing;
 using WMsg;
 using WBizLogics;
@@ -20,7 +18,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using NucleusManager;
 using System.Linq;
 using WrenchEditorControl;
-using static WBizLogics.CEnum;
+using WBizLogics.CEnum;
 using Services;
 
 namespace Document

@@ -450,7 +450,7 @@ namespace Document
                     // catch below then reports M_4285.
                     sQuery_store[0] = "*,SELECT DOC_REV_SERIES_ID " +
                                       " FROM ORDER_MASTER WHERE ORDER_ID =" + Convert.ToInt32(txtOrder.Tag.ToString());
-                    iRetVal = oTools.GetData((int)oTools.Native, sQuery_store, ref oDsTemp, ref sErrorMsg);
+                    iRetVal = oTools.GetData(oTools.Native, sQuery_store, ref oDsTemp, ref sErrorMsg);
 
                     if (iRetVal == 1)
                     {
@@ -516,7 +516,7 @@ namespace Document
                         // mapped to 0. It is used only when the DP_LEVEL_DOC row gives no positive
                         // series.
                         sQuery_store[1] = "*,SELECT isnull(REV_SERIES_ID,0)  AS REVISION_SERIES_ID FROM CONFIG_DOC";
-                        iRetVal = oTools.GetData((int)oTools.Native, sQuery_store, ref ods, ref sErrorMsg);
+                        iRetVal = oTools.GetData(oTools.Native, sQuery_store, ref ods, ref sErrorMsg);
                         if (iRetVal != -1)
                         {
                             if (ods != null && ods.Tables.Count > 0 && ods.Tables[0].Rows.Count > 0)

@@ -30,7 +30,7 @@ namespace Document
             Shared.NucleusEnumerators.ReturnCode_Nucleus iReturnCode = Shared.NucleusEnumerators.ReturnCode_Nucleus.SchemaNotFound;
             Nucleus_GateWay.cSubmittal oNucSub = new Nucleus_GateWay.cSubmittal(ref oTools);
             Nucleus_GateWay.cUtilities oNucUtility = new Nucleus_GateWay.cUtilities(ref oTools);
-            Utilities.DocumentTools DocTools = new DocumentTools(ref oTools);
+            Utilities.DocumentTools DocTools = new Utilities.DocumentTools(ref oTools);
             DataRow[] rowsSelected = null;
             DataSet oSchema = new DataSet();
             string stRetVal = string.Empty;
@@ -1059,7 +1059,7 @@ namespace Document
                                 if (dsTemplateTable != null && dsTemplateTable.Tables.Count > 0 && dsTemplateTable.Tables[0].Rows.Count > 0)
                                 {
                                     DataSet dsTable = new DataSet();
-                                    Utilities.DocumentTools docTool = new DocumentTools(ref oTools);
+                                    Utilities.DocumentTools docTool = new Utilities.DocumentTools(ref oTools);
                                     int Ir = -1;
                                     bool Br = false;
                                     DataSet Dr = null;

@@ -24,7 +24,6 @@ using DevExpress.XtraTreeList;
 using System.Web;
 using Microsoft.Win32;
 
-using HtmlAgilityPack;
 using WebInterface;
 
 using AgileXls;

@@ -14,7 +14,6 @@ using DevExpress.XtraEditors.Repository;
 using System.Xml.Serialization;
 using DevExpress.XtraNavBar;
 using Shared;
-using HtmlAgilityPack;
 
 namespace Document
 {
