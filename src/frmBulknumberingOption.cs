@@ -2,12 +2,10 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Nucleus_GateWay;
-using Document.BL;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Repository;
 using WMsg;
-using EPCBL;
 namespace Document
 {
     public partial class frmBulknumberingOption : Form

@@ -2,24 +2,14 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using WSecurity;
-using Security.BuisinessLogics;
-using Services.DAL;
 using Search;
-using ACL;
-using CheckList;
-using ScanningStation;
-using ScanningStation.DAL;
 using Utilities;
 using Shared;
-using Drawing;
 using WMsg;
 using WBizLogics;
 using Microsoft.VisualBasic.CompilerServices;
-using NucleusManager;
 using System.Linq;
-using WrenchEditorControl;
 using WBizLogics.CEnum;
-using Services;
 
 namespace Document
 {

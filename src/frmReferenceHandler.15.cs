@@ -4,10 +4,8 @@ using System.Windows.Forms;
 using System.IO;
 
 using Shared;
-using WrenchDrive;
 using Utilities;
 using Nucleus_GateWay;
-using Services;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;

@@ -11,7 +11,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using WMsg;
 using FileManager;
-using Search;
 using System.Linq.Expressions;
 
 

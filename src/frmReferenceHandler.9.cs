@@ -10,23 +10,15 @@ using System.Xml.Serialization;
 using System.Net.Security;
 using System.Security.Authentication;
 
-using ePDM.Core.Application_File;
-using RevisionManagement;
 using FileManager;
-using CustomProperties;
 using Workflow;
 using Utilities;
-using Services;
-using NumberGeneration;
 using CreatePS;
-using WrenchDocViewer;
 using Lassalle.Flow;
 
 using Shared;
 using System.Resources;
-using WrenchDrive;
 
-using Level_Manager;
 #endregion
 
 namespace Document
