@@ -1,0 +1,396 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Document;
+using Shared;
+using Xunit;
+
+namespace Tests
+{
+    // The reference, replace, check-in, workflow and numbering dialogs, each opened by the public call or the screen that opens it.
+    public class DialogTests
+    {
+        private static Tools LoggedIn()
+        {
+            Tools oTools = TestDb.NewTools();
+            oTools.VaultPath = Path.Combine(Path.GetTempPath(), "dialogs-vault-" + Guid.NewGuid().ToString("N"));
+            string sErr = "";
+            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
+            return oTools;
+        }
+
+        private static string TempFile(string sName, string sText)
+        {
+            string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sDir);
+            File.WriteAllText(Path.Combine(sDir, sName), sText);
+            return Path.Combine(sDir, sName);
+        }
+
+        private static DataTable Query(Tools oTools, string sSql)
+        {
+            DataSet oDs = new DataSet();
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*, " + sSql }, ref oDs, ref sErr));
+            return oDs.Tables[0];
+        }
+
+        private static object Member(object oObj, string sName)
+        {
+            return oObj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oObj);
+        }
+
+        private static void Click(Form oFrm, string sButton)
+        {
+            ((Button)Member(oFrm, sButton)).PerformClick();
+        }
+
+        // Runs aAct on the form of type sForm once the code under test shows it (a modal dialog's own loop ticks the timer).
+        private static void When(string sForm, Action<Form> aAct)
+        {
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (oFrm.GetType().Name != sForm || !oFrm.Visible) continue;
+                    oTimer.Stop();
+                    oTimer.Dispose();
+                    aAct(oFrm);
+                    return;
+                }
+            };
+            oTimer.Start();
+        }
+
+        // Closes every message box shown until the returned timer is stopped; counts them in aiShown[0].
+        private static System.Windows.Forms.Timer AnswerMessages(DialogResult eResult, int[] aiShown)
+        {
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms.Cast<Form>().ToList())
+                    if (oFrm.GetType().Name.Contains("MessageBox") && oFrm.Visible) { aiShown[0]++; oFrm.DialogResult = eResult; }
+            };
+            oTimer.Start();
+            return oTimer;
+        }
+
+        // A document with its file, saved as the reference handler saves one.
+        private static int AddDocument(Tools oTools, string sName, string sText)
+        {
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sDocNo = "DLG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string sPath = TempFile(sName, sText), sUrl = "", sErr = "";
+            int iEncrypted = 0;
+            DataSet oDsSave = null, oDsLinks = new DataSet(), oDsWFUsers = new DataSet(), oDsCustom = new DataSet(), oDsMails = new DataSet(), oDsResult = null;
+            List<string> oList = new List<string>();
+            Assert.Equal(1, oDocTools.CreateSaveXrefDataset(ref oDsSave, ref sErr));
+            Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
+            oDocTools.Get_Link_Revisionseries_TransmittalNeeded(ref oDsLinks, -1);
+            DataTable oDt = oDsSave.Tables["Documents"];
+            foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
+                if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
+            oDt.Rows.Add(oDt.NewRow());
+            DataRow oDr = oDt.Rows[0];
+            object[] aoValues = { "SRLNO", 1, "FILE_PATH", sPath, "FILE_NAME", sName, "FILE_URL", sUrl, "SOURCE_FILE_LOCATION", sPath, "IS_ENCRYPTED", 0,
+                "DOCUMENT_GENEALOGYID", 1, "DOCUMENT_GENEALOGY", "DOC", "DOCUMENT_NO", sDocNo, "DOCUMENT_DESC", "Pump layout", "SHEET_NO", "1", "NO_OF_SHEETS", 1,
+                "REV_ID", 1, "REV_NO_ID", 1, "REV_NO", "A", "SHEETSIZE_ID", 1, "PROJECT_ID", -1, "ADD_AS_RELEASED", 0, "WF_TEAM_ID", -1 };
+            for (int i = 0; i < aoValues.Length; i += 2) oDr[(string)aoValues[i]] = aoValues[i + 1];
+            Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
+            return Convert.ToInt32(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows[0][0]);
+        }
+
+        // Checks the document out to a folder of its own and returns the local file.
+        private static string CheckOut(Tools oTools, int iDocId)
+        {
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
+            Directory.CreateDirectory(sFolder);
+            DataSet oDs = null;
+            Assert.Equal(1, oDocTools.Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
+            DataTable oDt = oDs.Tables[0];
+            oDt.TableName = "DOC_DETAILS";
+            foreach (string sCol in new[] { "ICHK", "CAN_CHECKOUT", "TO_BE_WATCHED" }) oDt.Columns.Add(sCol, typeof(int));
+            oDt.Columns.Add("REASON", typeof(string));
+            oDt.Rows[0]["ICHK"] = 1;
+            oDt.Rows[0]["COUT_PATH"] = Path.Combine(sFolder, oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
+            Assert.NotEqual(-1, oDocTools.CheckOut(ref oDs, ref sErr));
+            return oDt.Rows[0]["COUT_PATH"].ToString();
+        }
+
+        private static DataRow DocState(Tools oTools, int iDocId)
+        {
+            return Query(oTools, "SELECT D.VERSION_NO, F.COUT_BY, F.FILE_ID FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId).Rows[0];
+        }
+
+        private static string VaultText(Tools oTools, int iDocId)
+        {
+            string sCopy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
+            Assert.Equal(1, new FileManager.FileManager(ref oTools).Copy(Convert.ToInt32(DocState(oTools, iDocId)["FILE_ID"]), sCopy, ref sErr, 0));
+            return File.ReadAllText(sCopy);
+        }
+
+        [Fact]
+        public void WorkflowIsAssignedToADocumentThroughTheAssignDialog()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "assign.txt", "text");
+            int iTeam = new Random().Next(100000, 900000);
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_DLG_ONE','Reviewer',0) ON CONFLICT DO NOTHING");
+            TestDb.Execute("INSERT INTO WF_TEAM_MST (WF_TEAM_ID, WF_TEAM_NAME, WF_ID, BYPASS_FIRST_STAGE_ON_START) VALUES (@t, 'Dialog team', 1, '0')", "t", iTeam);
+            TestDb.Execute("INSERT INTO WF_TEAM_STAGE_DET (WF_TEAM_ID, STAGE_ID, STAGE_NAME, STAGE_TYPE, APPROVAL_OF_STAGE, IS_COND, ACCEPTED) VALUES (@t,1,'Review',0,'0',0,NULL)", "t", iTeam);
+            TestDb.Execute("INSERT INTO WF_TEAM_RES_DET (WF_TEAM_ID, STAGE_ID, LOGIN_NAME) VALUES (@t,1,'T_DLG_ONE')", "t", iTeam);
+
+            When("frmAssignWF", oFrm =>
+            {
+                When("frmPickRows", oPick =>
+                {
+                    foreach (DataGridViewRow oRow in ((DataGridView)Member(oPick, "grdRows")).Rows)
+                        oRow.Selected = Convert.ToInt32(oRow.Cells["WF_TEAM_ID"].Value) == iTeam;
+                    oPick.DialogResult = DialogResult.OK;
+                });
+                Click(oFrm, "btnSelectWFT");
+                Click(oFrm, "btnAssign");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            string sErr = "";
+            Assert.Equal(1, new DocumentTools(ref oTools).AssignWorkflow(iDocId, false, ref sErr));
+            oAnswer.Stop();
+            Assert.Equal(iTeam.ToString(), Query(oTools, "SELECT WF_TEAM_ID FROM WF_RUN WHERE OBJECT_TYPE = 'DOC' AND OBJECT_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void CheckedOutDocumentGetsNoWorkflow()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "busy.txt", "text");
+            TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'ADMIN', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d)", "d", iDocId);
+            string sErr = "";
+            Assert.Equal(-1, new DocumentTools(ref oTools).AssignWorkflow(iDocId, false, ref sErr));
+            Assert.NotEqual("", sErr);
+            Assert.Empty(Query(oTools, "SELECT RUN_ID FROM WF_RUN WHERE OBJECT_TYPE = 'DOC' AND OBJECT_ID = " + iDocId).Rows);
+        }
+
+        [Fact]
+        public void SeveralDocumentsAreCheckedInAtOnce()
+        {
+            Tools oTools = LoggedIn();
+            int iOne = AddDocument(oTools, "one.txt", "one"), iTwo = AddDocument(oTools, "two.txt", "two");
+            File.WriteAllText(CheckOut(oTools, iOne), "one changed");
+            File.WriteAllText(CheckOut(oTools, iTwo), "two changed");
+            List<int> lstDocs = new List<int> { iOne, iTwo };
+            string sErr = "";
+            When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            new DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal("", sErr);
+            foreach (int iDocId in lstDocs)
+            {
+                Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
+                Assert.Equal("", DocState(oTools, iDocId)["COUT_BY"].ToString());
+            }
+            Assert.Equal("two changed", VaultText(oTools, iTwo));
+        }
+
+        [Fact]
+        public void DocumentCheckedOutByAnotherUserIsNotCheckedIn()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "other.txt", "text");
+            TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'OTHER', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d)", "d", iDocId);
+            List<int> lstDocs = new List<int> { iDocId };
+            string sErr = "";
+            When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            new DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal("OTHER", DocState(oTools, iDocId)["COUT_BY"].ToString());
+            Assert.Equal("1", DocState(oTools, iDocId)["VERSION_NO"].ToString());
+        }
+
+        [Fact]
+        public void ReplacedFileBecomesTheDocumentsNewVersion()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "layout.txt", "first issue");
+            DataSet oDsDocs = null;
+            string sErr = "";
+            // the rows frmExternalLinkList hands to the replace dialog
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID, INT_REV_NO, DOC_NO, REV_NO_VALUE, VERSION_NO, DOC_DESCRIPTION, ORIGINAL_F_NAME, FILE_TYPE, ORDER_ID, FI.FILE_ID, SOURCE_LOCATION, REV_SERIES_ID, GENO_KEY, USER_REV_NO_VALUE, REV_NO_INDEX, DOC_STATUS, DOC_TYPE, FILE_COMPOSITION FROM DOC_INFO INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DOC_INFO.FILE_ID WHERE IDOC_ID IN (" + iDocId + ")" }, ref oDsDocs, ref sErr));
+            List<int> lstDocs = new List<int> { iDocId };
+            string sNewFile = TempFile("layout.txt", "second issue");
+            frmMultipleReplace oReplace = new frmMultipleReplace(ref oTools, ref lstDocs, ref oDsDocs);
+            oReplace.ObjectType = Enumerators.BulkReplace.FromAddDocuments;
+            When("frmMultipleReplace", oFrm =>
+            {
+                DataRow oDr = ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows[0];
+                oDr["REPLACE_FILE_NAME"] = sNewFile;
+                oDr["SELECT_REPLACE"] = 1;
+                Click(oFrm, "btnOK");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oReplace.ShowDialog();
+            Thread oWork = (Thread)Member(oReplace, "oThread");
+            if (oWork != null) oWork.Join();
+            oAnswer.Stop();
+            Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
+            Assert.Equal("second issue", VaultText(oTools, iDocId));
+        }
+
+        [Fact]
+        public void LinkedReferenceIsListed()
+        {
+            Tools oTools = LoggedIn();
+            int iMain = AddDocument(oTools, "main.txt", "main"), iRef = AddDocument(oTools, "ref.txt", "reference");
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sErr = "";
+            Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
+            DataSet oDs = new DataSet();
+            oDs.Tables.Add().Columns.Add("IDOC_ID", typeof(int));
+            oDs.Tables[0].Rows.Add(iMain);
+            Assert.Equal(1, oDocTools.ShowListofReferencedDocuments(oDs, ref sErr));
+            Form oList = Application.OpenForms.Cast<Form>().Single(f => f is frmListofReferencedDocuments);
+            DataView oView = (DataView)((DevExpress.XtraGrid.GridControl)Member(oList, "gridControlListOfRD")).DataSource;
+            Assert.Contains(oView.Table.DataSet.Tables[1].Rows.Cast<DataRow>(), r => Convert.ToInt32(r["REF_IDOC_ID"]) == iRef);
+            oList.Close();
+        }
+
+        [Fact]
+        public void ListOfReferencesNeedsADocument()
+        {
+            Tools oTools = LoggedIn();
+            string sErr = "";
+            Assert.Equal(-1, new DocumentTools(ref oTools).ShowListofReferencedDocuments(new DataSet(), ref sErr));
+            Assert.NotEqual("", sErr);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmListofReferencedDocuments);
+        }
+
+        // A stored main drawing fetched in express mode (same folder), a drawing beside its local copy, and the document
+        // details the add screen hands to the reference handler.
+        private static DataSet ExpressMainFile(Tools oTools)
+        {
+            int iMain = AddDocument(oTools, "plant.xrf", "main drawing");
+            TestDb.Execute("UPDATE DOC_INFO SET FETCH_MODE = 1, FETCH_OPTION = 0 WHERE IDOC_ID = @d", "d", iMain);
+            string sOrder = Query(oTools, "SELECT ORDER_ID FROM DOC_INFO WHERE IDOC_ID = " + iMain).Rows[0][0].ToString();
+            TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE EXTENSION = '.XRF'");
+            TestDb.Execute("INSERT INTO DOC_LINK_TYPES (EXTENSION, LINK_TYPE_ID, ALLOW_LINKING, ASSOCIATED_APPLICATION, FETCH_MODE) VALUES ('.XRF', 9001, 1, 9, 1)");
+            TestDb.Execute("DELETE FROM ORDER_DOC_LINK_TYPES WHERE LINK_TYPE_ID = 9001");
+            TestDb.Execute("INSERT INTO ORDER_DOC_LINK_TYPES (ALLOW_LINKING, LINK_TYPE_ID, ORDER_ID) SELECT 1, 9001, ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @d", "d", iMain);
+            string sMain = TempFile("plant.xrf", "main drawing");
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(sMain), "pump.xrf"), "pump drawing");
+            DataSet oDs = new DataSet();
+            DataTable oSrc = oDs.Tables.Add("SOURCE_DATA");
+            foreach (string sCol in new[] { "IDOC_ID", "SOURCE_FILE", "IORDER_ID", "WF_TEAM_ID", "WF_TEAM_NAME", "GENOKEY", "DOC_NO", "DOC_DESC", "FETCH_MODE", "FETCH_OPTION", "DISABLE_FETCH" })
+                oSrc.Columns.Add(sCol);
+            oSrc.Rows.Add(iMain.ToString(), sMain, sOrder, "", "", "1", "PLANT", "Plant layout", "1", "0", "0");
+            oDs.Tables.Add("CREATION_DATA").Columns.Add("MODE");
+            oDs.Tables["CREATION_DATA"].Rows.Add("1");
+            return oDs;
+        }
+
+        [Fact]
+        public void ExpressFetchListsTheFilesBesideTheMainFile()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            List<string> lstFiles = new List<string>();
+            When("frmReferenceHandler", oFrm =>
+            {
+                foreach (DataRow oDr in ((frmReferenceHandler)oFrm).oDsXrefs.Tables["FILES"].Rows) lstFiles.Add(oDr["FILE_NAME"].ToString());
+                Click(oFrm, "btnCancel");
+            });
+            bool bClear = false;
+            string sErr = "";
+            Assert.Equal(-1, new DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
+            Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
+        }
+
+        [Fact]
+        public void StoredDrawingReferredToElsewhereCannotBeMadeDependent()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            int iPump = AddDocument(oTools, "pump.xrf", "pump drawing"), iOther = AddDocument(oTools, "other.txt", "another assembly");
+            TestDb.Execute("INSERT INTO DOC_INFO_LINKS (X_IDOC_ID, IDOC_ID, INT_REV_NO, X_INT_REV_NO) VALUES (@x, @p, 1, 1)", "x", iPump, "p", iOther);
+            int[] aiShown = new int[1];
+            bool bStayedOpen = false;
+            When("frmReferenceHandler", oFrm =>
+            {
+                DataRow oPump = ((frmReferenceHandler)oFrm).oDsXrefs.Tables["XREFVIEW"].Select("FILE_NAME = 'pump.xrf'")[0];
+                Assert.Equal("1", oPump["WRENCH_STATUS"].ToString());
+                oPump["IS_DEPENDENT"] = 1;
+                Click(oFrm, "btnOK");
+                bStayedOpen = oFrm.Visible;
+                Click(oFrm, "btnCancel");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+            bool bClear = false;
+            string sErr = "";
+            Assert.Equal(-1, new DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
+            oAnswer.Stop();
+            Assert.True(bStayedOpen);
+            Assert.Equal(1, aiShown[0]);
+        }
+
+        // The rows a task module hands to the properties dialog: one document without a number.
+        private static DataSet DocumentsToNumber(string sGenealogy)
+        {
+            DataSet oDs = new DataSet();
+            DataTable oDt = oDs.Tables.Add("Documents");
+            foreach (string sCol in new[] { "SRLNO", "GENO_TYPE", "PROJECT_NO", "PROJECT_ID", "PROJECT_DESC", "DOCUMENT_GENEALOGY", "DOCUMENT_GENEALOGYID", "SHEET_NO",
+                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED" })
+                oDt.Columns.Add(sCol);
+            oDt.Rows.Add("1", "", "", "", "", sGenealogy, sGenealogy == "" ? "" : "1", "1", "", "", "", "0", "", "", "0", "0");
+            return oDs;
+        }
+
+        [Fact]
+        public void DocumentNumberIsGeneratedFromTheNumberingDialog()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDs = DocumentsToNumber("DOC");
+            frmDocProperties oProps = new frmDocProperties(ref oTools, ref oDs);
+            oProps.Show();
+            TextBox txtGenealogy = (TextBox)Member(oProps, "txtGenealogy");
+            txtGenealogy.Text = "DOC";
+            txtGenealogy.Tag = 1;
+            When("frmDocumentNumberGeneration", oFrm =>
+            {
+                Click(oFrm, "btnDocNumGen");
+                ((RadioButton)Member(oFrm, "optGenearateForAll")).Checked = true;
+                Click(oFrm, "btnApply");
+                Click(oFrm, "btnOKClose");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oProps.GetType().GetMethod("lnkNumberingOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oProps, new object[] { null, null });
+            oAnswer.Stop();
+            Assert.NotEqual("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
+            oProps.Close();
+        }
+
+        [Fact]
+        public void NumberingNeedsAGenealogyFirst()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDs = DocumentsToNumber("");
+            frmDocProperties oProps = new frmDocProperties(ref oTools, ref oDs);
+            oProps.Show();
+            ((TextBox)Member(oProps, "txtGenealogy")).Text = "";
+            int[] aiShown = new int[1];
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+            oProps.GetType().GetMethod("lnkNumberingOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oProps, new object[] { null, null });
+            oAnswer.Stop();
+            Assert.Equal(1, aiShown[0]);
+            Assert.Equal("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
+            oProps.Close();
+        }
+    }
+}
