@@ -273,6 +273,68 @@ namespace Tests
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmListofReferencedDocuments);
         }
 
+        [Fact]
+        public void SeveralDocumentsAreCheckedOutToAFolder()
+        {
+            Tools oTools = LoggedIn();
+            int iOne = AddDocument(oTools, "out1.txt", "one"), iTwo = AddDocument(oTools, "out2.txt", "two");
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            List<int> lstDocs = new List<int> { iOne, iTwo };
+            // as frmExternalLinkList opens it for the selected references
+            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
+            When("frmMultipleCheckOut", oFrm =>
+            {
+                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
+                    oDr["COUT_PATH"] = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
+                Click(oFrm, "btnOK");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oCheckOut.ShowDialog();
+            oAnswer.Stop();
+            foreach (int iDocId in lstDocs)
+                Assert.Equal("ADMIN", DocState(oTools, iDocId)["COUT_BY"].ToString());
+            Assert.Equal(2, Directory.GetFiles(sFolder).Length);
+        }
+
+        [Fact]
+        public void ExternalLinksOfADocumentAreListed()
+        {
+            Tools oTools = LoggedIn();
+            int iMain = AddDocument(oTools, "assembly.txt", "assembly"), iPart = AddDocument(oTools, "part.txt", "part");
+            TestDb.Execute("INSERT INTO DOC_INFO_LINKS (X_IDOC_ID, IDOC_ID, INT_REV_NO, X_INT_REV_NO) SELECT @x, IDOC_ID, INT_REV_NO, (SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = @x) FROM DOC_INFO WHERE IDOC_ID = @m", "x", iPart, "m", iMain);
+            int iRev = Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iMain).Rows[0][0]);
+            List<int> lstListed = new List<int>();
+            When("frmExternalLinkList", oFrm =>
+            {
+                DataView oView = (DataView)((DevExpress.XtraTreeList.TreeList)Member(oFrm, "xtlRefDocs")).DataSource;
+                foreach (DataRowView oDrv in oView) lstListed.Add(Convert.ToInt32(oDrv["IDOC_ID"]));
+                oFrm.Close();
+            });
+            string sErr = "";
+            Assert.Equal(1, new DocumentTools(ref oTools).ShowLinkingDetails(iMain, iRev, ref sErr));
+            Assert.Contains(iPart, lstListed);
+        }
+
+        [Fact]
+        public void LinksOfADeletedDocumentAreNotListed()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiShown = new int[1];
+            object oSource = null;
+            When("frmExternalLinkList", oFrm =>
+            {
+                oSource = ((DevExpress.XtraTreeList.TreeList)Member(oFrm, "xtlRefDocs")).DataSource;
+                oFrm.Close();
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+            string sErr = "";
+            new DocumentTools(ref oTools).ShowLinkingDetails(-12345, 1, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal(1, aiShown[0]);
+            Assert.Null(oSource);
+        }
+
         // A stored main drawing fetched in express mode (same folder), a drawing beside its local copy, and the document
         // details the add screen hands to the reference handler.
         private static DataSet ExpressMainFile(Tools oTools)
