@@ -27,7 +27,6 @@ using System.ServiceProcess;
 using System.Text.RegularExpressions;
 using static Shared.NucleusEnumerators;
 using Document.Model;
-using WFileManager;
 using DocGen;
 using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 #endregion

@@ -29,7 +29,6 @@ using GVAutoFillColumn;
 using Items;
 using Microsoft.Win32;
 using NewWrenchLib.ExceptionLogging;
-using Newtonsoft.Json;
 using WrenchClientHelper;
 using static Document.WrenchPreviewUC;
 using static Shared.Enumerators.Document;

@@ -9,7 +9,6 @@ using PDFTron.PDFNetLib;
 
 using WMsg;
 using WSecurity;
-using WorkFlow;
 using AutoVue;
 using FileManager;
 using WrenchPrintShopClient;

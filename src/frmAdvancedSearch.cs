@@ -12,7 +12,6 @@ using Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using System.IO;
-using WorkFlow.NextStep;
 namespace Document
 {
     public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch

@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using WorkFlow;
-using WorkFlow.Services;
 using WSecurity;
 
 namespace Document

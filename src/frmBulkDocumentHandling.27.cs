@@ -15,7 +15,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DocGen.Document;
 using Shared;
-using WorkFlow;
 
 #endregion
 

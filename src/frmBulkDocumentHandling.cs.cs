@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
-using WBizLogics.CSP;
 using Nucleus_GateWay;
 using WSecurity;
 using Shared;

@@ -11,7 +11,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using WBizLogics.Workflow;
 using DocGen.CtrlGenDetails;
 using Document.BusinessLogic;
 using Document.Helper;
@@ -28,7 +27,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using Spector.SmartGrid;
 using DevExpress.XtraGrid;
 using DevExpress.Data;
-using WBizLogics.Shared.Data.EDMS.Tables.Project;
 using Document.RedlinePDF;
 
 namespace Document

@@ -35,7 +35,6 @@ using AVInterface;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using Microsoft.Win32;
-using Newtonsoft.Json.Linq;
 using System.Web;
 #endregion
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using Shared;
-using WorkFlow;
 using WrenchDrive;
 using Utilities;
 using Nucleus_GateWay;

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using AutoVueWrapper;
-using AutoVueClientWrapper;
 using Wrapper;
 using DevExpress.Data;
 using Utilities;
