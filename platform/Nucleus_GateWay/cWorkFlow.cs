@@ -46,7 +46,7 @@ namespace Nucleus_GateWay
             }
         }
 
-        // Starts, on a worker, the workflow of each document added (rows with IS_SUCCESS 1 and a workflow team): the run and its first stage, sent to the user.
+        // Starts, on a worker, the workflow of each document added (rows with IS_SUCCESS 1 and a workflow team), through Workflow.cWorkFlow.
         public void WFProcessBulkAsync(ref int riBatchStatus, ref DataSet roDs, ref string[] rasObjectIds)
         {
             List<int[]> lStarts = new List<int[]>();
@@ -54,37 +54,25 @@ namespace Nucleus_GateWay
                 foreach (DataRow oDr in roDs.Tables[0].Rows)
                 {
                     int iDocId = GwData.Int(oDr, "IDOC_ID"), iTeam = GwData.Int(oDr, "DOC_WF_TEAM_ID", GwData.Int(oDr, "WF_TEAM_ID"));
-                    if (GwData.Int(oDr, "IS_SUCCESS") == 1 && iDocId > 0 && iTeam > 0) lStarts.Add(new[] { iDocId, iTeam });
+                    if (GwData.Int(oDr, "IS_SUCCESS") == 1 && iDocId > 0 && iTeam > 0) lStarts.Add(new[] { iDocId, iTeam, GwData.Int(oDr, "ORDER_ID", -1) });
                 }
             List<string> lIds = new List<string>();
             foreach (int[] a in lStarts) lIds.Add(a[0].ToString());
             rasObjectIds = lIds.ToArray();
             riBatchStatus = lStarts.Count > 0 ? 1 : 0;
-            string sLogin = oTools.LoginName;
+            Tools oWorkerTools = oTools;
             Thread oWorker = new Thread(() =>
             {
+                Workflow.cWorkFlow oWorkFlow = new Workflow.cWorkFlow(ref oWorkerTools);
                 foreach (int[] a in lStarts)
                 {
-                    try { oData.InTransaction(() => Start(a[0], a[1], sLogin)); }
-                    catch (Exception ex) { try { oTools.ErrorLog(ex.ToString(), ex.Message, "WFProcessBulkAsync", "cWorkFlow", " Nucleus_GateWay"); } catch { } }
+                    string sErr = string.Empty;
+                    if (oWorkFlow.Assign(a[0], "DOC", a[1], a[2], 0, 0, 0, 1, 0, null, string.Empty, 0, ref sErr, true) < 1)
+                        oWorkerTools.ErrorLog(sErr, sErr, "WFProcessBulkAsync", "cWorkFlow", " Nucleus_GateWay");
                 }
             });
             oWorker.IsBackground = true;
             oWorker.Start();
-        }
-
-        private void Start(int iDocId, int iTeamId, string sLogin)
-        {
-            if (Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM WF_RUN WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = 'DOC' AND STATUS = 0", iDocId)) > 0) return;
-            DataTable oStage = oData.Table("SELECT STAGE_ID, STAGE_TYPE, APPROVAL_OF_STAGE FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID = @p0 ORDER BY STAGE_ID LIMIT 1", iTeamId);
-            if (oStage.Rows.Count == 0) throw new Exception("The workflow team " + iTeamId + " has no stage.");
-            int iRunId = oData.NextID("NEXT_RUN_ID");
-            int iRoutingId = oData.NextID("NEXT_ROUTING_ID");
-            oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS) VALUES (@p0, @p1, 'DOC', @p2, 0, 0)", iRunId, iDocId, iTeamId);
-            oData.Exec("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, APPROVAL_OF_STAGE, IS_EXTERNAL, STATUS) VALUES (@p0, @p1, @p2, @p3, @p4, 0, 0)",
-                iRoutingId, iRunId, oStage.Rows[0]["STAGE_ID"], oStage.Rows[0]["STAGE_TYPE"], oStage.Rows[0]["APPROVAL_OF_STAGE"]);
-            oData.Exec("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_BY, SENT_TO, SENT_DATE, SENT_TO_STAGE_ID, STATUS, ROUTE_STATUS, SEQUENCE, GUIDED_UNGUIDED)" +
-                " VALUES (@p0, @p1, 1, @p2, @p2, now(), @p3, 0, 0, 1, 0)", iRunId, iRoutingId, sLogin, oStage.Rows[0]["STAGE_ID"]);
         }
 
         // The workflow run of the object: the stage it stands at. Returns 1 when it has one, 0 when not, -1 on error.
