@@ -692,7 +692,7 @@ namespace Document
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                using (Document.Forms.Workspace.frmDocDetails l_frmDocDetails = new Document.Forms.Workspace.frmDocDetails(ref oTools))
+                using (Document.frmDocDetails l_frmDocDetails = new Document.frmDocDetails(ref oTools))
                 {
 
                     l_frmDocDetails.DocumentID = viDocID;

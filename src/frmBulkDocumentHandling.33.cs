@@ -1473,7 +1473,7 @@ namespace Document
 
                         DocumentTools oDocumentTools = new DocumentTools(ref oTools);
 
-                        blWfStarted = oDocumentTools.StartWorkflow(ref _oDsNucleusDocument, ref _oDsDocs, ref _oDsWfUsers, ref sErrorDesc);
+                        oDocumentTools.StartWorkflow(ref _oDsNucleusDocument, ref _oDsDocs, ref _oDsWfUsers, ref sErrorDesc);
 
                     }
 
