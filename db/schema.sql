@@ -1862,6 +1862,7 @@ CREATE FUNCTION SP_SET_INHERIT_FROM_PARENT_RESTRICTED_FILE_TYPE_DTLS(OBJECT_ID i
           WHERE R.OBJECT_ID = (SELECT GENO_KEY FROM PAR) AND R.OBJECT_TYPE = $2 AND R.OBJECT_SUB_TYPE IN (SELECT ITEM::text::integer FROM FN_PARAM_SPLIT($3, ',')) RETURNING 1)
   SELECT (SELECT count(*) FROM INS)::integer $$ LANGUAGE sql;
 
+
 -- ===== Core libraries (Shared, WMsg, WSecurity): messages, rights, recent items, operation log =====
 -- Message texts by number: Tools.GetMessage(default, number) and WMsg.MsgManager.GetMessage("M_<number>").
 CREATE TABLE IF NOT EXISTS SYS_MESSAGES (
@@ -2374,7 +2375,57 @@ ALTER TABLE SYS_COUNTERS ADD COLUMN IF NOT EXISTS NEXT_IDOC_ID int DEFAULT 1,
   ADD COLUMN IF NOT EXISTS NEXT_RUN_ID int DEFAULT 1,
   ADD COLUMN IF NOT EXISTS NEXT_ROUTING_ID int DEFAULT 1;
 DO $$ BEGIN
-  IF NOT EXISTS (SELECT 1 FROM information_schema.views WHERE table_schema = current_schema() AND table_name = 'docdetails_view') THEN
+  IF NOT EXISTS (SELECT 1 FROM information_schema.tables WHERE table_schema = current_schema() AND table_name = 'docdetails_view') THEN
     EXECUTE 'CREATE VIEW DOCDETAILS_VIEW AS SELECT * FROM DOC_INFO';
   END IF;
 END $$;
+-- ==== Utilities (platform/Utilities): mails, PDF server requests, markups, remembered choices, stamps ====
+-- MAIL_QUEUE: the sender, each recipient (to or cc) and the object a mail is about.
+ALTER TABLE MAIL_QUEUE ADD COLUMN IF NOT EXISTS MAIL_FROM citext,
+  ADD COLUMN IF NOT EXISTS MAIL_TO citext,
+  ADD COLUMN IF NOT EXISTS IS_CC int NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS OBJECT_TYPE citext,
+  ADD COLUMN IF NOT EXISTS OBJECT_ID int;
+
+CREATE TABLE IF NOT EXISTS PDF_SERVER_REQUEST (
+  REQUEST_ID serial PRIMARY KEY,
+  FILE_ID int NOT NULL,
+  IDOC_ID int,
+  REQUESTED_BY citext,
+  REQUESTED_ON timestamp NOT NULL DEFAULT now(),
+  STATUS int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS MARKUP (
+  MARKUP_ID serial PRIMARY KEY,
+  IDOC_ID int NOT NULL,
+  INT_REV_NO int,
+  VERSION_NO int,
+  RUN_ID int,
+  ROUTING_ID int,
+  ROUTING_SUB_ID int,
+  MARKUP_DESC citext,
+  MARKUP_FILE_NAME citext,
+  CREATED_BY citext,
+  CREATED_ON timestamp NOT NULL DEFAULT now()
+);
+
+CREATE TABLE IF NOT EXISTS USER_OPERATION_CACHE (
+  LOGIN_NAME citext NOT NULL,
+  CACHE_KEY citext NOT NULL,
+  CACHE_VALUE citext,
+  PRIMARY KEY (LOGIN_NAME, CACHE_KEY)
+);
+
+CREATE TABLE IF NOT EXISTS STAMP_CONFIG (
+  STAMP_ID int PRIMARY KEY,
+  STAMP_TEXT citext,
+  POSITION citext,
+  APP_STAT_CODE citext
+);
+
+-- Whether choosing the approval code asks for a new revision.
+ALTER TABLE APPROV_STAT_MSTR ADD COLUMN IF NOT EXISTS REVISION_REQUIRED int;
+
+-- The transmittals the Utilities create take their ids from this counter.
+ALTER TABLE SYS_COUNTERS ADD COLUMN IF NOT EXISTS NEXT_TRANS_ID int DEFAULT 1;
