@@ -705,5 +705,24 @@ namespace Document
         #endregion
 
 
+
+        /// <summary>
+        /// The number of project iOrderId. 1 = found, -1 = failure.
+        /// </summary>
+        private int GetOrderNo(int iOrderId, ref string rsOrderNo, ref string rsErr)
+        {
+            try
+            {
+                object oVal = RunScalar("SELECT ORDER_NO FROM ORDER_MASTER WHERE ORDER_ID = @p0", ref rsErr, iOrderId);
+                rsOrderNo = oVal == null || oVal == DBNull.Value ? string.Empty : oVal.ToString();
+                return oVal == null ? -1 : 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
     }
 }

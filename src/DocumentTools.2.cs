@@ -970,6 +970,88 @@ namespace Document
             return iRet;
         }
 
+
+        /// <summary>
+        /// Lets the user pick an existing correspondence (when oDsReply is null) and records it as
+        /// the reply of each correspondence document in sIdocIds (comma separated). 1 = success,
+        /// 0 = nothing picked, -1 = failure.
+        /// </summary>
+        public Int32 AddExisitingCorrespondenceReply(string sIdocIds, ref String rsErr, DataSet oDsReply)
+        {
+            DataSet oDsParents = null;
+            try
+            {
+                if (oDsReply == null && Get_Documents(ref oDsReply, ref rsErr, false) != 1) return -1;
+                if (oDsReply == null || oDsReply.Tables.Count == 0 || oDsReply.Tables[0].Rows.Count == 0) return 0;
+                int iReplyDocId = Convert.ToInt32(oDsReply.Tables[0].Rows[0]["IDOC_ID"]);
+                List<int> aiDocIds = new List<int>();
+                foreach (string sId in sIdocIds.Split(','))
+                {
+                    int iId;
+                    if (int.TryParse(sId, out iId)) aiDocIds.Add(iId);
+                }
+                if (aiDocIds.Contains(iReplyDocId))
+                {
+                    rsErr = WMsg.MsgManager.GetMessage("M_3877");
+                    return -1;
+                }
+                if (RunSql("SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = ANY(@p0) ORDER BY CORR_ID", ref oDsParents, ref rsErr, aiDocIds.ToArray()) != 1)
+                    throw new Exception(rsErr);
+                foreach (DataRow oDr in oDsParents.Tables[0].Rows)
+                    if (LinkCorrespondenceReply(Convert.ToInt32(oDr["CORR_ID"]), iReplyDocId, ref rsErr) != 1) return -1;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Records the correspondence picked in roDsReply as the reply of correspondence iCorrId
+        /// (document iIdocId) and puts it into the same group (iObjectType/iObjectId as the
+        /// original's link). 1 = success, -1 = failure.
+        /// </summary>
+        public Int32 AddExisitingCorrespondenceReply(int iIdocId, int iCorrId, int iParentCorrId, int iGroupCorrId, String sGroupCaption, int iObjectType, int iObjectId, ref DataSet roDsReply, ref String rsErr)
+        {
+            try
+            {
+                if (roDsReply == null || roDsReply.Tables.Count == 0 || roDsReply.Tables[0].Rows.Count == 0) return 0;
+                int iReplyDocId = Convert.ToInt32(roDsReply.Tables[0].Rows[0]["IDOC_ID"]);
+                if (LinkCorrespondenceReply(iCorrId, iReplyDocId, ref rsErr) != 1) return -1;
+                object oReplyCorr = RunScalar("SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", ref rsErr, iReplyDocId);
+                return AddCorrespondenceReply(iIdocId, Convert.ToInt32(oReplyCorr), iCorrId, iGroupCorrId, sGroupCaption, iObjectType, iObjectId, -1, ref rsErr);
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        private int LinkCorrespondenceReply(int iParentCorrId, int iReplyDocId, ref string rsErr)
+        {
+            DataSet dsCorrInput = new DataSet();
+            Nucleus_GateWay.cDocument oDoc = new Nucleus_GateWay.cDocument(ref oTools);
+            object oReplyCorr = RunScalar("SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", ref rsErr, iReplyDocId);
+            if (oReplyCorr == null || oReplyCorr == DBNull.Value)
+            {
+                rsErr = WMsg.MsgManager.GetMessage("M_7814");
+                return -1;
+            }
+            if (oDoc.GetSchemaLinkCorrespondence(ref dsCorrInput, ref rsErr) != ReturnCode_Nucleus.Success) throw new Exception(rsErr);
+            DataRow dr = dsCorrInput.Tables["INPUT_MAIN"].NewRow();
+            dr["PROCESS_ID"] = 1;
+            dr["PARENT_CORR_ID"] = iParentCorrId;
+            dr["REPLY_CORR_ID"] = Convert.ToInt32(oReplyCorr);
+            dsCorrInput.Tables["INPUT_MAIN"].Rows.Add(dr);
+            dsCorrInput.AcceptChanges();
+            if (oDoc.LinkCorrespondence(ref dsCorrInput, ref rsErr) != ReturnCode_Nucleus.Success) throw new Exception(rsErr);
+            return 1;
+        }
     }
         #endregion
 }

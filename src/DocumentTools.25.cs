@@ -738,5 +738,71 @@ namespace Document
             }
         }
 
+
+        /// <summary>
+        /// Whether document iDocID has a workflow: bWFExist when a workflow ran or is assigned
+        /// (its team in iWFTeamID), bHasActiveWorkFlow when a run is still open (iWFId = the
+        /// workflow of that team). 1 = success, -1 = failure.
+        /// </summary>
+        public int HasDocWorkFlow(int iDocID, ref bool bWFExist, ref bool bHasActiveWorkFlow, ref int iWFId, ref int iWFTeamID, ref string rsErr)
+        {
+            DataSet oDs = null;
+            try
+            {
+                bWFExist = false;
+                bHasActiveWorkFlow = false;
+                if (RunSql("SELECT R.RUN_ID, R.STATUS, R.WF_TEAM_ID, T.WF_ID FROM WF_RUN R LEFT JOIN WF_TEAM_MST T ON T.WF_TEAM_ID = R.WF_TEAM_ID " +
+                           "WHERE R.OBJECT_ID = @p0 AND R.OBJECT_TYPE = 'DOC' ORDER BY R.RUN_ID DESC LIMIT 1", ref oDs, ref rsErr, iDocID) != 1)
+                    throw new Exception(rsErr);
+                if (oDs.Tables[0].Rows.Count > 0)
+                {
+                    DataRow oDr = oDs.Tables[0].Rows[0];
+                    bWFExist = true;
+                    bHasActiveWorkFlow = oTools.ConvertToInt(oDr["STATUS"].ToString()) == 0;
+                    iWFTeamID = oTools.ConvertToInt(oDr["WF_TEAM_ID"].ToString());
+                    iWFId = oDr["WF_ID"] == DBNull.Value ? -1 : Convert.ToInt32(oDr["WF_ID"]);
+                }
+                else
+                {
+                    object oTeam = RunScalar("SELECT DOC_WF_TEAM_ID FROM DOC_INFO WHERE IDOC_ID = @p0", ref rsErr, iDocID);
+                    iWFTeamID = oTeam == null || oTeam == DBNull.Value ? 0 : Convert.ToInt32(oTeam);
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Shows the workflow that document iDocID went through (its preview); used when no run
+        /// of it is open. 1 = success, -1 = failure.
+        /// </summary>
+        public int ShowDocWorkFlow(int iDocID, int iWFId, bool bHasActiveWorkFlow, int iCallForm, ref string rsErr)
+        {
+            try
+            {
+                using (Workflow.frmSendObject frmSend = new Workflow.frmSendObject(ref oTools))
+                {
+                    frmSend.ObjectID = iDocID;
+                    frmSend.SObj = "";
+                    frmSend.ObjectType = "DOC";
+                    frmSend.CalledFrom = Workflow.cWorkFlow.CalledFrom.WorkSpace;
+                    frmSend.DefaultTab = Workflow.cWorkFlow.DefaultWorkflowTab.WorkflowPreview;
+                    frmSend.bIsCalledFromDocDetails = iCallForm == 1;
+                    frmSend.ShowDialog();
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
     }
 }

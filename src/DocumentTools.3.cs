@@ -826,6 +826,93 @@ namespace Document
         }
         #endregion xref handling
 
+
+        /// <summary>
+        /// True when revision iRevNo of document iDocId has reference files recorded
+        /// (DOC_INFO_LINKS).
+        /// </summary>
+        private bool IsXrefsExistsInDB(int iDocId, int iRevNo)
+        {
+            string sErr = string.Empty;
+            object oVal = RunScalar("SELECT COUNT(*) FROM DOC_INFO_LINKS WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1", ref sErr, iDocId, iRevNo);
+            return oVal != null && Convert.ToInt32(oVal) > 0;
+        }
+
+        /// <summary>
+        /// Forgets the reference files recorded for revision iRevNo of document iDocId (links and
+        /// their locations). 1 = success, -1 = failure.
+        /// </summary>
+        public int RemoveExternalLinks(int iDocId, int iRevNo)
+        {
+            string sErr = string.Empty;
+            DataSet oDs = null;
+            try
+            {
+                if (RunSql("DELETE FROM DOC_INFO_LINKS WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1 RETURNING IDOC_ID", ref oDs, ref sErr, iDocId, iRevNo) != 1) throw new Exception(sErr);
+                if (RunSql("DELETE FROM DOC_INFO_LINKS_LOCATIONS WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1 RETURNING IDOC_ID", ref oDs, ref sErr, iDocId, iRevNo) != 1) throw new Exception(sErr);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// The reference files of document iDocID (revision iRevNo, all when -1); the same
+        /// lookup as Utilities.DocumentTools'.
+        /// </summary>
+        public int Get_Published_ExternalLinks(int iDocID, int iRevNo, int iVerNo, ref DataSet roDsXref, ref DataSet roDsXPath, ref DataSet roDsXAttr, ref string rsErr)
+        {
+            return new Utilities.DocumentTools(ref oTools).Get_Published_ExternalLinks(iDocID, iRevNo, iVerNo, ref roDsXref, ref roDsXPath, ref roDsXAttr, ref rsErr);
+        }
+
+        /// <summary>
+        /// Adds the required component files of an assembly that are not yet documents, each as a
+        /// document with the default properties for linked components (DOC_LINK_DEFAULTS), and
+        /// marks them saved in oDsXrefs. 1 = added, 2 = no default properties, -1 = failure.
+        /// </summary>
+        public int SaveXrefsWithDefaults(DataSet oDsDocDetails, DataSet oDsXrefs, ref string rsErr)
+        {
+            DataSet oDsDefaults = null, oDsAdd = null;
+            string sPath = string.Empty;
+            try
+            {
+                if (RunSql("SELECT GENO_KEY, SHT_SIZE FROM DOC_LINK_DEFAULTS WHERE GENO_KEY IS NOT NULL LIMIT 1", ref oDsDefaults, ref rsErr) != 1) throw new Exception(rsErr);
+                if (oDsDefaults.Tables[0].Rows.Count == 0) return 2;
+                DataRow oDefault = oDsDefaults.Tables[0].Rows[0];
+                Nucleus_GateWay.cDocument oDocument = new Nucleus_GateWay.cDocument(ref oTools);
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                foreach (DataRow oDr in oDsXrefs.Tables["FILES"].Select("IS_ROOT = 0 AND IS_FIRST_LEVEL = 1 AND  WRENCH_STATUS = 0 AND HAS_CHILD = 0 AND REQUIRED = 1"))
+                {
+                    sPath = oDr.Table.Columns.Contains("FILE_PATH") && oDr["FILE_PATH"].ToString().Length > 0 ? oDr["FILE_PATH"].ToString() : oDr["FILE_NAME"].ToString();
+                    int iFileId = -1;
+                    if (oFileManager.Save(ref iFileId, sPath, ref rsErr, false, Shared.NucleusEnumerators.Document.DocumentType.DOCUMENT) != 1) throw new Exception(rsErr);
+                    oDsAdd = null;
+                    if (oDocument.GetSchema_Document(Shared.NucleusEnumerators.Document.Operations.Add_Document, ref oDsAdd, ref rsErr) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(rsErr);
+                    DataRow oNew = oDsAdd.Tables["INPUT_MAIN"].NewRow();
+                    oNew["PROCESS_ID"] = 1;
+                    oNew["GENO_KEY"] = oDefault["GENO_KEY"];
+                    oNew["DOC_NO"] = System.IO.Path.GetFileNameWithoutExtension(sPath);
+                    oNew["SHEET_NO"] = "1";
+                    oNew["DOC_DESCRIPTION"] = System.IO.Path.GetFileName(sPath);
+                    oNew["SHEET_SIZE"] = oDefault["SHT_SIZE"];
+                    oNew["FILE_ID"] = iFileId;
+                    oDsAdd.Tables["INPUT_MAIN"].Rows.Add(oNew);
+                    if (oDocument.AddDocument(ref oDsAdd, ref rsErr, false, true) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(rsErr);
+                    oDr["WRENCH_STATUS"] = 1;
+                }
+                oDsXrefs.AcceptChanges();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
     }
 
 

@@ -812,5 +812,31 @@ namespace Document
             }
             return iReturnValue;
         }
+
+        /// <summary>
+        /// Copies vault file iFileId to rsPath (Utilities.DocumentTools does the copy).
+        /// </summary>
+        public int Copy_File(int iFileId, ref string rsPath, ref string rsErr)
+        {
+            return new Utilities.DocumentTools(ref oTools).Copy_File(iFileId, ref rsPath, ref rsErr);
+        }
+
+        public void OpenFile(string sPath, ref string rsErr)
+        {
+            new Utilities.DocumentTools(ref oTools).OpenFile(sPath, ref rsErr);
+        }
+
+        public void OpenFolder(string sPath)
+        {
+            new Utilities.DocumentTools(ref oTools).OpenFolder(sPath);
+        }
+
+        /// <summary>
+        /// The folder document iDocId is copied out to.
+        /// </summary>
+        public string ShowDocumentDetails(int iDocId)
+        {
+            return new Utilities.DocumentTools(ref oTools).ShowDocumentDetails(iDocId);
+        }
     }
 }

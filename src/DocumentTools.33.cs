@@ -958,6 +958,7 @@ namespace Document
         public bool bIScallMReplace = false;
         public bool blnGenerateNextRevNo = true;
         public bool ShowMessage = true;
+        public bool ViewAllAndMarkUp = false;
         private int iDocSearchCall = 0;
         private string sReceiptDate = string.Empty;
         public int iDocRevNo = -1;
@@ -1246,6 +1247,84 @@ namespace Document
             oTools.Msg();
             Cursor.Current = Cursors.Default;
             return rValue;
+        }
+
+        /// <summary>
+        /// Fetches the mails received between sFromDate and sToDate from the incoming mail box
+        /// of the mail genealogy (the project's when blnProjectDependent, else iGenokey) and
+        /// registers each as an incoming correspondence with its mail file and attachments.
+        /// 1 = success, -1 = failure.
+        /// </summary>
+        public int FetchMail(bool blnProjectDependent, int iProjectID, int iGenokey, int iTaskID, string sFromDate, string sToDate, WBizLogics.CEnum.FetchMailFrom eCalledFrom, ref string rsErr)
+        {
+            DataSet oDsAccount = null, oDsMails = new DataSet(), oDsAdd = null, oDs = null;
+            try
+            {
+                if (ValidateFetchMail(blnProjectDependent, iProjectID, iGenokey, ref rsErr) != 1) return -1;
+                if (blnProjectDependent)
+                    iGenokey = Convert.ToInt32(RunScalar("SELECT MAIL_GENO_KEY FROM ORDER_MASTER WHERE ORDER_ID = @p0", ref rsErr, iProjectID));
+                if (RunSql("SELECT * FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", ref oDsAccount, ref rsErr, iGenokey) != 1) throw new Exception(rsErr);
+                DataRow oAccount = oDsAccount.Tables[0].Rows[0];
+                cMailBee oMailBee = new cMailBee(oAccount["IN_MAIL_ID"].ToString(), oAccount["IN_MAIL_PASSWORD"].ToString(), oAccount["IN_MAIL_SERVER"].ToString());
+                oMailBee.DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FetchMail_" + iGenokey.ToString());
+                System.IO.Directory.CreateDirectory(oMailBee.DataPath);
+                DataTable oDtMails = oDsMails.Tables.Add("Mails");
+                foreach (string sCol in new string[] { "MailID", "BODY", "CC", "RECEIVEDTIME", "SenderName", "SentOn", "Subject", "TO", "MAILFILEPATH", "INBOX_POSITION" }) oDtMails.Columns.Add(sCol);
+                DataTable oDtAtt = oDsMails.Tables.Add("Attachments");
+                foreach (string sCol in new string[] { "ATT_ID", "MailID", "DisplayName", "FileName", "PATHNAME", "POSITION", "ATTACHMENTFILEPATH" }) oDtAtt.Columns.Add(sCol);
+                if (oMailBee.ImportMailUsingMailbee(Convert.ToDateTime(sFromDate), ref oDsMails, sFromDate, sToDate, ref rsErr) < 1) throw new Exception(rsErr);
+
+                Nucleus_GateWay.cDocument oDocument = new Nucleus_GateWay.cDocument(ref oTools);
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                foreach (DataRow oMail in oDtMails.Rows)
+                {
+                    int iFileId = -1;
+                    if (oFileManager.Save(ref iFileId, oMail["MAILFILEPATH"].ToString(), ref rsErr, false, Shared.NucleusEnumerators.Document.DocumentType.CORRESPONDENCE) != 1) throw new Exception(rsErr);
+                    oDsAdd = null;
+                    if (oDocument.GetSchema_Document(Shared.NucleusEnumerators.Document.Operations.Add_Document, ref oDsAdd, ref rsErr) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(rsErr);
+                    DataRow oNew = oDsAdd.Tables["INPUT_MAIN"].NewRow();
+                    oNew["PROCESS_ID"] = 1;
+                    oNew["GENO_KEY"] = iGenokey;
+                    oNew["DOC_DESCRIPTION"] = oMail["Subject"].ToString();
+                    oNew["FILE_ID"] = iFileId;
+                    if (iProjectID > 0) oNew["ORDER_ID"] = iProjectID;
+                    oDsAdd.Tables["INPUT_MAIN"].Rows.Add(oNew);
+                    DataRow oCorr = oDsAdd.Tables["INPUT_DOC_CORRESPONDENCE"].NewRow();
+                    oCorr["MAIL_DIRECTION"] = "IN";
+                    oCorr["MAIL_SUBJECT"] = oMail["Subject"];
+                    oCorr["MAIL_FROM"] = oMail["SenderName"];
+                    oCorr["MAIL_TO"] = oMail["TO"];
+                    oCorr["MAIL_CC"] = oMail["CC"];
+                    oCorr["MAIL_BODY"] = oMail["BODY"];
+                    oCorr["MAIL_RECEIPT_DATE"] = oMail["RECEIVEDTIME"];
+                    oDsAdd.Tables["INPUT_DOC_CORRESPONDENCE"].Rows.Add(oCorr);
+                    if (oDocument.AddDocument(ref oDsAdd, ref rsErr, false, true) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(rsErr);
+                    int iDocId = Convert.ToInt32(oDsAdd.Tables["INPUT_MAIN"].Rows[0]["IDOC_ID"]);
+                    DataSet oDsAsso = null;
+                    if (Get_Associated(ref oDsAsso, ref rsErr) != 1) throw new Exception(rsErr);
+                    foreach (DataRow oAtt in oDtAtt.Select("MailID = '" + oMail["MailID"].ToString() + "'"))
+                    {
+                        DataSet oDsOne = oDsAsso.Clone();
+                        DataRow oAsso = oDsOne.Tables[0].NewRow();
+                        oAsso["ASSOCIATION_TYPE"] = 6;
+                        oAsso["LINK_OBJECT_ID"] = iDocId;
+                        oAsso["DESCRIPTION"] = "Mail Attachment - " + oAtt["FileName"].ToString();
+                        oAsso["ORIGINAL_F_NAME"] = oAtt["FileName"].ToString();
+                        oDsOne.Tables[0].Rows.Add(oAsso);
+                        if (Add_Associated(oAtt["ATTACHMENTFILEPATH"].ToString(), ref oDsOne, ref rsErr) != 1) throw new Exception(rsErr);
+                    }
+                    if (FolderID > 0 && AddToPF(FolderID, -1, iDocId, -1, ref rsErr) < 0) throw new Exception(rsErr);
+                }
+                if (RunSql("INSERT INTO GENO_FETCH_MAIL (GENO_KEY, LOGIN_NAME, MAIL_FETCH_ON) VALUES (@p0, @p1, now()) RETURNING GENO_KEY", ref oDs, ref rsErr, iGenokey, oTools.LoginName) != 1)
+                    throw new Exception(rsErr);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
         }
     }
 }

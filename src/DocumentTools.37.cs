@@ -33,7 +33,7 @@ namespace Document
                 {
                     // The confirmation wording depends on whether files are deleted permanently.
                     // The default button is No, so pressing Enter does not delete.
-                    string confirmation = DeleteFilePermanent()
+                    string confirmation = new Utilities.DocumentTools(ref oTools).DeleteFilePermanent()
                         ? WMsg.MsgManager.GetMessage("M_17659")
                         : WMsg.MsgManager.GetMessage("M_17660");
 
@@ -545,6 +545,52 @@ namespace Document
                 catch
                 {
                 }
+            }
+        }
+
+        /// <summary>
+        /// Removes each document of oDtDocs (column docID). A document checked out by anyone is
+        /// kept and listed in roDtChkOutSts (docID, docNo, COUT_BY); the error of a failed
+        /// removal goes to its error_log column. 1 = all removed, 0 = some kept, -1 = failure.
+        /// </summary>
+        public int RemoveMultipleDoc(ref DataTable oDtDocs, bool vbCheckRelations, ref string rsErr, ref DataTable roDtChkOutSts)
+        {
+            int iRet = 1;
+            decimal dPercentage = 0;
+            string sErr = string.Empty;
+            DataSet oDs = null;
+            try
+            {
+                if (roDtChkOutSts == null) roDtChkOutSts = new DataTable();
+                foreach (string sCol in new string[] { "docID", "docNo", "COUT_BY" })
+                    if (!roDtChkOutSts.Columns.Contains(sCol)) roDtChkOutSts.Columns.Add(sCol);
+                foreach (DataRow oDr in oDtDocs.Rows)
+                {
+                    int iDocId = oTools.ConvertToInt(oDr["docID"].ToString());
+                    oDs = null;
+                    if (RunSql("SELECT D.DOC_NO, F.COUT_BY FROM DOC_INFO D LEFT JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = @p0", ref oDs, ref rsErr, iDocId) != 1)
+                        throw new Exception(rsErr);
+                    if (oDs.Tables[0].Rows.Count == 0) continue;
+                    if (oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Length > 0)
+                    {
+                        roDtChkOutSts.Rows.Add(iDocId.ToString(), oDs.Tables[0].Rows[0]["DOC_NO"].ToString(), oDs.Tables[0].Rows[0]["COUT_BY"].ToString());
+                        iRet = 0;
+                        continue;
+                    }
+                    sErr = string.Empty;
+                    if (Remove(iDocId, vbCheckRelations, ShowMessage, ref dPercentage, ref sErr, "remove") != 1)
+                    {
+                        if (oDtDocs.Columns.Contains("error_log")) oDr["error_log"] = sErr;
+                        iRet = 0;
+                    }
+                }
+                return iRet;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
             }
         }
     }

@@ -126,7 +126,7 @@ namespace Document
 						//displaying metadata screen if any mandatory metadata is blank
 						if (iReturn != -1 && !bFromDocDetails)
 						{
-							if (IsMandatoryCustomPropertyBlank(viDocID, out rsErr))
+							if (IsMandatoryCustomPropertyBlank(viDocID, ref rsErr))
 							{
 								iReturn = Show(viDocID, ref rsErr);
 							}

@@ -746,5 +746,13 @@ namespace Document
         }
 
         #endregion
+
+        /// <summary>
+        /// Enables or disables the buttons of the open windows while a bulk print runs.
+        /// </summary>
+        public void EnableDisableButton(Tools roTools, bool bEnable)
+        {
+            new Utilities.DocumentTools(ref oTools).EnableDisableButton(roTools, bEnable);
+        }
     }
 }

@@ -1116,5 +1116,42 @@ namespace Document
         } 
 
 
+
+        /// <summary>
+        /// Sets the approval requirement code sApprovalCode on the documents of oDsDocs (IDOC_ID
+        /// of its last table), and, where given, the approval status, the approver and the date
+        /// of approval. 1 = success, -1 = failure.
+        /// </summary>
+        public int Update_ApprovalCodes(DataSet oDsDocs, string sApprovalCode, object oApprovalStatus, object oApprovedBy, object oApprovedOn, int iCalledFrom, ref string rsErr, bool bShowMessage)
+        {
+            DataSet oDs = null;
+            try
+            {
+                DataTable oDt = oDsDocs.Tables[oDsDocs.Tables.Count - 1];
+                foreach (DataRow oDr in oDt.Rows)
+                {
+                    int iDocId = oTools.ConvertToInt(oDr["IDOC_ID"].ToString());
+                    if (iDocId <= 0) continue;
+                    string sSet = "APR_REQ_CODE = @p1";
+                    if (oApprovalStatus != null && oApprovalStatus != Type.Missing) sSet += ", APP_STAT_CODE = @p2";
+                    if (oApprovedBy != null && oApprovedBy != Type.Missing) sSet += ", APPROVED_BY = @p3";
+                    if (oApprovedOn != null && oApprovedOn != Type.Missing) sSet += ", APPROVED_ON = CAST(@p4 AS timestamp)";
+                    object[] aoValues = { iDocId, sApprovalCode, Convert.ToString(oApprovalStatus), Convert.ToString(oApprovedBy), Convert.ToString(oApprovedOn) };
+                    oDs = null;
+                    if (RunSql("UPDATE DOC_INFO SET " + sSet + " WHERE IDOC_ID = @p0 RETURNING IDOC_ID", ref oDs, ref rsErr, aoValues) != 1) throw new Exception(rsErr);
+                    oDs = null;
+                    if (RunSql("UPDATE DOC_INFO_REV SET APP_STAT_CODE = COALESCE(NULLIF(@p2, ''), APP_STAT_CODE) WHERE IDOC_ID = @p0 AND INT_REV_NO = (SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = @p0) RETURNING IDOC_ID",
+                               ref oDs, ref rsErr, aoValues) != 1) throw new Exception(rsErr);
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                if (bShowMessage) MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
     }
 }

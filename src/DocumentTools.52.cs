@@ -604,5 +604,338 @@ namespace Document
             return iResult;
         }
         #endregion
+
+        #region Associated files
+
+        /// <summary>
+        /// The empty table of an association (DOC_INFO_ASSO with the file name) that the callers
+        /// fill with one row per file to attach. 1 = success, -1 = failure.
+        /// </summary>
+        public int Get_Associated(ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                roDs = new DataSet();
+                if (RunSql("SELECT A.*, A.LINK_OBJECT_INT_REV_NO AS LINK_OBJECT_REV_NO, F.ORIGINAL_F_NAME FROM DOC_INFO_ASSO A " +
+                           "LEFT JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE 1 = 0", ref roDs, ref rsErr) != 1)
+                    throw new Exception(rsErr);
+                roDs.Tables[0].Columns["LINK_OBJECT_TYPE"].DataType = typeof(string);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Puts the file sFilePath into the vault and records each row of roDs.Tables[0] as an
+        /// association of its document with that file (DOC_ID_ASSO and FILE_ID are filled in).
+        /// 1 = success, -1 = failure.
+        /// </summary>
+        public int Add_Associated(string sFilePath, ref DataSet roDs, ref string rsErr)
+        {
+            return SaveAssociated(sFilePath, ref roDs, false, Shared.NucleusEnumerators.Document.DocumentType.ATTACHMENT, ref rsErr);
+        }
+
+        /// <summary>
+        /// As Add_Associated, for squad check comments: the file is kept as a squad check comment.
+        /// </summary>
+        public int Add_AssociatedForSquardCheck(string sFilePath, ref DataSet roDs, ref string rsErr)
+        {
+            return SaveAssociated(sFilePath, ref roDs, false, Shared.NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT, ref rsErr);
+        }
+
+        /// <summary>
+        /// Replaces the file of the association of the same type and name on the same document
+        /// with sFilePath; the old file is kept in DOC_INFO_ASSO_VER. 1 = success, -1 = failure.
+        /// </summary>
+        public int Replace_Associated(string sFilePath, ref DataSet roDs, ref string rsErr)
+        {
+            return SaveAssociated(sFilePath, ref roDs, true, Shared.NucleusEnumerators.Document.DocumentType.ATTACHMENT, ref rsErr);
+        }
+
+        private int SaveAssociated(string sFilePath, ref DataSet roDs, bool bReplace, Shared.NucleusEnumerators.Document.DocumentType eDocType, ref string rsErr)
+        {
+            DataSet oDs = null;
+            int iFileId = -1, iAssoId = -1, iVer = 0;
+            string sName = string.Empty;
+            try
+            {
+                if (!System.IO.File.Exists(sFilePath)) throw new Exception("The file '" + sFilePath + "' does not exist.");
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                foreach (DataRow oDr in roDs.Tables[0].Rows)
+                {
+                    iFileId = -1;
+                    if (oFileManager.Save(ref iFileId, sFilePath, ref rsErr, false, eDocType) != 1) throw new Exception(rsErr);
+                    sName = oDr.Table.Columns.Contains("ORIGINAL_F_NAME") && oDr["ORIGINAL_F_NAME"].ToString().Length > 0 ? oDr["ORIGINAL_F_NAME"].ToString() : System.IO.Path.GetFileName(sFilePath);
+                    if (oDr.Table.Columns.Contains("ORIGINAL_F_NAME"))
+                        RunSql("UPDATE FILE_INDEX SET ORIGINAL_F_NAME = @p1 WHERE FILE_ID = @p0 RETURNING FILE_ID", ref oDs, ref rsErr, iFileId, sName);
+                    int iDocId = Convert.ToInt32(oDr["LINK_OBJECT_ID"]);
+                    object oRev = oDr["LINK_OBJECT_INT_REV_NO"] != DBNull.Value ? oDr["LINK_OBJECT_INT_REV_NO"] : (oDr.Table.Columns.Contains("LINK_OBJECT_REV_NO") ? oDr["LINK_OBJECT_REV_NO"] : DBNull.Value);
+                    oDs = null;
+                    if (RunSql("SELECT INT_REV_NO, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = @p0", ref oDs, ref rsErr, iDocId) != 1) throw new Exception(rsErr);
+                    if (oDs.Tables[0].Rows.Count == 0) throw new Exception(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_9099"), 700002, true));
+                    if (oRev == DBNull.Value || oRev.ToString().Length == 0) oRev = oDs.Tables[0].Rows[0]["INT_REV_NO"];
+                    object oVer = oDr["LINK_OBJECT_VER_NO"] == DBNull.Value || oDr["LINK_OBJECT_VER_NO"].ToString().Length == 0 ? oDs.Tables[0].Rows[0]["VERSION_NO"] : oDr["LINK_OBJECT_VER_NO"];
+                    iAssoId = -1;
+                    if (bReplace)
+                    {
+                        object oId = RunScalar("SELECT A.DOC_ID_ASSO FROM DOC_INFO_ASSO A INNER JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE A.LINK_OBJECT_ID = @p0 " +
+                                               "AND A.ASSOCIATION_TYPE = @p1 AND F.ORIGINAL_F_NAME = @p2 ORDER BY A.DOC_ID_ASSO DESC LIMIT 1", ref rsErr, iDocId, oTools.ConvertToInt(oDr["ASSOCIATION_TYPE"].ToString()), sName);
+                        if (oId != null && oId != DBNull.Value) iAssoId = Convert.ToInt32(oId);
+                    }
+                    if (iAssoId > 0)
+                    {
+                        iVer = Convert.ToInt32(RunScalar("SELECT COALESCE(MAX(ASSO_VER_NO), 0) + 1 FROM DOC_INFO_ASSO_VER WHERE DOC_ID_ASSO = @p0", ref rsErr, iAssoId));
+                        oDs = null;
+                        if (RunSql("INSERT INTO DOC_INFO_ASSO_VER (DOC_ID_ASSO, FILE_ID, ASSO_VER_NO, ASSOC_PURPOSE, LINK_OBJECT_INT_REV_NO, CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) " +
+                                   "SELECT DOC_ID_ASSO, FILE_ID, @p1, ASSOC_PURPOSE, LINK_OBJECT_INT_REV_NO, CREATED_BY, CREATED_ON, @p2, now() FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @p0 RETURNING DOC_ID_ASSO", ref oDs, ref rsErr, iAssoId, iVer, oTools.LoginName) != 1)
+                            throw new Exception(rsErr);
+                        if (RunSql("UPDATE DOC_INFO_ASSO SET FILE_ID = @p1, LINK_OBJECT_INT_REV_NO = @p2, LINK_OBJECT_VER_NO = @p3, LAST_EDITED_BY = @p4, LAST_EDITED_ON = now() WHERE DOC_ID_ASSO = @p0 RETURNING DOC_ID_ASSO",
+                                   ref oDs, ref rsErr, iAssoId, iFileId, Convert.ToInt32(oRev), Convert.ToInt32(oVer), oTools.LoginName) != 1)
+                            throw new Exception(rsErr);
+                    }
+                    else
+                    {
+                        if (oTools.GetNextID("NEXT_DOC_ID_ASSO", "SYS_COUNTERS", ref iAssoId, ref rsErr) != 1) throw new Exception(rsErr);
+                        oDs = null;
+                        if (RunSql("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSOCIATION_TYPE, FILE_ID, " +
+                                   "ASSOC_PURPOSE, DESCRIPTION, RUN_ID, ROUTING_ID, ROUTING_SUB_ID, CREATED_BY, CREATED_ON) VALUES (@p0, @p1, '0', @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, now()) RETURNING DOC_ID_ASSO",
+                                   ref oDs, ref rsErr, iAssoId, iDocId, Convert.ToInt32(oRev), Convert.ToInt32(oVer), oTools.ConvertToInt(oDr["ASSOCIATION_TYPE"].ToString()), iFileId,
+                                   oDr["ASSOC_PURPOSE"] == DBNull.Value ? null : oDr["ASSOC_PURPOSE"].ToString(), oDr["DESCRIPTION"] == DBNull.Value ? null : oDr["DESCRIPTION"].ToString(),
+                                   AssoId(oDr, "RUN_ID"), AssoId(oDr, "ROUTING_ID"), AssoId(oDr, "ROUTING_SUB_ID"), oTools.LoginName) != 1)
+                            throw new Exception(rsErr);
+                    }
+                    oDr["DOC_ID_ASSO"] = iAssoId;
+                    oDr["FILE_ID"] = iFileId;
+                }
+                roDs.AcceptChanges();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        private object AssoId(DataRow oDr, string sColumn)
+        {
+            return oDr.Table.Columns.Contains(sColumn) && oDr[sColumn].ToString().Length > 0 ? (object)oTools.ConvertToInt(oDr[sColumn].ToString()) : null;
+        }
+
+        /// <summary>
+        /// Shows the associated files of document iDocID (its attachments tab in the details).
+        /// 1 = success, -1 = failure.
+        /// </summary>
+        public int View_Associated(int iDocID, ref string rsErr)
+        {
+            bAttachmentTab = true;
+            try
+            {
+                return Show(iDocID, ref rsErr);
+            }
+            finally
+            {
+                bAttachmentTab = false;
+            }
+        }
+
+        /// <summary>
+        /// Opens the associated file iAssociatedID (DOC_ID_ASSO, or a FILE_ID of an association)
+        /// of document iDocID in the program that shows its type. 1 = success, -1 = failure.
+        /// </summary>
+        public int ViewAssociatedDocument(int iDocID, int iAssociatedID, int iAssociationType, bool bCalledForOldRev, ref string rsErr)
+        {
+            DataSet oDs = null;
+            string sTarget = string.Empty;
+            try
+            {
+                if (RunSql("SELECT A.FILE_ID, F.ORIGINAL_F_NAME FROM DOC_INFO_ASSO A INNER JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID " +
+                           "WHERE A.LINK_OBJECT_ID = @p0 AND (A.DOC_ID_ASSO = @p1 OR A.FILE_ID = @p1) ORDER BY A.DOC_ID_ASSO DESC", ref oDs, ref rsErr, iDocID, iAssociatedID) != 1)
+                    throw new Exception(rsErr);
+                if (oDs.Tables[0].Rows.Count == 0) throw new Exception(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_9099"), 700002, true));
+                sTarget = System.IO.Path.Combine(System.IO.Path.GetTempPath(), oDs.Tables[0].Rows[0]["FILE_ID"].ToString() + "_" + oDs.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString());
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                if (oFileManager.Copy(Convert.ToInt32(oDs.Tables[0].Rows[0]["FILE_ID"]), sTarget, ref rsErr, 0) < 1) throw new Exception(rsErr);
+                System.Diagnostics.Process.Start(sTarget);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// The text of an association status of a document (DOC_INFO.ASSOCIATION_STATUS).
+        /// </summary>
+        public void GetAssociatedDocumentStatus(int iStatus, ref string rsStatus)
+        {
+            switch (iStatus)
+            {
+                case 1: rsStatus = "Attached"; break;
+                case 2: rsStatus = "Replaced"; break;
+                case 3: rsStatus = "Outdated"; break;
+                default: rsStatus = string.Empty; break;
+            }
+        }
+
+        /// <summary>
+        /// The specter (PDF rendition) of document iDocId: roDs.Tables[0] gets its FILE_ID and
+        /// ORIGINAL_F_NAME. When the document has none, a PDF that is itself the document's file
+        /// is recorded as its specter. Returns ReturnCode_Nucleus.Succeeded (1) or -1.
+        /// </summary>
+        public int CreateSpecter(int iDocId, ref DataSet roDs, ref string rsErr)
+        {
+            int iSpecterType = 4;
+            try
+            {
+                roDs = new DataSet();
+                string sSql = "SELECT F.FILE_ID, F.ORIGINAL_F_NAME FROM DOC_INFO D INNER JOIN DOC_INFO_ASSO A ON A.LINK_OBJECT_ID = D.IDOC_ID AND A.LINK_OBJECT_INT_REV_NO = D.INT_REV_NO " +
+                              "INNER JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE D.IDOC_ID = @p0 AND A.ASSOCIATION_TYPE = @p1 ORDER BY A.DOC_ID_ASSO DESC LIMIT 1";
+                if (RunSql(sSql, ref roDs, ref rsErr, iDocId, iSpecterType) != 1) throw new Exception(rsErr);
+                if (roDs.Tables[0].Rows.Count > 0) return 1;
+                DataSet oDs = null;
+                if (RunSql("SELECT F.FILE_ID, F.ORIGINAL_F_NAME, D.INT_REV_NO, D.VERSION_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = @p0", ref oDs, ref rsErr, iDocId) != 1)
+                    throw new Exception(rsErr);
+                if (oDs.Tables[0].Rows.Count == 0 || !oDs.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString().EndsWith(".pdf", StringComparison.OrdinalIgnoreCase))
+                    throw new Exception("No specter can be made for this document here: its file is not a PDF.");
+                int iAssoId = -1;
+                if (oTools.GetNextID("NEXT_DOC_ID_ASSO", "SYS_COUNTERS", ref iAssoId, ref rsErr) != 1) throw new Exception(rsErr);
+                DataRow oDr = oDs.Tables[0].Rows[0];
+                DataSet oDsIns = null;
+                if (RunSql("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSOCIATION_TYPE, FILE_ID, CREATED_BY, CREATED_ON) " +
+                           "VALUES (@p0, @p1, '0', @p2, @p3, @p4, @p5, @p6, now()) RETURNING DOC_ID_ASSO", ref oDsIns, ref rsErr, iAssoId, iDocId, oDr["INT_REV_NO"], oDr["VERSION_NO"], iSpecterType, oDr["FILE_ID"], oTools.LoginName) != 1)
+                    throw new Exception(rsErr);
+                roDs = new DataSet();
+                if (RunSql(sSql, ref roDs, ref rsErr, iDocId, iSpecterType) != 1) throw new Exception(rsErr);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Affixes the stamp of the logged-in user (user and date) to the first page of the local
+        /// copy sLocalFile of specter iParentFileId, as a text annotation appended to the PDF in an
+        /// incremental update. 1 = success, -1 = failure.
+        /// </summary>
+        public int AffixStamp(int iParentFileId, string sLocalFile, out string rsErr)
+        {
+            rsErr = string.Empty;
+            string sDate = string.Empty;
+            System.Text.Encoding oLatin1 = System.Text.Encoding.GetEncoding(28591);
+            try
+            {
+                if (!System.IO.File.Exists(sLocalFile)) throw new Exception("The file '" + sLocalFile + "' does not exist.");
+                string sPdf = System.IO.File.ReadAllText(sLocalFile, oLatin1);
+                System.Text.RegularExpressions.Match oStart = System.Text.RegularExpressions.Regex.Match(sPdf, @"startxref\s+(\d+)\s+%%EOF\s*$", System.Text.RegularExpressions.RegexOptions.RightToLeft);
+                if (!sPdf.StartsWith("%PDF") || !oStart.Success) throw new Exception("A stamp can be affixed only on a specter file.");
+                int iPrev = int.Parse(oStart.Groups[1].Value);
+                string sTrailer = System.Text.RegularExpressions.Regex.Match(sPdf.Substring(iPrev), @"^xref.*?trailer\s*<<(.*?)>>\s*startxref", System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value;
+                string sRoot = System.Text.RegularExpressions.Regex.Match(sTrailer, @"/Root\s+\d+\s+\d+\s+R").Value;
+                if (sRoot.Length == 0) throw new Exception("This PDF keeps its cross-references in a stream; the stamp cannot be affixed to it.");
+                int iSize = int.Parse(System.Text.RegularExpressions.Regex.Match(sTrailer, @"/Size\s+(\d+)").Groups[1].Value);
+                System.Text.RegularExpressions.Match oPage = null;
+                foreach (System.Text.RegularExpressions.Match oObj in System.Text.RegularExpressions.Regex.Matches(sPdf, @"(\d+)\s+(\d+)\s+obj\s*(<<.*?>>)\s*endobj", System.Text.RegularExpressions.RegexOptions.Singleline))
+                    if (System.Text.RegularExpressions.Regex.IsMatch(oObj.Groups[3].Value, @"/Type\s*/Page(?![a-zA-Z])") && (oPage == null || oPage.Groups[1].Value == oObj.Groups[1].Value))
+                        oPage = oObj;
+                if (oPage == null) throw new Exception("The PDF has no page to stamp.");
+                string sPageDict = oPage.Groups[3].Value;
+                if (System.Text.RegularExpressions.Regex.IsMatch(sPageDict, @"/Annots\s*\d")) throw new Exception("The page's annotations cannot be extended; the stamp cannot be affixed.");
+                sPageDict = sPageDict.Contains("/Annots") ? System.Text.RegularExpressions.Regex.Replace(sPageDict, @"/Annots\s*\[", "/Annots [" + iSize + " 0 R ")
+                                                          : "<< /Annots [" + iSize + " 0 R]" + sPageDict.Substring(2);
+                if (oTools.GetDate(ref sDate, ref rsErr) != 1) throw new Exception(rsErr);
+                string sStamp = ("Stamped by " + oTools.LoginName + " on " + sDate).Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
+                System.Text.StringBuilder sbUpdate = new System.Text.StringBuilder(sPdf.EndsWith("\n") ? "" : "\n");
+                int iPageOffset = sPdf.Length + sbUpdate.Length;
+                sbUpdate.Append(oPage.Groups[1].Value + " " + oPage.Groups[2].Value + " obj\n" + sPageDict + "\nendobj\n");
+                int iAnnotOffset = sPdf.Length + sbUpdate.Length;
+                sbUpdate.Append(iSize + " 0 obj\n<< /Type /Annot /Subtype /FreeText /Rect [36 36 396 72] /F 4 /DA (/Helv 12 Tf 0.8 0 0 rg) /Contents (" + sStamp + ") >>\nendobj\n");
+                int iXref = sPdf.Length + sbUpdate.Length;
+                sbUpdate.Append("xref\n" + oPage.Groups[1].Value + " 1\n" + iPageOffset.ToString("D10") + " " + int.Parse(oPage.Groups[2].Value).ToString("D5") + " n \n" +
+                                iSize + " 1\n" + iAnnotOffset.ToString("D10") + " 00000 n \n");
+                sbUpdate.Append("trailer\n<< /Size " + (iSize + 1) + " " + sRoot + " /Prev " + iPrev + " >>\nstartxref\n" + iXref + "\n%%EOF\n");
+                System.IO.File.AppendAllText(sLocalFile, sbUpdate.ToString(), oLatin1);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Removes the signatures recorded on the specters whose file is iParentFileId
+        /// (PDF_SIGNATURE), which a new stamped file makes void. 1 = success, -1 = failure.
+        /// </summary>
+        public int DeleteSignaturesSpectorFile(int iParentFileId, out string rsErr)
+        {
+            rsErr = string.Empty;
+            DataSet oDs = null;
+            try
+            {
+                if (RunSql("DELETE FROM PDF_SIGNATURE WHERE SPECTOR_ID IN (SELECT DOC_ID_ASSO FROM DOC_INFO_ASSO WHERE FILE_ID = @p0 " +
+                           "UNION SELECT DOC_ID_ASSO FROM DOC_INFO_ASSO_VER WHERE FILE_ID = @p0) RETURNING SPECTOR_ID", ref oDs, ref rsErr, iParentFileId) != 1)
+                    throw new Exception(rsErr);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Lets the user pick an existing client comment document and attaches its file to
+        /// revision iIntRevNo of document iDocID as a client comment (association type 11).
+        /// 1 = attached, 0 = nothing picked, -1 = failure.
+        /// </summary>
+        public int AddExistingClientComment(int iDocID, int iIntRevNo, int iCcId)
+        {
+            string sErr = string.Empty;
+            DataSet oDsDoc = null, oDsAsso = null;
+            try
+            {
+                if (iCcId <= 0)
+                {
+                    if (Get_Documents(ref oDsDoc, ref sErr, false) != 1 || oDsDoc == null || oDsDoc.Tables.Count == 0 || oDsDoc.Tables[0].Rows.Count == 0)
+                        return 0;
+                    iCcId = Convert.ToInt32(oDsDoc.Tables[0].Rows[0]["IDOC_ID"]);
+                }
+                object oFileId = RunScalar("SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @p0", ref sErr, iCcId);
+                if (oFileId == null || oFileId == DBNull.Value) throw new Exception(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_9099"), 700002, true));
+                int iAssoId = -1;
+                if (oTools.GetNextID("NEXT_DOC_ID_ASSO", "SYS_COUNTERS", ref iAssoId, ref sErr) != 1) throw new Exception(sErr);
+                if (RunSql("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSOCIATION_TYPE, FILE_ID, ASSO_ID, CREATED_BY, CREATED_ON) " +
+                           "SELECT @p0, IDOC_ID, '0', @p2, VERSION_NO, 11, @p3, @p4, @p5, now() FROM DOC_INFO WHERE IDOC_ID = @p1 RETURNING DOC_ID_ASSO",
+                           ref oDsAsso, ref sErr, iAssoId, iDocID, iIntRevNo, Convert.ToInt32(oFileId), iCcId, oTools.LoginName) != 1)
+                    throw new Exception(sErr);
+                return oDsAsso.Tables[0].Rows.Count > 0 ? 1 : -1;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        #endregion
     }
 }

@@ -9,7 +9,6 @@ using System.Text;
 using Search;
 using Shared;
 using System.Linq;
-using Common;
 namespace Document
 {
     public partial class DocumentTools : IDisposable

@@ -674,5 +674,31 @@ namespace Document
             }
             return iSts;
         }
+
+        public enum PreviewCacheOperation
+        {
+            LOAD,
+            SavePageSettings
+        }
+
+        /// <summary>
+        /// Reads (LOAD) or saves the preview pane layout of the workspace of eObjectType; kept by
+        /// Utilities.DocumentTools.
+        /// </summary>
+        public void CachePrviewPage(ref string rsMainPage, ref string rsSubPage, ref string rsSplitter, ref string rsNavBar, ref string rsZoom,
+            Enumerators.ObjectType eObjectType, PreviewCacheOperation eOperation, ref string rsInnerSplitter, ref string rsErr)
+        {
+            new Utilities.DocumentTools(ref oTools).CachePrviewPage(ref rsMainPage, ref rsSubPage, ref rsSplitter, ref rsNavBar, ref rsZoom, eObjectType,
+                eOperation == PreviewCacheOperation.LOAD ? Utilities.DocumentTools.PreviewCacheOperation.GetPageSettings : Utilities.DocumentTools.PreviewCacheOperation.SavePageSettings,
+                ref rsInnerSplitter, ref rsErr);
+        }
+
+        /// <summary>
+        /// 1 when the saved workspace view iViewFileId shows the preview pane.
+        /// </summary>
+        public int GetViewsPreviewPaneStatus(int iViewFileId, ref string rsErr)
+        {
+            return new Utilities.DocumentTools(ref oTools).GetViewsPreviewPaneStatus(iViewFileId, ref rsErr);
+        }
     }
 }

@@ -663,5 +663,76 @@ namespace Document
         }
 
         #endregion
+
+        /// <summary>
+        /// Shows, hides and orders the items of context menu cmnuMenu as the user configured them
+        /// for the form, project and menu (MENU_ITEM_DETAILS); unconfigured items stay as they are.
+        /// </summary>
+        public void CorrectMenuPosition(ref ContextMenuStrip cmnuMenu, string sFormName, string sMenuName, string sProject, Enumerators.ConfigureDetail eConfigureDetail)
+        {
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            try
+            {
+                if (RunSql("SELECT MID.MENU_ITEM_NAME, MID.VISIBLE, MID.SL_NO FROM MENU_ITEM_DETAILS MID INNER JOIN FORM_MENU_MSTR FMM ON MID.MENU_ID = FMM.MENU_ID " +
+                           "WHERE FMM.LOGIN_NAME = @p0 AND FMM.FORM_NAME = @p1 AND FMM.PROJECT = @p2 AND FMM.MENU_NAME = @p3 AND FMM.OBJECT = @p4 " +
+                           "AND (MID.IS_DENIED IS NULL OR MID.IS_DENIED = 0) ORDER BY MID.SL_NO", ref oDs, ref sErr, oTools.LoginName, sFormName, sProject ?? string.Empty, sMenuName ?? string.Empty, (int)eConfigureDetail) != 1)
+                    throw new Exception(sErr);
+                int iPos = 0;
+                foreach (DataRow oDr in oDs.Tables[0].Rows)
+                {
+                    ToolStripItem[] aoItems = cmnuMenu.Items.Find(oDr["MENU_ITEM_NAME"].ToString(), false);
+                    if (aoItems.Length == 0) continue;
+                    cmnuMenu.Items.Remove(aoItems[0]);
+                    cmnuMenu.Items.Insert(Math.Min(iPos++, cmnuMenu.Items.Count), aoItems[0]);
+                    aoItems[0].Visible = oDr["VISIBLE"].ToString() != "0";
+                }
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+            }
+        }
+
+        /// <summary>
+        /// The navigation items the user configured for form sFormName of module sModule
+        /// (MENU_ITEM_NAME, VISIBLE, NAVBAR_GROUP_NAME). 1 = some found, 0 = none, -1 = failure.
+        /// </summary>
+        public int GetCustomNavbarItems(ref DevExpress.XtraNavBar.NavBarControl nbcControl, ref DataSet roDs, string sFormName, string sModule, int iObject, ref string rsErr)
+        {
+            try
+            {
+                roDs = new DataSet();
+                if (RunSql("SELECT MID.MENU_ITEM_NAME, MID.VISIBLE, FMM.MENU_NAME AS NAVBAR_GROUP_NAME FROM MENU_ITEM_DETAILS MID INNER JOIN FORM_MENU_MSTR FMM ON MID.MENU_ID = FMM.MENU_ID " +
+                           "WHERE FMM.LOGIN_NAME = @p0 AND FMM.FORM_NAME = @p1 AND FMM.PROJECT = @p2 AND FMM.OBJECT = @p3 AND (MID.IS_DENIED IS NULL OR MID.IS_DENIED = 0) ORDER BY MID.SL_NO",
+                           ref roDs, ref rsErr, oTools.LoginName, sFormName, sModule, iObject) != 1)
+                    throw new Exception(rsErr);
+                return roDs.Tables[0].Rows.Count > 0 ? 1 : 0;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// The selected rows of oView (the focused one when none is selected), one per sIdColumn,
+        /// in roDs.Tables[0]; Utilities.DocumentTools collects them.
+        /// </summary>
+        public int GetGridsSelectedObjectsAndGroupedObjects(DevExpress.XtraGrid.Views.Grid.GridView oView, string sIdColumn, ref DataSet roDs, string sFilter)
+        {
+            return new Utilities.DocumentTools(ref oTools).GetGridsSelectedObjectsAndGroupedObjects(oView, sIdColumn, ref roDs, sFilter);
+        }
+
+        /// <summary>
+        /// Asks whether to go on, unless the user chose not to be asked again; rbChanged is true
+        /// when the operation may go on. 1, or -1 on error.
+        /// </summary>
+        public int ShowRememberMessage(bool bReset, Enumerators.MessagesDialog.MessageType eMessage, ref bool rbChanged)
+        {
+            return new Utilities.DocumentTools(ref oTools).ShowRememberMessage(bReset, eMessage, ref rbChanged);
+        }
     }
 }

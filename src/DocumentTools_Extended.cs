@@ -889,6 +889,214 @@ namespace Document
                 return -1;
             }
         }
+
+        /// <summary>
+        /// Runs one PostgreSQL statement with its values as parameters (@p0, @p1 ...) and returns
+        /// its rows, or executes it when roDs is not wanted. Returns 1, or -1 with the error.
+        /// </summary>
+        private int RunSql(string sSql, ref DataSet roDs, ref string rsErr, params object[] aoValues)
+        {
+            try
+            {
+                using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+                using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand(sSql, oConn))
+                {
+                    for (int i = 0; i < aoValues.Length; i++)
+                        oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p" + i.ToString(), aoValues[i] ?? DBNull.Value));
+                    oConn.Open();
+                    if (roDs == null) roDs = new DataSet();
+                    DataTable oDt = new DataTable("Table" + (roDs.Tables.Count == 0 ? "" : roDs.Tables.Count.ToString()));
+                    using (Npgsql.NpgsqlDataAdapter oDa = new Npgsql.NpgsqlDataAdapter(oCmd)) oDa.Fill(oDt);
+                    foreach (DataColumn oCol in oDt.Columns) oCol.ColumnName = oCol.ColumnName.ToUpperInvariant();
+                    roDs.Tables.Add(oDt);
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        private object RunScalar(string sSql, ref string rsErr, params object[] aoValues)
+        {
+            DataSet oDs = null;
+            if (RunSql(sSql, ref oDs, ref rsErr, aoValues) != 1) throw new Exception(rsErr);
+            return oDs.Tables[0].Rows.Count > 0 && oDs.Tables[0].Columns.Count > 0 ? oDs.Tables[0].Rows[0][0] : null;
+        }
+
+        /// <summary>
+        /// Fills roDs with the revisions of series iRevSeriesId in order of INTERNAL_REV_NO.
+        /// 1 = success, -1 = failure.
+        /// </summary>
+        public int GetRevisionSeriesDetailsForDocument(int iRevSeriesId, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                roDs = new DataSet();
+                if (RunSql("SELECT D.REV_SERIES_ID AS REVISION_SERIES_ID, D.REV_SERIES_ID, D.INTERNAL_REV_NO, D.EXTERNAL_REV_NO, D.EXTERNAL_REV_NO_MINOR, H.DESCR " +
+                           "FROM REV_SERIES_DTL_MSTR D LEFT JOIN REV_SERIES_HDR_MST H ON H.REV_SERIES_ID = D.REV_SERIES_ID " +
+                           "WHERE D.REV_SERIES_ID = @p0 ORDER BY D.INTERNAL_REV_NO", ref roDs, ref rsErr, iRevSeriesId) != 1)
+                    throw new Exception(rsErr);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// The revision series of genealogy iGenoKey (DP_LEVEL_DOC) in riRevSeriesId and its
+        /// revisions in roDs. 1 = success, -1 = failure.
+        /// </summary>
+        public int GetGenealogyRevisionSeries(int iGenoKey, ref int riRevSeriesId, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                object oVal = RunScalar("SELECT REVISION_SERIES_ID FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", ref rsErr, iGenoKey);
+                riRevSeriesId = oVal == null || oVal == DBNull.Value ? -1 : Convert.ToInt32(oVal);
+                return GetRevisionSeriesDetailsForDocument(riRevSeriesId, ref roDs, ref rsErr);
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Next free sequence for document numbers that start with sDocNoPrefix (e.g. "ORD1-ISC-"):
+        /// one more than the highest number already used after the prefix.
+        /// </summary>
+        public int CheckDocNumberAvailability(int iDocId, string sDocNoPrefix, ref int riNextSeq, ref string rsErr)
+        {
+            DataSet oDs = null;
+            try
+            {
+                if (RunSql("SELECT DOC_NO FROM DOC_INFO WHERE DOC_NO LIKE @p0 AND IDOC_ID <> @p1", ref oDs, ref rsErr, sDocNoPrefix.Replace("%", "\\%").Replace("_", "\\_") + "%", iDocId) != 1)
+                    throw new Exception(rsErr);
+                int iMax = 0, iSeq = 0;
+                foreach (DataRow oDr in oDs.Tables[0].Rows)
+                    if (int.TryParse(oDr["DOC_NO"].ToString().Substring(sDocNoPrefix.Length), out iSeq) && iSeq > iMax) iMax = iSeq;
+                riNextSeq = iMax + 1;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// The genealogy that client comments on documents of genealogy iGenoKey take
+        /// (DP_LEVEL_DOC.DEF_GENO_KEY_COMMENT, else CONFIG_DOC's); -1 when there is none.
+        /// </summary>
+        public void GetClientCommentGenealogy(int iGenoKey, ref int riGenoOrderKey)
+        {
+            riGenoOrderKey = GetCommentGenealogy("SELECT COALESCE(NULLIF((SELECT DEF_GENO_KEY_COMMENT FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0), ''), " +
+                                                 "(SELECT DEF_GENO_KEY_COMMENT FROM CONFIG_DOC LIMIT 1))", iGenoKey);
+        }
+
+        /// <summary>
+        /// The genealogy that squad check comments take (CONFIG_DOC.DEF_GENO_KEY_SQUAD_CHECK_COMMENT);
+        /// -1 when there is none.
+        /// </summary>
+        public void GetSquadCheckCommGenealogy(int iGenoKey, ref int riGenoOrderKey)
+        {
+            riGenoOrderKey = GetCommentGenealogy("SELECT DEF_GENO_KEY_SQUAD_CHECK_COMMENT FROM CONFIG_DOC WHERE @p0 = @p0 LIMIT 1", iGenoKey);
+        }
+
+        private int GetCommentGenealogy(string sSql, int iGenoKey)
+        {
+            string sErr = string.Empty;
+            int iGeno = -1;
+            try
+            {
+                object oVal = RunScalar(sSql, ref sErr, iGenoKey);
+                return oVal != null && int.TryParse(oVal.ToString(), out iGeno) && iGeno > 0 ? iGeno : -1;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// The document a client comment refers to: the document of project sOrderNo whose client
+        /// document number is sClientRefNo. Its number and description are returned with the
+        /// project id. 1 = found, -1 = not found or failure.
+        /// </summary>
+        public int GetClientCommentDocNo(string sClientRefNo, string sOrderNo, ref int riOrderId, ref string rsDocNo, ref string rsDocDescr, ref string rsErr)
+        {
+            DataSet oDs = null;
+            try
+            {
+                if (RunSql("SELECT D.DOC_NO, D.DOC_DESCRIPTION, O.ORDER_ID FROM DOC_INFO D INNER JOIN ORDER_MASTER O ON O.ORDER_ID = D.ORDER_ID " +
+                           "WHERE D.CLIENT_DOC_NO = @p0 AND O.ORDER_NO = @p1 ORDER BY D.IDOC_ID DESC LIMIT 1", ref oDs, ref rsErr, sClientRefNo, sOrderNo) != 1)
+                    throw new Exception(rsErr);
+                if (oDs.Tables[0].Rows.Count == 0)
+                {
+                    rsErr = "No document with client number '" + sClientRefNo + "' exists in project '" + sOrderNo + "'.";
+                    return -1;
+                }
+                rsDocNo = oDs.Tables[0].Rows[0]["DOC_NO"].ToString();
+                rsDocDescr = oDs.Tables[0].Rows[0]["DOC_DESCRIPTION"].ToString();
+                riOrderId = Convert.ToInt32(oDs.Tables[0].Rows[0]["ORDER_ID"]);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// The key of a personal-folder property given by its description: the genealogy, the
+        /// project, the origin (of origin type iCode) or the workflow team. rsPropValInt stays
+        /// empty when nothing matches.
+        /// </summary>
+        public int GetPropertyKeyValue(string sPropertyName, ref string rsPropValDesc, ref string rsPropValInt, ref string rsKeyInfo, int iCode)
+        {
+            string sErr = string.Empty;
+            object oVal = null;
+            try
+            {
+                switch (sPropertyName)
+                {
+                    case "GENEALOGY_STRING":
+                        oVal = RunScalar("SELECT GENO_KEY FROM GENEALOGY WHERE GENEALOGY_STRING = @p0 ORDER BY GENO_KEY LIMIT 1", ref sErr, rsPropValDesc);
+                        break;
+                    case "ORDER_NO":
+                        oVal = RunScalar("SELECT ORDER_ID FROM ORDER_MASTER WHERE ORDER_NO = @p0 LIMIT 1", ref sErr, rsPropValDesc);
+                        break;
+                    case "DOC_STATUS":
+                    case "ORIGIN_NAME":
+                        oVal = RunScalar("SELECT ORIGIN_CODE FROM ORIGIN WHERE ORIGIN_NAME = @p0 AND (@p1 < 0 OR ORIGIN = @p1::text) LIMIT 1", ref sErr, rsPropValDesc, iCode);
+                        break;
+                    case "WF_TEAM_NAME":
+                        oVal = RunScalar("SELECT WF_TEAM_ID FROM WF_TEAM_MST WHERE WF_TEAM_NAME = @p0 LIMIT 1", ref sErr, rsPropValDesc);
+                        break;
+                }
+                rsPropValInt = oVal == null || oVal == DBNull.Value ? string.Empty : oVal.ToString();
+                rsKeyInfo = sPropertyName;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                return -1;
+            }
+        }
     }
 
 }
