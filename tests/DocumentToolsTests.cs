@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using Document;
+using Shared;
+using Xunit;
+
+namespace Tests
+{
+    // The jobs DocumentTools offers without a screen, through DocumentTools as the program creates it.
+    public class DocumentToolsTests
+    {
+        private static Tools LoggedIn()
+        {
+            Tools oTools = TestDb.NewTools();
+            oTools.VaultPath = Path.Combine(Path.GetTempPath(), "doctools-vault-" + Guid.NewGuid().ToString("N"));
+            string sErr = "";
+            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            // the module keeps its caches there
+            Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
+            return oTools;
+        }
+
+        private static string TempFile(string sName, string sText)
+        {
+            string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sDir);
+            string sPath = Path.Combine(sDir, sName);
+            File.WriteAllText(sPath, sText);
+            return sPath;
+        }
+
+        private static DataTable Query(Tools oTools, string sSql)
+        {
+            DataSet oDs = new DataSet();
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*, " + sSql }, ref oDs, ref sErr));
+            return oDs.Tables[0];
+        }
+
+        // The next modal window the code opens on this thread (a dialog or a message box) is closed with eResult.
+        private static void Answer(DialogResult eResult)
+        {
+            Timer oTimer = new Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms)
+                {
+                    if (!oFrm.Modal) continue;
+                    oTimer.Stop();
+                    oFrm.DialogResult = eResult;
+                    return;
+                }
+            };
+            oTimer.Start();
+        }
+
+        // Adds a document with its file as the reference handler does: the file is uploaded, then SaveDoc records the document.
+        private static int AddDocument(Tools oTools, string sText)
+        {
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sDocNo = "DT-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string sPath = TempFile(sDocNo + ".txt", sText), sUrl = "", sErr = "";
+            int iEncrypted = 0;
+            DataSet oDsSave = null, oDsLinks = new DataSet(), oDsWFUsers = new DataSet(), oDsCustom = new DataSet(), oDsMails = new DataSet(), oDsResult = null;
+            List<string> oList = new List<string>();
+            Assert.Equal(1, oDocTools.CreateSaveXrefDataset(ref oDsSave, ref sErr));
+            Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
+            oDocTools.Get_Link_Revisionseries_TransmittalNeeded(ref oDsLinks, -1);
+            DataTable oDt = oDsSave.Tables["Documents"];
+            foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
+                if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
+            DataRow oDr = oDt.NewRow();
+            oDr["SRLNO"] = 1;
+            oDr["FILE_PATH"] = sPath;
+            oDr["FILE_NAME"] = Path.GetFileName(sPath);
+            oDr["FILE_URL"] = sUrl;
+            oDr["SOURCE_FILE_LOCATION"] = sPath;
+            oDr["IS_ENCRYPTED"] = 0;
+            oDr["DOCUMENT_GENEALOGYID"] = 1;
+            oDr["DOCUMENT_GENEALOGY"] = "DOC";
+            oDr["DOCUMENT_NO"] = sDocNo;
+            oDr["DOCUMENT_DESC"] = "Pump layout";
+            oDr["SHEET_NO"] = "1";
+            oDr["NO_OF_SHEETS"] = 1;
+            oDr["REV_ID"] = 1;
+            oDr["REV_NO_ID"] = 1;
+            oDr["REV_NO"] = "A";
+            oDr["SHEETSIZE_ID"] = 1;
+            oDr["PROJECT_ID"] = -1;
+            oDr["ADD_AS_RELEASED"] = 0;
+            oDr["WF_TEAM_ID"] = -1;
+            oDt.Rows.Add(oDr);
+            Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
+            DataTable oDoc = Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'");
+            Assert.Single(oDoc.Rows);
+            return Convert.ToInt32(oDoc.Rows[0]["IDOC_ID"]);
+        }
+
+        private static string CopyOut(Tools oTools, int iDocId)
+        {
+            DataTable oDt = Query(oTools, "SELECT IDOC_ID, INT_REV_NO AS REVISION_NO, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            DataSet oDsInfo = null;
+            string sErr = "";
+            Assert.Equal(1, new DocumentTools(ref oTools).Copy_Bulk(oDt, ref sFolder, ref oDsInfo, false, ref sErr));
+            return Path.Combine(sFolder, oDsInfo.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString());
+        }
+
+        // The check-out dialog's rows: the document's check-out details, selected, to be checked out to a folder.
+        private static DataSet CheckOutRows(Tools oTools, int iDocId, string sFolder)
+        {
+            DataSet oDs = null;
+            string sErr = "";
+            Assert.Equal(1, new DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
+            DataTable oDt = oDs.Tables[0];
+            oDt.TableName = "DOC_DETAILS";
+            oDt.Columns.Add("ICHK", typeof(int));
+            oDt.Columns.Add("CAN_CHECKOUT", typeof(int));
+            oDt.Columns.Add("REASON", typeof(string));
+            oDt.Columns.Add("TO_BE_WATCHED", typeof(int));
+            oDt.Rows[0]["ICHK"] = 1;
+            oDt.Rows[0]["COUT_PATH"] = Path.Combine(sFolder, oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
+            return oDs;
+        }
+
+        [Fact]
+        public void AddedDocumentIsReadBackWithItsFile()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "first issue");
+            DataSet oDs = null;
+            string sErr = "";
+            Assert.Equal(1, new DocumentTools(ref oTools).Get_DocumentDetails(iDocId, ref oDs, ref sErr));
+            Assert.Equal("Pump layout", oDs.Tables[0].Rows[0]["DOC_DESCRIPTION"].ToString());
+            Assert.Equal("first issue", File.ReadAllText(CopyOut(oTools, iDocId)));
+        }
+
+        [Fact]
+        public void CheckOutThenCheckInRecordsANewVersionWithTheChangedFile()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "before");
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
+            Directory.CreateDirectory(sFolder);
+            DataSet oDs = CheckOutRows(oTools, iDocId, sFolder);
+            string sLocal = oDs.Tables[0].Rows[0]["COUT_PATH"].ToString();
+            Assert.NotEqual(-1, oDocTools.CheckOut(ref oDs, ref sErr));
+            Assert.Equal("1", oDs.Tables[0].Rows[0]["CAN_CHECKOUT"].ToString());
+            Assert.Equal("ADMIN", Query(oTools, "SELECT F.COUT_BY FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId).Rows[0][0].ToString());
+            Assert.Equal("before", File.ReadAllText(sLocal));
+
+            File.WriteAllText(sLocal, "after");
+            DataSet oDsIn = null;
+            Assert.Equal(1, oDocTools.Get_DocumentCheckoutDetails(iDocId, ref oDsIn, ref sErr));
+            oDsIn.Tables[0].Columns.Add("ICHK", typeof(int));
+            oDsIn.Tables[0].Columns.Add("CAN_CHECKIN", typeof(int));
+            oDsIn.Tables[0].Columns.Add("REASON", typeof(string));
+            oDsIn.Tables[0].Columns.Add("CIN_PATH", typeof(string));
+            oDsIn.Tables[0].Rows[0]["ICHK"] = 1;
+            oDsIn.Tables[0].Rows[0]["CIN_PATH"] = sLocal;
+            Assert.NotEqual(-1, oDocTools.CheckIn(ref oDsIn, ref sErr, false));
+            DataTable oDoc = Query(oTools, "SELECT D.VERSION_NO, F.COUT_BY FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId);
+            Assert.Equal("2", oDoc.Rows[0]["VERSION_NO"].ToString());
+            Assert.Equal("", oDoc.Rows[0]["COUT_BY"].ToString());
+            Assert.Equal("2", Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_VER WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+            Assert.Equal("after", File.ReadAllText(CopyOut(oTools, iDocId)));
+        }
+
+        [Fact]
+        public void DocumentCheckedOutByAnotherUserIsNotCheckedOut()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text");
+            TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'OTHER', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d)", "d", iDocId);
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
+            Directory.CreateDirectory(sFolder);
+            DataSet oDs = CheckOutRows(oTools, iDocId, sFolder);
+            new DocumentTools(ref oTools).CheckOut(ref oDs, ref sErr);
+            Assert.Equal("0", oDs.Tables[0].Rows[0]["CAN_CHECKOUT"].ToString());
+            Assert.NotEqual("", oDs.Tables[0].Rows[0]["REASON"].ToString());
+            Assert.False(File.Exists(oDs.Tables[0].Rows[0]["COUT_PATH"].ToString()));
+            Assert.Equal("OTHER", Query(oTools, "SELECT F.COUT_BY FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void ObsoleteDocumentIsRevokedAndOnlyAnObsoleteOneCanBe()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text");
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sErr = "";
+            Assert.Equal(-1, oDocTools.Revoke(iDocId, ref sErr));
+            Assert.NotEqual("", sErr);
+
+            Answer(DialogResult.OK);
+            sErr = "";
+            Assert.Equal(1, oDocTools.Obsolete(iDocId, false, ref sErr));
+            Assert.Equal("4", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+
+            Answer(DialogResult.OK);
+            Assert.Equal(1, oDocTools.Revoke(iDocId, ref sErr));
+            Assert.NotEqual("4", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void RemovedDocumentIsGone()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text");
+            decimal dPercentage = 0;
+            string sErr = "";
+            Answer(DialogResult.Yes);
+            Assert.Equal(1, new DocumentTools(ref oTools).Remove(iDocId, true, false, ref dPercentage, ref sErr, "remove"));
+            Assert.Empty(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows);
+        }
+
+        [Fact]
+        public void LinkedDocumentIsDelinked()
+        {
+            Tools oTools = LoggedIn();
+            int iMain = AddDocument(oTools, "main"), iRef = AddDocument(oTools, "reference");
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sErr = "";
+            Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
+            string sLinks = "SELECT COUNT(*) FROM DOC_REF_DOC WHERE IDOC_ID = " + iMain + " AND REF_IDOC_ID = " + iRef;
+            Assert.Equal("1", Query(oTools, sLinks).Rows[0][0].ToString());
+            Assert.Equal(1, oDocTools.DelinkDocument(iMain, iRef, 0, 0, ref sErr));
+            Assert.Equal("0", Query(oTools, sLinks).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void AssociatedFileIsAttachedThenReplacedKeepingTheOldOne()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text");
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            DataSet oDs = null;
+            string sErr = "";
+            Assert.Equal(1, oDocTools.Get_Associated(ref oDs, ref sErr));
+            DataRow oDr = oDs.Tables[0].NewRow();
+            oDr["ASSOCIATION_TYPE"] = 2;
+            oDr["LINK_OBJECT_ID"] = iDocId;
+            oDr["DESCRIPTION"] = "Review comments";
+            oDr["ORIGINAL_F_NAME"] = "comments.txt";
+            oDs.Tables[0].Rows.Add(oDr);
+            DataSet oDsReplace = oDs.Copy();
+            Assert.Equal(1, oDocTools.Add_Associated(TempFile("c1.txt", "first"), ref oDs, ref sErr));
+            int iAssoId = Convert.ToInt32(oDs.Tables[0].Rows[0]["DOC_ID_ASSO"]);
+            Assert.Equal(1, oDocTools.Replace_Associated(TempFile("c2.txt", "second"), ref oDsReplace, ref sErr));
+            Assert.Equal(iAssoId.ToString(), oDsReplace.Tables[0].Rows[0]["DOC_ID_ASSO"].ToString());
+            Assert.Equal("1", Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO_VER WHERE DOC_ID_ASSO = " + iAssoId).Rows[0][0].ToString());
+            string sCopy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            Assert.Equal(1, new FileManager.FileManager(ref oTools).Copy(Convert.ToInt32(oDsReplace.Tables[0].Rows[0]["FILE_ID"]), sCopy, ref sErr, 0));
+            Assert.Equal("second", File.ReadAllText(sCopy));
+
+            DataSet oDsMissing = oDs.Clone();
+            oDsMissing.Tables[0].ImportRow(oDs.Tables[0].Rows[0]);
+            Assert.Equal(-1, oDocTools.Add_Associated(Path.Combine(Path.GetTempPath(), "missing.txt"), ref oDsMissing, ref sErr));
+        }
+
+        [Fact]
+        public void GenealogyRevisionSeriesAndTheNextSquadCheckNumber()
+        {
+            Tools oTools = LoggedIn();
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            DataSet oDs = null;
+            string sErr = "";
+            int iSeries = -1, iNext = -1;
+            Assert.Equal(1, oDocTools.GetGenealogyRevisionSeries(1, ref iSeries, ref oDs, ref sErr));
+            Assert.Equal(1, iSeries);
+            Assert.Equal("A", oDs.Tables[0].Select("INTERNAL_REV_NO = 1")[0]["EXTERNAL_REV_NO"].ToString());
+
+            string sPrefix = "SQ" + Guid.NewGuid().ToString("N").Substring(0, 6) + "-ISC-";
+            Assert.Equal(1, oDocTools.CheckDocNumberAvailability(-1, sPrefix, ref iNext, ref sErr));
+            Assert.Equal(1, iNext);
+            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO) VALUES ((SELECT COALESCE(MAX(IDOC_ID), 0) + 1000000 FROM DOC_INFO), @n, '1')", "n", sPrefix + "7");
+            Assert.Equal(1, oDocTools.CheckDocNumberAvailability(-1, sPrefix, ref iNext, ref sErr));
+            Assert.Equal(8, iNext);
+        }
+    }
+}
