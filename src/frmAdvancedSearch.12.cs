@@ -7,14 +7,10 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Xml.XPath;
-using ZALVATIA.Common;
-using ZALVATIA.ClientManager;
-using ZALVATIA.Common.ClientManager;
 
 using AppLib;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -10,7 +10,6 @@ using System.Linq;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using BaseControls = Lassalle.Flow.Controls;
 using static Shared.Enumerators.Document;
 
 using Shared;
@@ -18,12 +17,9 @@ using WSecurity;
 using WBizLogics;
 using System.Threading;
 using CustomProperties.Configuration;
-// using Shared.Controls.Extension;
 using Lassalle.Flow;
-// using Shared.Extensions;
 using DevExpress.XtraGrid.Views.Grid;
 using static Shared.Enumerators.ControlData;
-// using Shared.Models;
 
 namespace Document
 {

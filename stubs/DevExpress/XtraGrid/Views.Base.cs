@@ -54,7 +54,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndInit() { if (iLock > 0) iLock--; if (iLock == 0) DataChanged(); }
         public void BeginUpdate() { iLock++; }
         public void EndUpdate() { EndInit(); }
-        public virtual void LayoutChanged() { }
+        internal virtual void LayoutChanged() { }
         internal virtual void DataChanged() { LayoutChanged(); }
 
         public event EventHandler Click;
@@ -542,7 +542,6 @@ namespace DevExpress.XtraGrid.Views.Base
             oEdit.Bounds = oBounds;
             object oValue = GetRowCellValue(iRow, oColumn);
             oEdit.EditValue = oValue == DBNull.Value ? null : oValue;
-            oEdit.IsModified = false;
             oEdit.EditValueChanged += (s, e) =>
             {
                 if (oActiveEditor == s) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(iEditRow, oEditColumn, oActiveEditor.EditValue));
@@ -642,7 +641,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal int DesignGroupCount { get { return iDesignGroupCount; } }
 
-        public override void LayoutChanged()
+        internal override void LayoutChanged()
         {
             if (iLock == 0) ShowInGrid();
         }
@@ -964,7 +963,6 @@ namespace DevExpress.XtraGrid.Views.Base
             CheckBoxRenderer.DrawCheckBox(e.Graphics, oAt, bChecked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
             e.Handled = true;
         }
-        internal virtual void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e) { }
 
         // ---- export ----
 
