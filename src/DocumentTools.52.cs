@@ -848,8 +848,9 @@ namespace Document
                 if (sRoot.Length == 0) throw new Exception("This PDF keeps its cross-references in a stream; the stamp cannot be affixed to it.");
                 int iSize = int.Parse(System.Text.RegularExpressions.Regex.Match(sTrailer, @"/Size\s+(\d+)").Groups[1].Value);
                 System.Text.RegularExpressions.Match oPage = null;
-                foreach (System.Text.RegularExpressions.Match oObj in System.Text.RegularExpressions.Regex.Matches(sPdf, @"(\d+)\s+(\d+)\s+obj\s*(<<.*?>>)\s*endobj", System.Text.RegularExpressions.RegexOptions.Singleline))
-                    if (System.Text.RegularExpressions.Regex.IsMatch(oObj.Groups[3].Value, @"/Type\s*/Page(?![a-zA-Z])") && (oPage == null || oPage.Groups[1].Value == oObj.Groups[1].Value))
+                foreach (System.Text.RegularExpressions.Match oObj in System.Text.RegularExpressions.Regex.Matches(sPdf, @"(\d+)\s+(\d+)\s+obj\s*(.*?)\s*endobj", System.Text.RegularExpressions.RegexOptions.Singleline))
+                    if (oObj.Groups[3].Value.StartsWith("<<") && oObj.Groups[3].Value.EndsWith(">>") && System.Text.RegularExpressions.Regex.IsMatch(oObj.Groups[3].Value, @"/Type\s*/Page(?![a-zA-Z])")
+                        && (oPage == null || oPage.Groups[1].Value == oObj.Groups[1].Value))
                         oPage = oObj;
                 if (oPage == null) throw new Exception("The PDF has no page to stamp.");
                 string sPageDict = oPage.Groups[3].Value;
