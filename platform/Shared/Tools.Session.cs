@@ -22,14 +22,14 @@ namespace Shared
             try
             {
                 NameValueCollection oSettings = ConfigurationManager.AppSettings;
-                ProjectSecurity = Flag(oSettings["ProjectSecurity"]);
-                IntegratePart = Flag(oSettings["IntegratePart"]);
-                IntegrateBOM = Flag(oSettings["IntegrateBOM"]);
-                IntegrateWrenchDrive = Flag(oSettings["IntegrateDrive"]);
-                IntegratePDFViewer = Flag(oSettings["IntegratePDFViewer"]);
-                IntegrateFactoryOrder = Flag(oSettings["IntegrateFactoryOrder"]);
-                IntegrateCertification = Flag(oSettings["IntegrateCertification"]);
-                ShowProjIndependentDocs = oSettings["ShowProjIndependentDocs"] == null || Flag(oSettings["ShowProjIndependentDocs"]);
+                ProjectSecurity = (Flag(oSettings["ProjectSecurity"])) ? 1 : 0;
+                IntegratePart = (Flag(oSettings["IntegratePart"])) ? 1 : 0;
+                IntegrateBOM = (Flag(oSettings["IntegrateBOM"])) ? 1 : 0;
+                IntegrateWrenchDrive = (Flag(oSettings["IntegrateDrive"])) ? 1 : 0;
+                IntegratePDFViewer = (Flag(oSettings["IntegratePDFViewer"])) ? 1 : 0;
+                IntegrateFactoryOrder = (Flag(oSettings["IntegrateFactoryOrder"])) ? 1 : 0;
+                IntegrateCertification = (Flag(oSettings["IntegrateCertification"])) ? 1 : 0;
+                ShowProjIndependentDocs = (oSettings["ShowProjIndependentDocs"] == null || Flag(oSettings["ShowProjIndependentDocs"])) ? 1 : 0;
                 ShowFileUploadPrgressBar = Flag(oSettings["ShowFileUploadProgressBar"]);
                 lMaxFileSize = ConvertToInt(oSettings["MaxFileSizeMB"]) * 1024L * 1024L;
                 lMaxZipSize = ConvertToInt(oSettings["MaxZipSizeMB"]) * 1024L * 1024L;
@@ -46,8 +46,8 @@ namespace Shared
                     using (var oRdr = oCmd.ExecuteReader())
                         if (oRdr.Read())
                         {
-                            ShowUploadManager = Flag(Column(oRdr, "SHOW_UPLOAD_MANAGER"));
-                            DocumentPublishing = Flag(Column(oRdr, "ENABLE_PUBLISHING"));
+                            ShowUploadManager = (Flag(Column(oRdr, "SHOW_UPLOAD_MANAGER"))) ? 1 : 0;
+                            DocumentPublishing = (Flag(Column(oRdr, "ENABLE_PUBLISHING"))) ? 1 : 0;
                         }
                 }
                 return 1;

@@ -94,19 +94,19 @@ namespace Shared
         #endregion
 
         #region Flags read from the configuration (LoadSettings)
-        public bool ShowUploadManager { get; set; }
+        public int ShowUploadManager { get; set; }
         public bool ShowFileUploadPrgressBar { get; set; }
         public bool ShowProgressBar { get; set; }
         public bool NoNeedToShowProgress { get; set; }
-        public bool ProjectSecurity { get; set; }
-        public bool DocumentPublishing { get; set; }
-        public bool IntegratePart { get; set; }
-        public bool IntegrateBOM { get; set; }
-        public bool IntegrateWrenchDrive { get; set; }
-        public bool IntegratePDFViewer { get; set; }
-        public bool IntegrateFactoryOrder { get; set; }
-        public bool IntegrateCertification { get; set; }
-        public bool ShowProjIndependentDocs { get; set; }
+        public int ProjectSecurity { get; set; }
+        public int DocumentPublishing { get; set; }
+        public int IntegratePart { get; set; }
+        public int IntegrateBOM { get; set; }
+        public int IntegrateWrenchDrive { get; set; }
+        public int IntegratePDFViewer { get; set; }
+        public int IntegrateFactoryOrder { get; set; }
+        public int IntegrateCertification { get; set; }
+        public int ShowProjIndependentDocs { get; set; }
         public bool blShowPersonalFolderOnly { get; set; }
         public bool bShowAttachments { get; set; } = true;
         public int UseCommaNumericValuesUser { get; set; }

@@ -143,7 +143,7 @@ namespace WSecurity
         /// <summary>With project security on, limits ORDER_MASTER to the projects the user is a resource of: a join on ORDER_RES_GROUP and its condition.</summary>
         public void ProjectViewResourcesSecurity(ref string rsJoin, ref string rsWhere, string sJoinType, string sLoginName, string sOrderTable)
         {
-            if (!oTools.ProjectSecurity || oTools.bAdminGroupUser) return;
+            if (oTools.ProjectSecurity != 1 || oTools.bAdminGroupUser) return;
             rsJoin += " " + sJoinType + " (SELECT DISTINCT ORDER_ID AS RES_ORDER_ID FROM ORDER_RES_GROUP WHERE LOGIN_NAME = N'" + oTools.CompileSQL(sLoginName) + "') RES ON RES.RES_ORDER_ID = " + sOrderTable + ".ORDER_ID ";
             rsWhere += " AND RES.RES_ORDER_ID IS NOT NULL ";
         }
