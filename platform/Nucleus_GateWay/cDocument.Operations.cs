@@ -323,17 +323,18 @@ namespace Nucleus_GateWay
             }
         }
 
-        // DOC_REF_DOC: the document refers to REF_IDOC_ID.
+        // DOC_REF_DOC: the INPUT_MAIN document refers to each INPUT_LINK_DOC_DETAILS document (IDOC_ID) of its PROCESS_ID.
         public NucleusEnumerators.ReturnCode_Nucleus LinkDocument(ref DataSet roDs, ref string rsErr)
         {
             DataSet oDs = roDs;
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "LinkDocument", ref rsErr, oDr =>
             {
-                DataTable oLinks = oDs.Tables.Contains("INPUT_LINK_DOC_DETAILS") && oDs.Tables["INPUT_LINK_DOC_DETAILS"].Rows.Count > 0 ? oDs.Tables["INPUT_LINK_DOC_DETAILS"] : oDr.Table;
-                foreach (DataRow oL in oLinks.Rows)
+                if (!oDs.Tables.Contains("INPUT_LINK_DOC_DETAILS")) return;
+                foreach (DataRow oL in oDs.Tables["INPUT_LINK_DOC_DETAILS"].Rows)
                 {
-                    int iDocId = GwData.Int(oL, "IDOC_ID", GwData.Int(oDr, "IDOC_ID"));
-                    int iRefId = GwData.Int(oL, "REF_IDOC_ID");
+                    if (GwData.Int(oL, "PROCESS_ID") != GwData.Int(oDr, "PROCESS_ID")) continue;
+                    int iDocId = GwData.Int(oDr, "IDOC_ID");
+                    int iRefId = GwData.Int(oL, "IDOC_ID");
                     if (iRefId <= 0) continue;
                     DataRow oDoc = Doc(iDocId), oRef = Doc(iRefId);
                     oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND REF_IDOC_ID = @p1", iDocId, iRefId);
