@@ -106,6 +106,17 @@ namespace Shared
             return GetFieldValue(sSql, ref rsValue, ref sErrMsg);
         }
 
+        /// <summary>The value of sField in the first row of sTable that meets sWhere, as a number; SQLNoRecordFound when no row meets it.</summary>
+        public Enumerators.ReturnCodes GetFieldValue(string sField, string sTable, string sWhere, ref int riValue, ref string sErrMsg)
+        {
+            DataSet oDs = new DataSet();
+            string sSql = "SELECT " + sField + " FROM " + sTable + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere);
+            if (GetData(Native, new string[] { sSql }, ref oDs, ref sErrMsg) < 1) return Enumerators.ReturnCodes.Failure;
+            if (oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0) return Enumerators.ReturnCodes.SQLNoRecordFound;
+            riValue = ConvertToInt(oDs.Tables[0].Rows[0][0]);
+            return Enumerators.ReturnCodes.Success;
+        }
+
         /// <summary>Takes the next number of the counter column sField of sTable (SYS_COUNTERS) and advances it.</summary>
         public int GetNextID(string sField, string sTable, ref int riNextID, ref string sErrMsg)
         {
