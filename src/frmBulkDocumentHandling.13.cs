@@ -6,11 +6,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Linq;
 using WBizLogics;
-using WSecurity;
+using WSecurity; using Tools = Shared.Tools;
 using System.Data.SqlClient;
 using Shared;
 using Utilities;
-using Shared.Dot_Net_Code_Files.Enumerators;
+// using Shared.Dot_Net_Code_Files.Enumerators;
 using CustomProperties;
 using System.Globalization;
 
