@@ -7,7 +7,6 @@ using System.Windows;
 using System.Security;
 using DevExpress.Utils;
 using Nucleus_GateWay;
-using CustomProperties;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 #endregion

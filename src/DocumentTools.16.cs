@@ -18,15 +18,9 @@ using Workflow;
 using Utilities;
 using Nucleus_GateWay;
 using AutoVue;
-using LevelManager;
 using FileManager;
-using RevisionManagement;
-using CustomProperties;
-using NumberGenerator;
 using DevExpress.XtraGrid;
-using DocGen;
 using CreatePS;
-using CheckList;
 
 using DevExpress.XtraTreeList;
 

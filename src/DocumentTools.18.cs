@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Shared;
 using WMsg;
 using Utilities;
-using LevelManager;
 using WSecurity;
 
 namespace Document

@@ -2,9 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Shared;
-using DocGen.BLL;
-using DocGen.GenerateDocument;
-using DocGen.GenerateDocument.GenerateManualDocument;
 using DevExpress.Utils;
 
 namespace Document

@@ -11,8 +11,6 @@ using FileManager;
 using Nucleus_GateWay;
 using NumberGenerator;
 using Workflow;
-using RevisionManagement;
-using CheckList;
 
 namespace Document
 {

@@ -6,15 +6,10 @@ using System.Linq;
 
 using Shared;
 using Nucleus_GateWay;
-using NumberGenerator;
 using Workflow;
 using Utilities;
-using RevisionManager;
 using FileManager;
-using CustomerSearch;
-using LevelManager;
 using CustomProperties;
-using Search;
 using System.Diagnostics;
 
 namespace Document

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using Microsoft.Win32;
 using WMsg;
 using WSecurity;
-using DocGen.AddDocument;
 using Shared;
 using WBizLogics;
 

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using Shared;
 using Nucleus_GateWay;
-using Document.Editors.Document.DocGen;
 using DevExpress.XtraEditors;
 using System.Linq.Expressions;
 using Utilities;

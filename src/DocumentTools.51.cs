@@ -7,7 +7,6 @@ using System.Data;
 using Shared;
 using FileManager;
 using Utilities;
-using WCustomizedControls;
 using System.Linq;
 using System.ServiceProcess;
 

@@ -5,7 +5,6 @@ using System.Linq;
 
 using Shared;
 using Workflow;
-using WCustomControl;
 namespace Document
 {
     public partial class DocumentTools : IDisposable

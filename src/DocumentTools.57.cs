@@ -6,10 +6,8 @@ using System.Data;
 using System.Windows.Forms;
 using Nucleus_GateWay;
 using System.Text;
-using Search;
 using Shared;
 using System.Linq;
-using Common;
 namespace Document
 {
     public partial class DocumentTools : IDisposable

@@ -11,7 +11,6 @@ using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 using System.Security.Principal;
-using WSecure = EPCBL.cSecureData;
 
 namespace Document
 {

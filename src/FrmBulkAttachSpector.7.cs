@@ -5,22 +5,12 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Wrench.BusinessLogic.DocInfoManager;
-using Wrench.Security;
-using Wrench.BusinessLogic;
-using lmDocMgt.Lib.Utilities;
-using System.ServiceModel;
 using System.Media;
-using lmDocMgt.Lib.BusinessLogic;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using Wrench.BusinessLogic.TaskManager;
-using lmDocMgt.Lib.Utilities.Networking;
 using DevExpress.XtraGrid;
-using Wrench.BusinessLogic.MetaDataManager;
-using CustomMessageBox;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Document

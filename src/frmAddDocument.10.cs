@@ -4,7 +4,6 @@ using System.Data;
 using Shared;
 using Utilities;
 using FileManager;
-using RevisionManagement;
 using DevExpress;
 using DevExpress.XtraGrid;
 using DevExpress.XtraPrinting;
@@ -23,7 +22,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTab;
 using Drawing = System.Drawing;
 using DevExpress.XtraEditors.Controls;
-using DocGen;
 
 namespace Document
 {

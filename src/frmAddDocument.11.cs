@@ -15,9 +15,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
 
 using Shared;
-using CheckList;
 
-using DocGen;
 
 
 #endregion

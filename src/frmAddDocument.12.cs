@@ -10,7 +10,6 @@ using WSecurity;
 using WBizLogics;
 using Lassalle.Flow;
 using Shared;
-using SelObj = WorkSpaceSelector.Nucleus.UI;
 
 using DevExpress;
 using DevExpress.XtraGrid;
@@ -23,17 +22,10 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors;
 
 using Nucleus_GateWay;
-using Automation;
 // using Shared.Authentication;
 using System.ServiceProcess;
 using System.Text.RegularExpressions;
-using Leadtools.Pdf;
-using Leadtools;
-using Leadtools.Codecs;
 using static Shared.NucleusEnumerators;
-using Document.Model;
-using WFileManager;
-using DocGen;
 using Workflow;
 #endregion
 

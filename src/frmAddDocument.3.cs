@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using PDFNet;
 using Shared;
 using WBizLogics;
 using WMsg;

@@ -5,16 +5,13 @@ using System.Data;
 using System.Windows.Forms;
 
 using Shared;
-using PDFTron.PDFNetLib;
 
 using WMsg;
 using WSecurity;
 using WorkFlow;
 using AutoVue;
 using FileManager;
-using WrenchPrintShopClient;
 using CreatePS;
-using EPCBL;
 #endregion
 namespace Document
 {

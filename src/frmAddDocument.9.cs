@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Repository;
 using Shared;
-using DocGen.DOCPropEntry;
 using System.Linq;
 
 namespace Document

@@ -22,21 +22,12 @@ using DevExpress.Utils.Menu;
 using WSecurity;
 using WBizLogics;
 using Utilities;
-using DocGen;
-using NumberGenerator;
 using CreatePS;
-using RevisionManagement;
-using CustomProperties;
-using Services;
-using CheckList;
-using Timesheet;
 using DevExpress.Data;
 using System.IO.Compression;
 using HtmlAgilityPack;
 
 using Microsoft.Win32;
-using WS = WrenchEditor.CustomControls;
-using LevelMgrNew;
 
 namespace Document
 {

@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using WMsg;
 using DevExpress.XtraEditors.Mask;
-using Collaboration;
 
 namespace Document
 {

@@ -7,11 +7,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Xml.XPath;
-using ZALVATIA.Common;
-using ZALVATIA.ClientManager;
-using ZALVATIA.Common.ClientManager;
 
-using AppLib;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
@@ -20,8 +16,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 
 using Shared;
-using DocGen;
-using ProcessDoc=DocGen.ProcessDoc;
 namespace Document
 {
 public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch

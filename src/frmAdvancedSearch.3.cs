@@ -17,7 +17,6 @@ using Shared;
 using WSecurity;
 using WBizLogics;
 using System.Threading;
-using CustomProperties.Configuration;
 // using Shared.Controls.Extension;
 using Lassalle.Flow;
 // using Shared.Extensions;

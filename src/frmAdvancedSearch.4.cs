@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Scrolling;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 
-using WrenchDrive;
 
 using Nucleus_GateWay;
 using Shared;

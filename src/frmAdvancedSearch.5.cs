@@ -1,6 +1,5 @@
 using System;
 using Shared;
-using CheckList;
 using WSecurity;
 using System.Data;
 using System.Windows.Forms;

@@ -7,7 +7,6 @@ using Shared;
 using WSecurity;
 using System.Security;
 using System.Threading;
-using Document.Functions;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using DevExpress.XtraPrinting;

@@ -21,7 +21,6 @@ namespace Document
 
     using Search;
 
-    using Services;
     using System.Data.Common;
 
     using Shared;

@@ -3,7 +3,6 @@ using Shared;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DocGen;
 using DevExpress.XtraGrid;
 namespace Document
 {

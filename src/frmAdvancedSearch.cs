@@ -8,7 +8,6 @@ using Utilities;
 using DevExpress.XtraEditors.Controls;
 using Shared;
 using DevExpress.XtraGrid.Columns;
-using Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using System.IO;

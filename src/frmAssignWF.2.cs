@@ -9,7 +9,6 @@ using Shared;
 using WMsg;
 
 using WSecurity;
-using WCustomizedControls;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;

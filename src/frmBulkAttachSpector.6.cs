@@ -14,7 +14,6 @@ using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
-using WrenchDrive;
 using System.IO;
 
 namespace Document

@@ -14,7 +14,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Data;
-using RevisionManagement;
 using CustomProperties;
 using AutoVue;
 using DevExpress.XtraGrid.Columns;

@@ -11,7 +11,6 @@ using System.Data.SqlClient;
 using Shared;
 using Utilities;
 // using Shared.Dot_Net_Code_Files.Enumerators;
-using CustomProperties;
 using System.Globalization;
 
 

@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 
 using Shared;
-using WrenchDrive;
 using WBizLogics.CEnum;
 using WBizLogics.CDot;
 

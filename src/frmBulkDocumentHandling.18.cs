@@ -7,7 +7,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using Nucleus_GateWay;
-using WrenchDrive;
 using WMsg;
 using Search;
 using DevExpress.XtraEditors.Controls;

@@ -10,13 +10,11 @@ using DevExpress.XtraEditors.Repository;
 using Shared;
 using DevExpress.Printing;
 using DevExpress.XtraPrinting;
-using DocGen;
 using WBizLogics;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraNavBar;
-using WrenchDrive;
 using WMsg;
 
 namespace Document

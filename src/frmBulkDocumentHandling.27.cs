@@ -17,7 +17,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DocGen.Document;
 using Shared;
 using WorkFlow;
 

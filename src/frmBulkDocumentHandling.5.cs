@@ -6,8 +6,6 @@ using System.Timers;
 using DevExpress.Utils;
 using Shared;
 using WBizLogics;
-using CheckList;
-using WSecure;
 using Lassalle.Flow;
 
 namespace Document

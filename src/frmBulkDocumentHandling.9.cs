@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using Shared;
 using WBizLogics;
 using Workflow;
-using EPCBL;
-using WCustomizedControls;
 using Utilities;
 using AppLink;
 using AutoVue;

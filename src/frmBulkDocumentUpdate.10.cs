@@ -14,7 +14,6 @@ using System.Data.OleDb;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Reflection;
-using DocGen.Documents;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Card;
 

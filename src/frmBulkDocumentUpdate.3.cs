@@ -5,14 +5,12 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using EPCBL;
 using Shared;
 using Nucleus_GateWay;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTab;
-using Timesheet;
 using WorkspaceCustomer;
 
 #endregion

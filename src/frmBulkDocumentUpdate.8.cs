@@ -11,7 +11,6 @@ using System.Collections; // To avail HashTable
 using System.Threading; // to Avail Threads
 using System.Resources; // For retrieving messages from Resource File(.resx)
 using System.Linq;
-using DocGen;
 
 namespace Document
 {

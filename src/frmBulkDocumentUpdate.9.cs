@@ -6,24 +6,17 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
 
-using iDBConnect;
 using Shared;
 using DevExpress.XtraGrid.Columns;
 
-using WorkspaceCustomer;
 using DevExpress.XtraEditors.Controls;
 
 using Document;
 using CustomProperties;
 
-using EPCBL;
 using Workflow;
-using EPCBL.File;
 using Lassalle.Flow;
 
-using Samples;
-using Createps;
-using Services;
 using System.Collections;
 using Utilities;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

@@ -3,12 +3,10 @@ using System.Data;
 using System.Windows.Forms;
 // using WSecurityAU;
 using Nucleus_GateWay;
-using Document.BL;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Repository;
 using WMsg;
-using EPCBL;
 namespace Document
 {
     public partial class frmBulknumberingOption : Form

@@ -13,11 +13,8 @@ using System.Linq;
 using DevExpress.LookAndFeel;
 using Nucleus_GateWay.Helpers;
 using DevExpress.XtraGrid.Views.Grid;
-using CustomEventArgs;
 using DevExpress.XtraEditors.Controls;
-using Document.Constant;
 using System.Net.Http;
-using TaldeTiaApp.Supplychain.TaldeTiaSCM;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraPrinting.Createx.Native;
 using WMsg;
@@ -27,10 +24,7 @@ using CreatePS;
 using DevExpress.XtraGrid.Helpers;
 using DevExpress.XtraPrinting.Drawing;
 using DevExpress.Utils.HtmlDocument;
-using WrenchEditor.Utilities;
 using Nucleus_GateWay.Features.DocumentFeatures.Views;
-using TaldeTia.Supplychain.TaldeTiaSCM;
-using Workspace;
 
 namespace Document
 {

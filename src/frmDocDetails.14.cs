@@ -8,7 +8,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Nucleus_GateWay;
 using Shared;
 using WSecurity;
-using WorkspaceCustomer;
 
 namespace Document
 {

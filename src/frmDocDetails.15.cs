@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Shared;
-using Services;
 using WMsg;
 using Nucleus_GateWay;
 using DevExpress.XtraTab;

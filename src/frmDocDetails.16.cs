@@ -3,19 +3,15 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data;
-using LOGICS = Document.CDocumentLogic;
 using WSecurity;
 using System.Data.OleDb;
-using CUSTOMER_LOGICS = Document.CUSTOMERDOCUMENT_LOGICS;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using System.ServiceProcess;
-using Document.TMS_SERVICES;
 using System.Data.SqlClient;
-using Document.BLL_MAP;
 
 namespace Document
 {

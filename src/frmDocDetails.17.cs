@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraPrinting;
-using DMS.CustomControls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

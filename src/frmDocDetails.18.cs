@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Linq;
 
 using Shared;
-using Vault_BusinessLogic;
 
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -23,7 +22,6 @@ using columView = DevExpress.XtraGrid.Views.Base;
 
 
 using System.Data.SqlClient;
-using EPCBL.BL;
 
 #endregion
 

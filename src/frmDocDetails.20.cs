@@ -12,7 +12,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
-using CustomProperties;
 using DevExpress.XtraNavBar;
 using Workflow;
 using DevExpress.XtraEditors;
@@ -22,7 +21,6 @@ using System.Diagnostics.Eventing.Reader;
 using static Shared.DrawingRegisterEnumerators;
 using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
-using WrenchControls;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace Document

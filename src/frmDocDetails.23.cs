@@ -27,7 +27,6 @@ using System.Linq.Expressions;
 using DevExpress.Data.Linq.Helpers;
 using DevExpress.Data.Linq;
 using DevExpress.XtraTreeList.ViewInfo;
-using EPCBL;
 using WSecurity;
 
 namespace Document

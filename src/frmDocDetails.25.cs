@@ -9,15 +9,9 @@ using WBizLogics;
 using DevExpress.Data;
 using CustomProperties;
 using Utilities;
-using RevisionManagement;
-using Services;
 using Workflow;
 using AutoVue;
-using DocGen;
-using LevelManager;
-using NumberGenerator;
 using DevExpress.Utils;
-using CheckList;
 using DevExpress.XtraPrinting;
 
 namespace Document

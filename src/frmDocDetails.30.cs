@@ -8,7 +8,6 @@ using Shared;
 using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
 using Nucleus_GateWay;
-using DocGen;
 using Lassalle.Flow;
 using Workflow;
 using WMsg;

@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraGrid;
-using SMS;
 using DevExpress.XtraNavBar;
 using System.Net.Mail;
 using Microsoft.Win32;

@@ -2,7 +2,6 @@
 
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using Document.PublishingServices;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,12 +4,10 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using DocGen.PDFGeneration;
 using System.Security.Permissions;
 using WMsg;
 using DevExpress.XtraNavBar;
 using System.Linq;
-using Services;
 
 namespace Document
 {

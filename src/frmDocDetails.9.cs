@@ -29,19 +29,10 @@ using WSecurity;
 using NucleusGW = Nucleus_GateWay;
 using Nucleus_GateWay;
 using WBizLogics;
-using WCustomizedControls;
-using WrenchDrive;
 using FileManager;
 using CreatePS;
-using LevelManager;
-using NumberGenerator;
-using Services;
-using RevisionManagement;
 using Lassalle.Flow;
-using WorkspaceCustomer;
-using CustomProperties;
 using Nucleus_GateWay.Data.SPInputs;
-using EPCBL;
 
 namespace Document
 {

@@ -13,8 +13,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using WrenchDrive.UtilityClasses;
-using WrenchEditorControl.Helper;
 
 namespace Document
     {

@@ -18,13 +18,10 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraEditors.Controls;
 using AutoVue;
-using PDFViewerDLL;
 using Utilities;
 using FileManager;
-using RevisionManagement;
 using System.Net.Mail;
 using WMsg;
-using WrenchDrive;
 
 namespace Document
 {

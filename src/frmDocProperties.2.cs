@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
 using WBizLogics;
-using WsMenu;
 #endregion
 namespace Document
 {

@@ -2,30 +2,20 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using WSecurity;
-using Security.BuisinessLogics;
-using Services.DAL;
 using WorkFlow;
 using Search;
-using ACL;
 // using Nucleus.Shared;
-using CheckList;
-using ScanningStation;
-using ScanningStation.DAL;
 using Utilities;
 using Shared;
 using WorkFlow.BizLogic;
-using Drawing;
 using WMsg;
 using WBizLogics;
 using Microsoft.VisualBasic.CompilerServices;
-using NucleusManager;
 // using Nucleus.GateWay;
 using System.Linq;
-using WrenchEditorControl;
 // using Shared.Components;
 using static WBizLogics.CEnum;
 // using Shared.Host;
-using Services;
 
 namespace Document
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using WBizLogics;
 using Shared;
 using WMsg;
-using Search;
 
 namespace Document
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Shared;
 using System.Data.SqlClient;
-using WrenchEditorControl;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Linq;

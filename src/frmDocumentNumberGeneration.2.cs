@@ -5,7 +5,6 @@ using AutoVue;
 using DevExpress.XtraTreeList;
 using Shared;
 using WSecurity;
-using RevisionManagement;
 using Utilities;
 using NumberGenerator;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using Ngl.FM.MCT;
 #endregion
 namespace Document
 {

@@ -10,8 +10,6 @@ using Shared;
 using WSecurity;
 using Nucleus_GateWay;
 using NumberGenerator;
-using RevisionManagement;
-using EPCBL;
 
 using LevelManager;
 

@@ -7,12 +7,9 @@ using System.Linq;
 using Lassalle.Flow;
 
 // using WSM = WSecurity.Shared;
-using SDM = Services.Document.Shared;
-using SWM = Services.Workflow.Shared;
 using NGL = Nucleus_GateWay.Shared;
 using SSH = Shared.NucleusEnumerators;
 // using NLA = Nucleus.Shared;
-using SDS = Document.SplitterDistance;
 
 using Utilities;
 using WMsg;
@@ -22,7 +19,6 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns.Frozen;
 using DevExpress.XtraGrid.Frozen;
 using DevExpress.XtraGrid.Views.Grid;
-using WorkSpace.UI;
 
 namespace Document
 {

@@ -22,8 +22,6 @@ using HtmlAgilityPack;
 using WMsg;
 using Shared;
 using WSecurity;
-using DocGen;
-using WorkspaceCustomer;
 using Utilities;
 using Nucleus_GateWay;
 

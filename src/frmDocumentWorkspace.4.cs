@@ -18,24 +18,14 @@ using Shared;
 
 using WSecurity;
 // using WSecurityII;
-using WcmData;
-using WCustomizedControls;
 using Shared;
-using CompactWSearch;
-using EPCBL;
 
-using WrenchBackgroundServices.Config;
-using WrenchBackgroundServices.Services;
-using WrenchBackgroundServices.FileManagement;
-using WrenchBackgroundServices.UI_Messages;
 
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTreeList.Nodes;
 using WMsg;
 using System.Xml.Serialization;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using WrenchEditorControl;
-using WrenchBackgroundServices.Common;
 using System.Security.Cryptography;
 
 namespace Document

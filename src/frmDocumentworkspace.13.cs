@@ -20,7 +20,6 @@ using System.Collections.Generic;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
-using Document.FileSystemAssist;
 using System.Data.OleDb;
 
 namespace Document

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.IO;
-using DocGen;
 namespace Document
 {
     public partial class frmMultipleReplace : Form

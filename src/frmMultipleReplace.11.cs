@@ -6,8 +6,6 @@ using WSecurity;
 using Utilities;
 using Workflow;
 using Shared;
-using CustomProperties;
-using LevelManager;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
-using WCustomizedControls;
 namespace Document
 {
 	public partial class frmMultipleReplace : System.Windows.Forms.Form

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using WMsg;
 using Utilities;
-using RevisionManagement;
 
 namespace Document
 {

@@ -8,7 +8,6 @@ using System.IO;
 
 using WSecurity;
 using Shared;
-using Customizedcontrols;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;

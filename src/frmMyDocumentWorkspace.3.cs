@@ -11,7 +11,6 @@ using System.Data;
 using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using System.IO;
-using PDFViewerDLL;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Data;
 using DevExpress.XtraPrinting;

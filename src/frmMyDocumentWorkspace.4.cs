@@ -12,13 +12,10 @@ using WMsg;
 using System.IO;
 using Utilities;
 using DevExpress.XtraNavBar;
-using EPCBL;
 
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
-using PDFVCtrl;
 using System.Linq;
-using ENOTIFY;
 
 namespace Document
 {

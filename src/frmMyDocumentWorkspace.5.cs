@@ -7,7 +7,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Menu;
 using System.Data.SqlClient;
 using DevExpress.XtraEditors;
-using WrenchEditorControl;
 using Nucleus_GateWay;
 
 namespace Document

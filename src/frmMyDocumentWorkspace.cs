@@ -23,7 +23,6 @@ using Nucleus_GateWay;
 using Shared;
 using Utilities;
 using Lassalle.Flow;
-using EPCBL;
 using System.ServiceProcess;
 using System.Timers;
 using CreatePS;

@@ -17,9 +17,6 @@ namespace Document
     // using Nucleus.MacroManager;
     // using Nucleus.Revisions;
     using Shared;
-    using WizardDemo;
-    using WrenchFile;
-    using WrenchUI;
     using WSecurity;
 
     public partial class frmReferenceHandler : System.Windows.Forms.Form

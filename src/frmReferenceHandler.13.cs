@@ -11,31 +11,21 @@ using LevelManager;
 
 
 using System.Collections.Generic;
-using Wrench = ezdrw.Wrench;
 
 using Lassalle.Flow;
 
-using Services.ServUtils;
-using DsSearch;
 using AppLink;
-using AVInterface;
 
 using DevExpress.XtraTreeList;
 using System.Web;
 using Microsoft.Win32;
 
 using HtmlAgilityPack;
-using WebInterface;
 
-using AgileXls;
  
  
 using AppLink;
-using AVInterface;
-using System.ServiceModel;
-using System.ServiceModel.Description;
 using Microsoft.Win32;
-using Newtonsoft.Json.Linq;
 using System.Web;
 #endregion
 

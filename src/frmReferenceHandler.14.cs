@@ -12,7 +12,6 @@ using WBizLogics;
 using CEnum = WBizLogics.CEnum;
 
 using WMsg;
-using WCustomizedControls;
 
 namespace Document
 {

@@ -5,10 +5,8 @@ using System.IO;
 
 using Shared;
 using WorkFlow;
-using WrenchDrive;
 using Utilities;
 using Nucleus_GateWay;
-using Services;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;

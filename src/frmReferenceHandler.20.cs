@@ -5,11 +5,8 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using ValneRa.Wrench.WSecurity;
-using WCustomizedControls;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
-using ValneRa.Wrench.WMessage;
 
 namespace Document
 {

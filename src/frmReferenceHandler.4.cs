@@ -14,7 +14,6 @@ using DevExpress.XtraTreeList.Handler;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using WMsg;
 using FileManager;
-using Search;
 using System.Linq.Expressions;
 
 

@@ -6,25 +6,14 @@ using System.Text;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors.Repository;
-using Addins;
 using Shared;
 using WSecurity;
-using SearchResults;
-using Worksets;
 using AppLink;
 // using CommonUtils = Shared.CommonUtils;
 using DevExpress.XtraTreeList;
-using RevisionManagement;
-using WrenchStatus;
 using CreatePS;
-using PSUtility;
-using Document.CustomDocumentService;
 using DevExpress.XtraEditors;
-using ProcessManager;
-using Drawing2PDF = Document.Drawing2PDF;
-using StockInventory;
 using System.Linq;
-using WrenchEditorControl;
 
 namespace Document
 {

@@ -10,24 +10,16 @@ using System.Xml.Serialization;
 using System.Net.Security;
 using System.Security.Authentication;
 
-using ePDM.Core.Application_File;
-using RevisionManagement;
 using FileManager;
-using CustomProperties;
 using Workflow;
 using Utilities;
-using Services;
-using NumberGeneration;
 using CreatePS;
-using WrenchDocViewer;
 using Lassalle.Flow;
 
 using Shared;
 using System.Resources;
-using WrenchDrive;
 
 using DevExpress.XtraEditors.Popup;
-using Level_Manager;
 // using Nucleus.Core.Application_File;
 #endregion
 

@@ -3,8 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using Shared;
 using Utilities;
-using WorkflowDefinition;
-using FileManagement;
 using System.Reflection;
 using System.Security.Permissions;
 
