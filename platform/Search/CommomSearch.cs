@@ -68,7 +68,7 @@ namespace Search
         {
             DataSet oDs = null;
             if (Pick("Genealogy", bMulti, ref oDs, ref rsErr,
-                "SELECT GENO_KEY, GENEALOGY_STRING, LEVEL_CODE, LEVEL_DESCRIPTION FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY GENEALOGY_STRING", (int)eObject) != 1)
+                "SELECT GENO_KEY, GENEALOGY_STRING, LEVEL_CODE, LEVEL_DESCRIPTION FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY GENEALOGY_STRING", LevelManager.LevelTools.ObjectCode(eObject)) != 1)
                 return -1;
             roDtGenealogy = oDs.Tables[0];
             riGenoKey = roDtGenealogy.Rows.Count > 0 ? Convert.ToInt32(roDtGenealogy.Rows[0]["GENO_KEY"]) : 0;
