@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Shared;
 
 namespace Search
 {
@@ -6,5 +7,13 @@ namespace Search
     public class frmSelectInternalStatusCode : Form
     {
         public int iOrderId = -2;
+
+        public frmSelectInternalStatusCode()
+        {
+        }
+
+        public frmSelectInternalStatusCode(ref Tools roTools)
+        {
+        }
     }
 }
