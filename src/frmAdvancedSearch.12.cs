@@ -10,7 +10,6 @@ using System.Xml.XPath;
 
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -17,12 +17,9 @@ using Shared;
 using WSecurity;
 using WBizLogics;
 using System.Threading;
-// using Shared.Controls.Extension;
 using Lassalle.Flow;
-// using Shared.Extensions;
 using DevExpress.XtraGrid.Views.Grid;
 using static Shared.Enumerators.ControlData;
-// using Shared.Models;
 
 namespace Document
 {

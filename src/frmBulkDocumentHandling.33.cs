@@ -35,7 +35,6 @@ using DevExpress.XtraEditors.Repository;
 
 using WMsg;
 
-using DevExpress.Utils.Menu;
 
 using DevExpress.XtraGrid;
 
@@ -43,7 +42,6 @@ using DevExpress.Utils;
 
 using DevExpress.XtraNavBar.ViewInfo;
 
-using DevExpress.XtraEditors.DXErrorProvider;
 
 using DevExpress.XtraGrid.Views.Grid;
 

@@ -13,7 +13,6 @@ namespace Document
     using System.Text;
     using System.Windows.Forms;
 
-    using DevExpress.XtraSplashScreen;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.ViewInfo;
     using DevExpress.XtraEditors.Repository;
@@ -28,7 +27,7 @@ namespace Document
     using Shared;
     using Utilities;
     using WMsg;
-    using Workflow;
+    using Workflow; using cWorkFlow = Workflow.cWorkFlow;
     using WSecurity;
     using CustomProperties;
     using Shared = Shared.Tools;

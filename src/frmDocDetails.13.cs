@@ -16,14 +16,9 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Controls;
 using System.Net.Http;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraPrinting.Createx.Native;
 using WMsg;
-using DevExpress.XtraPrinting.Native;
 using WBizLogics;
 using CreatePS;
-using DevExpress.XtraGrid.Helpers;
-using DevExpress.XtraPrinting.Drawing;
-using DevExpress.Utils.HtmlDocument;
 using Nucleus_GateWay.Features.DocumentFeatures.Views;
 
 namespace Document

@@ -7,13 +7,12 @@ using System.Collections.Generic;
 
 using Shared;
 using WMsg;
-using Nucleus_GateWay;
+using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using DevExpress.XtraTab;
 using Utilities;
 using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
 using DevExpress.XtraTreeList.Nodes;
-// using Shared.NucleusEnumerators.Services;
 using WBizLogics;
 #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

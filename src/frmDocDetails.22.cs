@@ -13,10 +13,9 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 
-using DevExpress.XtraTreeList.ViewInfo;
 using WMsg;
 using System.Collections.Generic;
-using Workflow;
+using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 
 using Nucleus_GateWay;
 using ReturnCode = Shared.NucleusEnumerators.ReturnCode_Nucleus;

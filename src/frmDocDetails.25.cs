@@ -12,7 +12,6 @@ using Utilities;
 using Workflow;
 using AutoVue;
 using DevExpress.Utils;
-using DevExpress.XtraPrinting;
 
 namespace Document
 {

@@ -6,18 +6,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Lassalle.Flow;
 
-// using WSM = WSecurity.Shared;
 using NGL = Nucleus_GateWay.Shared;
 using SSH = Shared.NucleusEnumerators;
-// using NLA = Nucleus.Shared;
 
 using Utilities;
 using WMsg;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Columns.Frozen;
-using DevExpress.XtraGrid.Frozen;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace Document

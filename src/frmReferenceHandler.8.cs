@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.Repository;
 using Shared;
 using WSecurity;
 using AppLink;
-// using CommonUtils = Shared.CommonUtils;
 using DevExpress.XtraTreeList;
 using CreatePS;
 using DevExpress.XtraEditors;

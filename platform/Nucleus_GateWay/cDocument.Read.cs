@@ -86,13 +86,6 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetDocumentDetails", ref rsErr); }
         }
 
-        // The caller's filter text, as the module writes it (T-SQL), made runnable here.
-        private static string Filter(string sWhere)
-        {
-            if (string.IsNullOrEmpty(sWhere)) return string.Empty;
-            return System.Text.RegularExpressions.Regex.Replace(sWhere, @"(?<![A-Za-z0-9_'])N'", "'");
-        }
-
         // The documents waiting in the user's workflow inbox (Tables[0]) and their count (Tables[1]).
         public NucleusEnumerators.ReturnCode_Nucleus GetDocumentWorkspace(string sLoginName, int iPageRecords, string sColumns, string sWhere, ref DataSet roDs, ref string rsErr)
         {
@@ -109,8 +102,8 @@ namespace Nucleus_GateWay
                 foreach (string sCol in dView.Keys)
                     if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
                 string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID";
-                string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + Filter(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
-                    "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + Filter(sWhere);
+                string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
+                    "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere);
                 DataSet oDs = oData.Fill(sSql, sLoginName);
                 if (roDs == null || roDs.Tables.Count == 0) roDs = oDs;
                 else
@@ -122,13 +115,13 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetDocumentWorkspace", ref rsErr); }
         }
 
-        // Reads the workspace on a worker; the result goes to the workspace form that the caller set on oTools, on its own thread.
+        // Reads the whole workspace on a worker; the result goes to the workspace form that the caller set on oTools, on its own thread.
         public void GetDocumentWorkspaceAsync(string sLoginName, int iPageRecords, string sColumns, string sWhere, DataSet oDsDocuments, string sCulture)
         {
             Tools oTl = oTools;
             Thread oWorker = new Thread(() =>
             {
-                DataSet oDs = oDsDocuments == null ? null : oDsDocuments.Copy();
+                DataSet oDs = null;
                 string sErr = string.Empty;
                 if (new cDocument(ref oTl).GetDocumentWorkspace(sLoginName, iPageRecords, sColumns, sWhere, ref oDs, ref sErr) == NucleusEnumerators.ReturnCode_Nucleus.Failure) return;
                 var oTarget = oTl.oDocWKSpace;
@@ -206,12 +199,13 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetUsageInformation", ref rsErr); }
         }
 
-        // The file types that may not be added for the genealogy (FILE_TYPE_RESTRICTION).
+        // The file types restricted for the genealogy (RESTRICTED_FILE_TYPE_DTLS, with WRENCH_FILE_TYPE_MASTER).
         public NucleusEnumerators.ReturnCode_Nucleus GetRestrictedFileTypes(int iGenoKey, NucleusEnumerators.Document.Objects eObject, NucleusEnumerators.Document.ObjectSubType eSubType, ref DataSet roDs, ref string rsErr)
         {
             try
             {
-                roDs = oData.Fill("SELECT FILE_TYPE FROM FILE_TYPE_RESTRICTION WHERE (GENO_KEY = @p0 OR GENO_KEY IS NULL) AND OBJECT_TYPE = @p1 AND OBJECT_SUB_TYPE = @p2", iGenoKey, (int)eObject, (int)eSubType);
+                roDs = oData.Fill("SELECT RMT.FILE_TYPE_ID, WFM.FILE_TYPE, WFM.DESCRIPTION, RMT.IS_RESTRICTED FROM RESTRICTED_FILE_TYPE_DTLS RMT JOIN WRENCH_FILE_TYPE_MASTER WFM ON WFM.FILE_TYPE_ID = RMT.FILE_TYPE_ID" +
+                    " WHERE RMT.OBJECT_ID = @p0 AND RMT.OBJECT_TYPE = @p1 AND RMT.OBJECT_SUB_TYPE = @p2 AND RMT.IS_RESTRICTED = 1", iGenoKey, (int)eObject, (int)eSubType);
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "GetRestrictedFileTypes", ref rsErr); }

@@ -41,7 +41,7 @@ namespace Nucleus_GateWay
                                 object oFile = oData.Scalar("SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId);
                                 if (oFile == null) throw new Exception("Document " + iDocId + " does not exist.");
                                 oData.Exec("DELETE FROM SUBMITTAL_FILES WHERE SUBMITTAL_ID = @p0 AND IDOC_ID = @p1", iSubmittalId, iDocId);
-                                oData.Insert("SUBMITTAL_FILES", new Dictionary<string, object> { { "SUBMITTAL_FILE_ID", oData.NextID("SUBMITTAL_FILES", "SUBMITTAL_FILE_ID") },
+                                oData.Insert("SUBMITTAL_FILES", new Dictionary<string, object> { { "SUBMITTAL_FILE_ID", oData.NextID("NEXT_SUBMITTAL_FILE_ID") },
                                     { "SUBMITTAL_ID", iSubmittalId }, { "IDOC_ID", iDocId }, { "INT_REV_NO", GwData.Value(oDr, "INT_REV_NO") }, { "FILE_ID", oFile } });
                             }
                         });
@@ -80,7 +80,7 @@ namespace Nucleus_GateWay
         {
             try
             {
-                string sFilter = System.Text.RegularExpressions.Regex.Replace(sWhere ?? string.Empty, @"(?<![A-Za-z0-9_'])N'", "'");
+                string sFilter = GwData.Condition(sWhere);
                 roDs = oData.Fill("SELECT * FROM (SELECT SH.*, OM.ORDER_NO, (SELECT COUNT(*) FROM SUBMITTAL_FILES SF WHERE SF.SUBMITTAL_ID = SH.SUBMITTAL_ID) AS FILE_COUNT" +
                     " FROM SUBMITTAL_HEADER SH LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = SH.ORDER_ID) Q WHERE 1 = 1 " + sFilter + " ORDER BY SUBMITTAL_ID DESC" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : ""));
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;

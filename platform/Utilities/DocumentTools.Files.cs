@@ -87,12 +87,12 @@ namespace Utilities
                     rsErr = "The file " + sPath + " does not exist.";
                     return -1;
                 }
-                riFileId = UtilData.NextId(oTools, "FILE_INDEX", "FILE_ID");
+                riFileId = UtilData.NextId(oTools, "NEXT_FILE_ID");
                 string sVaultName = riFileId + Path.GetExtension(sPath);
                 Directory.CreateDirectory(oTools.VaultPath);
                 File.Copy(sPath, Path.Combine(oTools.VaultPath, sVaultName), true);
-                UtilData.Execute(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, DOC_TYPE, VAULT_PATH, SOURCE_LOCATION) VALUES (@f, @n, @d, @v, @s)",
-                    "f", riFileId, "n", Path.GetFileName(sPath), "d", (int)eType, "v", sVaultName, "s", sPath);
+                UtilData.Execute(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, VAULT_PATH, SOURCE_LOCATION) VALUES (@f, @n, @t, @d, @v, @s)",
+                    "f", riFileId, "n", Path.GetFileName(sPath), "t", Path.GetExtension(sPath).ToUpperInvariant(), "d", (int)eType, "v", sVaultName, "s", sPath);
                 return 1;
             }
             catch (Exception ex)
@@ -362,19 +362,19 @@ namespace Utilities
                 oFrm.ShowDialog();
         }
 
-        /// <summary>The documents of oDs.Tables[0] (IDOC_ID) that are obsolete; returns how many (0 none, -1 error).</summary>
+        /// <summary>Returns 1; rsErr names the documents of oDs.Tables[0] (IDOC_ID) that are obsolete, for the caller to warn about (-1 on error).</summary>
         public int CheckObsoleteDocuments(DataSet oDs, ref string rsErr)
         {
             try
             {
-                int iObsolete = 0;
+                System.Collections.Generic.List<string> lstObsolete = new System.Collections.Generic.List<string>();
                 foreach (DataRow oDr in oDs.Tables[0].Rows)
                 {
-                    object oStatus = UtilData.Scalar(oTools, "SELECT 1 FROM DOC_INFO WHERE IDOC_ID = @id AND OBSOLETE_ON IS NOT NULL", "id", UtilData.ToInt(oDr["IDOC_ID"]));
-                    if (oStatus != null) iObsolete++;
+                    object oDocNo = UtilData.Scalar(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = @id AND OBSOLETE_ON IS NOT NULL", "id", UtilData.ToInt(oDr["IDOC_ID"]));
+                    if (oDocNo != null) lstObsolete.Add(Convert.ToString(oDocNo));
                 }
-                if (iObsolete > 0) rsErr = iObsolete + " of the selected documents are obsolete.";
-                return iObsolete;
+                rsErr = lstObsolete.Count == 0 ? string.Empty : "The following documents are obsolete: " + string.Join(", ", lstObsolete);
+                return 1;
             }
             catch (Exception ex)
             {
@@ -384,7 +384,7 @@ namespace Utilities
             }
         }
 
-        /// <summary>The file type of the document's file: riFileTypeId (FILE_TYPE), the extension, the name and riFileId.</summary>
+        /// <summary>The file type of the document's file: riFileTypeId (FILE_TYPE_MASTER), the extension, the name and riFileId.</summary>
         public void GetFileType(int iDocId, ref int riFileTypeId, ref string rsExt, ref string rsName, ref int riFileId)
         {
             try
@@ -394,7 +394,7 @@ namespace Utilities
                 rsName = Convert.ToString(oDr["ORIGINAL_F_NAME"]);
                 rsExt = Path.GetExtension(rsName);
                 riFileId = UtilData.ToInt(oDr["FILE_ID"]);
-                riFileTypeId = UtilData.ToInt(oDr["FILE_TYPE"]);
+                riFileTypeId = UtilData.ToInt(UtilData.Scalar(oTools, "SELECT FILE_TYPE_ID FROM FILE_TYPE_MASTER WHERE FILE_TYPE = @t", "t", rsExt));
             }
             catch (Exception ex)
             {

@@ -48,7 +48,7 @@ namespace Utilities
         {
             try
             {
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT W.TASK_ID, D.TASK_NAME FROM WBS_OBJECTS W LEFT JOIN WBS_DETAILS D ON D.TASK_ID = W.TASK_ID " +
                     "WHERE W.OBJECT_ID = @o AND W.OBJECT_TYPE = 0 ORDER BY W.TASK_ID", "o", iDocId));
                 return 1;
@@ -72,8 +72,7 @@ namespace Utilities
         {
             try
             {
-                return UtilData.Scalar(oTools, "SELECT 1 FROM WF_RUN WHERE OBJECT_ID = @t AND OBJECT_TYPE = @ty",
-                    "t", iTaskId, "ty", (int)NucleusEnumerators.Nucleus_Objects.TASK) != null ? 1 : 0;
+                return UtilData.Scalar(oTools, "SELECT 1 FROM WF_RUN WHERE OBJECT_ID = @t AND OBJECT_TYPE = 'TSK'", "t", iTaskId) != null ? 1 : 0;
             }
             catch (Exception ex)
             {
@@ -195,7 +194,7 @@ namespace Utilities
         {
             try
             {
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT O.APP_STAT_CODE, A.DESCRIPTION, COALESCE(A.REVISION_REQUIRED, 0) AS REVISION_REQUIRED " +
                     "FROM ORDER_APP_STATUS_CODES O JOIN APPROV_STAT_MSTR A ON A.APP_STAT_CODE = O.APP_STAT_CODE WHERE O.ORDER_ID = @o ORDER BY O.APP_STAT_CODE", "o", iOrderId));
                 return 1;
@@ -229,7 +228,7 @@ namespace Utilities
         {
             try
             {
-                if (roDs == null) roDs = new DataSet();
+                roDs = new DataSet();
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT M.APP_STAT_CODE, A.DESCRIPTION, COALESCE(A.REVISION_REQUIRED, 0) AS REVISION_REQUIRED, M.CLIENT_CODE " +
                     "FROM DP_LEVEL_DOC_APPR_MAP M JOIN APPROV_STAT_MSTR A ON A.APP_STAT_CODE = M.APP_STAT_CODE WHERE M.GENO_KEY = @g ORDER BY M.APP_STAT_CODE", "g", iGenoKey));
                 return 1;
@@ -275,7 +274,7 @@ namespace Utilities
             try
             {
                 int iTransId = -1;
-                iTransId = UtilData.NextId(oTools, "TRANSMITTAL_MST", "TRANS_ID");
+                iTransId = UtilData.NextId(oTools, "NEXT_TRANS_ID");
                 UtilData.Execute(oTools, "INSERT INTO TRANSMITTAL_MST (TRANS_ID, TRANS_CATEGORY, TRANS_STATUS, CREATED_ON) VALUES (@t, @c, 0, now())", "t", iTransId, "c", (int)eCategory);
                 foreach (DataRow oDr in dsDocs.Tables[0].Rows)
                     UtilData.Execute(oTools, "INSERT INTO TRANS_DOC_DET (TRANS_ID, IDOC_ID, INT_REV_NO, VERSION_NO) SELECT @t, IDOC_ID, INT_REV_NO, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = @d",
