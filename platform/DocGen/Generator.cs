@@ -44,5 +44,11 @@ namespace DocGen
                 return -1;
             }
         }
+
+        public int Generate(DataSet oDsMap, out string rsNumber, out string rsErr, object oDsMapFields, out DataSet roDsUpdateFlag, out int riTemplateId)
+        {
+            rsNumber = string.Empty; rsErr = string.Empty; roDsUpdateFlag = null; riTemplateId = -1;
+            return Generate(oDsMap, ref rsNumber, ref rsErr, oDsMapFields as DataSet, ref roDsUpdateFlag, ref riTemplateId);
+        }
     }
 }

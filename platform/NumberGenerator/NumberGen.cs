@@ -150,6 +150,12 @@ namespace NumberGenerator
             return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId);
         }
 
+        public int Generate(int iId, string sMode, object oArg, out string rsNumber, out string rsErr, DataSet oDsMapFields, out DataSet roDsUpdateFlag, out int riTemplateId, bool? bHideForm)
+        {
+            rsNumber = string.Empty; rsErr = string.Empty; roDsUpdateFlag = null; riTemplateId = -1;
+            return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId);
+        }
+
         // iCount numbers at once for the rows of a project (iProjectId); table 1 of roDsOut holds one row per number.
         public int Generate(int iId, string sMode, int iProjectId, int iCount, DataSet oDsMapFields, object oMissing, ref DataSet roDsOut, ref string rsErr, ref int riTemplateId, bool bForAll)
         {
