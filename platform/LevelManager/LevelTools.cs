@@ -15,19 +15,18 @@ namespace LevelManager
             oTools = roTools;
         }
 
-        // The OBJECT code of GENEALOGY rows for an object type.
+        // The OBJECT code of GENEALOGY rows for an object type (documents 0, parts 2, product structures 8, as the module's SQL reads them).
         internal static int ObjectCode(Enumerators.Objects eObject)
         {
             switch (eObject)
             {
-                case Enumerators.Objects.Parts: return (int)NucleusEnumerators.Nucleus_Objects.Parts;
+                case Enumerators.Objects.Parts: return 2;
+                case Enumerators.Objects.PLM: return 8;
                 case Enumerators.Objects.Project: return (int)NucleusEnumerators.Nucleus_Objects.Project;
                 case Enumerators.Objects.Task: return (int)NucleusEnumerators.Nucleus_Objects.TASK;
                 case Enumerators.Objects.Transmittal: return (int)NucleusEnumerators.Nucleus_Objects.TRANSMITTAL;
-                case Enumerators.Objects.PLM: return (int)NucleusEnumerators.Nucleus_Objects.ProductStructure;
-                case Enumerators.Objects.GENEALOGY: return (int)NucleusEnumerators.Nucleus_Objects.GENEALOGY;
-                case Enumerators.Objects.Preferences: return (int)NucleusEnumerators.Nucleus_Objects.MY_DOCUMENTS + 1;
-                default: return (int)NucleusEnumerators.Nucleus_Objects.Document;
+                case Enumerators.Objects.Preferences: return 18;
+                default: return 0;
             }
         }
 
