@@ -56,7 +56,8 @@ namespace CustomProperties
             catch (Exception ex) { return Fail(ex, "GetCustomChar", ref rsErr); }
         }
 
-        // The characteristics of the genealogy with the object's values of the revision in VALUE.
+        // The characteristics of the genealogy with the object's values of the revision in VALUE; unless OpenShowDialogue is off,
+        // they are shown for editing and saved (0 when the user closed the dialog without saving).
         public int ShowCustomCharValues(int iGenoKey, int iObjectId, int iObjectType, int iRevNo, ref DataSet roDs, int iFlag, int iRecords, bool bForWorkflow, ref string rsErr, bool bBulk, bool bReadOnly)
         {
             try
@@ -77,7 +78,17 @@ namespace CustomProperties
                     foreach (DataRow oRow in oDtChars.Select())
                         if (odsWf.Tables[0].Select("FIELD_NAME = '" + Convert.ToString(oRow["FIELD_NAME"]).Replace("'", "''") + "'").Length == 0) oRow.Delete();
                 oDtChars.AcceptChanges();
-                return 1;
+                if (!OpenShowDialogue) return 1;
+                using (frmCUstomCharValues oFrm = new frmCUstomCharValues(ref oTools))
+                {
+                    oFrm.ObjectId = iObjectId;
+                    oFrm.RevisionNumber = iRevNo;
+                    oFrm.ObjectType = iObjectType;
+                    oFrm.IsUpdatable = bReadOnly ? 0 : 1;
+                    oFrm.Datasourse = roDs;
+                    oFrm.ShowDialog();
+                    return oFrm.bSaveSucceed ? 1 : 0;
+                }
             }
             catch (Exception ex) { return Fail(ex, "ShowCustomCharValues", ref rsErr); }
         }
