@@ -14,7 +14,6 @@ using DevExpress.XtraEditors;
 using WBizLogics.Workflow;
 using Document.Properties;
 using WMsg;
-using FileManager.ServerObject;
 using System.Diagnostics.Eventing.Reader;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid;
