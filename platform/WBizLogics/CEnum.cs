@@ -2,7 +2,6 @@
 // (which has a class CEnum) and WBizLogics still read a bare CEnum as Shared's.
 namespace WBizLogics.CEnum
 {
-    public enum ReturnCodes { ERROR = -1, Failure = -1, Pending = 0, SUCCESS = 1, Success = 1, Done = 1, RETURN_SUCCESS = 1 }
     public enum MultipleDocumentAccessMode
     {
         DocumentScreen, Task, Admin, Deliverables, RQCTask, RevisionHistorySummary, ADD_DOCS, ADHOC_DOCS, BulkDocuments, CREATE, DELETE,
