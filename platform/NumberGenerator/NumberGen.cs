@@ -113,12 +113,22 @@ namespace NumberGenerator
             return oDt;
         }
 
-        private int GenerateOne(int iId, string sMode, ref string rsNumber, ref string rsErr, DataSet oDsMapFields, ref DataSet roDsUpdateFlag, ref int riTemplateId)
+        private int GenerateOne(int iId, string sMode, ref string rsNumber, ref string rsErr, DataSet oDsMapFields, ref DataSet roDsUpdateFlag, ref int riTemplateId, bool bHideForm)
         {
             try
             {
                 riTemplateId = TemplateOf(iId, sMode);
                 if (riTemplateId <= 0) { rsErr = "No numbering template is defined."; return -1; }
+                if (!bHideForm && string.Equals(sMode, "CAN_CHANGE_TEMPLATE", StringComparison.OrdinalIgnoreCase))
+                {
+                    DataTable oDtTemplates = SmallDb.Query(oTools, "SELECT TEMPLATE_ID, TEMPLATE_CODE, TEMPLATE_DESC FROM NGEN_TEMPLATE_MASTER ORDER BY TEMPLATE_ID = @p0 DESC, TEMPLATE_ID", riTemplateId).Tables[0];
+                    if (oDtTemplates.Rows.Count > 1)
+                    {
+                        DataTable oDtChosen = frmPickList.Pick(oDtTemplates, "Numbering template", false);
+                        if (oDtChosen == null || oDtChosen.Rows.Count == 0) return 0;
+                        riTemplateId = Convert.ToInt32(oDtChosen.Rows[0]["TEMPLATE_ID"]);
+                    }
+                }
                 rsNumber = NextNumber(riTemplateId, oDsMapFields, NewRevMapping());
                 roDsUpdateFlag = NewUpdateFlag();
                 roDsUpdateFlag.Tables[1].Rows.Add(1, -1, riTemplateId, rsNumber, 0, 1, 0, 0);
@@ -134,12 +144,12 @@ namespace NumberGenerator
 
         public int Generate(int iId, string sMode, object oArg, ref string rsNumber, ref string rsErr, DataSet oDsMapFields, ref DataSet roDsUpdateFlag, ref int riTemplateId, bool bHideForm)
         {
-            return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId);
+            return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId, bHideForm);
         }
 
         public int Generate(int iId, string sMode, object oArg, ref string rsNumber, ref string rsErr, DataSet oDsMapFields, ref DataSet roDsUpdateFlag, ref int riTemplateId, ref int riCounter)
         {
-            int iRet = GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId);
+            int iRet = GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId, false);
             if (iRet == 1) riCounter++;
             return iRet;
         }
@@ -147,13 +157,13 @@ namespace NumberGenerator
         public int Generate(int iId, string sMode, object oArg, out string rsNumber, out string rsErr, DataSet oDsMapFields, bool bHideForm, out DataSet roDsUpdateFlag, out int riTemplateId)
         {
             rsNumber = string.Empty; rsErr = string.Empty; roDsUpdateFlag = null; riTemplateId = -1;
-            return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId);
+            return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId, bHideForm);
         }
 
         public int Generate(int iId, string sMode, object oArg, out string rsNumber, out string rsErr, DataSet oDsMapFields, out DataSet roDsUpdateFlag, out int riTemplateId, bool? bHideForm)
         {
             rsNumber = string.Empty; rsErr = string.Empty; roDsUpdateFlag = null; riTemplateId = -1;
-            return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId);
+            return GenerateOne(iId, sMode, ref rsNumber, ref rsErr, oDsMapFields, ref roDsUpdateFlag, ref riTemplateId, bHideForm == true);
         }
 
         // iCount numbers at once for the rows of a project (iProjectId); table 1 of roDsOut holds one row per number.
