@@ -18,7 +18,7 @@ namespace Search
         public int iRelTransOrderId;
         public bool bFromTaskDefault;
         public bool bIsWrench;
-        public int iGenoCorr;
+        public int iGenoCorr = -1;
         public int iSave_Open_Staus;
         public int IUserOrigin;
         public int IViewFileID;
@@ -63,12 +63,13 @@ namespace Search
             return Get_Order(ref roDs, bMulti, ref rsErr, string.Empty, false);
         }
 
-        // Genealogies of an object type; the choice is returned in riGenoKey and roDtGenealogy.
+        // Genealogies of an object type (only correspondence or only other types when iGenoCorr is set); the choice is returned in riGenoKey and roDtGenealogy.
         public int Get_Genealogy(Enumerators.Objects eObject, ref int riGenoKey, ref DataTable roDtGenealogy, ref string rsErr, bool bMulti)
         {
             DataSet oDs = null;
             if (Pick("Genealogy", bMulti, ref oDs, ref rsErr,
-                "SELECT GENO_KEY, GENEALOGY_STRING, LEVEL_CODE, LEVEL_DESCRIPTION FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY GENEALOGY_STRING", LevelManager.LevelTools.ObjectCode(eObject)) != 1)
+                "SELECT G.GENO_KEY, G.GENEALOGY_STRING, G.LEVEL_CODE, G.LEVEL_DESCRIPTION FROM GENEALOGY G LEFT JOIN DP_LEVEL_DOC D ON D.GENO_KEY = G.GENO_KEY " +
+                "WHERE G.OBJECT = @p0 AND (@p1 < 0 OR COALESCE(D.GENO_CORRES, 0) = @p1) ORDER BY G.GENEALOGY_STRING", LevelManager.LevelTools.ObjectCode(eObject), iGenoCorr) != 1)
                 return -1;
             roDtGenealogy = oDs.Tables[0];
             riGenoKey = roDtGenealogy.Rows.Count > 0 ? Convert.ToInt32(roDtGenealogy.Rows[0]["GENO_KEY"]) : 0;
