@@ -8,7 +8,6 @@ using Shared;
 
 using WMsg;
 using WSecurity;
-using WorkFlow;
 using AutoVue;
 using FileManager;
 using CreatePS;

@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using System.IO;
-using WorkFlow.NextStep;
 namespace Document
 {
     public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Shared;
-using WorkFlow;
 
 #endregion
 

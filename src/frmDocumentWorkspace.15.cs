@@ -11,14 +11,12 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using WBizLogics.Workflow;
 using Document.Properties;
 using WMsg;
 using System.Diagnostics.Eventing.Reader;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid;
 using DevExpress.Data;
-using WBizLogics.Shared.Data.EDMS.Tables.Project;
 
 namespace Document
 {

@@ -1,4 +1,4 @@
-// The business layer's enumerations. CEnum is a namespace here, so that files importing both Shared
+// The business layer's enumerations (ReturnCodes is beside CAccessGateway). CEnum is a namespace here, so that files importing both Shared
 // (which has a class CEnum) and WBizLogics still read a bare CEnum as Shared's.
 namespace WBizLogics.CEnum
 {
