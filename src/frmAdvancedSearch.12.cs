@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Xml.XPath;
 
-using AppLib;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
@@ -16,8 +15,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 
 using Shared;
-using DocGen;
-using ProcessDoc=DocGen.ProcessDoc;
 namespace Document
 {
 public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch

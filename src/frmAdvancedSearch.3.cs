@@ -16,7 +16,6 @@ using Shared;
 using WSecurity;
 using WBizLogics;
 using System.Threading;
-using CustomProperties.Configuration;
 using Lassalle.Flow;
 using DevExpress.XtraGrid.Views.Grid;
 using static Shared.Enumerators.ControlData;

@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 
-using WrenchDrive;
 
 using Nucleus_GateWay;
 using Shared;

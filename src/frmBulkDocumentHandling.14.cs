@@ -11,7 +11,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using KnowledgeTools;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Base;
 using FileManager;

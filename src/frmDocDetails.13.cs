@@ -13,19 +13,13 @@ using System.Linq;
 using DevExpress.LookAndFeel;
 using Nucleus_GateWay.Helpers;
 using DevExpress.XtraGrid.Views.Grid;
-using CustomEventArgs;
 using DevExpress.XtraEditors.Controls;
-using Document.Constant;
 using System.Net.Http;
-using TaldeTiaApp.Supplychain.TaldeTiaSCM;
 using DevExpress.XtraNavBar;
 using WMsg;
 using WBizLogics;
 using CreatePS;
-using WrenchEditor.Utilities;
 using Nucleus_GateWay.Features.DocumentFeatures.Views;
-using TaldeTia.Supplychain.TaldeTiaSCM;
-using Workspace;
 
 namespace Document
 {
