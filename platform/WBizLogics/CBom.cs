@@ -50,12 +50,15 @@ namespace WBizLogics
         {
             try
             {
-                new cWFData(oTools).Exec("INSERT INTO PART_DOCUMENTS (PART_ID, IDOC_ID, DOC_REVNO, LINK_TYPE) SELECT @p,@d,@r,0 " +
+                Data().Exec("INSERT INTO PART_DOCUMENTS (PART_ID, IDOC_ID, DOC_REVNO, LINK_TYPE) SELECT @p,@d,@r,0 " +
                     "WHERE NOT EXISTS (SELECT 1 FROM PART_DOCUMENTS WHERE PART_ID=@p AND IDOC_ID=@d)", "p", iPartId, "d", iDocId, "r", iRevNo);
                 return 1;
             }
             catch (Exception ex) { rsErr = ex.Message; Log(ex); return -1; }
         }
+
+        // Writes inside the transaction that CAccessGateway.DBTransaction("B") opened, if any.
+        private cWFData Data() { return CAccessGateway.oTransData ?? new cWFData(oTools); }
 
         /// <summary>
         /// Builds the BOM of the rows of dsBomDtl (PART_ID, QUANTITY; the row with IS_ROOT 1, else the
@@ -63,7 +66,8 @@ namespace WBizLogics
         /// </summary>
         public int BuildBOM(DataSet dsBomDtl, DataSet dsXrefs, ref DataSet roDsMaterial, ref int riBomId, ref string rsErr)
         {
-            cWFData oData = new cWFData(oTools);
+            cWFData oData = Data();
+            bool bOwn = oData != CAccessGateway.oTransData;
             try
             {
                 DataTable oDt = dsBomDtl.Tables[0];
@@ -80,11 +84,11 @@ namespace WBizLogics
                     if (oDt.Columns.Contains("QUANTITY")) int.TryParse(oRow["QUANTITY"].ToString(), out iQty);
                     oData.Exec("INSERT INTO BOM_DTL (BOM_ID, PART_ID, QUANTITY) VALUES (@b,@p,@q)", "b", iBomId, "p", Convert.ToInt32(oRow["PART_ID"]), "q", iQty);
                 }
-                oData.Commit();
+                if (bOwn) oData.Commit();
                 riBomId = iBomId;
                 return 1;
             }
-            catch (Exception ex) { oData.RollBack(); rsErr = ex.Message; Log(ex); return -1; }
+            catch (Exception ex) { if (bOwn) oData.RollBack(); rsErr = ex.Message; Log(ex); return -1; }
         }
 
         /// <summary>The document (LEVEL 0) and the documents it references (LEVEL 1), with their files.</summary>
