@@ -10,6 +10,9 @@ namespace Nucleus_GateWay
     // The document gateway: the schemas of the document operations, and the operations on DOC_INFO, DOC_INFO_REV and FILE_INDEX.
     public partial class cDocument
     {
+        /// <summary>How a document's number was generated (GENO_TYPE).</summary>
+        public enum GenerationType { FRESH_VERSION_SERIES = 0 }
+
         private Tools oTools;
         private GwData oData;
 
@@ -94,6 +97,7 @@ namespace Nucleus_GateWay
 
         #region Schemas
         public NucleusEnumerators.ReturnCode_Nucleus GetSchema_Document(NucleusEnumerators.Document.Operations eOperation, ref DataSet roDs, ref string rsErr) { return Schema("GetSchema_Document", ref roDs, ref rsErr); }
+        public NucleusEnumerators.ReturnCode_Nucleus GetSchema_BulkUpdate(ref DataSet roDs, ref string rsErr) { return Schema("GetSchema_BulkUpdate", ref roDs, ref rsErr); }
         public NucleusEnumerators.ReturnCode_Nucleus GetSchemaUpdateDocument(ref DataSet oDsSchemaUpdateDoc, ref string strMessage) { return Schema("GetSchemaUpdateDocument", ref oDsSchemaUpdateDoc, ref strMessage); }
         public NucleusEnumerators.ReturnCode_Nucleus GetSchemaAddAssoDocument(ref DataSet roDs, ref string rsErr) { return Schema("GetSchemaAddAssoDocument", ref roDs, ref rsErr); }
         public NucleusEnumerators.ReturnCode_Nucleus GetSchemaLinkCorrespondence(ref DataSet roDs, ref string rsErr) { return Schema("GetSchemaLinkCorrespondence", ref roDs, ref rsErr); }
