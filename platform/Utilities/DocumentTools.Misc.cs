@@ -318,6 +318,25 @@ namespace Utilities
             using (frmHelpGrid oFrm = new frmHelpGrid(sMessage, oDs, "")) oFrm.ShowDialog();
         }
 
+        /// <summary>Inserts the title block drawing sTemplatePath into the drawing open in AutoCAD: its attributes become the drawing's.</summary>
+        public int InsertTitleBlockToAutoCad(AppLink.WrenchAutoCADLink oAutoCAD, int iDocId, string sFilePath, string sTemplatePath, Enumerators.AcadSpaceType eSpace, ref string rsErr)
+        {
+            try
+            {
+                AutoCAD.AcadDocument oDrawing = oAutoCAD.ActiveDocument;
+                if (oDrawing == null) { rsErr = "No drawing is open in AutoCAD."; return -1; }
+                AutoCAD.AcadDocument oTitleBlock = new AutoCAD.AcadApplication().Open(sTemplatePath);
+                foreach (var oField in oTitleBlock.Fields) oDrawing.SetField(oField.Key, oField.Value);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                LogError(ex, "InsertTitleBlockToAutoCad");
+                return -1;
+            }
+        }
+
         /// <summary>The title-block values of the document: roDsMap gets MAPPING (CHAR_NAME, LOCATION, VALUE) from its template's fields; rbMapped when any.
         /// The values are written into the file by the host application (CAD or Office link).</summary>
         public int Synchronize_With_DocumentTemplate(int iDocId, string sFilePath, bool bUpdate, string sOperation, DataSet roDsMap, ref bool rbMapped, ref string rsErr, bool bFromAddDoc)
