@@ -8,7 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 
 using Shared;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 
 namespace Document
 {

@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using Shared;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 using WMsg;
 
 using DevExpress.XtraEditors;

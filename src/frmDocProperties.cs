@@ -9,7 +9,7 @@ using Search;
 using Shared;
 using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 using WMsg;
 
 #endregion

@@ -1,12 +1,6 @@
 using System.Data;
 using Shared;
 
-namespace WBizLogics.CEnum
-{
-    // WBizLogics.CEnum is a namespace (files that import Shared read Shared.CEnum bare); its return codes.
-    public enum ReturnCodes { Failure = -1, ERROR = -1, Pending = 0, SUCCESS = 1, Success = 1, RETURN_SUCCESS = 1, Done = 1 }
-}
-
 namespace WBizLogics
 {
     /// <summary>The business layer's static data access: hands on to the data methods of the session's Tools.</summary>

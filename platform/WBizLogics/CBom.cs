@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using Shared;
 using Workflow;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 
 namespace WBizLogics
 {

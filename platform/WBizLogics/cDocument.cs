@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using Shared;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 using Workflow;
 
 namespace WBizLogics
