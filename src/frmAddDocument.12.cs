@@ -10,7 +10,6 @@ using WSecurity;
 using WBizLogics;
 using Lassalle.Flow;
 using Shared;
-using SelObj = WorkSpaceSelector.Nucleus.UI;
 
 using DevExpress;
 using DevExpress.XtraGrid;
@@ -22,13 +21,9 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors;
 
 using Nucleus_GateWay;
-using Automation;
 using System.ServiceProcess;
 using System.Text.RegularExpressions;
 using static Shared.NucleusEnumerators;
-using Document.Model;
-using WFileManager;
-using DocGen;
 using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 #endregion
 

@@ -8,11 +8,9 @@ using Utilities;
 using DevExpress.XtraEditors.Controls;
 using Shared;
 using DevExpress.XtraGrid.Columns;
-using Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using System.IO;
-using WorkFlow.NextStep;
 namespace Document
 {
     public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch

@@ -28,7 +28,6 @@ using Nucleus_GateWay;
 
 using Search;
 
-using EPCBL;
 
 using Lassalle.Flow;
 
@@ -1471,7 +1470,7 @@ namespace Document
 
                         DocumentTools oDocumentTools = new DocumentTools(ref oTools);
 
-                        blWfStarted = oDocumentTools.StartWorkflow(ref _oDsNucleusDocument, ref _oDsDocs, ref _oDsWfUsers, ref sErrorDesc);
+                        oDocumentTools.StartWorkflow(ref _oDsNucleusDocument, ref _oDsDocs, ref _oDsWfUsers, ref sErrorDesc);
 
                     }
 

@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid;
-using SMS;
 using DevExpress.XtraNavBar;
 using System.Net.Mail;
 using Microsoft.Win32;

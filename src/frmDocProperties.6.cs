@@ -9,7 +9,7 @@ using WMsg;
 using WBizLogics;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Linq;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 
 namespace Document
 {

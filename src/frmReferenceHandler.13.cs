@@ -20,6 +20,7 @@ using DevExpress.XtraTreeList;
 using System.Web;
 using Microsoft.Win32;
 
+using HtmlAgilityPack;
 
  
  
