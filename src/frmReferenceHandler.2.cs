@@ -373,7 +373,7 @@ namespace Document
                     }
 
                     string fName = System.IO.Path.GetFileName(txtMainFilename.Text);
-                    DocumentTools oDocMngr = new DocumentTools(ref oTools);
+                    Utilities.DocumentTools oDocMngr = new Utilities.DocumentTools(ref oTools);
                     WSecurity.Tools oWSecurity = new WSecurity.Tools(ref oTools);
                     // Example: with a temp path of C:\Temp\ and a main file "part a.asm", the
                     // target becomes C:\Temp\WRENCHTEMP\part_a.asm.
