@@ -85,7 +85,7 @@ namespace Tests
         // A document with its file, saved as the reference handler saves one.
         private static int AddDocument(Tools oTools, string sName, string sText)
         {
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sDocNo = "DLG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string sPath = TempFile(sName, sText), sUrl = "", sErr = "";
             int iEncrypted = 0;
@@ -110,7 +110,7 @@ namespace Tests
         // Checks the document out to a folder of its own and returns the local file.
         private static string CheckOut(Tools oTools, int iDocId)
         {
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
             Directory.CreateDirectory(sFolder);
             DataSet oDs = null;
@@ -161,7 +161,7 @@ namespace Tests
             });
             System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
             string sErr = "";
-            Assert.Equal(1, new DocumentTools(ref oTools).AssignWorkflow(iDocId, false, ref sErr));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).AssignWorkflow(iDocId, false, ref sErr));
             oAnswer.Stop();
             Assert.Equal(iTeam.ToString(), Query(oTools, "SELECT WF_TEAM_ID FROM WF_RUN WHERE OBJECT_TYPE = 'DOC' AND OBJECT_ID = " + iDocId).Rows[0][0].ToString());
         }
@@ -173,7 +173,7 @@ namespace Tests
             int iDocId = AddDocument(oTools, "busy.txt", "text");
             TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'ADMIN', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d)", "d", iDocId);
             string sErr = "";
-            Assert.Equal(-1, new DocumentTools(ref oTools).AssignWorkflow(iDocId, false, ref sErr));
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).AssignWorkflow(iDocId, false, ref sErr));
             Assert.NotEqual("", sErr);
             Assert.Empty(Query(oTools, "SELECT RUN_ID FROM WF_RUN WHERE OBJECT_TYPE = 'DOC' AND OBJECT_ID = " + iDocId).Rows);
         }
@@ -189,7 +189,7 @@ namespace Tests
             string sErr = "";
             When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
             System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            new DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
+            new Document.DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
             oAnswer.Stop();
             Assert.Equal("", sErr);
             foreach (int iDocId in lstDocs)
@@ -210,7 +210,7 @@ namespace Tests
             string sErr = "";
             When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
             System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            new DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
+            new Document.DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
             oAnswer.Stop();
             Assert.Equal("OTHER", DocState(oTools, iDocId)["COUT_BY"].ToString());
             Assert.Equal("1", DocState(oTools, iDocId)["VERSION_NO"].ToString());
@@ -250,7 +250,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int iMain = AddDocument(oTools, "main.txt", "main"), iRef = AddDocument(oTools, "ref.txt", "reference");
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sErr = "";
             Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
             DataSet oDs = new DataSet();
@@ -268,7 +268,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             string sErr = "";
-            Assert.Equal(-1, new DocumentTools(ref oTools).ShowListofReferencedDocuments(new DataSet(), ref sErr));
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowListofReferencedDocuments(new DataSet(), ref sErr));
             Assert.NotEqual("", sErr);
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmListofReferencedDocuments);
         }
@@ -312,7 +312,7 @@ namespace Tests
                 oFrm.Close();
             });
             string sErr = "";
-            Assert.Equal(1, new DocumentTools(ref oTools).ShowLinkingDetails(iMain, iRev, ref sErr));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).ShowLinkingDetails(iMain, iRev, ref sErr));
             Assert.Contains(iPart, lstListed);
         }
 
@@ -329,7 +329,7 @@ namespace Tests
             });
             System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
             string sErr = "";
-            new DocumentTools(ref oTools).ShowLinkingDetails(-12345, 1, ref sErr);
+            new Document.DocumentTools(ref oTools).ShowLinkingDetails(-12345, 1, ref sErr);
             oAnswer.Stop();
             Assert.Equal(1, aiShown[0]);
             Assert.Null(oSource);
@@ -371,7 +371,7 @@ namespace Tests
             });
             bool bClear = false;
             string sErr = "";
-            Assert.Equal(-1, new DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
             Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
         }
 
@@ -396,7 +396,7 @@ namespace Tests
             System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
             bool bClear = false;
             string sErr = "";
-            Assert.Equal(-1, new DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
             oAnswer.Stop();
             Assert.True(bStayedOpen);
             Assert.Equal(1, aiShown[0]);
