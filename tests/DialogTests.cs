@@ -340,19 +340,17 @@ namespace Tests
         private static DataSet ExpressMainFile(Tools oTools)
         {
             int iMain = AddDocument(oTools, "plant.xrf", "main drawing");
-            TestDb.Execute("UPDATE DOC_INFO SET FETCH_MODE = 1, FETCH_OPTION = 0 WHERE IDOC_ID = @d", "d", iMain);
-            string sOrder = Query(oTools, "SELECT ORDER_ID FROM DOC_INFO WHERE IDOC_ID = " + iMain).Rows[0][0].ToString();
+            // -2: no project, so the link rule of the extension itself applies
+            TestDb.Execute("UPDATE DOC_INFO SET FETCH_MODE = 1, FETCH_OPTION = 0, ORDER_ID = -2 WHERE IDOC_ID = @d", "d", iMain);
             TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE EXTENSION = '.XRF'");
             TestDb.Execute("INSERT INTO DOC_LINK_TYPES (EXTENSION, LINK_TYPE_ID, ALLOW_LINKING, ASSOCIATED_APPLICATION, FETCH_MODE) VALUES ('.XRF', 9001, 1, 9, 1)");
-            TestDb.Execute("DELETE FROM ORDER_DOC_LINK_TYPES WHERE LINK_TYPE_ID = 9001");
-            TestDb.Execute("INSERT INTO ORDER_DOC_LINK_TYPES (ALLOW_LINKING, LINK_TYPE_ID, ORDER_ID) SELECT 1, 9001, ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @d", "d", iMain);
             string sMain = TempFile("plant.xrf", "main drawing");
             File.WriteAllText(Path.Combine(Path.GetDirectoryName(sMain), "pump.xrf"), "pump drawing");
             DataSet oDs = new DataSet();
             DataTable oSrc = oDs.Tables.Add("SOURCE_DATA");
             foreach (string sCol in new[] { "IDOC_ID", "SOURCE_FILE", "IORDER_ID", "WF_TEAM_ID", "WF_TEAM_NAME", "GENOKEY", "DOC_NO", "DOC_DESC", "FETCH_MODE", "FETCH_OPTION", "DISABLE_FETCH" })
                 oSrc.Columns.Add(sCol);
-            oSrc.Rows.Add(iMain.ToString(), sMain, sOrder, "", "", "1", "PLANT", "Plant layout", "1", "0", "0");
+            oSrc.Rows.Add(iMain.ToString(), sMain, "-2", "", "", "1", "PLANT", "Plant layout", "1", "0", "0");
             oDs.Tables.Add("CREATION_DATA").Columns.Add("MODE");
             oDs.Tables["CREATION_DATA"].Rows.Add("1");
             return oDs;
@@ -381,6 +379,7 @@ namespace Tests
             Tools oTools = LoggedIn();
             DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
             int iPump = AddDocument(oTools, "pump.xrf", "pump drawing"), iOther = AddDocument(oTools, "other.txt", "another assembly");
+            TestDb.Execute("UPDATE DOC_INFO SET ORDER_ID = -2 WHERE IDOC_ID = @d", "d", iPump);
             TestDb.Execute("INSERT INTO DOC_INFO_LINKS (X_IDOC_ID, IDOC_ID, INT_REV_NO, X_INT_REV_NO) VALUES (@x, @p, 1, 1)", "x", iPump, "p", iOther);
             int[] aiShown = new int[1];
             bool bStayedOpen = false;
