@@ -22,6 +22,38 @@ namespace Document
 {
     public partial class frmDocDetails : System.Windows.Forms.Form
     {
+        public frmDocDetails(ref Shared.Tools roTools)
+        {
+            oTools = roTools;
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Opens the given revision of a document; the callers mark an older revision with iCalledForOldRev.
+        /// </summary>
+        public frmDocDetails(ref Shared.Tools roTools, int viDocID, int viIntRevNo) : this(ref roTools)
+        {
+            iDocID = viDocID;
+            iDocRevNo = viIntRevNo;
+        }
+
+        public int DocumentID { get { return iDocID; } set { iDocID = value; } }
+        public bool CallForTaskUI { get { return bCallForTaskUI; } set { bCallForTaskUI = value; } }
+        public int ITransId { get { return iTransId; } set { iTransId = value; } }
+        public string SReceiptDate { get { return sReceiptDate; } set { sReceiptDate = value; } }
+        public bool CallFromTransmittal_DocDetails { get { return bCallFromTransmittal; } set { bCallFromTransmittal = value; } }
+        public bool CallForTrasing { get { return bCallForTrasing; } set { bCallForTrasing = value; } }
+        public int MoveUpDownStatus { get { return iMoveUpDownStatus; } set { iMoveUpDownStatus = value; } }
+        public int WS_CalledFromWorkspace { get { return iCalledFromWS; } set { iCalledFromWS = value; } }
+        public int WS_IsCalledFromRoutedDocument { get { return iIsCalledByRoutedDocument; } set { iIsCalledByRoutedDocument = value; } }
+        public int WS_CalledForTask { get { return iCalledForTask; } set { iCalledForTask = value; } }
+        public DataSet WS_WorkSpaceDetails { get { return oDsWorkSpaceDetails; } set { oDsWorkSpaceDetails = value; } }
+        public int AssociatedDisplayMode { get { return iAssociatedDisplayMode; } set { iAssociatedDisplayMode = value; } }
+        public bool EnableAssoicatedDisplayMode { get { return bEnableAssoicatedDisplayMode; } set { bEnableAssoicatedDisplayMode = value; } }
+        public int RevOfAttachement { get { return iRevAttachment; } set { iRevAttachment = value; } }
+        public bool showDocumentAttachments { get { return showAttacments; } set { showAttacments = value; } }
+        public bool CanUpdateStatus { get { return bCanUpdateStatus; } set { bCanUpdateStatus = value; } }
+
         /// <summary>
         /// Text and layout come from the form's resources via ApplyResources; xtlDocRev and xtlOR
         /// share cmnuRevisionDetails.
