@@ -923,5 +923,304 @@ namespace Document
         }
 
         #endregion
+            #region Main document operations
+
+        private void navBarItemCheckOut_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { CheckOutDocument(); }
+        private void navBarItemUndoCheckout_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { UndoCheckout(); }
+
+        /// <summary>
+        /// Checks the document out through DocumentTools and reloads the properties, so the
+        /// check-out state and the menu items follow the database.
+        /// </summary>
+        private int CheckOutDocument()
+        {
+            int iReturn = -1;
+            string sMessage = "";
+            DataSet oDs = new DataSet();
+            oTools.Msg(WMsg.MsgManager.GetMessage("9094"));
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                iReturn = oDocTools.Checkout(iDocID, ref oDs, ref sMessage);
+                if (iReturn < 1)
+                {
+                    if (sMessage.Length > 0)
+                        MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return iReturn;
+                }
+                ShowDocumentProperties();
+                ShowOtherOptions();
+                SetCheckoutButtonCaption();
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+                iReturn = -1;
+            }
+            finally
+            {
+                oTools.Msg();
+                Cursor.Current = Cursors.Default;
+            }
+            return iReturn;
+        }
+
+        private int CheckInDocument()
+        {
+            int iReturn = -1;
+            string sMessage = "";
+            DataSet oDs = new DataSet();
+            oTools.Msg(WMsg.MsgManager.GetMessage("9094"));
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                iReturn = oDocTools.Checkin(iDocID, ref oDs, ref sMessage);
+                if (iReturn < 1)
+                {
+                    if (sMessage.Length > 0)
+                        MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return iReturn;
+                }
+                ShowDocumentProperties();
+                ShowOtherOptions();
+                SetCheckoutButtonCaption();
+                RefreshAttachment();
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+                iReturn = -1;
+            }
+            finally
+            {
+                oTools.Msg();
+                Cursor.Current = Cursors.Default;
+            }
+            return iReturn;
+        }
+
+        /// <summary>
+        /// The check-out items show the state read with the document: checked out documents offer
+        /// check-in and undo, the others check-out.
+        /// </summary>
+        private void SetCheckoutButtonCaption()
+        {
+            bool bCheckedOut = false;
+            if (oDocDetails != null && oDocDetails.Tables.Count > 0 && oDocDetails.Tables[0].Rows.Count > 0 && oDocDetails.Tables[0].Columns.Contains("COUT_BY"))
+                bCheckedOut = oDocDetails.Tables[0].Rows[0]["COUT_BY"].ToString().Trim().Length > 0;
+            navBarItemCheckOut.Enabled = !bCheckedOut && !iCalledForOldRev;
+            navBarItemUndoCheckout.Enabled = bCheckedOut && !iCalledForOldRev;
+        }
+
+        private void navBarItemCopy_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { CopyDocument(); }
+
+        private void CopyDocument()
+        {
+            string sMessage = "";
+            try
+            {
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                int iReturn = iCalledForOldRev ? oDocTools.Copy(iDocID, iDocRevNo, ref sMessage) : oDocTools.Copy(iDocID, ref sMessage);
+                if (iReturn < 1 && sMessage.Length > 0)
+                    MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void navBarItemDelete_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = "";
+            decimal dPercentageTask = 0;
+            try
+            {
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                int iReturn = oDocTools.Remove(iDocID, true, true, ref dPercentageTask, ref sMessage, "DELETE");
+                if (iReturn < 0)
+                {
+                    if (sMessage.Length > 0)
+                        MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                if (iReturn == 1)
+                {
+                    if (bCalledFromExplorer)
+                        Shared.UIOperations.ExplorerViewOperations(UIOperations.ExpViewOprTypes.Refresh);
+                    this.Close();
+                }
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// A revision starts with a check-out; the new revision values are then entered in the
+        /// properties and applied.
+        /// </summary>
+        private void nbiRevise_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            if (CheckOutDocument() < 1) return;
+            tcDoc.SelectedTab = tpDD;
+            DataRow[] oDr = oDsProperties != null && oDsProperties.Tables.Count > 0 ? oDsProperties.Tables[0].Select("FIELD_NAME='REV_NO_VALUE'") : null;
+            if (oDr != null && oDr.Length > 0)
+                grdviewDoc.FocusedRowHandle = oDsProperties.Tables[0].Rows.IndexOf(oDr[0]);
+        }
+
+        private void navBarItemRoute_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            ShowRoute(Workflow.cWorkFlow.SendOption.Send);
+        }
+
+        private void navBarItemView_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ViewDocument(); }
+
+        private void ViewDocument()
+        {
+            string sMessage = "";
+            try
+            {
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                int iReturn = iCalledForOldRev ? oDocTools.View(iDocID, iDocRevNo, ref sMessage) : oDocTools.View(iDocID, ref sMessage);
+                if (iReturn < 1 && sMessage.Length > 0)
+                    MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void navBarItemShowWorkflow_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ShowWorkflow(); }
+        private void lklShowWorkflow_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { ShowWorkflow(); }
+
+        private void navBarItemUpdateApprovalStatusCode_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            try
+            {
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                if (oDocTools.UpdateApprovalStatusCode(iDocID, oDsWorkSpaceDetails, iIsInCustomerWorkspace, iCalledForTask) == 1)
+                {
+                    bUpdateApprovalStatusCode = false;
+                    ShowDocumentProperties();
+                }
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Reads once per apply whether the approval status code may be changed (iUpdateApprovalStatusCode).
+        /// </summary>
+        private void UpdateApprovalStatusCode()
+        {
+            string sMessage = "";
+            int iProgressMode = 0;
+            try
+            {
+                Workflow.cWorkFlow oWF = new Workflow.cWorkFlow(ref oTools);
+                oWF.HasWorkFlow(iDocID, "DOC", ref bDocHasWf, ref iProgressMode, ref sMessage);
+                CanUpdateApprovalStatusCode(bDocHasWf, ref sMessage);
+                bUpdateApprovalStatusCode = true;
+            }
+            catch (Exception exc)
+            {
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Receipt details may be changed by users with the receipt right (iUpdateRcptDetails).
+        /// </summary>
+        private void UpdateRecieptDetails()
+        {
+            string sMessage = "";
+            try
+            {
+                if (oCsecurity == null) oCsecurity = new WSecurity.CSecurity(ref oTools);
+                iUpdateRcptDetails = oCsecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.DOCUMENT, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.UpdateApprovalCode, ref sMessage) ? 1 : 0;
+            }
+            catch (Exception exc)
+            {
+                iUpdateRcptDetails = 0;
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void navBarItemUpdateReceipt_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = "";
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.ShowBulkUpdateReceiptDetails("DOC", new int[] { iDocID }, new int[] { isGuided }, ref sMessage) == 1)
+                ShowDocumentProperties();
+            else if (sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private void navBarItemUpdateDocDetails_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            tcDoc.SelectedTab = tpDD;
+            ShowDocumentProperties();
+        }
+
+        private void navBarItemOpenCheckedOutFile_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = "";
+            DataSet oDs = new DataSet();
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.Get_DocumentCheckoutDetails(iDocID, ref oDs, ref sMessage) == 1 && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0 && oDs.Tables[0].Columns.Contains("COUT_PATH"))
+            {
+                string sPath = System.IO.Path.Combine(oDs.Tables[0].Rows[0]["COUT_PATH"].ToString(), oDs.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString());
+                oDocTools.OpenAs(sPath, ref sMessage);
+            }
+            if (sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private void navBarItemOpenContainingFolder_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = "";
+            DataSet oDs = new DataSet();
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.Get_DocumentCheckoutDetails(iDocID, ref oDs, ref sMessage) == 1 && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0 && oDs.Tables[0].Columns.Contains("COUT_PATH"))
+                System.Diagnostics.Process.Start(oDs.Tables[0].Rows[0]["COUT_PATH"].ToString());
+            else if (sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private void navBarItemUsageInformation_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { tcDoc.SelectedTab = tpDocUsageInformation; }
+        private void navBarItemShowAnnotations_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ShowAnnotations(); }
+        private void navBarItemViewSpecter_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = "";
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.ViewSpecter(iDocID, iDocRevNo, ref sMessage) < 0 && sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+        private void navReplace_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ReplaceDoc(); }
+        private void navBarItemReDisk_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ReplaceDoc(); }
+        private void navBarItemReWrenc_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ReplaceDoc(); }
+        private void navBarItemCustomDocumentDetails_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ShowCustomChar(1); }
+        #endregion
     }
 }

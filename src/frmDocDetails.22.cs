@@ -806,5 +806,143 @@ namespace Document
                 }
             }
         }
+            #region Other options
+
+        private void nbiSignHistory_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            using (frmSignaturelogHistory oFrm = new frmSignaturelogHistory(ref oTools))
+            {
+                oFrm.DocumentId = iDocID;
+                oFrm.ShowDialog();
+            }
+        }
+
+        private void navBarItemExternallyReferencedDocuments_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = string.Empty;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.ShowLinkingDetails(iDocID, iDocRevNo, ref sMessage) < 1 && sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Asks for the document's file to be replicated to the server the user is logged on to.
+        /// </summary>
+        private void navBarItemReplicationStatus_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = string.Empty;
+            int iFileID = -1;
+            if (oDocDetails != null && oDocDetails.Tables.Count > 0 && oDocDetails.Tables[0].Rows.Count > 0)
+                int.TryParse(oDocDetails.Tables[0].Rows[0]["FILE_ID"].ToString(), out iFileID);
+            if (iFileID < 1) return;
+            if (oTools.RaiseReplicationRequest(iFileID, oTools.LogOnServerID, null, true, ref sMessage) < 1 && sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private void nbiUpdateTemplate_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = string.Empty;
+            bool bUpdated = true;
+            try
+            {
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                if (oDocTools.UpdateTitleBlock(iDocID, ref bUpdated, ref sMessage, false) != (int)WBizLogics.Enumerators.ReturnCode.Successful)
+                {
+                    if (sMessage.Trim().Length > 0)
+                        MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                ShowDocumentProperties();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "nbiUpdateTemplate_LinkClicked", this.Name, " Document"); }
+                catch { }
+            }
+        }
+
+        private void nbiGeneralTransmittal_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            try
+            {
+                if (oDocDetails == null || oDocDetails.Tables.Count == 0 || oDocDetails.Tables[0].Rows.Count == 0) return;
+                if (oDocDetails.Tables[0].Rows[0]["COUT_BY"].ToString().Trim().Length > 0)
+                {
+                    MessageBox.Show("Cannot create a general transmittal for a checked out document", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                DataSet dsDocs = new DataSet();
+                dsDocs.Tables.Add(oDocDetails.Tables[0].Copy());
+                if (!dsDocs.Tables[0].Columns.Contains("OBJECT_ID"))
+                {
+                    dsDocs.Tables[0].Columns.Add("OBJECT_ID", typeof(int));
+                    dsDocs.Tables[0].Rows[0]["OBJECT_ID"] = iDocID;
+                }
+                bool bTransmittalSent = false;
+                Utilities.TransmittalTools oTransmittalTools = new Utilities.TransmittalTools(ref oTools);
+                oTransmittalTools.AddWSDocsToTransmittal(Shared.Enumerators.Transmittal.TransmittalCategory.General, dsDocs, ref bTransmittalSent, Shared.Enumerators.Transmittal.UICalledFrom.DocumentSearch);
+                if (bTransmittalSent)
+                    ShowDocumentProperties();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "nbiGeneralTransmittal_LinkClicked", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void nbiConfigure_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            lnkCustomView_Clicked(sender, e);
+        }
+
+        /// <summary>
+        /// Stamps the document: the stamp setting of the document's level must allow it; the
+        /// stamp is then put on through the signing path with the stamp flags.
+        /// </summary>
+        private void nbiAddStamp_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = string.Empty;
+            int iStamp = StampToBePutOn(ref sMessage);
+            if (iStamp < 0)
+            {
+                if (sMessage.Length > 0)
+                    MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            nbiAddSignature_LinkClicked(sender, e);
+        }
+
+        /// <summary>
+        /// Sends this document to one of the user's personal folders, the way the workspace sends
+        /// its selected rows.
+        /// </summary>
+        private void navBarSendPFolder_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sError = string.Empty;
+            try
+            {
+                using (DevExpress.XtraGrid.GridControl oGrid = new DevExpress.XtraGrid.GridControl())
+                {
+                    DevExpress.XtraGrid.Views.Grid.GridView oView = new DevExpress.XtraGrid.Views.Grid.GridView();
+                    oGrid.MainView = oView;
+                    DataTable oDt = new DataTable();
+                    oDt.Columns.Add("OBJECT_ID", typeof(int));
+                    oDt.Rows.Add(iDocID);
+                    oGrid.DataSource = oDt;
+                    oView.FocusedRowHandle = 0;
+                    Utilities.DocumentTools DTools = new Utilities.DocumentTools(ref oTools);
+                    if (!DTools.SendToPersonalFolder(oView, 0, "OBJECT_ID", ref sError) && sError.Length > 0) throw new Exception(sError);
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "navBarSendPFolder_LinkClicked", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        #endregion
     }
 }

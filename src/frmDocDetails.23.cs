@@ -1117,5 +1117,246 @@ namespace Document
                 dsNumGen = null;
             }
         }
+            #region Attachment trees and property grid events
+
+        private void cboATF_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                IsRefAddOrRemoved = true;
+                iFocusedAssoType = -2;
+                chkAllRevisions.Visible = cboATF.SelectedIndex == 7;
+                ShowAttachments();
+                FillAssoDocDetails();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "cboATF_SelectedIndexChanged", this.Name, " Document"); }
+                catch { }
+            }
+            finally
+            {
+                IsRefAddOrRemoved = false;
+            }
+        }
+
+        private void chkAllRevisions_CheckedChanged(object sender, EventArgs e)
+        {
+            cboATF_SelectedIndexChanged(sender, e);
+        }
+
+        private void xtlDocRev_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
+        {
+            if (e.Node == null) return;
+            cboATF_SelectedIndexChanged(sender, e);
+        }
+
+        private void xtlDocRev_SelectionChanged(object sender, EventArgs e)
+        {
+            tsmiRemoveRevision.Enabled = xtlDocRev.Selection.Count == 1 && !iCalledForOldRev;
+        }
+
+        private void xtlDocRev_Click(object sender, EventArgs e)
+        {
+            iSelectedTree = 1;
+        }
+
+        /// <summary>
+        /// Opens the details of the revision double-clicked in the revision list.
+        /// </summary>
+        private void xtlDocRev_DoubleClick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (xtlDocRev.Selection.Count != 1) return;
+                int iIntRevNo = oTools.ConvertToInt(xtlDocRev.Selection[0]["INT_REV_NO"].ToString());
+                if (iIntRevNo == iDocRevNo && !iCalledForOldRev) return;
+                using (frmDocDetails fdet = new frmDocDetails(ref oTools, iDocID, iIntRevNo))
+                {
+                    fdet.iCalledForOldRev = true;
+                    fdet.ShowDialog();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "xtlDocRev_DoubleClick", this.Name, " Document"); }
+                catch { }
+            }
+        }
+
+        private void tsmiRemoveRevision_Click(object sender, EventArgs e)
+        {
+            string sMessage = string.Empty;
+            try
+            {
+                if (xtlDocRev.Selection.Count != 1) return;
+                int iIntRevNo = oTools.ConvertToInt(xtlDocRev.Selection[0]["INT_REV_NO"].ToString());
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                if (oDocTools.Remove(iDocID, iIntRevNo, true, true, ref sMessage) < 1)
+                {
+                    if (sMessage.Length > 0)
+                        MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                xtlDocRev.ClearNodes();
+                DocRev dr = new DocRev(FillRevLCS);
+                dr.Invoke();
+                ShowDocumentProperties();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "tsmiRemoveRevision_Click", this.Name, " Document"); }
+                catch { }
+            }
+        }
+
+        private void xtlAD_Click(object sender, EventArgs e)
+        {
+            iSelectedTree = 1;
+        }
+
+        private void xtlAD_MouseClick(object sender, MouseEventArgs e)
+        {
+            iSelectedTree = 1;
+            if (xtlAD.Selection.Count == 1 && xtlAD.Selection[0].GetValue(iXTLAD_ASSO_TYPE_INTERNAL) != null)
+                VisibleButtons(oTools.ConvertToInt(xtlAD.Selection[0].GetValue(iXTLAD_ASSO_TYPE_INTERNAL).ToString()));
+        }
+
+        private void xtlAD_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || xtlAD.Selection.Count != 1) return;
+            if (xtlAD.Selection[0].GetValue(iXTLAD_FILE_NAME) == null || xtlAD.Selection[0].GetValue(iXTLAD_FILE_NAME).ToString().Length == 0) return;
+            iSelectedTree = 1;
+            ViewAssociatedDocument();
+        }
+
+        private void xtlAD_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
+        {
+            bool bAllowMultiSelect = false;
+            HandleMultiSelectForAttachments(ref bAllowMultiSelect);
+        }
+
+        private void xtlAD_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Delete && !iCalledForOldRev)
+                RemoveAssoicatedDocument();
+            else if (e.KeyCode == Keys.Enter)
+                ViewAssociatedDocument();
+        }
+
+        private void xtlAD_DragEnter(object sender, DragEventArgs e)
+        {
+            e.Effect = (e.Data.GetDataPresent(DataFormats.FileDrop) && !iCalledForOldRev) ? DragDropEffects.Copy : DragDropEffects.None;
+        }
+
+        private void xtlAD_DragOver(object sender, DragEventArgs e)
+        {
+            xtlAD_DragEnter(sender, e);
+            if (e.Effect == DragDropEffects.None) return;
+            DevExpress.XtraTreeList.TreeListHitInfo hitInfo = xtlAD.CalcHitInfo(xtlAD.PointToClient(new Point(e.X, e.Y)));
+            if (hitInfo.Node != null)
+                xtlAD.FocusedNode = hitInfo.Node;
+        }
+
+        /// <summary>
+        /// Files dropped on a group of xtlAD are added to that group, as if picked with Add.
+        /// </summary>
+        private void xtlAD_DragDrop(object sender, DragEventArgs e)
+        {
+            try
+            {
+                if (!e.Data.GetDataPresent(DataFormats.FileDrop)) return;
+                string[] sFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
+                if (sFiles == null || sFiles.Length == 0) return;
+                sBrowsed = sFiles[0];
+                sBrowsedFiles = sFiles;
+                AddAssoicatedDocument(-1);
+            }
+            finally
+            {
+                sBrowsed = string.Empty;
+                sBrowsedFiles = null;
+            }
+        }
+
+        private void xtlOV_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right) return;
+            DevExpress.XtraTreeList.TreeListHitInfo hitInfo = xtlOV.CalcHitInfo(new Point(e.X, e.Y));
+            if (hitInfo.Node != null)
+                xtlOV.FocusedNode = hitInfo.Node;
+        }
+
+        private void ttDocDetails_GetActiveObjectInfo(object sender, DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventArgs e)
+        {
+            if (e.SelectedControl != xtlAD) return;
+            DevExpress.XtraTreeList.TreeListHitInfo hitInfo = xtlAD.CalcHitInfo(e.ControlMousePosition);
+            if (hitInfo.Node == null || hitInfo.Node.GetValue(iXTLAD_FILE_NAME) == null) return;
+            string sText = hitInfo.Node.GetValue(iXTLAD_FILE_NAME).ToString();
+            if (sText.Length > 0)
+                e.Info = new DevExpress.Utils.ToolTipControlInfo(hitInfo.Node, sText);
+        }
+
+        private void grdviewDoc_CellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+        {
+            grdviewDoc_CellValueChanging(sender, e);
+        }
+
+        private void grdviewDoc_DoubleClick(object sender, EventArgs e)
+        {
+            if (grdviewDoc.FocusedColumn != null && grdviewDoc.FocusedColumn.ColumnEdit == rpiButton && !rpiButton.ReadOnly)
+                rpiButton_ButtonClick(rpiButton, new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(rpiButton.Buttons[0]));
+        }
+
+        private void grdviewDoc_KeyDown(object sender, KeyEventArgs e)
+        {
+            // Delete clears the focused value, as a blank entry would.
+            if (e.KeyCode == Keys.Delete && grdviewDoc.FocusedColumn != null && grdviewDoc.FocusedColumn.FieldName == "VALUE" && grdviewDoc.FocusedColumn.OptionsColumn.AllowEdit && !grdviewDoc.FocusedColumn.OptionsColumn.ReadOnly)
+            {
+                DataRow oDr = grdviewDoc.GetDataRow(grdviewDoc.FocusedRowHandle);
+                if (oDr == null) return;
+                oDr["VALUE"] = string.Empty;
+                oDr["KEY_FIELD"] = string.Empty;
+                grdviewDoc_CellValueChanging(sender, new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(grdviewDoc.FocusedRowHandle, grdviewDoc.FocusedColumn, string.Empty));
+            }
+        }
+
+        private void grdviewDoc_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+                grdviewDoc_FocusedRowChanged(sender, new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs(grdviewDoc.FocusedRowHandle, grdviewDoc.FocusedRowHandle));
+        }
+
+        private void grdviewDoc_MouseDown(object sender, MouseEventArgs e)
+        {
+            DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo hitInfo = grdviewDoc.CalcHitInfo(new Point(e.X, e.Y));
+            if (hitInfo.InRow && hitInfo.RowHandle != grdviewDoc.FocusedRowHandle)
+                grdviewDoc.FocusedRowHandle = hitInfo.RowHandle;
+        }
+
+        private void rpiButton_EditValueChanged(object sender, EventArgs e)
+        {
+            iEnableApply = 1;
+            if (!iCalledForOldRev) btnApply.Enabled = true;
+        }
+
+        private void rpiButton_Leave(object sender, EventArgs e)
+        {
+            grdDocProperties.MainView.PostEditor();
+        }
+
+        private void rpiDate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
+        {
+            DateTime dtValue;
+            if (e.Value != null && DateTime.TryParse(e.Value.ToString(), out dtValue))
+            {
+                e.Value = dtValue;
+                e.Handled = true;
+            }
+        }
+
+        #endregion
     }
 }

@@ -999,5 +999,61 @@ namespace Document
 
             }
         }
+            #region Reference documents (xtlRD)
+
+        private void tsmViewRD_Click(object sender, EventArgs e) { iSelectedTree = 0; ViewReferencedDocument(); }
+        private void tsbtnRDView_Click(object sender, EventArgs e) { iSelectedTree = 0; ViewReferencedDocument(); }
+        private void tsmShowDetailsRD_Click(object sender, EventArgs e) { iSelectedTree = 0; ShowReferenceDocumentDetails(); }
+        private void tsbtnRDShowDetails_Click(object sender, EventArgs e) { iSelectedTree = 0; ShowReferenceDocumentDetails(); }
+        private void tsmCopyRD_Click(object sender, EventArgs e) { iSelectedTree = 0; CopyReferencedDocument(); }
+        private void tsmAddRD_Click(object sender, EventArgs e) { iSelectedTree = 0; AddReferenceAndRefresh(DocumentTools.ReferenceAddType.Existing, ""); }
+        private void tsbtnRDNew_Click(object sender, EventArgs e) { iSelectedTree = 0; AddReferenceAndRefresh(DocumentTools.ReferenceAddType.New, ""); }
+        private void tsbtnRDExistingDoc_Click(object sender, EventArgs e) { iSelectedTree = 0; AddReferenceAndRefresh(DocumentTools.ReferenceAddType.Existing, ""); }
+        private void tsbtnsCheckOut_Click(object sender, EventArgs e) { tsmCheckOutRef_Click(sender, e); }
+        private void tsbtnsCheckIn_Click(object sender, EventArgs e) { tsmCheckInRef_Click(sender, e); }
+
+        private void tsmRemoveRD_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                iSelectedTree = 0;
+                RemoveReferenceAndRefresh();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "tsmRemoveRD_Click", this.Name, " Document"); }
+                catch { }
+            }
+        }
+        private void tsbtnRDRemove_Click(object sender, EventArgs e) { tsmRemoveRD_Click(sender, e); }
+
+        /// <summary>
+        /// Removes the reference selected in xtlRD (iSelectedTree 0) or xtlAD (1) and reloads
+        /// both trees.
+        /// </summary>
+        private void RemoveReferenceAndRefresh()
+        {
+            try
+            {
+                IsRefAddOrRemoved = true;
+                RemoveReferencedDocument();
+                ShowAttachments();
+                FillAssoDocDetails();
+            }
+            finally
+            {
+                IsRefAddOrRemoved = false;
+            }
+        }
+
+        private void cmnuRD_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            bool bSelected = xtlRD.Nodes.Count > 0 && xtlRD.Selection.Count > 0;
+            tsmViewRD.Enabled = tsmShowDetailsRD.Enabled = tsmCopyRD.Enabled = bSelected;
+            tsmRemoveRD.Enabled = tsmCheckOutRef.Enabled = tsmCheckInRef.Enabled = bSelected && !iCalledForOldRev;
+            tsmAddRD.Enabled = !iCalledForOldRev;
+        }
+
+        #endregion
     }
 }

@@ -764,5 +764,122 @@ namespace Document
             return iCount;
         }
         #endregion
+            #region Attachment toolbar and menu
+
+        private void tsbtnView_Click(object sender, EventArgs e) { ViewAssociatedDocument(); }
+        private void tsmViewAd_Click(object sender, EventArgs e) { ViewAssociatedDocument(); }
+        private void tsbtnRemove_Click(object sender, EventArgs e) { RemoveAssoicatedDocument(); }
+        private void tsmRemoveAD_Click(object sender, EventArgs e) { RemoveAssoicatedDocument(); }
+        private void tsbtnCopyout_Click(object sender, EventArgs e) { CopyAssoicatedDocument(); }
+        private void tsmCopyAD_Click(object sender, EventArgs e) { CopyAssoicatedDocument(); }
+        private void tsbtnShowDetails_Click(object sender, EventArgs e) { ShowDetails(); }
+        private void tsmShowDetails_Click(object sender, EventArgs e) { ShowDetails(); }
+        private void tsbtnReplace_Click(object sender, EventArgs e) { Replace(); }
+        private void tsmReplace_Click(object sender, EventArgs e) { Replace(); }
+        private void tsbtnDrawing_Click(object sender, EventArgs e) { ViewMarkupWithDocument(); }
+        private void tsmViewMarkupwithDrawing_Click(object sender, EventArgs e) { ViewMarkupWithDocument(); }
+        private void tsbtnMarkup_Click(object sender, EventArgs e) { CreateMarkup(); }
+        private void tsmcreateMarkup_Click(object sender, EventArgs e) { CreateMarkup(); }
+
+        private void tsbtnCheckout_Click(object sender, EventArgs e) { AttachedDocCheckInOut(false); }
+        private void tsmcheckout_Click(object sender, EventArgs e) { AttachedDocCheckInOut(false); }
+        private void tsbtnCheckin_Click(object sender, EventArgs e) { AttachedDocCheckInOut(true); }
+        private void tsmCheckin_Click(object sender, EventArgs e) { AttachedDocCheckInOut(true); }
+
+        /// <summary>
+        /// Check-out and check-in of the document focused in xtlAD (iSelectedTree 1).
+        /// </summary>
+        private void AttachedDocCheckInOut(bool bCheckIn)
+        {
+            try
+            {
+                iSelectedTree = 1;
+                if (bCheckIn) RefDocCheckIn();
+                else RefDocCheckOut();
+            }
+            catch (System.Exception Ex)
+            {
+                MessageBox.Show(Ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(Ex.ToString(), Ex.Message, " ", "AttachedDocCheckInOut", "Document"); }
+                catch { }
+            }
+        }
+
+        private void tsmAddAD_Click(object sender, EventArgs e) { AddAssoicatedDocument(-1); }
+        private void tsmAddSelected_Click(object sender, EventArgs e) { AddAssoicatedDocument(-1); }
+        private void tsmSpector_Click(object sender, EventArgs e) { AddAssoicatedDocument((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SPECTOR); }
+        private void tsmAtttach_Click(object sender, EventArgs e) { AddAssoicatedDocument((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_ATTACHMENT); }
+        private void tsmCommentFiles_Click(object sender, EventArgs e) { AddAssoicatedDocument((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_COMMENTS); }
+        private void tsmMarkUp_Click(object sender, EventArgs e) { CreateMarkup(); }
+        private void tsmSquadCheck_Click(object sender, EventArgs e) { AddAssoicatedDocument((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SQUADCHECK); }
+        private void tsmClientComment_Click(object sender, EventArgs e) { AddAssoicatedDocument((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_CLIENT_COMMENT); }
+        private void tsmAddFromDisk_Click(object sender, EventArgs e) { AddAssoicatedDocument(-1); }
+        private void tsmAddFromWrench_Click(object sender, EventArgs e)
+        {
+            iSelectedTree = 1;
+            AddReferenceAndRefresh(DocumentTools.ReferenceAddType.Existing, "");
+        }
+
+        /// <summary>
+        /// Adds a file of the given association type to the current revision; -1 takes the type
+        /// of the node focused in xtlAD. The trees are refreshed afterwards.
+        /// </summary>
+        private void AddAssoicatedDocument(int iAssoType)
+        {
+            try
+            {
+                if (iAssoType == -1)
+                {
+                    if (xtlAD.Selection.Count == 0 || xtlAD.Selection[0].GetValue(iXTLAD_ASSO_TYPE_INTERNAL) == null)
+                    {
+                        MessageBox.Show(WMsg.MsgManager.GetMessage("M_2679"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                    iAssoType = oTools.ConvertToInt(xtlAD.Selection[0].GetValue(iXTLAD_ASSO_TYPE_INTERNAL).ToString());
+                }
+                AddComment(iAssoType);
+                IsRefAddOrRemoved = true;
+                ShowAttachments();
+                FillAssoDocDetails();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "AddAssoicatedDocument", this.Name, " Document"); }
+                catch { }
+            }
+            finally
+            {
+                IsRefAddOrRemoved = false;
+            }
+        }
+
+        private void tsbAttView_Click(object sender, EventArgs e) { ViewCorrDoc(); }
+        private void tsbAttShowDetails_Click(object sender, EventArgs e) { ShowCorrDetails(); }
+        private void tsbAttDelete_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                iSelectedTree = 0;
+                RemoveReferenceAndRefresh();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "tsbAttDelete_Click", this.Name, " Document"); }
+                catch { }
+            }
+        }
+
+        private void cmnuAD_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            if (xtlAD.Nodes.Count == 0 || xtlAD.Selection.Count == 0) { e.Cancel = true; return; }
+            bool bFileRow = xtlAD.Selection[0].GetValue(iXTLAD_FILE_NAME) != null && xtlAD.Selection[0].GetValue(iXTLAD_FILE_NAME).ToString().Length > 0;
+            bool bEditable = !iCalledForOldRev;
+            tsmViewAd.Enabled = tsmCopyAD.Enabled = tsmShowDetails.Enabled = tsmOpenWithAD.Enabled = bFileRow;
+            tsmRemoveAD.Enabled = tsmReplace.Enabled = tsmcheckout.Enabled = tsmCheckin.Enabled = bFileRow && bEditable;
+            tsmAddAD.Enabled = tsmAddFromDisk.Enabled = tsmAddFromWrench.Enabled = bEditable;
+        }
+
+        #endregion
     }
 }

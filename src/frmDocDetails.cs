@@ -54,6 +54,155 @@ namespace Document
         public bool showDocumentAttachments { get { return showAttacments; } set { showAttacments = value; } }
         public bool CanUpdateStatus { get { return bCanUpdateStatus; } set { bCanUpdateStatus = value; } }
 
+        #region Form events
+
+        /// <summary>
+        /// Loads the document (iDocID, or the revision iDocRevNo when iCalledForOldRev) into the
+        /// property grid, sets the options the document's state allows and opens the tab the
+        /// caller asked for.
+        /// </summary>
+        private void frmDocDetails_Load(object sender, EventArgs e)
+        {
+            string sMessage = string.Empty;
+            oTools.Msg(WMsg.MsgManager.GetMessage("9094"));
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                if (oCsecurity == null)
+                    oCsecurity = new WSecurity.CSecurity(ref oTools);
+                if (!oCsecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.DOCUMENT_DETAILS, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.USER_VIEW | WSecurity.CSecurity.SecurityAccess.USER_MODIFY | WSecurity.CSecurity.SecurityAccess.USER_VIEW_ATTRIBUTE, ref sMessage))
+                {
+                    if (sMessage.Length > 0)
+                        MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.BeginInvoke(new MethodInvoker(this.Close));
+                    return;
+                }
+
+                if (oTools.DocumentPublishing == 1)
+                    ipublished = 0;
+
+                ShowDocumentProperties();
+                if (oDocDetails == null || oDocDetails.Tables.Count == 0 || oDocDetails.Tables[0].Rows.Count == 0)
+                {
+                    this.BeginInvoke(new MethodInvoker(this.Close));
+                    return;
+                }
+                if (oTools.DocumentPublishing == 1)
+                    int.TryParse(oDocDetails.Tables[0].Rows[0]["IS_PUBLISHED"].ToString(), out ipublished);
+
+                if (sTitleText.Length > 0)
+                    this.Text = sTitleText;
+                else if (this.Text.Trim().Length == 0 || this.Text == this.Name)
+                    this.Text = oDocDetails.Tables[0].Rows[0]["DOC_NO"].ToString();
+
+                GetSecurityForDocument(ref sMessage);
+                ShowOtherOptions();
+                SetCheckoutButtonCaption();
+                ShowWorkflowLink();
+                ShowCustomChar(0);
+
+                int iFileID = -1;
+                if (oDocDetails.Tables[0].Columns.Contains("FILE_ID"))
+                    int.TryParse(oDocDetails.Tables[0].Rows[0]["FILE_ID"].ToString(), out iFileID);
+                if (iFileID > 0)
+                    ShowFileSize(iFileID);
+
+                if (bEnableAssoicatedDisplayMode)
+                    PrepareAssociatedDisplayMode();
+                else if (bShowAttachmentTab || showAttacments)
+                    tcDoc.SelectedTab = tpAtt;
+                else
+                    tcDoc.SelectedTab = tpDD;
+
+                if (bExpandGroup)
+                {
+                    grdviewDoc.SetRowExpanded(-iGroupToExpand, true);
+                    grdviewDoc.FocusedRowHandle = -iGroupToExpand;
+                }
+
+                iEnableApply = 0;
+                btnApply.Enabled = false;
+                btnOk.Enabled = !iCalledForOldRev || oTools.bAdminGroupUser;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmDocDetails", " Document"); }
+                catch { }
+            }
+            finally
+            {
+                oTools.Msg();
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        private void frmDocDetails_Activated(object sender, EventArgs e)
+        {
+            if (bCallForTrasing)
+                this.BringToFront();
+        }
+
+        private void frmDocDetails_VisibleChanged(object sender, EventArgs e)
+        {
+            if (this.Visible && (bCallForTaskUI || iCalledForTask == 1))
+                this.Activate();
+        }
+
+        private void frmDocDetails_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            try
+            {
+                if (ofPreview != null) ofPreview.Dispose();
+                if (ofDUsage != null) ofDUsage.Dispose();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "frmDocDetails_FormClosing", this.Name, " Document"); }
+                catch { }
+            }
+        }
+
+        private void frmDocDetails_Resize(object sender, EventArgs e)
+        {
+            if (tcDoc.SelectedTab == tbWF && pnlWF.Visible)
+                ManageLegendsPosition();
+        }
+
+        private void frmDocDetails_DragEnter(object sender, DragEventArgs e)
+        {
+            e.Effect = DragDropEffects.None;
+        }
+
+        private void btnExit_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void tcDoc_Click(object sender, EventArgs e)
+        {
+            tcDoc_SelectedIndexChanged(sender, e);
+        }
+
+        private void tcDoc_DragOver(object sender, DragEventArgs e)
+        {
+            // Dragging files over the tabs brings up the attachments tab, where they can be dropped.
+            if (e.Data.GetDataPresent(DataFormats.FileDrop) && !iCalledForOldRev)
+            {
+                tcDoc.SelectedTab = tpAtt;
+                e.Effect = DragDropEffects.Copy;
+            }
+            else
+                e.Effect = DragDropEffects.None;
+        }
+
+        private void tpDocUsageInformation_Leave(object sender, EventArgs e)
+        {
+            if (ofDUsage != null) ofDUsage.Hide();
+        }
+
+        #endregion
+
         /// <summary>
         /// Text and layout come from the form's resources via ApplyResources; xtlDocRev and xtlOR
         /// share cmnuRevisionDetails.
