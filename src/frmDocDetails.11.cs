@@ -23,7 +23,7 @@ public partial class frmDocDetails : Form
         /// restricted extension or exceeds the allowed size. Results go to sBrowsed or
         /// sBrowsedFiles.
         /// </summary>
-        private void ShowPickFile(int iGeno_key, int iAssociationType, int? iDocumentId)
+        private void ShowPickFile(int iGeno_key, int iAssociationType, int? iDocumentId = null)
         {
             try
             {

@@ -20,7 +20,7 @@ public partial class frmDocDetails : Form
 /// rows. The finally block runs on every early return, so the status message and cursor are always
 /// reset.
 /// </summary>
-private void ShowCustomChar(int iDisplayForm,bool bReloadedCustom)
+private void ShowCustomChar(int iDisplayForm,bool bReloadedCustom = false)
 {
     bool bDocExist = false;
     int iReturnCode = -1;

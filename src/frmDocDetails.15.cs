@@ -343,6 +343,31 @@ namespace Document
         }
 
         /// <summary>
+        /// The same for the routed document's workspace row, with the result returned and the
+        /// message left in rsErr.
+        /// </summary>
+        private int CloseRoute(ref string rsErr)
+        {
+            try
+            {
+                Workflow.cWorkFlow WFTools = new Workflow.cWorkFlow(ref oTools);
+                DataTable dtWfSerList = oDsWorkSpaceDetails.Tables[0].Copy();
+                dtWfSerList.AcceptChanges();
+                if (WFTools.CloseRoute(dtWfSerList, ref rsErr) != 1)
+                    return (int)Tools.ApplicationConstants.DB_EXECUTION.FAILURE;
+                iSendShowWorkflow = 1;
+                return (int)Tools.ApplicationConstants.DB_EXECUTION.SUCCESS;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "", Name, "Workflow"); }
+                catch { }
+                return (int)Tools.ApplicationConstants.DB_EXECUTION.FAILURE;
+            }
+        }
+
+        /// <summary>
         /// Decides which workflow to display: the document's own, or that of the task it is linked
         /// to. It also sets the obsolete and revoked flags that later steps read.
         /// </summary>

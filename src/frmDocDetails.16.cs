@@ -588,5 +588,133 @@ namespace Document
             }
         }
         #endregion
+            #region Property editors
+
+        /// <summary>
+        /// Gives the focused property row its editor by DATA_TYPE (2 number, 3 date, otherwise
+        /// text; a list value opens through the button editor) and opens it for editing when
+        /// bAllowEdit or Apply/OK are available.
+        /// </summary>
+        private void SelectEditor(DataRow[] roSelectedRows, bool bAllowEdit, ref string rsErr)
+        {
+            try
+            {
+                if (roSelectedRows == null || roSelectedRows.Length == 0 || roSelectedRows[0] == null) return;
+                DataRow oDr = roSelectedRows[0];
+                sPropertyFieldName = oDr["FIELD_NAME"].ToString();
+                int iDataType = 0, iIsLov = 0, iIsEditable = 1, iSize = 0;
+                if (oDr.Table.Columns.Contains("DATA_TYPE")) int.TryParse(oDr["DATA_TYPE"].ToString(), out iDataType);
+                if (oDr.Table.Columns.Contains("IS_LOV")) int.TryParse(oDr["IS_LOV"].ToString(), out iIsLov);
+                if (oDr.Table.Columns.Contains("IS_EDITABLE") && oDr["IS_EDITABLE"].ToString().Length > 0) int.TryParse(oDr["IS_EDITABLE"].ToString(), out iIsEditable);
+                if (oDr.Table.Columns.Contains("DATA_SIZE")) int.TryParse(oDr["DATA_SIZE"].ToString(), out iSize);
+
+                if (iIsLov == 1)
+                    grdviewDoc.Columns["VALUE"].ColumnEdit = rpiButton;
+                else if (iDataType == 2)
+                    grdviewDoc.Columns["VALUE"].ColumnEdit = rpiNumeric;
+                else if (iDataType == 3)
+                    grdviewDoc.Columns["VALUE"].ColumnEdit = rpiDate;
+                else
+                {
+                    if (iSize > 0) rpiText.MaxLength = iSize;
+                    grdviewDoc.Columns["VALUE"].ColumnEdit = rpiText;
+                }
+
+                bool bEdit = iIsEditable == 1 && (bAllowEdit || btnOk.Enabled || btnApply.Enabled) && (!iCalledForOldRev || oTools.bAdminGroupUser);
+                grdviewDoc.OptionsBehavior.ReadOnly = !bEdit;
+                grdviewDoc.Columns["VALUE"].OptionsColumn.AllowEdit = bEdit;
+                grdviewDoc.Columns["VALUE"].OptionsColumn.ReadOnly = !bEdit;
+                rpiButton.ReadOnly = !bEdit;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "SelectEditor", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Collects the list values chosen for the custom properties (CHAR_VALUE holds them comma
+        /// separated) into oDtSelectedLOVs, which the update reads.
+        /// </summary>
+        private void getSelectedCustomChars()
+        {
+            if (oDtSelectedLOVs == null) oDtSelectedLOVs = new DataTable();
+            oDtSelectedLOVs.Clear();
+            if (oDtSelectedLOVs.Columns.Count == 0)
+            {
+                oDtSelectedLOVs.Columns.Add("CLASS_ID", typeof(int));
+                oDtSelectedLOVs.Columns.Add("CHAR_ID", typeof(int));
+                oDtSelectedLOVs.Columns.Add("LOV_ID", typeof(string));
+            }
+            if (oDsCustomCharValues == null || oDsCustomCharValues.Tables.Count == 0 || !oDsCustomCharValues.Tables[0].Columns.Contains("CHAR_VALUE")) return;
+            foreach (DataRow oDr in oDsCustomCharValues.Tables[0].Rows)
+            {
+                foreach (string sLov in oDr["CHAR_VALUE"].ToString().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                    oDtSelectedLOVs.Rows.Add(oTools.ConvertToInt(oDr["CLASS_ID"].ToString()), oTools.ConvertToInt(oDr["CHAR_ID"].ToString()), sLov.Trim());
+            }
+        }
+
+        /// <summary>
+        /// The grid shows no database placeholders: null values and the -1 of an unset id appear
+        /// blank.
+        /// </summary>
+        private void ReplaceInternalValues()
+        {
+            if (oDsProperties == null || oDsProperties.Tables.Count == 0 || !oDsProperties.Tables[0].Columns.Contains("VALUE")) return;
+            foreach (DataRow oDr in oDsProperties.Tables[0].Rows)
+            {
+                if (oDr.RowState == DataRowState.Deleted) continue;
+                if (oDr["VALUE"] == DBNull.Value || oDr["VALUE"].ToString().Trim() == "-1")
+                    oDr["VALUE"] = string.Empty;
+            }
+            oDsProperties.Tables[0].AcceptChanges();
+        }
+
+        /// <summary>
+        /// A correspondence (iCorrType 1) shows only the rows marked IS_FOR_CORRESPONDENCE; a
+        /// document shows all of them.
+        /// </summary>
+        private void ManageCorrespondence()
+        {
+            if (oDsProperties == null || oDsProperties.Tables.Count == 0 || !oDsProperties.Tables[0].Columns.Contains("IS_FOR_CORRESPONDENCE")) return;
+            oDsProperties.Tables[0].DefaultView.RowFilter = iCorrType == 1 ? "Convert(IS_FOR_CORRESPONDENCE, 'System.String') = '1'" : string.Empty;
+        }
+
+        /// <summary>
+        /// Expands and focuses the grid group whose rows carry the given GROUP_NAME; groups are
+        /// numbered -1, -2 ... in the order the grid shows them.
+        /// </summary>
+        private void ExpandGroup(string sGroupName)
+        {
+            if (oDsProperties == null || oDsProperties.Tables.Count == 0 || !oDsProperties.Tables[0].Columns.Contains("GROUP_NAME")) return;
+            DataView oDv = oDsProperties.Tables[0].DefaultView;
+            System.Collections.Generic.List<string> lstGroups = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < oDv.Count; i++)
+            {
+                string sGroup = oDv[i]["GROUP_NAME"].ToString();
+                if (!lstGroups.Contains(sGroup)) lstGroups.Add(sGroup);
+                if (sGroup != sGroupName) continue;
+                grdviewDoc.SetRowExpanded(-lstGroups.Count, true);
+                grdviewDoc.FocusedRowHandle = grdviewDoc.GetRowHandle(oDsProperties.Tables[0].Rows.IndexOf(oDv[i].Row));
+                return;
+            }
+        }
+
+        /// <summary>
+        /// Opens the value list of the focused custom property and writes the chosen values.
+        /// </summary>
+        private void ShowLovValues()
+        {
+            ShowCustomCharForm();
+        }
+
+        private void ShowWrenchLovValues()
+        {
+            ShowCustomCharForm();
+        }
+
+        #endregion
     }
 }

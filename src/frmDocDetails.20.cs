@@ -859,5 +859,56 @@ namespace Document
                 }
             }
         }
+            #region Workflow helpers
+
+        private void AssignWorkflow()
+        {
+            string sMessage = string.Empty;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.AssignWorkflow(iDocID, false, ref sMessage) < 1)
+            {
+                if (sMessage.Length > 0)
+                    MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            bWfLoaded = false;
+            ShowWorkflowLink();
+        }
+
+        /// <summary>
+        /// Starts or flushes the document's workflow through the workflow options dialog, after
+        /// the user's start/flush permission for the genealogy has been checked.
+        /// </summary>
+        private void FlushWorkflow()
+        {
+            string sMessage = string.Empty;
+            bool bStartFlush = false;
+            if (oDocDetails == null || oDocDetails.Tables.Count == 0 || oDocDetails.Tables[0].Rows.Count == 0) return;
+            DataSet roDs = new DataSet();
+            DataTable oDt = roDs.Tables.Add("Documents");
+            oDt.Columns.Add("IDOC_ID", typeof(int));
+            oDt.Columns.Add("DOC_NO", typeof(string));
+            oDt.Columns.Add("DOCUMENT_GENEALOGYID", typeof(int));
+            oDt.Rows.Add(iDocID, oDocDetails.Tables[0].Rows[0]["DOC_NO"].ToString(), oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["GENO_KEY"].ToString()));
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            int iReturn = oDocTools.AssignStartFlushPermission(roDs, ref bStartFlush, ref sMessage);
+            if (iReturn != 1 && sMessage.Length > 0 && bStartFlush)
+            {
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            else if (iReturn != 1 && !bStartFlush)
+                return;
+            using (frmWorkflowOptions oFrm = new frmWorkflowOptions(ref oTools, ref roDs))
+            {
+                oFrm.iTaskReleted = 0;
+                oFrm.ShowDialog();
+            }
+            bWfLoaded = false;
+            ShowDocumentProperties();
+            ShowWorkflowLink();
+        }
+
+        #endregion
     }
 }

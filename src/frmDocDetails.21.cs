@@ -1016,5 +1016,65 @@ namespace Document
             #endregion
         }
         #endregion Main Functions
+            #region Electronic signature helpers
+
+        /// <summary>
+        /// Asks how to sign: Yes signs the Specter electronically (returns true), No goes on to
+        /// sign the file itself (ContinueClicked), Cancel does nothing.
+        /// </summary>
+        private bool PromptElectronicSignature()
+        {
+            ContinueClicked = false;
+            DialogResult dRes = MessageBox.Show("Sign the Specter of this document electronically?\nNo signs the document file itself.", oTools.ApplicationName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            if (dRes == DialogResult.Yes)
+            {
+                SelectedItem = 1;
+                return true;
+            }
+            ContinueClicked = dRes == DialogResult.No;
+            return false;
+        }
+
+        /// <summary>
+        /// The Specters of the document; returns their number, or -1 on error.
+        /// </summary>
+        private int GetSpecterDetails(ref DataSet roSpecterSettings, ref string rsMessage)
+        {
+            Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
+            if (oDocTools.Get_SpecterFileConfiguration(iDocID, iDocRevNo, ref roSpecterSettings, ref rsMessage) < 1)
+                return -1;
+            return (roSpecterSettings != null && roSpecterSettings.Tables.Count > 0) ? roSpecterSettings.Tables[0].Rows.Count : 0;
+        }
+
+        private void ProcessElectronicSignatue(int iDocId, int iIntRevNo, int iOrderId)
+        {
+            if (oDocDetails == null || oDocDetails.Tables.Count == 0 || oDocDetails.Tables[0].Rows.Count == 0) return;
+            bIsStampedORSigned = false;
+            ProcessElectronicSignatureForMainFile(iDocId, iIntRevNo, iOrderId, oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["GENO_KEY"].ToString()), oDocDetails.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString());
+        }
+
+        /// <summary>
+        /// Puts the user's signature on the local copy of the file with the application of its
+        /// type; bIsStampedORSigned tells whether it was done.
+        /// </summary>
+        private void StampSignature(int iDocId, string sFileNameWithPath, string sSignFilePath, int iOrderId, int iStartPage)
+        {
+            int iReturn = -1;
+            string sMessage = string.Empty;
+            bIsStampedORSigned = false;
+            if (sSignFilePath.Length == 0 || !System.IO.File.Exists(sFileNameWithPath)) return;
+            string sExt = System.IO.Path.GetExtension(sFileNameWithPath).ToUpper();
+            if (sExt == ".DOC" || sExt == ".DOCX")
+                iReturn = new AppLink.Word_Interface().Word_SetSignature(sFileNameWithPath, ref iStartPage, ref sMessage);
+            else if (sExt == ".XLS" || sExt == ".XLSX")
+                iReturn = new AppLink.Excel_Interface().Excel_SetSignature(sFileNameWithPath, ref iStartPage, ref sMessage);
+            else if (sExt == ".DWG")
+                iReturn = new AppLink.AutoCAD_Interface().AutoCad_SetSignature(sFileNameWithPath, ref sMessage);
+            if (iReturn != 1 && sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            bIsStampedORSigned = iReturn == 1;
+        }
+
+        #endregion
     }
 }

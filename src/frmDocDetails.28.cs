@@ -720,5 +720,108 @@ namespace Document
             // This reloads the associated documents so the new comment setting is shown.
             ShowAssociatedDocuments();
         }
-	}
+	        #region Attachment helpers
+
+        /// <summary>
+        /// Reloads the attachment tab after the document changed.
+        /// </summary>
+        private void RefreshAttachment()
+        {
+            IsRefAddOrRemoved = true;
+            try
+            {
+                if (tcDoc.SelectedTab == tpAtt)
+                {
+                    ShowAttachments();
+                    FillAssoDocDetails();
+                }
+                else
+                    iTabVisited_Attachments = 0;
+            }
+            finally
+            {
+                IsRefAddOrRemoved = false;
+            }
+        }
+
+        /// <summary>
+        /// The attachment toolbar offers what the focused group allows: mark-ups can be viewed
+        /// with the drawing, reference documents can be checked out and in, the others replaced.
+        /// </summary>
+        private void VisibleButtons(int iAssociationType)
+        {
+            bool bMarkup = iAssociationType == (int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_MARKUP;
+            bool bReference = iAssociationType == -1;
+            bool bEditable = !iCalledForOldRev;
+            tsbtnDrawing.Visible = tsbtnMarkup.Visible = bMarkup;
+            tsmViewMarkupwithDrawing.Visible = tsmcreateMarkup.Visible = bMarkup;
+            tsbtnCheckout.Visible = tsbtnCheckin.Visible = bReference;
+            tsmcheckout.Visible = tsmCheckin.Visible = bReference;
+            tsbtnReplace.Visible = tsmReplace.Visible = !bReference;
+            tsbtnReplace.Enabled = tsbtnRemove.Enabled = tsmAdd.Enabled = tsmAddSelected.Enabled = bEditable;
+        }
+
+        /// <summary>
+        /// Reads who has the document checked out (sCheckoutby, empty when nobody).
+        /// </summary>
+        private void CheckinCheckoutStatus(int iRefDocId)
+        {
+            string sMessage = string.Empty;
+            DataSet oDs = new DataSet();
+            sCheckoutby = string.Empty;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.Get_DocumentCheckoutDetails(iRefDocId, ref oDs, ref sMessage) == 1 && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
+                sCheckoutby = oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Trim();
+        }
+
+        /// <summary>
+        /// Copies a vault file to a new temporary file with the given extension.
+        /// </summary>
+        private int CopyFileToLocal(int iFileId, string sExtension, ref string rsLocalPath)
+        {
+            string sMessage = string.Empty;
+            try
+            {
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                rsLocalPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + sExtension);
+                if (oFileManager.Copy(iFileId, rsLocalPath, ref sMessage, 0) < 1) throw new Exception(sMessage);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsLocalPath = string.Empty;
+                if (ex.Message.Length > 0) MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "CopyFileToLocal", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Links an existing document as the reply to the correspondence row.
+        /// </summary>
+        private void AddReplyFromWrench(DataSet dsAssociated)
+        {
+            string sMessage = string.Empty;
+            if (dsAssociated == null || dsAssociated.Tables.Count == 0 || dsAssociated.Tables[0].Rows.Count == 0) return;
+            DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+            if (oDocumentTools.AddExisitingCorrespondenceReply(dsAssociated.Tables[0].Rows[0]["IDOC_ID"].ToString(), ref sMessage, null) != 1 && sMessage.Trim().Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// A new reply is a new correspondence of the same project and genealogy, opened for the
+        /// user to add from disk.
+        /// </summary>
+        private void AddReplyFromDisk(DataSet dsAssociated, bool bShowDialog)
+        {
+            if (dsAssociated == null || dsAssociated.Tables.Count == 0 || dsAssociated.Tables[0].Rows.Count == 0) return;
+            DataRow oDr = dsAssociated.Tables[0].Rows[0];
+            int iDirection = oDr.Table.Columns.Contains("MAIL_DIRECTION") ? oTools.ConvertToInt(oDr["MAIL_DIRECTION"].ToString()) : 0;
+            oTools.oIShowObj.ShowNewCorrespondence(-1, oTools.ConvertToInt(oDr["GENO_KEY"].ToString()), iDirection == 1 ? 2 : 1, true,
+                oTools.ConvertToInt(oDr["ORDER_ID"].ToString()), oDr.Table.Columns.Contains("ORDER_NO") ? oDr["ORDER_NO"].ToString() : string.Empty, !bShowDialog, 1, null);
+        }
+
+        #endregion
+    }
 }

@@ -968,5 +968,54 @@ namespace Document
         #endregion
 
 
+            #region History helpers
+
+        /// <summary>
+        /// Compares the version or revision selected on the current history tab with the
+        /// document as it is now.
+        /// </summary>
+        private void CompareVersionWithOriginal()
+        {
+            string sMessage = string.Empty;
+            TreeList oTree = tcDoc.SelectedTab == tpRH ? xtlOR : (tcDoc.SelectedTab == tpLH ? xtlLcsRev : xtlOV);
+            if (oTree.Selection.Count != 1 || oDocDetails == null || oDocDetails.Tables.Count == 0 || oDocDetails.Tables[0].Rows.Count == 0)
+            {
+                MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2922"), 708076, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            DataSet dsViewDet = new DataSet();
+            dsViewDet.Tables.Add("DOC_DETAILS");
+            dsViewDet.Tables[0].Columns.Add("IDOC_ID", typeof(int));
+            dsViewDet.Tables[0].Columns.Add("INT_REV_NO", typeof(int));
+            dsViewDet.Tables[0].Columns.Add("VERSION_NO", typeof(int));
+            dsViewDet.Tables[0].Rows.Add(iDocID, oTools.ConvertToInt(oTree.Selection[0]["INT_REV_NO"].ToString()), oTools.ConvertToInt(oTree.Selection[0]["VERSION_NO"].ToString()));
+            dsViewDet.Tables[0].Rows.Add(iDocID, oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["INT_REV_NO"].ToString()), oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["VERSION_NO"].ToString()));
+            Utilities.DocumentTools objFileTools = new Utilities.DocumentTools(ref oTools);
+            if (objFileTools.CompareDocument(dsViewDet, false, oTree != xtlOV, ref sMessage) < 1 && sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private void ViewOldRevision() { ViewHistoryRow(xtlOR); }
+        private void ViewIssuePurposeHistory() { ViewHistoryRow(xtlLcsRev); }
+
+        private void ViewHistoryRow(TreeList oTree)
+        {
+            string sMessage = string.Empty;
+            if (oTree.Selection.Count != 1) return;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.View(iDocID, oTools.ConvertToInt(oTree.Selection[0]["INT_REV_NO"].ToString()), oTools.ConvertToInt(oTree.Selection[0]["VERSION_NO"].ToString()), ref sMessage) < 1 && sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private void CopyOldRevisionIPH()
+        {
+            string sMessage = string.Empty;
+            if (xtlLcsRev.Selection.Count != 1) return;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.Copy(iDocID, oTools.ConvertToInt(xtlLcsRev.Selection[0]["INT_REV_NO"].ToString()), ref sMessage) < 1 && sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        #endregion
     }
 }

@@ -132,13 +132,13 @@ namespace Document
                 sNewSpectorFileUrl = string.Empty;
                 sFileExtn = string.Empty;
                 iParentFileId = -1;
-                if (GetSpectorProperties(iFileId, out iParentFileId, out sFileName, out sErrMsg) != 1)
+                if (GetSpectorProperties(iFileId, ref iParentFileId, ref sFileName, ref sErrMsg) != 1)
                     throw new ApplicationException(sErrMsg);
                 sFileExtn = Path.GetExtension(sFileName);
                 #endregion
                 // CopyFileToLocal returns -1 on failure; in that case no stamp, upload or replace
                 // happens, but the operation log below is still written.
-                if (CopyFileToLocal(iParentFileId, sFileExtn, out sNewSpectorFileUrl) != -1)
+                if (CopyFileToLocal(iParentFileId, sFileExtn, ref sNewSpectorFileUrl) != -1)
                 {
 
                     string[] sSqlQueries = new string[1];
@@ -159,7 +159,7 @@ namespace Document
                             // it to name the local copy.
                             string SigFileUrl = Path.GetExtension(ods.Tables[0].Rows[0]["VAULT_PATH"].ToString());
                             if (iSignFileId > 0)
-                                CopyFileToLocal(iSignFileId, SigFileUrl, out sStampFileName);
+                                CopyFileToLocal(iSignFileId, SigFileUrl, ref sStampFileName);
                         }
 
                         // The stamp is applied to the local copy made above, not to the vault
@@ -348,7 +348,7 @@ namespace Document
                 if (iFileType != -1)
                 {
                     // iCalledForOldRev tells the tools whether an older revision is being viewed.
-                    if (oDocTools.SpectorOpenWith(iDocID, iFileId, iCalledForOldRev, out sErr) != 1)
+                    if (oDocTools.SpectorOpenWith(iDocID, iFileId, iCalledForOldRev, ref sErr) != 1)
                         throw new ApplicationException(sErr);
                 }
             }

@@ -528,5 +528,83 @@ namespace Document
             }
         }
         #endregion
+            #region View options
+
+        private int x = 3;
+        private int y = 3;
+
+        /// <summary>
+        /// One option per view of the document's genealogy (AVAILABLE_VIEWS), placed from (x, y)
+        /// down the view options group; the view in use is checked.
+        /// </summary>
+        private void AddGenealogyViews()
+        {
+            try
+            {
+                if (oDsDefaultViewsList == null || !oDsDefaultViewsList.Tables.Contains("AVAILABLE_VIEWS")) return;
+                foreach (DataRow oDr in oDsDefaultViewsList.Tables["AVAILABLE_VIEWS"].Rows)
+                {
+                    int iView = oTools.ConvertToInt(oDr["VIEW_ID"].ToString());
+                    AddViewOption(oDr["VIEW_NAME"].ToString(), iView, 1, iView == (iViewID > 0 ? iViewID : iDefaultViewId));
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "AddGenealogyViews", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void AddPersonalizedRadioBtn(int iPersonalViewID)
+        {
+            if (iPersonalViewID <= 0) return;
+            AddViewOption(nbiPersonalizeView.Caption, iPersonalViewID, 2, iViewType == 2 && iViewID == iPersonalViewID);
+        }
+
+        private void AddViewOption(string sCaption, int iView, int iTypeOfView, bool bChecked)
+        {
+            RadioButton oRb = new RadioButton();
+            oRb.AutoSize = true;
+            oRb.Text = sCaption;
+            oRb.Tag = new int[] { iView, iTypeOfView };
+            oRb.Location = new Point(x, y);
+            oRb.Checked = bChecked;
+            oRb.CheckedChanged += new EventHandler(ViewOption_CheckedChanged);
+            nbgViewOptions.ControlContainer.Controls.Add(oRb);
+            y += oRb.Height + 3;
+        }
+
+        /// <summary>
+        /// Shows the properties through the chosen view, starting again from all properties.
+        /// </summary>
+        private void ViewOption_CheckedChanged(object sender, EventArgs e)
+        {
+            RadioButton oRb = sender as RadioButton;
+            if (oRb == null || !oRb.Checked || bLoadViews || oDsDocAllProperties == null) return;
+            string sMessage = string.Empty;
+            try
+            {
+                int[] aiView = (int[])oRb.Tag;
+                iViewID = aiView[0];
+                iViewType = aiView[1];
+                oDsProperties = oDsDocAllProperties.Copy();
+                GetCustomizeDocDetails(ref oDsProperties, iViewID, ref sMessage);
+                if (oDsProperties.Tables[0].Columns.Contains("SEQUENCE"))
+                    oDsProperties.Tables[0].DefaultView.Sort = "SEQUENCE ASC";
+                grdDocProperties.DataSource = oDsProperties.Tables[0].DefaultView;
+                grdviewDoc.SetRowExpanded(-1, true);
+                getSelectedCustomChars();
+                ReplaceInternalValues();
+                ManageCorrespondence();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ViewOption_CheckedChanged", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        #endregion
     }
 }

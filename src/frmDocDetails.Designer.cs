@@ -275,7 +275,7 @@ namespace Document
         private int iUpdateRcptDetails;
         private int iGenealogy_type;
         private int iGen_type_Load;
-        private static System.Data.DataSet oDsDocAllProperties;
+        private System.Data.DataSet oDsDocAllProperties;
         private object[,,] objIconArray;
         private DevExpress.XtraTreeList.Columns.TreeListColumn tlcDocStatus;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView8;

@@ -1770,5 +1770,69 @@ namespace Document
 
             }
         }
+            #region Origin and number helpers
+
+        private void ClearOriginName()
+        {
+            DataRow[] oDr = oDsProperties.Tables[0].Select("FIELD_NAME='DOC_ORIGIN'");
+            if (oDr.Length == 0) return;
+            oDr[0]["VALUE"] = string.Empty;
+            oDr[0]["KEY_FIELD"] = string.Empty;
+            EnableApplyButton(1);
+        }
+
+        /// <summary>
+        /// Lets the user pick the origin of the genealogy's origin type and writes it to the
+        /// DOC_ORIGIN row.
+        /// </summary>
+        private void SelectAndSetOriginName()
+        {
+            string sOriginName = string.Empty;
+            int iOriginCode = -1;
+            oTools.oIShowObj.SelectOriginName(iGenealogy_type, ref sOriginName, ref iOriginCode);
+            if (iOriginCode < 0 && sOriginName.Length == 0) return;
+            DataRow[] oDr = oDsProperties.Tables[0].Select("FIELD_NAME='DOC_ORIGIN'");
+            if (oDr.Length == 0) return;
+            oDr[0]["VALUE"] = sOriginName;
+            oDr[0]["KEY_FIELD"] = iOriginCode;
+            EnableApplyButton(1);
+        }
+
+        /// <summary>
+        /// Keeps the origin type of the genealogy the document had before it is changed.
+        /// </summary>
+        private void SetGenoOriginType()
+        {
+            iGen_type_Load = iGenealogy_type;
+        }
+
+        /// <summary>
+        /// Generates the document number and puts it in the DOC_NO row; rsErr holds the reason
+        /// when none could be made.
+        /// </summary>
+        private void DisplayDocumentNumber(ref string rsErr)
+        {
+            string sDocumentNumber = string.Empty;
+            rsErr = string.Empty;
+            if (GenerateCorrespondenceDocumentNumber(false, ref sDocumentNumber, ref rsErr) != 1 || sDocumentNumber.Length == 0) return;
+            DataRow[] oDr = oDsProperties.Tables[0].Select("FIELD_NAME='DOC_NO'");
+            if (oDr.Length == 0) return;
+            oDr[0]["VALUE"] = sDocumentNumber;
+            oDr[0]["KEY_FIELD"] = sDocumentNumber;
+            EnableApplyButton(1);
+        }
+
+        /// <summary>
+        /// riConfigDocFlg: the number template of the document (0 or less when none);
+        /// riDocNumAutoGen: 1 when numbers are generated automatically (CONFIG_DOC).
+        /// </summary>
+        private void EnableNumGenButton(ref int riConfigDocFlg, ref int riDocNumAutoGen, ref string rsErr)
+        {
+            CheckAutoRefNoGenerationCSettings(ref rsErr);
+            riDocNumAutoGen = bDocNoBasedonCsetting ? 1 : 0;
+            riConfigDocFlg = iDocNumberTemplateId;
+        }
+
+        #endregion
     }
 }
