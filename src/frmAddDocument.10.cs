@@ -4,10 +4,8 @@ using System.Data;
 using Shared;
 using Utilities;
 using FileManager;
-using RevisionManagement;
 using DevExpress;
 using DevExpress.XtraGrid;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Mask;
@@ -17,13 +15,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.LookAndFeel;
-using DevExpress.Skins;
 using Nucleus_GateWay;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTab;
 using Drawing = System.Drawing;
 using DevExpress.XtraEditors.Controls;
-using DocGen;
 
 namespace Document
 {

@@ -8,10 +8,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 
-using Application.Utilities;
-using CommonUILibraries;
-using CommonWrenchUI;
-using Created_Process_Structure;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -21,32 +17,12 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevUtilities.UndoRedo;
-using DevUtilities.Utility;
-using DocGenConnect;
-using FV.Infra.Attributes;
-using GVAutoFillColumn;
-using Items;
 using Microsoft.Win32;
-using MiTeC.Outlook;
-using MiTeC.Outlook.Model;
-using MiTeC.Outlook.Storage;
-using NewWrenchLib.ExceptionLogging;
-using Newtonsoft.Json;
-// using Nucleus.GateWay.WrenchNucleusClient.Document;
-// using Nucleus.GateWay.WrenchNucleusClient.RevManager;
-// using Nucleus.GateWay.WrenchNucleusClient.Searches;
-// using Nucleus.GateWay.WrenchNucleusClient.Workflow;
-// using Nucleus.GateWay.WrenchNucleusClient.WrenchCustomProperties;
-// using Nucleus.GateWay.WrenchNucleusClient.WrenchServices;
-using WrenchClientHelper;
-using static Document.WrenchPreviewUC;
 using static Shared.Enumerators.Document;
 using static Shared.Enumerators.Workflow;
 using static Shared.Enumerators.WrenchServices;
 using Image = System.Drawing.Image;
 using WMsg;
-// using Shared.DataClasses.Request.DocumentList.DocumentDownload;
 
 namespace Document
 {

@@ -10,11 +10,9 @@ using System.Globalization;
 //External Component
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Scrolling;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 
-using WrenchDrive;
 
 using Nucleus_GateWay;
 using Shared;

@@ -7,10 +7,8 @@ using Shared;
 using WSecurity;
 using System.Security;
 using System.Threading;
-using Document.Functions;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using DevExpress.XtraPrinting;
 using System.Linq;
 
 

@@ -4,12 +4,10 @@ using System.Data;
 using System.Windows.Forms;
 
 using Shared;
-// using SharedForms;
 
 using WMsg;
 
 using WSecurity;
-using WCustomizedControls;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;

@@ -7,14 +7,11 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Collections.Generic;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using System.Data.OleDb;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Reflection;
-using DocGen.Documents;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Card;
 

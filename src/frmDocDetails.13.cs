@@ -13,24 +13,13 @@ using System.Linq;
 using DevExpress.LookAndFeel;
 using Nucleus_GateWay.Helpers;
 using DevExpress.XtraGrid.Views.Grid;
-using CustomEventArgs;
 using DevExpress.XtraEditors.Controls;
-using Document.Constant;
 using System.Net.Http;
-using TaldeTiaApp.Supplychain.TaldeTiaSCM;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraPrinting.Createx.Native;
 using WMsg;
-using DevExpress.XtraPrinting.Native;
 using WBizLogics;
 using CreatePS;
-using DevExpress.XtraGrid.Helpers;
-using DevExpress.XtraPrinting.Drawing;
-using DevExpress.Utils.HtmlDocument;
-using WrenchEditor.Utilities;
 using Nucleus_GateWay.Features.DocumentFeatures.Views;
-using TaldeTia.Supplychain.TaldeTiaSCM;
-using Workspace;
 
 namespace Document
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Shared;
-using Services;
 using WMsg;
 using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using DevExpress.XtraTab;
@@ -14,7 +13,6 @@ using Utilities;
 using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
 using DevExpress.XtraTreeList.Nodes;
-// using Shared.NucleusEnumerators.Services;
 using WBizLogics;
 #endregion
 

@@ -14,34 +14,19 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Card;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.StyleFormatConditions;
-using DevExpress.XtraTreeList.Menu;
-using DevExpress.XtraTreeList.Nodes.Operations;
 using Shared;
 using WSecurity;
 using NucleusGW = Nucleus_GateWay;
 using Nucleus_GateWay;
 using WBizLogics;
-using WCustomizedControls;
-using WrenchDrive;
 using FileManager;
 using CreatePS;
-using LevelManager;
-using NumberGenerator;
-using Services;
-using RevisionManagement;
 using Lassalle.Flow;
-using WorkspaceCustomer;
-using CustomProperties;
 using Nucleus_GateWay.Data.SPInputs;
-using EPCBL;
 
 namespace Document
 {

@@ -10,21 +10,16 @@ using WorkspaceCustomer;
 using Search;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.RepositoryItems;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraEditors.Controls;
 using AutoVue;
-using PDFViewerDLL;
 using Utilities;
 using FileManager;
-using RevisionManagement;
 using System.Net.Mail;
 using WMsg;
-using WrenchDrive;
 
 namespace Document
 {

@@ -9,20 +9,14 @@ using System.Security;
 using Shared;
 using Utilities;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Blending;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.ViewInfo;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Registrator;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Services;
 using WMsg;
 
 namespace Document

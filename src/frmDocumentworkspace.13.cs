@@ -18,9 +18,7 @@ using WMsg;
 using Utilities;
 using System.Collections.Generic;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Columns;
-using Document.FileSystemAssist;
 using System.Data.OleDb;
 
 namespace Document

@@ -9,7 +9,6 @@ namespace Document
     using DevExpress.XtraTreeList;
     using DevExpress.XtraTreeList.Columns;
     using DevExpress.XtraTreeList.Nodes;
-    using DevExpress.XtraTreeList.ViewInfo;
     using LevelManager;
     using WMsg;
     using Microsoft.Win32;
@@ -17,9 +16,6 @@ namespace Document
     // using Nucleus.MacroManager;
     // using Nucleus.Revisions;
     using Shared;
-    using WizardDemo;
-    using WrenchFile;
-    using WrenchUI;
     using WSecurity;
 
     public partial class frmReferenceHandler : System.Windows.Forms.Form

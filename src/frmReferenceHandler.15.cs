@@ -4,17 +4,13 @@ using System.Windows.Forms;
 using System.IO;
 
 using Shared;
-using WorkFlow;
-using WrenchDrive;
 using Utilities;
 using Nucleus_GateWay;
-using Services;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid;
 using WMsg;
 using System.Timers;

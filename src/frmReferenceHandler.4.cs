@@ -9,12 +9,8 @@ using System.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.ViewInfo;
-using DevExpress.XtraTreeList.Handler;
-using DevExpress.XtraTreeList.Nodes.Operations;
 using WMsg;
 using FileManager;
-using Search;
 using System.Linq.Expressions;
 
 
