@@ -566,7 +566,7 @@ namespace Document
             oRb.AutoSize = true;
             oRb.Text = sCaption;
             oRb.Tag = new int[] { iView, iTypeOfView };
-            oRb.Location = new Point(x, y);
+            oRb.Location = new System.Drawing.Point(x, y);
             oRb.Checked = bChecked;
             oRb.CheckedChanged += new EventHandler(ViewOption_CheckedChanged);
             nbgViewOptions.ControlContainer.Controls.Add(oRb);

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Document;
+using Shared;
+using Xunit;
+
+namespace Tests
+{
+    // The document details screen, opened as DocumentTools.Show opens it.
+    public class DocDetailsTests
+    {
+        private static Tools LoggedIn()
+        {
+            Tools oTools = TestDb.NewTools();
+            oTools.VaultPath = Path.Combine(Path.GetTempPath(), "docdetails-vault-" + Guid.NewGuid().ToString("N"));
+            string sErr = "";
+            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
+            return oTools;
+        }
+
+        private static DataTable Query(Tools oTools, string sSql)
+        {
+            DataSet oDs = new DataSet();
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*, " + sSql }, ref oDs, ref sErr));
+            return oDs.Tables[0];
+        }
+
+        // A document with its file, saved as the add-document screens save it.
+        private static int AddDocument(Tools oTools, string sDocNo)
+        {
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sDir);
+            string sPath = Path.Combine(sDir, sDocNo + ".txt"), sUrl = "", sErr = "";
+            File.WriteAllText(sPath, "pump layout");
+            int iEncrypted = 0;
+            DataSet oDsSave = null, oDsLinks = new DataSet(), oDsWFUsers = new DataSet(), oDsCustom = new DataSet(), oDsMails = new DataSet(), oDsResult = null;
+            List<string> oList = new List<string>();
+            Assert.Equal(1, oDocTools.CreateSaveXrefDataset(ref oDsSave, ref sErr));
+            Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
+            oDocTools.Get_Link_Revisionseries_TransmittalNeeded(ref oDsLinks, -1);
+            DataTable oDt = oDsSave.Tables["Documents"];
+            foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
+                if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
+            DataRow oDr = oDt.NewRow();
+            oDr["SRLNO"] = 1;
+            oDr["FILE_PATH"] = sPath;
+            oDr["FILE_NAME"] = Path.GetFileName(sPath);
+            oDr["FILE_URL"] = sUrl;
+            oDr["SOURCE_FILE_LOCATION"] = sPath;
+            oDr["IS_ENCRYPTED"] = 0;
+            oDr["DOCUMENT_GENEALOGYID"] = 1;
+            oDr["DOCUMENT_GENEALOGY"] = "DOC";
+            oDr["DOCUMENT_NO"] = sDocNo;
+            oDr["DOCUMENT_DESC"] = "Pump layout";
+            oDr["SHEET_NO"] = "1";
+            oDr["NO_OF_SHEETS"] = 1;
+            oDr["REV_ID"] = 1;
+            oDr["REV_NO_ID"] = 1;
+            oDr["REV_NO"] = "A";
+            oDr["SHEETSIZE_ID"] = 1;
+            oDr["PROJECT_ID"] = -1;
+            oDr["ADD_AS_RELEASED"] = 0;
+            oDr["WF_TEAM_ID"] = -1;
+            oDt.Rows.Add(oDr);
+            Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
+            return Convert.ToInt32(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows[0]["IDOC_ID"]);
+        }
+
+        // Shows the document through DocumentTools.Show; once the screen is up, vAction runs on it, message
+        // boxes it raises are answered OK, and the screen is closed. Returns the texts of those message boxes.
+        private static List<string> OnScreen(Tools oTools, int iDocId, Action<Form> vAction)
+        {
+            List<string> lstMessages = new List<string>();
+            bool bStarted = false, bDone = false;
+            Timer oTimer = new Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms)
+                {
+                    if (oFrm.Modal && !(oFrm is frmDocDetails))
+                    {
+                        lstMessages.Add(oFrm.Text + ": " + string.Join(" ", GetTexts(oFrm)));
+                        oFrm.DialogResult = DialogResult.OK;
+                        return;
+                    }
+                }
+                foreach (Form oFrm in Application.OpenForms)
+                {
+                    if (!(oFrm is frmDocDetails) || !oFrm.Visible) continue;
+                    if (bDone) { oTimer.Stop(); oFrm.Close(); return; }
+                    if (bStarted) return;
+                    bStarted = true;
+                    try { vAction(oFrm); }
+                    finally { bDone = true; }
+                    return;
+                }
+            };
+            oTimer.Start();
+            string sErr = "";
+            try { Assert.Equal(1, new DocumentTools(ref oTools).Show(iDocId, ref sErr)); }
+            finally { oTimer.Stop(); }
+            Assert.True(bDone, "the details screen did not open: " + sErr + " " + string.Join(" | ", lstMessages));
+            return lstMessages;
+        }
+
+        private static IEnumerable<string> GetTexts(Control oCtl)
+        {
+            foreach (Control oChild in oCtl.Controls)
+            {
+                if (oChild.Text.Length > 0) yield return oChild.Text;
+                foreach (string s in GetTexts(oChild)) yield return s;
+            }
+        }
+
+        private static DataRow PropertyRow(Form oFrm, string sFieldName)
+        {
+            var oGrid = (DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdDocProperties", true)[0];
+            DataView oDv = (DataView)oGrid.DataSource;
+            foreach (DataRowView oRow in oDv)
+                if (oRow["FIELD_NAME"].ToString() == sFieldName) return oRow.Row;
+            return null;
+        }
+
+        private static void Click(Form oFrm, string sHandler)
+        {
+            typeof(frmDocDetails).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, new object[] { oFrm, null });
+        }
+
+        [Fact]
+        public void TheDocumentsDetailsLoadIntoTheScreen()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo);
+            string sShownNo = null, sShownDesc = null;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                sShownNo = PropertyRow(oFrm, "DOC_NO")?["VALUE"].ToString();
+                sShownDesc = PropertyRow(oFrm, "DOC_DESCRIPTION")?["VALUE"].ToString();
+            });
+            Assert.Equal(sDocNo, sShownNo);
+            Assert.Equal("Pump layout", sShownDesc);
+        }
+
+        [Fact]
+        public void CheckOutFromTheScreenMarksTheDocumentCheckedOut()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"));
+            DataSet oDs = null;
+            string sErr = "";
+            Assert.Equal(1, new DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
+            Assert.Equal("ADMIN", oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Trim(), true);
+        }
+
+        [Fact]
+        public void APropertyChangeAppliedFromTheScreenIsSaved()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                var oGrid = (DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdDocProperties", true)[0];
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView;
+                DataRow oDr = PropertyRow(oFrm, "DOC_DESCRIPTION");
+                int iHandle = oView.GetRowHandle(oDr.Table.Rows.IndexOf(oDr));
+                oView.FocusedRowHandle = iHandle;
+                oView.SetRowCellValue(iHandle, oView.Columns["VALUE"], "Pump layout, second issue");
+                oDr["KEY_FIELD"] = "Pump layout, second issue";
+                ((Button)oFrm.Controls.Find("btnApply", true)[0]).PerformClick();
+            });
+            Assert.Equal("Pump layout, second issue", Query(oTools, "SELECT DOC_DESCRIPTION FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+    }
+}
