@@ -692,7 +692,7 @@ namespace Document
                 if (!lstGroups.Contains(sGroup)) lstGroups.Add(sGroup);
                 if (sGroup != sGroupName) continue;
                 grdviewDoc.SetRowExpanded(-lstGroups.Count, true);
-                grdviewDoc.FocusedRowHandle = grdviewDoc.GetRowHandle(oDsProperties.Tables[0].Rows.IndexOf(oDv[i].Row));
+                grdviewDoc.FocusedRowHandle = grdviewDoc.GetRowHandle(i);
                 return;
             }
         }

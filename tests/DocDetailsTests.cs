@@ -119,13 +119,21 @@ namespace Tests
             }
         }
 
-        private static DataRow PropertyRow(Form oFrm, string sFieldName)
+        // The index of the property's row in the grid's data source, or -1.
+        private static int PropertyIndex(Form oFrm, string sFieldName)
         {
             var oGrid = (DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdDocProperties", true)[0];
             DataView oDv = (DataView)oGrid.DataSource;
-            foreach (DataRowView oRow in oDv)
-                if (oRow["FIELD_NAME"].ToString() == sFieldName) return oRow.Row;
-            return null;
+            for (int i = 0; i < oDv.Count; i++)
+                if (oDv[i]["FIELD_NAME"].ToString() == sFieldName) return i;
+            return -1;
+        }
+
+        private static DataRow PropertyRow(Form oFrm, string sFieldName)
+        {
+            var oGrid = (DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdDocProperties", true)[0];
+            int i = PropertyIndex(oFrm, sFieldName);
+            return i < 0 ? null : ((DataView)oGrid.DataSource)[i].Row;
         }
 
         private static void Click(Form oFrm, string sHandler)
@@ -171,7 +179,7 @@ namespace Tests
                 var oGrid = (DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdDocProperties", true)[0];
                 var oView = (DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView;
                 DataRow oDr = PropertyRow(oFrm, "DOC_DESCRIPTION");
-                int iHandle = oView.GetRowHandle(oDr.Table.Rows.IndexOf(oDr));
+                int iHandle = oView.GetRowHandle(PropertyIndex(oFrm, "DOC_DESCRIPTION"));
                 oView.FocusedRowHandle = iHandle;
                 oView.SetRowCellValue(iHandle, oView.Columns["VALUE"], "Pump layout, second issue");
                 oDr["KEY_FIELD"] = "Pump layout, second issue";
