@@ -39,6 +39,25 @@ namespace Document
             ElectronicSignature = 1
 
         }
+        // Codes of the libraries that only this screen names.
+        private enum RETURN_STATUS_NUSOAP { NS_Failure = -1, NS_Success = 1 }
+        private enum eAttachmentType { REFERENCE_DOCUMENTS = -1, ASSOCIATED_SQUAD_CHECKED = iXTLAD_LAST_MODIFIED_ON, ASSOCIATED_CLIENT_COMMENT = iXTLAD_NO_COLUMNS }
+        private enum WorkQualityStatus { NoRevisionRequired = 0, RequiresRevision = 1 }
+        private enum ADMIN_ACTIVITY { VIEW_REFERENCE = -1 }
+        private enum DocumentVersionAction { Revise = 1 }
+        private enum AssociatedDocDisplayMode { Grid = 3 }
+        private static class Enums
+        {
+            public enum ActivityIds { MARKUP = 0, COMMENT = 1, SPECTER = 4, ATTACHMENT = 6, SQUAD_CHECK_COMMENT = iXTLAD_LAST_MODIFIED_ON, CLIENT_COMMENT = iXTLAD_NO_COLUMNS }
+        }
+        private static class Release12
+        {
+            public enum eScanStatus { Attached = ScanStatus.Attach, Approved = ScanStatus.Approve }
+        }
+        private static class WNumbering
+        {
+            public enum DocType { Drawing = 0, Document = 1 }
+        }
         #endregion
         #region ***** GRID EVENTS *****
 
