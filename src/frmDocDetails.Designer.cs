@@ -145,6 +145,7 @@ namespace Document
         public bool bCalledFromSentItems = false;
         private bool bCallForTaskUI = false;
         private bool bCallForTrasing = false;
+        private bool bCallForSpecter = false;
         private bool bCallFromTransmittal = false;
         private bool bEnableAssoicatedDisplayMode = false;
         private bool IsRefAddOrRemoved = false;

@@ -41,6 +41,7 @@ namespace Document
         public string SReceiptDate { get { return sReceiptDate; } set { sReceiptDate = value; } }
         public bool CallFromTransmittal_DocDetails { get { return bCallFromTransmittal; } set { bCallFromTransmittal = value; } }
         public bool CallForTrasing { get { return bCallForTrasing; } set { bCallForTrasing = value; } }
+        public bool CallForSpecter { get { return bCallForSpecter; } set { bCallForSpecter = value; } }
         public int MoveUpDownStatus { get { return iMoveUpDownStatus; } set { iMoveUpDownStatus = value; } }
         public int WS_CalledFromWorkspace { get { return iCalledFromWS; } set { iCalledFromWS = value; } }
         public int WS_IsCalledFromRoutedDocument { get { return iIsCalledByRoutedDocument; } set { iIsCalledByRoutedDocument = value; } }
@@ -109,6 +110,12 @@ namespace Document
                     PrepareAssociatedDisplayMode();
                 else if (bShowAttachmentTab || showAttacments)
                     tcDoc.SelectedTab = tpAtt;
+                else if (bCallForSpecter)
+                {
+                    // Opened for its Specter: the attachments tab shows the Specter group.
+                    tcDoc.SelectedTab = tpAtt;
+                    cboATF.SelectedIndex = 1;
+                }
                 else
                     tcDoc.SelectedTab = tpDD;
 
