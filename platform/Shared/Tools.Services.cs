@@ -166,6 +166,12 @@ namespace Shared
             catch { }
         }
 
+        /// <summary>Writes a diagnostic line with the time it was measured from and a remark.</summary>
+        public void PrintDiagResult(string sText, TimeSpan tsFrom, string sRemark)
+        {
+            PrintDiagResult(sText + " " + (DateTime.Now.TimeOfDay - tsFrom).TotalMilliseconds + " ms " + sRemark);
+        }
+
         /// <summary>Records a user operation on an object in OPERATION_LOG.</summary>
         public int WriteLog(Enumerators.LogOperations eOperation, Enumerators.Objects eObject, int iObjectId, int iRevNo, int iVersionNo, string sRemarks, ref string sErrMsg)
         {

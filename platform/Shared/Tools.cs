@@ -132,7 +132,7 @@ namespace Shared
         public Thread oBackgroundRouting { get; set; }
         public DataSet oDsDocTransportInfo { get; set; }
         public ArrayList objAListIcon { get; set; }
-        public object objIconArray { get; set; }
+        public object[,,] objIconArray { get; set; }
         public static string sXrefMainFile = string.Empty;
         public static DataTable oDtCircularRef = new DataTable("CIRCULAR_REF");
         public static DataSet oDsGenealogy = new DataSet();
