@@ -6,7 +6,7 @@ namespace Nucleus_GateWay
     public enum ReturnValue { Error = -1, Fail = 0, Success = 1, Warning = 2 }
 
     // DOC_INFO_ASSO.ASSOCIATION_TYPE
-    public enum AssociationType { Markup = 0, Comment = 1, COMMENT = 1, Specter = 4, Related = 6, SquadCheck = 10 }
+    public enum AssociationType { Markup = 0, Comment = 1, COMMENT = 1, Specter = 4, SPECTER_ASSOCIATION = 4, Related = 6, SquadCheck = 10, ClientComment = 11, AnnotationFile = 13 }
 
     public enum ClientMessages { INFORMATION = 0, ERROR = 1, WARNING = 2 }
 

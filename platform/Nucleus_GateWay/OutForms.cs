@@ -42,5 +42,20 @@ namespace Nucleus_GateWay
 
         public static void ShowHelpWindow(this cUtilities oUtil, DataSet dsTable, string sMessage, int iSaveSuccess, out int iHelpOpen)
         { iHelpOpen = 0; oUtil.ShowHelpWindow(dsTable, sMessage, iSaveSuccess, ref iHelpOpen); }
+        public static NucleusEnumerators.ReturnCode_Nucleus CheckSecurity<T>(this cSecurity oSec, int iObjectId, NucleusEnumerators.Nucleus_Objects eObject, T eRight, string sLoginName, ref NucleusEnumerators.SecurityAccess reAccess, out string rsErr)
+        { rsErr = string.Empty; return oSec.CheckSecurity<T>(iObjectId, eObject, eRight, sLoginName, ref reAccess, ref rsErr); }
+
+        public static int DownloadFile(this cFileManager oFm, string sFileUrl, string sTargetPath, out string rsErr, int iFileId, object oProgress = null)
+        { rsErr = string.Empty; return oFm.DownloadFile(sFileUrl, sTargetPath, ref rsErr, iFileId, oProgress); }
+
+        public static int UploadFile(this cFileManager oFm, string sSourcePath, out string rsFileUrl, out int riEncrypted, out string rsErr, int iGenoKey, object oProgress = null)
+        { rsFileUrl = string.Empty; riEncrypted = 0; rsErr = string.Empty; return oFm.UploadFile(sSourcePath, ref rsFileUrl, ref riEncrypted, ref rsErr, iGenoKey, oProgress); }
+    }
+
+    // The access as "out" (a class of its own: C# keeps overloads that differ only in ref and out apart by class).
+    public static class SecurityOutForms
+    {
+        public static NucleusEnumerators.ReturnCode_Nucleus CheckSecurity<T>(this cSecurity oSec, int iObjectId, NucleusEnumerators.Nucleus_Objects eObject, T eRight, string sLoginName, out NucleusEnumerators.SecurityAccess reAccess, ref string rsErr)
+        { reAccess = NucleusEnumerators.SecurityAccess.None; return oSec.CheckSecurity<T>(iObjectId, eObject, eRight, sLoginName, ref reAccess, ref rsErr); }
     }
 }

@@ -141,8 +141,8 @@ namespace Shared
     {
         public class Attachment
         {
-            /// <summary>The screen that shows one kind of attached file.</summary>
-            public enum FormName { AttachmentSpector = 1, SpectorFile = 2, Comments = 3, Markup = 4, SquardCheck = 5 }
+            // The kind of attached file a screen shows, as the bulk attach screen numbers them (1 specter, 2 related, 3 comments, 4 markups, 5 squad check).
+            public enum FormName { SpectorFile = 1, AttachmentSpector = 2, Comments = 3, Markup = 4, SquardCheck = 5 }
         }
     }
 }

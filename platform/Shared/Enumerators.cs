@@ -47,7 +47,7 @@ namespace Shared
             public enum CorrespondenceDisplayMode { NotSet, Resources, Documents, External }
             public enum DocumentBrand { ATTACHEDFILES, SPECTERDOCS, DOCUMENT, CORRESPONDENCE, TRANSMITTAL, OUTLOOK_MAIL, Blank, Vendor }
             public enum DocumentType { CorrespondenceDocument, ClientComment, SquadCheckComment, Correspondence, MainDocument }
-            public enum AssociationType { ClientComment, Spectre }
+            public enum AssociationType { Spectre = 4, ClientComment = 11 }
             public enum AssoicationStatus { IsContainsSpecterDocument, IsContainsOtherFiles, IscontainsClientComment, IsContainsMarkUps, PartDrawingReference, ContainsSquadCheck, Specter, Attachments, BlueslipComments, Markup, Remark, SquadCheck }
         }
         public class Nucleus

@@ -19,7 +19,7 @@ namespace Shared
             public enum ObjectSubType { PhysicalDocument, SUPP, IFA, IFC, IFD, IFHD, IFR, IFP, UNDEFINED, ASSO_DOC_ATTACHMENT, ASSO_DOC_MARKUP, ASSO_ASSO_ATTACHMENT, ASSO_ASSO_MARKUP, REF_DOC_MARKUP, REF_DOC_ATTACHMENT, REF_ASSO_MARKUP, Main_Document, Client_comments, Comments, Consolidated_Comment_File, Markups, Related_Files, RFI, ReviewFile, Spectra_files, Squad_Check_Comments, FileType_Document, CorrespondenceDocs, IssueTransmittalDocs, QueryDocs, RequestDocs, AssociatedDocs, RFQSupplierDocs, RFQClientDocs }
             public enum Security { Start_Or_Flush_Workflow, ManageAssociates, AssociateView, StartWorkflow, AddEditSourceDocument, AttachInvitation, AddDocumentReference, ATTACHMENTS, CheckIN, CheckINAsChecked, AddSquadCheckReference, MODIFYDOCUMENT, ASSIGN, DocRevise, PERFORM_WORKFLOW_ACTIONS, View_DocumentDetails, AddLink, SubmitforApproval }
             public enum REFERENCES { DOC_REFERENCES, DOC_INT_REV_NO }
-            public enum AssociatedType { SpectorFiles, RelatedFiles, PP, ClientComments, SquadCheckComments, PPR }
+            public enum AssociatedType { SpectorFiles = 4, RelatedFiles = 6, PP = 2, PPR = 3, SquadCheckComments = 10, ClientComments = 11 }
             public enum DocumentType { Unknown, TemplateHtml, frmSearch, REPORT_VIEW_SETTING_FILE, DOCUMENT, SPECTERFILE, ATTACHMENT, COMMENT, CLIENTCOMMENT, SQUADCHKCOMMENT, CORRESPONDENCE, All, Comment }
             public enum SearchType { BYCATEGORY, BYATTACH, Content, Attachments }
             public enum ConsolidationPurpose { Preview, AttachToDocument }
@@ -41,7 +41,7 @@ namespace Shared
             public enum OpenForCommentingOptions { CURRENT_FILE, UPTO_DATE_VERSION, LATEST_SPECTOR }
             public enum XMLCacheType { LATEST_COMMENT_OPEN_OPTION }
             public enum BrowseOrBulkCacheType { None }
-            public enum eAssociations { Comment }
+            public enum eAssociations { Comment = 1 }
         }
         public class Cache
         {
@@ -60,7 +60,8 @@ namespace Shared
         public enum CustomObjectTypes { DOCUMENT = 10, TASK = 20, PART = 30, PROJECT = 40, PRODUCTSTRUCTURE = 50, PRODUCTSYSTEM = 60, CHANGE_REQUEST = 70, CHANGE_NOTE = 80, BOM = 90, PROJECT_ORDER = 100, MATERIALREQUISITION = 110, TRANSMITTAL = 120, USER = 130, TIMESHEET = 140, SUBMITTALS = 150, USERORIGIN = 160, BOQ = 170, CONTRACTREFERENCE = 180, SNAG = 190, ISSUE = 200, SAFETY = 210, QUALITY = 220, TASK_RULE = 230, RULE = 240 }
         public enum VersionStatus { Released, Obsolete, InProcess }
         public enum CorrespondanceManagement { OrgType }
-        public enum AssociationType { WEI_ASSO_SPECTOR, WEI_ASSO_ATTACHMENT, WEI_ASSO_COMMENTS, WEI_ASSO_CLIENT_COMMENT, WEI_ASSO_MARKUP, WEI_ASSO_SQUADCHECK, AssoObjType_Document, SquadCheck, SourceFile, Comments, COMMENT, ANNOTATION_FILE }
+        // DOC_INFO_ASSO.ASSOCIATION_TYPE (0 markup, 1 comments, 4 specter, 6 related/attachment, 10 squad check, 11 client comment, 13 annotation); AssoObjType_Document is LINK_OBJECT_TYPE of a document
+        public enum AssociationType { WEI_ASSO_MARKUP = 0, WEI_ASSO_COMMENTS = 1, WEI_ASSO_SPECTOR = 4, WEI_ASSO_ATTACHMENT = 6, WEI_ASSO_SQUADCHECK = 10, WEI_ASSO_CLIENT_COMMENT = 11, AssoObjType_Document = 0, SquadCheck = 10, SourceFile = 6, Comments = 1, COMMENT = 1, ANNOTATION_FILE = 13 }
         public enum User_Associations { LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSO_SPECTOR, DESCRIPTION, DOC_ID_ASSO, ASSO_ID, ASSOCIATION_TYPE, ORIGINAL_F_NAME, ASSOC_PURPOSE, LAST_EDITED_ON, LAST_EDITED_BY_USER }
         public enum Nucleus_LogOperation { Insert }
         public enum Group {  }
@@ -69,9 +70,9 @@ namespace Shared
         {
             public enum ProjectProperties { BASE_PRJ_TYPE_ID, LAST_DOC_TMPL_ID }
         }
-        public enum DocumentLinks { D_SPECTOR_FILE }
+        public enum DocumentLinks { D_SPECTOR_FILE = 4 }
         public enum TransmittalTemplateMaster { Document, AttachedDocument, TransToTeamCenter }
-        public enum ReferenceOperation { Get_Latest, Get_Version, Check_Out, View }
+        public enum ReferenceOperation { View = -1, Check_Out = 3, Get_Latest = 10, Get_Version = 11 }
         public enum ObjectType { WORK_BREAKDOWN_STRUCTURE, PROJECT, Document }
         public enum ProjectOption { UpdateCorrespondence }
         public class WorkFlow
@@ -85,7 +86,7 @@ namespace Shared
         }
         public enum Nucleus_CacheTypes { Umsg_settings }
         public enum Nucleus_LinkObjectTypes { Document }
-        public enum Nucleus_AssociationTypes { Trancient }
+        public enum Nucleus_AssociationTypes { Trancient = 12 }
         public class Submittal
         {
             public enum SubmittalProperties {  }
@@ -129,7 +130,7 @@ namespace Shared
         }
         public enum NucleusCore_ObjectTypes { GENERICOBJECT = 0, DOCUMENT = 10, TASK = 20, PART = 30, PROJECT = 40, PRODUCTSTRUCTURE = 50, PRODUCTINPROJECT = 60, CHANGEREQUEST = 70, CHANGENOTE = 80, BOM = 90, ORDERTYPE = 100, TRANSMITTAL = 120, USER = 130, TIMESHEET = 140, SUBMITTAL = 150, USERORIGIN = 160, BOQ = 170, CRS = 180, SNAGMODULE = 190, ISSUEMODULE = 200, SAFETY = 210, QUALITY = 220, TASKRULE = 230, RULE = 240 }
         public enum UIModules { CallFromSentItems }
-        public enum Nucleus_Form_Associated_Display_Modes { All_Revisions }
+        public enum Nucleus_Form_Associated_Display_Modes { All_Revisions = 7 }
         public enum DefaultMessage { DEF_NOLIST_OBJDTLS, DEF_NO_MAIL_SUPPLIED }
         public class FileXchange
         {
@@ -147,7 +148,7 @@ namespace Shared
             public enum DocumentStatusNames { InReview, Reviewed, InUse }
         }
         public enum DocumentStatus { Released = 3, Obsolete = 4, WorkInProgress = 0, Submitforapproval = 1 }
-        public enum AssociatedDocumentType { Specter, Comment }
+        public enum AssociatedDocumentType { Specter = 4, Comment = 1 }
         public enum Services {  }
         public enum CalledFrom_Nucleus { EditDetails }
     }

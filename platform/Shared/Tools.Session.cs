@@ -154,6 +154,16 @@ namespace Shared
             }
         }
 
+        // The form whose callers keep the origin code in the first element of an array.
+        public int CheckTransmittalNeededForGenealogy(int iGenoKey, ref int riTransmittalNeeded, ref string[] rsDocCode)
+        {
+            string sDocCode = rsDocCode != null && rsDocCode.Length > 0 ? rsDocCode[0] : "";
+            int iRet = CheckTransmittalNeededForGenealogy(iGenoKey, ref riTransmittalNeeded, ref sDocCode);
+            if (rsDocCode == null || rsDocCode.Length == 0) rsDocCode = new string[1];
+            rsDocCode[0] = sDocCode;
+            return iRet;
+        }
+
         /// <summary>Whether documents of the genealogy need a transmittal (DP_LEVEL_DOC.TRANSMITTAL_NEEDED), and the genealogy's origin code.</summary>
         public int CheckTransmittalNeededForGenealogy(int iGenoKey, ref int riTransmittalNeeded, ref string rsDocCode)
         {
@@ -201,6 +211,16 @@ namespace Shared
                 ErrorLog(ex.ToString(), ex.Message, "GetCustomNumericValueWithoutMultipleLOV", "Tools", "Shared");
                 return -1;
             }
+        }
+
+        // The form whose callers keep the error in the first element of an array.
+        public int SaveCustomChar(int iDocId, int iObjectType, int iRevNo, ref DataSet roDsValues, ref string[] rsErr)
+        {
+            string sErr = rsErr != null && rsErr.Length > 0 ? rsErr[0] : "";
+            int iRet = SaveCustomChar(iDocId, iObjectType, iRevNo, ref roDsValues, ref sErr);
+            if (rsErr == null || rsErr.Length == 0) rsErr = new string[1];
+            rsErr[0] = sErr;
+            return iRet;
         }
 
         /// <summary>Saves the custom values (rows FIELD_NAME, CHAR_VALUE of the first table) of a document revision in CUSTOM_DOC_CHAR_DETAILS.</summary>

@@ -323,9 +323,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column, value); }
         public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(FocusedRowHandle, fieldName, value); }
 
-        public void RefreshEditor(bool updateEditorValue)
+        public void RefreshEditor(bool show)
         {
-            if (oActiveEditor == null || !updateEditorValue) return;
+            if (oActiveEditor == null || !show) return;
             object oValue = GetRowCellValue(iEditRow, oEditColumn);
             oActiveEditor.EditValue = oValue == DBNull.Value ? null : oValue;
         }

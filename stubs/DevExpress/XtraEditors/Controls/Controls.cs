@@ -96,6 +96,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public ConvertEditValueEventArgs(object oValue) { Value = oValue; }
         public object Value { get; set; }
+        public bool Handled { get; set; }
     }
     public delegate void ConvertEditValueEventHandler(object sender, ConvertEditValueEventArgs e);
 

@@ -1,0 +1,11 @@
+using Shared;
+
+namespace WSecurity
+{
+    // The forms of the security checks that some callers call with "out" where the others pass "ref".
+    public static class OutForms
+    {
+        public static bool SM_CheckSecurity(this CSecurity oSec, NucleusEnumerators.Nucleus_Objects eObject, int iObjectId, string sLoginName, CSecurity.SecurityAccess eAccess, out string rsMessage)
+        { rsMessage = string.Empty; return oSec.SM_CheckSecurity(eObject, iObjectId, sLoginName, eAccess, ref rsMessage); }
+    }
+}
