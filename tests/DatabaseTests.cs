@@ -36,9 +36,9 @@ namespace Tests
             string sErr = "";
             Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, sStmts, ref sResults, ref sErr));
             string sValue = "";
-            Assert.Equal(1, oTools.GetFieldValue("*, SELECT COUNT(*) FROM WS_USER_DEFAULT_VIEWS WHERE LOGIN_NAME = N't_db1' AND IS_WF_PANE = 0", ref sValue, ref sErr));
+            Assert.Equal(1, (int)oTools.GetFieldValue("*, SELECT COUNT(*) FROM WS_USER_DEFAULT_VIEWS WHERE LOGIN_NAME = N't_db1' AND IS_WF_PANE = 0", ref sValue, ref sErr));
             Assert.Equal("1", sValue);
-            Assert.Equal(1, oTools.GetFieldValue("COUNT(*)", "PEN_SETTINGS", "PEN_ID = 9001", ref sValue, ref sErr));
+            Assert.Equal(1, (int)oTools.GetFieldValue("COUNT(*)", "PEN_SETTINGS", "PEN_ID = 9001", ref sValue, ref sErr));
             Assert.Equal("0", sValue);
         }
 
@@ -131,7 +131,7 @@ namespace Tests
             Assert.True(oTools.GetData(oTools.Native, new[] { "*, SELECT FROM_NOWHERE FROM" }, ref oDs, ref sErr) < 1);
             Assert.NotEqual("", sErr);
             string sValue = "";
-            Assert.Equal(1, oTools.GetFieldValue("*, SELECT COUNT(*) FROM PEN_SETTINGS_MSTR WHERE PEN_ID = 9003", ref sValue, ref sErr));
+            Assert.Equal(1, (int)oTools.GetFieldValue("*, SELECT COUNT(*) FROM PEN_SETTINGS_MSTR WHERE PEN_ID = 9003", ref sValue, ref sErr));
             Assert.Equal("0", sValue);
         }
 

@@ -42,5 +42,11 @@ namespace Nucleus_GateWay
             }
             return sb.ToString().TrimEnd();
         }
+
+        // The same for lines given one by one.
+        public static string AlignText(System.Collections.Generic.List<string> lLines, string sSeparator)
+        {
+            return lLines == null ? null : AlignText(string.Join("\n", lLines), sSeparator);
+        }
     }
 }

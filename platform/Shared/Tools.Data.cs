@@ -90,17 +90,16 @@ namespace Shared
         }
 
         /// <summary>The first column of the first row of the statement's result ("" when there is none).</summary>
-        public int GetFieldValue(string sSql, ref string rsValue, ref string sErrMsg)
+        public Enumerators.ReturnCodes GetFieldValue(string sSql, ref string rsValue, ref string sErrMsg)
         {
             DataSet oDs = new DataSet();
-            int iRet = GetData(Native, new string[] { sSql }, ref oDs, ref sErrMsg);
-            if (iRet < 1) return iRet;
+            if (GetData(Native, new string[] { sSql }, ref oDs, ref sErrMsg) < 1) return Enumerators.ReturnCodes.Failure;
             rsValue = oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0 ? Convert.ToString(oDs.Tables[0].Rows[0][0]) : "";
-            return 1;
+            return Enumerators.ReturnCodes.Success;
         }
 
         /// <summary>The value of sField in the first row of sTable that meets sWhere (all rows when sWhere is empty).</summary>
-        public int GetFieldValue(string sField, string sTable, string sWhere, ref string rsValue, ref string sErrMsg)
+        public Enumerators.ReturnCodes GetFieldValue(string sField, string sTable, string sWhere, ref string rsValue, ref string sErrMsg)
         {
             string sSql = "SELECT " + sField + " FROM " + sTable + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere);
             return GetFieldValue(sSql, ref rsValue, ref sErrMsg);

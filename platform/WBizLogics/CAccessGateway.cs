@@ -16,7 +16,7 @@ namespace WBizLogics
 
         public static CEnum.ReturnCodes GetFieldValue(string sSql, ref string rsValue, ref string sErrMsg)
         {
-            return oTools.GetFieldValue(sSql, ref rsValue, ref sErrMsg) == 1 ? CEnum.ReturnCodes.SUCCESS : CEnum.ReturnCodes.Failure;
+            return oTools.GetFieldValue(sSql, ref rsValue, ref sErrMsg) == Shared.Enumerators.ReturnCodes.Success ? CEnum.ReturnCodes.SUCCESS : CEnum.ReturnCodes.Failure;
         }
 
         public static CEnum.ReturnCodes GetNextID(string sField, string sTable, ref int riNextID, ref string sErrMsg)
