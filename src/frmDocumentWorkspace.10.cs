@@ -1000,5 +1000,120 @@ namespace Document
         }
 
 
+
+        #region Read / unread
+        /// <summary>
+        /// The selected data rows (roDsSelected), their count and their read state: 0 none read,
+        /// 1 all read, 2 some read.
+        /// </summary>
+        private void GetSelectedRows(ref DataSet roDsSelected, ref int riCount, ref int riReadState)
+        {
+            int iRead = 0;
+            riCount = 0;
+            riReadState = -1;
+            roDsSelected = new DataSet();
+            try
+            {
+                ColumnView oView = grdDocuments.FocusedView as ColumnView;
+                if (oView == null)
+                    return;
+                List<DataRow> lRows = new List<DataRow>();
+                foreach (int iHandle in oView.GetSelectedRows())
+                {
+                    DataRow drRow = oView.GetDataRow(iHandle);
+                    if (drRow == null)
+                        continue;
+                    lRows.Add(drRow);
+                    if (drRow.Table.Columns.Contains("IS_READ") && drRow["IS_READ"].ToString() == "1")
+                        iRead++;
+                }
+                if (lRows.Count == 0)
+                    return;
+                roDsSelected.Merge(lRows.ToArray());
+                riCount = lRows.Count;
+                riReadState = iRead == 0 ? 0 : (iRead == lRows.Count ? 1 : 2);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "GetSelectedRows", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Opening or acting on routed documents marks them read.
+        /// </summary>
+        private void CheckAndUpdateReadStatus()
+        {
+            UpdateReadStatus(1, true);
+        }
+
+        /// <summary>
+        /// Sets IS_READ of the user's routing entries of the selected rows, in the database and in the grid.
+        /// </summary>
+        private void UpdateReadStatus(int iIsRead, bool bOnlyChanged)
+        {
+            try
+            {
+                ColumnView oView = grdDocuments.FocusedView as ColumnView;
+                if (oView == null)
+                    return;
+                using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+                {
+                    oConn.Open();
+                    foreach (int iHandle in oView.GetSelectedRows())
+                    {
+                        DataRow drRow = oView.GetDataRow(iHandle);
+                        if (drRow == null || !drRow.Table.Columns.Contains("IS_READ") || !drRow.Table.Columns.Contains("ROUTING_ID"))
+                            continue;
+                        if (bOnlyChanged && drRow["IS_READ"].ToString() == iIsRead.ToString())
+                            continue;
+                        using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand("UPDATE WF_RUN_ROUTING_HISTORY SET IS_READ = @read WHERE RUN_ID = @run AND ROUTING_ID = @routing AND ROUTING_SUB_ID = @sub AND SENT_TO = CAST(@login AS citext)", oConn))
+                        {
+                            oCmd.Parameters.AddWithValue("read", iIsRead);
+                            oCmd.Parameters.AddWithValue("run", oTools.ConvertToInt(drRow["RUN_ID"].ToString()));
+                            oCmd.Parameters.AddWithValue("routing", oTools.ConvertToInt(drRow["ROUTING_ID"].ToString()));
+                            oCmd.Parameters.AddWithValue("sub", oTools.ConvertToInt(drRow["ROUTING_SUB_ID"].ToString()));
+                            oCmd.Parameters.AddWithValue("login", oTools.LoginName ?? string.Empty);
+                            oCmd.ExecuteNonQuery();
+                        }
+                        drRow["IS_READ"] = iIsRead;
+                    }
+                }
+                oView.RefreshData();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "UpdateReadStatus", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        private void cMnuMarkAsRead_Click_1(object sender, EventArgs e)
+        {
+            UpdateReadStatus(1, false);
+        }
+
+        private void cMnuMarkAsUnRead_Click_1(object sender, EventArgs e)
+        {
+            UpdateReadStatus(0, false);
+        }
+
+        private void tsmMarkAsRead_Click_1(object sender, EventArgs e)
+        {
+            UpdateReadStatus(1, false);
+        }
+
+        private void tsmMarkAsUnread_Click_1(object sender, EventArgs e)
+        {
+            UpdateReadStatus(0, false);
+        }
+        #endregion
     }
 }

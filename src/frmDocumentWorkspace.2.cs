@@ -24,7 +24,6 @@ namespace Document
     {
         #region delegate Section
 
-        public delegate void delDisplayWorkspaceDetails(DataTable oDtDocuments = null, bool bForRefresh = false);
         #endregion
         /// <summary>
         /// Rebuilds the document grid. With a selection and a given oDtDocuments it patches the

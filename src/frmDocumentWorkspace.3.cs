@@ -974,6 +974,257 @@ namespace Document
         }
 
         #endregion
+
+        #region Views
+        /// <summary>
+        /// The default view: plain columns, the workspace reloaded, and the normal layout kept in the
+        /// cache (written the first time, restored after that).
+        /// </summary>
+        private void NormalView()
+        {
+            string sFilePath = string.Empty;
+            try
+            {
+                iAdvancedView = 0;
+                HideAdvancedViewColumns();
+                RemoveCustomCharFields();
+                DisplayWorkspaceDetails(null, false);
+                sFilePath = oTools.LocalUserAppDataPath + "\\Cache\\NormalDocWorkspaceView.xml";
+                if (!File.Exists(sFilePath))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(sFilePath));
+                    gridView1.SaveLayoutToXml(sFilePath);
+                }
+                else
+                    gridView1.RestoreLayoutFromXml(sFilePath);
+                gridView1.OptionsView.ShowAutoFilterRow = true;
+            }
+            catch (Exception e)
+            {
+                try
+                {
+                    oTools.ErrorLog(e.ToString(), e.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void AdvancedView()
+        {
+            try
+            {
+                iNoraml = 0;
+                iAdvancedView = 1;
+                DisplayWorkspaceDetails(null, false);
+            }
+            catch (Exception e)
+            {
+                try
+                {
+                    oTools.ErrorLog(e.ToString(), e.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void tsmAdvancedView_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                gcClientReferenceNumber.Visible = true;
+                if (iAdvancedView == 1 && tsmAdvancedView.Image == oBullet)
+                    return;
+                string sFilePath = oTools.LocalUserAppDataPath + "\\Cache\\NormalDocWorkspaceView.xml";
+                if (File.Exists(sFilePath))
+                    gridView1.RestoreLayoutFromXml(sFilePath);
+                for (int i = 0; i < tsmView.DropDownItems.Count; i++)
+                {
+                    if (tsmView.DropDownItems[i].GetType().ToString() == "System.Windows.Forms.ToolStripMenuItem")
+                        ((ToolStripMenuItem)tsmView.DropDownItems[i]).Image = oBlankImage;
+                }
+                tsmAdvancedView.Image = oBullet;
+                lblSelectedView.Text = "Workspace View: Advanced View";
+                AdvancedView();
+                gridView1.OptionsView.ColumnAutoWidth = false;
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void tsmNormal_Click(object sender, EventArgs e)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                for (int i = 0; i < tsmView.DropDownItems.Count; i++)
+                {
+                    if (tsmView.DropDownItems[i].GetType().ToString() == "System.Windows.Forms.ToolStripMenuItem")
+                        ((ToolStripMenuItem)tsmView.DropDownItems[i]).Image = oBlankImage;
+                }
+                tsmNormal.Image = oBullet;
+                lblSelectedView.Text = "Workspace View: Default View";
+                iNoraml = 1;
+                if (iAdvancedView == 1)
+                {
+                    iAdvancedView = 0;
+                    HideAdvancedViewColumns();
+                    RemoveCustomCharFields();
+                    DisplayWorkspaceDetails(null, false);
+                }
+                SetCurrentViewLayout();
+            }
+            catch { }
+            Cursor.Current = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Saves the current layout as a named view through the view dialog, then rebuilds the view menu.
+        /// </summary>
+        private void tsmCustomViews_Click(object sender, EventArgs e)
+        {
+            string sFilePath = string.Empty;
+            try
+            {
+                iType = (int)Enumerators.WorkspaceType.DOCS;
+                sFilePath = oTools.LocalUserAppDataPath + "\\Cache\\CurrentWorkspaceView.xml";
+                gridView1.SaveLayoutToXml(sFilePath);
+                iLoadedFor = 1;
+                oSaveView = new frmSaveView(ref oTools, viActiveView, iLoadedFor, iType, sFilePath, iAdvancedView);
+                if (iWSPreview == 1)
+                    oSaveView.PreviewEnabled = 1;
+                oSaveView.ShowDialog();
+                if (oSaveView.IViewFileID > 0)
+                    iViewFileId = oSaveView.IViewFileID;
+                getView();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void tsmChooseColumns_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                gridView1.ColumnsCustomization();
+            }
+            catch { }
+        }
+
+        private void tsmOptions_DropDownOpening(object sender, EventArgs e)
+        {
+            string sErr = string.Empty;
+            Toggle_Document_Options(true, false, ref sErr);
+        }
+
+        /// <summary>
+        /// Keeps the grid layout across a reload (LoadTemporaryLayout puts it back).
+        /// </summary>
+        public void SaveTemporaryLayout()
+        {
+            try
+            {
+                string sFilePath = oTools.LocalUserAppDataPath + "\\Cache\\TemporaryDocWorkspaceView.xml";
+                if (File.Exists(sFilePath)) File.Delete(sFilePath);
+                Directory.CreateDirectory(Path.GetDirectoryName(sFilePath));
+                gridView1.SaveLayoutToXml(sFilePath);
+            }
+            catch (Exception e)
+            {
+                try
+                {
+                    oTools.ErrorLog(e.ToString(), e.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        public void LoadTemporaryLayout()
+        {
+            try
+            {
+                string sFilePath = oTools.LocalUserAppDataPath + "\\Cache\\TemporaryDocWorkspaceView.xml";
+                if (File.Exists(sFilePath))
+                    gridView1.RestoreLayoutFromXml(sFilePath);
+            }
+            catch (Exception e)
+            {
+                try
+                {
+                    oTools.ErrorLog(e.ToString(), e.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The extended column set, shown after the visible columns and offered in the customization form.
+        /// </summary>
+        private void DisplayAdvancedViewColumns()
+        {
+            try
+            {
+                int iVisibleIndex = gridView1.VisibleColumns.Count;
+                foreach (GridColumn oColumn in AdvancedViewColumns())
+                {
+                    iVisibleIndex++;
+                    oColumn.Visible = true;
+                    oColumn.VisibleIndex = iVisibleIndex;
+                    oColumn.OptionsColumn.ShowInCustomizationForm = true;
+                }
+            }
+            catch (Exception e)
+            {
+                try
+                {
+                    oTools.ErrorLog(e.ToString(), e.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void HideAdvancedViewColumns()
+        {
+            try
+            {
+                foreach (GridColumn oColumn in AdvancedViewColumns())
+                {
+                    oColumn.Visible = false;
+                    oColumn.OptionsColumn.ShowInCustomizationForm = false;
+                }
+            }
+            catch (Exception e)
+            {
+                try
+                {
+                    oTools.ErrorLog(e.ToString(), e.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private GridColumn[] AdvancedViewColumns()
+        {
+            return new GridColumn[] { gcLifeCycleStatus, gcVersionNumber, gcSheetNumber, gcSheetSize, gcPercentageCompleted, gcFileType,
+                gcClientDocumentNumber, gcVendorDocumentNumber, gcInternalApprovalStatusCode, gcInternalstatusDescription,
+                gcExternalAgencyTransmittalNumber, gcExternalAgencyTransmittalReceiptDate, gcApprovalStatusCodeInt, gcApprovalStatusCodeClient,
+                gcApprovalStatusDescription, gcExpectedReceiptDate, gcDocumentStatus, gcCheckOutBy, gcCheckOutOn, gcCheckOutPC, gcCheckOutPath,
+                gcLastEditedCheckedInBy, gcLastEditedCheckedInOn, gcPublish, gcCreatedBy, gcCreatedOn, gcReleasedOn, gcReleasedBy,
+                gcCorrespondenceType, gcReplyRequired, gcExpectedReplyReceivedBackDate, gcReplyExpectedFrom, gcToBeRepliedBy,
+                gcActualReplyDate, gcLetterDate, gcIssueReceiptDate };
+        }
+        #endregion
     }
 
 

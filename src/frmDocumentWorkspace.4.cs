@@ -770,5 +770,291 @@ namespace Document
 			oTools.Msg();
 			Cursor.Current = Cursors.Default;
 		}
+
+		/// <summary>
+		/// Check-out of several documents through the multiple check-out window; the workspace is
+		/// reloaded afterwards.
+		/// </summary>
+		private void MultipleCheckOut(ref List<int> listDocIds)
+		{
+			try
+			{
+				if (listDocIds == null || listDocIds.Count == 0)
+					return;
+				frmMultipleCheckOut oMultipleCheckout = new frmMultipleCheckOut(ref oTools, ref listDocIds);
+				oMultipleCheckout.StartPosition = FormStartPosition.CenterScreen;
+				oMultipleCheckout.ShowDialog();
+				RefreshWorkSpace();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+		}
+
+		private void MultipleCheckIn(ref List<int> listDocIds)
+		{
+			string sErr = string.Empty;
+			try
+			{
+				if (listDocIds == null || listDocIds.Count == 0)
+					return;
+				DocumentTools oDocTools = new DocumentTools(ref oTools);
+				oDocTools.MultipleCheckIn(ref listDocIds, ref sErr);
+				if (sErr.Trim().Length > 0)
+					throw new Exception(sErr);
+				RefreshWorkSpace();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+		}
+
+		/// <summary>
+		/// Checks the document out, or in when it is checked out; the workspace is reloaded afterwards.
+		/// </summary>
+		private void CheckIn_CheckOut(int iDocID)
+		{
+			try
+			{
+				DataSet dsCheckInOut = new DataSet();
+				string sErr = string.Empty;
+				DocumentTools oDocTools = new DocumentTools(ref oTools);
+				if (oDocTools.Check_In_Out(iDocID, ref dsCheckInOut, ref sErr) < 1)
+					throw new Exception(sErr);
+			}
+			catch (Exception ex)
+			{
+				if (!ex.Message.Trim().Equals(string.Empty))
+					MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+		}
+
+		private void ViewFile(int iDocID)
+		{
+			bool bIsFileAvailable = false;
+			int iReturn = -1;
+			string sErr = string.Empty;
+			oTools.Msg("Initialising");
+			Cursor.Current = Cursors.WaitCursor;
+			try
+			{
+				DocumentTools oDocTools = new DocumentTools(ref oTools);
+				iReturn = oDocTools.IsDocumentExists(iDocID, ref bIsFileAvailable, ref sErr);
+				if (iReturn != 1)
+					MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				else if (bIsFileAvailable == false)
+					MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_6185"), 2400019, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				else if (oDocTools.View(iDocID, ref sErr, -1, -1) != 1 && sErr.Trim().Length > 0)
+					MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+			oTools.Msg();
+			Cursor.Current = Cursors.Default;
+		}
+
+		/// <summary>
+		/// Collects the vsField value of every expanded master row, so ExpandGridView can expand them
+		/// again after a reload.
+		/// </summary>
+		private void FindAllExpandedRows(GridView oView, ref ArrayList oExpandedRows, string vsField)
+		{
+			if (oExpandedRows == null)
+				oExpandedRows = new ArrayList();
+			for (int i = 0; i < oView.DataRowCount; i++)
+			{
+				if (oView.GetMasterRowExpanded(i))
+				{
+					DataRow drRow = oView.GetDataRow(i);
+					if (drRow != null && drRow.Table.Columns.Contains(vsField))
+						oExpandedRows.Add(drRow[vsField]);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Replaces the file of the one selected document.
+		/// </summary>
+		private void Replace_Documents()
+		{
+			DataSet dsSelectedDocs = new DataSet();
+			Utilities.DocumentTools oDocumentTools = new Utilities.DocumentTools(ref oTools);
+			try
+			{
+				oDocumentTools.GetGridsSelectedObjectsAndGroupedObjects((GridView)grdDocuments.FocusedView, "OBJECT_ID", ref dsSelectedDocs, "");
+				if (dsSelectedDocs == null || dsSelectedDocs.Tables.Count == 0 || dsSelectedDocs.Tables[0].Rows.Count == 0)
+					return;
+				int iDocID = oTools.ConvertToInt(dsSelectedDocs.Tables[0].Rows[0]["IDOC_ID"].ToString());
+				DataSet odsDoc = new DataSet();
+				string sErrMsg = string.Empty;
+				DocumentTools oDocTools = new DocumentTools(ref oTools);
+				if (oDocTools.Replace_Doc(iDocID, ref odsDoc, ref sErrMsg) < 1)
+					throw new Exception(sErrMsg);
+				RefreshWorkSpace();
+			}
+			catch (Exception ex)
+			{
+				if (!ex.Message.Trim().Equals(string.Empty))
+					MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+		}
+
+		/// <summary>
+		/// Opens the details of the selected routed document on its comments.
+		/// </summary>
+		private void AddDocComments()
+		{
+			GridView oMasterGridView = null;
+			DataRow drSelRows = null;
+			try
+			{
+				oMasterGridView = (GridView)grdDocuments.FocusedView;
+				if (oMasterGridView == null || oMasterGridView.SelectedRowsCount == 0)
+					return;
+				drSelRows = oMasterGridView.GetDataRow(oMasterGridView.GetSelectedRows()[0]);
+				ShowDocDetails(Convert.ToInt32(drSelRows["IDOC_ID"].ToString()), Convert.ToInt32(drSelRows["ROUTING_ID"]), Convert.ToInt32(drSelRows["ROUTING_SUB_ID"]), (int)Shared.Document.Attachment.FormName.Comments);
+			}
+			catch (Exception ex)
+			{
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+		}
+
+		/// <summary>
+		/// Opens the details window of a routed entry on the given associated list (attachments,
+		/// markups, comments, spectre ...).
+		/// </summary>
+		private void ShowDocDetails(int viDocID, int viRoutingId, int viRoutingSubId, int viAssociatedDisplayMode)
+		{
+			oTools.Msg("Initialising...");
+			Cursor.Current = Cursors.WaitCursor;
+			string errMsg = string.Empty;
+			bool blDocExists = false;
+			DataSet ds_ = new DataSet();
+			try
+			{
+				DocumentTools oDocTools = new DocumentTools(ref oTools);
+				if (oDocTools.IsDocumentExists(viDocID, ref blDocExists, ref errMsg) != 1)
+				{
+					if (errMsg != "")
+						MessageBox.Show(errMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
+				if (blDocExists == false)
+				{
+					MessageBox.Show(WMsg.MsgManager.GetMessage("M_6185"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
+				DataSet dsSelRow = new DataSet();
+				dsSelRow.Merge(oDsDocuments);
+				dsSelRow.Tables[0].DefaultView.RowFilter = "IDOC_ID=" + viDocID.ToString() + " And ROUTING_ID = " + viRoutingId.ToString() + " And ROUTING_SUB_ID = " + viRoutingSubId.ToString();
+				ds_.Tables.Add(dsSelRow.Tables[0].DefaultView.ToTable());
+				using (frmDocDetails oFrm = new frmDocDetails(ref oTools))
+				{
+					oFrm.StartPosition = FormStartPosition.CenterScreen;
+					oFrm.DocumentID = viDocID;
+					oFrm.WS_CalledFromWorkspace = 1;
+					oFrm.WS_IsCalledFromRoutedDocument = 1;
+					oFrm.WS_WorkSpaceDetails = ds_;
+					oFrm.AssociatedDisplayMode = viAssociatedDisplayMode;
+					oFrm.EnableAssoicatedDisplayMode = true;
+					oFrm.ShowDialog();
+					iSend = oFrm.iSendShowWorkflow;
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+			oTools.Msg();
+			Cursor.Current = Cursors.Default;
+		}
+
+		private void showDetailsToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				CheckAndUpdateReadStatus();
+				GridView oMasterGridView = grdDocuments.FocusedView as GridView;
+				if (oMasterGridView == null || oMasterGridView.SelectedRowsCount == 0)
+					return;
+				if (oMasterGridView.Name == "gridView3")
+				{
+					ShowDocDetails();
+					return;
+				}
+				DataRow drRow = oMasterGridView.GetDataRow(oMasterGridView.GetSelectedRows()[0]);
+				if (drRow == null)
+					return;
+				ShowDocDetails(Convert.ToInt32(drRow["IDOC_ID"].ToString()), Convert.ToInt32(drRow["ROUTING_ID"]), Convert.ToInt32(drRow["ROUTING_SUB_ID"]));
+				RefreshWorkSpace();
+			}
+			catch (Exception ex)
+			{
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+				}
+				catch { }
+			}
+		}
+
+		private void gridView3_DoubleClick(object sender, EventArgs e)
+		{
+			ShowDocDetails();
+		}
+
+		private void gridView3_RowStyle(object sender, RowStyleEventArgs e)
+		{
+			gridView1_RowStyle(sender, e);
+		}
+
+		private void gridView3_MouseUp(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Right)
+				cmnuDocuments.Show(grdDocuments, grdDocuments.PointToClient(Control.MousePosition));
+		}
+
+		private void gridView3_DragObjectDrop(object sender, DragObjectDropEventArgs e)
+		{
+		}
 	}
 }

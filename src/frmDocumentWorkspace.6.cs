@@ -506,7 +506,7 @@ namespace Document
                 if ((dstSelected == null) || (dstSelected.Tables.Count == 0) || (dstSelected.Tables[0].Rows.Count == 0))
                     return;
                 //check the permission on the selcted objectids
-                iRetVal = obDocument.ViewPermission(dstSelected, out dsCantCopy, out bValue, out sMsg);
+                iRetVal = obDocument.ViewPermission(dstSelected, ref dsCantCopy, ref bValue, ref sMsg);
                 // A refusal is shown only when sMsg has text and bValue is true. When bValue is
                 // false the method stops without a message.
                 if ((iRetVal != 1) && (sMsg.Length > 0) && bValue)
@@ -517,7 +517,7 @@ namespace Document
                 else if ((iRetVal != 1) && (!bValue))
                     return;
 
-                iRet = obDocument.GetDocumenHavingSpectreCount(ref dstSelected, out sMsg);
+                iRet = obDocument.GetDocumenHavingSpectreCount(ref dstSelected, ref sMsg);
                 if (iRet == DocumentTools.ActionReturn.Error)
                 {
                     MessageBox.Show(sMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -530,11 +530,11 @@ namespace Document
                 // checked again afterwards.
                 if ((dstSelected == null) || (dstSelected.Tables.Count == 0) || (dstSelected.Tables[0].Rows.Count == 0))
                     return;
-                iRetVal = obDocument.GetSpectreId(dstSelected, out dstSpectreObjectIds);
+                iRetVal = obDocument.GetSpectreId(dstSelected, ref dstSpectreObjectIds);
                 if (iRetVal == -1)
                     return;
 
-                iRetVal = obDocument.Copy_Bulk_Specter(dstSpectreObjectIds, out sMsg, out dsErrorDetails, out sErr);
+                iRetVal = obDocument.Copy_Bulk_Specter(dstSpectreObjectIds, ref sMsg, ref dsErrorDetails, ref sErr);
                 if (iRetVal != 1)
                 {
                     // Copy_Bulk_Specter returning 1 only means the call itself ran; individual
@@ -660,6 +660,278 @@ namespace Document
         }
         #endregion
 
+        #endregion
+
+        #region -- navigator items that run the menu operations --
+        void monbiAcknowledge_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            tsmDAcknowledge_Click(sender, null);
+        }
+
+        void monbiRegret_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            tsmDRegret_Click(sender, null);
+        }
+
+        void monbiAttachment_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            tsmIDocAttachments_Click(sender, null);
+        }
+
+        void monbiCheckIn_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            checkInDocToolStripMenutem_Click(sender, null);
+        }
+
+        void monbiCheckOut_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            checkOutDocToolStripMenuItem_Click(sender, null);
+        }
+
+        void monbiCommentFile_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            commentsToolStripMenuItem_Click(sender, null);
+        }
+
+        void monbiCopySpector_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            tsmDocBulkCopySpector_Click(sender, null);
+        }
+
+        void monbiMarkup_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            markupsToolStripMenuItem_Click(sender, null);
+        }
+
+        void monbiReplace_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            replaceToolStripMenuItem_Click(sender, null);
+        }
+
+        void monbiRoute_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            Route();
+        }
+
+        void monbiRouteAll_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            routeAllToolStripMenuItem_Click(sender, null);
+        }
+
+        void monbiShowDetails_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            showDetailsToolStripMenuItem_Click(sender, null);
+        }
+
+        void monbiSpectorFile_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            tsmSpectorFile_Click(sender, null);
+        }
+
+        void monbiSquadCheckFile_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            squardCheckToolStripMenuItem_Click(sender, null);
+        }
+
+        void monbiUpdateAppCode_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            cmnuApproveStatusCodeDoc_Click(sender, null);
+        }
+
+        void monbiLegends_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            try
+            {
+                Utilities.frmLegends oLegends = new Utilities.frmLegends();
+                oLegends.SCalledFrom = "DOC";
+                oLegends.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "DocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+        #endregion
+
+        #region -- Reply with a new correspondence --
+        /// <summary>
+        /// Opens a new correspondence in the project of the selected correspondence, as its reply.
+        /// </summary>
+        private void cMnuNew_Click(object sender, EventArgs e)
+        {
+            string sErr = string.Empty;
+            int iParentCorrId = -1;
+            try
+            {
+                GridView oView = grdDocuments.FocusedView as GridView;
+                if (oView == null || oView.SelectedRowsCount == 0)
+                    return;
+                if (oView.SelectedRowsCount > 1)
+                {
+                    MessageBox.Show(WMsg.MsgManager.GetMessage("M_2644"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                DataRow drRow = oView.GetDataRow(oView.GetSelectedRows()[0]);
+                if (drRow == null)
+                    return;
+                if (oTools.ConvertToInt(drRow["DOC_TYPE"].ToString()) != 2)
+                {
+                    MessageBox.Show(WMsg.MsgManager.GetMessage("M_7814"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                if (oDocumentTools.AddasReply(drRow["DOC_NO"].ToString(), ref iParentCorrId, ref sErr) != 1)
+                    throw new Exception(sErr);
+                oTools.oIShowObj.ShowNewCorrespondence(-1, oTools.ConvertToInt(drRow["GENO_KEY"].ToString()), 1, true, oTools.ConvertToInt(drRow["ORDER_ID"].ToString()), drRow["ORDER_NO"].ToString(), true, 1, null);
+                RefreshWorkSpace();
+            }
+            catch (Exception ex)
+            {
+                if (ex.Message.Trim().Length > 0)
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "DocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+        #endregion
+
+        #region -- Send a copy --
+        /// <summary>
+        /// Sends a copy of the selected documents to other users; the routing of this user stays as it is.
+        /// </summary>
+        private void tsmSendACopy_Click(object sender, EventArgs e)
+        {
+            DataSet dsSend = new DataSet();
+            try
+            {
+                CheckAndUpdateReadStatus();
+                if (CheckMultipleDocsSelected(ref dsSend) != 1)
+                    return;
+                Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
+                oDocTools.GetGridsSelectedObjectsAndGroupedObjects((GridView)grdDocuments.FocusedView, "OBJECT_ID", ref dsSend, "");
+                if (dsSend == null || dsSend.Tables.Count == 0 || dsSend.Tables[0].Rows.Count == 0)
+                    return;
+                Workflow.frmSendTo oSendTo = new Workflow.frmSendTo(ref oTools, ref dsSend, "DOC", true, Shared.NucleusEnumerators.Nucleus_Objects.None);
+                oSendTo.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "DocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+        #endregion
+
+        #region -- Update document properties --
+        private void updateDocumentPropertiesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            UpdateDocProperties(sender);
+        }
+
+        /// <summary>
+        /// One selected document opens its details; several open the bulk update window beside the workspace.
+        /// </summary>
+        private void UpdateDocProperties(object sender)
+        {
+            bool bCloseFromWindowsMenu = false;
+            DataSet dsSelected = new DataSet();
+            try
+            {
+                CheckAndUpdateReadStatus();
+                Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
+                oDocTools.GetGridsSelectedObjectsAndGroupedObjects((GridView)grdDocuments.FocusedView, "OBJECT_ID", ref dsSelected, "");
+                if (dsSelected == null || dsSelected.Tables.Count == 0) return;
+                if (dsSelected.Tables[0].Rows.Count == 0)
+                {
+                    MessageBox.Show(WMsg.MsgManager.GetMessage("M_2577"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                if (dsSelected.Tables[0].Rows.Count == 1)
+                {
+                    DataRow drRow = dsSelected.Tables[0].Rows[0];
+                    ShowDocDetails(oTools.ConvertToInt(drRow["IDOC_ID"].ToString()), oTools.ConvertToInt(drRow["ROUTING_ID"].ToString()), oTools.ConvertToInt(drRow["ROUTING_SUB_ID"].ToString()));
+                    RefreshWorkSpace();
+                    return;
+                }
+                List<int> lDocIds = new List<int>();
+                foreach (DataRow drRow in dsSelected.Tables[0].Rows)
+                    lDocIds.Add(oTools.ConvertToInt(drRow["IDOC_ID"].ToString()));
+                if (oEditMultipleDocument == null || oEditMultipleDocument.IsDisposed)
+                    oEditMultipleDocument = new frmBulkDocumentUpdate(ref oTools);
+                oEditMultipleDocument.DocIDList = lDocIds;
+                oEditMultipleDocument.WindowState = FormWindowState.Normal;
+                UIOperations.Load(oEditMultipleDocument.Text, oEditMultipleDocument, ref bCloseFromWindowsMenu);
+                oEditMultipleDocument.MdiParent = this.ParentForm.MdiParent;
+                oEditMultipleDocument.StartPosition = FormStartPosition.CenterScreen;
+                oEditMultipleDocument.Show();
+                oEditMultipleDocument.BringToFront();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(WMsg.MsgManager.GetMessage("M_4367"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "Update Document Properties", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+        #endregion
+
+        #region -- Bulk update receipt details --
+        /// <summary>
+        /// Receipt details of the selected documents (external agency transmittal number and date).
+        /// </summary>
+        private void BulkUpdateReceiptDetails()
+        {
+            string sErrMsg = string.Empty;
+            DataSet oDsRetData = new DataSet();
+            try
+            {
+                Utilities.DocumentTools oDocumentTools = new Utilities.DocumentTools(ref oTools);
+                oDocumentTools.GetGridsSelectedObjectsAndGroupedObjects((GridView)grdDocuments.FocusedView, "OBJECT_ID", ref oDsRetData, "");
+                if (oDsRetData == null || oDsRetData.Tables.Count == 0 || oDsRetData.Tables[0].Rows.Count == 0) return;
+                CheckAndUpdateReadStatus();
+                int[] iarryObj = new int[oDsRetData.Tables[0].Rows.Count];
+                int[] iarryGuidUnguid = new int[oDsRetData.Tables[0].Rows.Count];
+                for (int i = 0; i < oDsRetData.Tables[0].Rows.Count; i++)
+                {
+                    int.TryParse(oDsRetData.Tables[0].Rows[i]["OBJECT_ID"].ToString(), out iarryObj[i]);
+                    int.TryParse(oDsRetData.Tables[0].Rows[i]["GUIDED_UNGUIDED"].ToString(), out iarryGuidUnguid[i]);
+                }
+                DocumentTools oReceiptDetails = new DocumentTools(ref oTools);
+                if (oReceiptDetails.ShowBulkUpdateReceiptDetails("DOC", iarryObj, iarryGuidUnguid, ref sErrMsg) != 1)
+                {
+                    MessageBox.Show(sErrMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    try
+                    {
+                        oTools.ErrorLog(sErrMsg, sErrMsg, "", this.Name, "Document");
+                    }
+                    catch { }
+                    return;
+                }
+                RefreshWorkSpace();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(WMsg.MsgManager.GetMessage("M_1170"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
         #endregion
     }
 }

@@ -805,5 +805,31 @@ namespace Document
                 catch { }
             }
         }
+
+        /// <summary>
+        /// The double-click "view" operation: opens the file of the focused document.
+        /// </summary>
+        private void ViewDoc()
+        {
+            try
+            {
+                GridView oView = grdDocuments.FocusedView as GridView;
+                if (oView == null)
+                    return;
+                DataRow drRow = oView.GetDataRow(oView.FocusedRowHandle);
+                if (drRow == null)
+                    return;
+                CheckAndUpdateReadStatus();
+                ViewFile(Convert.ToInt32(drRow["IDOC_ID"].ToString()));
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
     }
 }

@@ -978,5 +978,75 @@ namespace Document
                 }
             }
         }
+
+        /// <summary>
+        /// Sends the routed document from the workspace; riDeleteFlag is 1 when it was sent, so the row
+        /// leaves the grid.
+        /// </summary>
+        private void ShowWorkflow(DataSet dsSelected, ref int riDeleteFlag)
+        {
+            riDeleteFlag = -1;
+            try
+            {
+                Workflow.frmSendObject oSend = new Workflow.frmSendObject(ref oTools);
+                oSend.WSDetails = dsSelected;
+                oSend.SendOption = Workflow.cWorkFlow.SendOption.FROM_WORKSPACE;
+                if (oSend.ShowDialog() == DialogResult.OK)
+                    riDeleteFlag = 1;
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ShowWorkflow", this.Name, "DocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+
+        private void showWorkflowToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            tsmShowWorkflow_Click(sender, e);
+        }
+
+        /// <summary>
+        /// DOC_NO and DOC_DESCRIPTION of the documents (IDOC_ID) in dsDocuments, one row each in
+        /// rdsDocNames. Returns 1, or -1 with sMessage logged.
+        /// </summary>
+        private int GetDocumentName(DataSet dsDocuments, ref DataSet rdsDocNames, string sMessage)
+        {
+            string sErr = string.Empty;
+            try
+            {
+                DataTable dtNames = new DataTable();
+                dtNames.Columns.Add("IDOC_ID", typeof(int));
+                dtNames.Columns.Add("DOC_NO", typeof(string));
+                dtNames.Columns.Add("DOC_DESCRIPTION", typeof(string));
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                foreach (DataRow drDoc in dsDocuments.Tables[0].Rows)
+                {
+                    int iDocId = oTools.ConvertToInt(drDoc["IDOC_ID"].ToString());
+                    if (dtNames.Select("IDOC_ID=" + iDocId).Length > 0)
+                        continue;
+                    DataSet dsDetails = new DataSet();
+                    if (oDocTools.Get_DocumentDetails(iDocId, ref dsDetails, ref sErr) < 1)
+                        throw new Exception(sErr);
+                    if (dsDetails.Tables.Count > 0 && dsDetails.Tables[0].Rows.Count > 0)
+                        dtNames.Rows.Add(iDocId, dsDetails.Tables[0].Rows[0]["DOC_NO"].ToString(), dsDetails.Tables[0].Rows[0]["DOC_DESCRIPTION"].ToString());
+                }
+                rdsDocNames = new DataSet();
+                rdsDocNames.Tables.Add(dtNames);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message + " " + sMessage, "GetDocumentName", this.Name, "DocumentWorkspace");
+                }
+                catch { }
+                return -1;
+            }
+        }
     }
 }
