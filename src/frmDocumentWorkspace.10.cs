@@ -6,18 +6,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Lassalle.Flow;
 
-using SDM = Services.Document.Shared;
-using SWM = Services.Workflow.Shared;
-using NGL = Nucleus_GateWay.Shared;
 using SSH = Shared.NucleusEnumerators;
-using SDS = Document.SplitterDistance;
 
 using Utilities;
 using WMsg;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using WorkSpace.UI;
 
 namespace Document
 {

@@ -11,26 +11,12 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using WBizLogics.Workflow;
-using DocGen.CtrlGenDetails;
-using Document.BusinessLogic;
-using Document.Helper;
 using Document.Properties;
-using Document.UserControls;
 using WMsg;
-using CProperties;
-using RevisionManagement.DocumentRevision;
-using RevisionManagement.DocumentRevision.UserControls.Revision.BusinessLogic;
-using FileManager.ServerObject;
-using EditorControls.Transmittals;
 using System.Diagnostics.Eventing.Reader;
-using Document.SmartAlerts;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using Spector.SmartGrid;
 using DevExpress.XtraGrid;
 using DevExpress.Data;
-using WBizLogics.Shared.Data.EDMS.Tables.Project;
-using Document.RedlinePDF;
 
 namespace Document
 {

@@ -17,16 +17,8 @@ using Shared;
 
 
 using WSecurity;
-using WcmData;
-using WCustomizedControls;
 using Shared;
-using CompactWSearch;
-using EPCBL;
 
-using WrenchBackgroundServices.Config;
-using WrenchBackgroundServices.Services;
-using WrenchBackgroundServices.FileManagement;
-using WrenchBackgroundServices.UI_Messages;
 
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTreeList.Nodes;
@@ -34,7 +26,6 @@ using WMsg;
 using System.Xml.Serialization;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using WrenchEditorControl;
-using WrenchBackgroundServices.Common;
 using System.Security.Cryptography;
 
 namespace Document

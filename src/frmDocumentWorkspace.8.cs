@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
-using Services;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;

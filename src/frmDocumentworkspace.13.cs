@@ -19,7 +19,6 @@ using Utilities;
 using System.Collections.Generic;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraGrid.Columns;
-using Document.FileSystemAssist;
 using System.Data.OleDb;
 
 namespace Document

@@ -953,5 +953,94 @@ namespace Document
         }
 
        
+
+        /// <summary>
+        /// Bulk add of several documents; 1 when the window was shown.
+        /// </summary>
+        private int AddMultipleDocument()
+        {
+            int iRet = -1;
+            try
+            {
+                frmBulkDocumentHandling oBulkAdd = new frmBulkDocumentHandling(ref oTools);
+                oBulkAdd.StartPosition = FormStartPosition.CenterScreen;
+                oBulkAdd.ShowDialog();
+                iRet = 1;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(WMsg.MsgManager.GetMessage("M_1052"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " AddMultipleDocument ", this.Name, " Document");
+                }
+                catch { }
+            }
+            return iRet;
+        }
+
+        /// <summary>
+        /// The file-type icons of the session in the icon column (once).
+        /// </summary>
+        private void addRepositoryItems()
+        {
+            try
+            {
+                riImgIcons.SmallImages = imgIconFiles;
+                if (riImgIcons.Items.Count > 0 || oTools.objAListIcon == null)
+                    return;
+                for (int i = 0; i < oTools.objAListIcon.Count; i++)
+                {
+                    imgIconFiles.Images.Add((Icon)((object[,,])oTools.objIconArray)[0, i, 2]);
+                    riImgIcons.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("", (((object[,,])oTools.objIconArray)[0, i, 1]).ToString().ToUpper(), i));
+                }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Reads the given documents again (e.g. just added) and puts them in the list.
+        /// </summary>
+        private void RefreshSelectedDocs(int[] iaDocIds)
+        {
+            try
+            {
+                if (iaDocIds == null || iaDocIds.Length == 0)
+                    return;
+                if (oDsMyDocCount == null || oDsMyDocCount.Tables.Count == 0)
+                {
+                    DisplayMyDocumentDetails();
+                    return;
+                }
+                CountMyDocuments(iaDocIds);
+                if (SelectedMyDocsData == null || SelectedMyDocsData.Tables.Count == 0)
+                    return;
+                DataTable dtList = oDsMyDocCount.Tables[0];
+                foreach (DataRow drNew in SelectedMyDocsData.Tables[0].Rows)
+                {
+                    foreach (DataRow drOld in dtList.Select("IDOC_ID = " + Convert.ToInt32(drNew["IDOC_ID"])))
+                        dtList.Rows.Remove(drOld);
+                    dtList.ImportRow(drNew);
+                }
+                dtList.AcceptChanges();
+                gridView1.RefreshData();
+                EnableControls(gridView1.SelectedRowsCount > 0);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "RefreshSelectedDocs", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
     }
 }

@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Columns;
 using System.Data;
 using DevExpress.LookAndFeel;
 using System.IO;
-using PDFViewerDLL;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Grid;
@@ -151,7 +150,7 @@ namespace Document
                                 // An unparsable status leaves iStatus at 0 before it is turned
                                 // into text.
                                 int.TryParse(dr["ASSOCIATION_STATUS"].ToString(), out iStatus);
-                                DocumentTools DT = new DocumentTools(ref oTools);
+                                Utilities.DocumentTools DT = new Utilities.DocumentTools(ref oTools);
                                 DT.GetAssociatedDocumentStatus(iStatus, ref sStatus);
                                 sain = sStatus;
                             }
@@ -829,7 +828,7 @@ namespace Document
         {
             GridView vw = (GridView)grdMyDoc.FocusedView;
             DataSet dsSelected = new DataSet();
-            Utilities.DocumentTools DT = new DocumentTools(ref oTools);
+            Utilities.DocumentTools DT = new Utilities.DocumentTools(ref oTools);
 
             try
             {
@@ -881,6 +880,93 @@ namespace Document
                 vw = null;
                 DT = null;
                 dsSelected = null;
+            }
+        }
+
+        /// <summary>
+        /// Sends the one selected document into its workflow.
+        /// </summary>
+        private void Route()
+        {
+            try
+            {
+                GridView oView = (GridView)grdMyDoc.FocusedView;
+                if (oView == null || oView.SelectedRowsCount == 0)
+                    return;
+                DataRow drRow = oView.GetDataRow(oView.GetSelectedRows()[0]);
+                if (drRow == null)
+                    return;
+                Workflow.frmSendObject oSend = new Workflow.frmSendObject(ref oTools);
+                oSend.ObjectID = Convert.ToInt32(drRow["IDOC_ID"].ToString());
+                oSend.SObj = "";
+                oSend.ObjectType = "DOC";
+                oSend.CalledFrom = Workflow.cWorkFlow.CalledFrom.WorkSpace;
+                oSend.ShowDialog();
+                DisplayMyDocumentDetails();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "Route", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Sends several documents at once.
+        /// </summary>
+        private void RouteAll(DataSet dsRoute)
+        {
+            try
+            {
+                if (dsRoute == null || dsRoute.Tables.Count == 0 || dsRoute.Tables[0].Rows.Count == 0)
+                    return;
+                Workflow.frmSendTo oSendTo = new Workflow.frmSendTo(ref oTools, ref dsRoute, "DOC", false, Shared.NucleusEnumerators.Nucleus_Objects.None);
+                oSendTo.ShowDialog();
+                DisplayMyDocumentDetails();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "RouteAll", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Releases the selected documents.
+        /// </summary>
+        private void ReleaseDocuments()
+        {
+            string sErr = string.Empty;
+            DataSet dsSelected = new DataSet();
+            try
+            {
+                Utilities.DocumentTools oDocTool = new Utilities.DocumentTools(ref oTools);
+                oDocTool.GetGridsSelectedObjectsAndGroupedObjects((GridView)grdMyDoc.FocusedView, "IDOC_ID", ref dsSelected, "");
+                if (dsSelected == null || dsSelected.Tables.Count == 0 || dsSelected.Tables[0].Rows.Count == 0)
+                {
+                    MessageBox.Show(MsgManager.GetMessage("M_2577"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                string sDocIds = string.Join(",", dsSelected.Tables[0].AsEnumerable().Select(r => r["IDOC_ID"].ToString()));
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                if (oDocTools.ReleaseDocuments(sDocIds, ref sErr) != 1 && sErr.Trim().Length > 0)
+                    throw new Exception(sErr);
+                DisplayMyDocumentDetails();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ReleaseDocuments", this.Name, " Document");
+                }
+                catch { }
             }
         }
     }

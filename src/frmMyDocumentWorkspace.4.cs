@@ -12,13 +12,10 @@ using WMsg;
 using System.IO;
 using Utilities;
 using DevExpress.XtraNavBar;
-using EPCBL;
 
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
-using PDFVCtrl;
 using System.Linq;
-using ENOTIFY;
 
 namespace Document
 {
@@ -708,7 +705,7 @@ namespace Document
                     return;
                 }
                 oDsMyDocDetails = new DataSet();
-                oDocTools = new DocumentTools(ref oTools);
+                oDocTools = new Utilities.DocumentTools(ref oTools);
                 oDocTools.GetGridsSelectedObjectsAndGroupedObjects(oGridView, "IDOC_ID", ref oDsMyDocDetails, "");
                 if ((oDsMyDocDetails != null) && (oDsMyDocDetails.Tables.Count > 0) && (oDsMyDocDetails.Tables[0].Rows.Count > 0))
                 {
@@ -716,7 +713,7 @@ namespace Document
                     Workflow.cWorkFlow oWork = new Workflow.cWorkFlow(ref oTools);
                     DataTable oDtTab = new DataTable();
                     string sIdoc = string.Empty;
-                    oTool = new DocumentTools(ref oTools);
+                    oTool = new Utilities.DocumentTools(ref oTools);
                     // The selected ids are joined into a list such as "12,15,20". A null IDOC_ID
                     // makes Field<int> throw.
                     sIdoc = string.Join(",", oDsMyDocDetails.Tables[0].AsEnumerable().Select(r => r.Field<int>("IDOC_ID")));
@@ -806,5 +803,201 @@ namespace Document
             }
         }
 
+
+        private void CreateTransmittal(Shared.Enumerators.Transmittal.TransmittalCategory eCategory)
+        {
+            bool bTransmittalSent = false;
+            DataSet dsSelectedItems = new DataSet();
+            try
+            {
+                Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
+                oDocTools.GetGridsSelectedObjectsAndGroupedObjects((DevExpress.XtraGrid.Views.Grid.GridView)grdMyDoc.FocusedView, "IDOC_ID", ref dsSelectedItems, "");
+                if (dsSelectedItems == null || dsSelectedItems.Tables.Count == 0 || dsSelectedItems.Tables[0].Rows.Count == 0)
+                    return;
+                if (dsSelectedItems.Tables[0].Select("COUT_STATUS = 'OUT'").Length > 0)
+                {
+                    MessageBox.Show("Cannot create a transmittal for a checked out document", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                DataRow[] drSelected = dsSelectedItems.Tables[0].Select("ORDER_ID IS NOT NULL AND ORDER_ID > 0");
+                if (drSelected.Length > 0 && dsSelectedItems.Tables[0].Select("ORDER_ID = " + drSelected[0]["ORDER_ID"].ToString()).Length != drSelected.Length)
+                {
+                    MessageBox.Show(MsgManager.GetMessage("M_9521"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                TransmittalTools oTransmittal = new TransmittalTools(ref oTools);
+                oTransmittal.AddWSDocsToTransmittal(eCategory, dsSelectedItems, ref bTransmittalSent, Shared.Enumerators.Transmittal.UICalledFrom.FromDocWorkspace);
+                if (bTransmittalSent)
+                    DisplayMyDocumentDetails();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "CreateTransmittal", this.Name, "MyDocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Copies out the specter files of the selected documents.
+        /// </summary>
+        private void BulkCopyDocSpecter()
+        {
+            bool bValue = true;
+            string sErr = string.Empty;
+            string sMsg = string.Empty;
+            DataSet dstSelected = new DataSet();
+            DataSet dsCantCopy = new DataSet();
+            DataSet dstSpectreObjectIds = new DataSet();
+            DataSet dsErrorDetails = new DataSet();
+            try
+            {
+                Utilities.DocumentTools oDocTool = new Utilities.DocumentTools(ref oTools);
+                oDocTool.GetGridsSelectedObjectsAndGroupedObjects((DevExpress.XtraGrid.Views.Grid.GridView)grdMyDoc.FocusedView, "IDOC_ID", ref dstSelected, "");
+                if (dstSelected == null || dstSelected.Tables.Count == 0 || dstSelected.Tables[0].Rows.Count == 0)
+                    return;
+                DocumentTools obDocument = new DocumentTools(ref oTools);
+                int iRetVal = obDocument.ViewPermission(dstSelected, ref dsCantCopy, ref bValue, ref sMsg);
+                if (iRetVal != 1)
+                {
+                    if (sMsg.Length > 0 && bValue)
+                        MessageBox.Show(sMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                DocumentTools.ActionReturn iRet = obDocument.GetDocumenHavingSpectreCount(ref dstSelected, ref sMsg);
+                if (iRet == DocumentTools.ActionReturn.Error)
+                {
+                    MessageBox.Show(sMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                if (iRet == DocumentTools.ActionReturn.DoNotProceed || dstSelected == null || dstSelected.Tables.Count == 0 || dstSelected.Tables[0].Rows.Count == 0)
+                    return;
+                if (obDocument.GetSpectreId(dstSelected, ref dstSpectreObjectIds) == -1)
+                    return;
+                if (obDocument.Copy_Bulk_Specter(dstSpectreObjectIds, ref sMsg, ref dsErrorDetails, ref sErr) != 1 && sErr.Length > 0)
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "BulkCopyDocSpecter", this.Name, "MyDocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+
+        private void DispalyPreview()
+        {
+            try
+            {
+                if (iWSPreview == 1)
+                {
+                    tsmPreviewOnOff.Text = "Preview Off";
+                    tsmPreviewOnOff.ToolTipText = "Click here to turn off the preview.";
+                    iDisplayWorkflowPane = 1;
+                    spltMain.Panel2Collapsed = false;
+                    pnlWF.Visible = true;
+                    ShowWorkflowPane();
+                }
+                else
+                {
+                    tsmPreviewOnOff.Text = "Preview On";
+                    tsmPreviewOnOff.ToolTipText = "Click here to turn on the preview.";
+                    iDisplayWorkflowPane = 0;
+                    spltMain.Panel2Collapsed = true;
+                    pnlWF.Visible = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "DispalyPreview", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The workflow of the selected document in the preview pane.
+        /// </summary>
+        private void ShowWorkflowPane()
+        {
+            bool bHasWF = false;
+            int isRouted = 0;
+            string sMsg = string.Empty;
+            try
+            {
+                pnlWF.Controls.Clear();
+                if (iWSPreview != 1 || gridView1.SelectedRowsCount != 1)
+                    return;
+                DataRow drRow = gridView1.GetDataRow(gridView1.GetSelectedRows()[0]);
+                if (drRow == null)
+                    return;
+                DataSet dsRouting = new DataSet();
+                dsRouting.Merge(new DataRow[] { drRow });
+                int iObjectId = Convert.ToInt32(drRow["IDOC_ID"].ToString());
+                Workflow.cWorkFlow oWorkflow = new Workflow.cWorkFlow(ref oTools);
+                if (oWorkflow.HasWorkFlow(iObjectId, "DOC", ref bHasWF, ref isRouted, ref sMsg) == -1)
+                    throw new Exception(sMsg);
+                if (!bHasWF)
+                    return;
+                if (ofWFPreview == null || ofWFPreview.IsDisposed)
+                    ofWFPreview = new Workflow.frmWorkspacePreview(ref oTools);
+                ofWFPreview.oDsWFRouting = dsRouting;
+                ofWFPreview.iObjId = iObjectId;
+                ofWFPreview.sRefNo = drRow["DOC_NO"].ToString();
+                ofWFPreview.sObjType = "DOC";
+                ofWFPreview.isGuided = 0;
+                ofWFPreview.bEnableSendButton = false;
+                ofWFPreview.bEnableCompleteButton = false;
+                ofWFPreview.bEnableCloseButton = false;
+                ofWFPreview.LoadWF();
+                ofWFPreview.FormBorderStyle = FormBorderStyle.None;
+                ofWFPreview.TopLevel = false;
+                ofWFPreview.Dock = DockStyle.Fill;
+                pnlWF.Controls.Add(ofWFPreview);
+                ofWFPreview.Show();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ShowWorkflowPane", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Keeps the focused and selected documents across a reload of the list.
+        /// </summary>
+        private void HandleGridFocusedRow(bool bIsBeforeRefresh)
+        {
+            try
+            {
+                if (bIsBeforeRefresh)
+                {
+                    if (oGridFocusedRow == null) oGridFocusedRow = new GridViewRefreshHelper(gridView1, oTools, "IDOC_ID");
+                    oGridFocusedRow.SaveViewInfo();
+                }
+                else
+                {
+                    if (oGridFocusedRow != null) oGridFocusedRow.LoadViewInfo();
+                    oGridFocusedRow = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "HandleGridFocusedRow", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
     }
 }

@@ -19,12 +19,12 @@ using Nucleus_GateWay;
 using Shared;
 using Utilities;
 using Lassalle.Flow;
-using EPCBL;
 using System.ServiceProcess;
 using System.Timers;
 using CreatePS;
 using WMsg;
 using WSecurity;
+using static Shared.NucleusEnumerators;
 
 namespace Document
 {
@@ -837,6 +837,603 @@ namespace Document
                 throw ex;
             }
 
+        }
+
+        #region Class Variables
+        private Shared.Tools oTools = null;
+        private NavBarControl monbCtrl;
+        private NavBarControl nbcContainer;
+        private int iDocId = -1;
+        private DataSet oDsMyDocCount = new DataSet();
+        private DataSet SelectedMyDocsData = null;
+        private int iActiveView = 0;
+        private int viActiveView = 0;
+        private int iAdvancedView = 0;
+        private int iConfureIndex = 0;
+        private int iDisplayWorkflowPane = 0;
+        private int iIsWFPane = 0;
+        private int iLoadedFor = 0;
+        private int iMenuID = 0;
+        private int iNoOfTimes = 1;
+        private int iNoraml = 0;
+        private int iSpltDistance = 320;
+        private int iType = 0;
+        private int iViewFileId = 0;
+        private int iWSPreview = 0;
+        public int iWsOrderId = -2;
+        public string sWsOrderNo = string.Empty;
+        private int rwhndLFocused = 0;
+        private int[] rwhndLSelected;
+        private string sMenuName = "cMnuMydoc";
+        private string sProject = "Document";
+        private string sTmp;
+        private string sPrevSearchWord = string.Empty;
+        private string sPrevSearchKey = string.Empty;
+        private bool bTrnsDetPresent = false;
+        public object[] objCmnu = null;
+        private DataTable oDtDetails = new DataTable();
+        private DataRow oRowDetails = null;
+        private List<GridColumn> grdlstcl = null;
+        private GridColumn gridColumn;
+        private Image oBullet;
+        private Image oBlankImage = null;
+        private Label lblSelectedView;
+        private frmAddDocument oAddDocument = null;
+        public frmBulkDocumentUpdate oEditMultipleDocument = null;
+        private frmSaveView oSaveView = null;
+        private GridViewRefreshHelper oGridFocusedRow = null;
+        private Workflow.frmWorkspacePreview ofWFPreview = null;
+        private NavBarGroup monbgDetail;
+        private NavBarItem monbiAddSingleDoc;
+        private NavBarItem monbiAddMultipleDoc;
+        private NavBarItem monbiWrenchDoc;
+        private NavBarItem monbiWrenchTemplate;
+        private NavBarItem monbiShowDetails;
+        private NavBarItem monbiView;
+        private NavBarItem monbiOpenWith;
+        private NavBarItem monbiCheckOut;
+        private NavBarItem monbiCheckIn;
+        private NavBarItem monbiReplace;
+        private NavBarItem monbiCopy;
+        private NavBarItem monbiUpdateDocDetails;
+        private NavBarItem monbiRelease;
+        private NavBarItem monbiRoute;
+        private NavBarItem monbiAssignWorkFlow;
+        private NavBarItem monbiShowWorkflow;
+        private NavBarItem monbiAttachment;
+        private NavBarItem monbiMarkup;
+        private NavBarItem monbiCommentFile;
+        private NavBarItem monbiSquadCheckFile;
+        private NavBarItem monbiCopySpector;
+        private NavBarItem monbiSpectorFile;
+        private NavBarItem monbiSendMail;
+        private NavBarItem monbiExplandAll;
+        private NavBarItem monbiCollapseAll;
+        private NavBarItem monbiClearDoc;
+        #endregion
+
+        #region Constructor
+        /// <summary>
+        /// As the other workspaces: the session, and the shell's module and container navigator bars.
+        /// viDocId is kept as the document to focus.
+        /// </summary>
+        public frmMyDocumentWorkspace(int viDocId, ref Shared.Tools roTools, ref NavBarControl rmonbCtrl, ref NavBarControl rnbcContainer)
+        {
+            InitializeComponent();
+            this.oTools = roTools;
+            this.iDocId = viDocId;
+            this.monbCtrl = rmonbCtrl;
+            this.nbcContainer = rnbcContainer;
+        }
+        #endregion
+
+        #region Event Handlers
+        /// <summary>
+        /// Fills the list of the user's documents, then applies the user's view and menus.
+        /// </summary>
+        private void frmMyDocumentWorkspace_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                objCmnu = new object[cMnuMydoc.Items.Count];
+                HandleEvents();
+                addRepositoryItems();
+                DisplayMyDocumentDetails();
+                InitailOperation();
+                repositoryItemDateEdit1.DisplayFormat.FormatString = oTools.sLocalDateFormat + " " + oTools.sLocalTimeFormat;
+                ConfigureSearchMenu();
+                if (iDocId > 0)
+                {
+                    GridColumn gcDocId = gridView1.Columns["IDOC_ID"];
+                    int iHandle = gcDocId == null ? Int32.MinValue : gridView1.LocateByDisplayText(0, gcDocId, iDocId.ToString());
+                    if (iHandle != Int32.MinValue)
+                    {
+                        gridView1.ClearSelection();
+                        gridView1.FocusedRowHandle = iHandle;
+                        gridView1.SelectRow(iHandle);
+                    }
+                }
+                cMnuMydoc.Hide();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        private void frmMyDocumentWorkspace_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            try
+            {
+                oTools.oRefreshCheckOutStatus -= new Shared.Tools.RefreshCheckOutStatus(ChangeCheckIn);
+                if (monbgDetail != null)
+                {
+                    monbgDetail.Dispose();
+                    monbgDetail = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "frmMyDocumentWorkspace_FormClosing", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The navigator group of the workspace's operations in the shell's module bar, with the view label.
+        /// </summary>
+        public void AddMenuItem()
+        {
+            try
+            {
+                if (monbCtrl == null || monbgDetail != null)
+                    return;
+                monbgDetail = new NavBarGroup();
+                monbgDetail.Name = "nbgMyDocWS_Details";
+                monbgDetail.Caption = "My documents";
+                List<NavBarItemLink> lLinks = new List<NavBarItemLink>();
+                monbiAddSingleDoc = NewNavItem("nbiMyDocAddSingle", "Add document", tsmSingleDocument_Click, lLinks);
+                monbiAddMultipleDoc = NewNavItem("nbiMyDocAddMultiple", "Add multiple documents", tsmMultipleDocument_Click, lLinks);
+                monbiWrenchDoc = NewNavItem("nbiMyDocAddFromDocument", "Add from a document", tsmWrenchDocuments_Click, lLinks);
+                monbiWrenchTemplate = NewNavItem("nbiMyDocAddFromTemplate", "Add from a template", tsmWrenchTemplates_Click, lLinks);
+                monbiShowDetails = NewNavItem("nbiMyDocShowDetails", "Show details", showDetailsToolStripMenuItem1_Click, lLinks);
+                monbiView = NewNavItem("nbiMyDocView", "View", viewDocumentToolStripMenuItem_Click, lLinks);
+                monbiOpenWith = NewNavItem("nbiMyDocOpenWith", "Open with", tsmOpenWith_Click, lLinks);
+                monbiCheckOut = NewNavItem("nbiMyDocCheckOut", "Check out", CheckoutMydoc_Click, lLinks);
+                monbiCheckIn = NewNavItem("nbiMyDocCheckIn", "Check in", CheckInMyDoc_Click, lLinks);
+                monbiReplace = NewNavItem("nbiMyDocReplace", "Replace", replaceMyDoc_Click, lLinks);
+                monbiCopy = NewNavItem("nbiMyDocCopy", "Copy", coypyDocumentToolStripMenuItem_Click, lLinks);
+                monbiUpdateDocDetails = NewNavItem("nbiMyDocUpdateProperties", "Update properties", updateDocumentPropertiesToolStripMenuItem_Click, lLinks);
+                monbiRelease = NewNavItem("nbiMyDocRelease", "Release", tsmReleaseDocs_Click, lLinks);
+                monbiRoute = NewNavItem("nbiMyDocRoute", "Route", tsmRoute_Click, lLinks);
+                monbiAssignWorkFlow = NewNavItem("nbiMyDocAssignWorkflow", "Assign workflow", assignWorkflowToolStripMenuItem_Click, lLinks);
+                monbiShowWorkflow = NewNavItem("nbiMyDocShowWorkflow", "Show workflow", tsmShowWorkflow_Click, lLinks);
+                monbiAttachment = NewNavItem("nbiMyDocAttachments", "Attachments", attachmentsToolStripMenuItem_Click, lLinks);
+                monbiMarkup = NewNavItem("nbiMyDocMarkups", "Markups", markupsToolStripMenuItem_Click, lLinks);
+                monbiCommentFile = NewNavItem("nbiMyDocComments", "Comment files", commentFilesToolStripMenuItem_Click, lLinks);
+                monbiSquadCheckFile = NewNavItem("nbiMyDocSquadCheck", "Squad check comments", squadCheckCommentToolStripMenuItem_Click, lLinks);
+                monbiCopySpector = NewNavItem("nbiMyDocCopySpecter", "Copy specter", copySpecterToolStripMenuItem_Click, lLinks);
+                monbiSpectorFile = NewNavItem("nbiMyDocSpecterFile", "Specter file", specterFileToolStripMenuItem_Click, lLinks);
+                monbiSendMail = NewNavItem("nbiMyDocSendMail", "Send mail", tsmSendMail_Click, lLinks);
+                monbiExplandAll = NewNavItem("nbiMyDocExpandAll", "Expand all", tsmExpandAll_Click, lLinks);
+                monbiCollapseAll = NewNavItem("nbiMyDocCollapseAll", "Collapse all", tsmCollapseAll_Click, lLinks);
+                monbiClearDoc = NewNavItem("nbiMyDocClear", "Clear list", tsmClearDocs_Click, lLinks);
+                monbgDetail.ItemLinks.AddRange(lLinks.ToArray());
+                monbCtrl.Groups.Add(monbgDetail);
+                monbgDetail.Expanded = true;
+                lblSelectedView = new Label();
+                lblSelectedView.Text = "Workspace View: Default View";
+                lblSelectedView.AutoSize = true;
+                lblSelectedView.Dock = DockStyle.Bottom;
+                tsFindTask.Parent.Controls.Add(lblSelectedView);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "AddMenuItem", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        private NavBarItem NewNavItem(string sName, string sCaption, EventHandler oClick, List<NavBarItemLink> lLinks)
+        {
+            NavBarItem oItem = new NavBarItem();
+            oItem.Name = sName;
+            oItem.Caption = sCaption;
+            oItem.LinkClicked += (s, e) => oClick(s, e);
+            monbCtrl.Items.Add(oItem);
+            lLinks.Add(new NavBarItemLink(oItem));
+            return oItem;
+        }
+
+        private void tsbRefresh_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                SaveTemporaryLayout();
+                DisplayMyDocumentDetails();
+                LoadTemporaryLayout();
+            }
+            catch { }
+        }
+
+        private void tsbClose_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (this.ParentForm != null)
+                    this.ParentForm.Close();
+                else
+                    this.Close();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+        }
+
+        private void tsbHelp_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                oTools.ShowHelp_Event();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "tsbHelp_Click", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void tsmView_DropDownOpening(object sender, EventArgs e)
+        {
+        }
+
+        private void spltMain_Panel1_SizeChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                iSpltDistance = spltMain.SplitterDistance;
+            }
+            catch { }
+        }
+
+        private void gridView1_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
+        {
+            try
+            {
+                EnableControls(gridView1.SelectedRowsCount > 0);
+                if (iWSPreview == 1)
+                    ShowWorkflowPane();
+            }
+            catch { }
+        }
+
+        private void gridView1_DoubleClick(object sender, EventArgs e)
+        {
+            showDetailsToolStripMenuItem1_Click(sender, e);
+        }
+        #endregion
+
+        #region Menu operations
+        private void viewDocumentToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                GridView oView = grdMyDoc.FocusedView as GridView;
+                if (oView == null || oView.SelectedRowsCount == 0)
+                    return;
+                if (oView.SelectedRowsCount > 1)
+                {
+                    MessageBox.Show(MsgManager.GetMessage("M_2644"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                DataRow drRow = oView.GetDataRow(oView.GetSelectedRows()[0]);
+                if (drRow != null)
+                    ViewFile(Convert.ToInt32(drRow["IDOC_ID"].ToString()));
+            }
+            catch { }
+        }
+
+        private void CheckInMyDoc_Click(object sender, EventArgs e)
+        {
+            checkInDocToolStripMenutem_Click(sender, e);
+        }
+
+        private void CheckoutMydoc_Click(object sender, EventArgs e)
+        {
+            checkOutDocToolStripMenuItem_Click(sender, e);
+        }
+
+        private void replaceMyDoc_Click(object sender, EventArgs e)
+        {
+            replaceToolStripMenuItem_Click(sender, e);
+        }
+
+        private void coypyDocumentToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            copyDocumentToolStripMenuItem_Click(sender, e);
+        }
+
+        private void tsmWrenchDocuments_Click(object sender, EventArgs e)
+        {
+            tsmSingleWrenchDoc_Click(sender, e);
+        }
+
+        private void tsmWrenchTemplates_Click(object sender, EventArgs e)
+        {
+            tsmSingleWrenchTemplate_Click(sender, e);
+        }
+
+        private void tsmOpenWith_Click(object sender, EventArgs e)
+        {
+            string sErr = string.Empty;
+            try
+            {
+                GridView oView = grdMyDoc.FocusedView as GridView;
+                if (oView == null || oView.SelectedRowsCount == 0)
+                    return;
+                if (oView.SelectedRowsCount > 1)
+                {
+                    MessageBox.Show(MsgManager.GetMessage("M_2644"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                int iDocID = -1;
+                int.TryParse(oView.GetFocusedRowCellDisplayText("IDOC_ID").ToString(), out iDocID);
+                if (iDocID < 1)
+                    return;
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                if (oDocumentTools.CheckRightForOpenWith(iDocID, -1, -1, ref sErr) != 1)
+                {
+                    MessageBox.Show(MsgManager.GetMessage("M_3795"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                oDocumentTools.DocumentOpenWith(iDocID, -1, -1, ref sErr);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "tsmOpenWith_Click", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void tsmSendMail_Click(object sender, EventArgs e)
+        {
+            string sReturnMessage = string.Empty;
+            DataSet dsDocuments = new DataSet();
+            try
+            {
+                Utilities.DocumentTools oDocTool = new Utilities.DocumentTools(ref oTools);
+                oDocTool.GetGridsSelectedObjectsAndGroupedObjects((GridView)grdMyDoc.FocusedView, "IDOC_ID", ref dsDocuments, "");
+                if (dsDocuments == null || dsDocuments.Tables.Count == 0)
+                    return;
+                DocumentTools oDoc = new DocumentTools(ref oTools);
+                if (oDoc.SendDocMail(dsDocuments.Tables[0].Copy(), ref sReturnMessage) != 1 && sReturnMessage.Length > 0)
+                    throw new Exception(sReturnMessage);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "SendMail", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The selected document's details opened on one of its associated lists.
+        /// </summary>
+        private void ShowSelectedDocDetails(int iAssociatedDisplayMode)
+        {
+            try
+            {
+                GridView oView = grdMyDoc.FocusedView as GridView;
+                if (oView == null || oView.SelectedRowsCount == 0)
+                    return;
+                DataRow drRow = oView.GetDataRow(oView.GetSelectedRows()[0]);
+                if (drRow == null)
+                    return;
+                ShowMyDocDetails(Convert.ToInt32(drRow["IDOC_ID"].ToString()), iAssociatedDisplayMode);
+                DisplayMyDocumentDetails();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        private void attachmentsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ShowSelectedDocDetails(RT_Assoicated_Display_Mode.ATTACHMENTS);
+        }
+
+        private void markupsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ShowSelectedDocDetails(RT_Assoicated_Display_Mode.MARKUPS);
+        }
+
+        private void commentFilesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ShowSelectedDocDetails(RT_Assoicated_Display_Mode.COMMENTS);
+        }
+
+        private void squadCheckCommentToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ShowSelectedDocDetails(RT_Assoicated_Display_Mode.SQUADCHECK);
+        }
+
+        private void specterFileToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ShowSelectedDocDetails(RT_Assoicated_Display_Mode.SPECTER);
+        }
+
+        private void copySpecterToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            tsmCopySpecter_Click(sender, e);
+        }
+
+        private void tsmShowWorkflow_Click(object sender, EventArgs e)
+        {
+            string sErr = string.Empty;
+            try
+            {
+                GridView oView = grdMyDoc.FocusedView as GridView;
+                if (oView == null || oView.SelectedRowsCount == 0)
+                    return;
+                if (oView.SelectedRowsCount > 1)
+                {
+                    MessageBox.Show(MsgManager.GetMessage("M_2644"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                DataSet ds = new DataSet();
+                ds.Merge(new DataRow[] { oView.GetDataRow(oView.GetSelectedRows()[0]) });
+                Workflow.CommonSearch oCommonSearch = new Workflow.CommonSearch(ref oTools);
+                oCommonSearch.ShowWorkFlow(Workflow.cWorkFlow.DefaultWorkflowTab.Routing, ds, ref sErr);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "tsmShowWorkflow_Click", this.Name, "MyDocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+
+        private void assignWorkflowToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            string sErr = string.Empty;
+            DataSet dsSelected = new DataSet();
+            try
+            {
+                Utilities.DocumentTools oDocTool = new Utilities.DocumentTools(ref oTools);
+                oDocTool.GetGridsSelectedObjectsAndGroupedObjects((GridView)grdMyDoc.FocusedView, "IDOC_ID", ref dsSelected, "");
+                if (dsSelected == null || dsSelected.Tables.Count == 0 || dsSelected.Tables[0].Rows.Count == 0)
+                    return;
+                DataTable dtDocs = dsSelected.Tables[0].Copy();
+                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                if (oDocTools.AssignWorkflow(ref dtDocs, false, ref sErr) != 1 && sErr.Trim().Length > 0)
+                    throw new Exception(sErr);
+                DisplayMyDocumentDetails();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "assignWorkflowToolStripMenuItem_Click", this.Name, "MyDocumentWorkspace");
+                }
+                catch { }
+            }
+        }
+
+        private void tsmGeneral_Click(object sender, EventArgs e)
+        {
+            CreateTransmittal(Shared.Enumerators.Transmittal.TransmittalCategory.General);
+        }
+
+        private void tsmRelease_Click(object sender, EventArgs e)
+        {
+            CreateTransmittal(Shared.Enumerators.Transmittal.TransmittalCategory.ReleaseForReview);
+        }
+
+        private void tsmFinalRelease_Click(object sender, EventArgs e)
+        {
+            CreateTransmittal(Shared.Enumerators.Transmittal.TransmittalCategory.FinalRelease);
+        }
+
+        /// <summary>
+        /// Empties the list shown; the next refresh reads it again.
+        /// </summary>
+        private void tsmClearDocs_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (oDsMyDocCount != null && oDsMyDocCount.Tables.Count > 0)
+                    oDsMyDocCount.Tables[0].Rows.Clear();
+                gridView1.RefreshData();
+                EnableControls(false);
+            }
+            catch { }
+        }
+
+        private void tsmExpandAll_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                gridView1.ExpandAllGroups();
+            }
+            catch { }
+        }
+
+        private void tsmCollapseAll_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                gridView1.CollapseAllGroups();
+            }
+            catch { }
+        }
+        #endregion
+
+        /// <summary>
+        /// Reads the user's documents again and binds them, with the advanced and custom columns of the
+        /// current view.
+        /// </summary>
+        private void DisplayMyDocumentDetails()
+        {
+            string sCustomFields = string.Empty;
+            string sCustomJoinQuery = string.Empty;
+            try
+            {
+                RemoveCustomCharFields();
+                if (iAdvancedView == 1)
+                {
+                    DisplayAdvancedViewColumns();
+                    ReadCustomChar(ref sCustomFields, ref sCustomJoinQuery);
+                    if (grdlstcl != null && grdlstcl.Count > 0)
+                        gridView1.Columns.AddRange(grdlstcl.ToArray());
+                }
+                else
+                    HideAdvancedViewColumns();
+                int iCount = CountMyDocuments(null);
+                if (iCount < 0 || oDsMyDocCount == null || oDsMyDocCount.Tables.Count == 0)
+                {
+                    EnableControls(false);
+                    return;
+                }
+                grdMyDoc.DataSource = oDsMyDocCount.Tables[0].DefaultView;
+                EnableControls(gridView1.SelectedRowsCount > 0);
+                oTools.RefreshWorkspace_Event(Shared.Tools.RefreshWS.REF_MY_DOCUMENT, iCount, 0, 0, false);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "DisplayMyDocumentDetails", this.Name, "Document");
+                }
+                catch { }
+            }
         }
     }
 }
