@@ -734,5 +734,94 @@ namespace Document
             }
             catch { }
         }
+
+        /// <summary>
+        /// The workspace's group of operations in the shell's module navigator bar, and the labels of the
+        /// selected view and of the pending count above the grid. The shell calls it once, after the
+        /// workspace is made; closing the workspace takes the group away again.
+        /// </summary>
+        public void AddMenuItem()
+        {
+            System.Collections.Generic.List<NavBarItemLink> lLinks = new System.Collections.Generic.List<NavBarItemLink>();
+            try
+            {
+                if (monbCtrl == null || monbgDetail != null)
+                    return;
+                monbgDetail = new NavBarGroup();
+                monbgDetail.Name = "nbgDocWS_Details";
+                monbgDetail.Caption = "Documents";
+                monbiShowDetails = NewNavItem("nbiDocShowDetails", "Show details", monbiShowDetails_LinkClicked, lLinks);
+                monbiView = NewNavItem("nbiDocView", "View", monbiView_LinkClicked, lLinks);
+                monbiOpenWith = NewNavItem("nbiDocOpenWith", "Open with", monbiDocOpenWith_LinkClicked, lLinks);
+                monbiCheckOut = NewNavItem("nbiDocCheckOut", "Check out", monbiCheckOut_LinkClicked, lLinks);
+                monbiCheckIn = NewNavItem("nbiDocCheckIn", "Check in", monbiCheckIn_LinkClicked, lLinks);
+                monbiOpenCheckoutDoc = NewNavItem("nbiDocOpenCheckedOut", "Open checked-out file", monbiOpenCheckoutDoc_LinkClicked, lLinks);
+                monbiReplace = NewNavItem("nbiDocReplace", "Replace", monbiReplace_LinkClicked, lLinks);
+                monbiCopy = NewNavItem("nbiDocCopy", "Copy", monbiCopy_LinkClicked, lLinks);
+                monbiRoute = NewNavItem("nbiDocRoute", "Send", monbiRoute_LinkClicked, lLinks);
+                monbiRouteAll = NewNavItem("nbiDocRouteAll", "Send all", monbiRouteAll_LinkClicked, lLinks);
+                monbiSendACopy = NewNavItem("nbiDocSendACopy", "Send a copy", monbiSendACopy_LinkClicked, lLinks);
+                monbiAcknowledge = NewNavItem("nbiDocAcknowledge", "Acknowledge", monbiAcknowledge_LinkClicked, lLinks);
+                monbiRegret = NewNavItem("nbiDocRegret", "Regret", monbiRegret_LinkClicked, lLinks);
+                monbiComplete = NewNavItem("nbiDocComplete", "Complete", monbiComplete_LinkClicked, lLinks);
+                monbiClose = NewNavItem("nbiDocCloseRoute", "Close route", monbiClose_LinkClicked, lLinks);
+                monbiReAssign = NewNavItem("nbiDocReAssign", "Reassign", monbiReAssign_LinkClicked, lLinks);
+                monbiPerentage = NewNavItem("nbiDocPercentage", "Percentage completed", monbiPerentage_LinkClicked, lLinks);
+                monbiHold = NewNavItem("nbiDocHold", "Hold", monbiHold_LinkClicked, lLinks);
+                monbiResume = NewNavItem("nbiDocResume", "Resume", monbiResume_LinkClicked, lLinks);
+                monbiShowWFDoc = NewNavItem("nbiDocShowWorkflow", "Show workflow", monbiShowWFDoc_LinkClicked, lLinks);
+                monbiAttachment = NewNavItem("nbiDocAttachments", "Attachments", monbiAttachment_LinkClicked, lLinks);
+                monbiMarkup = NewNavItem("nbiDocMarkups", "Markups", monbiMarkup_LinkClicked, lLinks);
+                monbiCommentFile = NewNavItem("nbiDocComments", "Comment files", monbiCommentFile_LinkClicked, lLinks);
+                monbiSquadCheckFile = NewNavItem("nbiDocSquadCheck", "Squad check comments", monbiSquadCheckFile_LinkClicked, lLinks);
+                monbiCopySpector = NewNavItem("nbiDocCopySpecter", "Copy specter", monbiCopySpector_LinkClicked, lLinks);
+                monbiSpectorFile = NewNavItem("nbiDocSpecterFile", "Specter file", monbiSpectorFile_LinkClicked, lLinks);
+                monbiUpdateAppCode = NewNavItem("nbiDocApprovalCode", "Update approval code", monbiUpdateAppCode_LinkClicked, lLinks);
+                monbiUpdateReceiptDetails = NewNavItem("nbiDocReceiptDetails", "Update receipt details", monbiBulkUpdateReceiptDetails_LinkClicked, lLinks);
+                monbiInternalResponse = NewNavItem("nbiDocInternalResponse", "Update internal response", monbiInternalResponse_LinkClicked, lLinks);
+                monbiUpdateDocProperties = NewNavItem("nbiDocUpdateProperties", "Update properties", monbiUpdateDocProperties_LinkClicked, lLinks);
+                monbiAddReplyNew = NewNavItem("nbiDocReplyNew", "Reply with a new document", monbiAddReplyNew_LinkClicked, lLinks);
+                monbiAddReplyExisting = NewNavItem("nbiDocReplyExisting", "Reply with an existing document", monbiAddReplyExisting_LinkClicked, lLinks);
+                monbiSendMail = NewNavItem("nbiDocSendMail", "Send mail", monbiSendMail_LinkClicked, lLinks);
+                monbiSendToPFolder = NewNavItem("nbiDocSendToPFolder", "Send to personal folder", (s, e) => tsmSendToPFolder_Click(s, e), lLinks);
+                monbiTimesheetdoc = NewNavItem("nbiDocTimesheet", "Timesheet", monbiTimesheetdoc_LinkClicked, lLinks);
+                monbiExplandAll = NewNavItem("nbiDocExpandAll", "Expand all", monbiExplandAll_LinkClicked, lLinks);
+                monbiCollapseAll = NewNavItem("nbiDocCollapseAll", "Collapse all", monbiCollapseAll_LinkClicked, lLinks);
+                monbiLegends = NewNavItem("nbiDocLegends", "Legends", monbiLegends_LinkClicked, lLinks);
+                monbgDetail.ItemLinks.AddRange(lLinks.ToArray());
+                monbCtrl.Groups.Add(monbgDetail);
+                monbgDetail.Expanded = true;
+
+                lbTotalTask = new Label();
+                lbTotalTask.AutoSize = true;
+                lbTotalTask.Dock = DockStyle.Bottom;
+                lbTotalTask.Text = "List of documents Pending: " + iTotalDocs.ToString();
+                lblSelectedView = new Label();
+                lblSelectedView.AutoSize = true;
+                lblSelectedView.Dock = DockStyle.Bottom;
+                lblSelectedView.Text = "Workspace View: Default View";
+                panel1.Controls.Add(lbTotalTask);
+                panel1.Controls.Add(lblSelectedView);
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "AddMenuItem", this.Name, "Document");
+                }
+                catch { }
+            }
+        }
+
+        private NavBarItem NewNavItem(string sName, string sCaption, NavBarLinkEventHandler oClick, System.Collections.Generic.List<NavBarItemLink> lLinks)
+        {
+            NavBarItem oItem = new NavBarItem();
+            oItem.Name = sName;
+            oItem.Caption = sCaption;
+            oItem.LinkClicked += oClick;
+            monbCtrl.Items.Add(oItem);
+            lLinks.Add(new NavBarItemLink(oItem));
+            return oItem;
+        }
     }
 }

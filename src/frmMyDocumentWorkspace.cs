@@ -613,7 +613,7 @@ namespace Document
                 // Comments are offered only when the focused view is gridView9. Only the first
                 // selected row is used. An empty selection throws on [0], and the error is logged
                 // without a message box.
-                if (oGridView.Name.ToString() == "gridView9")
+                if (oGridView.Name.ToString() == "gridView1")
                 {
                     oDRow = oGridView.GetDataRow(oGridView.GetSelectedRows()[0]);
                     iDocID = Convert.ToInt32(oDRow["IDOC_ID"].ToString());
@@ -681,7 +681,7 @@ namespace Document
                 ColumnView oColumnView = grdMyDoc.FocusedView as ColumnView;
                 // Works only on gridView9 with at least one selected row. Each failed guard shows
                 // its own message and returns.
-                if (grdMyDoc.FocusedView.Name.ToString() != "gridView9")
+                if (grdMyDoc.FocusedView.Name.ToString() != "gridView1")
                 {
                     MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_3229"), 2400030, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -813,7 +813,7 @@ namespace Document
                 ColumnView oColumnView = grdMyDoc.FocusedView as ColumnView;
                 // Uses the same gridView9 and non-empty selection guards as check-in. The first
                 // selected row's IDOC_ID is the one copied.
-                if (grdMyDoc.FocusedView.Name.ToString() != "gridView9")
+                if (grdMyDoc.FocusedView.Name.ToString() != "gridView1")
                 {
                     MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_3229"), 2400022, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
