@@ -10,14 +10,12 @@ using System.Linq;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using BaseControls = Lassalle.Flow.Controls;
 using static Shared.Enumerators.Document;
 
 using Shared;
 using WSecurity;
 using WBizLogics;
 using System.Threading;
-using CustomProperties.Configuration;
 using Lassalle.Flow;
 using DevExpress.XtraGrid.Views.Grid;
 using static Shared.Enumerators.ControlData;

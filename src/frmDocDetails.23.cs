@@ -21,7 +21,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Columns;
 using System.Linq.Expressions;
-using EPCBL;
 using WSecurity;
 
 namespace Document

@@ -25,7 +25,6 @@ using DevExpress.XtraTreeList.Nodes;
 using WMsg;
 using System.Xml.Serialization;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using WrenchEditorControl;
 using System.Security.Cryptography;
 
 namespace Document
