@@ -6,7 +6,7 @@ using Shared;
 namespace Shell
 {
     /// <summary>The main window: an MDI container whose menu opens the module's entry screens.</summary>
-    public class frmMain : Form
+    public partial class frmMain : Form
     {
         private Tools oTools;
         private MenuStrip mnuMain;
@@ -33,6 +33,11 @@ namespace Shell
             MainMenuStrip = mnuMain;
             Controls.Add(mnuMain);
             Controls.Add(ssMain);
+            AddWorkspaces();
         }
+
+        /// <summary>The workspaces' menu items, the start into the document workspace and their refresh
+        /// (frmMain.Workspaces.cs, built once the module's workspaces are in the build).</summary>
+        partial void AddWorkspaces();
     }
 }

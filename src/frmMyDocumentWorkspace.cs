@@ -1400,7 +1400,7 @@ namespace Document
         /// Reads the user's documents again and binds them, with the advanced and custom columns of the
         /// current view.
         /// </summary>
-        private void DisplayMyDocumentDetails()
+        public void DisplayMyDocumentDetails()
         {
             string sCustomFields = string.Empty;
             string sCustomJoinQuery = string.Empty;
