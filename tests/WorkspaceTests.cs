@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Document;
+using Shared;
+using Shell;
+using Xunit;
+
+namespace Tests
+{
+    // The workspaces, opened as the shell opens them: the main window starts into the document workspace,
+    // its Documents menu opens my documents.
+    public class WorkspaceTests
+    {
+        private static Tools LoggedIn()
+        {
+            Tools oTools = TestDb.NewTools();
+            oTools.VaultPath = Path.Combine(Path.GetTempPath(), "workspace-vault-" + Guid.NewGuid().ToString("N"));
+            string sErr = "";
+            Assert.Equal(1, Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            oTools.LoadSession(ref sErr);
+            Hooks.Set(ref oTools);
+            Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
+            return oTools;
+        }
+
+        // A document with its file in the vault, saved as the add-document screens save it; returns its id.
+        private static int AddDocument(Tools oTools, string sDocNo)
+        {
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sDir);
+            string sPath = Path.Combine(sDir, sDocNo + ".txt"), sUrl = "", sErr = "";
+            File.WriteAllText(sPath, "pump layout");
+            int iEncrypted = 0;
+            DataSet oDsSave = null, oDsLinks = new DataSet(), oDsWFUsers = new DataSet(), oDsCustom = new DataSet(), oDsMails = new DataSet(), oDsResult = null;
+            List<string> oList = new List<string>();
+            Assert.Equal(1, oDocTools.CreateSaveXrefDataset(ref oDsSave, ref sErr));
+            Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
+            oDocTools.Get_Link_Revisionseries_TransmittalNeeded(ref oDsLinks, -1);
+            DataTable oDt = oDsSave.Tables["Documents"];
+            foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
+                if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
+            DataRow oDr = oDt.NewRow();
+            oDr["SRLNO"] = 1;
+            oDr["FILE_PATH"] = sPath;
+            oDr["FILE_NAME"] = Path.GetFileName(sPath);
+            oDr["FILE_URL"] = sUrl;
+            oDr["SOURCE_FILE_LOCATION"] = sPath;
+            oDr["IS_ENCRYPTED"] = 0;
+            oDr["DOCUMENT_GENEALOGYID"] = 1;
+            oDr["DOCUMENT_GENEALOGY"] = "DOC";
+            oDr["DOCUMENT_NO"] = sDocNo;
+            oDr["DOCUMENT_DESC"] = "Pump layout";
+            oDr["SHEET_NO"] = "1";
+            oDr["NO_OF_SHEETS"] = 1;
+            oDr["REV_ID"] = 1;
+            oDr["REV_NO_ID"] = 1;
+            oDr["REV_NO"] = "A";
+            oDr["SHEETSIZE_ID"] = 1;
+            oDr["PROJECT_ID"] = -1;
+            oDr["ADD_AS_RELEASED"] = 0;
+            oDr["WF_TEAM_ID"] = -1;
+            oDt.Rows.Add(oDr);
+            Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
+            DataSet oDs = new DataSet();
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*, SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'" }, ref oDs, ref sErr));
+            return Convert.ToInt32(oDs.Tables[0].Rows[0]["IDOC_ID"]);
+        }
+
+        // Sends the document to the user's workflow inbox, which the document workspace lists.
+        private static void RouteTo(int iDocId, string sLogin)
+        {
+            TestDb.Execute("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, STATUS) VALUES (@r, @d, 'DOC', 1, 0)", "r", iDocId + 9000, "d", iDocId);
+            TestDb.Execute("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STATUS) VALUES (@g, @r, 1, 0)", "g", iDocId + 9000, "r", iDocId + 9000);
+            TestDb.Execute("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_BY, SENT_TO, STATUS, ROUTE_STATUS, IS_READ) VALUES (@r, @g, 1, 'ADMIN', @to, 0, 0, 0)",
+                "r", iDocId + 9000, "g", iDocId + 9000, "to", sLogin);
+        }
+
+        // Runs the main window with dialogs answered OK, until bDone says so (or 60 s pass); closes it after.
+        private static void WithMainWindow(Tools oTools, Func<frmMain, bool> bDone)
+        {
+            System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer { Interval = 200 };
+            oAnswer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms.Cast<Form>().ToList())
+                    if (oFrm.Modal) oFrm.DialogResult = DialogResult.OK;
+            };
+            oAnswer.Start();
+            frmMain oMain = new frmMain(ref oTools);
+            try
+            {
+                oMain.Show();
+                DateTime dtEnd = DateTime.Now.AddSeconds(60);
+                while (!bDone(oMain) && DateTime.Now < dtEnd)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+            }
+            finally
+            {
+                oAnswer.Stop();
+                oMain.Close();
+                oMain.Dispose();
+            }
+        }
+
+        private static DataView GridRows(Form oWorkspace, string sGrid)
+        {
+            var oGrid = (DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find(sGrid, true)[0];
+            return oGrid.DataSource as DataView;
+        }
+
+        private static bool Lists(DataView oDv, int iDocId)
+        {
+            return oDv != null && oDv.Cast<DataRowView>().Any(r => r["IDOC_ID"].ToString() == iDocId.ToString());
+        }
+
+        [Fact]
+        public void TheDocumentWorkspaceListsTheRoutedDocumentsThroughItsAsynchronousFill()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            RouteTo(iDocId, "ADMIN");
+            int iOther = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            RouteTo(iOther, "SOMEONE_ELSE");
+            frmDocumentWorkspace oWorkspace = null;
+            bool bAsked = false;
+            WithMainWindow(oTools, oMain =>
+            {
+                if (oWorkspace == null) oWorkspace = oMain.OpenDocumentWorkspace();
+                if (!bAsked)
+                {
+                    bAsked = true;
+                    oWorkspace.oDsDocuments = null;
+                    ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
+                }
+                return oWorkspace.oDsDocuments != null;
+            });
+            Assert.NotNull(oWorkspace.oDsDocuments);
+            Assert.Contains(oWorkspace.oDsDocuments.Tables[0].Rows.Cast<DataRow>(), r => r["IDOC_ID"].ToString() == iDocId.ToString());
+            Assert.DoesNotContain(oWorkspace.oDsDocuments.Tables[0].Rows.Cast<DataRow>(), r => r["IDOC_ID"].ToString() == iOther.ToString());
+        }
+
+        [Fact]
+        public void MyDocumentsListsWhatTheUserCreatedOrHoldsCheckedOut()
+        {
+            Tools oTools = LoggedIn();
+            int iMine = AddDocument(oTools, "MY-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iHeld = AddDocument(oTools, "MY-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iOthers = AddDocument(oTools, "MY-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            TestDb.Execute("UPDATE DOC_INFO SET CREATED_BY = 'SOMEONE_ELSE', LAST_EDITED_BY = 'SOMEONE_ELSE' WHERE IDOC_ID IN (@a, @b)", "a", iHeld, "b", iOthers);
+            TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'ADMIN' WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @a)", "a", iHeld);
+            DataView oDv = null;
+            WithMainWindow(oTools, oMain =>
+            {
+                oDv = GridRows(oMain.OpenMyDocuments(), "grdMyDoc");
+                return Lists(oDv, iMine);
+            });
+            Assert.True(Lists(oDv, iMine));
+            Assert.True(Lists(oDv, iHeld));
+            Assert.False(Lists(oDv, iOthers));
+        }
+
+        [Fact]
+        public void CheckOutFromTheWorkspaceMenuMarksTheDocumentCheckedOut()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            RouteTo(iDocId, "ADMIN");
+            bool bClicked = false;
+            WithMainWindow(oTools, oMain =>
+            {
+                Form oWorkspace = oMain.OpenDocumentWorkspace();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
+                for (int h = 0; h < oView.DataRowCount && !bClicked; h++)
+                {
+                    if (oView.GetDataRow(h)["IDOC_ID"].ToString() != iDocId.ToString()) continue;
+                    oView.ClearSelection();
+                    oView.FocusedRowHandle = h;
+                    oView.SelectRow(h);
+                    bClicked = true;
+                    var oItem = (ToolStripMenuItem)typeof(frmDocumentWorkspace).GetField("checkOutToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oWorkspace);
+                    oItem.PerformClick();
+                }
+                return bClicked;
+            });
+            Assert.True(bClicked, "the routed document was not listed");
+            DataSet oDs = null;
+            string sErr = "";
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
+            Assert.Equal("ADMIN", oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Trim(), true);
+        }
+    }
+}
