@@ -174,10 +174,15 @@ namespace Tests
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             RouteTo(iDocId, "ADMIN");
-            bool bClicked = false;
+            bool bClicked = false, bAsked = false;
             WithMainWindow(oTools, oMain =>
             {
-                Form oWorkspace = oMain.OpenDocumentWorkspace();
+                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
+                if (!bAsked)
+                {
+                    bAsked = true;
+                    ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
+                }
                 var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
                 for (int h = 0; h < oView.DataRowCount && !bClicked; h++)
                 {
