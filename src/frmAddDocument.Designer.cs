@@ -1571,8 +1571,6 @@ namespace Document
         private NavBarItem nbiWrenchDocument;
         private DevExpress.XtraEditors.SplitterControl splDocuments;
         private System.Windows.Forms.Panel pnlNavBar;
-        private System.Windows.Forms.ImageList imgImages16;
-        private System.Windows.Forms.ImageList imgImages32;
         private DevExpress.Utils.ToolTipController tlpfilePath;
         private System.Windows.Forms.ToolTip ttDocument;
         private System.Windows.Forms.Button btnInherit;

@@ -97,144 +97,292 @@ namespace Document
         /// </summary>
         public FileOptions SelectedOption;
         public WBizLogics.CEnum.FileOptions USelectedFileOption;
+        private int ORGIN_TYPE = -1;
+        private int iAGEINGDAYSPRIORITY = -1;
+        private int iAREACODE_ID = -1;
+        private int iAddAsRel;
+        private int iAddDocMail;
+        private int iAllowCheck;
+        private int iAssociatedDocuments;
+        private int iAssociationType;
+        private int iBOMDocID;
+        private int iCalledForCorrespondence;
+        private int iCalledForOrder;
+        private int iCalledFromAttachmentPF;
+        private int iCalledFromDocDetails;
+        private int iCalledFromExplore;
+        private int iCalledFromMyDocWS;
+        private int iCalledFromWS;
+        private int iCurrentVId = -1;
+        private int iDOC_GENO_Key = -1;
+        private int iDefaultViewId = -1;
+        private int iDefaultWorkflowTeamID = -1;
+        private int iDocGenKey = -1;
+        private int iDocID;
+        private int iDocNumberEQLToPartNoGenoCode;
+        private int iDocNumberTemplateId = -1;
+        private int iDocObjectType;
+        private int iFetchMode;
+        private int iFolderID = -1;
+        private int iFolderSubType;
+        private int iFolderType;
+        private int iGrandParentTempID = -1;
+        private int iHideCheckOutMsg;
+        private int iINTREVNO = -1;
+        private int iIsCustom;
+        private int iMAILDIRECTION = -1;
+        private int iMAILREQUIRED;
+        private int iMainDocID = -1;
+        private int iMainDocIntRevNo = -1;
+        private int iManualGenoSwitchCount;
+        private int iNUMBEROFSHEETS;
+        private int iORDERID = -1;
+        private int iORDERIDFlag;
+        private int iOrderID = -1;
+        private int iOrderIdFromTransmittal = -1;
+        private int iPFSetting;
+        private int iParent_Doc_id = -1;
+        private int iPersonalizeViewID = -1;
+        private int iPreventWorkflow;
+        private int iPrimaryGrp;
+        private int iProjectDocument;
+        private int iPropertyViewValue = -1;
+        private int iREPLYREQUIRED = -1;
+        private int iREVID = -1;
+        private int iReplyWithOrgFile;
+        private int iRevId = -1;
+        private int iRevNo;
+        private int iSHEETSIZE = -1;
+        private int iSYSTEMCODE_ID = -1;
+        private int iSelectedIndex = -1;
+        private int iSelectedTemplateID = -1;
+        private int iSelectedTemplateLogic;
+        private int iTEMPLATEID = -1;
+        private int iTaksID = -1;
+        private int iTaskDocument;
+        private int iUSER_INT_REV_NO = -1;
+        private int iUSER_REV_SERICES_ID = -1;
+        private int iUnguidedWFStage;
+        private int iVId = -1;
+        private int iViewID = -1;
+        private int iViewType;
+        private int iViewselectAddDoc = -1;
+        private int iWFTEAMID = -1;
+        private int iWf_id = -1;
+        private int iWorkflowStarted = -1;
+        private int iWrenchDocumentID = -1;
+        private int icalledFromOutlook;
+        private int iupdWeightage;
+        private int x;
+        private int y;
+        private string ORGINNAMECODE = string.Empty;
+        private string sAppRequirementCode = string.Empty;
+        private string sCLIENTDOCNUMBER = string.Empty;
+        private string sCORRESPONDENCEREFNUMBER = string.Empty;
+        private string sClientDocNumber = string.Empty;
+        private string sCopiedOutTempPath = string.Empty;
+        private string sDOCDESC = string.Empty;
+        private string sDOCDESCRIPTION = string.Empty;
+        private string sDOCNUMBER = string.Empty;
+        private string sDate = string.Empty;
+        private string sDefaultWorkflowName = string.Empty;
+        private string sDocNumber = string.Empty;
+        private string sDocumentNumber = string.Empty;
+        private string sENDOFLIFE = string.Empty;
+        private string sEXPTREPLYDATE = string.Empty;
+        private string sEXTERNALAGENCYTRANSDATE = string.Empty;
+        private string sEXTERNALAGENCYTRANSNO = string.Empty;
+        private string sFILEEXTENSION = string.Empty;
+        private string sFILEFULLNAME = string.Empty;
+        private string sFILENAME = string.Empty;
+        private string sFILETYPE = string.Empty;
+        private string sFilePath = string.Empty;
+        private string sFileType = string.Empty;
+        private string sINTERNALAPPSTATUSCODE = string.Empty;
+        private string sISSUERECEDATE = string.Empty;
+        private string sLETTERDATE = string.Empty;
+        private string sLIFECYCLESTATUS = string.Empty;
+        private string sLINKNAME = string.Empty;
+        private string sLocalFilePath = string.Empty;
+        private string sMainClick = string.Empty;
+        private string sORDERNO = string.Empty;
+        private string sOrderNo = string.Empty;
+        private string sOrderNum = string.Empty;
+        private string sParentDocNumber = string.Empty;
+        private string sPassFileType = string.Empty;
+        private string sPropertyFieldName = string.Empty;
+        private string sRECEIPTDATE = string.Empty;
+        private string sREPLIEDRECEIVEDBY = string.Empty;
+        private string sREPLYEXPECTEDFROM = string.Empty;
+        private string sREVBACKDATE = string.Empty;
+        private string sREVNUMBER = string.Empty;
+        private string sREVREQINTERNAL = string.Empty;
+        private string sReplyOrgFname = string.Empty;
+        private string sSHEETNO = string.Empty;
+        private string sSOURRCELOCATION = string.Empty;
+        private string sSTATUSCODE = string.Empty;
+        private string sSelectedTemplateName = string.Empty;
+        private string sSelectedWorkFlowType = string.Empty;
+        private string sTOBEREPLIEDBY = string.Empty;
+        private string sTempDocNo = string.Empty;
+        private string sTypedDocumentNo = string.Empty;
+        private string sUSERREVNUMBER = string.Empty;
+        private string sVENDERDOCNUMBER = string.Empty;
+        private string sVendorDocNumber = string.Empty;
+        private string sWFTEAMNAME = string.Empty;
+        private string sWf_name = string.Empty;
+        private bool bAutoChangeOpt;
+        private bool bBypassOnStartWorkFlow;
+        private bool bCadLibNil;
+        private bool bCanSetDefTemplate;
+        private bool bChance2Inherit_PFDocProp_Exist;
+        private bool bClearDocNo;
+        private bool bDropfromApplication;
+        private bool bGUIEDORUNGUDIED;
+        private bool bGenoFromPFExist;
+        private bool bIsAnyDocAdd;
+        private bool bIsVendorOrigin;
+        private bool bNeedAutotaskLink;
+        private bool bNewDocForReleaseTransmittal;
+        private bool bOrderFromPFExist;
+        private bool bReplyWithOrgFile;
+        private bool bSelectWithOutfile;
+        private bool bSelectedOptionISTemplate;
+        private bool bSendMail;
+        private bool bWorkInProgress;
+        private DataSet oDsAddLovID;
+        private DataSet oDsAllGenealogyLevels;
+        private DataSet oDsBomDtl;
+        private DataSet oDsCustom;
+        private DataSet oDsCustomLov;
+        private DataSet oDsDOCpropCommon;
+        private DataSet oDsDefaultViewsList;
+        private DataSet oDsDocAsso;
+        private DataSet oDsDocRevSeries;
+        private DataSet oDsDocumentSchema;
+        private DataSet oDsFetchOptions;
+        private DataSet oDsFileTransport;
+        private DataSet oDsGenealogy;
+        private DataSet oDsMapFields = new DataSet();
+        private DataSet oDsNumOptions;
+        private DataSet oDsRef;
+        private DataSet oDsSelectedLOV;
+        private DataSet oDsUpdateFlag;
+        private DataSet oDsUserRevMapping;
+        private DataSet oDsViewsCommon;
+        private DataSet oDsWrenchLOVLoad = new DataSet();
+        private DataSet oDs_MatchingTasks;
+        private DataTable oDtAddRes;
+        private DataTable oDtGenealogyTree;
+        private DataTable oDtPasteDocInfo;
+        private DataTable oDtPersonalize;
+        private DataTable oDtZipFiles;
+        private DataRow oDrSelectedTemplateInfo;
+
+        private Nucleus_GateWay.cSecurity oNucSecurity;
+        private AddDocumentArgs oAddDocumentArgs;
+        public event AddDocumentEvent eAddDocumentEvent;
+
+        public int iParentCorMailId = -1;
+        public int iGroupCorMailId = -1;
+        public int iPartID;
+        public int iDependent;
+        public int iDisableFetchMode;
+        public int iFetchOption;
+        public int iFetch_Mode;
+        public int iFetch_Option;
+        public int isFirstTimeLoad;
+        public int iParentAddedAsReleased;
+        public int iWFTeamID = -1;
+        public string sWFTeamName = string.Empty;
+        public string sTaskBasedFilePath = string.Empty;
+        public string sGroupCaption = string.Empty;
+        public bool bAddTaskRelatedDoc;
+        public bool bFromTaskRelatedItem;
+        public bool bIsClearXrefPath;
+        public int AddTaskRelatedDocAttemptCount;
+        public DataSet oDsPartInfo;
+        public DataSet oDsDocStr;
+        public DataSet oDsCorrespondence;
+        public bool IsLinkCreationMode;
+        public bool IsFromBOM;
+        public int CalledForClientComments;
+        public int LinkCorrespodence;
+        public int PromptToSend;
+        public int OrderRev;
+        public int CalledForTask;
+        public int TaskRevNo;
+        public int DragDropOption;
+        public int MailID = -1;
+        public int ViewCategoryAndType;
+        public int ViewCategoryList;
+        public int Predefined_RevisionNumber = -1;
+        public int FolderID = -1;
+        public string DocumentNo = string.Empty;
+        public string ParentDocNumber { get { return sParentDocNumber; } set { sParentDocNumber = value; } }
+        public string DocumentNumber { get { return sDocNumber; } set { sDocNumber = value; } }
+        public string DocumentDesc { get { return sDOCDESC; } set { sDOCDESC = value; } }
+        public string DocumentSheetNumber { get { return sSHEETNO; } set { sSHEETNO = value; } }
+        public string ClientDocumentNumber { get { return sClientDocNumber; } set { sClientDocNumber = value; } }
+        public string VendorDocumentNumber { get { return sVendorDocNumber; } set { sVendorDocNumber = value; } }
+        public string FilePath { get { return sFilePath; } set { sFilePath = value; } }
+        public string FileType { get { return sFileType; } }
+        public string OrderNo { get { return sOrderNo; } set { sOrderNo = value; } }
+        public int OrderID { get { return iOrderID; } set { iOrderID = value; } }
+        public int DocGenKey { get { return iDocGenKey; } set { iDocGenKey = value; } }
+        public int DocumentID { get { return iDocID; } }
+        public int WorkflowStarted { get { return iWorkflowStarted; } }
+        public int DefaultWorkflowID { get { return iDefaultWorkflowTeamID; } }
+        public string DefaultWorkflowName { get { return sDefaultWorkflowName; } }
+        public int TaskID { get { return iTaksID; } set { iTaksID = value; } }
+        public int IsTaskDocument { get { return iTaskDocument; } set { iTaskDocument = value; } }
+        public int IsDocumentTask { get { return iTaskDocument; } set { iTaskDocument = value; } }
+        public int PreventWorkflow { get { return iPreventWorkflow; } set { iPreventWorkflow = value; } }
+        public int SelectedIndex { get { return iSelectedIndex; } set { iSelectedIndex = value; } }
+        public int CalledForCorrespondence { get { return iCalledForCorrespondence; } set { iCalledForCorrespondence = value; } }
+        public int CalledForOrder { get { return iCalledForOrder; } set { iCalledForOrder = value; } }
+        public int CalledForAddAssociatedDocuments { get { return iAssociatedDocuments; } set { iAssociatedDocuments = value; } }
+        public int CallingFromWorksspace { get { return iCalledFromWS; } set { iCalledFromWS = value; } }
+        public int CallingFromDocDetails { get { return iCalledFromDocDetails; } set { iCalledFromDocDetails = value; } }
+        public int ProjectDocument { get { return iProjectDocument; } set { iProjectDocument = value; } }
+        public int IDocNumberEQLToPartNoGenoCode { get { return iDocNumberEQLToPartNoGenoCode; } set { iDocNumberEQLToPartNoGenoCode = value; } }
+        public int MailDirection { get { return iMAILDIRECTION; } set { iMAILDIRECTION = value; } }
+        public int ParentDocId { get { return iParent_Doc_id; } set { iParent_Doc_id = value; } }
+        public int updWeightage { get { return iupdWeightage; } set { iupdWeightage = value; } }
+        public DataSet ODsRef { get { return oDsRef; } set { oDsRef = value; } }
+        public DataSet MapFields { get { return oDsMapFields; } set { oDsMapFields = value; } }
+        public DataSet CategoryList { get { return oDsCategoryList; } set { oDsCategoryList = value; } }
+        public DataSet SetXrefDataset { set { oDsDocAsso = value; } }
         #endregion
 
+        public frmAddDocument()
+        {
+            InitializeComponent();
+        }
+
+        public frmAddDocument(ref Tools roTools) : this()
+        {
+            oTools = roTools;
+        }
+
+        public frmAddDocument(ref Tools roTools, DataSet oDsAssociation) : this(ref roTools)
+        {
+            oDsDocAsso = oDsAssociation;
+        }
+
+        public frmAddDocument(ref Tools roTools, DataSet roDsBomDtl, ref int riDocID, bool bIsFromBOM) : this(ref roTools)
+        {
+            oDsBomDtl = roDsBomDtl;
+            iBOMDocID = riDocID;
+            IsFromBOM = bIsFromBOM;
+        }
+
         #region Controls
-        private System.Windows.Forms.Panel pnlBasicButtons;
-        private System.Windows.Forms.Panel pnlButtons;
-        private System.Windows.Forms.Button btnHelp;
-        private System.Windows.Forms.Button btnOK;
-        private System.Windows.Forms.Button btnExit;
-        private System.Windows.Forms.Button btnOKClose;
-        private DevExpress.XtraNavBar.NavBarControl nbcDocuments;
-        private DevExpress.XtraNavBar.NavBarGroup xnbgFileOptions;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer navBarGroupControlContainer7;
-        private System.Windows.Forms.Panel pnlfileOptions;
-        private System.Windows.Forms.SplitContainer splconFileOptions;
-        private System.Windows.Forms.Panel pnlFileandFolders;
-        private System.Windows.Forms.TextBox txtFN;
-        private System.Windows.Forms.Button btnSelectFile;
-        private System.Windows.Forms.Button btnFDPreview;
-        private System.Windows.Forms.Panel pnlAttachment;
-        private DevExpress.XtraTreeList.TreeList xtlAttachment;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn19;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn20;
-        private System.Windows.Forms.GroupBox grpCorrOptions;
-        private System.Windows.Forms.Label label54;
-        private System.Windows.Forms.CheckBox chkSelectMail;
-        private System.Windows.Forms.Label lblShowAttachment;
-        private System.Windows.Forms.Label lblSenderName1;
-        private System.Windows.Forms.Label lblSentOn;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer navBarGroupControlContainer8;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer nbgccLinkProperties;
-        private System.Windows.Forms.Panel pnlDocProperties;
-        private DevExpress.XtraGrid.GridControl grdDocProperties;
-        private DevExpress.XtraGrid.Views.Grid.GridView grdviewDoc;
-        private DevExpress.XtraGrid.Columns.GridColumn gridColumn9;
-        private DevExpress.XtraGrid.Columns.GridColumn gridColumn10;
-        private DevExpress.XtraGrid.Columns.GridColumn gcPropertyValue;
-        private DevExpress.XtraGrid.Columns.GridColumn gridColumn12;
-        private DevExpress.XtraGrid.Columns.GridColumn gridColumn13;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit rpiButton;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiComboAuto;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiCombo;
-        private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit rpiNumeric;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit rpiCheck;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit rpiDate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit rpiText;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiCmbYesNo;
-        private DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox rpicboPublish;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiIncomingOutgoin;
-        private DevExpress.XtraGrid.Views.Grid.GridView gridView2;
-        private System.Windows.Forms.GroupBox groupBox4;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer nbgWorkflow;
-        private System.Windows.Forms.Panel pnlWorkflow;
-        private System.Windows.Forms.CheckBox chkAddAsReleased;
-        private System.Windows.Forms.LinkLabel lblGuidedAssign;
-        private System.Windows.Forms.CheckBox chkStartWorkflow;
-        private System.Windows.Forms.GroupBox groupBox7;
-        private DevExpress.XtraNavBar.NavBarGroup xnbgDocumentProperties;
-        private DevExpress.XtraNavBar.NavBarGroup xnbgLinkProperties;
-        private DevExpress.XtraNavBar.NavBarGroup xnbgWorkflowOptions;
-        private DevExpress.XtraNavBar.NavBarControl nbrDocumentProperties;
-        private DevExpress.XtraNavBar.NavBarGroup nbrGDocProperties;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer navBarGroupControlContainer1;
-        private System.Windows.Forms.Panel panel8;
-        private System.Windows.Forms.SplitContainer splitContainer2;
-        private System.Windows.Forms.ComboBox cmbGenealogySearch;
-        private System.Windows.Forms.Panel pnlPartGeno;
-        private System.Windows.Forms.CheckBox chkPartBasedGenealogys;
-        private DevExpress.XtraTreeList.TreeList xtlGenealogy;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlcGenoKey;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlcParentgenoKey;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlcObject;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlclevelNumber;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlclevelcode;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlcleveldesc;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlcIshidden;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn tlcSelectItem;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer navBarGroupControlContainer12;
-        private DevExpress.XtraNavBar.NavBarControl navBarViewOptions;
-        private DevExpress.XtraNavBar.NavBarGroup navBarNotifcation;
-        private DevExpress.XtraNavBar.NavBarItem navItNotification;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroupFileOptions;
-        private DevExpress.XtraNavBar.NavBarItem navItfileorfolder;
-        private DevExpress.XtraNavBar.NavBarItem navItOutlook;
-        private DevExpress.XtraNavBar.NavBarItem navItTemplates;
-        private DevExpress.XtraNavBar.NavBarItem navItWrenchDocument;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroupViewOptions;
-        private DevExpress.XtraNavBar.NavBarGroup nbgOptions;
-        private DevExpress.XtraNavBar.NavBarItem nbiBasicOptions;
-        private DevExpress.XtraNavBar.NavBarItem navItCorrespondence;
-        private DevExpress.XtraNavBar.NavBarItem nbiTemplates;
-        private DevExpress.XtraNavBar.NavBarItem nbiWrenchDocument;
-        private DevExpress.XtraEditors.SplitterControl splDocuments;
-        private System.Windows.Forms.Panel pnlNavBar;
         /// <summary>
         /// Public image lists, so code outside the form can reuse the same 16 and 32 pixel icons.
         /// </summary>
         public System.Windows.Forms.ImageList imgImages16;
-        /// <summary>
-        /// Designer-owned container. Components added to it are disposed with it, so anything
-        /// created outside the designer has to be disposed separately.
-        /// </summary>
-        private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.GroupBox grpDocLevels;
-        private System.Windows.Forms.Label lblDocLev;
         public System.Windows.Forms.ImageList imgImages32;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer navFileoptions;
-        private DevExpress.XtraEditors.CheckEdit chkTemplates;
-        private DevExpress.XtraEditors.CheckEdit chkOutlook;
-        private DevExpress.XtraEditors.CheckEdit chkWDocs;
-        private DevExpress.XtraEditors.CheckEdit chkSelectFile;
-        private DevExpress.XtraNavBar.NavBarGroupControlContainer navViewOptions;
-        private DevExpress.Utils.ToolTipController tlpfilePath;
-        private System.Windows.Forms.ToolTip ttDocument;
-        private System.Windows.Forms.Button btnFileClear;
-        private DevExpress.XtraNavBar.NavBarItem nbiPersonalizeView;
-        private DevExpress.XtraEditors.CheckEdit chkSelectFolder;
-        private System.Windows.Forms.Label lblTransmittalNeededforWIPDocumnets;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.GroupBox gbMainDoc;
-        private System.Windows.Forms.TextBox txtSheetNo;
-        private System.Windows.Forms.Button btnBrowseDocNo;
-        private System.Windows.Forms.TextBox txtMainDocNo;
-        private System.Windows.Forms.Label lblSheetNo;
-        private System.Windows.Forms.Label lblMainDocument;
-        private System.Windows.Forms.Button btnSearchGenealogy;
-        private System.Windows.Forms.Panel panel2;
-        private System.Windows.Forms.TextBox txtPersonalFolder;
-        private System.Windows.Forms.Button btnPersonalFolder;
-        private System.Windows.Forms.CheckBox chkPersonalFolder;
-        private System.Windows.Forms.Button btnPersonalFolderClear;
-        private System.Windows.Forms.Button btnInherit;
-        private DevExpress.XtraNavBar.NavBarItem navitMatchingTasks;
-        /// <summary>
-        /// A separate combo editor from rpiCombo and rpiComboAuto, so the grid can give a column
-        /// its own item list without changing the others.
-        /// </summary>
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiComboWrench;
         #endregion
 
         #region Native
