@@ -1213,5 +1213,232 @@ namespace Document
 
         #endregion
         #endregion
+
+        private void frmAddDocument_Load(object sender, EventArgs e)
+        {
+            TreeListNode oNode = null;
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                bCanSetDefTemplate = true;
+                oAddDocumentArgs = new AddDocumentArgs(0, string.Empty, string.Empty, ref oTools);
+                oDsGenealogy = Shared.Tools.oDsGenealogy;
+                if (iOrderID > 0)
+                    iORDERID = iOrderID;
+
+                GetPFSettings();
+                ShowAllDocumentGenealogy();
+                // The genealogy handed in by the caller is focused in place of the first one.
+                if (iDocGenKey > 0)
+                {
+                    oNode = xtlGenealogy.FindNodeByFieldValue("GENO_KEY", iDocGenKey);
+                    if (oNode != null)
+                    {
+                        xtlGenealogy.Selection.Clear();
+                        xtlGenealogy.SetFocusedNode(oNode);
+                        oNode.Selected = true;
+                    }
+                    iDOC_GENO_Key = iDocGenKey;
+                    xtlGenealogy.Tag = iDOC_GENO_Key;
+                }
+
+                SelectFileOptions();
+                txtFN.Text = "Drag and Drop file / folder here";
+                txtFN.ForeColor = SystemColors.GrayText;
+                if (sFilePath.Length > 0 && File.Exists(sFilePath))
+                    txtFN.Text = sFilePath;
+                else if (sTaskBasedFilePath.Length > 0 && File.Exists(sTaskBasedFilePath))
+                    txtFN.Text = sTaskBasedFilePath;
+                if (txtFN.Text != "Drag and Drop file / folder here")
+                {
+                    txtFN.ForeColor = SystemColors.WindowText;
+                    btnFDPreview.Enabled = true;
+                    btnFileClear.Enabled = !IsLinkCreationMode;
+                }
+
+                if (iDOC_GENO_Key > 0)
+                {
+                    GenealogyCheckparent(iDOC_GENO_Key);
+                    SelectCheckEdit();
+                }
+
+                if (iPreventWorkflow == 1)
+                {
+                    chkStartWorkflow.Checked = false;
+                    chkStartWorkflow.Enabled = false;
+                    lblGuidedAssign.Enabled = false;
+                }
+                CheckGenealogyVendorOrgin();
+                AutoAdjustHegihtBasedOnExpandedandCollpsed();
+            }
+            catch (Exception Ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, "frmAddDocument_Load", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Adds the document and keeps the screen open for the next one.
+        /// </summary>
+        private void btnOK_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                bClearDocNo = false;
+                if (iDOC_GENO_Key == -1)
+                {
+                    MessageBox.Show(WMsg.MsgManager.GetMessage("M_2596"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                if (SaveDocumentDetails() == 1)
+                {
+                    oTools.DOC_OPERATION = "SUCCESS";
+                    bIsAnyDocAdd = true;
+                    SaveToCacheFile();
+                    if (iTaskDocument == 1 && !bAddTaskRelatedDoc && AddTaskRelatedDocAttemptCount == 0)
+                        Add_selected_object();
+                    // The next document starts from a cleared file and number.
+                    bClearDocNo = true;
+                    btnFileClear_Click(sender, e);
+                    if (iDOC_GENO_Key > 0)
+                        ShowObjectProperties(iDOC_GENO_Key, iPropertyViewValue > 0 ? iPropertyViewValue : 0);
+                }
+                else
+                {
+                    iDocID = 0;
+                    if (xnbgDocumentProperties.Expanded == false)
+                    {
+                        xnbgDocumentProperties.Expanded = true;
+                        AutoAdjustHegihtBasedOnExpandedandCollpsed();
+                    }
+                }
+            }
+            catch (Exception E)
+            {
+                oTools.ErrorLog(E.ToString(), E.Message, "btnOK_Click", this.Name, "Document");
+            }
+        }
+
+        private void chkSelectFile_Click(object sender, EventArgs e)
+        {
+            FileOptionClicked(sender);
+        }
+
+        private void chkSelectFolder_Click(object sender, EventArgs e)
+        {
+            FileOptionClicked(sender);
+        }
+
+        private void chkOutlook_Click(object sender, EventArgs e)
+        {
+            FileOptionClicked(sender);
+        }
+
+        private void chkWDocs_Click(object sender, EventArgs e)
+        {
+            FileOptionClicked(sender);
+        }
+
+        private void chkTemplates_Click(object sender, EventArgs e)
+        {
+            FileOptionClicked(sender);
+        }
+
+        /// <summary>
+        /// Once a file or template is chosen the option cannot change: the box of the current
+        /// option is checked again.
+        /// </summary>
+        private void FileOptionClicked(object sender)
+        {
+            try
+            {
+                if (bCanSetDefTemplate)
+                    return;
+                if (SelectedOption == FileOptions.WrenchDocuments)
+                    chkWDocs.Checked = true;
+                else if (SelectedOption == FileOptions.OutlooksMails)
+                    chkOutlook.Checked = true;
+                else if (SelectedOption == FileOptions.WrenchTemplates)
+                    chkTemplates.Checked = true;
+                else if (!chkSelectFolder.Checked)
+                    chkSelectFile.Checked = true;
+            }
+            catch (Exception Ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, "FileOptionClicked", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private void chkSelectFile_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            FileOptionValidating(sender, e);
+        }
+
+        private void chkSelectFolder_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            FileOptionValidating(sender, e);
+        }
+
+        private void chkOutlook_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            FileOptionValidating(sender, e);
+        }
+
+        private void chkWDocs_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            FileOptionValidating(sender, e);
+        }
+
+        private void chkTemplates_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            FileOptionValidating(sender, e);
+        }
+
+        /// <summary>
+        /// One file option must stay checked.
+        /// </summary>
+        private void FileOptionValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            if (!(chkSelectFile.Checked || chkSelectFolder.Checked || chkOutlook.Checked || chkWDocs.Checked || chkTemplates.Checked))
+                ((CheckEdit)sender).Checked = true;
+        }
+
+        private void EnableDisableOptions(bool bEnable)
+        {
+            try
+            {
+                chkSelectFile.Enabled = bEnable;
+                chkSelectFolder.Enabled = bEnable;
+                chkOutlook.Enabled = bEnable;
+                chkWDocs.Enabled = bEnable;
+                chkTemplates.Enabled = bEnable;
+            }
+            catch (Exception Ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, "EnableDisableOptions", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
     }
 }

@@ -889,5 +889,363 @@ namespace Document
                 oDsMaxSheetNo = null;
             }
         }
+
+        private void txtFN_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // A real path or name shows in the normal colour, the prompts stay grey.
+                if (txtFN.Text == "Drag and Drop file / folder here" || txtFN.Text.StartsWith("Browse ", StringComparison.OrdinalIgnoreCase) || txtFN.Text.Length == 0)
+                {
+                    txtFN.ForeColor = SystemColors.GrayText;
+                }
+                else
+                {
+                    txtFN.ForeColor = SystemColors.WindowText;
+                    ttDocument.SetToolTip(txtFN, txtFN.Text);
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "txtFN_TextChanged", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private void File_DragDrop(object sender, DragEventArgs e)
+        {
+            string sDroppedFile = string.Empty;
+            Shared.Enumerators.AddFileType eFileType = new Shared.Enumerators.AddFileType();
+            try
+            {
+                if (!IsaFile(sender, e, ref sDroppedFile, ref eFileType))
+                    return;
+                if (eFileType == Shared.Enumerators.AddFileType.eImportFromFolder)
+                    chkSelectFolder.Checked = true;
+                else if (SelectedOption != FileOptions.OutlooksMails)
+                    chkSelectFile.Checked = true;
+                txtFN.Text = sDroppedFile;
+                if (SelectedOption == FileOptions.OutlooksMails && sDroppedFile.EndsWith(".msg") && !bDropfromApplication)
+                    Process_OutLookData_BasedOnSelectedFile(sender, e, false, false);
+                btnFDPreview.Enabled = eFileType != Shared.Enumerators.AddFileType.eImportFromFolder;
+                btnFileClear.Enabled = !IsLinkCreationMode;
+                bCanSetDefTemplate = false;
+                EnableDisableOptions(bCanSetDefTemplate);
+                iDocObjectType = 0;
+                if (iDOC_GENO_Key > 0)
+                {
+                    string sErr = string.Empty;
+                    Get_NumberingOptions(iDOC_GENO_Key, ref oDsNumOptions, ref sErr);
+                    if (iTaskDocument != 1 || !(sDocNumber.Length > 0))
+                        GenerateDocumentPropertiesBasedonFile();
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "File_DragDrop", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the first dropped path: a folder is taken as the zip it becomes, a file as it is.
+        /// </summary>
+        private bool IsaFile(object sender, DragEventArgs e, ref string rsFileName, ref Shared.Enumerators.AddFileType reFileType)
+        {
+            string[] aFiles = null;
+            if (!e.Data.GetDataPresent(DataFormats.FileDrop))
+                return false;
+            aFiles = e.Data.GetData(DataFormats.FileDrop) as string[];
+            if (aFiles == null || aFiles.Length == 0)
+                return false;
+            rsFileName = aFiles[0];
+            if (Directory.Exists(rsFileName))
+            {
+                reFileType = Shared.Enumerators.AddFileType.eImportFromFolder;
+                return true;
+            }
+            reFileType = Shared.Enumerators.AddFileType.eBrowseandAdd;
+            return File.Exists(rsFileName);
+        }
+
+        private void pnlFileandFolders_DragEnter(object sender, DragEventArgs e)
+        {
+            HandleDragEnter(sender, e);
+        }
+
+        private void grpCorrOptions_DragEnter(object sender, DragEventArgs e)
+        {
+            HandleDragEnter(sender, e);
+        }
+
+        private void grpCorrOptions_DragDrop(object sender, DragEventArgs e)
+        {
+            chkOutlook.Checked = true;
+            File_DragDrop(sender, e);
+        }
+
+        private void grdviewDoc_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
+        {
+            DataRow oDr = null;
+            try
+            {
+                oDr = grdviewDoc.GetDataRow(e.FocusedRowHandle);
+                if (oDr == null)
+                    return;
+                sPropertyFieldName = oDr["FIELD_NAME"].ToString();
+                iIsCustom = oDr.Table.Columns.Contains("IS_CUSTOM") ? oTools.ConvertToInt(oDr["IS_CUSTOM"]) : 0;
+                oSelectedDataRows = new DataRow[] { oDr };
+                oSelectedRow = new int[] { e.FocusedRowHandle };
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "grdviewDoc_FocusedRowChanged", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private void grdviewDoc_ValidateRow(object sender, DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs e)
+        {
+            try
+            {
+                e.Valid = true;
+                if (oDsDOCpropCommon != null)
+                    oDsDOCpropCommon.AcceptChanges();
+            }
+            catch
+            {
+            }
+        }
+
+        private void rpiCombo_SelectedValueChanged(object sender, EventArgs e)
+        {
+            SaveComboValue(true);
+        }
+
+        private void rpiCombo_Leave(object sender, EventArgs e)
+        {
+            SaveComboValue(false);
+        }
+
+        private void rpiCombo_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            try
+            {
+                if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
+                {
+                    grdviewDoc.PostEditor();
+                    oDsDOCpropCommon.AcceptChanges();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void rpiComboAuto_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            try
+            {
+                if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
+                {
+                    grdviewDoc.PostEditor();
+                    oDsDOCpropCommon.AcceptChanges();
+                    DataRow oDr = grdviewDoc.GetFocusedDataRow();
+                    if (oDr == null)
+                        return;
+                    sPropertyFieldName = oDr["FIELD_NAME"].ToString();
+                    ShowLovValues();
+                }
+                else if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.CloseInline)
+                {
+                    if (oSelectedDataRows != null && oSelectedDataRows.Length > 0)
+                    {
+                        oSelectedDataRows[0]["DEFAULT_VALUE"] = string.Empty;
+                        oSelectedDataRows[0]["DEFAULT_VALUE_INTERNAL"] = string.Empty;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "rpiComboAuto_ButtonClick", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void rpiComboAuto_KeyDown(object sender, KeyEventArgs e)
+        {
+            rpiComboAuto.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+        }
+
+        private void rpiComboAuto_QueryPopUp(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // Values are chosen through the list shown by the combo button.
+            e.Cancel = true;
+        }
+
+        private void rpiComboAuto_SelectedValueChanged(object sender, EventArgs e)
+        {
+            SaveLovComboValue();
+        }
+
+        private void rpiButton_EditValueChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                grdviewDoc.PostEditor();
+                if (oDsDOCpropCommon != null)
+                    oDsDOCpropCommon.AcceptChanges();
+            }
+            catch
+            {
+            }
+        }
+
+        private void rpiDate_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
+        {
+            DateTime dtValue;
+            // Only dates are taken, an empty value clears the field.
+            if (e.NewValue != null && e.NewValue.ToString().Length > 0 && !(e.NewValue is DateTime) && !DateTime.TryParse(e.NewValue.ToString(), out dtValue))
+                e.Cancel = true;
+        }
+
+        private void rpiIncomingOutgoin_SelectedValueChanged(object sender, EventArgs e)
+        {
+            DataRow[] oDrDirection = null;
+            try
+            {
+                DevExpress.XtraEditors.ComboBoxEdit oCombo = sender as DevExpress.XtraEditors.ComboBoxEdit;
+                if (oCombo == null)
+                    return;
+                oDrDirection = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='MAIL_DIRECTION' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                if (oDrDirection.Length > 0)
+                {
+                    oDrDirection[0]["DEFAULT_VALUE"] = oCombo.Text;
+                    oDrDirection[0]["DEFAULT_VALUE_INTERNAL"] = oCombo.Text == "Incoming" ? 0 : 1;
+                    oDsDOCpropCommon.AcceptChanges();
+                }
+                MailDirectionChanged();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "rpiIncomingOutgoin_SelectedValueChanged", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Shows the reply and date fields that fit the mail direction of the correspondence view.
+        /// </summary>
+        private void MailDirectionChanged()
+        {
+            string sDirection = "Outgoing";
+            DataRow[] oDrDirection = null;
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                oDrDirection = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='MAIL_DIRECTION' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                if (oDrDirection.Length > 0)
+                {
+                    sDirection = oDrDirection[0]["DEFAULT_VALUE"].ToString();
+                    iMAILDIRECTION = sDirection.Equals("Outgoing") ? 1 : 0;
+                }
+                if (iPropertyViewValue == 2)
+                {
+                    if (sDirection.Equals("Outgoing"))
+                        oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = "FIELD_NAME NOT IN('EXPECTED_REPLY_DATE','TO_BE_REPLIED_BY','CORR_RECEIPT_DATE') AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString();
+                    else
+                        oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = "FIELD_NAME NOT IN('EXPECTED_REPLY_RECEIPT_DATE','REPLY_RECEIVED_BY','CORR_ISSUE_DATE','REPLAY_EXPECTED_FROM') AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString();
+                }
+                SetDateForCorrespondance();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "MailDirectionChanged", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void nbcDocuments_GroupExpanded(object sender, DevExpress.XtraNavBar.NavBarGroupEventArgs e)
+        {
+            AutoAdjustHegihtBasedOnExpandedandCollpsed();
+        }
+
+        private void nbcDocuments_GroupCollapsed(object sender, DevExpress.XtraNavBar.NavBarGroupEventArgs e)
+        {
+            AutoAdjustHegihtBasedOnExpandedandCollpsed();
+        }
+
+        private void nbrDocumentProperties_MouseDown(object sender, MouseEventArgs e)
+        {
+            nbcDocuments_MouseDown(sender, e);
+        }
+
+        private void navBarViewOptions_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            try
+            {
+                if (e.Link.Item == nbiPersonalizeView)
+                    nbiPersonlizeClicked(sender, e);
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "navBarViewOptions_LinkClicked", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void navItNotification_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = string.Empty;
+            try
+            {
+                // The genealogy's resource pool is offered; rows the user marks 'D' in ROW_STATUS
+                // are left out when the mail goes.
+                if (!(oDsNotification != null && oDsNotification.Tables.Count > 0 && oDsNotification.Tables[0].Rows.Count > 0))
+                {
+                    oDsNotification = new DataSet();
+                    Workflow.cWorkFlow ocWorkFlow = new Workflow.cWorkFlow(ref oTools);
+                    if (ocWorkFlow.CollectResoursePool(-2, iDOC_GENO_Key, ref oDsNotification, ref sMessage) != 1)
+                        throw new System.Exception(sMessage);
+                }
+                if (oDsNotification == null || oDsNotification.Tables.Count == 0)
+                    return;
+                using (Form oFrm = new Form())
+                {
+                    DataGridView oGrid = new DataGridView();
+                    oFrm.Text = oTools.ApplicationName;
+                    oGrid.Dock = DockStyle.Fill;
+                    oGrid.AllowUserToAddRows = false;
+                    oGrid.DataSource = oDsNotification.Tables[0];
+                    oFrm.Controls.Add(oGrid);
+                    oFrm.StartPosition = FormStartPosition.CenterParent;
+                    oFrm.ShowDialog(this);
+                }
+                oDsNotification.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                if (ex.Message.Length > 0)
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "navItNotification_LinkClicked", this.Name, "Document"); }
+                catch { }
+            }
+        }
     }
 }

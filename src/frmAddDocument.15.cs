@@ -896,5 +896,329 @@ namespace Document
             }
            
         }
+
+        /// <summary>
+        /// Runs a query of this form with its values as parameters (@p0, @p1 ...).
+        /// </summary>
+        private DataTable GetParamData(string sSql, params object[] aoValues)
+        {
+            DataTable oDt = new DataTable();
+            using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+            using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand(sSql, oConn))
+            {
+                for (int i = 0; i < aoValues.Length; i++)
+                    oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p" + i.ToString(), aoValues[i] ?? DBNull.Value));
+                oConn.Open();
+                using (Npgsql.NpgsqlDataReader oRdr = oCmd.ExecuteReader())
+                    oDt.Load(oRdr);
+            }
+            return oDt;
+        }
+
+        /// <summary>
+        /// Finds the latest revision of a document by number and sheet. Returns 1 when found, 0
+        /// with a message when not, -1 on failure.
+        /// </summary>
+        private int GetDocDetails(ref string rsDocNo, int iPFSettings, ref string rsSheetNo, ref int riDocID, ref int riIntRevNo, ref int riGenoKey, ref string rsOrderNo, ref int riOrderID, ref string rsClientRefNo, ref string rsErr)
+        {
+            DataTable oDt = null;
+            try
+            {
+                oDt = GetParamData("SELECT DI.IDOC_ID, DI.DOC_NO, DI.SHEET_NO, DI.INT_REV_NO, DI.GENO_KEY, DI.ORDER_ID, OM.ORDER_NO, DI.CLIENT_REF " +
+                    "FROM DOC_INFO DI LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID " +
+                    "WHERE DI.DOC_NO = @p0 AND (@p1 = '' OR DI.SHEET_NO = @p1) ORDER BY DI.INT_REV_NO DESC LIMIT 1", rsDocNo.Trim(), rsSheetNo.Trim());
+                if (oDt.Rows.Count == 0)
+                {
+                    rsErr = "Document '" + rsDocNo + "' does not exist.";
+                    return 0;
+                }
+                DataRow oDr = oDt.Rows[0];
+                rsDocNo = oDr["DOC_NO"].ToString();
+                rsSheetNo = oDr["SHEET_NO"].ToString();
+                riDocID = oTools.ConvertToInt(oDr["IDOC_ID"]);
+                riIntRevNo = oTools.ConvertToInt(oDr["INT_REV_NO"]);
+                riGenoKey = oTools.ConvertToInt(oDr["GENO_KEY"]);
+                riOrderID = oTools.ConvertToInt(oDr["ORDER_ID"]);
+                rsOrderNo = oDr["ORDER_NO"].ToString();
+                rsClientRefNo = oDr["CLIENT_REF"].ToString();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "GetDocDetails", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// A document takes one squad check: 0 with a message when one is already attached.
+        /// </summary>
+        private int CheckMultipleSquadCheck(int iParentDocID, ref string rsErr)
+        {
+            try
+            {
+                DataTable oDt = GetParamData("SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND ASSOCIATION_TYPE = 10", iParentDocID);
+                if (oTools.ConvertToInt(oDt.Rows[0][0]) > 0)
+                {
+                    rsErr = "A squad check is already added for this document.";
+                    return 0;
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "CheckMultipleSquadCheck", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Shows the level path of the selected genealogy under the tree.
+        /// </summary>
+        private void ShowGenealogyLevel()
+        {
+            try
+            {
+                if (xtlGenealogy.FocusedNode == null)
+                    return;
+                lblDocLev.Text = xtlGenealogy.FocusedNode["GENEALOGY_COMBINATION"].ToString();
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Documents of a genealogy whose origin is a vendor start no workflow of their own.
+        /// </summary>
+        private void CheckGenealogyVendorOrgin()
+        {
+            string sErr = string.Empty;
+            DataSet oDs = null;
+            try
+            {
+                bIsVendorOrigin = false;
+                if (iDOC_GENO_Key <= 0)
+                    return;
+                string[] sSQL = new string[] { "*,SELECT DOM.DESCR FROM DP_LEVEL_DOC DL INNER JOIN DOC_ORG_MSTR DOM ON DOM.ID = DL.DOC_ORIGIN_CODE WHERE DL.GENO_KEY = " + iDOC_GENO_Key.ToString() };
+                if (oTools.GetData(oTools.Native, sSQL, ref oDs, ref sErr) == 1 && oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
+                    bIsVendorOrigin = oDs.Tables[0].Rows[0]["DESCR"].ToString().ToUpper().Contains("VENDOR");
+                if (bIsVendorOrigin)
+                {
+                    lblGuidedAssign.Enabled = false;
+                    chkStartWorkflow.Checked = false;
+                    chkStartWorkflow.Enabled = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "CheckGenealogyVendorOrgin", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Fills the empty properties of the current view with the values the caller handed in.
+        /// </summary>
+        private void InheritDocumentProps()
+        {
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                SetPropertyIfEmpty("DOC_NO", sDocNumber, null);
+                SetPropertyIfEmpty("DOC_DESCRIPTION", sDOCDESC, null);
+                SetPropertyIfEmpty("SHEET_NO", sSHEETNO, null);
+                SetPropertyIfEmpty("CLIENT_DOC_NO", sClientDocNumber, null);
+                SetPropertyIfEmpty("VENDOR_DOC_NO", sVendorDocNumber, null);
+                if (iOrderID > 0)
+                    SetPropertyIfEmpty("ORDER_ID", sOrderNo, iOrderID.ToString());
+                oDsDOCpropCommon.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "InheritDocumentProps", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void SetPropertyIfEmpty(string sFieldName, string sValue, string sInternal)
+        {
+            if (sValue == null || sValue.Length == 0)
+                return;
+            foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + sFieldName + "' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()))
+            {
+                if (oDr["DEFAULT_VALUE"].ToString().Length > 0)
+                    continue;
+                oDr["DEFAULT_VALUE"] = sValue;
+                if (sInternal != null)
+                    oDr["DEFAULT_VALUE_INTERNAL"] = sInternal;
+            }
+        }
+
+        private void btnInherit_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // The values of the main document are taken into the new one.
+                if (iMainDocID <= 0)
+                    return;
+                DataTable oDt = GetParamData("SELECT DOC_DESCRIPTION, CLIENT_DOC_NO, VENDOR_DOC_NO, ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @p0 ORDER BY INT_REV_NO DESC LIMIT 1", iMainDocID);
+                if (oDt.Rows.Count == 0)
+                    return;
+                sDOCDESC = oDt.Rows[0]["DOC_DESCRIPTION"].ToString();
+                sClientDocNumber = oDt.Rows[0]["CLIENT_DOC_NO"].ToString();
+                sVendorDocNumber = oDt.Rows[0]["VENDOR_DOC_NO"].ToString();
+                InheritDocumentProps();
+                grdviewDoc.RefreshData();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "btnInherit_Click", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void btnPersonalFolder_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                DataTable oDt = GetParamData("SELECT PF.FOLDER_ID, PF.FOLDER_NAME FROM PERSONAL_FOLDER PF INNER JOIN USER_MSTR UM ON UM.LOGIN_ID = PF.CREATED_USER_ID WHERE UM.LOGIN_NAME = @p0 ORDER BY PF.FOLDER_NAME", oTools.LoginName);
+                ContextMenuStrip oMenu = new ContextMenuStrip();
+                foreach (DataRow oDr in oDt.Rows)
+                {
+                    ToolStripItem oItem = oMenu.Items.Add(oDr["FOLDER_NAME"].ToString());
+                    oItem.Tag = oTools.ConvertToInt(oDr["FOLDER_ID"]);
+                    oItem.Click += delegate (object oSender, EventArgs oArgs)
+                    {
+                        ToolStripItem oClicked = (ToolStripItem)oSender;
+                        FolderID = (int)oClicked.Tag;
+                        txtPersonalFolder.Text = oClicked.Text;
+                    };
+                }
+                if (oMenu.Items.Count == 0)
+                    oMenu.Items.Add("(no personal folder)").Enabled = false;
+                oMenu.Show(btnPersonalFolder, new Point(0, btnPersonalFolder.Height));
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "btnPersonalFolder_Click", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void btnPersonalFolderClear_Click(object sender, EventArgs e)
+        {
+            FolderID = -1;
+            txtPersonalFolder.Text = string.Empty;
+        }
+
+        private void txtPersonalFolder_TextChanged(object sender, EventArgs e)
+        {
+            chkPersonalFolder.Checked = txtPersonalFolder.Text.Length > 0;
+            btnPersonalFolderClear.Enabled = txtPersonalFolder.Text.Length > 0;
+        }
+
+        private void btnSearchGenealogy_Click(object sender, EventArgs e)
+        {
+            TreeListNode oNode = null;
+            DataView oDv = null;
+            try
+            {
+                oDv = xtlGenealogy.DataSource as DataView;
+                if (oDv == null || cmbGenealogySearch.Text.Trim().Length == 0)
+                    return;
+                foreach (DataRowView oDrv in oDv)
+                {
+                    if (oDrv["GENEALOGY_COMBINATION"].ToString().IndexOf(cmbGenealogySearch.Text.Trim(), StringComparison.OrdinalIgnoreCase) < 0)
+                        continue;
+                    oNode = xtlGenealogy.FindNodeByFieldValue("GENO_KEY", oDrv["GENO_KEY"]);
+                    break;
+                }
+                if (oNode == null)
+                {
+                    MessageBox.Show("No document class matches '" + cmbGenealogySearch.Text.Trim() + "'.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                xtlGenealogy.Selection.Clear();
+                xtlGenealogy.SetFocusedNode(oNode);
+                oNode.Selected = true;
+                xtlGenealogy.MakeNodeVisible(oNode);
+                int.TryParse(oNode["GENO_KEY"].ToString(), out iDOC_GENO_Key);
+                xtlGenealogy_Checkparent();
+                SelectCheckEdit();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "btnSearchGenealogy_Click", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void cmbGenealogySearch_TextUpdate(object sender, EventArgs e)
+        {
+            DataView oDv = xtlGenealogy.DataSource as DataView;
+            try
+            {
+                if (oDv == null)
+                    return;
+                string sText = cmbGenealogySearch.Text;
+                int iCaret = cmbGenealogySearch.SelectionStart;
+                cmbGenealogySearch.Items.Clear();
+                foreach (DataRowView oDrv in oDv)
+                {
+                    if (sText.Length > 0 && oDrv["GENEALOGY_COMBINATION"].ToString().IndexOf(sText, StringComparison.OrdinalIgnoreCase) >= 0)
+                        cmbGenealogySearch.Items.Add(oDrv["GENEALOGY_COMBINATION"].ToString());
+                }
+                cmbGenealogySearch.Text = sText;
+                cmbGenealogySearch.SelectionStart = iCaret;
+            }
+            catch
+            {
+            }
+        }
+
+        private void cmbGenealogySearch_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.Handled = true;
+                btnSearchGenealogy_Click(sender, e);
+            }
+        }
+
+        private void cmbGenealogySearch_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Enter is taken by KeyDown, so it does not reach the form's accept button.
+            if (e.KeyChar == (char)Keys.Enter)
+                e.Handled = true;
+        }
+
+        private void cmbGenealogySearch_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape)
+                cmbGenealogySearch.Text = string.Empty;
+        }
+
+        private void chkPartBasedGenealogys_CheckedChanged(object sender, EventArgs e)
+        {
+            DataView oDv = xtlGenealogy.DataSource as DataView;
+            try
+            {
+                // Part based: only the genealogies that hold documents of parts are listed.
+                if (oDv == null || !oDv.Table.Columns.Contains("OBJECT"))
+                    return;
+                oDv.RowFilter = chkPartBasedGenealogys.Checked ? "OBJECT = 1" : string.Empty;
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "chkPartBasedGenealogys_CheckedChanged", this.Name, "Document"); }
+                catch { }
+            }
+        }
     }
 }

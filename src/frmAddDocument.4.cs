@@ -306,7 +306,7 @@ namespace Document
                     {
                         oDrNucleusSchema["WRENCH_DOC_ID"] = iWrenchDocumentID;
                     }
-                    if ((SelectedOption == FileOptions.FilefromSystem) || (SelectedOption == FileOptions.OutlooksMails))
+                    if ((SelectedOption == FileOptions.Selectfileorfolder) || (SelectedOption == FileOptions.OutlooksMails))
                     {
                         // Only the file name part is kept, with illegal characters removed. The
                         // full local path never reaches ORIGINAL_F_NAME.

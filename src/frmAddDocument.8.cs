@@ -2178,6 +2178,344 @@ namespace Document
             }
         }
 
+        /// <summary>
+        /// An associated document (squad check, client comment) needs its main document. Returns
+        /// 1 when the add may go on, 0 with a message when not.
+        /// </summary>
+        private int ValidateWhileAddingAssociatedFile(ref string rsErr)
+        {
+            try
+            {
+                if ((iAssociationType == 10 || iAssociationType == 11) && iMainDocID <= 0 && !(oDsDocAsso != null && oDsDocAsso.Tables.Count > 0 && oDsDocAsso.Tables[0].Rows.Count > 0))
+                {
+                    rsErr = "Select the main document for this " + (iAssociationType == 10 ? "squad check." : "client comment.");
+                    return 0;
+                }
+                if (iMainDocID > 0 && (iAssociationType == 10 || iAssociationType == 11))
+                    return ValidateAssoDocument(iMainDocID, iAssociationType) == 1 ? 1 : 0;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ValidateWhileAddingAssociatedFile", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Maps the user revision number of the current view to its internal number in the
+        /// series chosen for it.
+        /// </summary>
+        private void ValidateUserRevisionNo()
+        {
+            DataRow[] oDrRev = null;
+            DataRow[] oDrMap = null;
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0 || oDsUserRevMapping == null || oDsUserRevMapping.Tables.Count == 0)
+                    return;
+                oDrRev = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='REV_NO_VALUE' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                if (oDrRev.Length == 0 || oDrRev[0]["DEFAULT_VALUE"].ToString().Length == 0)
+                    return;
+                oDrMap = oDsUserRevMapping.Tables[0].Select("EXTERNAL_REV_NO ='" + oTools.CompileSQL(oDrRev[0]["DEFAULT_VALUE"].ToString()) + "'");
+                if (oDrMap.Length > 0)
+                {
+                    oDrRev[0]["DEFAULT_VALUE_INTERNAL"] = oDrMap[0]["INTERNAL_REV_NO"];
+                    if (oDrMap[0].Table.Columns.Contains("REV_SERIES_ID"))
+                        oDrRev[0]["DEFAULT_VALUE_INTERNAL_ID"] = oDrMap[0]["REV_SERIES_ID"];
+                    oDsDOCpropCommon.AcceptChanges();
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ValidateUserRevisionNo", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The user who is to reply to a correspondence becomes a resource of its workflow.
+        /// </summary>
+        private void AddToBeRepliedResource()
+        {
+            DataRow[] oDrReply = null;
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                oDrReply = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='TO_BE_REPLIED_BY' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                if (oDrReply.Length == 0 || oDrReply[0]["DEFAULT_VALUE_INTERNAL"].ToString().Trim().Length == 0)
+                    return;
+                if (!oDtAddRes.Columns.Contains("LOGIN_NAME"))
+                    oDtAddRes.Columns.Add("LOGIN_NAME", typeof(string));
+                oDtAddRes.Rows.Add(oDrReply[0]["DEFAULT_VALUE_INTERNAL"].ToString().Trim());
+                oDtAddRes.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "AddToBeRepliedResource", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// A document goes into a leaf class the user may add to. Shows its own message and
+        /// returns -1 when not.
+        /// </summary>
+        private int ValidateDocGenealogy(ref string rsErr)
+        {
+            try
+            {
+                if (iDOC_GENO_Key <= 0)
+                {
+                    MessageBox.Show(WMsg.MsgManager.GetMessage("M_2596"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return -1;
+                }
+                WSecurity.CSecurity oSecurity = new WSecurity.CSecurity(ref oTools);
+                rsErr = string.Empty;
+                if (!oSecurity.SM_CheckGenealogySecurity(Shared.NucleusEnumerators.Nucleus_Objects.Documents, iDOC_GENO_Key, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Add, ref rsErr))
+                {
+                    MessageBox.Show(rsErr.Length > 0 ? rsErr : "You do not have the right to add documents to this document class.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return -1;
+                }
+                rsErr = string.Empty;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ValidateDocGenealogy", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Every mandatory property of the current view needs a value. Shows the fields that have
+        /// none and returns -1.
+        /// </summary>
+        private int ValidateDocumentProperties()
+        {
+            string sMissing = string.Empty;
+            try
+            {
+                grdviewDoc.PostEditor();
+                oDsDOCpropCommon.AcceptChanges();
+                foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("IS_MANDATORY=1 AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()))
+                {
+                    if (oDr["DEFAULT_VALUE"].ToString().Trim().Length == 0)
+                        sMissing += (sMissing.Length > 0 ? ", " : string.Empty) + oDr["FIELD_DESCRIPTION"].ToString();
+                }
+                if (sMissing.Length > 0)
+                {
+                    MessageBox.Show("Value is mandatory for " + sMissing, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return -1;
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ValidateDocumentProperties", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Takes the chosen source: a file or folder that exists, a mail, a document or a
+        /// template. Shows why and returns -1 when there is none.
+        /// </summary>
+        private int GetSelectedFile()
+        {
+            try
+            {
+                sFILEFULLNAME = string.Empty;
+                sFILENAME = string.Empty;
+                sFILETYPE = string.Empty;
+                if (SelectedOption == FileOptions.Selectfileorfolder || SelectedOption == FileOptions.OutlooksMails)
+                {
+                    if (bSelectWithOutfile)
+                        return 1;
+                    sFILEFULLNAME = txtFN.Text.Trim();
+                    if (chkSelectFolder.Checked && Directory.Exists(sFILEFULLNAME))
+                        sFILEFULLNAME = sLocalFilePath.Length > 0 ? sLocalFilePath : sFILEFULLNAME;
+                    if (!File.Exists(sFILEFULLNAME) && !Directory.Exists(sFILEFULLNAME))
+                    {
+                        MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_702053"), 702053, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return -1;
+                    }
+                    sFILENAME = Path.GetFileName(sFILEFULLNAME);
+                    sFILETYPE = Path.GetExtension(sFILEFULLNAME);
+                    sSOURRCELOCATION = sFILEFULLNAME;
+                }
+                else if (SelectedOption == FileOptions.WrenchDocuments)
+                {
+                    if (iWrenchDocumentID <= 0)
+                    {
+                        MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_702052"), 702052, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return -1;
+                    }
+                }
+                else if (SelectedOption == FileOptions.WrenchTemplates)
+                {
+                    if (oDrSelectedTemplateInfo == null)
+                    {
+                        MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_702052"), 702052, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return -1;
+                    }
+                    sFILENAME = oDrSelectedTemplateInfo["ORIGINAL_F_NAME"].ToString();
+                    sFILETYPE = Path.GetExtension(sFILENAME);
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "GetSelectedFile", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// A document added without a workflow team takes the team the project sets for its
+        /// class.
+        /// </summary>
+        private void AssignProjectDefaultWorkflow(int iGenoKey, int iOrder_ID)
+        {
+            string sErr = string.Empty;
+            DataSet oDs = null;
+            try
+            {
+                if (iOrder_ID <= 0 || iGenoKey <= 0 || iWFTeamID > 0 || iPreventWorkflow == 1)
+                    return;
+                string[] sSQL = new string[] { "*,SELECT OG.WF_TEAM_ID,WM.WF_TEAM_NAME FROM ORDER_GENEALOGY OG INNER JOIN WF_TEAM_MST WM ON OG.WF_TEAM_ID=WM.WF_TEAM_ID WHERE order_id=" + iOrder_ID.ToString() + " AND Geno_key=" + iGenoKey.ToString() };
+                if (oTools.GetData(oTools.Native, sSQL, ref oDs, ref sErr) == 1 && oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0 && oDs.Tables[0].Rows[0]["WF_TEAM_ID"].ToString().Length > 0)
+                {
+                    iWFTeamID = oTools.ConvertToInt(oDs.Tables[0].Rows[0]["WF_TEAM_ID"]);
+                    sWFTeamName = oDs.Tables[0].Rows[0]["WF_TEAM_NAME"].ToString();
+                    iWFTEAMID = iWFTeamID;
+                    sWFTEAMNAME = sWFTeamName;
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "AssignProjectDefaultWorkflow", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Copies the chosen file to the temp folder when it cannot be opened for writing in
+        /// place, and refuses an empty file.
+        /// </summary>
+        private int CopyFiletoTemp(ref bool bCopiedToTemp, ref string rsCopiedOutPath, ref string rsErr)
+        {
+            string sFileName = txtFN.Text.Trim();
+            string sErr = string.Empty;
+            FileStream fs = null;
+            try
+            {
+                rsCopiedOutPath = sFileName;
+                if (sFileName.Length == 0 || Directory.Exists(sFileName))
+                    return 1;
+                if (!oTools.CanWrite(rsCopiedOutPath, ref sErr))
+                {
+                    if (oTools.CopyFileToSystemTempFolder(ref rsCopiedOutPath, Path.GetFileName(sFileName), ref sErr) == -1)
+                        throw new Exception(sErr);
+                    bCopiedToTemp = true;
+                }
+                fs = File.OpenRead(rsCopiedOutPath);
+                if (fs.Length == 0)
+                    throw new Exception(WMsg.MsgManager.GetMessage("M_4562"));
+                return 1;
+            }
+            catch (Exception exc)
+            {
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, "CopyFiletoTemp", this.Name, "Document"); }
+                catch { }
+                rsErr = exc.Message;
+                return -1;
+            }
+            finally
+            {
+                if (fs != null) fs.Close();
+            }
+        }
+
+        /// <summary>
+        /// Removes the temp copy made for the upload, never the user's own file.
+        /// </summary>
+        private void DeleteLoacalFile(string sPath)
+        {
+            try
+            {
+                if (sPath.Length > 0 && File.Exists(sPath) && !string.Equals(Path.GetFullPath(sPath), Path.GetFullPath(txtFN.Text.Trim()), StringComparison.OrdinalIgnoreCase))
+                    File.Delete(sPath);
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "DeleteLoacalFile", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Offers to check the new document out.
+        /// </summary>
+        private void CheckOut(int iDocumentID, string sPrompt)
+        {
+            string sErr = string.Empty;
+            DataSet oDs = new DataSet();
+            try
+            {
+                if (iHideCheckOutMsg == 1)
+                    return;
+                if (MessageBox.Show(sPrompt, oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+                    return;
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                if (oDocumentTools.Checkout(iDocumentID, ref oDs, ref sErr) != 1 && sErr.Length > 0)
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "CheckOut", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Each mail attachment becomes an association (type 6) of the new document.
+        /// </summary>
+        private void AddAttachmentsAsAssociated(int iDocumentID, int iRevNo, DataRow[] oDrC)
+        {
+            string sErr = string.Empty, sFileName = string.Empty;
+            DataSet ds = null;
+            DataSet dsAssociateFormatDataSet = new DataSet();
+            Utilities.DocumentTools oDocumentTools = new Utilities.DocumentTools(ref oTools);
+            if (oDocumentTools.Get_Associated(ref dsAssociateFormatDataSet, ref sErr) < 0)
+                throw new Exception(sErr);
+            foreach (DataRow drC in oDrC)
+            {
+                ds = dsAssociateFormatDataSet.Clone();
+                DataRow dr = ds.Tables[0].NewRow();
+                dr["ASSOCIATION_TYPE"] = 6;
+                dr["LINK_OBJECT_ID"] = iDocumentID;
+                dr["LINK_OBJECT_TYPE"] = 0;
+                dr["LINK_OBJECT_INT_REV_NO"] = iRevNo;
+                sFileName = Path.GetFileName(drC[Fields_Attachments.FileName].ToString());
+                dr["DESCRIPTION"] = "Mail Attachment - " + sFileName;
+                if (dr["DESCRIPTION"].ToString().Length > 128) dr["DESCRIPTION"] = dr["DESCRIPTION"].ToString().Substring(0, 128);
+                dr["ORIGINAL_F_NAME"] = sFileName;
+                ds.Tables[0].Rows.Add(dr);
+                ds.AcceptChanges();
+                if (oDocumentTools.Add_Associated(drC[Fields_Attachments.AttachmentFilePath].ToString(), ref ds, ref sErr) < 0)
+                    throw new Exception(sErr);
+            }
+        }
+
 
     }
 }

@@ -360,17 +360,17 @@ namespace Document
             InitializeComponent();
         }
 
-        public frmAddDocument(ref Tools roTools) : this()
+        public frmAddDocument(ref Shared.Tools roTools) : this()
         {
             oTools = roTools;
         }
 
-        public frmAddDocument(ref Tools roTools, DataSet oDsAssociation) : this(ref roTools)
+        public frmAddDocument(ref Shared.Tools roTools, DataSet oDsAssociation) : this(ref roTools)
         {
             oDsDocAsso = oDsAssociation;
         }
 
-        public frmAddDocument(ref Tools roTools, DataSet roDsBomDtl, ref int riDocID, bool bIsFromBOM) : this(ref roTools)
+        public frmAddDocument(ref Shared.Tools roTools, DataSet roDsBomDtl, ref int riDocID, bool bIsFromBOM) : this(ref roTools)
         {
             oDsBomDtl = roDsBomDtl;
             iBOMDocID = riDocID;
