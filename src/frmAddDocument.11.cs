@@ -1328,5 +1328,219 @@ namespace Document
         }
 
         #endregion Events for Document property tab
+
+        /// <summary>
+        /// Value of a property of the current view, or its row when rsInternal is wanted.
+        /// </summary>
+        private DataRow GetPropertyRow(string sFieldName)
+        {
+            DataRow[] oDr = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + sFieldName + "' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+            return oDr.Length > 0 ? oDr[0] : null;
+        }
+
+        private void SetPropertyValue(string sFieldName, object oValue, object oInternal)
+        {
+            DataRow oDr = GetPropertyRow(sFieldName);
+            if (oDr == null)
+                return;
+            oDr["DEFAULT_VALUE"] = oValue;
+            oDr["DEFAULT_VALUE_INTERNAL"] = oInternal;
+            oDr.AcceptChanges();
+        }
+
+        /// <summary>
+        /// The area of the project becomes the area of the document.
+        /// </summary>
+        private void SelectArea()
+        {
+            int iOrdAreaId = -1;
+            string sErr = string.Empty;
+            DataSet oDsArea = new DataSet();
+            try
+            {
+                Search.CommomSearch oSearch = new Search.CommomSearch(ref oTools);
+                if (oSearch.Get_ProjectArea(iOrderID, ref oDsArea, ref sErr, ref oTools) != 1)
+                    throw new Exception(sErr);
+                if (!(oDsArea != null && oDsArea.Tables.Count > 0 && oDsArea.Tables[0].Rows.Count > 0))
+                    return;
+                Int32.TryParse(oDsArea.Tables[0].Rows[0]["ORD_AREA_ID"].ToString(), out iOrdAreaId);
+                iAREACODE_ID = iOrdAreaId;
+                SetPropertyValue("AREA_CODE", oDsArea.Tables[0].Rows[0]["AREA_CODE"].ToString(), iOrdAreaId);
+                SetPropertyValue("AREA_DESCRIPTION", oDsArea.Tables[0].Rows[0]["AREA_DESCRIPTION"].ToString(), iOrdAreaId);
+                if (grdviewDoc.ActiveEditor != null)
+                    grdviewDoc.ActiveEditor.Text = oDsArea.Tables[0].Rows[0]["AREA_CODE"].ToString();
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>
+        /// The system of the project becomes the system of the document.
+        /// </summary>
+        private void SelectSystem()
+        {
+            int iOrdSysId = -1;
+            int iOrder = iOrderID;
+            string sErr = string.Empty;
+            DataSet oDsSystem = new DataSet();
+            try
+            {
+                Search.CommomSearch oSearch = new Search.CommomSearch(ref oTools);
+                if (oSearch.Get_OrderStructure(ref iOrder, ref oDsSystem, ref sErr, ref oTools) != 1)
+                    throw new Exception(sErr);
+                if (!(oDsSystem != null && oDsSystem.Tables.Count > 0 && oDsSystem.Tables[0].Rows.Count > 0))
+                    return;
+                Int32.TryParse(oDsSystem.Tables[0].Rows[0]["ORD_SYS_ID"].ToString(), out iOrdSysId);
+                iSYSTEMCODE_ID = iOrdSysId;
+                SetPropertyValue("SYSTEM_CODE", oDsSystem.Tables[0].Rows[0]["SYSTEM_CODE"].ToString(), iOrdSysId);
+                SetPropertyValue("ORDER_SYSTEM_DESCRIPTION", oDsSystem.Tables[0].Rows[0]["GROUP_DESC"].ToString(), iOrdSysId);
+                if (grdviewDoc.ActiveEditor != null)
+                    grdviewDoc.ActiveEditor.Text = oDsSystem.Tables[0].Rows[0]["SYSTEM_CODE"].ToString();
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        private void ClearArea()
+        {
+            iAREACODE_ID = -1;
+            SetPropertyValue("AREA_CODE", string.Empty, string.Empty);
+            SetPropertyValue("AREA_DESCRIPTION", string.Empty, string.Empty);
+        }
+
+        private void ClearSystem()
+        {
+            iSYSTEMCODE_ID = -1;
+            SetPropertyValue("SYSTEM_CODE", string.Empty, string.Empty);
+            SetPropertyValue("ORDER_SYSTEM_DESCRIPTION", string.Empty, string.Empty);
+        }
+
+        private void ClearAppReqDesc()
+        {
+            sAppRequirementCode = string.Empty;
+            SetPropertyValue("APR_REQ_DESC", string.Empty, string.Empty);
+        }
+
+        private void ValidatingAreaCode(ref int iArea_ID)
+        {
+            DataRow oDr = GetPropertyRow("AREA_CODE");
+            if (oDr != null && oDr["DEFAULT_VALUE_INTERNAL"].ToString().Length > 0)
+                Int32.TryParse(oDr["DEFAULT_VALUE_INTERNAL"].ToString(), out iArea_ID);
+        }
+
+        private void ValidatingSystemCode(ref int iSystem_ID)
+        {
+            DataRow oDr = GetPropertyRow("SYSTEM_CODE");
+            if (oDr != null && oDr["DEFAULT_VALUE_INTERNAL"].ToString().Length > 0)
+                Int32.TryParse(oDr["DEFAULT_VALUE_INTERNAL"].ToString(), out iSystem_ID);
+        }
+
+        /// <summary>
+        /// Lets the user pick the values of a custom property from its list; several picks are
+        /// kept comma separated.
+        /// </summary>
+        private void ShowLovValues()
+        {
+            DataRow oDrCustom = null;
+            DataRow oDrFocused = null;
+            DataSet oDsLov = new DataSet();
+            string sErr = string.Empty;
+            try
+            {
+                grdviewDoc.PostEditor();
+                oDrFocused = grdviewDoc.GetFocusedDataRow();
+                if (oDrFocused == null || oDsCustom == null || oDsCustom.Tables.Count == 0)
+                    return;
+                DataRow[] oDrs = oDsCustom.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(sPropertyFieldName) + "'");
+                if (oDrs.Length == 0)
+                    return;
+                oDrCustom = oDrs[0];
+                string[] sSQL = new string[] { "*,SELECT LOV_ID, LOV_VALUE, LOV_DISPLAY, LOV_DESCRIPTION FROM CUSTOM_LOV_MSTR WHERE CLASS_ID = " + oTools.ConvertToInt(oDrCustom["CLASS_ID"]).ToString() + " AND CHAR_ID = " + oTools.ConvertToInt(oDrCustom["CHAR_ID"]).ToString() + " ORDER BY LOV_VALUE" };
+                if (oTools.GetData(oTools.Native, sSQL, ref oDsLov, ref sErr) != 1)
+                    throw new Exception(sErr);
+                using (Form oFrm = new Form())
+                {
+                    CheckedListBox oList = new CheckedListBox();
+                    Button oOk = new Button();
+                    oFrm.Text = oDrFocused["FIELD_DESCRIPTION"].ToString();
+                    oList.Dock = DockStyle.Fill;
+                    oList.CheckOnClick = true;
+                    foreach (DataRow oDr in oDsLov.Tables[0].Rows)
+                        oList.Items.Add(oDr["LOV_DISPLAY"].ToString(), ("," + oDrFocused["DEFAULT_VALUE"].ToString() + ",").Contains("," + oDr["LOV_DISPLAY"].ToString() + ","));
+                    oOk.Text = "OK";
+                    oOk.Dock = DockStyle.Bottom;
+                    oOk.DialogResult = DialogResult.OK;
+                    oFrm.Controls.Add(oList);
+                    oFrm.Controls.Add(oOk);
+                    oFrm.AcceptButton = oOk;
+                    oFrm.StartPosition = FormStartPosition.CenterParent;
+                    if (oFrm.ShowDialog(this) != DialogResult.OK)
+                        return;
+                    string sDisplay = string.Empty, sIds = string.Empty;
+                    foreach (int iIndex in oList.CheckedIndices)
+                    {
+                        sDisplay += (sDisplay.Length > 0 ? "," : string.Empty) + oDsLov.Tables[0].Rows[iIndex]["LOV_DISPLAY"].ToString();
+                        sIds += (sIds.Length > 0 ? "," : string.Empty) + oDsLov.Tables[0].Rows[iIndex]["LOV_ID"].ToString();
+                    }
+                    oDrFocused["DEFAULT_VALUE"] = sDisplay;
+                    oDrFocused["DEFAULT_VALUE_INTERNAL"] = sIds;
+                    oDsDOCpropCommon.AcceptChanges();
+                    if (grdviewDoc.ActiveEditor != null)
+                        grdviewDoc.ActiveEditor.Text = sDisplay;
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ShowLovValues", this.Name, "Document"); }
+                catch { }
+                if (ex.Message.Trim().Length > 0)
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>
+        /// The expected reply date of a correspondence follows its letter date and the ageing
+        /// days of its priority.
+        /// </summary>
+        private void SetDateForCorrespondance()
+        {
+            string sReplyDate = string.Empty;
+            int iAgeingDays = 0;
+            try
+            {
+                if (iCalledForCorrespondence != 1 || oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                DataRow oDrReply = GetPropertyRow("REPLY_REQUIRED");
+                DataRow oDrAgeing = GetPropertyRow("AGEING_DAYS_PRIORITY");
+                DataRow oDrExpected = GetPropertyRow("EXPECTED_REPLY_DATE");
+                if (oDrReply == null || oDrAgeing == null || oDrExpected == null)
+                    return;
+                if (!oDrReply["DEFAULT_VALUE_INTERNAL"].ToString().Equals("1") && !oDrReply["DEFAULT_VALUE"].ToString().Equals("Yes", StringComparison.OrdinalIgnoreCase))
+                    return;
+                int.TryParse(oDrAgeing["DEFAULT_VALUE_INTERNAL"].ToString(), out iAgeingDays);
+                if (iAgeingDays == 0)
+                    return;
+                DataRow oDrLetter = GetPropertyRow("LETTER_DATE");
+                DataRow oDrIssue = GetPropertyRow("CORR_ISSUE_DATE");
+                DataRow oDrDirection = GetPropertyRow("MAIL_DIRECTION");
+                Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
+                oDocTools.GetCorrespondanceReplyDate(iOrderID, iDOC_GENO_Key, oDrDirection == null ? string.Empty : oDrDirection["DEFAULT_VALUE"].ToString().ToUpper(), iAgeingDays,
+                    oDrLetter == null ? string.Empty : oDrLetter["DEFAULT_VALUE"].ToString(), oDrIssue == null ? string.Empty : oDrIssue["DEFAULT_VALUE"].ToString(), ref sReplyDate);
+                if (sReplyDate.Length > 0)
+                {
+                    oDrExpected["DEFAULT_VALUE"] = sReplyDate;
+                    oDsDOCpropCommon.AcceptChanges();
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "SetDateForCorrespondance", this.Name, "Document"); }
+                catch { }
+            }
+        }
     }
 }

@@ -1247,5 +1247,223 @@ namespace Document
                 catch { }
             }
         }
+
+        /// <summary>
+        /// Loads the revision series of the class or project and gives the revision field its
+        /// first revision.
+        /// </summary>
+        private void FillRevisionSeries(int iView)
+        {
+            string sErr = string.Empty;
+            try
+            {
+                if (iDOC_GENO_Key <= 0 || oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                oDsDocRevSeries = new DataSet();
+                if (oDocumentTools.GetRevisionSeriesForAddDoc(iDOC_GENO_Key, iOrderID > 0 ? iOrderID : -2, ref oDsDocRevSeries, ref sErr) != 1)
+                    return;
+                if (!(oDsDocRevSeries.Tables.Count > 0 && oDsDocRevSeries.Tables[0].Rows.Count > 0))
+                    return;
+                DataRow oDrFirst = oDsDocRevSeries.Tables[0].Rows[0];
+                foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='INT_REV_NO' AND VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()))
+                {
+                    if (oDr["DEFAULT_VALUE"].ToString().Length > 0)
+                        continue;
+                    oDr["DEFAULT_VALUE"] = oDrFirst["EXTERNAL_REV_NO"];
+                    oDr["DEFAULT_VALUE_INTERNAL"] = oDrFirst["INTERNAL_REV_NO"];
+                    if (oDrFirst.Table.Columns.Contains("REV_SERIES_ID"))
+                        oDr["DEFAULT_VALUE_INTERNAL_ID"] = oDrFirst["REV_SERIES_ID"];
+                }
+                oDsDOCpropCommon.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillRevisionSeries", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Adds the custom properties of the class to the view and loads their lists.
+        /// </summary>
+        private void FillCustomProperties(int iView)
+        {
+            string sErr = string.Empty;
+            DataRow oDrNew = null;
+            try
+            {
+                if (iDOC_GENO_Key <= 0 || oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                string[] sSQL = new string[] { " *,GET_CUSTOM_CHAR_DETAILS " + iDOC_GENO_Key.ToString() + " ,0, N'" + oTools.CompileSQL(oTools.LoginName) + "'" };
+                oDsCustom = new DataSet();
+                if (oTools.GetData(oTools.Native, sSQL, ref oDsCustom, ref sErr) != 1 || oDsCustom.Tables.Count == 0)
+                    return;
+                foreach (DataRow oDrCustom in oDsCustom.Tables[0].Rows)
+                {
+                    if (oDrCustom.Table.Columns.Contains("CAN_VIEW") && oDrCustom["CAN_VIEW"].ToString() == "0")
+                        continue;
+                    string sField = oDrCustom["FIELD_NAME"].ToString();
+                    if (oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(sField) + "' AND VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()).Length > 0)
+                        continue;
+                    oDrNew = oDsDOCpropCommon.Tables[0].NewRow();
+                    oDrNew["IS_CUSTOM"] = 1;
+                    oDrNew["VIEW_ID"] = iView;
+                    oDrNew["VIEW_TYPE"] = iViewType;
+                    oDrNew["GENO_KEY"] = iDOC_GENO_Key;
+                    oDrNew["FIELD_NAME"] = sField;
+                    oDrNew["FIELD_DESCRIPTION"] = oDrCustom["CHAR_NAME"];
+                    oDrNew["DEFAULT_VALUE"] = string.Empty;
+                    oDrNew["DEFAULT_VALUE_INTERNAL"] = string.Empty;
+                    if (oDrCustom.Table.Columns.Contains("IS_MANDATORY"))
+                        oDrNew["IS_MANDATORY"] = oDrCustom["IS_MANDATORY"];
+                    oDsDOCpropCommon.Tables[0].Rows.Add(oDrNew);
+                }
+                oDsDOCpropCommon.AcceptChanges();
+                CustomPropertyColumnCreation();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillCustomProperties", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Dates are kept in universal time and shown in local time.
+        /// </summary>
+        private void ConvertDateTimetoLocalDateTime(int iView)
+        {
+            DateTime dtValue;
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("FIELD_NAME LIKE '%_DATE' AND VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()))
+                {
+                    if (DateTime.TryParse(oDr["DEFAULT_VALUE"].ToString(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AdjustToUniversal | System.Globalization.DateTimeStyles.AssumeUniversal, out dtValue))
+                        oDr["DEFAULT_VALUE"] = DateTime.SpecifyKind(dtValue, DateTimeKind.Utc).ToLocalTime().ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.InvariantCulture);
+                }
+                oDsDOCpropCommon.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ConvertDateTimetoLocalDateTime", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// When the class numbers its documents itself the number field is left for the
+        /// numbering: 1 then, 0 when the user types the number.
+        /// </summary>
+        private int FillDocNumberBasedonAutoGenerateTemplate(ref string rsErr)
+        {
+            DataSet oDs = null;
+            try
+            {
+                string[] sSQL = new string[] { "*,SELECT ISNULL(DOC_NUM_TMPL_ID,0) AS DOC_NUM_TMPL_ID FROM DP_LEVEL_DOC WHERE GENO_KEY=" + iDOC_GENO_Key.ToString(), "*,SELECT ISNULL(DOC_NUM_AUTOGEN,0) AS DOC_NUM_AUTOGEN FROM CONFIG_DOC" };
+                if (oTools.GetData(oTools.Native, sSQL, ref oDs, ref rsErr) != 1 || oDs == null || oDs.Tables.Count < 2)
+                    return 0;
+                bool bAuto = (oDs.Tables[0].Rows.Count > 0 && oTools.ConvertToInt(oDs.Tables[0].Rows[0][0]) > 0)
+                    || (oDs.Tables[1].Rows.Count > 0 && oTools.ConvertToInt(oDs.Tables[1].Rows[0][0]) == 1);
+                if (!bAuto)
+                    return 0;
+                if (rpiButton.Buttons.Count > 0)
+                    rpiButton.Buttons[0].Visible = true;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillDocNumberBasedonAutoGenerateTemplate", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Takes properties from the name of the chosen file as the numbering options of the
+        /// class set: the number from the name, other properties from parts of it.
+        /// </summary>
+        private void GenerateDocumentPropertiesBasedonFile()
+        {
+            string sName = string.Empty;
+            int iChars = 0, iFrom = 0, iTo = 0;
+            try
+            {
+                if (oDsNumOptions == null || oDsNumOptions.Tables.Count < 2 || oDsNumOptions.Tables[0].Rows.Count == 0)
+                    return;
+                if (txtFN.Text.Length == 0 || txtFN.Text == "Drag and Drop file / folder here")
+                    return;
+                sName = Path.GetFileNameWithoutExtension(txtFN.Text.Trim());
+                DataRow oDrOpt = oDsNumOptions.Tables[0].Rows[0];
+                if (oTools.ConvertToInt(oDrOpt["USE_FILE"]) == 1)
+                {
+                    iChars = oTools.ConvertToInt(oDrOpt["CHARACTERS_FILE"]);
+                    SetPropertyValue("DOC_NO", iChars > 0 && iChars < sName.Length ? sName.Substring(0, iChars) : sName, string.Empty);
+                }
+                foreach (DataRow oDrMap in oDsNumOptions.Tables[1].Rows)
+                {
+                    iFrom = Math.Max(1, oTools.ConvertToInt(oDrMap["POSITION_FROM"]));
+                    iTo = Math.Min(sName.Length, oTools.ConvertToInt(oDrMap["POSITION_TO"]));
+                    if (iTo >= iFrom)
+                        SetPropertyValue(oDrMap["OBJECT_PROPERTIES"].ToString(), sName.Substring(iFrom - 1, iTo - iFrom + 1), string.Empty);
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "GenerateDocumentPropertiesBasedonFile", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private int Get_NumberingOptions(int iGenoKey, ref DataSet oDsGetNumOptions, ref string rsErr)
+        {
+            string[] sqlText = new string[2];
+            try
+            {
+                sqlText[0] = "*,Select USE_FILE_PROJECT,USE_FILE,CHARACTERS_FILE_PROJECT,CHARACTERS_FILE,SELECT_DOCUMENT_TEMPLATE from DP_LEVEL_DOC " +
+                            " where GENO_KEY = " + iGenoKey;
+                sqlText[1] = "*,SELECT OBJECT_PROPERTIES,NUMBER_FROM,NUMBER_LENGTH,NUMBER_TO,POSITION_FROM,POSITION_TO FROM DP_LEVEL_DOC_AD_NUMBER_OPTION WHERE GENO_KEY =" + iGenoKey;
+                oDsGetNumOptions = new DataSet();
+                return oTools.GetData(oTools.Native, sqlText, ref oDsGetNumOptions, ref rsErr) == 1 ? 1 : -1;
+            }
+            catch (Exception excep)
+            {
+                try { oTools.ErrorLog(excep.ToString(), excep.Message, " ", this.Name, " Document"); }
+                catch { }
+                rsErr = excep.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Fills the list editor of a custom property with its values.
+        /// </summary>
+        private int LoadLov(int iClassId, int iCharId, bool bRefresh, ref string sErr)
+        {
+            try
+            {
+                DataTable oDt = GetParamData("SELECT LOV_ID, CLASS_ID, CHAR_ID, LOV_VALUE, LOV_DISPLAY, LOV_DESCRIPTION FROM CUSTOM_LOV_MSTR WHERE CLASS_ID = @p0 AND CHAR_ID = @p1 ORDER BY LOV_VALUE", iClassId, iCharId);
+                // The values of every list shown are kept together, keyed by LOV_ID.
+                oDt.TableName = "CUSTOM_LOV";
+                oDt.PrimaryKey = new DataColumn[] { oDt.Columns["LOV_ID"] };
+                if (oDsCustomLov == null)
+                    oDsCustomLov = new DataSet();
+                oDsCustomLov.Merge(oDt);
+                rpiComboAuto.Items.Clear();
+                foreach (DataRow oDr in oDt.Rows)
+                    rpiComboAuto.Items.Add(oDr["LOV_DISPLAY"].ToString());
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "LoadLov", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
     }
 }

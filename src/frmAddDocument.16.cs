@@ -746,5 +746,260 @@ namespace Document
             internal const string AttachmentFilePath = "AttachmentFilePath";
             internal const string SelectAttachment = "SelectAttachment";
         }
+
+        #region Views and properties
+        private int GetDefaultView(int iGenoKey, int iOrder_ID)
+        {
+            int i_DefaultView = -1;
+            try
+            {
+                if (!(oDsDefaultViewsList != null && oDsDefaultViewsList.Tables.Contains("GENO_DET") && oDsDefaultViewsList.Tables["GENO_DET"].Rows.Count > 0
+                    && oTools.ConvertToInt(oDsDefaultViewsList.Tables["GENO_DET"].Rows[0]["GENO_KEY"]) == iGenoKey))
+                    GetDefaultViewslist(iGenoKey);
+                if (!(oDsDefaultViewsList != null && oDsDefaultViewsList.Tables.Contains("GENO_DET")) || oDsDefaultViewsList.Tables["GENO_DET"].Rows.Count == 0)
+                    return i_DefaultView;
+
+                // The user's cached view, the group's locked default, the class default, a view of
+                // the project and last the general default, each only while none is found.
+                foreach (string sTable in new string[] { "CACHE_VIEW", "LOCK_DEFAULT_VIEW", "GENO_DEFAULT_VIEW" })
+                {
+                    if (i_DefaultView <= 0 && oDsDefaultViewsList.Tables.Contains(sTable) && oDsDefaultViewsList.Tables[sTable].Rows.Count > 0)
+                        i_DefaultView = oTools.ConvertToInt(oDsDefaultViewsList.Tables[sTable].Rows[0]["VIEW_ID"]);
+                }
+                if (iOrder_ID > 0 && oDsDefaultViewsList.Tables.Contains("PROJECT_GENO_VIEW"))
+                {
+                    DataRow[] drlist = oDsDefaultViewsList.Tables["PROJECT_GENO_VIEW"].Select("GENO_KEY=" + iGenoKey.ToString() + " AND ORDER_ID=" + iOrder_ID.ToString());
+                    bool bInProject = false;
+                    foreach (DataRow oDr in drlist)
+                        bInProject = bInProject || oTools.ConvertToInt(oDr["VIEW_ID"]) == i_DefaultView;
+                    if (!bInProject && drlist.Length > 0 && oTools.ConvertToInt(drlist[0]["VIEW_ID"]) > 0)
+                        i_DefaultView = oTools.ConvertToInt(drlist[0]["VIEW_ID"]);
+                }
+                if (i_DefaultView <= 0 && oDsDefaultViewsList.Tables.Contains("WRENCH_DEFAULT_VIEW") && oDsDefaultViewsList.Tables["WRENCH_DEFAULT_VIEW"].Rows.Count > 0)
+                    i_DefaultView = oTools.ConvertToInt(oDsDefaultViewsList.Tables["WRENCH_DEFAULT_VIEW"].Rows[0]["VIEW_ID"]);
+            }
+            catch (Exception Ex)
+            {
+                try { oTools.ErrorLog(Ex.ToString(), Ex.Message, "GetDefaultView", this.Name, "Document"); }
+                catch { }
+            }
+            return i_DefaultView;
+        }
+
+        /// <summary>
+        /// Builds the properties of a document class: the fields of each of its views (copied
+        /// from the field master with the values the class sets), one view option per view, and
+        /// selects the given view (or the first). A class without views shows the field master.
+        /// </summary>
+        private void ShowObjectProperties(int iGenoKey, int iViewId)
+        {
+            string sErr = string.Empty;
+            DataTable oDtFields = null;
+            DataRow oDrNew = null;
+            DataRow[] oDrBase = null;
+            try
+            {
+                iDOC_GENO_Key = iGenoKey;
+                xtlGenealogy.Tag = iGenoKey;
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0 || oDsDOCpropCommon.Tables[0].Rows.Count == 0)
+                {
+                    string[] sarrQuery = new string[] { " *,SELECT 0 as  IS_CUSTOM,0 as VIEW_ID,0 as  GENO_KEY,'' as  DEFAULT_VALUE_INTERNAL , 0 as DEFAULT_VALUE_INTERNAL_ID ,'' DEFAULT_VALUE ,FIELD_NAME,"
+                        + "FIELD_DESCRIPTION,OFM.DATA_TYPE,IS_MANDATORY,IS_CORRESPONDENCE,DOC_BASIC,CORR_BASIC, 0  IS_GROUP_EDITED ,OGD.GROUP_ID,OGD.GROUP_DESCRIPTION, 0 AS VIEW_TYPE "
+                        + " FROM OBJECT_FIELD_MSTR OFM LEFT JOIN OBJECT_GENO_GROUP OGD ON OFM.GROUP_ID=OGD.GROUP_ID where CUSTOMIZE_OBJECT =0 AND ISNULL(CORR_SOURCE,0)=0 ;" };
+                    if (oTools.GetData(oTools.Native, sarrQuery, ref oDsDOCpropCommon, ref sErr) != 1)
+                        throw new Exception(sErr);
+                }
+                // Rows of an earlier class are dropped, the field master (view 0) stays.
+                foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("VIEW_ID <> 0"))
+                    oDsDOCpropCommon.Tables[0].Rows.Remove(oDr);
+                foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Rows)
+                {
+                    oDr["DEFAULT_VALUE"] = string.Empty;
+                    oDr["DEFAULT_VALUE_INTERNAL"] = string.Empty;
+                }
+
+                oDtFields = GetParamData("SELECT * FROM OBJECT_GENO_FIELDS WHERE GENO_KEY = @p0 AND CUSTOMIZE_OBJECT = 0 AND COALESCE(DISPLAY, 1) = 1", iGenoKey);
+                foreach (DataRow oDrField in oDtFields.Rows)
+                {
+                    oDrBase = oDsDOCpropCommon.Tables[0].Select("VIEW_ID = 0 AND FIELD_NAME='" + oTools.CompileSQL(oDrField["FIELD_NAME"].ToString()) + "'");
+                    if (oDrBase.Length == 0)
+                        continue;
+                    oDrNew = oDsDOCpropCommon.Tables[0].NewRow();
+                    oDrNew.ItemArray = oDrBase[0].ItemArray;
+                    oDrNew["VIEW_ID"] = oDrField["VIEW_ID"];
+                    oDrNew["GENO_KEY"] = iGenoKey;
+                    foreach (string sColumn in new string[] { "DEFAULT_VALUE", "DEFAULT_VALUE_INTERNAL", "IS_MANDATORY" })
+                    {
+                        if (oDtFields.Columns.Contains(sColumn) && oDrField[sColumn] != DBNull.Value)
+                            oDrNew[sColumn] = oDrField[sColumn];
+                    }
+                    oDsDOCpropCommon.Tables[0].Rows.Add(oDrNew);
+                }
+                oDsDOCpropCommon.AcceptChanges();
+
+                // One option per view of the class.
+                navViewOptions.Controls.Clear();
+                if (oDsDefaultViewsList != null && oDsDefaultViewsList.Tables.Contains("AVAILABLE_VIEWS"))
+                {
+                    DataRow[] oDrViews = oDsDefaultViewsList.Tables["AVAILABLE_VIEWS"].Select("", "VIEW_ID DESC");
+                    foreach (DataRow oDrView in oDrViews)
+                    {
+                        CheckEdit oChk = new CheckEdit();
+                        oChk.Name = oDrView["VIEW_ID"].ToString();
+                        oChk.Properties.Name = oChk.Name;
+                        oChk.Text = oDrView["VIEW_NAME"].ToString();
+                        oChk.Properties.RadioGroupIndex = 1;
+                        oChk.Dock = DockStyle.Top;
+                        oChk.Click += new EventHandler(ViewOptions_CheckEdit_Click);
+                        oChk.CheckedChanged += new EventHandler(ViewOptions_CheckEdit_CheckedChanged);
+                        navViewOptions.Controls.Add(oChk);
+                    }
+                }
+
+                if (navViewOptions.Controls.Count == 0)
+                {
+                    iPropertyViewValue = 0;
+                    iViewType = 0;
+                    iCurrentVId = 0;
+                    oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = " VIEW_ID = 0 AND VIEW_TYPE=0";
+                    grdDocProperties.DataSource = oDsDOCpropCommon.Tables[0].DefaultView;
+                    InheritDocumentProps();
+                    PropertiesShowBasedOnGroupCaption(0);
+                    return;
+                }
+                iViewID = iViewId > 0 && navViewOptions.Controls.Find(iViewId.ToString(), false).Length > 0 ? iViewId : oTools.ConvertToInt(navViewOptions.Controls[navViewOptions.Controls.Count - 1].Name);
+                SelectCheckEdit(iViewID);
+            }
+            catch (Exception Ex)
+            {
+                try { oTools.ErrorLog(Ex.ToString(), Ex.Message, "ShowObjectProperties", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Letters the groups of the view in their order: "A. General", "B. Dates" ...
+        /// </summary>
+        private void PropertiesShowBasedOnGroupCaption(int iView)
+        {
+            int iCnt = 0;
+            string sGroup = string.Empty;
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0 || !oDsDOCpropCommon.Tables[0].Columns.Contains("GROUP_DESCRIPTION"))
+                    return;
+                DataTable dtGroups = new DataView(oDsDOCpropCommon.Tables[0], "VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString(), "GROUP_ID", DataViewRowState.CurrentRows).ToTable(true, "GROUP_DESCRIPTION");
+                foreach (DataRow oDrGroup in dtGroups.Rows)
+                {
+                    iCnt++;
+                    sGroup = oDrGroup["GROUP_DESCRIPTION"].ToString();
+                    string sPrefix = ((char)('A' + (iCnt - 1) % 26)).ToString() + ". ";
+                    string sPlain = sGroup.Length > 3 && sGroup[1] == '.' ? sGroup.Substring(3) : sGroup;
+                    foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString() + " AND ISNULL(GROUP_DESCRIPTION,'')='" + oTools.CompileSQL(sGroup) + "'"))
+                        oDr["GROUP_DESCRIPTION"] = sPrefix + sPlain;
+                }
+                oDsDOCpropCommon.AcceptChanges();
+                if (grdviewDoc.Columns["GROUP_DESCRIPTION"] != null)
+                    grdviewDoc.Columns["GROUP_DESCRIPTION"].GroupIndex = 0;
+            }
+            catch (Exception Ex)
+            {
+                try { oTools.ErrorLog(Ex.ToString(), Ex.Message, "PropertiesShowBasedOnGroupCaption", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Fills the list editor of a property from its loaded list of values.
+        /// </summary>
+        private void LoadWrenchLov(string sFieldName, int iClassID, int iCharID, bool bRefresh, ref string sApplyTo)
+        {
+            try
+            {
+                rpiComboWrench.Items.Clear();
+                if (!oDsWrenchLOVLoad.Tables.Contains(sFieldName))
+                    return;
+                foreach (DataRow oDr in oDsWrenchLOVLoad.Tables[sFieldName].Rows)
+                    rpiComboWrench.Items.Add(oDr["LOV_DISPLAY"].ToString());
+            }
+            catch (Exception Ex)
+            {
+                try { oTools.ErrorLog(Ex.ToString(), Ex.Message, "LoadWrenchLov", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void ShowWrenchLovValues()
+        {
+            DataRow oDrFocused = grdviewDoc.GetFocusedDataRow();
+            try
+            {
+                if (oDrFocused == null || !oDsWrenchLOVLoad.Tables.Contains(sPropertyFieldName))
+                    return;
+                using (Form oFrm = new Form())
+                {
+                    ListBox oList = new ListBox();
+                    oFrm.Text = oDrFocused["FIELD_DESCRIPTION"].ToString();
+                    oList.Dock = DockStyle.Fill;
+                    oList.DisplayMember = "LOV_DISPLAY";
+                    oList.DataSource = oDsWrenchLOVLoad.Tables[sPropertyFieldName];
+                    oList.DoubleClick += delegate { oFrm.DialogResult = DialogResult.OK; };
+                    oFrm.Controls.Add(oList);
+                    oFrm.StartPosition = FormStartPosition.CenterParent;
+                    if (oFrm.ShowDialog(this) != DialogResult.OK || oList.SelectedItem == null)
+                        return;
+                    DataRowView oDrv = (DataRowView)oList.SelectedItem;
+                    oDrFocused["DEFAULT_VALUE"] = oDrv["LOV_DISPLAY"];
+                    if (oDrv.Row.Table.Columns.Contains("LOV_ID"))
+                        oDrFocused["DEFAULT_VALUE_INTERNAL"] = oDrv["LOV_ID"];
+                    oDsDOCpropCommon.AcceptChanges();
+                    if (grdviewDoc.ActiveEditor != null)
+                        grdviewDoc.ActiveEditor.Text = oDrv["LOV_DISPLAY"].ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ShowWrenchLovValues", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Keeps the chosen list value of the focused property with its id.
+        /// </summary>
+        private void SaveLovComboValue()
+        {
+            DataRow oDrFocused = null;
+            DataRow[] oDrLov = null;
+            try
+            {
+                grdviewDoc.PostEditor();
+                oDrFocused = grdviewDoc.GetFocusedDataRow();
+                if (oDrFocused == null)
+                    return;
+                string sValue = grdviewDoc.ActiveEditor != null ? grdviewDoc.ActiveEditor.Text : oDrFocused["DEFAULT_VALUE"].ToString();
+                oDrFocused["DEFAULT_VALUE"] = sValue;
+                string sFieldName = oDrFocused["FIELD_NAME"].ToString();
+                if (oDsWrenchLOVLoad.Tables.Contains(sFieldName) && oDsWrenchLOVLoad.Tables[sFieldName].Columns.Contains("LOV_ID"))
+                {
+                    oDrLov = oDsWrenchLOVLoad.Tables[sFieldName].Select("LOV_DISPLAY='" + oTools.CompileSQL(sValue) + "'");
+                    if (oDrLov.Length > 0)
+                        oDrFocused["DEFAULT_VALUE_INTERNAL"] = oDrLov[0]["LOV_ID"];
+                }
+                else if (oDsCustomLov != null && oDsCustomLov.Tables.Count > 0 && oDsCustomLov.Tables[0].Columns.Contains("LOV_DISPLAY"))
+                {
+                    oDrLov = oDsCustomLov.Tables[0].Select("LOV_DISPLAY='" + oTools.CompileSQL(sValue) + "'");
+                    if (oDrLov.Length > 0)
+                        oDrFocused["DEFAULT_VALUE_INTERNAL"] = oDrLov[0]["LOV_ID"];
+                }
+                oDsDOCpropCommon.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "SaveLovComboValue", this.Name, "Document"); }
+                catch { }
+            }
+        }
+        #endregion
     }
 }

@@ -1032,5 +1032,98 @@ namespace Document
                 sMailDirection = string.Empty;
             }
         }
+
+        /// <summary>
+        /// A project numbers its documents by its own number template when it has one: 1 with
+        /// HasTemplate set, -1 when it has none or on failure.
+        /// </summary>
+        private int HasDocumentTemplateInProjectGenealogy(ref bool HasTemplate, int iProjectID)
+        {
+            HasTemplate = false;
+            try
+            {
+                DataTable oDt = GetParamData("SELECT COUNT(*) FROM ORDER_DOC_NUM_TEMPLATE WHERE ORDER_ID = @p0", iProjectID);
+                HasTemplate = oTools.ConvertToInt(oDt.Rows[0][0]) > 0;
+                return HasTemplate ? 1 : -1;
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "HasDocumentTemplateInProjectGenealogy", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Numbers the document by the template of its project.
+        /// </summary>
+        private int GenerateDocumentNumber(ref string rsErr, ref string sDocumentNumber, string sProjectNo, int iProjectID, DataSet oDsMapField, ref DataSet roDsUpdateFlag, ref int iTemplateId)
+        {
+            int iReturn = (int)Shared.NucleusEnumerators.ReturnCode_Nucleus.Failed;
+            string sDocNumber = string.Empty;
+            string sLevelcode = string.Empty;
+            string sOrderId = string.Empty;
+            try
+            {
+                DataSet ds = new DataSet();
+                ds.Tables.Add("DOC_INFO");
+                ds.Tables[0].Columns.Add("ORDER_ID", typeof(Int32));
+                ds.Tables[0].Columns.Add("ORDER_NO", typeof(System.String));
+                ds.Tables[0].Columns.Add("GENEALOGY_STRING", typeof(System.String));
+                ds.Tables[0].Columns.Add("DOC_GENO_KEY", typeof(System.String));
+                LevelManager.LevelTools oGenTools = new LevelManager.LevelTools(ref oTools);
+                if (iDOC_GENO_Key > 0)
+                    oGenTools.Get_Genealogy_String(Shared.Enumerators.Objects.GENEALOGY, iDOC_GENO_Key, out sLevelcode, out sOrderId);
+                ds.Tables[0].Rows.Add(iProjectID, sProjectNo, sLevelcode, iDOC_GENO_Key.ToString());
+                ds.AcceptChanges();
+
+                DocGen.Generator oGenerator = new DocGen.Generator(ref oTools);
+                iReturn = oGenerator.Generate(ds, out sDocNumber, out rsErr, oDsMapField, out roDsUpdateFlag, out iTemplateId);
+                sDocumentNumber = sDocNumber;
+                sTempDocNo = sDocNumber;
+                return iReturn;
+            }
+            catch (Exception oExp)
+            {
+                rsErr = oExp.Message;
+                try { oTools.ErrorLog(oExp.ToString(), oExp.Message, "GenerateDocumentNumber", Name, "Document"); }
+                catch { }
+                return iReturn;
+            }
+        }
+
+        /// <summary>
+        /// Numbers a correspondence by the correspondence template of the configuration, or by
+        /// the module rule when none is set.
+        /// </summary>
+        private int GenerateCorrespondenceDocumentNumber(bool blnHideForm, ref string sDocumentNumber, ref string rsErr)
+        {
+            string[] sQry = new string[] { "*, Select CORR_NUM_TEMPLATE From SYS_CONFIG" };
+            DataSet dsNumGen = new DataSet();
+            int iTemplate = 0;
+            int iNewTemplateId = 0;
+            int iReturn = -1;
+            try
+            {
+                if (oTools.GetData(oTools.Native, sQry, ref dsNumGen, ref rsErr) == -1)
+                    return -1;
+                if (dsNumGen != null && dsNumGen.Tables.Count > 0 && dsNumGen.Tables[0].Rows.Count > 0)
+                    int.TryParse(dsNumGen.Tables[0].Rows[0]["CORR_NUM_TEMPLATE"].ToString(), out iTemplate);
+                NumberGenerator.NumberGen oNumGen = new NumberGenerator.NumberGen(ref oTools);
+                if (iTemplate > 0)
+                    iReturn = oNumGen.Generate(iTemplate, "TEMPLATE", System.Type.Missing, ref sDocumentNumber, ref rsErr, oDsMapFields, ref oDsUpdateFlag, ref iNewTemplateId, blnHideForm);
+                else
+                    iReturn = oNumGen.Generate(Convert.ToInt32(Shared.NucleusEnumerators.Nucleus_Objects.Correspondence_Module), "MODULE", System.Type.Missing, ref sDocumentNumber, ref rsErr, oDsMapFields, ref oDsUpdateFlag, ref iNewTemplateId, blnHideForm);
+                iDocNumberTemplateId = iNewTemplateId;
+                return iReturn;
+            }
+            catch (Exception oExp)
+            {
+                rsErr = oExp.Message;
+                try { oTools.ErrorLog(oExp.ToString(), oExp.Message, "GenerateCorrespondenceDocumentNumber", Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
     }
 }
