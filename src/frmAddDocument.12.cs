@@ -25,9 +25,6 @@ using Nucleus_GateWay;
 using Automation;
 using System.ServiceProcess;
 using System.Text.RegularExpressions;
-using Leadtools.Pdf;
-using Leadtools;
-using Leadtools.Codecs;
 using static Shared.NucleusEnumerators;
 using Document.Model;
 using WFileManager;
@@ -1216,7 +1213,7 @@ namespace Document
 
         private void frmAddDocument_Load(object sender, EventArgs e)
         {
-            TreeListNode oNode = null;
+            DevExpress.XtraTreeList.Nodes.TreeListNode oNode = null;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -1438,6 +1435,181 @@ namespace Document
                 catch
                 {
                 }
+            }
+        }
+
+        /// <summary>
+        /// The view last used for the class is offered first the next time.
+        /// </summary>
+        private void SaveToCacheFile()
+        {
+            string sErr = string.Empty;
+            try
+            {
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                oDocumentTools.SaveViewsforAddandUpdate(iDOC_GENO_Key, 0, iViewType, iPropertyViewValue, oTools.LoginName, ref sErr);
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "SaveToCacheFile", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void PopulateMessageCenter()
+        {
+            oTools.ShowHelp_Event();
+        }
+
+        /// <summary>
+        /// Takes an existing document as the source: its file and its properties.
+        /// </summary>
+        private void AddWrenchDocument()
+        {
+            DataSet oDsSearch = null;
+            try
+            {
+                frmAdvancedSearch oAdvancedSearch = new frmAdvancedSearch(ref oTools);
+                oAdvancedSearch.iCalledForSerachAndSelect = 1;
+                oAdvancedSearch.bIsMultiple = false;
+                oAdvancedSearch.ShowDialog();
+                oDsSearch = oAdvancedSearch.coDs;
+                oAdvancedSearch.Dispose();
+                if (!(oDsSearch != null && oDsSearch.Tables.Count > 0 && oDsSearch.Tables[0].Rows.Count > 0))
+                    return;
+                oDtPasteDocInfo = GetParamData("SELECT DI.IDOC_ID, DI.DOC_DESCRIPTION, DI.CLIENT_DOC_NO, DI.VENDOR_DOC_NO, FI.ORIGINAL_F_NAME FROM DOC_INFO DI " +
+                    "LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0 ORDER BY DI.INT_REV_NO DESC LIMIT 1", oTools.ConvertToInt(oDsSearch.Tables[0].Rows[0]["IDOC_ID"]));
+                if (oDtPasteDocInfo.Rows.Count > 0)
+                    bindPastedDocInfoInformation();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "AddWrenchDocument", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void PreviewDiskFile()
+        {
+            string sMessage = string.Empty;
+            try
+            {
+                if (!File.Exists(txtFN.Text.Trim()))
+                    throw new Exception(oTools.GetMessage("Selected file does not exist.", 702053, true));
+                Utilities.DocumentTools oDocTool = new Utilities.DocumentTools(ref oTools);
+                oDocTool.IsviewerSet = true;
+                oDocTool.iUser_Viewer = 1;
+                if (oDocTool.View(txtFN.Text.Trim(), ref sMessage) < 1)
+                    throw new Exception(sMessage);
+            }
+            catch (Exception error)
+            {
+                MessageBox.Show(error.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(error.ToString(), error.Message, "PreviewDiskFile", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void PreviewMappedTemplateFile()
+        {
+            string sMessage = string.Empty;
+            try
+            {
+                if (oDrSelectedTemplateInfo == null)
+                    throw new Exception(oTools.GetMessage("No file is selected to preview", 702052, true));
+                Utilities.DocumentTools oDocTool = new Utilities.DocumentTools(ref oTools);
+                // A template without a file shows its mapping definitions.
+                if (!oDrSelectedTemplateInfo.Table.Columns.Contains("EXT_FILE_ID") || oTools.ConvertToInt(oDrSelectedTemplateInfo["EXT_FILE_ID"]) <= 0)
+                {
+                    oDocTool.ShowTemplateMappingDefinition(oTools.ConvertToInt(oDrSelectedTemplateInfo["TEMPLATE_ID"]), "Template mapping for '" + oDrSelectedTemplateInfo["TEMPLATE_NAME"].ToString() + "'");
+                    return;
+                }
+                if (oDocTool.View_File(oTools.ConvertToInt(oDrSelectedTemplateInfo["EXT_FILE_ID"]), ref sMessage) != 1)
+                    throw new Exception(sMessage);
+            }
+            catch (Exception error)
+            {
+                MessageBox.Show(error.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(error.ToString(), error.Message, "PreviewMappedTemplateFile", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void PreviewWrenchDocument()
+        {
+            string sMessage = string.Empty;
+            try
+            {
+                if (iWrenchDocumentID <= 0)
+                    throw new Exception(oTools.GetMessage("No file is selected to preview", 702052, true));
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                if (oDocumentTools.View(iWrenchDocumentID, ref sMessage) != 1 && sMessage.Length > 0)
+                    throw new Exception(sMessage);
+            }
+            catch (Exception error)
+            {
+                MessageBox.Show(error.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try { oTools.ErrorLog(error.ToString(), error.Message, "PreviewWrenchDocument", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Lets the user choose the workflow team, its users and mails the document starts with.
+        /// </summary>
+        private void SelectWorkflowOptions()
+        {
+            string sErr = string.Empty;
+            try
+            {
+                CollectDocPropertiesToCommonVariable();
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                if (oDocumentTools.AssignWorkflowToObjects(iAREACODE_ID, iSYSTEMCODE_ID, iORDERID > 0 ? iORDERID : iOrderID, iDOC_GENO_Key, ref iWFTeamID, ref sWFTeamName, ref bGUIEDORUNGUDIED, true, 1,
+                    ref iMAILREQUIRED, ref sSelectedWorkFlowType, ref oDsPreUsers, ref oDsMFUsers, ref oDsMail, ref bBypassOnStartWorkFlow, ref sErr, iAREACODE_ID) != 1)
+                    return;
+                iWFTEAMID = iWFTeamID;
+                sWFTEAMNAME = sWFTeamName;
+                if (iWFTeamID > 0)
+                    chkStartWorkflow.Checked = true;
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "SelectWorkflowOptions", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Takes a mail file as the source: the mail is listed with the file as its one row,
+        /// attachments are kept in their own table.
+        /// </summary>
+        private void Process_OutLookData_BasedOnSelectedFile(object sender, EventArgs e, bool bFromOutlook, bool bSelectAll)
+        {
+            try
+            {
+                string sPath = txtFN.Text.Trim();
+                if (!File.Exists(sPath))
+                    return;
+                FileInfo oInfo = new FileInfo(sPath);
+                oDsOutlookMail = new DataSet();
+                DataTable oDtMail = oDsOutlookMail.Tables.Add(MailTables.MailDetails);
+                foreach (string sColumn in new string[] { Fields_MailDetails.MailID, Fields_MailDetails.ReceivedTime, Fields_MailDetails.SenderEmailAddress, Fields_MailDetails.SenderName, Fields_MailDetails.Size, Fields_MailDetails.Subject, Fields_MailDetails.MailFilePath, Fields_MailDetails.CC, Fields_MailDetails.Body, Fields_MailDetails.To })
+                    oDtMail.Columns.Add(sColumn);
+                oDtMail.Columns.Add(Fields_MailDetails.SelectMail, typeof(int));
+                DataTable oDtAtt = oDsOutlookMail.Tables.Add(MailTables.Attachments);
+                foreach (string sColumn in new string[] { Fields_Attachments.MailID, Fields_Attachments.FileName, Fields_Attachments.AttachmentFilePath })
+                    oDtAtt.Columns.Add(sColumn);
+                oDtAtt.Columns.Add(Fields_Attachments.SelectAttachment, typeof(int));
+                oDtMail.Rows.Add(1, oInfo.LastWriteTime.ToString("yyyy/MM/dd HH:mm"), string.Empty, string.Empty, oInfo.Length, Path.GetFileNameWithoutExtension(sPath), sPath, string.Empty, string.Empty, string.Empty, 1);
+                oDsOutlookMail.AcceptChanges();
+                lblSentOn.Text = oInfo.LastWriteTime.ToString("yyyy/MM/dd HH:mm");
+                lblSenderName1.Text = string.Empty;
+                SetPropertyIfEmpty("DOC_DESCRIPTION", Path.GetFileNameWithoutExtension(sPath), null);
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "Process_OutLookData_BasedOnSelectedFile", this.Name, "Document"); }
+                catch { }
             }
         }
     }

@@ -1102,7 +1102,7 @@ namespace Document
                 }
                 if (oMenu.Items.Count == 0)
                     oMenu.Items.Add("(no personal folder)").Enabled = false;
-                oMenu.Show(btnPersonalFolder, new Point(0, btnPersonalFolder.Height));
+                oMenu.Show(btnPersonalFolder, new System.Drawing.Point(0, btnPersonalFolder.Height));
             }
             catch (Exception ex)
             {

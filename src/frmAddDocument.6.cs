@@ -920,6 +920,31 @@ namespace Document
             return iRetVal;
         }
         #endregion
+
+        /// <summary>
+        /// Loads the link file types once and, where the configuration numbers sheets itself,
+        /// gives an empty sheet number the next one.
+        /// </summary>
+        private void ShowInitialDetailsforSheetNoandLinks(int iOrder_ID)
+        {
+            string sErr = string.Empty;
+            try
+            {
+                if (oDsLinksTypes == null)
+                {
+                    string[] sSQL = new string[] { "*,SELECT * FROM DOC_LINK_TYPES" };
+                    if (oTools.GetData(oTools.Native, sSQL, ref oDsLinksTypes, ref sErr) != 1)
+                        oDsLinksTypes = null;
+                }
+                if (iOrder_ID > 0 && sSHEETNO.Trim().Length == 0)
+                    SetAutoSheetNo();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ShowInitialDetailsforSheetNoandLinks", this.Name, "Document"); }
+                catch { }
+            }
+        }
     }
 
 }

@@ -256,6 +256,41 @@ namespace Document
             }
         }
         #endregion
+
+        private void GetFileSize(string path)
+        {
+            try
+            {
+                lFileSize = File.Exists(path) ? new FileInfo(path).Length : 0;
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "GetFileSize", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The number of a part's document is the part number followed by the level code of its
+        /// class, "P100" and "A1" give "P100A1".
+        /// </summary>
+        private void GenearateDocNowithGenoCode(string sPartNo, ref string rsDocNo)
+        {
+            try
+            {
+                rsDocNo = sPartNo;
+                if (sPartNo.Length == 0 || iDOC_GENO_Key <= 0)
+                    return;
+                DataTable oDt = GetParamData("SELECT LEVEL_CODE FROM GENEALOGY WHERE GENO_KEY = @p0", iDOC_GENO_Key);
+                if (oDt.Rows.Count > 0)
+                    rsDocNo = sPartNo + oDt.Rows[0]["LEVEL_CODE"].ToString();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "GenearateDocNowithGenoCode", this.Name, "Document"); }
+                catch { }
+            }
+        }
     }
     #endregion
 }

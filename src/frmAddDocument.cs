@@ -106,6 +106,7 @@ namespace Document
         private int iAssociatedDocuments;
         private int iAssociationType;
         private int iBOMDocID;
+        private long lFileSize;
         private int iCalledForCorrespondence;
         private int iCalledForOrder;
         private int iCalledFromAttachmentPF;
