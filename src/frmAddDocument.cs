@@ -282,7 +282,7 @@ namespace Document
 
         private Nucleus_GateWay.cSecurity oNucSecurity;
         private AddDocumentArgs oAddDocumentArgs;
-        public event AddDocumentEvent eAddDocumentEvent;
+        public static event AddDocumentEvent eAddDocumentEvent;
 
         public int iParentCorMailId = -1;
         public int iGroupCorMailId = -1;
@@ -345,6 +345,8 @@ namespace Document
         public int CalledForAddAssociatedDocuments { get { return iAssociatedDocuments; } set { iAssociatedDocuments = value; } }
         public int CallingFromWorksspace { get { return iCalledFromWS; } set { iCalledFromWS = value; } }
         public int CallingFromDocDetails { get { return iCalledFromDocDetails; } set { iCalledFromDocDetails = value; } }
+        public int CallingFromMyDocWorksspace { get { return iCalledFromMyDocWS; } set { iCalledFromMyDocWS = value; } }
+        public int iDocAdded { get { return bIsAnyDocAdd || iDocID > 0 ? 1 : 0; } }
         public int ProjectDocument { get { return iProjectDocument; } set { iProjectDocument = value; } }
         public int IDocNumberEQLToPartNoGenoCode { get { return iDocNumberEQLToPartNoGenoCode; } set { iDocNumberEQLToPartNoGenoCode = value; } }
         public int MailDirection { get { return iMAILDIRECTION; } set { iMAILDIRECTION = value; } }
