@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using PDFNet;
 using Shared;
 using WBizLogics;
 using WMsg;

@@ -8,9 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 
 using Shared;
-using WrenchDrive;
-using WBizLogics.CEnum;
-using WBizLogics.CDot;
+using static WBizLogics.CEnum;
 
 namespace Document
 {

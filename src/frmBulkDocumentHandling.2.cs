@@ -8,13 +8,11 @@ using DevExpress.XtraEditors;
 using System.Security.AccessControl;
 using DevExpress.XtraEditors.Repository;
 using Shared;
-using DocGen;
 using WBizLogics;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraNavBar;
-using WrenchDrive;
 using WMsg;
 
 namespace Document

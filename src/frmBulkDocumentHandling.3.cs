@@ -5,11 +5,8 @@ using System.Data;
 using System.Windows.Forms;
 
 using Shared;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 using WMsg;
-using WBizLogics.Customer;
-using WBizLogics.Utilities;
-using WBizLogics.Workspace;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;

@@ -19,8 +19,6 @@ using HtmlAgilityPack;
 using WMsg;
 using Shared;
 using WSecurity;
-using DocGen;
-using WorkspaceCustomer;
 using Utilities;
 using Nucleus_GateWay;
 

@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Columns;
 using System.Data;
 using DevExpress.LookAndFeel;
 using System.IO;
-using PDFViewerDLL;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Grid;

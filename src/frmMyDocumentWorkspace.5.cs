@@ -6,7 +6,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Data.SqlClient;
 using DevExpress.XtraEditors;
-using WrenchEditorControl;
 using Nucleus_GateWay;
 
 namespace Document
