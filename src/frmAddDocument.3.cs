@@ -111,7 +111,7 @@ namespace Document
                 if (iCalledForCorrespondence == 1 || icalledFromOutlook == 1)
                     SelectedOption = FileOptions.OutlooksMails;
                 else
-                    SelectedOption = USelectedFileOption;
+                    SelectedOption = USelectedFileOption == WBizLogics.CEnum.FileOptions.WrenchDoc ? FileOptions.WrenchDocuments : (USelectedFileOption == WBizLogics.CEnum.FileOptions.WrenchTemplate ? FileOptions.WrenchTemplates : FileOptions.Selectfileorfolder);
 
                 // The Outlook checkbox is also ticked whenever icalledFromOutlook is 1, even if
                 // SelectedOption holds a different value.
