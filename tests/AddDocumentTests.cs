@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Document;
+using Shared;
+using Xunit;
+
+namespace Tests
+{
+    public class AddDocumentTests
+    {
+        /// <summary>A document class of its own, with one view holding the number, description and revision.</summary>
+        private static int NewClass(bool bDescriptionMandatory)
+        {
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            string[] asFields = { "DOC_NO", "DOC_DESCRIPTION", "INT_REV_NO", "ORDER_ID" };
+            foreach (string sField in asFields)
+                TestDb.Execute("INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, CORR_SOURCE, IS_MANDATORY) SELECT @f, @f, 0, 0, 0 " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM OBJECT_FIELD_MSTR WHERE FIELD_NAME = @f AND CUSTOMIZE_OBJECT = 0)", "f", sField);
+            TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iGeno, "c", "T" + iGeno);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, CAN_CHANGE_NUM_LOGIC, SHEET_SIZE_ID, ADD_AS_RELEASED, START_WORKFLOW, PROJ_MANDATORY, INC_REV_NO_ON_REPLACE, TRANSMITTAL_NEEDED) VALUES (@g, 0, 1, 1, 1, 0, 0, 0, 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO OBJECT_GENO_VIEWS (VIEW_ID, VIEW_NAME, IS_BASIC, CUSTOMIZE_VIEW) VALUES (@v, @n, 1, 0)", "v", iGeno, "n", "View " + iGeno);
+            foreach (string sField in asFields)
+                TestDb.Execute("INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY) VALUES (@g, @g, 0, 1, 1, @f, @m)",
+                    "g", iGeno, "f", sField, "m", bDescriptionMandatory && sField == "DOC_DESCRIPTION" ? 1 : 0);
+            return iGeno;
+        }
+
+        /// <summary>Opens the screen as DocumentTools.Add does, for a file, clicks "OK and close"
+        /// and answers every message box, whose texts come back.</summary>
+        private static List<string> AddThroughScreen(Tools oTools, int iGeno, string sFile, string sDocNo, string sDesc, out int riDocId)
+        {
+            List<string> lstMessages = new List<string>();
+            using (frmAddDocument oFrm = new frmAddDocument(ref oTools))
+            using (Timer oTimer = new Timer { Interval = 200 })
+            {
+                oFrm.OrderID = 1;
+                oFrm.OrderNo = "P-0001";
+                oFrm.CalledForCorrespondence = 0;
+                oFrm.CalledForOrder = 1;
+                oFrm.DocGenKey = iGeno;
+                oFrm.ProjectDocument = 1;
+                oFrm.FilePath = sFile;
+                oFrm.DocumentNumber = sDocNo;
+                oFrm.DocumentDesc = sDesc;
+                oTimer.Tick += delegate
+                {
+                    foreach (Form oOpen in Application.OpenForms.Cast<Form>().Where(f => f != oFrm && f.Modal).ToList())
+                    {
+                        lstMessages.Add(string.Join(" ", oOpen.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(oOpen))));
+                        oOpen.Close();
+                    }
+                };
+                oTimer.Start();
+                oFrm.Show();
+                Application.DoEvents();
+                Button btnOKClose = (Button)typeof(frmAddDocument).GetField("btnOKClose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm);
+                btnOKClose.PerformClick();
+                Application.DoEvents();
+                riDocId = oFrm.DocumentID;
+            }
+            return lstMessages;
+        }
+
+        private static Tools NewTools()
+        {
+            Tools oTools = TestDb.NewTools();
+            oTools.LoginName = "ADMIN";
+            if (string.IsNullOrEmpty(oTools.VaultPath)) oTools.VaultPath = Path.Combine(Path.GetTempPath(), "document-test-vault");
+            Directory.CreateDirectory(oTools.VaultPath);
+            return oTools;
+        }
+
+        private static DataTable Query(Tools oTools, string sSql)
+        {
+            DataSet oDs = new DataSet();
+            string sErr = string.Empty;
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*," + sSql }, ref oDs, ref sErr));
+            return oDs.Tables[0];
+        }
+
+        [Fact]
+        public void FileAddedThroughTheScreenIsStoredWithItsNumberAndVaultFile()
+        {
+            Tools oTools = NewTools();
+            int iGeno = NewClass(false);
+            string sDocNo = "AD-" + iGeno;
+            string sFile = Path.Combine(Path.GetTempPath(), sDocNo + ".txt");
+            File.WriteAllText(sFile, "content of " + sDocNo);
+
+            int iDocId;
+            AddThroughScreen(oTools, iGeno, sFile, sDocNo, "Added through the screen", out iDocId);
+
+            Assert.True(iDocId > 0);
+            DataTable oDt = Query(oTools, "SELECT DI.DOC_NO, DI.GENO_KEY, DI.ORDER_ID, FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
+            Assert.Equal(1, oDt.Rows.Count);
+            Assert.Equal(sDocNo, oDt.Rows[0]["DOC_NO"].ToString());
+            Assert.Equal(iGeno, Convert.ToInt32(oDt.Rows[0]["GENO_KEY"]));
+            Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["ORDER_ID"]));
+            Assert.Equal(sDocNo + ".txt", oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
+            Assert.Equal("content of " + sDocNo, File.ReadAllText(Path.Combine(oTools.VaultPath, oDt.Rows[0]["VAULT_PATH"].ToString())));
+        }
+
+        [Fact]
+        public void MissingMandatoryPropertyStopsTheSaveWithItsMessage()
+        {
+            Tools oTools = NewTools();
+            int iGeno = NewClass(true);
+            string sDocNo = "AD-" + iGeno;
+            string sFile = Path.Combine(Path.GetTempPath(), sDocNo + ".txt");
+            File.WriteAllText(sFile, "content of " + sDocNo);
+
+            int iDocId;
+            List<string> lstMessages = AddThroughScreen(oTools, iGeno, sFile, sDocNo, string.Empty, out iDocId);
+
+            Assert.Contains(lstMessages, s => s.Contains("Value is mandatory for DOC_DESCRIPTION"));
+            Assert.Equal(0, iDocId);
+            Assert.Equal(0, Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows.Count);
+        }
+    }
+}
