@@ -1457,9 +1457,7 @@ namespace Document
                 if (oDrs.Length == 0)
                     return;
                 oDrCustom = oDrs[0];
-                string[] sSQL = new string[] { "*,SELECT LOV_ID, LOV_VALUE, LOV_DISPLAY, LOV_DESCRIPTION FROM CUSTOM_LOV_MSTR WHERE CLASS_ID = " + oTools.ConvertToInt(oDrCustom["CLASS_ID"]).ToString() + " AND CHAR_ID = " + oTools.ConvertToInt(oDrCustom["CHAR_ID"]).ToString() + " ORDER BY LOV_VALUE" };
-                if (oTools.GetData(oTools.Native, sSQL, ref oDsLov, ref sErr) != 1)
-                    throw new Exception(sErr);
+                oDsLov.Tables.Add(GetParamData("SELECT LOV_ID, LOV_VALUE, LOV_DISPLAY, LOV_DESCRIPTION FROM CUSTOM_LOV_MSTR WHERE CLASS_ID = @p0 AND CHAR_ID = @p1 ORDER BY LOV_VALUE", oTools.ConvertToInt(oDrCustom["CLASS_ID"]), oTools.ConvertToInt(oDrCustom["CHAR_ID"])));
                 using (Form oFrm = new Form())
                 {
                     CheckedListBox oList = new CheckedListBox();

@@ -1359,14 +1359,12 @@ namespace Document
         /// </summary>
         private int FillDocNumberBasedonAutoGenerateTemplate(ref string rsErr)
         {
-            DataSet oDs = null;
             try
             {
-                string[] sSQL = new string[] { "*,SELECT ISNULL(DOC_NUM_TMPL_ID,0) AS DOC_NUM_TMPL_ID FROM DP_LEVEL_DOC WHERE GENO_KEY=" + iDOC_GENO_Key.ToString(), "*,SELECT ISNULL(DOC_NUM_AUTOGEN,0) AS DOC_NUM_AUTOGEN FROM CONFIG_DOC" };
-                if (oTools.GetData(oTools.Native, sSQL, ref oDs, ref rsErr) != 1 || oDs == null || oDs.Tables.Count < 2)
-                    return 0;
-                bool bAuto = (oDs.Tables[0].Rows.Count > 0 && oTools.ConvertToInt(oDs.Tables[0].Rows[0][0]) > 0)
-                    || (oDs.Tables[1].Rows.Count > 0 && oTools.ConvertToInt(oDs.Tables[1].Rows[0][0]) == 1);
+                DataTable oDtTemplate = GetParamData("SELECT COALESCE(DOC_NUM_TMPL_ID, 0) FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iDOC_GENO_Key);
+                DataTable oDtConfig = GetParamData("SELECT COALESCE(DOC_NUM_AUTOGEN, 0) FROM CONFIG_DOC");
+                bool bAuto = (oDtTemplate.Rows.Count > 0 && oTools.ConvertToInt(oDtTemplate.Rows[0][0]) > 0)
+                    || (oDtConfig.Rows.Count > 0 && oTools.ConvertToInt(oDtConfig.Rows[0][0]) == 1);
                 if (!bAuto)
                     return 0;
                 if (rpiButton.Buttons.Count > 0)

@@ -997,16 +997,14 @@ namespace Document
         /// </summary>
         private void CheckGenealogyVendorOrgin()
         {
-            string sErr = string.Empty;
-            DataSet oDs = null;
             try
             {
                 bIsVendorOrigin = false;
                 if (iDOC_GENO_Key <= 0)
                     return;
-                string[] sSQL = new string[] { "*,SELECT DOM.DESCR FROM DP_LEVEL_DOC DL INNER JOIN DOC_ORG_MSTR DOM ON DOM.ID = DL.DOC_ORIGIN_CODE WHERE DL.GENO_KEY = " + iDOC_GENO_Key.ToString() };
-                if (oTools.GetData(oTools.Native, sSQL, ref oDs, ref sErr) == 1 && oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
-                    bIsVendorOrigin = oDs.Tables[0].Rows[0]["DESCR"].ToString().ToUpper().Contains("VENDOR");
+                DataTable oDt = GetParamData("SELECT DOM.DESCR FROM DP_LEVEL_DOC DL INNER JOIN DOC_ORG_MSTR DOM ON DOM.ID = DL.DOC_ORIGIN_CODE WHERE DL.GENO_KEY = @p0", iDOC_GENO_Key);
+                if (oDt.Rows.Count > 0)
+                    bIsVendorOrigin = oDt.Rows[0]["DESCR"].ToString().ToUpper().Contains("VENDOR");
                 if (bIsVendorOrigin)
                 {
                     lblGuidedAssign.Enabled = false;
