@@ -861,6 +861,8 @@ namespace Document
                     iPropertyViewValue = 0;
                     iViewType = 0;
                     iCurrentVId = 0;
+                    FillRevisionSeries(0);
+                    FillCustomProperties(0);
                     oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = " VIEW_ID = 0 AND VIEW_TYPE=0";
                     grdDocProperties.DataSource = oDsDOCpropCommon.Tables[0].DefaultView;
                     InheritDocumentProps();
