@@ -316,6 +316,7 @@ namespace Document
                     return -1;
                 }
                 bIsClearXrefPath = bClearXRefPath;
+                oDsDocStr = oDsFiledxf;
                 #endregion
 
                 #region To HANDLE 3D FILES
