@@ -1265,7 +1265,10 @@ namespace Document
                     return;
                 if (!(oDsDocRevSeries.Tables.Count > 0 && oDsDocRevSeries.Tables[0].Rows.Count > 0))
                     return;
+                // A task can predefine the revision the document starts with.
                 DataRow oDrFirst = oDsDocRevSeries.Tables[0].Rows[0];
+                if (Predefined_RevisionNumber >= 0 && oDsDocRevSeries.Tables[0].Select("INTERNAL_REV_NO = " + Predefined_RevisionNumber.ToString()).Length > 0)
+                    oDrFirst = oDsDocRevSeries.Tables[0].Select("INTERNAL_REV_NO = " + Predefined_RevisionNumber.ToString())[0];
                 foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='INT_REV_NO' AND VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()))
                 {
                     if (oDr["DEFAULT_VALUE"].ToString().Length > 0)
