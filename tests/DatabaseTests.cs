@@ -61,12 +61,15 @@ namespace Tests
                 // frmAdvancedSearch.3.cs: keyword search joined through CONTAINSTABLE
                 "*,SELECT ORDER_MASTER.ORDER_NO FROM ORDER_MASTER LEFT JOIN CONTAINSTABLE (ORDER_MASTER,(ORDER_NO,ORDER_DESCRIPTION,ORDER_SHORT_DESCRIPTION),N'\"first*\"') OMF ON ORDER_MASTER.ORDER_ID = OMF.[KEY] WHERE OMF.[KEY] IS NOT NULL",
                 // DocumentTools.57.cs: OUTER APPLY, CONVERT with a style
-                "*,SELECT U.LOGIN_NAME, CONVERT(VARCHAR, X.D, 5) AS D FROM USER_MSTR U OUTER APPLY (SELECT TOP 1 GETDATE() AS D FROM SYS_CONFIG) X WHERE U.LOGIN_NAME = N'ADMIN'" };
+                "*,SELECT U.LOGIN_NAME, CONVERT(VARCHAR, X.D, 5) AS D FROM USER_MSTR U OUTER APPLY (SELECT TOP 1 GETDATE() AS D FROM SYS_CONFIG) X WHERE U.LOGIN_NAME = N'ADMIN'",
+                // frmAddDocument.9.cs: a procedure called without EXEC, its argument a bare word
+                "*,COLLECT_GENEALOGY_LEVELS ADMIN" };
             Assert.Equal(1, oTools.GetData(oTools.Native, sSql, ref oDs, ref sErr));
             Assert.Equal(1, oDs.Tables[0].Rows[0]["TYPE"]);
             Assert.Equal(0, oDs.Tables[1].Rows[0]["CAN_DELETE"]);
             Assert.Equal("P-0001", oDs.Tables[2].Rows[0]["ORDER_NO"]);
             Assert.Equal(System.DateTime.Now.ToString("dd-MM-yy"), oDs.Tables[3].Rows[0]["D"]);
+            Assert.Equal("DOC - Documents", oDs.Tables[4].Rows[0]["LVL_CODE_DISP_STRING"]);
         }
 
         [Fact]

@@ -16,6 +16,9 @@ namespace SqlServer
         /// <summary>Splits a T-SQL batch into steps of PostgreSQL.</summary>
         public static List<Step> Translate(string sTsql)
         {
+            // A batch that begins with a procedure's name calls it, as EXEC does.
+            if (Regex.IsMatch(sTsql, @"^\s*[A-Za-z_][\w.]*\s+[^\s(=]") && !Regex.IsMatch(sTsql, @"^\s*(SELECT|INSERT|UPDATE|DELETE|IF|BEGIN|DECLARE|EXEC|EXECUTE|PRINT|RETURN|WITH|SET|CREATE|ALTER|DROP|TRUNCATE|MERGE|WHILE)\b", I))
+                sTsql = "EXEC " + sTsql.TrimStart();
             List<string> asLiterals = new List<string>();
             string sMasked = Mask(sTsql.Trim(), asLiterals);
             sMasked = Regex.Replace(sMasked, @"\[([^\]\u0001]+)\]", m => Regex.IsMatch(m.Groups[1].Value, @"^\w+$") ? m.Groups[1].Value : "\"" + m.Groups[1].Value + "\"");
@@ -364,14 +367,22 @@ namespace SqlServer
             }
 
             /// <summary>EXEC p a, @n = v becomes SELECT * FROM p(a, n => v).</summary>
-            private static string Exec(string s)
+            private string Exec(string s)
             {
                 Match m = Regex.Match(s, @"^\s*EXEC(UTE)?\s+([\w\.]+)\s*(.*)$", I | RegexOptions.Singleline);
                 if (!m.Success) return s;
                 string sArgs = m.Groups[3].Value.Trim();
                 List<string> a = sArgs.Length == 0 ? new List<string>() : Args(sArgs);
                 for (int i = 0; i < a.Count; i++)
+                {
                     a[i] = Regex.Replace(a[i], @"^@(\w+)\s*=\s*", "$1 => ");
+                    // A bare word passed to a procedure is a string, as in T-SQL.
+                    if (Regex.IsMatch(a[i].Trim(), @"^[A-Za-z_]\w*$") && !Regex.IsMatch(a[i].Trim(), @"^(NULL|DEFAULT)$", I))
+                    {
+                        asLiterals.Add(a[i].Trim());
+                        a[i] = "\u0001" + (asLiterals.Count - 1) + "\u0002";
+                    }
+                }
                 return "SELECT * FROM " + m.Groups[2].Value + "(" + string.Join(", ", a) + ")";
             }
 
