@@ -87,12 +87,6 @@ namespace Nucleus_GateWay
         }
 
         // The document's properties as given (DOC_INFO and its current revision row).
-        // The bulk update: the properties of each INPUT_MAIN row are updated as UpdateDocument does.
-        public NucleusEnumerators.ReturnCode_Nucleus BulkUpdate(ref DataSet roDs, ref string rsErr)
-        {
-            return UpdateDocument(ref roDs, ref rsErr);
-        }
-
         public NucleusEnumerators.ReturnCode_Nucleus UpdateDocument(ref DataSet roDs, ref string rsErr, bool bUpdateRevision = false)
         {
             DataSet oDs = roDs;
