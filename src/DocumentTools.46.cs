@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using Nucleus_GateWay.N_Tools;
 using HtmlAgilityPack;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraNavBar;

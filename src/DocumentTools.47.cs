@@ -10,8 +10,6 @@ using Shared;
 using static Shared.Enumerators;
 using WMsg;
 using Nucleus_GateWay;
-using Send = Nucleus_GateWay.SendFile;
-using Get = Nucleus_GateWay.GetFile;
 using System.Text;
 #endregion
 

@@ -12,7 +12,6 @@ using Utilities;
 using AppLink;
 using AutoVue;
 using Nucleus_GateWay;
-using Nucleus_GateWay.DataContracts;
 
 #endregion
 

@@ -13,7 +13,6 @@ using Search;
 using WMsg;
 using WBizLogics;
 using System.Linq;
-using Nucleus_GateWay.Client;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 

@@ -24,7 +24,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using Workflow;
 using Nucleus_GateWay;
-using Nucleus_GateWay.Latest_request_Status;
 using System.Windows.Forms.VisualStyles;
 
 namespace Document

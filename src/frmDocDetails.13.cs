@@ -11,7 +11,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using System.Linq;
 using DevExpress.LookAndFeel;
-using Nucleus_GateWay.Helpers;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Controls;
 using System.Net.Http;
@@ -19,7 +18,6 @@ using DevExpress.XtraNavBar;
 using WMsg;
 using WBizLogics;
 using CreatePS;
-using Nucleus_GateWay.Features.DocumentFeatures.Views;
 
 namespace Document
 {

@@ -26,7 +26,6 @@ using WBizLogics;
 using FileManager;
 using CreatePS;
 using Lassalle.Flow;
-using Nucleus_GateWay.Data.SPInputs;
 
 namespace Document
 {
