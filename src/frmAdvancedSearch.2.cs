@@ -4,6 +4,7 @@ using System.Linq;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraEditors.Repository;
 using System.Windows.Forms;
 using Shared;
 
@@ -70,6 +71,7 @@ namespace Document
             }
         }
 
+#if OLD_SEARCH
         private void ManageSearchOld()
         {
             try
@@ -122,6 +124,7 @@ namespace Document
                 }
             }
         }
+#endif
         private void ManageSearch()
         {
             try
@@ -159,6 +162,304 @@ namespace Document
                 catch { }
             }
         }
+        /// <summary>
+        /// Shows a search's results: the callback of cSearch.ObjectSearchAsync (through
+        /// oTools.oDocSearch) and the synchronous paths of SearchDocuments. Document results go to
+        /// grdSR, attachment results to grdAttachement; a "more results" page is added to the rows
+        /// already shown.
+        /// </summary>
+        public void ShowSearchResultsNuclues(DataSet oDsResults, string sMessage, NucleusEnumerators.Document.SearchType eSearchType)
+        {
+            DataTable oDtResult = null;
+            try
+            {
+                if (sMessage != null && sMessage.Length > 0)
+                {
+                    MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                else if (oDsResults != null && oDsResults.Tables.Count > 0)
+                {
+                    oDtResult = oDsResults.Tables[0];
+                    if (!oDtResult.Columns.Contains("ICHK"))
+                        oDtResult.Columns.Add("ICHK", typeof(int)).DefaultValue = 0;
+
+                    if (eSearchType == NucleusEnumerators.Document.SearchType.BYATTACH || eSearchType == NucleusEnumerators.Document.SearchType.Attachments)
+                    {
+                        grdAttachement.DataSource = oDtResult;
+                        xTabSearchResults.SelectedTabPage = xTabAttachments;
+                    }
+                    else
+                    {
+                        if (bIsMoreSearch && oDsSearchCopy != null && oDsSearchCopy.Tables.Count > 0)
+                            oDsSearchCopy.Tables[0].Merge(oDtResult);
+                        else
+                            oDsSearchCopy = oDsResults.Copy();
+
+                        grdSR.DataSource = oDsSearchCopy.Tables[0];
+                        xTabSearchResults.SelectedTabPage = xTabDocument;
+
+                        // A full page means there may be more rows to fetch.
+                        lnklblMoreDtls.Visible = oDtResult.Rows.Count >= nudMaxRecords.Value;
+                        lblMessage.Text = oDsSearchCopy.Tables[0].Rows.Count.ToString() + " " + oTools.GetMessage("document(s) found", 713101, false);
+                    }
+                    lblSearchCriteria.Text = sWCriteria + sWCustomCriteria;
+                }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ShowSearchResultsNuclues", "frmAdvancedSearch", " Document");
+                }
+                catch { }
+            }
+            finally
+            {
+                iSearchCountIncrement++;
+                if (iSearchCountIncrement >= iSearchCount)
+                {
+                    iSearchCount = 0;
+                    iSearchCountIncrement = 0;
+                    ManageControls(true, eSearchType);
+                }
+            }
+        }
+
+        /// <summary>
+        /// After a failed or finished search the screen is unlocked; while an asynchronous search
+        /// runs, the search button is off and the stop button and progress picture show.
+        /// </summary>
+        private void ManageControls(bool bIsOperationFail, NucleusEnumerators.Document.SearchType eSearchType)
+        {
+            try
+            {
+                tsbtnSearch.Enabled = bIsOperationFail;
+                tsbtnStopSearch.Visible = !bIsOperationFail;
+                if (eSearchType == NucleusEnumerators.Document.SearchType.BYATTACH || eSearchType == NucleusEnumerators.Document.SearchType.Attachments)
+                    pbWorkinProgress_Asso.Visible = !bIsOperationFail;
+                else
+                    pbWorkInProgress.Visible = !bIsOperationFail;
+                if (bIsOperationFail)
+                {
+                    isDocSearchInProgress = false;
+                    iSearchActive = 0;
+                    Cursor.Current = Cursors.Default;
+                }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ManageControls", "frmAdvancedSearch", " Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Starts a new search from the first page.
+        /// </summary>
+        private void SearchResult()
+        {
+            oDsSearchCopy = null;
+            iMoreresults = 0;
+            bIsMoreSearch = false;
+            ManageSearch();
+        }
+
+        /// <summary>
+        /// True when no checked criterion has a value (or an IS EMPTY / IS ANY operator) and no
+        /// attachment option has a value.
+        /// </summary>
+        private bool IsEmptySearch()
+        {
+            if (oDsLocal != null && oDsLocal.Tables.Count > 0 &&
+                oDsLocal.Tables[0].Select("ICHK=1 AND ((VALUE is not null AND VALUE<>'') OR OPERATOR_ORG='IS EMPTY' OR OPERATOR_ORG='IS ANY')").Length > 0)
+                return false;
+            if (CheckAttachSearch())
+                return false;
+            return true;
+        }
+
+        /// <summary>
+        /// True when an attachment option holds a value.
+        /// </summary>
+        private bool CheckAttachSearch()
+        {
+            if (oDsAttachementOptions == null || oDsAttachementOptions.Tables.Count == 0)
+                return false;
+            return oDsAttachementOptions.Tables[0].Select("VALUE is not null AND VALUE<>''").Length > 0;
+        }
+
+        /// <summary>
+        /// A checked date criterion must hold a date; returns -1 with the message otherwise.
+        /// </summary>
+        private int ValidateSearchOperator(ref string rsMsg)
+        {
+            DateTime dtTemp;
+            rsMsg = string.Empty;
+            try
+            {
+                if (oDsLocal == null || oDsLocal.Tables.Count == 0) return 1;
+                foreach (DataRow oDr in oDsLocal.Tables[0].Select("ICHK=1 AND VALUE is not null AND VALUE<>''"))
+                {
+                    if (oDr["CRITERIA_DATA_TYPE"].ToString().Equals("3") && !DateTime.TryParse(oDr["VALUE"].ToString(), out dtTemp))
+                    {
+                        rsMsg = oTools.GetMessage("Enter a valid date for ", 713102, false) + oDr["NAME"].ToString();
+                        return -1;
+                    }
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsMsg = ex.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// In the advanced search group several picked values search with ANY OF, one with IS.
+        /// </summary>
+        private void SetSearchOperator(int iCount, ref DataRow roDataRow)
+        {
+            if (nbrDocumentProperties.ActiveGroup != nbrAdvanceSearch) return;
+            if (iCount > 1)
+                roDataRow["OPERATOR_ORG"] = "ANY OF";
+            else if (roDataRow["OPERATOR_ORG"].ToString().Trim().Length == 0 || roDataRow["OPERATOR_ORG"].ToString().Trim().ToUpper() == "ANY OF")
+                roDataRow["OPERATOR_ORG"] = "IS";
+        }
+
+        /// <summary>
+        /// Clears a picked value from its criteria row and makes its editor editable again.
+        /// </summary>
+        private void ClearRowValues(ref DataRow roDataRow, ref RepositoryItemButtonEdit riEdit)
+        {
+            GridView oView = null;
+            roDataRow["VALUE"] = string.Empty;
+            roDataRow["INTERNAL_VALUE"] = string.Empty;
+            riEdit.ReadOnly = false;
+            oView = (GridView)GCDocProperty.FocusedView;
+            if (oView != null && oView.ActiveEditor != null)
+                oView.ActiveEditor.Text = string.Empty;
+            oDsLocal.AcceptChanges();
+            GCDocProperty.MainView.RefreshData();
+        }
+
+        private void Load_DefaultNumberOfSearchResults()
+        {
+            nudMaxRecords.Value = dDefaultMaxRecords;
+        }
+
+        private void DisableFilterForDocSearch()
+        {
+            gridViewSR.ActiveFilterString = string.Empty;
+            gridViewSR.ActiveFilterEnabled = false;
+        }
+
+        private void DisableFilterForAttSearch()
+        {
+            gridAssoResultView.ActiveFilterString = string.Empty;
+            gridAssoResultView.ActiveFilterEnabled = false;
+        }
+
+        /// <summary>
+        /// The criteria grid: the document's own fields, then the custom properties of the
+        /// document classes (OBJECT_SUB_TYPE CUSTOM_PROPERTIES), every row checked and empty.
+        /// </summary>
+        private int LoadSearchCriteria(ref string rsErr)
+        {
+            string[] sSql = new string[1];
+            DataSet oDsChars = new DataSet();
+            DataTable oDt = new DataTable();
+            try
+            {
+                foreach (string sCol in new string[] { "FIELD", "NAME", "ORG_NAME", "VALUE", "INTERNAL_VALUE", "OPERATOR_ORG", "CRITERIA_FIELD_NAME", "KEY_CRITERIA_FIELD_NAME" })
+                    oDt.Columns.Add(sCol, typeof(string));
+                foreach (string sCol in new string[] { "ICHK", "OBJECT_SUB_TYPE", "CRITERIA_DATA_TYPE", "CRITERIA_TYPE", "CRITERIA_FIELD_SIZE", "MULTY_VALUE", "DATE_RANGE_TYPE", "CHAR_ID", "CLASS_ID", "SEARCH_TYPE", "ORDER" })
+                    oDt.Columns.Add(sCol, typeof(int));
+
+                object[,] oFields = {
+                    { "DOC_NO", "Document Number", "DOC_NO", 0 },
+                    { "DOC_DESCRIPTION", "Description", "DOC_DESCRIPTION", 0 },
+                    { "SHEET_NO", "Sheet Number", "SHEET_NO", 0 },
+                    { "CLIENT_DOC_NO", "Client Document Number", "CLIENT_DOC_NO", 0 },
+                    { "VENDOR_DOC_NO", "Vendor Document Number", "VENDOR_DOC_NO", 0 },
+                    { "USER_REV_NO_VALUE", "Revision", "USER_REV_NO_VALUE", 0 },
+                    { "CREATED_BY", "Created By", "CREATED_BY", 0 },
+                    { "CREATED_ON_START", "Created On From", "CREATED_ON", 3 },
+                    { "CREATED_ON_END", "Created On To", "CREATED_ON", 3 },
+                    { "LAST_EDITED_BY", "Checked In By", "LAST_EDITED_BY", 0 },
+                    { "RELEASED_BY", "Released By", "RELEASED_BY", 0 },
+                };
+                for (int i = 0; i < oFields.GetLength(0); i++)
+                {
+                    DataRow oDr = oDt.NewRow();
+                    oDr["FIELD"] = oFields[i, 0];
+                    oDr["NAME"] = oFields[i, 1];
+                    oDr["ORG_NAME"] = oFields[i, 1];
+                    oDr["CRITERIA_FIELD_NAME"] = oFields[i, 2];
+                    oDr["CRITERIA_DATA_TYPE"] = oFields[i, 3];
+                    oDr["OBJECT_SUB_TYPE"] = 0;
+                    oDt.Rows.Add(oDr);
+                }
+
+                sSql[0] = "*,SELECT DISTINCT CC.CLASS_ID, CM.CHAR_ID, CM.CHAR_NAME, upper(CM.FIELD_NAME) AS FIELD_NAME, CM.DATA_TYPE, CM.LOV_TYPE, CM.FIELD_SIZE " +
+                    "FROM CUSTOM_CLASS_CHAR_MSTR CC INNER JOIN CUSTOM_CHAR_MSTR CM ON CM.CHAR_ID = CC.CHAR_ID ORDER BY CM.CHAR_NAME";
+                if (oTools.GetData(oTools.Native, sSql, ref oDsChars, ref rsErr) != 1)
+                    return -1;
+                oDsCustomProperties = oDsChars.Copy();
+                oDsCustomProperties.Tables[0].Columns.Add("CHAR_VALUE", typeof(string));
+                foreach (DataRow oDrChar in oDsChars.Tables[0].Rows)
+                {
+                    if (oDt.Select("FIELD = '" + oTools.CompileSQL(oDrChar["FIELD_NAME"].ToString()) + "'").Length > 0) continue;
+                    DataRow oDr = oDt.NewRow();
+                    oDr["FIELD"] = oDrChar["FIELD_NAME"];
+                    oDr["NAME"] = oDrChar["CHAR_NAME"];
+                    oDr["ORG_NAME"] = oDrChar["CHAR_NAME"];
+                    oDr["CRITERIA_FIELD_NAME"] = oDrChar["FIELD_NAME"];
+                    oDr["CRITERIA_DATA_TYPE"] = oTools.ConvertToInt(oDrChar["DATA_TYPE"].ToString());
+                    oDr["CRITERIA_TYPE"] = oTools.ConvertToInt(oDrChar["LOV_TYPE"].ToString());
+                    oDr["CRITERIA_FIELD_SIZE"] = oTools.ConvertToInt(oDrChar["FIELD_SIZE"].ToString());
+                    oDr["CHAR_ID"] = oDrChar["CHAR_ID"];
+                    oDr["CLASS_ID"] = oDrChar["CLASS_ID"];
+                    oDr["OBJECT_SUB_TYPE"] = (int)VWGLOBALCONSTANTS.ObjectSubType.CUSTOM_PROPERTIES;
+                    oDt.Rows.Add(oDr);
+                }
+
+                for (int i = 0; i < oDt.Rows.Count; i++)
+                {
+                    oDt.Rows[i]["VALUE"] = string.Empty;
+                    oDt.Rows[i]["ICHK"] = 1;
+                    oDt.Rows[i]["ORDER"] = i + 1;
+                    oDt.Rows[i]["MULTY_VALUE"] = 0;
+                    oDt.Rows[i]["SEARCH_TYPE"] = (int)Attributes.Document;
+                }
+                oDsLocal = new DataSet();
+                oDsLocal.Tables.Add(oDt);
+                oDsLocal.AcceptChanges();
+
+                oDsAttachementOptions = new DataSet();
+                oDsAttachementOptions.Tables.Add(oDt.Clone());
+                oDsAttachementOptions.AcceptChanges();
+
+                GCDocProperty.MainView = gvDocProperty;
+                GCDocProperty.DataSource = oDsLocal.Tables[0].DefaultView;
+                grdAttachSearchOptions.DataSource = oDsAttachementOptions.Tables[0].DefaultView;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "LoadSearchCriteria", "frmAdvancedSearch", " Document");
+                }
+                catch { }
+                return -1;
+            }
+        }
+
         private void PostEditor()
         {
             try

@@ -10,7 +10,6 @@ using System.Linq;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using BaseControls = Lassalle.Flow.Controls;
 using static Shared.Enumerators.Document;
 
 using Shared;
@@ -18,7 +17,6 @@ using WSecurity;
 using WBizLogics;
 using System.Threading;
 // using Shared.Controls.Extension;
-using Lassalle.Flow;
 // using Shared.Extensions;
 using DevExpress.XtraGrid.Views.Grid;
 using static Shared.Enumerators.ControlData;

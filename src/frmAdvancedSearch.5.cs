@@ -15,6 +15,7 @@ namespace Document
     /// </summary>
     public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch
     {
+#if OLD_SEARCH
         void InvokeThread()
         {
             try
@@ -52,6 +53,7 @@ namespace Document
             }
             bInvokeThread = true;
         }      
+#endif
 
         /// <summary>
         /// Validating the custom properites

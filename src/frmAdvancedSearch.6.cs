@@ -9,7 +9,6 @@ using System.Security;
 using System.Threading;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using DevExpress.XtraPrinting;
 using System.Linq;
 
 

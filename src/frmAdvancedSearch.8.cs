@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using DevExpress.Utils;
-using DevExpress.Utils.Win;
 using DevExpress.Data;
 using DevExpress.XtraTab;
 using DevExpress.XtraEditors;

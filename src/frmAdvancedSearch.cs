@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.LookAndFeel;
 using System.IO;
-using WorkFlow.NextStep;
 namespace Document
 {
     public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch
@@ -52,7 +51,9 @@ namespace Document
         /// The frmSearch constructor sets this. The parameterless constructor leaves it null, so
         /// code that uses it must allow for a form created without a frmSearch.
         /// </summary>
+#if OLD_SEARCH
         private frmSearch oDocumentSearch;
+#endif
         /// <summary>
         /// Unlike the editor fields declared below, this repository item is created by its own
         /// initializer. It is therefore non-null from construction, before InitializeComponent
@@ -844,6 +845,102 @@ namespace Document
         private GridColumn gcPrevAppStatCodeInt;
         private GridColumn gcPrevAppStatCodeClient;
         private GridColumn gcPrevAppStatCode;
+
+        #region Search state
+        private DataSet oDsLocal = new DataSet();
+        private DataSet oDsAttachementOptions = new DataSet();
+        private DataSet oDsContent = null;
+        private DataSet oDsCustomProperties = new DataSet();
+        private string sWCriteria = string.Empty;
+        private string sWCustomCriteria = string.Empty;
+        private string sViewColumns = string.Empty;
+        private string msSQLViewJoins = string.Empty;
+        private string msSQLViewFieldNames = string.Empty;
+        private string sfrmWhere = string.Empty;
+        private string sfrmJoin = string.Empty;
+        private string sfrmJoinLov = string.Empty;
+        private string sPersonalFolderId = string.Empty;
+        private string sDocPersonalFolder = string.Empty;
+        private string sBrowsed = string.Empty;
+        private string sDefaultSearchGridViewXMLPath = string.Empty;
+        private string sRecentSearchName = string.Empty;
+        private string sFromModule = string.Empty;
+        private GridColumn GrdChare;
+        private System.Collections.Generic.List<GridColumn> grdlstcl = new System.Collections.Generic.List<GridColumn>();
+        private SearchView MiCorrentView = SearchView.Normal;
+        private Utilities.TransmittalTools oTransmittalTools;
+        private System.Drawing.Image oBlankImage = null;
+        private int iMoreresults = 0;
+        private int iPageCount = 1;
+        private int iSearchCount = 0;
+        private int iSearchCountIncrement = 0;
+        private int iSearchActive = 0;
+        private int iDocSearchAsyncCallCount = 0;
+        private int iRecentSearch = 0;
+        private int iViewType = 0;
+        private int IViewFileID = 0;
+        private int iCriteria_WF_Team_Id = 0;
+        private int ilsCallFromWrenchDocuments = 0;
+        private bool isContentSearch = false;
+        private bool isAttachSearch = false;
+        private bool isDocSearchInProgress = false;
+        private bool bIsMoreSearch = false;
+        private bool ContrlStatus = false;
+        private bool bWrongOpertor = false;
+        private bool bErrorShownOnce = false;
+        private bool bIsAdvanceSearch = false;
+        private decimal dDefaultMaxRecords = 1000;
+        #endregion
+
+        #region Set by the callers
+        public int MDI_ChildMode = 0;
+        public int iCalledForSerachAndSelect = 0;
+        public int iCallForAddDocument = 0;
+        public int iCallForBulkAttachSpector = 0;
+        public int iCalledFromAddAsso = 0;
+        public int iIsCallFromDashboard = 0;
+        public int iIsCallFromReport = 0;
+        public int iWindowCallforPart = 0;
+        public int iProjectId = 0;
+        public int iTaskID = 0;
+        public int CallFromCorrespondence = 0;
+        public bool bIsMultiple = false;
+        public bool bIsSingle = false;
+        public bool bAllowMultiSelection = true;
+        public bool bIsWrench = false;
+        public bool bFromTransmittal = false;
+        public bool bFromTaskRealtedItem = false;
+        public bool bIsFromTask_Corres = false;
+        public bool bCalledForNonWFDocs = false;
+        public bool bCalledForTransDocAdd = false;
+        public Shared.Enumerators.Document.CorrespondenceDisplayMode eCorrespondenceDisplayMode = 0;
+        public DataSet oDsDocInfo = null;
+        public string sProjectNo = string.Empty;
+        public string sOrderNumber_Supplied = string.Empty;
+        public string sGenealogyString = string.Empty;
+        public string sSheetNumber = string.Empty;
+        public string sClientDocNumber = string.Empty;
+        public string sFilterList = string.Empty;
+        public string sSelectedIDocIds = string.Empty;
+        public string sIEditdIdocID = string.Empty;
+        public string sEditedDocNo = string.Empty;
+        private string sDocumentNumber = string.Empty;
+        private string sVendorDocNumber = string.Empty;
+        private string sDefaultSearch = string.Empty;
+        private int iDocGen = 0;
+        private int iSelectedIndex = 0;
+
+        public string DocumentNumber { get { return sDocumentNumber; } set { sDocumentNumber = value == null ? string.Empty : value; } }
+        public string SVendorDocNumber { get { return sVendorDocNumber; } set { sVendorDocNumber = value == null ? string.Empty : value; } }
+        public string SDefaultSearch { get { return sDefaultSearch; } set { sDefaultSearch = value; } }
+        public string OrderNumber_Supplied { get { return sOrderNumber_Supplied; } set { sOrderNumber_Supplied = value == null ? string.Empty : value; } }
+        public string GenealogyString { get { return sGenealogyString; } set { sGenealogyString = value == null ? string.Empty : value; } }
+        public string FilterList { get { return sFilterList; } set { sFilterList = value; } }
+        public int DocumentGen { get { return iDocGen; } set { iDocGen = value; } }
+        public int SelectedIndex { get { return iSelectedIndex; } set { iSelectedIndex = value; } }
+        public bool IsCalledForNonWFDocs { get { return bCalledForNonWFDocs; } set { bCalledForNonWFDocs = value; } }
+        public bool IsCalledForAddToTrans { get { return bCalledForTransDocAdd; } set { bCalledForTransDocAdd = value; } }
+        #endregion
         #region Constructors
 
         /// <summary>
@@ -863,11 +960,24 @@ namespace Document
         /// assigned. Any control event raised during InitializeComponent still sees oDocumentSearch
         /// as null. oFrmSearch is stored as given, with no null check.
         /// </summary>
+#if OLD_SEARCH
         public frmAdvancedSearch(frmSearch oFrmSearch) : this()
         {
             // Added to populate the filter data
             oDocumentSearch = oFrmSearch;
             
+        }
+#endif
+
+        public frmAdvancedSearch(ref Tools roTools)
+        {
+            oTools = roTools;
+            InitializeComponent();
+        }
+
+        public frmAdvancedSearch(ref Tools roTools, string sFromMod) : this(ref roTools)
+        {
+            sFromModule = sFromMod;
         }
 
         #endregion Constructors

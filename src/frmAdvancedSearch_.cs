@@ -1,14 +1,12 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors.Controls;
 using Shared;
 using WSecurity; using Tools = Shared.Tools;
@@ -18,6 +16,7 @@ namespace Document
 {
     public partial class frmAdvancedSearch : Form, IDocumentSearch
     {
+#if OLD_SEARCH
         /// <summary>
         /// Runs one saved search off the UI thread; run() is the thread body.
         /// </summary>
@@ -146,6 +145,7 @@ namespace Document
 
             private delegate void Event_ManageUI(int viCode);
         }
+#endif
 
         private enum ConversionStatus : int
         {
@@ -164,5 +164,56 @@ namespace Document
         }
 
         public delegate void ViewSpector();
+
+        private enum enumReturnValues : int
+        {
+            RET_FAILURE = -1,
+            RET_FALSE = 0,
+            RET_TRUE = 1,
+            RET_SUCCESS = 1,
+        }
+
+        private enum enumSearch : int
+        {
+            SEARCH_SAVE = 1,
+            SEARCH_OPEN = 2,
+        }
+
+        private enum ViewType : int
+        {
+            User = 0,
+            Public = 1,
+        }
+
+        private enum Attributes : int
+        {
+            Document = 0,
+        }
+
+        private static class VWGLOBALCONSTANTS
+        {
+            public enum ObjectSubType : int
+            {
+                CUSTOM_PROPERTIES = 2,
+            }
+
+            public enum ModuleObjects : int
+            {
+                DOC = 0,
+            }
+
+            public enum CustomPropPropertyType : int
+            {
+                TEXT = 0,
+                NUMERIC_NATURAL = 1,
+                NUMERIC_NUMBER = 2,
+                DATE_TIME = 3,
+            }
+
+            public enum CustomPropCriteriaType : int
+            {
+                PICKLIST = 1,
+            }
+        }
     }
 }
