@@ -28,6 +28,8 @@ INSERT INTO SYS_COUNTERS (NEXT_PEN_ID, NEXT_FILE_TYPE_ID, NEXT_MENU_ID, NEXT_WRE
   VALUES (1, 1, 1, 1, 1, 1);
 INSERT INTO MASTER_MST (MASTER_ID, NEXT_ID) VALUES (41, 1);
 
+
+
 -- ===== Core libraries: message texts (the numbers the module uses), the administrators' group and its rights =====
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
   (700001, E'You cannot add a document to a project which does not have a revision series defined'),
@@ -70,18 +72,20 @@ INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) SELECT 'ADMIN', 'ADMIN'
   WHERE NOT EXISTS (SELECT 1 FROM USERS_IN_GROUP WHERE LOGIN_NAME = 'ADMIN' AND GROUP_CODE = 'ADMIN');
 -- The administrators' group holds every right on every object.
 INSERT INTO SEC_OBJECT_RIGHTS (GROUP_CODE, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES ('ADMIN', -1, -1, -1);
+
+
 -- ===== Workflow: one team with two stages for the seeded document type =====
 INSERT INTO WF_MST (WF_ID, WF_NAME) VALUES (1, 'Review and approval');
 INSERT INTO WF_STAGE_DET (WF_ID, STAGE_ID, STAGE_NAME) VALUES (1, 1, 'Review'), (1, 2, 'Approval');
-INSERT INTO WF_TEAM_MST (WF_TEAM_ID, WF_TEAM_NAME, WF_ID, BYPASS_FIRST_STAGE_ON_START) VALUES (1, 'Document review', 1, 0);
-INSERT INTO WF_TEAM_STAGE_DET (WF_TEAM_ID, STAGE_ID, STAGE_NAME, ACCEPTED) VALUES (1, 1, 'Review', 2), (1, 2, 'Approval', NULL);
-INSERT INTO WF_TEAM_RES_DET (WF_TEAM_ID, STAGE_ID, LOGIN_NAME, SEQUENCE) VALUES (1, 1, 'ADMIN', 1), (1, 2, 'ADMIN', 1);
-DO $$ BEGIN
-  IF EXISTS (SELECT 1 FROM information_schema.columns WHERE table_name = 'dp_level_doc' AND column_name = 'work_flow_team_id') THEN
-    EXECUTE 'UPDATE DP_LEVEL_DOC SET WORK_FLOW_TEAM_ID = 1 WHERE WORK_FLOW_TEAM_ID IS NULL';
-  END IF;
-END $$;
+INSERT INTO WF_TEAM_MST (WF_TEAM_ID, WF_TEAM_NAME, WF_ID, BYPASS_FIRST_STAGE_ON_START) VALUES (1, 'Document review', 1, '0');
+INSERT INTO WF_TEAM_STAGE_DET (WF_TEAM_ID, STAGE_ID, STAGE_NAME, STAGE_TYPE, APPROVAL_OF_STAGE, IS_COND, ACCEPTED)
+  VALUES (1, 1, 'Review', 0, '0', 0, '2'), (1, 2, 'Approval', 0, '0', 0, NULL);
+INSERT INTO WF_TEAM_RES_DET (WF_TEAM_ID, STAGE_ID, LOGIN_NAME, SEQUENCE, LOCK_SEQUENCE, SEND_MAIL) VALUES (1, 1, 'ADMIN', 1, 0, '0'), (1, 2, 'ADMIN', 1, 0, '0');
+UPDATE DP_LEVEL_DOC SET WORK_FLOW_TEAM_ID = 1 WHERE GENO_KEY = 1;
+
 -- ===== Small libraries: one numbering template for documents (DOC-<year>-<5-digit serial>) =====
 INSERT INTO NGEN_TEMPLATE_MASTER (TEMPLATE_ID, TEMPLATE_CODE, TEMPLATE_DESC, MODULE_ID) VALUES (1, 'DOC', 'Document number', 1);
 INSERT INTO NGEN_TEMPLATE_BLOCKS (TEMPLATE_ID, BLOCK_SEQ, BLOCK_TYPE, BLOCK_VALUE, BLOCK_LENGTH) VALUES
   (1, 1, 'TEXT', 'DOC-', NULL), (1, 2, 'DATE', 'yyyy', NULL), (1, 3, 'TEXT', '-', NULL), (1, 4, 'SERIAL', NULL, 5);
+-- The first project numbers its documents with it.
+INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1);

@@ -556,7 +556,7 @@ namespace Document
                             // The native application path always returns here. It never reaches
                             // the permission report below, because dsPrintStatus is not filled on
                             // this path.
-                            intRetVal = PrintInNativeApplication(aDocs, ref strMsg);
+                            intRetVal = objDocTools.PrintInNativeApplication(aDocs, ref strMsg);
                             if (intRetVal < 0)
                             {
                                 if (strMsg.Length > 0)
@@ -875,5 +875,83 @@ namespace Document
 
 
         #endregion Bulk Print Request
+        /// <summary>
+        /// The result rows behind the given row handles (group rows are skipped).
+        /// </summary>
+        private DataTable GetAllSelectedNodes(int[] iRowHandles)
+        {
+            DataTable oDtSource = grdSR.DataSource as DataTable;
+            if (oDtSource == null) return null;
+            DataTable oDt = oDtSource.Clone();
+            foreach (int iRow in iRowHandles)
+            {
+                if (!gridViewSR.IsDataRow(iRow)) continue;
+                oDt.ImportRow(gridViewSR.GetDataRow(iRow));
+            }
+            return oDt;
+        }
+
+        /// <summary>
+        /// The login that created the document.
+        /// </summary>
+        private string CheckCreator(int iDocId)
+        {
+            DataTable oDt = GetTable("SELECT CREATED_BY FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId);
+            if (oDt.Rows.Count == 0) return string.Empty;
+            return oDt.Rows[0]["CREATED_BY"].ToString();
+        }
+
+        /// <summary>
+        /// Runs one new query with its values as parameters (@p0, @p1 ...).
+        /// </summary>
+        private DataTable GetTable(string sSql, params object[] aoArgs)
+        {
+            DataTable oDt = new DataTable();
+            using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+            using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand(sSql, oConn))
+            {
+                for (int i = 0; i < aoArgs.Length; i++)
+                    oCmd.Parameters.AddWithValue("p" + i, aoArgs[i] ?? DBNull.Value);
+                using (Npgsql.NpgsqlDataAdapter oDa = new Npgsql.NpgsqlDataAdapter(oCmd))
+                    oDa.Fill(oDt);
+            }
+            return oDt;
+        }
+
+        /// <summary>
+        /// Shows the focused result's properties in the preview pane when the preview is on.
+        /// </summary>
+        private void RefreshDocumentDetails()
+        {
+            System.Text.StringBuilder oSb = new System.Text.StringBuilder();
+            DataRow oDr = null;
+            try
+            {
+                if (!chkPreview.Checked) return;
+                if (gridViewSR.RowCount == 0 || !gridViewSR.IsDataRow(gridViewSR.FocusedRowHandle))
+                {
+                    webPreview.DocumentText = string.Empty;
+                    return;
+                }
+                oDr = gridViewSR.GetFocusedDataRow();
+                oSb.Append("<html><body><table>");
+                foreach (GridColumn oCol in gridViewSR.VisibleColumns)
+                {
+                    if (oCol.Caption.Trim().Length == 0 || !oDr.Table.Columns.Contains(oCol.FieldName)) continue;
+                    oSb.Append("<tr><td><b>" + System.Net.WebUtility.HtmlEncode(oCol.Caption) + "</b></td><td>" + System.Net.WebUtility.HtmlEncode(oDr[oCol.FieldName].ToString()) + "</td></tr>");
+                }
+                oSb.Append("</table></body></html>");
+                webPreview.DocumentText = oSb.ToString();
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "RefreshDocumentDetails", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
     }
 }

@@ -769,5 +769,115 @@ namespace Document
             }
         }
         #endregion
+
+        /// <summary>
+        /// Hands the selected result rows to the caller in coDs (one table with the grid's
+        /// columns) and closes the picker. A single-selection picker takes the first row only.
+        /// </summary>
+        private void SelectDocuments()
+        {
+            DataTable oDtSource = null;
+            DataTable oDtSelected = null;
+            int[] iRows = null;
+            try
+            {
+                oDtSource = grdSR.DataSource as DataTable;
+                if (oDtSource == null || gridViewSR.RowCount == 0) return;
+
+                iRows = gridViewSR.GetSelectedRows();
+                if (iRows.Length == 0 && gridViewSR.IsDataRow(gridViewSR.FocusedRowHandle))
+                    iRows = new int[] { gridViewSR.FocusedRowHandle };
+                if (iRows.Length == 0)
+                {
+                    MessageBox.Show(oTools.GetMessage(WMsg.MsgManager.GetMessage("M_2580"), 713021, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                if (bIsSingle || !bAllowMultiSelection)
+                    iRows = new int[] { iRows[0] };
+
+                oDtSelected = oDtSource.Clone();
+                sIEditdIdocID = string.Empty;
+                sEditedDocNo = string.Empty;
+                foreach (int iRow in iRows)
+                {
+                    DataRow oDr = gridViewSR.GetDataRow(iRow);
+                    if (oDr == null) continue;
+                    oDtSelected.ImportRow(oDr);
+                    sIEditdIdocID += (sIEditdIdocID.Length > 0 ? "," : "") + oDr["IDOC_ID"].ToString();
+                    sEditedDocNo += (sEditedDocNo.Length > 0 ? "," : "") + oDr["DOC_NO"].ToString();
+                }
+                coDs = new DataSet();
+                coDs.Tables.Add(oDtSelected);
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "SelectDocuments", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The focused row of the attachment results, or null.
+        /// </summary>
+        private DataRow GetFocusedAssoRow()
+        {
+            GridView oView = grdAttachement.DefaultView as GridView;
+            if (oView == null || oView.RowCount == 0 || !oView.IsDataRow(oView.FocusedRowHandle)) return null;
+            return oView.GetFocusedDataRow();
+        }
+
+        private void ViewReferencedDocument(int iAssoDocId, int iLinkObjId, int iIntRevNo)
+        {
+            string sErr = string.Empty;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.View(iLinkObjId, iIntRevNo, ref sErr) < 0 && sErr.Length > 0)
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Opens the details of the document the focused attachment belongs to.
+        /// </summary>
+        private void ShowOriginalDocument()
+        {
+            string sErr = string.Empty;
+            DataRow oDr = GetFocusedAssoRow();
+            if (oDr == null) return;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.Show(oTools.ConvertToInt(oDr["IDOC_ID"].ToString()), ref sErr) < 0 && sErr.Length > 0)
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Opens the details of the focused attachment itself.
+        /// </summary>
+        private void ShowAssoDetails()
+        {
+            string sErr = string.Empty;
+            DataRow oDr = GetFocusedAssoRow();
+            if (oDr == null) return;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.Show(oTools.ConvertToInt(oDr["DOC_ID_ASSO"].ToString()), ref sErr) < 0 && sErr.Length > 0)
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Replaces the file of the focused attachment with one the user picks.
+        /// </summary>
+        private void ReplaceAsso()
+        {
+            string sErr = string.Empty;
+            DataSet oDs = new DataSet();
+            DataRow oDr = GetFocusedAssoRow();
+            if (oDr == null) return;
+            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            if (oDocTools.Replace_Doc(oTools.ConvertToInt(oDr["DOC_ID_ASSO"].ToString()), ref oDs, ref sErr) < 0 && sErr.Length > 0)
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
     }
 }

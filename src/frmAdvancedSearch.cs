@@ -890,6 +890,11 @@ namespace Document
         private bool bErrorShownOnce = false;
         private bool bIsAdvanceSearch = false;
         private decimal dDefaultMaxRecords = 1000;
+        private int iGeno = -1;
+        private string keywordSearchCriteria = string.Empty;
+        private string keywordsearchJoinOperator = "CONTAINSTABLE";
+        private bool anyCriteriaIncludedInKeywordSearch = false;
+        private bool anyCriteriaIncludedInNormalSearch = false;
         #endregion
 
         #region Set by the callers
