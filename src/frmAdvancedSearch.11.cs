@@ -714,5 +714,21 @@ namespace Document
             }
             finally { }
         }
+        /// <summary>
+        /// Lets the user pick the file to attach; sBrowsed keeps its path (empty when cancelled).
+        /// </summary>
+        private void ShowPickFile()
+        {
+            using (OpenFileDialog oDlg = new OpenFileDialog())
+            {
+                oDlg.Multiselect = false;
+                oDlg.CheckFileExists = true;
+                if (oDlg.ShowDialog(this) == DialogResult.OK)
+                    sBrowsed = oDlg.FileName;
+                else
+                    sBrowsed = string.Empty;
+            }
+        }
+
     }
 }

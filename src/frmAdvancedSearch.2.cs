@@ -376,7 +376,7 @@ namespace Document
             {
                 foreach (string sCol in new string[] { "FIELD", "NAME", "ORG_NAME", "VALUE", "INTERNAL_VALUE", "OPERATOR_ORG", "CRITERIA_FIELD_NAME", "KEY_CRITERIA_FIELD_NAME" })
                     oDt.Columns.Add(sCol, typeof(string));
-                foreach (string sCol in new string[] { "ICHK", "OBJECT_SUB_TYPE", "CRITERIA_DATA_TYPE", "CRITERIA_TYPE", "CRITERIA_FIELD_SIZE", "MULTY_VALUE", "DATE_RANGE_TYPE", "CHAR_ID", "CLASS_ID", "SEARCH_TYPE", "ORDER" })
+                foreach (string sCol in new string[] { "ICHK", "OBJECT_SUB_TYPE", "CRITERIA_DATA_TYPE", "CRITERIA_TYPE", "CRITERIA_FIELD_SIZE", "MULTY_VALUE", "DATE_RANGE_TYPE", "CHAR_ID", "CLASS_ID", "SEARCH_TYPE", "ORDER", "IS_MASTER_DATA" })
                     oDt.Columns.Add(sCol, typeof(int));
 
                 object[,] oFields = {

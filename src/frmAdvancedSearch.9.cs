@@ -986,5 +986,164 @@ namespace Document
             catch { }
         }
         #endregion
+        /// <summary>
+        /// Runs one of the result views by name.
+        /// </summary>
+        private int ExecuteFunction(string sFunction, ref string rsErr)
+        {
+            switch (sFunction)
+            {
+                case "AdvancedView": return AdvancedView(ref rsErr);
+                case "ResourceView": return ResourceView(ref rsErr);
+                case "DefaultView": return DefaultView(ref rsErr);
+            }
+            return (int)enumReturnValues.RET_FAILURE;
+        }
+
+        /// <summary>
+        /// Removes the hidden custom property columns the last view added.
+        /// </summary>
+        private void Clear_Cust_Views()
+        {
+            for (int i = gridViewSR.Columns.Count - 1; i >= 0; i--)
+            {
+                if (!gridViewSR.Columns[i].Visible && gridViewSR.Columns[i].Name.StartsWith("gcChar_"))
+                    gridViewSR.Columns.Remove(gridViewSR.Columns[i]);
+            }
+        }
+
+        /// <summary>
+        /// Checks the criteria that the view's search properties (SEARCH_PROPERTIES) name; a view
+        /// without properties keeps every criterion checked.
+        /// </summary>
+        private void FillDocumentProperties(int iFileId)
+        {
+            DataTable oDt = null;
+            try
+            {
+                oDt = GetTable("SELECT FIELD FROM SEARCH_PROPERTIES WHERE FORM_NAME = @p0 AND LOGIN_NAME = @p1 AND SEARCH_TYPE = @p2 AND VIEW_ID = @p3",
+                    "frmAdvancedSearch", oTools.LoginName, (int)Attributes.Document, iFileId);
+                if (oDt.Rows.Count == 0 || oDsLocal.Tables.Count == 0) return;
+                foreach (DataRow oDr in oDsLocal.Tables[0].Rows)
+                    oDr["ICHK"] = oDt.Select("FIELD = '" + oTools.CompileSQL(oDr["FIELD"].ToString()) + "'").Length > 0 ? 1 : 0;
+                oDsLocal.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillDocumentProperties", this.Name, " Document"); } catch { }
+            }
+        }
+
+        /// <summary>
+        /// Clears the criteria values (and, with bAll, their operators) and the results.
+        /// </summary>
+        private void ClearUI(bool bAll)
+        {
+            gvDocProperty.PostEditor();
+            foreach (DataRow oDr in oDsLocal.Tables[0].Rows)
+            {
+                oDr["VALUE"] = string.Empty;
+                oDr["INTERNAL_VALUE"] = string.Empty;
+                if (bAll) oDr["OPERATOR_ORG"] = string.Empty;
+            }
+            oDsLocal.AcceptChanges();
+            if (oDsAttachementOptions.Tables.Count > 0)
+            {
+                foreach (DataRow oDr in oDsAttachementOptions.Tables[0].Rows)
+                    oDr["VALUE"] = string.Empty;
+                oDsAttachementOptions.AcceptChanges();
+            }
+            txtContSearch.Text = string.Empty;
+            iCriteria_WF_Team_Id = 0;
+            sWCriteria = string.Empty;
+            sWCustomCriteria = string.Empty;
+            lblSearchCriteria.Text = string.Empty;
+            lblMessage.Text = string.Empty;
+            GCDocProperty.MainView.RefreshData();
+            if (bAll)
+            {
+                oDsSearchCopy = null;
+                grdSR.DataSource = null;
+                grdAttachement.DataSource = null;
+                lnklblMoreDtls.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// The user's saved searches: into the combo and the recent-search menu.
+        /// </summary>
+        private void FillSavedSearches()
+        {
+            DataTable oDt = null;
+            ToolStripMenuItem oItem = null;
+            try
+            {
+                oDt = GetTable("SELECT SEARCH_NAME FROM SAVED_SEARCH WHERE LOGIN_NAME = @p0 AND SEARCH_TYPE = @p1 ORDER BY SEARCH_ID DESC",
+                    oTools.LoginName, (int)Attributes.Document);
+                cboSearches.SelectedIndexChanged -= cboSearches_SelectedIndexChanged;
+                cboSearches.Items.Clear();
+                tsRecentSearches.DropDownItems.Clear();
+                foreach (DataRow oDr in oDt.Rows)
+                {
+                    cboSearches.Items.Add(oDr["SEARCH_NAME"].ToString());
+                    oItem = new ToolStripMenuItem(oDr["SEARCH_NAME"].ToString());
+                    oItem.Tag = oDr["SEARCH_NAME"].ToString();
+                    oItem.Click += tsmRecentSearch_Click;
+                    tsRecentSearches.DropDownItems.Add(oItem);
+                }
+                cboSearches.SelectedIndexChanged += cboSearches_SelectedIndexChanged;
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillSavedSearches", this.Name, " Document"); } catch { }
+            }
+        }
+
+        /// <summary>
+        /// Puts the criteria of the chosen saved search (the recent-search menu or the combo)
+        /// into the criteria grid and searches with them.
+        /// </summary>
+        private void ShowSearch()
+        {
+            string sName = string.Empty;
+            DataTable oDt = null;
+            DataSet oDsCriteria = new DataSet();
+            try
+            {
+                if (iRecentSearch == (int)enumReturnValues.RET_TRUE)
+                    sName = sRecentSearchName;
+                else
+                    sName = cboSearches.Text;
+                if (sName.Trim().Length == 0) return;
+
+                oDt = GetTable("SELECT CRITERIA FROM SAVED_SEARCH WHERE LOGIN_NAME = @p0 AND SEARCH_TYPE = @p1 AND SEARCH_NAME = @p2",
+                    oTools.LoginName, (int)Attributes.Document, sName);
+                if (oDt.Rows.Count == 0 || oDt.Rows[0]["CRITERIA"] == DBNull.Value) return;
+                using (System.IO.StringReader oReader = new System.IO.StringReader(oDt.Rows[0]["CRITERIA"].ToString()))
+                    oDsCriteria.ReadXml(oReader, XmlReadMode.ReadSchema);
+                if (!oDsCriteria.Tables.Contains("BASIC_TABLE")) return;
+
+                ClearUI(true);
+                foreach (DataRow oDrSaved in oDsCriteria.Tables["BASIC_TABLE"].Rows)
+                {
+                    foreach (DataRow oDr in oDsLocal.Tables[0].Select("FIELD = '" + oTools.CompileSQL(oDrSaved["CONTROL_NAME"].ToString()) + "'"))
+                    {
+                        oDr["VALUE"] = oDrSaved["CONTROL_VALUE"].ToString();
+                        oDr["INTERNAL_VALUE"] = oDrSaved["INTERNAL_VALUE"].ToString();
+                        oDr["OPERATOR_ORG"] = oDrSaved["OPERATOR_ORG"].ToString();
+                        oDr["ICHK"] = 1;
+                    }
+                }
+                oDsLocal.AcceptChanges();
+                GCDocProperty.MainView.RefreshData();
+                SearchResult();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ShowSearch", this.Name, " Document"); } catch { }
+            }
+        }
+
     }
 }
