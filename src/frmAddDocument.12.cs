@@ -14,7 +14,6 @@ using Shared;
 using DevExpress;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList;
@@ -22,13 +21,9 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors;
 
 using Nucleus_GateWay;
-// using Shared.Authentication;
 using System.ServiceProcess;
 using System.Text.RegularExpressions;
 using static Shared.NucleusEnumerators;
-using Document.Model;
-using WFileManager;
-using DocGen;
 using Workflow; using cWorkFlow = Workflow.cWorkFlow;
 #endregion
 

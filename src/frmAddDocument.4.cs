@@ -18,18 +18,11 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.Win32;
-// using Nucleus.GateWay.WrenchNucleusClient.Document;
-// using Nucleus.GateWay.WrenchNucleusClient.RevManager;
-// using Nucleus.GateWay.WrenchNucleusClient.Searches;
-// using Nucleus.GateWay.WrenchNucleusClient.Workflow;
-// using Nucleus.GateWay.WrenchNucleusClient.WrenchCustomProperties;
-// using Nucleus.GateWay.WrenchNucleusClient.WrenchServices;
 using static Shared.Enumerators.Document;
 using static Shared.Enumerators.Workflow;
 using static Shared.Enumerators.WrenchServices;
 using Image = System.Drawing.Image;
 using WMsg;
-// using Shared.DataClasses.Request.DocumentList.DocumentDownload;
 
 namespace Document
 {

@@ -2,7 +2,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.Container;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Data;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;

@@ -16,11 +16,9 @@ using Shared;
 using WSecurity;
 using WBizLogics;
 using System.Threading;
-// using Shared.Controls.Extension;
-// using Shared.Extensions;
+using Lassalle.Flow;
 using DevExpress.XtraGrid.Views.Grid;
 using static Shared.Enumerators.ControlData;
-// using Shared.Models;
 
 namespace Document
 {

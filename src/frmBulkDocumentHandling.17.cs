@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using Shared;
 using WBizLogics.CEnum;
-using WBizLogics.CDot;
 
 namespace Document
 {

@@ -7,18 +7,13 @@ using System.Windows.Forms;
 using Shared;
 using WBizLogics.CEnum;
 using WMsg;
-using WBizLogics.Customer;
-using WBizLogics.Utilities;
-using WBizLogics.Workspace;
 
-using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;

@@ -35,7 +35,6 @@ using DevExpress.XtraEditors.Repository;
 
 using WMsg;
 
-using DevExpress.Utils.Menu;
 
 using DevExpress.XtraGrid;
 
@@ -43,7 +42,6 @@ using DevExpress.Utils;
 
 using DevExpress.XtraNavBar.ViewInfo;
 
-using DevExpress.XtraEditors.DXErrorProvider;
 
 using DevExpress.XtraGrid.Views.Grid;
 
@@ -1472,7 +1470,7 @@ namespace Document
 
                         DocumentTools oDocumentTools = new DocumentTools(ref oTools);
 
-                        blWfStarted = oDocumentTools.StartWorkflow(ref _oDsNucleusDocument, ref _oDsDocs, ref _oDsWfUsers, ref sErrorDesc);
+                        oDocumentTools.StartWorkflow(ref _oDsNucleusDocument, ref _oDsDocs, ref _oDsWfUsers, ref sErrorDesc);
 
                     }
 

@@ -4,15 +4,11 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.Data.Filtering;
 using FileManager;
-// using Wsecurity;
 using Shared;
 using DevExpress.XtraTreeList.Nodes;
 using System.ServiceProcess;
@@ -31,11 +27,9 @@ using System.Xml.Xsl;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Json;
 using HtmlAgilityPack;
-using DevExpress.XtraEditors.DXErrorProvider;
 using System.Net.Mime;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using DevExpress.XtraGrid.Menu;
 using Nucleus_GateWay;
 
 namespace Document

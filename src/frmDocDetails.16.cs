@@ -8,7 +8,6 @@ using System.Data.OleDb;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using System.ServiceProcess;
 using System.Data.SqlClient;

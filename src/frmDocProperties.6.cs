@@ -2,20 +2,14 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using WSecurity;
-using WorkFlow;
 using Search;
-// using Nucleus.Shared;
 using Utilities;
 using Shared;
-using WorkFlow.BizLogic;
 using WMsg;
 using WBizLogics;
 using Microsoft.VisualBasic.CompilerServices;
-// using Nucleus.GateWay;
 using System.Linq;
-// using Shared.Components;
 using static WBizLogics.CEnum;
-// using Shared.Host;
 
 namespace Document
 {

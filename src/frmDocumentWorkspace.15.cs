@@ -7,24 +7,16 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 using Shared;
-// using Shared.DAL;
-// using WSecurity.DataAccessLayer;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using WBizLogics.Workflow;
 using Document.Properties;
-// using Nucleus.ShareDocuments;
 using WMsg;
-using FileManager.ServerObject;
-// using Shared.Drawings;
 using System.Diagnostics.Eventing.Reader;
-// using WSecurity.Configuration;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid;
 using DevExpress.Data;
-using WBizLogics.Shared.Data.EDMS.Tables.Project;
 
 namespace Document
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using Shared;
-using WorkFlow;
 using Utilities;
 using Nucleus_GateWay;
 using DevExpress.XtraTreeList.Nodes;
@@ -12,7 +11,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid;
 using WMsg;
 using System.Timers;

@@ -19,8 +19,6 @@ using Lassalle.Flow;
 using Shared;
 using System.Resources;
 
-using DevExpress.XtraEditors.Popup;
-// using Nucleus.Core.Application_File;
 #endregion
 
 namespace Document

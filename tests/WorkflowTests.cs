@@ -15,8 +15,8 @@ namespace Tests
         {
             TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_WF_ONE','Reviewer',0), ('T_WF_TWO','Approver',0) ON CONFLICT DO NOTHING");
             int iTeam = oRandom.Next(100000, 900000);
-            TestDb.Execute("INSERT INTO WF_TEAM_MST (WF_TEAM_ID, WF_TEAM_NAME, WF_ID) VALUES (@t, 'Test team', 1)", "t", iTeam);
-            TestDb.Execute("INSERT INTO WF_TEAM_STAGE_DET (WF_TEAM_ID, STAGE_ID, STAGE_NAME, ACCEPTED) VALUES (@t,1,'Review',2), (@t,2,'Approval',NULL)", "t", iTeam);
+            TestDb.Execute("INSERT INTO WF_TEAM_MST (WF_TEAM_ID, WF_TEAM_NAME, WF_ID, BYPASS_FIRST_STAGE_ON_START) VALUES (@t, 'Test team', 1, '0')", "t", iTeam);
+            TestDb.Execute("INSERT INTO WF_TEAM_STAGE_DET (WF_TEAM_ID, STAGE_ID, STAGE_NAME, STAGE_TYPE, APPROVAL_OF_STAGE, IS_COND, ACCEPTED) VALUES (@t,1,'Review',0,'0',0,'2'), (@t,2,'Approval',0,'0',0,NULL)", "t", iTeam);
             TestDb.Execute("INSERT INTO WF_TEAM_RES_DET (WF_TEAM_ID, STAGE_ID, LOGIN_NAME) VALUES (@t,1,'T_WF_ONE'), (@t,2,'T_WF_TWO')", "t", iTeam);
             return iTeam;
         }

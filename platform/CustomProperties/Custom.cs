@@ -47,7 +47,7 @@ namespace CustomProperties
             {
                 roDs = SmallDb.Query(oTools,
                     "SELECT CC.CLASS_ID, CM.CHAR_ID, CM.CHAR_NAME, upper(CM.FIELD_NAME) AS FIELD_NAME, CM.CHAR_NAME AS FIELD_DESC, CM.DATA_TYPE, CM.LOV_TYPE, CM.FIELD_SIZE, CM.DECIMAL_SIZE, " +
-                    "CM.DEFAULT_VALUE, COALESCE(CC.IS_MANDATORY, CM.IS_MANDATORY, 0) AS IS_MANDATORY, COALESCE(CC.IS_OBSOLETE, 0) AS IS_OBSOLETE, COALESCE(CC.MULTIPLE_LOV, 0) AS MULTIPLE_LOV, " +
+                    "CM.DEFAULT_VALUE, COALESCE(CC.IS_MANDATORY, CM.IS_MANDATORY, 0) AS IS_MANDATORY, COALESCE(CC.IS_OBSOLETE, 0) AS IS_OBSOLETE, COALESCE(NULLIF(CAST(CC.MULTIPLE_LOV AS text), ''), '0') AS MULTIPLE_LOV, " +
                     "1 AS CAN_VIEW, 1 AS CAN_MODIFY, 1 AS IS_CUSTOM_PROPERTY, CAST(NULL AS text) AS VALUE " +
                     "FROM CUSTOM_OBJ_TYPE_CLASS_LINK CL JOIN CUSTOM_CLASS_CHAR_MSTR CC ON CC.CLASS_ID = CL.CLASS_ID JOIN CUSTOM_CHAR_MSTR CM ON CM.CHAR_ID = CC.CHAR_ID " +
                     "WHERE CL.OBJ_TYPE_ID = @p0 AND CL.OBJ_TYPE = @p1 ORDER BY CC.CLASS_ID, CM.CHAR_ID", iGenoKey, iObjType);
@@ -56,7 +56,8 @@ namespace CustomProperties
             catch (Exception ex) { return Fail(ex, "GetCustomChar", ref rsErr); }
         }
 
-        // The characteristics of the genealogy with the object's values of the revision in VALUE.
+        // The characteristics of the genealogy with the object's values of the revision in VALUE; unless OpenShowDialogue is off,
+        // they are shown for editing and saved (0 when the user closed the dialog without saving).
         public int ShowCustomCharValues(int iGenoKey, int iObjectId, int iObjectType, int iRevNo, ref DataSet roDs, int iFlag, int iRecords, bool bForWorkflow, ref string rsErr, bool bBulk, bool bReadOnly)
         {
             try
@@ -77,7 +78,17 @@ namespace CustomProperties
                     foreach (DataRow oRow in oDtChars.Select())
                         if (odsWf.Tables[0].Select("FIELD_NAME = '" + Convert.ToString(oRow["FIELD_NAME"]).Replace("'", "''") + "'").Length == 0) oRow.Delete();
                 oDtChars.AcceptChanges();
-                return 1;
+                if (!OpenShowDialogue) return 1;
+                using (frmCUstomCharValues oFrm = new frmCUstomCharValues(ref oTools))
+                {
+                    oFrm.ObjectId = iObjectId;
+                    oFrm.RevisionNumber = iRevNo;
+                    oFrm.ObjectType = iObjectType;
+                    oFrm.IsUpdatable = bReadOnly ? 0 : 1;
+                    oFrm.Datasourse = roDs;
+                    oFrm.ShowDialog();
+                    return oFrm.bSaveSucceed ? 1 : 0;
+                }
             }
             catch (Exception ex) { return Fail(ex, "ShowCustomCharValues", ref rsErr); }
         }

@@ -18,7 +18,7 @@ namespace Search
         public int iRelTransOrderId;
         public bool bFromTaskDefault;
         public bool bIsWrench;
-        public int iGenoCorr;
+        public int iGenoCorr = -1;
         public int iSave_Open_Staus;
         public int IUserOrigin;
         public int IViewFileID;
@@ -63,12 +63,13 @@ namespace Search
             return Get_Order(ref roDs, bMulti, ref rsErr, string.Empty, false);
         }
 
-        // Genealogies of an object type; the choice is returned in riGenoKey and roDtGenealogy.
+        // Genealogies of an object type (only correspondence or only other types when iGenoCorr is set); the choice is returned in riGenoKey and roDtGenealogy.
         public int Get_Genealogy(Enumerators.Objects eObject, ref int riGenoKey, ref DataTable roDtGenealogy, ref string rsErr, bool bMulti)
         {
             DataSet oDs = null;
             if (Pick("Genealogy", bMulti, ref oDs, ref rsErr,
-                "SELECT GENO_KEY, GENEALOGY_STRING, LEVEL_CODE, LEVEL_DESCRIPTION FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY GENEALOGY_STRING", LevelManager.LevelTools.ObjectCode(eObject)) != 1)
+                "SELECT G.GENO_KEY, G.GENEALOGY_STRING, G.LEVEL_CODE, G.LEVEL_DESCRIPTION FROM GENEALOGY G LEFT JOIN DP_LEVEL_DOC D ON D.GENO_KEY = G.GENO_KEY " +
+                "WHERE G.OBJECT = @p0 AND (@p1 < 0 OR COALESCE(D.GENO_CORRES, 0) = @p1) ORDER BY G.GENEALOGY_STRING", LevelManager.LevelTools.ObjectCode(eObject), iGenoCorr) != 1)
                 return -1;
             roDtGenealogy = oDs.Tables[0];
             riGenoKey = roDtGenealogy.Rows.Count > 0 ? Convert.ToInt32(roDtGenealogy.Rows[0]["GENO_KEY"]) : 0;
@@ -95,7 +96,7 @@ namespace Search
                 return Pick("Lifecycle status", bMulti, ref roDs, ref rsErr,
                     "SELECT L.STATUS_CODE, L.STATUS_DESC, COALESCE(L.REV_SERIES_ID, -1) AS REV_SERIES_ID, COALESCE(M.USE_EXT_REV_SERIES, 0) AS USE_EXT_REV_SERIES FROM ORDER_LCS L LEFT JOIN LIFECYCLE_STATUS_MASTER M ON M.STATUS_CODE = L.STATUS_CODE WHERE L.ORDER_ID = @p0 ORDER BY L.STATUS_DESC", iOrderId);
             return Pick("Lifecycle status", bMulti, ref roDs, ref rsErr,
-                "SELECT STATUS_CODE, STATUS_DESC, COALESCE(REV_SERIES_ID, -1) AS REV_SERIES_ID, COALESCE(USE_EXT_REV_SERIES, 0) AS USE_EXT_REV_SERIES FROM LIFECYCLE_STATUS_MASTER WHERE (@p0 < 0 OR STATUS_TYPE = @p0) ORDER BY STATUS_DESC", iStatusType);
+                "SELECT STATUS_CODE, STATUS_DESC, COALESCE(REV_SERIES_ID, -1) AS REV_SERIES_ID, COALESCE(USE_EXT_REV_SERIES, 0) AS USE_EXT_REV_SERIES FROM LIFECYCLE_STATUS_MASTER WHERE (@p0 < 0 OR CAST(STATUS_TYPE AS text) = CAST(@p0 AS text)) ORDER BY STATUS_DESC", iStatusType);
         }
 
         public int Get_LifeCycleStatus(int iStatusType, int iSingle, int iOrderId, ref DataSet roDs, ref string rsErr)
@@ -107,8 +108,8 @@ namespace Search
         public int Get_InternalStatus(ref DataSet odsInetrnalStatusCode, ref string sErrorMesage, int iOrder_Id)
         {
             return Pick("Internal status", false, ref odsInetrnalStatusCode, ref sErrorMesage,
-                "SELECT C.INT_STATUS_CODE AS INTR_STAT_CODE, COALESCE(C.INT_STATUS_DESC, M.INTR_STAT_DESC) AS INTR_STAT_DESC, COALESCE(M.REVISION_REQUIRED, 0) AS REVISION_REQUIRED FROM ORDER_INT_STATUS_CODES C LEFT JOIN INT_STAT_MSTR M ON M.INTR_STAT_CODE = C.INT_STATUS_CODE WHERE C.ORDER_ID = @p0 " +
-                "UNION ALL SELECT INTR_STAT_CODE, INTR_STAT_DESC, COALESCE(REVISION_REQUIRED, 0) FROM INT_STAT_MSTR WHERE NOT EXISTS (SELECT 1 FROM ORDER_INT_STATUS_CODES WHERE ORDER_ID = @p0) ORDER BY 2", iOrder_Id);
+                "SELECT C.INT_STATUS_CODE AS INTR_STAT_CODE, COALESCE(C.INT_STATUS_DESC, M.INTR_STAT_DESC) AS INTR_STAT_DESC, COALESCE(CAST(M.REVISION_REQUIRED AS text), '0') AS REVISION_REQUIRED FROM ORDER_INT_STATUS_CODES C LEFT JOIN INT_STAT_MSTR M ON M.INTR_STAT_CODE = C.INT_STATUS_CODE WHERE C.ORDER_ID = @p0 " +
+                "UNION ALL SELECT INTR_STAT_CODE, INTR_STAT_DESC, COALESCE(CAST(REVISION_REQUIRED AS text), '0') FROM INT_STAT_MSTR WHERE NOT EXISTS (SELECT 1 FROM ORDER_INT_STATUS_CODES WHERE ORDER_ID = @p0) ORDER BY 2", iOrder_Id);
         }
 
         public int Get_ApprovalRequest(ref DataSet roDs, ref string rsErr)

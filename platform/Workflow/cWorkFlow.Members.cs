@@ -536,7 +536,8 @@ namespace Workflow
                 {
                     oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET STATUS=1, ROUTE_SUB_TYPE=3, COMPLETED_ON=now() WHERE ROUTING_ID=@g AND ROUTING_SUB_ID=@u", "g", iRoutingId, "u", iRoutingSubId);
                     int iSub = oData.Int("SELECT MAX(ROUTING_SUB_ID)+1 FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID=@g", "g", iRoutingId);
-                    oData.Exec("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO, SENT_BY, SENT_DATE, STATUS, SENT_TO_STAGE_ID, FROM_STAGE_ID, SEQUENCE, ROUTING_COMMENTS) VALUES (@r,@g,@u,@to,@by,now(),0,@s,@f,@q,@c)",
+                    oData.Exec("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO, SENT_BY, SENT_DATE, STATUS, SENT_TO_STAGE_ID, FROM_STAGE_ID, SEQUENCE, ROUTING_COMMENTS, " + sOpenRow + ") " +
+                        "VALUES (@r,@g,@u,@to,@by,now(),0,@s,@f,@q,@c," + sOpenValues + ")",
                         "r", oOld["RUN_ID"], "g", iRoutingId, "u", iSub, "to", oOld["SENT_BY"], "by", oTools.LoginName ?? "", "s", oOld["SENT_TO_STAGE_ID"], "f", oOld["SENT_TO_STAGE_ID"],
                         "q", oOld["SEQUENCE"], "c", "Regretted by " + oTools.LoginName);
                     return 1;

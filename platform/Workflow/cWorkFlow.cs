@@ -39,6 +39,14 @@ namespace Workflow
             oData = new cWFData(oTools);
         }
 
+        /// <summary>The caller's diagram control that the workflow is drawn in.</summary>
+        private Lassalle.Flow.AddFlow afWorkFlow;
+
+        public cWorkFlow(ref Lassalle.Flow.AddFlow rafWorkFlow, ref Tools roTools) : this(ref roTools)
+        {
+            afWorkFlow = rafWorkFlow;
+        }
+
         private void Log(Exception ex)
         {
             cWFData.Log(oTools, ex, "cWorkFlow");
@@ -145,7 +153,7 @@ namespace Workflow
             int iFirst = iUnguidedWFStage > 0 ? iUnguidedWFStage : FirstStage(iTeamId);
             if (iFirst < 0) { rsErr = "The workflow team has no stages."; return 0; }
 
-            int iRunId = oData.NextId("WF_RUN", "RUN_ID");
+            int iRunId = oData.NextCounter("NEXT_RUN_ID");
             oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,0,0,@p,@l,now())",
                 "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "p", iOrderId, "l", oTools.LoginName);
             if (dtUsers != null && dtUsers.Columns.Contains("LOGIN_NAME") && dtUsers.Columns.Contains("STAGE_ID"))
@@ -161,16 +169,20 @@ namespace Workflow
                         "r", iRunId, "s", Convert.ToInt32(oRow["STAGE_ID"]), "l", oRow["LOGIN_NAME"].ToString(), "q", iSeq);
                 }
             }
-            if (Convert.ToInt32(oTeam.Rows[0]["BYPASS_FIRST_STAGE_ON_START"]) == 1) BypassOnStartWf = true;
+            if (oTeam.Rows[0]["BYPASS_FIRST_STAGE_ON_START"].ToString() == "1") BypassOnStartWf = true;
             if (RouteToStage(iRunId, iTeamId, 0, iFirst, sComments, "", "", "", null, ref rsErr) != 1) return 0;
             return iRunId;
         }
 
+        /// <summary>The state of a history row when it is sent: open, not held, not read, no progress.</summary>
+        internal const string sOpenRow = "GUIDED_UNGUIDED, ROUTE_STATUS, ROUTE_SUB_TYPE, IS_READ, PROGRESS_MODE, PROGRESS_AND_CLOSURE, USR_ACCESS";
+        internal const string sOpenValues = "0, 0, 0, 0, '0', '0', '0'";
+
         /// <summary>Opens a routing of the run at iToStage and sends it to the stage's users (dtUsers when given).</summary>
         internal int RouteToStage(int iRunId, int iTeamId, int iFromStage, int iToStage, string sComments, string sSubject, string sRequest, string sDueDate, DataTable dtUsers, ref string rsErr)
         {
-            DataTable oStage = oData.Table("SELECT STAGE_TYPE, APPROVAL_OF_STAGE, IS_EXTERNAL FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID=@w AND STAGE_ID=@s", "w", iTeamId, "s", iToStage);
-            if (oStage.Rows.Count == 0) { rsErr = "The stage does not belong to the workflow team."; return 0; }
+            if (oData.Int("SELECT COUNT(*) FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID=@w AND STAGE_ID=@s", "w", iTeamId, "s", iToStage) <= 0)
+            { rsErr = "The stage does not belong to the workflow team."; return 0; }
             DataTable oUsers = null;
             if (dtUsers != null && dtUsers.Columns.Contains("LOGIN_NAME"))
             {
@@ -182,9 +194,10 @@ namespace Workflow
             if (oUsers == null || oUsers.Rows.Count == 0) oUsers = StageUsers(iRunId, iTeamId, iToStage);
             if (oUsers.Rows.Count == 0) { rsErr = "The stage has no users."; return 0; }
 
-            int iRoutingId = oData.NextId("WF_RUN_STAGE_STATUS", "ROUTING_ID");
-            oData.Exec("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, IS_EXTERNAL, APPROVAL_OF_STAGE, STATUS) VALUES (@g,@r,@s,@y,@e,@a,0)",
-                "g", iRoutingId, "r", iRunId, "s", iToStage, "y", oStage.Rows[0]["STAGE_TYPE"], "e", oStage.Rows[0]["IS_EXTERNAL"], "a", oStage.Rows[0]["APPROVAL_OF_STAGE"]);
+            int iRoutingId = oData.NextCounter("NEXT_ROUTING_ID");
+            oData.Exec("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, IS_EXTERNAL, APPROVAL_OF_STAGE, STATUS) " +
+                "SELECT @g, @r, STAGE_ID, COALESCE(STAGE_TYPE,0), COALESCE(IS_EXTERNAL,0), COALESCE(APPROVAL_OF_STAGE,'0'), 0 FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID=@w AND STAGE_ID=@s",
+                "g", iRoutingId, "r", iRunId, "w", iTeamId, "s", iToStage);
             DateTime dtDue;
             object oDue = DateTime.TryParse(sDueDate, out dtDue) ? (object)dtDue : DBNull.Value;
             int iSub = 0;
@@ -193,8 +206,8 @@ namespace Workflow
                 int iSeq = 1;
                 if (oUsers.Columns.Contains("SEQUENCE")) int.TryParse(oRow["SEQUENCE"].ToString(), out iSeq);
                 iSub++;
-                oData.Exec("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO, SENT_BY, SENT_DATE, STATUS, SENT_TO_STAGE_ID, FROM_STAGE_ID, SEQUENCE, ROUTING_COMMENTS, SUBJECT, REQUEST, DUE_DATE) " +
-                    "VALUES (@r,@g,@u,@to,@by,now(),0,@s,@f,@q,@c,@j,@rq,@d)",
+                oData.Exec("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO, SENT_BY, SENT_DATE, STATUS, SENT_TO_STAGE_ID, FROM_STAGE_ID, SEQUENCE, ROUTING_COMMENTS, SUBJECT, REQUEST, DUE_DATE, " + sOpenRow + ") " +
+                    "VALUES (@r,@g,@u,@to,@by,now(),0,@s,@f,@q,@c,@j,@rq,@d," + sOpenValues + ")",
                     "r", iRunId, "g", iRoutingId, "u", iSub, "to", oRow["LOGIN_NAME"].ToString(), "by", oTools.LoginName ?? "", "s", iToStage, "f", iFromStage,
                     "q", iSeq, "c", sComments ?? "", "j", sSubject ?? "", "rq", sRequest ?? "", "d", oDue);
             }

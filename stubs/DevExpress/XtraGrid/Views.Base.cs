@@ -542,7 +542,6 @@ namespace DevExpress.XtraGrid.Views.Base
             oEdit.Bounds = oBounds;
             object oValue = GetRowCellValue(iRow, oColumn);
             oEdit.EditValue = oValue == DBNull.Value ? null : oValue;
-            oEdit.IsModified = false;
             oEdit.EditValueChanged += (s, e) =>
             {
                 if (oActiveEditor == s) CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(iEditRow, oEditColumn, oActiveEditor.EditValue));
@@ -964,7 +963,6 @@ namespace DevExpress.XtraGrid.Views.Base
             CheckBoxRenderer.DrawCheckBox(e.Graphics, oAt, bChecked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
             e.Handled = true;
         }
-        internal virtual void OnDgvRowPrePaint(DataGridViewRowPrePaintEventArgs e) { }
 
         // ---- export ----
 
