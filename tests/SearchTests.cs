@@ -1,0 +1,177 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using Document;
+using Shared;
+using Xunit;
+
+namespace Tests
+{
+    public class SearchTests
+    {
+        private static Tools LoggedIn()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sErr = "";
+            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            return oTools;
+        }
+
+        private static int NewDocument(string sDocNo)
+        {
+            int iId = Math.Abs(Guid.NewGuid().GetHashCode() % 1000000) + 700000;
+            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO, INT_REV_NO, VERSION_NO, DOC_DESCRIPTION, CREATED_BY) VALUES (@d, @n, '1', 0, 1, 'Search test', 'ADMIN')",
+                "d", iId, "n", sDocNo);
+            return iId;
+        }
+
+        private static T Find<T>(Control oParent, string sName) where T : Control
+        {
+            return (T)oParent.Controls.Find(sName, true).Single();
+        }
+
+        private static ToolStripItem Button(Form oFrm, string sName)
+        {
+            return Find<ToolStrip>(oFrm, "toolStrip1").Items[sName];
+        }
+
+        private static void SetCriterion(Form oFrm, string sField, string sValue)
+        {
+            DataView oDv = (DataView)Find<GridControl>(oFrm, "GCDocProperty").DataSource;
+            oDv.Table.Select("FIELD = '" + sField + "'").Single()["VALUE"] = sValue;
+        }
+
+        /// <summary>The result rows once the search has called back (null if it never did).</summary>
+        private static DataTable WaitForResults(Form oFrm)
+        {
+            GridControl grdSR = Find<GridControl>(oFrm, "grdSR");
+            for (int i = 0; i < 200 && !(grdSR.DataSource is DataTable); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return grdSR.DataSource as DataTable;
+        }
+
+        private static DataTable Search(Tools oTools, string sField, string sValue)
+        {
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                SetCriterion(oFrm, sField, sValue);
+                Button(oFrm, "tsbtnSearch").PerformClick();
+                return WaitForResults(oFrm);
+            }
+            finally
+            {
+                oFrm.Close();
+            }
+        }
+
+        [Fact]
+        public void SearchByDocumentNumberShowsTheDocument()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            NewDocument(sDocNo);
+            NewDocument(sDocNo + "-OTHER");
+
+            DataTable oDt = Search(oTools, "DOC_NO", sDocNo);
+
+            Assert.NotNull(oDt);
+            Assert.Equal(sDocNo, oDt.Rows.Cast<DataRow>().Single()["DOC_NO"].ToString());
+        }
+
+        [Fact]
+        public void SearchByCustomPropertyShowsTheDocumentHavingTheValue()
+        {
+            string sValue = "V-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iCharId = Math.Abs(Guid.NewGuid().GetHashCode() % 100000) + 900000;
+            TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, LOV_TYPE) VALUES (@c, 'Search test colour', 'CHAR_SEARCH_COLOUR', 0, 0)", "c", iCharId);
+            TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (1, @c)", "c", iCharId);
+            TestDb.Execute("ALTER TABLE CUSTOM_DOC_CHAR_DETAILS ADD COLUMN IF NOT EXISTS CHAR_SEARCH_COLOUR citext");
+            string sDocNo = "SR-CP-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = NewDocument(sDocNo);
+            NewDocument(sDocNo + "-OTHER");
+            TestDb.Execute("INSERT INTO CUSTOM_DOC_CHAR_DETAILS (OBJECT_ID, OBJECT_TYPE, OBJECT_REV_NO, CHAR_SEARCH_COLOUR) VALUES (@d, 0, 0, @v)", "d", iDocId, "v", sValue);
+            Tools oTools = LoggedIn();
+
+            DataTable oDt = Search(oTools, "CHAR_SEARCH_COLOUR", sValue);
+
+            Assert.NotNull(oDt);
+            Assert.Equal(sDocNo, oDt.Rows.Cast<DataRow>().Single()["DOC_NO"].ToString());
+        }
+
+        [Fact]
+        public void EmptySearchAsksBeforeSearchingEverything()
+        {
+            Tools oTools = LoggedIn();
+            string sExpected = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_7670"), 713016, false);
+            string sShown = null;
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            oFrm.Show();
+            Application.DoEvents();
+
+            // The question is answered No, as the user would.
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != oFrm && f.Text == oTools.ApplicationName);
+                if (oBox == null) return;
+                oTimer.Stop();
+                sShown = oBox.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(oBox)).FirstOrDefault(t => t == sExpected);
+                oBox.DialogResult = DialogResult.No;
+            };
+            oTimer.Start();
+            Button(oFrm, "tsbtnSearch").PerformClick();
+            oTimer.Stop();
+
+            Assert.Equal(sExpected, sShown);
+            Assert.Null(Find<GridControl>(oFrm, "grdSR").DataSource);
+            oFrm.Close();
+        }
+
+        [Fact]
+        public void GetDocumentsReturnsThePickedDocument()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SR-PICK-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            NewDocument(sDocNo);
+
+            // In the picker the user searches the number, then selects the document found.
+            bool bSearched = false;
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                frmAdvancedSearch oFrm = Application.OpenForms.OfType<frmAdvancedSearch>().FirstOrDefault();
+                if (oFrm == null) return;
+                if (!bSearched)
+                {
+                    bSearched = true;
+                    SetCriterion(oFrm, "DOC_NO", sDocNo);
+                    Button(oFrm, "tsbtnSearch").PerformClick();
+                    return;
+                }
+                DataTable oDtFound = Find<GridControl>(oFrm, "grdSR").DataSource as DataTable;
+                if (oDtFound == null || oDtFound.Rows.Count == 0) return;
+                oTimer.Stop();
+                Button(oFrm, "btnSelect").PerformClick();
+            };
+            oTimer.Start();
+            DataSet oDs = null;
+            string sErr = "";
+            int iResult = new DocumentTools(ref oTools).Get_Documents(ref oDs, ref sErr, true);
+            oTimer.Stop();
+
+            Assert.Equal(1, iResult);
+            Assert.Equal(sDocNo, oDs.Tables[0].Rows.Cast<DataRow>().Single()["DOC_NO"].ToString());
+        }
+    }
+}
