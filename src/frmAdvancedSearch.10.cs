@@ -2238,7 +2238,7 @@ namespace Document
             bIsAdvanceSearch = e.Group == nbrAdvanceSearch;
             gcOperator.Visible = bIsAdvanceSearch;
             if (e.Group == nbrAdvanceSearch || e.Group == nbrGDocProperties)
-                GCDocProperty.Parent = e.Group == nbrAdvanceSearch ? nbrAdvanceSearch.ControlContainer : nbrGDocProperties.ControlContainer;
+                panel8.Parent = e.Group == nbrAdvanceSearch ? nbrAdvanceSearch.ControlContainer : nbrGDocProperties.ControlContainer;
         }
 
         private void nbrAdvanceSearch_ItemChanged(object sender, EventArgs e)
