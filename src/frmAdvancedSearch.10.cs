@@ -2061,14 +2061,24 @@ namespace Document
                 nbrDocumentProperties.ActiveGroup = nbrGDocProperties;
                 FillSavedSearches();
 
-                // The document number, client or vendor number the caller gave goes into its
+                // The document, sheet, client or vendor number the caller gave goes into its
                 // criterion; with SDefaultSearch "Y" the search runs at once.
-                if (sClientDocNumber.Length > 0)
+                if (!string.IsNullOrEmpty(sDocumentNumber))
+                {
+                    oDrs = oDsLocal.Tables[0].Select("FIELD = 'DOC_NO'");
+                    if (oDrs.Length > 0) oDrs[0]["VALUE"] = sDocumentNumber;
+                }
+                if (!string.IsNullOrEmpty(sSheetNumber))
+                {
+                    oDrs = oDsLocal.Tables[0].Select("FIELD = 'SHEET_NO'");
+                    if (oDrs.Length > 0) oDrs[0]["VALUE"] = sSheetNumber;
+                }
+                if (!string.IsNullOrEmpty(sClientDocNumber))
                 {
                     oDrs = oDsLocal.Tables[0].Select("FIELD = 'CLIENT_DOC_NO'");
                     if (oDrs.Length > 0) oDrs[0]["VALUE"] = sClientDocNumber;
                 }
-                if (sVendorDocNumber.Length > 0)
+                if (!string.IsNullOrEmpty(sVendorDocNumber))
                 {
                     oDrs = oDsLocal.Tables[0].Select("FIELD = 'VENDOR_DOC_NO'");
                     if (oDrs.Length > 0) oDrs[0]["VALUE"] = sVendorDocNumber;
