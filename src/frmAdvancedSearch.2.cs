@@ -242,7 +242,6 @@ namespace Document
                 if (bIsOperationFail)
                 {
                     isDocSearchInProgress = false;
-                    iSearchActive = 0;
                     Cursor.Current = Cursors.Default;
                 }
             }
