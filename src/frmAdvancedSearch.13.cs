@@ -6,7 +6,6 @@ using DevExpress.XtraNavBar;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using HtmlAgilityPack;
 using Shared;
 using System;
 using System.Collections.Generic;
