@@ -6,6 +6,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Repository;
 using WMsg;
+using EPCBL;
 namespace Document
 {
     public partial class frmBulknumberingOption : Form
