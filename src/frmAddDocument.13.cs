@@ -889,5 +889,582 @@ namespace Document
                 oDsMaxSheetNo = null;
             }
         }
+
+        private void txtFN_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // A real path or name shows in the normal colour, the prompts stay grey.
+                if (txtFN.Text == "Drag and Drop file / folder here" || txtFN.Text.StartsWith("Browse ", StringComparison.OrdinalIgnoreCase) || txtFN.Text.Length == 0)
+                {
+                    txtFN.ForeColor = SystemColors.GrayText;
+                }
+                else
+                {
+                    txtFN.ForeColor = SystemColors.WindowText;
+                    ttDocument.SetToolTip(txtFN, txtFN.Text);
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "txtFN_TextChanged", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private void File_DragDrop(object sender, DragEventArgs e)
+        {
+            string sDroppedFile = string.Empty;
+            Shared.Enumerators.AddFileType eFileType = new Shared.Enumerators.AddFileType();
+            try
+            {
+                if (!IsaFile(sender, e, ref sDroppedFile, ref eFileType))
+                    return;
+                if (eFileType == Shared.Enumerators.AddFileType.eImportFromFolder)
+                    chkSelectFolder.Checked = true;
+                else if (SelectedOption != FileOptions.OutlooksMails)
+                    chkSelectFile.Checked = true;
+                txtFN.Text = sDroppedFile;
+                if (SelectedOption == FileOptions.OutlooksMails && sDroppedFile.EndsWith(".msg") && !bDropfromApplication)
+                    Process_OutLookData_BasedOnSelectedFile(sender, e, false, false);
+                btnFDPreview.Enabled = eFileType != Shared.Enumerators.AddFileType.eImportFromFolder;
+                btnFileClear.Enabled = !IsLinkCreationMode;
+                bCanSetDefTemplate = false;
+                EnableDisableOptions(bCanSetDefTemplate);
+                iDocObjectType = 0;
+                if (iDOC_GENO_Key > 0)
+                {
+                    string sErr = string.Empty;
+                    Get_NumberingOptions(iDOC_GENO_Key, ref oDsNumOptions, ref sErr);
+                    if (iTaskDocument != 1 || !(sDocNumber.Length > 0))
+                        GenerateDocumentPropertiesBasedonFile();
+                }
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "File_DragDrop", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the first dropped path: a folder is taken as the zip it becomes, a file as it is.
+        /// </summary>
+        private bool IsaFile(object sender, DragEventArgs e, ref string rsFileName, ref Shared.Enumerators.AddFileType reFileType)
+        {
+            string[] aFiles = null;
+            if (!e.Data.GetDataPresent(DataFormats.FileDrop))
+                return false;
+            aFiles = e.Data.GetData(DataFormats.FileDrop) as string[];
+            if (aFiles == null || aFiles.Length == 0)
+                return false;
+            rsFileName = aFiles[0];
+            if (Directory.Exists(rsFileName))
+            {
+                reFileType = Shared.Enumerators.AddFileType.eImportFromFolder;
+                return true;
+            }
+            reFileType = Shared.Enumerators.AddFileType.eBrowseandAdd;
+            return File.Exists(rsFileName);
+        }
+
+        private void pnlFileandFolders_DragEnter(object sender, DragEventArgs e)
+        {
+            HandleDragEnter(sender, e);
+        }
+
+        private void grpCorrOptions_DragEnter(object sender, DragEventArgs e)
+        {
+            HandleDragEnter(sender, e);
+        }
+
+        private void grpCorrOptions_DragDrop(object sender, DragEventArgs e)
+        {
+            chkOutlook.Checked = true;
+            File_DragDrop(sender, e);
+        }
+
+        private void grdviewDoc_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
+        {
+            DataRow oDr = null;
+            try
+            {
+                oDr = grdviewDoc.GetDataRow(e.FocusedRowHandle);
+                if (oDr == null)
+                    return;
+                sPropertyFieldName = oDr["FIELD_NAME"].ToString();
+                iIsCustom = oDr.Table.Columns.Contains("IS_CUSTOM") ? oTools.ConvertToInt(oDr["IS_CUSTOM"]) : 0;
+                oSelectedDataRows = new DataRow[] { oDr };
+                oSelectedRow = new int[] { e.FocusedRowHandle };
+            }
+            catch (Exception oException)
+            {
+                try
+                {
+                    oTools.ErrorLog(oException.ToString(), oException.Message, "grdviewDoc_FocusedRowChanged", this.Name, "Document");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        private void grdviewDoc_ValidateRow(object sender, DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs e)
+        {
+            try
+            {
+                e.Valid = true;
+                if (oDsDOCpropCommon != null)
+                    oDsDOCpropCommon.AcceptChanges();
+            }
+            catch
+            {
+            }
+        }
+
+        private void rpiCombo_SelectedValueChanged(object sender, EventArgs e)
+        {
+            SaveComboValue(true);
+        }
+
+        private void rpiCombo_Leave(object sender, EventArgs e)
+        {
+            SaveComboValue(false);
+        }
+
+        private void rpiCombo_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            try
+            {
+                if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
+                {
+                    grdviewDoc.PostEditor();
+                    oDsDOCpropCommon.AcceptChanges();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void rpiComboAuto_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            try
+            {
+                if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
+                {
+                    grdviewDoc.PostEditor();
+                    oDsDOCpropCommon.AcceptChanges();
+                    DataRow oDr = grdviewDoc.GetFocusedDataRow();
+                    if (oDr == null)
+                        return;
+                    sPropertyFieldName = oDr["FIELD_NAME"].ToString();
+                    ShowLovValues();
+                }
+                else if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.CloseInline)
+                {
+                    if (oSelectedDataRows != null && oSelectedDataRows.Length > 0)
+                    {
+                        oSelectedDataRows[0]["DEFAULT_VALUE"] = string.Empty;
+                        oSelectedDataRows[0]["DEFAULT_VALUE_INTERNAL"] = string.Empty;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "rpiComboAuto_ButtonClick", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void rpiComboAuto_KeyDown(object sender, KeyEventArgs e)
+        {
+            rpiComboAuto.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+        }
+
+        private void rpiComboAuto_QueryPopUp(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // Values are chosen through the list shown by the combo button.
+            e.Cancel = true;
+        }
+
+        private void rpiComboAuto_SelectedValueChanged(object sender, EventArgs e)
+        {
+            SaveLovComboValue();
+        }
+
+        private void rpiButton_EditValueChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                grdviewDoc.PostEditor();
+                if (oDsDOCpropCommon != null)
+                    oDsDOCpropCommon.AcceptChanges();
+            }
+            catch
+            {
+            }
+        }
+
+        private void rpiDate_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
+        {
+            DateTime dtValue;
+            // Only dates are taken, an empty value clears the field.
+            if (e.NewValue != null && e.NewValue.ToString().Length > 0 && !(e.NewValue is DateTime) && !DateTime.TryParse(e.NewValue.ToString(), out dtValue))
+                e.Cancel = true;
+        }
+
+        private void rpiIncomingOutgoin_SelectedValueChanged(object sender, EventArgs e)
+        {
+            DataRow[] oDrDirection = null;
+            try
+            {
+                DevExpress.XtraEditors.ComboBoxEdit oCombo = sender as DevExpress.XtraEditors.ComboBoxEdit;
+                if (oCombo == null)
+                    return;
+                oDrDirection = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='MAIL_DIRECTION' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                if (oDrDirection.Length > 0)
+                {
+                    oDrDirection[0]["DEFAULT_VALUE"] = oCombo.Text;
+                    oDrDirection[0]["DEFAULT_VALUE_INTERNAL"] = oCombo.Text == "Incoming" ? 0 : 1;
+                    oDsDOCpropCommon.AcceptChanges();
+                }
+                MailDirectionChanged();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "rpiIncomingOutgoin_SelectedValueChanged", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Shows the reply and date fields that fit the mail direction of the correspondence view.
+        /// </summary>
+        private void MailDirectionChanged()
+        {
+            string sDirection = "Outgoing";
+            DataRow[] oDrDirection = null;
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                oDrDirection = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='MAIL_DIRECTION' AND VIEW_ID=" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
+                if (oDrDirection.Length > 0)
+                {
+                    sDirection = oDrDirection[0]["DEFAULT_VALUE"].ToString();
+                    iMAILDIRECTION = sDirection.Equals("Outgoing") ? 1 : 0;
+                }
+                if (iPropertyViewValue == 2)
+                {
+                    if (sDirection.Equals("Outgoing"))
+                        oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = "FIELD_NAME NOT IN('EXPECTED_REPLY_DATE','TO_BE_REPLIED_BY','CORR_RECEIPT_DATE') AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString();
+                    else
+                        oDsDOCpropCommon.Tables[0].DefaultView.RowFilter = "FIELD_NAME NOT IN('EXPECTED_REPLY_RECEIPT_DATE','REPLY_RECEIVED_BY','CORR_ISSUE_DATE','REPLAY_EXPECTED_FROM') AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString();
+                }
+                SetDateForCorrespondance();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "MailDirectionChanged", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void nbcDocuments_GroupExpanded(object sender, DevExpress.XtraNavBar.NavBarGroupEventArgs e)
+        {
+            AutoAdjustHegihtBasedOnExpandedandCollpsed();
+        }
+
+        private void nbcDocuments_GroupCollapsed(object sender, DevExpress.XtraNavBar.NavBarGroupEventArgs e)
+        {
+            AutoAdjustHegihtBasedOnExpandedandCollpsed();
+        }
+
+        private void nbrDocumentProperties_MouseDown(object sender, MouseEventArgs e)
+        {
+            nbcDocuments_MouseDown(sender, e);
+        }
+
+        private void navBarViewOptions_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            try
+            {
+                if (e.Link.Item == nbiPersonalizeView)
+                    nbiPersonlizeClicked(sender, e);
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "navBarViewOptions_LinkClicked", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private void navItNotification_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            string sMessage = string.Empty;
+            try
+            {
+                // The genealogy's resource pool is offered; rows the user marks 'D' in ROW_STATUS
+                // are left out when the mail goes.
+                if (!(oDsNotification != null && oDsNotification.Tables.Count > 0 && oDsNotification.Tables[0].Rows.Count > 0))
+                {
+                    oDsNotification = new DataSet();
+                    Workflow.cWorkFlow ocWorkFlow = new Workflow.cWorkFlow(ref oTools);
+                    if (ocWorkFlow.CollectResoursePool(-2, iDOC_GENO_Key, ref oDsNotification, ref sMessage) != 1)
+                        throw new System.Exception(sMessage);
+                }
+                if (oDsNotification == null || oDsNotification.Tables.Count == 0)
+                    return;
+                using (Form oFrm = new Form())
+                {
+                    DataGridView oGrid = new DataGridView();
+                    oFrm.Text = oTools.ApplicationName;
+                    oGrid.Dock = DockStyle.Fill;
+                    oGrid.AllowUserToAddRows = false;
+                    oGrid.DataSource = oDsNotification.Tables[0];
+                    oFrm.Controls.Add(oGrid);
+                    oFrm.StartPosition = FormStartPosition.CenterParent;
+                    oFrm.ShowDialog(this);
+                }
+                oDsNotification.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                if (ex.Message.Length > 0)
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "navItNotification_LinkClicked", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Loads the revision series of the class or project and gives the revision field its
+        /// first revision.
+        /// </summary>
+        private void FillRevisionSeries(int iView)
+        {
+            string sErr = string.Empty;
+            try
+            {
+                if (iDOC_GENO_Key <= 0 || oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                oDsDocRevSeries = new DataSet();
+                if (oDocumentTools.GetRevisionSeriesForAddDoc(iDOC_GENO_Key, iOrderID > 0 ? iOrderID : -2, ref oDsDocRevSeries, ref sErr) != 1)
+                    return;
+                if (!(oDsDocRevSeries.Tables.Count > 0 && oDsDocRevSeries.Tables[0].Rows.Count > 0))
+                    return;
+                // A task can predefine the revision the document starts with.
+                DataRow oDrFirst = oDsDocRevSeries.Tables[0].Rows[0];
+                if (Predefined_RevisionNumber >= 0 && oDsDocRevSeries.Tables[0].Select("INTERNAL_REV_NO = " + Predefined_RevisionNumber.ToString()).Length > 0)
+                    oDrFirst = oDsDocRevSeries.Tables[0].Select("INTERNAL_REV_NO = " + Predefined_RevisionNumber.ToString())[0];
+                foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='INT_REV_NO' AND VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()))
+                {
+                    if (oDr["DEFAULT_VALUE"].ToString().Length > 0)
+                        continue;
+                    oDr["DEFAULT_VALUE"] = oDrFirst["EXTERNAL_REV_NO"];
+                    oDr["DEFAULT_VALUE_INTERNAL"] = oDrFirst["INTERNAL_REV_NO"];
+                    if (oDrFirst.Table.Columns.Contains("REV_SERIES_ID"))
+                        oDr["DEFAULT_VALUE_INTERNAL_ID"] = oDrFirst["REV_SERIES_ID"];
+                }
+                oDsDOCpropCommon.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillRevisionSeries", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Adds the custom properties of the class to the view and loads their lists.
+        /// </summary>
+        private void FillCustomProperties(int iView)
+        {
+            string sErr = string.Empty;
+            DataRow oDrNew = null;
+            try
+            {
+                if (iDOC_GENO_Key <= 0 || oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                string[] sSQL = new string[] { " *,GET_CUSTOM_CHAR_DETAILS " + iDOC_GENO_Key.ToString() + " ,0, N'" + oTools.CompileSQL(oTools.LoginName) + "'" };
+                oDsCustom = new DataSet();
+                if (oTools.GetData(oTools.Native, sSQL, ref oDsCustom, ref sErr) != 1 || oDsCustom.Tables.Count == 0)
+                    return;
+                foreach (DataRow oDrCustom in oDsCustom.Tables[0].Rows)
+                {
+                    if (oDrCustom.Table.Columns.Contains("CAN_VIEW") && oDrCustom["CAN_VIEW"].ToString() == "0")
+                        continue;
+                    string sField = oDrCustom["FIELD_NAME"].ToString();
+                    if (oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(sField) + "' AND VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()).Length > 0)
+                        continue;
+                    oDrNew = oDsDOCpropCommon.Tables[0].NewRow();
+                    oDrNew["IS_CUSTOM"] = 1;
+                    oDrNew["VIEW_ID"] = iView;
+                    oDrNew["VIEW_TYPE"] = iViewType;
+                    oDrNew["GENO_KEY"] = iDOC_GENO_Key;
+                    oDrNew["FIELD_NAME"] = sField;
+                    oDrNew["FIELD_DESCRIPTION"] = oDrCustom["CHAR_NAME"];
+                    oDrNew["DEFAULT_VALUE"] = string.Empty;
+                    oDrNew["DEFAULT_VALUE_INTERNAL"] = string.Empty;
+                    if (oDrCustom.Table.Columns.Contains("IS_MANDATORY"))
+                        oDrNew["IS_MANDATORY"] = oDrCustom["IS_MANDATORY"];
+                    oDsDOCpropCommon.Tables[0].Rows.Add(oDrNew);
+                }
+                oDsDOCpropCommon.AcceptChanges();
+                CustomPropertyColumnCreation();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillCustomProperties", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// Dates are kept in universal time and shown in local time.
+        /// </summary>
+        private void ConvertDateTimetoLocalDateTime(int iView)
+        {
+            DateTime dtValue;
+            try
+            {
+                if (oDsDOCpropCommon == null || oDsDOCpropCommon.Tables.Count == 0)
+                    return;
+                foreach (DataRow oDr in oDsDOCpropCommon.Tables[0].Select("FIELD_NAME LIKE '%_DATE' AND VIEW_ID=" + iView.ToString() + " AND VIEW_TYPE=" + iViewType.ToString()))
+                {
+                    if (DateTime.TryParse(oDr["DEFAULT_VALUE"].ToString(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AdjustToUniversal | System.Globalization.DateTimeStyles.AssumeUniversal, out dtValue))
+                        oDr["DEFAULT_VALUE"] = DateTime.SpecifyKind(dtValue, DateTimeKind.Utc).ToLocalTime().ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.InvariantCulture);
+                }
+                oDsDOCpropCommon.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ConvertDateTimetoLocalDateTime", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// When the class numbers its documents itself the number field is left for the
+        /// numbering: 1 then, 0 when the user types the number.
+        /// </summary>
+        private int FillDocNumberBasedonAutoGenerateTemplate(ref string rsErr)
+        {
+            try
+            {
+                DataTable oDtTemplate = GetParamData("SELECT COALESCE(DOC_NUM_TMPL_ID, 0) FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iDOC_GENO_Key);
+                DataTable oDtConfig = GetParamData("SELECT COALESCE(DOC_NUM_AUTOGEN, 0) FROM CONFIG_DOC");
+                bool bAuto = (oDtTemplate.Rows.Count > 0 && oTools.ConvertToInt(oDtTemplate.Rows[0][0]) > 0)
+                    || (oDtConfig.Rows.Count > 0 && oTools.ConvertToInt(oDtConfig.Rows[0][0]) == 1);
+                if (!bAuto)
+                    return 0;
+                if (rpiButton.Buttons.Count > 0)
+                    rpiButton.Buttons[0].Visible = true;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillDocNumberBasedonAutoGenerateTemplate", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Takes properties from the name of the chosen file as the numbering options of the
+        /// class set: the number from the name, other properties from parts of it.
+        /// </summary>
+        private void GenerateDocumentPropertiesBasedonFile()
+        {
+            string sName = string.Empty;
+            int iChars = 0, iFrom = 0, iTo = 0;
+            try
+            {
+                if (oDsNumOptions == null || oDsNumOptions.Tables.Count < 2 || oDsNumOptions.Tables[0].Rows.Count == 0)
+                    return;
+                if (txtFN.Text.Length == 0 || txtFN.Text == "Drag and Drop file / folder here")
+                    return;
+                sName = Path.GetFileNameWithoutExtension(txtFN.Text.Trim());
+                DataRow oDrOpt = oDsNumOptions.Tables[0].Rows[0];
+                if (oTools.ConvertToInt(oDrOpt["USE_FILE"]) == 1)
+                {
+                    iChars = oTools.ConvertToInt(oDrOpt["CHARACTERS_FILE"]);
+                    SetPropertyValue("DOC_NO", iChars > 0 && iChars < sName.Length ? sName.Substring(0, iChars) : sName, string.Empty);
+                }
+                foreach (DataRow oDrMap in oDsNumOptions.Tables[1].Rows)
+                {
+                    iFrom = Math.Max(1, oTools.ConvertToInt(oDrMap["POSITION_FROM"]));
+                    iTo = Math.Min(sName.Length, oTools.ConvertToInt(oDrMap["POSITION_TO"]));
+                    if (iTo >= iFrom)
+                        SetPropertyValue(oDrMap["OBJECT_PROPERTIES"].ToString(), sName.Substring(iFrom - 1, iTo - iFrom + 1), string.Empty);
+                }
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "GenerateDocumentPropertiesBasedonFile", this.Name, "Document"); }
+                catch { }
+            }
+        }
+
+        private int Get_NumberingOptions(int iGenoKey, ref DataSet oDsGetNumOptions, ref string rsErr)
+        {
+            string[] sqlText = new string[2];
+            try
+            {
+                sqlText[0] = "*,Select USE_FILE_PROJECT,USE_FILE,CHARACTERS_FILE_PROJECT,CHARACTERS_FILE,SELECT_DOCUMENT_TEMPLATE from DP_LEVEL_DOC " +
+                            " where GENO_KEY = " + iGenoKey;
+                sqlText[1] = "*,SELECT OBJECT_PROPERTIES,NUMBER_FROM,NUMBER_LENGTH,NUMBER_TO,POSITION_FROM,POSITION_TO FROM DP_LEVEL_DOC_AD_NUMBER_OPTION WHERE GENO_KEY =" + iGenoKey;
+                oDsGetNumOptions = new DataSet();
+                return oTools.GetData(oTools.Native, sqlText, ref oDsGetNumOptions, ref rsErr) == 1 ? 1 : -1;
+            }
+            catch (Exception excep)
+            {
+                try { oTools.ErrorLog(excep.ToString(), excep.Message, " ", this.Name, " Document"); }
+                catch { }
+                rsErr = excep.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Fills the list editor of a custom property with its values.
+        /// </summary>
+        private int LoadLov(int iClassId, int iCharId, bool bRefresh, ref string sErr)
+        {
+            try
+            {
+                DataTable oDt = GetParamData("SELECT LOV_ID, CLASS_ID, CHAR_ID, LOV_VALUE, LOV_DISPLAY, LOV_DESCRIPTION FROM CUSTOM_LOV_MSTR WHERE CLASS_ID = @p0 AND CHAR_ID = @p1 ORDER BY LOV_VALUE", iClassId, iCharId);
+                // The values of every list shown are kept together, keyed by LOV_ID.
+                oDt.TableName = "CUSTOM_LOV";
+                oDt.PrimaryKey = new DataColumn[] { oDt.Columns["LOV_ID"] };
+                if (oDsCustomLov == null)
+                    oDsCustomLov = new DataSet();
+                oDsCustomLov.Merge(oDt);
+                rpiComboAuto.Items.Clear();
+                foreach (DataRow oDr in oDt.Rows)
+                    rpiComboAuto.Items.Add(oDr["LOV_DISPLAY"].ToString());
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "LoadLov", this.Name, "Document"); }
+                catch { }
+                return -1;
+            }
+        }
     }
 }
