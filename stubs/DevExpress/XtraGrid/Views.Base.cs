@@ -966,6 +966,41 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---- export ----
 
+        // The visible rows as text lines on A4 pages of a plain PDF (Helvetica, 8 pt).
+        public void ExportToPdf(string filePath)
+        {
+            List<GridColumn> aColumns = VisibleColumnList();
+            List<string> aLines = new List<string> { string.Join(" | ", aColumns.Select(c => c.ToString())) };
+            for (int i = 0; i < RowCount; i++) aLines.Add(string.Join(" | ", aColumns.Select(c => GetRowCellDisplayText(i, c))));
+            const int iPerPage = 70;
+            int iPages = Math.Max(1, (aLines.Count + iPerPage - 1) / iPerPage);
+            List<string> aObjects = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", null, "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            List<string> aKids = new List<string>();
+            for (int p = 0; p < iPages; p++)
+            {
+                StringBuilder oText = new StringBuilder("BT /F1 8 Tf 10 TL 30 810 Td\n");
+                foreach (string sLine in aLines.Skip(p * iPerPage).Take(iPerPage))
+                    oText.Append("(" + sLine.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj T*\n");
+                oText.Append("ET");
+                aObjects.Add("<< /Length " + Encoding.ASCII.GetByteCount(oText.ToString()) + " >>\nstream\n" + oText + "\nendstream");
+                aObjects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + aObjects.Count + " 0 R >>");
+                aKids.Add(aObjects.Count + " 0 R");
+            }
+            aObjects[1] = "<< /Type /Pages /Kids [" + string.Join(" ", aKids) + "] /Count " + iPages + " >>";
+            StringBuilder oPdf = new StringBuilder("%PDF-1.4\n");
+            List<int> aOffsets = new List<int>();
+            for (int i = 0; i < aObjects.Count; i++)
+            {
+                aOffsets.Add(Encoding.ASCII.GetByteCount(oPdf.ToString()));
+                oPdf.Append((i + 1) + " 0 obj\n" + aObjects[i] + "\nendobj\n");
+            }
+            int iXref = Encoding.ASCII.GetByteCount(oPdf.ToString());
+            oPdf.Append("xref\n0 " + (aObjects.Count + 1) + "\n0000000000 65535 f \n");
+            foreach (int iOffset in aOffsets) oPdf.Append(iOffset.ToString("D10") + " 00000 n \n");
+            oPdf.Append("trailer\n<< /Size " + (aObjects.Count + 1) + " /Root 1 0 R >>\nstartxref\n" + iXref + "\n%%EOF\n");
+            File.WriteAllText(filePath, oPdf.ToString(), Encoding.ASCII);
+        }
+
         public void ExportToXls(string filePath)
         {
             List<GridColumn> aColumns = VisibleColumnList();

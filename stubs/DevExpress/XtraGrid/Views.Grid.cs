@@ -171,6 +171,25 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (expand) oExpandedMasterRows.Add(rowHandle); else oExpandedMasterRows.Remove(rowHandle);
         }
 
+        public bool GetMasterRowExpanded(int rowHandle) { return oExpandedMasterRows.Contains(rowHandle); }
+
+        // The column chooser: a list of the view's columns whose checks show or hide them.
+        public void ColumnsCustomization()
+        {
+            ShowCustomizationForm?.Invoke(this, EventArgs.Empty);
+            using (Form oForm = new Form { Text = "Customization", StartPosition = FormStartPosition.CenterParent, Size = new Size(260, 360), FormBorderStyle = FormBorderStyle.SizableToolWindow })
+            {
+                CheckedListBox oList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+                List<GridColumn> aColumns = new List<GridColumn>();
+                foreach (GridColumn oColumn in Columns) { aColumns.Add(oColumn); oList.Items.Add(oColumn.ToString(), oColumn.Visible); }
+                oList.ItemCheck += (s, e) => { aColumns[e.Index].Visible = e.NewValue == CheckState.Checked; };
+                oForm.Controls.Add(oList);
+                if (!CustomizationFormBounds.IsEmpty) oForm.Bounds = CustomizationFormBounds;
+                oForm.ShowDialog();
+                CustomizationFormBounds = oForm.Bounds;
+            }
+        }
+
         internal override void SourceChanged() { oDetailViews.Clear(); }
 
         // ---- hit test ----
