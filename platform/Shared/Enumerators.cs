@@ -46,7 +46,7 @@ namespace Shared
         {
             public enum CorrespondenceDisplayMode { NotSet, Resources, Documents, External }
             public enum DocumentBrand { ATTACHEDFILES, SPECTERDOCS, DOCUMENT, CORRESPONDENCE, TRANSMITTAL, OUTLOOK_MAIL, Blank, Vendor }
-            public enum DocumentType { CorrespondenceDocument, ClientComment, SquadCheckComment, Correspondence, MainDocument }
+            public enum DocumentType { MainDocument = 1, CorrespondenceDocument = 2, Correspondence = 2, SquadCheckComment = 3, ClientComment = 5 }
             public enum AssociationType { Spectre = 4, ClientComment = 11 }
             public enum AssoicationStatus { IsContainsSpecterDocument, IsContainsOtherFiles, IscontainsClientComment, IsContainsMarkUps, PartDrawingReference, ContainsSquadCheck, Specter, Attachments, BlueslipComments, Markup, Remark, SquadCheck }
         }
@@ -82,7 +82,7 @@ namespace Shared
         public enum ReturnType { Success = 1 }
         public enum WorkspaceType { DOCS }
         public enum WBSView { List }
-        public enum ViewType { PUBLIC, PRIVATE }
+        public enum ViewType { PRIVATE = 0, PUBLIC = 1 }
         public class GeneralEnumerators
         {
             public enum Window_Doc_Search_Select { Document }

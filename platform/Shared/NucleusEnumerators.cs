@@ -20,7 +20,8 @@ namespace Shared
             public enum Security { Start_Or_Flush_Workflow, ManageAssociates, AssociateView, StartWorkflow, AddEditSourceDocument, AttachInvitation, AddDocumentReference, ATTACHMENTS, CheckIN, CheckINAsChecked, AddSquadCheckReference, MODIFYDOCUMENT, ASSIGN, DocRevise, PERFORM_WORKFLOW_ACTIONS, View_DocumentDetails, AddLink, SubmitforApproval }
             public enum REFERENCES { DOC_REFERENCES, DOC_INT_REV_NO }
             public enum AssociatedType { SpectorFiles = 4, RelatedFiles = 6, PP = 2, PPR = 3, SquadCheckComments = 10, ClientComments = 11 }
-            public enum DocumentType { Unknown, TemplateHtml, frmSearch, REPORT_VIEW_SETTING_FILE, DOCUMENT, SPECTERFILE, ATTACHMENT, COMMENT, CLIENTCOMMENT, SQUADCHKCOMMENT, CORRESPONDENCE, All, Comment }
+            // FILE_INDEX.DOC_TYPE (1 document, 2 correspondence, 3 squad check comments, 5 client comments, as the module's search reads them)
+            public enum DocumentType { Unknown = 0, DOCUMENT = 1, CORRESPONDENCE = 2, SQUADCHKCOMMENT = 3, SPECTERFILE = 4, CLIENTCOMMENT = 5, ATTACHMENT = 6, COMMENT = 7, Comment = 7, TemplateHtml = 20, frmSearch = 21, REPORT_VIEW_SETTING_FILE = 22, All = -1 }
             public enum SearchType { BYCATEGORY, BYATTACH, Content, Attachments }
             public enum ConsolidationPurpose { Preview, AttachToDocument }
             public enum DocumentStatus { Obsolette = 4 }
@@ -73,7 +74,8 @@ namespace Shared
         public enum DocumentLinks { D_SPECTOR_FILE = 4 }
         public enum TransmittalTemplateMaster { Document, AttachedDocument, TransToTeamCenter }
         public enum ReferenceOperation { View = -1, Check_Out = 3, Get_Latest = 10, Get_Version = 11 }
-        public enum ObjectType { WORK_BREAKDOWN_STRUCTURE, PROJECT, Document }
+        // WBS_OBJECTS.OBJECT_TYPE (a document is 0)
+        public enum ObjectType { Document = 0, WORK_BREAKDOWN_STRUCTURE = 1, PROJECT = 2 }
         public enum ProjectOption { UpdateCorrespondence }
         public class WorkFlow
         {
