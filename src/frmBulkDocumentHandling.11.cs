@@ -3,9 +3,8 @@ using System.Windows.Forms;
 using System.Data;
 namespace Document
 {
-	public class frmBulkDocumentHandling : Form
+	public partial class frmBulkDocumentHandling : Form
 	{
-		private Shared.Tools oTools = null;
 
 		/// <summary>
 		/// Loads the lookup tables for revision series, hierarchy levels, numbering templates,

@@ -19,35 +19,15 @@ namespace Document
     public partial class frmBulkDocumentHandling : Form
     {
         #region "Declaration"
-        Shared.Enumerators.AddFileType eAddFileType;
-        private Tools oTools = new Tools();
-        WBizLogics.CEnum.MultipleDocumentAccessMode eCallFrom = WBizLogics.CEnum.MultipleDocumentAccessMode.MULTIPLE_FROM_DOCUMENT_EXPLORER;
         #endregion
 
 
         //Bulk Zip: add documents from task details
-        public int FolderID { get; set; }
-        private DevExpress.XtraGrid.Columns.GridColumn COMMENTS;
-        public bool bAddTaskRelatedDoc = false; //To add linking or referring document to task
+
 
 
 
         #region "Add Documents"        
-        public  DataSet oDsMatchingTasks = new DataSet();
-        public  bool bNewDocForReleaseTransmittal = false;
-        public int iOrderIdFromTransmittal = -1;
-        int iAllowCheck = 0; DataSet oDs_MatchingTasks;
-        private int iIsFromTaskDetails = 0;
-        private int iAttach = 0; private int iMailDragDropOption = -1;
-        private bool bisFromExplorer = false;
-        private DataSet oDsCustomChar = null; //passing dataset as null.
-        private DataSet oDsMails = null;
-        private DataSet _oDsNucleusDocument = null;//to send doc, rev, file info to outlook
-        private DataSet _oDsDocs = null;//to send doc, rev, file info to outlook     
-        private DataSet _oDsWfUsers = null;
-        public int iCallFromSubmittal = 0;
-        public int iSubmittalId;
-        public bool bBulkAttachDocsToMultyTasks = false;
         int GetTaskDetails(ref DataSet oDsTaskDetails, string sCondition, ref string rsErr)
         {
             int iRetVal = -1;

@@ -25,7 +25,6 @@ namespace Document
         /// <summary>
         /// 1 makes RouteCallTasks read tasks from oDsGobal instead of the grid data.
         /// </summary>
-        private int iUpdateCustomMode = 0;
 
         private void BindGrid(int iIndex)
         {

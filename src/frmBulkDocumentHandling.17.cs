@@ -16,43 +16,6 @@ namespace Document
 {
 	public partial class frmBulkDocumentHandling : System.Windows.Forms.Form
 	{
-		private Tools oTools;
-		private MultipleDocumentAccessMode eCallFrom;
-		private DevExpress.XtraNavBar.NavBarItem navBarItemGenOptions;
-		private System.Windows.Forms.ToolStripButton tbnUpdateCustom;
-		private DevExpress.XtraGrid.Views.Grid.GridView gvTaskrelDocuments;
-        private DevExpress.XtraGrid.GridControl grdDocuments;
-        private DevExpress.XtraGrid.Views.Grid.GridView gvDocuments;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocgen;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocNumber;
-        private DevExpress.XtraGrid.Columns.GridColumn gcRevNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcLcsStatus;
-        private DevExpress.XtraGrid.Columns.GridColumn gcUserRevNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcProNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcWOrkFname;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAddAsrel;
-        private DevExpress.XtraGrid.Columns.GridColumn gcExpectedDate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyreq;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyedby;
-        private DevExpress.XtraGrid.Columns.GridColumn gcletterdate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcReceiptDate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcCorrespondenceRefNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcCorrespondenceType;
-        private DevExpress.XtraGrid.Columns.GridColumn gcToreplybyUname;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyExpectedby;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyExpectedUsername;
-		private System.Windows.Forms.ImageList imlView;
-		private DevExpress.XtraGrid.Columns.GridColumn gcExpectedReplyDate;
-		private DevExpress.XtraGrid.Columns.GridColumn gcReceiptDate_new;
-		private DevExpress.XtraGrid.Columns.GridColumn gcTobeRepliedBYUserName;
-		private DevExpress.XtraGrid.Columns.GridColumn gCAgeingDaysPriority;
-		private System.Windows.Forms.Label lblCount;
-        private DevExpress.XtraGrid.Columns.GridColumn gcApprovalRequirementDesc;
-		private System.Data.DataSet oDsCustomChar;
-		private int iUpdateCustomMode;
-		private System.Data.DataSet oDsGrid;
-		public bool bBulkAttachDocsToMultyTasks;
-		private bool bAddtoWrenchClick;
 
 		/// <summary>
 		/// Leaves custom attributes mode (iUpdateCustomMode 1) by hiding every custom column,

@@ -23,13 +23,6 @@ namespace Document {
     public partial class frmBulkDocumentHandling : Form {
         #region Fields
 
-        private Shared.Tools oTools;
-        private GridControl grdTask;
-        private GridView gvTask;
-        private GridControl grdDocuments;
-        private GridColumn gcDocOriginName;
-        private GridView gvDocuments;
-        private GridColumn gcTDocOriginName;
         #endregion
 
         private void SetOrginName(bool ClearOrginName = false) {

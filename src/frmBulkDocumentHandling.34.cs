@@ -25,74 +25,47 @@ namespace Document
         /// Each odttime* field holds the date and time built in an EditValueChanging handler. The
         /// matching ParseEditValue handler reads it once and then resets it.
         /// </summary>
-        public DateTime odttimeExpRecBackDate;
-        public DateTime odttimeLetterDate;
-        public DateTime odttimeReceiptDate;
-        public DateTime odttimeExpRplyDate;
-        public DateTime odttimeCustomDate;
-        public DateTime odttimeEndOfLife;
-        Tools oTools;
-        WBizLogics.CEnum.MultipleDocumentAccessMode eCallFrom;
-        private GridControl grdTask;
-        private GridView gvTaskrelDocuments;
-        private GridControl grdDocuments;
-        private GridView gvDocuments;
-        private GridColumn COMMENTS;
 
-        private RepositoryItemComboBox rpiComboAuto;
-        private BackgroundWorker bgwFileUpload;
 
 
         /// <summary>
         /// Repository item combo to hold Custom Type
         /// </summary>
-        private RepositoryItemComboBox rpiComboWrench;
 
         /// <summary>
         /// To allow check for matching task for document on SaveDocument
         /// </summary>
-        private int iAllowCheck = 0;
 
         /// <summary>
         /// To hold matching tasks for form
         /// </summary>
-        private DataSet oDs_MatchingTasks;
 
         /// <summary>
         /// To control the combo values
         /// Dataset containing the user given values for combos
         /// </summary>
-        private DataSet oDsCustomLovValues;
 
         /// <summary>
         /// Dataset containing the user char ids
         /// </summary>
-        private DataSet oDsCustomChar;
 
         /// <summary>
         /// To hold combo values for user
         /// </summary>
-        int iUpdateCustomMode = 1;
 
         /// <summary>
         /// Holds the "Documents" table and the ASSO_DOC attachment table that the upload and save
         /// steps work on.
         /// </summary>
-        DataSet oDsGrid = new DataSet();
 
-        private DataSet oDsMails = new DataSet();
 
-        public int iCallFromSubmittal;
-        public int iSubmittalId;
 
         /// <summary>
         /// Rows whose files are uploaded in the first pass of the background upload.
         /// </summary>
-        private DataSet oDsCommonExcel = new DataSet();
         /// <summary>
         /// Set only when the background upload finishes without error or cancel.
         /// </summary>
-        private bool bCompleteFileUpload = false;
 
         private void RPIExpectedReplydate_EditValueChanging(object sender, ChangingEventArgs e)
         {
