@@ -874,7 +874,7 @@ namespace Document
 
                         // Records are saved while the upload may still be running. A save failure
                         // without a message is reported as M_6609.
-                        e = BulkImportDocuments(dsSheet, ref msg);
+                        e = new frmBulkDocumentUpdate(ref oTools).BulkImportDocuments(dsSheet, ref msg);
                         if (e != 1)
                         {
                             if (msg.Length > 0)

@@ -303,5 +303,104 @@ namespace Document
             }
             base.Dispose(disposing);
         }
+            private void OnDateParse(DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
+        {
+            DateTime dt;
+            if (e.Value != null && DateTime.TryParse(e.Value.ToString(), out dt)) e.Value = dt;
+        }
+
+        private void RPIEndOfLife_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void RPIExpectedReplydate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void RPIReceiptDate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void ridtpExpectedreplydate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void ridtpletterdate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void rireceiptdate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void riCustomDate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void rpiDateCommon_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void rpiDate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { OnDateParse(e); }
+        private void rpiDateCommon_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e) { RPIEndOfLife_EditValueChanging(sender, e); }
+        private void rpiDate_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e) { RPIEndOfLife_EditValueChanging(sender, e); }
+
+        private void riCustomDate_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
+        {
+            RPIEndOfLife_EditValueChanging(sender, e);
+            DateTime.TryParse(Convert.ToString(e.NewValue), out odttimeCustomDate);
+        }
+
+        private void riCustomDate_Leave(object sender, EventArgs e)
+        {
+            gvDocuments.PostEditor();
+        }
+
+        private void grdDocuments_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void gvDocuments_CellValueChanged(object sender, CellValueChangedEventArgs e)
+        {
+            try
+            {
+                DataRow oRow = gvDocuments.GetDataRow(e.RowHandle);
+                if (oRow != null && oRow.Table.Columns.Contains("VALUE_CHANGED") && e.Column.FieldName != "VALUE_CHANGED")
+                    oRow["VALUE_CHANGED"] = 1;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmBulkDocumentUpdate", " Document");
+            }
+        }
+
+        private void gvDocuments_CustomDrawColumnHeader(object sender, ColumnHeaderCustomDrawEventArgs e)
+        {
+        }
+
+        private void gvDocuments_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right) mnuManage.Show(grdDocuments, e.Location);
+        }
+
+        private void mnuChooseColumn_Click(object sender, EventArgs e)
+        {
+            gvDocuments.ColumnsCustomization();
+        }
+
+        private void tsiChooseColumns_Click(object sender, EventArgs e)
+        {
+            gvDocuments.ColumnsCustomization();
+        }
+
+        private void tsiSaveView_Click(object sender, EventArgs e)
+        {
+            string sFile = oTools.LocalUserAppDataPath + "\\Cache\\CurrentBulkUpdateUiView.xml";
+            try
+            {
+                this.gvDocuments.SaveLayoutToXml(sFile);
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmBulkDocumentUpdate", " Document");
+            }
+        }
+
+        private void navBarCustomProperties_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            ShowCustomCharacteristics();
+        }
+
+        private void riSelectFile_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            using (OpenFileDialog oDlg = new OpenFileDialog())
+            {
+                if (oDlg.ShowDialog(this) != DialogResult.OK) return;
+                gvDocuments.SetRowCellValue(gvDocuments.FocusedRowHandle, "REPLACE_FILE_NAME", oDlg.FileName);
+            }
+        }
+
+        private void rpiAreaCode_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { ribtnCommonSelector_ButtonClick(sender, e); }
+        private void rpiSystemCode_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { ribtnCommonSelector_ButtonClick(sender, e); }
+        private void rpiLCS_ButtonClick_1(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { ribtnCommonSelector_ButtonClick(sender, e); }
+        private void rpiOriginName_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { ribtnCommonSelector_ButtonClick(sender, e); }
+        private void rpiComboAuto_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { ribtnCommonSelector_ButtonClick(sender, e); }
+        private void rpiComboAuto_QueryPopUp(object sender, System.ComponentModel.CancelEventArgs e) { rpiComboWrench_QueryPopUp(sender, e); }
     }
 }

@@ -43,7 +43,7 @@ namespace Document
         /// or when any step throws. Only sheet rows whose IDOC_ID matches a fetched document are
         /// applied, and the others are skipped without a message.
         /// </summary>
-        private int BulkImportDocuments(DataSet oDsExcel, ref string rsErr)
+        internal int BulkImportDocuments(DataSet oDsExcel, ref string rsErr)
         {
             int iRetValue = -1;
             int i = 0, iDocId;
