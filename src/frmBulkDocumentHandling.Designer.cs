@@ -1410,6 +1410,7 @@ namespace Document{
             this.btnSearch.Click += this.btnSearch_Click;
             this.btn_type_apply.Click += this.btn_type_apply_Click;
             this.chkPersonalFolder.CheckedChanged += this.chkPersonalFolder_CheckedChanged;
+            this.chkSelectAll.CheckStateChanged += this.chkSelectAll_CheckStateChanged;
             this.chooseColumnToolStripMenuItem.Click += this.chooseColumnToolStripMenuItem_Click;
             this.cmbMatch.SelectedIndexChanged += this.cmbMatch_SelectedIndexChanged;
             this.Load += new System.EventHandler(this.frmBulkDocumentHandling_Load);
@@ -1458,6 +1459,8 @@ namespace Document{
             this.ribtnSelectGenealogy.ButtonClick += this.ribtnSelectGenealogy_ButtonClick;
             this.ribtnSelectGenealogy.Leave += this.ribtnSelectGenealogy_Leave;
             this.ribtnWorkflowSelector.ButtonClick += this.ribtnWorkflowSelector_ButtonClick;
+            this.ribtncorresRefNo.ButtonClick += this.ribtncorresRefNo_ButtonClick;
+            this.ribtntoberplyby.ButtonClick += this.ribtntoberplyby_ButtonClick;
             this.ricboCorresponType.Leave += this.ricboCorresponType_Leave;
             this.ricboLcsUserRevNo.Leave += this.ricboLcsUserRevNo_Leave;
             this.ricboRevisionNumber.Leave += this.ricboRevisionNumber_Leave;
@@ -1482,6 +1485,8 @@ namespace Document{
             this.rptCustomText.EditValueChanged += this.rptCustomText_EditValueChanged;
             this.tbnAddtoWrench.Click += this.tbnAddtoWrench_Click;
             this.tbnClose.Click += this.tbnClose_Click;
+            this.tsbDeselectAll.Click += this.tsbDeselectAll_Click;
+            this.tsbSelectAll.Click += this.tsbSelectAll_Click;
             this.tsiChooseColumns.Click += this.tsiChooseColumns_Click;
             this.tsiSaveView.Click += this.tsiSaveView_Click;
             this.txtPersonalFolder.MouseHover += this.txtPersonalFolder_MouseHover;
