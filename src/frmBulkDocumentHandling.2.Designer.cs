@@ -555,5 +555,154 @@ namespace Document
         {
             SwitchCustomView();
         }
+
+        private void ShowSheetSize()
+        {
+            string[] sSQL = new string[1];
+            string sErr = string.Empty;
+            DataSet oDsSize = new DataSet();
+            try
+            {
+                sSQL[0] = "*,Select SHT_SIZE, SHT_DESC From DOC_SIZE_MSTR";
+                if (oTools.GetData(oTools.Native, sSQL, ref oDsSize, ref sErr) < 1) throw new Exception(sErr);
+                ricbSheetSize.DataSource = oDsSize.Tables[0];
+                ricbSheetSize.DisplayMember = "SHT_DESC";
+                ricbSheetSize.ValueMember = "SHT_SIZE";
+                riTLTaskSheetsize.DataSource = oDsSize.Tables[0];
+                riTLTaskSheetsize.DisplayMember = "SHT_DESC";
+                riTLTaskSheetsize.ValueMember = "SHT_SIZE";
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        /// <summary>
+        /// Fills the grid with one row per file of SFiles; a folder given there adds the files it holds.
+        /// </summary>
+        private void DisplayFileInfoOnLoad()
+        {
+            System.Collections.Generic.List<string> lstFiles = new System.Collections.Generic.List<string>();
+            try
+            {
+                if (sFiles == null) return;
+                foreach (string sPath in sFiles)
+                {
+                    if (System.IO.Directory.Exists(sPath)) lstFiles.AddRange(System.IO.Directory.GetFiles(sPath));
+                    else if (System.IO.File.Exists(sPath)) lstFiles.Add(sPath);
+                }
+                DataTable oDt = oDsGrid.Tables["Documents"];
+                foreach (string sFile in lstFiles)
+                {
+                    DataRow oDataRow = oDt.NewRow();
+                    iUniqueID = iUniqueID + 1;
+                    oDataRow["SRLNO"] = oDt.Rows.Count + 1;
+                    oDataRow["UNIQUE_ID"] = iUniqueID;
+                    oDataRow["TASK_ID"] = -1;
+                    oDataRow["FILE_PATH"] = sFile;
+                    oDataRow["FILE_NAME"] = System.IO.Path.GetFileName(sFile);
+                    oDataRow["IS_ADD_PHY_DOC"] = 1;
+                    oDataRow["ADD_WITHOUT_FILE"] = 0;
+                    oDataRow["REV_NO"] = sDefaultRevNo;
+                    oDataRow["REV_NO_ID"] = iDefaultInTRevNo;
+                    oDataRow["REV_ID"] = iDefaultRevID;
+                    oDataRow["DOCUMENT_GENEALOGY"] = sGenealogyString;
+                    oDataRow["DOCUMENT_GENEALOGYID"] = iExGenoKey;
+                    oDataRow["PROJECT_ID"] = iOrderId;
+                    oDataRow["PROJECT_NO"] = sOrderNo;
+                    oDataRow["NO_OF_SHEETS"] = 1;
+                    oDataRow["DOCUMENT_ADDED"] = 0;
+                    oDataRow["VALUE_CHANGED"] = 0;
+                    oDt.Rows.Add(oDataRow);
+                }
+                oDsGrid.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        private void InitialOperations()
+        {
+            try
+            {
+                if (oDsGrid.Tables.Contains("Documents"))
+                    lblCount.Text = "No of Records: " + oDsGrid.Tables["Documents"].Rows.Count.ToString();
+                if (gvDocuments.RowCount > 0)
+                    gvDocuments.FocusedRowHandle = 0;
+                tbnAddtoWrench.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        /// <summary>
+        /// Gives a row the defaults of its document class (DP_LEVEL_DOC) where the row has none of its own.
+        /// </summary>
+        private int SetDefaultDocProperties(ref DataRow roDr, ref string rsErr)
+        {
+            DataTable oDt = null;
+            int iGenoKey = 0;
+            try
+            {
+                int.TryParse(roDr["DOCUMENT_GENEALOGYID"].ToString(), out iGenoKey);
+                if (iGenoKey <= 0) return 1;
+                oDt = GetParamData("SELECT DLD.REVISION_SERIES_ID, DLD.WORK_FLOW_TEAM_ID, DLD.ADD_AS_RELEASED, DLD.GENO_CORRES, WM.WF_TEAM_NAME, RSDM.INTERNAL_REV_NO, RSDM.EXTERNAL_REV_NO " +
+                    "FROM DP_LEVEL_DOC DLD LEFT JOIN WF_TEAM_MST WM ON WM.WF_TEAM_ID = DLD.WORK_FLOW_TEAM_ID " +
+                    "LEFT JOIN REV_SERIES_DTL_MSTR RSDM ON RSDM.REV_SERIES_ID = DLD.REVISION_SERIES_ID WHERE DLD.GENO_KEY = @p0 ORDER BY RSDM.INTERNAL_REV_NO LIMIT 1", iGenoKey);
+                if (oDt.Rows.Count == 0) return 1;
+                DataRow oDef = oDt.Rows[0];
+                if (roDr["REV_ID"] == DBNull.Value || roDr["REV_ID"].ToString() == "0") roDr["REV_ID"] = oDef["REVISION_SERIES_ID"];
+                if (roDr["REV_NO"].ToString().Length == 0) { roDr["REV_NO"] = oDef["EXTERNAL_REV_NO"]; roDr["REV_NO_ID"] = oDef["INTERNAL_REV_NO"]; }
+                if (roDr["WF_TEAM_ID"] == DBNull.Value && oDef["WORK_FLOW_TEAM_ID"] != DBNull.Value) { roDr["WF_TEAM_ID"] = oDef["WORK_FLOW_TEAM_ID"]; roDr["WF_TEAM_NAME"] = oDef["WF_TEAM_NAME"]; }
+                if (roDr["ADD_AS_RELEASED"] == DBNull.Value) roDr["ADD_AS_RELEASED"] = oDef["ADD_AS_RELEASED"];
+                if (roDr["GENO_TYPE"] == DBNull.Value) roDr["GENO_TYPE"] = oDef["GENO_CORRES"];
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                return -1;
+            }
+        }
+
+        private void Get_RevSeries(ref DataSet roDsRevSeries)
+        {
+            string[] sSQL = new string[1];
+            string sErr = string.Empty;
+            try
+            {
+                sSQL[0] = "*,SELECT REV_SERIES_ID, INTERNAL_REV_NO, EXTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR ORDER BY REV_SERIES_ID, INTERNAL_REV_NO";
+                roDsRevSeries = new DataSet();
+                if (oTools.GetData(oTools.Native, sSQL, ref roDsRevSeries, ref sErr) < 1) throw new Exception(sErr);
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        /// <summary>
+        /// Runs a query of this form with its values as parameters (@p0, @p1 ...).
+        /// </summary>
+        private DataTable GetParamData(string sSql, params object[] aoValues)
+        {
+            DataTable oDt = new DataTable();
+            using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+            using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand(sSql, oConn))
+            {
+                for (int i = 0; i < aoValues.Length; i++)
+                    oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p" + i.ToString(), aoValues[i] ?? DBNull.Value));
+                oConn.Open();
+                using (Npgsql.NpgsqlDataReader oRdr = oCmd.ExecuteReader())
+                    oDt.Load(oRdr);
+            }
+            return oDt;
+        }
     }
 }
