@@ -166,6 +166,7 @@ namespace Document
         int iDefaultRevID = 0;
         int iDefaultInTRevNo = 0;
         string sDefaultRevNo = string.Empty;
+        string strPFName = string.Empty;
         string sCoresType = string.Empty;
         int iRevNoNotformTask = 0;
         string connString = "";

@@ -780,5 +780,99 @@ namespace Document
             }
         }
         #endregion
+
+        /// <summary>
+        /// Rows naming a project must name one that exists; the project id is taken from its number.
+        /// </summary>
+        private int CheckProject(ref string rsErr)
+        {
+            try
+            {
+                foreach (DataRow oDr in oDsGrid.Tables["Documents"].Rows)
+                {
+                    string sProjectNo = oDr["PROJECT_NO"].ToString().Trim();
+                    if (sProjectNo.Length == 0) continue;
+                    DataTable oDt = GetParamData("SELECT ORDER_ID FROM ORDER_MASTER WHERE ORDER_NO = @p0", sProjectNo);
+                    if (oDt.Rows.Count == 0)
+                    {
+                        rsErr = "Project " + sProjectNo + " does not exist.";
+                        return -1;
+                    }
+                    oDr["PROJECT_ID"] = oDt.Rows[0]["ORDER_ID"];
+                }
+                oDsGrid.AcceptChanges();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Marks the rows whose document number is already in the vault (MATCH_EXIST = 1).
+        /// </summary>
+        private void CheckDocExistInWrench()
+        {
+            try
+            {
+                foreach (DataRow oDr in oDsGrid.Tables["Documents"].Rows)
+                {
+                    string sDocNo = oDr["DOCUMENT_NO"].ToString().Trim();
+                    oDr["MATCH_EXIST"] = (sDocNo.Length > 0 && GetParamData("SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = @p0", sDocNo).Rows.Count > 0) ? "1" : "0";
+                }
+                oDsGrid.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        private void AssignDefaultProjectWorkflow(ref DataSet roDsGrid)
+        {
+            string sErr = string.Empty;
+            for (int i = 0; i < roDsGrid.Tables["Documents"].Rows.Count; i++)
+            {
+                DataRow oDr = roDsGrid.Tables["Documents"].Rows[i];
+                if (oDr["WF_TEAM_ID"] == DBNull.Value) SetDefaultDocProperties(ref oDr, ref sErr);
+            }
+            roDsGrid.AcceptChanges();
+        }
+
+        /// <summary>
+        /// Every row needs its document class: rows without one get the message in their MESSAGE column and nothing is added.
+        /// </summary>
+        private int ValidateDocGenealogy()
+        {
+            try
+            {
+                DataRow[] oDrMissing = oDsGrid.Tables["Documents"].Select("DOCUMENT_GENEALOGY IS NULL OR DOCUMENT_GENEALOGY = '' OR DOCUMENT_GENEALOGYID IS NULL OR DOCUMENT_GENEALOGYID <= 0");
+                if (oDrMissing.Length == 0) return 1;
+                string sMsg = MsgManager.GetMessage("M_2596");
+                foreach (DataRow oDr in oDrMissing) oDr["MESSAGE"] = sMsg;
+                oDsGrid.AcceptChanges();
+                MessageBox.Show(sMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return -1;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Shows the task grid with the tasks of the documents and their relation, for the relation to be set.
+        /// </summary>
+        private void GetTaskProperties()
+        {
+            if (!oDsGrid.Tables.Contains("Tasks")) return;
+            grdTask.DataSource = oDsGrid.Tables["Tasks"].DefaultView;
+            grdTask.Visible = true;
+            grdTask.BringToFront();
+        }
     }
 }

@@ -881,5 +881,14 @@ namespace Document
                     MessageBox.Show(Ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
+
+        /// <summary>
+        /// A date picked without a time of day gets the current time.
+        /// </summary>
+        private void SetDatetime(ref DateTime rdtValue)
+        {
+            if (rdtValue.TimeOfDay == TimeSpan.Zero)
+                rdtValue = rdtValue.Add(DateTime.Now.TimeOfDay);
+        }
     }
 }

@@ -67,6 +67,7 @@ namespace Document
         /// No value stands for a drag without vertical movement.
         /// </summary>
         public enum MouseDragDirection { UpWard, DownWard }
+        private enum UDTypes { Add, Insert, InsertAndClose }
         /// <summary>
         /// Windows Forms controls may be changed only on the thread that created them; these
         /// signatures let background work hand such an update to Control.Invoke.

@@ -1580,5 +1580,28 @@ namespace Document
                 oDTools = null;
             }
         }
+
+        private Tools oSysTools { get { return oTools; } }
+
+        /// <summary>
+        /// Gives the row the properties its personal folder passes on (PROPERTY_COLUMN_NAME = PROPERTY_VALUE).
+        /// </summary>
+        private void InheritPFDocProps(ref DataRow roDr)
+        {
+            try
+            {
+                if (oDsPFProperties2Inherit == null || oDsPFProperties2Inherit.Tables.Count == 0) return;
+                foreach (DataRow oProp in oDsPFProperties2Inherit.Tables[0].Rows)
+                {
+                    string sColumn = oProp["PROPERTY_COLUMN_NAME"].ToString();
+                    if (sColumn.Length > 0 && roDr.Table.Columns.Contains(sColumn) && oProp["PROPERTY_VALUE"].ToString().Length > 0)
+                        roDr[sColumn] = oProp["PROPERTY_VALUE"].ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
     }
 }

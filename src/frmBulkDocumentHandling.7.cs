@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Shared;
-using static WBizLogics.CEnum;
+using WBizLogics.CEnum;
 
 namespace Document
 {
