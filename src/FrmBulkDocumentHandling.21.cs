@@ -861,5 +861,134 @@ namespace Document
         }
         #endregion
 
+
+        private DataRow FocusedDocRow()
+        {
+            return gvDocuments.GetFocusedDataRow();
+        }
+
+        private int EnableFocusedColumn(bool bEditable, ref string rsErr)
+        {
+            try
+            {
+                if (gvDocuments.FocusedColumn == null) return -1;
+                gvDocuments.FocusedColumn.OptionsColumn.AllowEdit = bEditable;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Correspondence columns are edited only on rows whose class is a correspondence (GENO_TYPE = 1).
+        /// </summary>
+        private int EnableCorrespondenceProperties(ref string rsErr)
+        {
+            DataRow oDr = FocusedDocRow();
+            return EnableFocusedColumn(oDr != null && oDr["GENO_TYPE"].ToString() == "1", ref rsErr);
+        }
+
+        private int EnableWorkflow(ref string rsErr)
+        {
+            DataRow oDr = FocusedDocRow();
+            return EnableFocusedColumn(oDr != null && oDr["DOCUMENT_GENEALOGYID"].ToString().Length > 0, ref rsErr);
+        }
+
+        private int EnableAppReqCode(ref string rsErr)
+        {
+            return EnableFocusedColumn(FocusedDocRow() != null, ref rsErr);
+        }
+
+        private int EnableProject(ref string rsErr)
+        {
+            return EnableFocusedColumn(FocusedDocRow() != null, ref rsErr);
+        }
+
+        /// <summary>
+        /// Client and vendor numbers are not edited by users of a vendor origin.
+        /// </summary>
+        private int EnableVendorDetails(ref string rsErr)
+        {
+            return EnableFocusedColumn(FocusedDocRow() != null && !bVendorOriginUser, ref rsErr);
+        }
+
+        private int EnableVendorDetails_grdTask(ref string rsErr)
+        {
+            try
+            {
+                if (gvTaskrelDocuments.FocusedColumn == null) return -1;
+                gvTaskrelDocuments.FocusedColumn.OptionsColumn.AllowEdit = !bVendorOriginUser;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Lists the revisions of the row's revision series in the revision column's editor.
+        /// </summary>
+        private void FillRevisionItems(DevExpress.XtraEditors.Repository.RepositoryItemComboBox oEditor, string sSeriesColumn)
+        {
+            try
+            {
+                DataRow oDr = FocusedDocRow();
+                int iSeries = 0;
+                if (oDr == null || !int.TryParse(oDr[sSeriesColumn].ToString(), out iSeries)) return;
+                oEditor.Items.Clear();
+                foreach (DataRow oRev in GetParamData("SELECT EXTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 ORDER BY INTERNAL_REV_NO", iSeries).Rows)
+                    oEditor.Items.Add(oRev["EXTERNAL_REV_NO"].ToString());
+                gvDocuments.FocusedColumn.ColumnEdit = oEditor;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        private void ShowRevSeries()
+        {
+            FillRevisionItems(ricboRevisionNumber, "REV_ID");
+        }
+
+        private void ShowLCSRevSeries()
+        {
+            FillRevisionItems(ricboLcsUserRevNo, "LCS_REV_ID");
+        }
+
+        /// <summary>
+        /// Gives a custom property column the editor of its kind: list of values, date, number or text; obsolete ones are read only.
+        /// </summary>
+        private void ShowCustomCharacteristics()
+        {
+            try
+            {
+                DataRow oDr = FocusedDocRow();
+                if (oDr == null || gvDocuments.FocusedColumn == null || oDsCustomChar == null || oDsCustomChar.Tables.Count == 0) return;
+                if (!oDsCustomChar.Tables[0].Columns.Contains("FIELD_NAME")) return;
+                DataRow[] oDrChar = oDsCustomChar.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(gvDocuments.FocusedColumn.FieldName) + "'");
+                if (oDrChar.Length == 0) return;
+                string sDataType = oDrChar[0].Table.Columns.Contains("DATA_TYPE") ? oDrChar[0]["DATA_TYPE"].ToString() : string.Empty;
+                if (oDrChar[0].Table.Columns.Contains("LOV_TYPE") && oDrChar[0]["LOV_TYPE"].ToString() == "1")
+                    gvDocuments.FocusedColumn.ColumnEdit = ribLoVcombo;
+                else if (sDataType == "3")
+                    gvDocuments.FocusedColumn.ColumnEdit = riCustomDate;
+                else if (sDataType == "2" || sDataType == "0")
+                    gvDocuments.FocusedColumn.ColumnEdit = riNumericText;
+                else
+                    gvDocuments.FocusedColumn.ColumnEdit = rptCustomText;
+                gvDocuments.FocusedColumn.OptionsColumn.AllowEdit = !(oDrChar[0].Table.Columns.Contains("IS_OBSOLETE") && oDrChar[0]["IS_OBSOLETE"].ToString() == "1");
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
     }
 }
