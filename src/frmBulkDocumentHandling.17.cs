@@ -477,5 +477,28 @@ namespace Document
 			{
 			}
 		}
+
+		/// <summary>
+		/// Numbers the selected rows through the number generation dialog.
+		/// </summary>
+		private void NumberGeneration()
+		{
+			DataSet odsDocs = new DataSet();
+			string sErr = string.Empty;
+			if (GetSelectedRows(ref odsDocs, ref sErr) < 0)
+			{
+				MessageBox.Show(WMsg.MsgManager.GetMessage("M_2158"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
+			odsDocs.Tables[0].TableName = "Documents";
+			frmDocumentNumberGeneration frmPopUp = new frmDocumentNumberGeneration(ref oTools, ref odsDocs);
+			frmPopUp.StartPosition = FormStartPosition.CenterScreen;
+			frmPopUp.ShowDialog();
+			if (frmPopUp.DsUpdateFlag != null && frmPopUp.DsUpdateFlag.Tables.Count > 0)
+				oDsUpdateFlag = frmPopUp.DsUpdateFlag.Copy();
+			oDsGrid.Tables["Documents"].Merge(odsDocs.Tables[0]);
+			oDsGrid.AcceptChanges();
+			grdDocuments.RefreshDataSource();
+		}
 	}
 }

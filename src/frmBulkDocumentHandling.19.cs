@@ -944,5 +944,96 @@ namespace Document
             }
         }
 
+
+        /// <summary>
+        /// Copies the selected document rows into rods as its only table; -1 with M_2159 when none is selected.
+        /// </summary>
+        private int GetSelectedRows(ref DataSet rods, ref string rsErr)
+        {
+            DataTable odtTable = null;
+            try
+            {
+                int[] arrSelRows = (grdDocuments.FocusedView as DevExpress.XtraGrid.Views.Base.ColumnView).GetSelectedRows();
+                if (arrSelRows == null || arrSelRows.Length == 0)
+                    throw new Exception(MsgManager.GetMessage("M_2159"));
+                odtTable = ((DataView)grdDocuments.FocusedView.DataSource).ToTable();
+                odtTable.Rows.Clear();
+                foreach (int iHandle in arrSelRows)
+                    if (iHandle >= 0)
+                        odtTable.ImportRow((grdDocuments.FocusedView as DevExpress.XtraGrid.Views.Base.ColumnView).GetDataRow(iHandle));
+                rods = new DataSet();
+                rods.Tables.Add(odtTable);
+                rods.AcceptChanges();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Picks a user for the focused row: 2 the reply-by user of a correspondence, 3 the user it is to be replied by.
+        /// </summary>
+        private void ShowUserList(int iCalledFrom)
+        {
+            DataSet oDsTemp = new DataSet();
+            string sErrorMsg = string.Empty;
+            Search.CommomSearch osearch = new Search.CommomSearch(ref oTools);
+            if (osearch.Get_GroupUsers(ref oDsTemp, ref sErrorMsg) != 1)
+            {
+                MessageBox.Show(sErrorMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (oDsTemp == null || oDsTemp.Tables.Count == 0 || oDsTemp.Tables[0].Rows.Count == 0) return;
+            string sLogin = iCalledFrom == 3 ? "TO_BE_REPLIED_BY" : "TOBEREPLY_BY";
+            gvDocuments.SetFocusedRowCellValue(sLogin, oDsTemp.Tables[0].Rows[0]["LOGIN_NAME"].ToString());
+            gvDocuments.SetFocusedRowCellValue(iCalledFrom == 3 ? "TO_BE_REPLIED_BY_USERNAME" : "TOBEREPLY_BY_USER_NAME", oDsTemp.Tables[0].Rows[0]["USER_NAME"].ToString());
+            gvDocuments.PostEditor();
+        }
+
+        /// <summary>
+        /// Opens the properties dialog on the selected rows and takes its values back into the grid.
+        /// </summary>
+        private void GetDocumentProperties()
+        {
+            DataSet oDsSelected = new DataSet();
+            string sErr = string.Empty;
+            if (GetSelectedRows(ref oDsSelected, ref sErr) != 1)
+            {
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            oDsSelected.Tables[0].TableName = "Documents";
+            frmDocProperties oFrmProperties = new frmDocProperties(ref oTools, ref oDsSelected);
+            oFrmProperties.StartPosition = FormStartPosition.CenterScreen;
+            if (oFrmProperties.ShowDialog() == DialogResult.Cancel) return;
+            oDsGrid.Tables["Documents"].Merge(oDsSelected.Tables[0]);
+            oDsGrid.AcceptChanges();
+            grdDocuments.RefreshDataSource();
+        }
+
+        /// <summary>
+        /// Sets the next stage of the focused row to the first stage of its workflow team.
+        /// </summary>
+        private void GetStageSelection()
+        {
+            try
+            {
+                DataRow oDr = FocusedDocRow();
+                int iTeam = 0;
+                if (oDr == null || !int.TryParse(oDr["WF_TEAM_ID"].ToString(), out iTeam)) return;
+                DataTable oDt = GetParamData("SELECT STAGE_ID, STAGE_NAME FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID = @p0 ORDER BY STAGE_ID LIMIT 1", iTeam);
+                if (oDt.Rows.Count == 0) return;
+                oDr["NEXT_STAGE_ID"] = oDt.Rows[0]["STAGE_ID"];
+                oDr["NEXT_STAGE_NAME"] = oDt.Rows[0]["STAGE_NAME"];
+                oDsGrid.AcceptChanges();
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
     }
 }

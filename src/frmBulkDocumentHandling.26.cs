@@ -571,5 +571,12 @@ namespace Document
 
 
 
+
+        private void UpdateViewToolStrip()
+        {
+            tsiNormalView.Checked = iUpdateCustomMode == 0;
+            tsiCustomAttributeView.Checked = iUpdateCustomMode == 1;
+            tsiAdvancedView.Checked = iUpdateCustomMode == 2;
+        }
     }
 }

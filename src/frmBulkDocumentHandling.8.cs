@@ -576,5 +576,15 @@ namespace Document
 
         #endregion Methods
 
+
+        private int GenerateExcelTemplateDocuments(int iTemplate, string sColumns, bool bBasic, ref string rsErr)
+        {
+            return GenerateExcelTemplateDocuments_New(iTemplate, sColumns, bBasic, ref rsErr, -1);
+        }
+
+        private int GetMasterDetails_New(int viOrderId, ref DataSet roDsMasters, ref string rsErr, int iTemplateID)
+        {
+            return GetMasterDetails(viOrderId, ref roDsMasters, ref rsErr);
+        }
     }
 }
