@@ -814,5 +814,27 @@ namespace Document
         }
 
         #endregion
+
+        /// <summary>
+        /// A correspondence that needs a reply is expected back the project's ageing days after its letter date.
+        /// </summary>
+        private void ChangeExpectedReplyDate()
+        {
+            try
+            {
+                DataRow oDr = gvDocuments.GetFocusedDataRow();
+                DateTime dtLetter;
+                int iProject = 0;
+                if (oDr == null || oDr["REPLY_REQUIRED"].ToString() != "1" || !DateTime.TryParse(oDr["LETTER_DATE"].ToString(), out dtLetter)) return;
+                if (!int.TryParse(oDr["PROJECT_ID"].ToString(), out iProject) || iProject <= 0) return;
+                DataTable oDt = GetParamData("SELECT AGING_DAYS FROM ORDER_MASTER WHERE ORDER_ID = @p0 AND AGING_DAYS > 0", iProject);
+                if (oDt.Rows.Count == 0) return;
+                oDr["EXPECTED_REPLY_DATE"] = dtLetter.AddDays(Convert.ToInt32(oDt.Rows[0]["AGING_DAYS"])).ToString(oTools.sLocalDateFormat);
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
     }
 }

@@ -316,5 +316,37 @@ namespace Document
         }
 
         #endregion
+
+        /// <summary>
+        /// Matches picked files to the rows by name: a file whose name (without extension) is the row's task document number or document number becomes the row's file.
+        /// </summary>
+        private void MatchingFiles()
+        {
+            try
+            {
+                using (OpenFileDialog oDlg = new OpenFileDialog())
+                {
+                    oDlg.Multiselect = true;
+                    if (oDlg.ShowDialog(this) != DialogResult.OK) return;
+                    foreach (DataRow oDr in oDsGrid.Tables["Documents"].Rows)
+                    {
+                        string sKey = oDr["TASK_DOC_NO"].ToString().Trim();
+                        if (sKey.Length == 0) sKey = oDr["DOCUMENT_NO"].ToString().Trim();
+                        string sMatch = System.Linq.Enumerable.FirstOrDefault(oDlg.FileNames, f => sKey.Length > 0 && string.Equals(Path.GetFileNameWithoutExtension(f), sKey, StringComparison.OrdinalIgnoreCase));
+                        oDr["MATCH_EXIST"] = sMatch == null ? "0" : "1";
+                        if (sMatch == null) continue;
+                        oDr["FILE_PATH"] = sMatch;
+                        oDr["FILE_NAME"] = Path.GetFileName(sMatch);
+                        oDr["IS_ADD_PHY_DOC"] = 1;
+                    }
+                    oDsGrid.AcceptChanges();
+                    grdDocuments.RefreshDataSource();
+                }
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
     }
 }

@@ -531,5 +531,40 @@ namespace Document
         {
             MultipleTemplate();
         }
+
+        /// <summary>
+        /// The selected rows are made from a template picked in the templates dialog.
+        /// </summary>
+        private void MultipleTemplate()
+        {
+            DataSet oDsSelected = new DataSet();
+            string sErr = string.Empty;
+            if (GetSelectedRows(ref oDsSelected, ref sErr) != 1)
+            {
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            DataRow oFirst = oDsSelected.Tables[0].Rows[0];
+            frmDocumentTemplates frmSelectTemplate = new frmDocumentTemplates(ref oTools);
+            int iProject = 0, iGeno = 0;
+            int.TryParse(oFirst["PROJECT_ID"].ToString(), out iProject);
+            int.TryParse(oFirst["DOCUMENT_GENEALOGYID"].ToString(), out iGeno);
+            frmSelectTemplate.ProjectID = iProject;
+            frmSelectTemplate.ProjectNo = oFirst["PROJECT_NO"].ToString();
+            frmSelectTemplate.GenoKey = iGeno;
+            frmSelectTemplate.ShowDialog();
+            if (frmSelectTemplate.SelectedTemplate.Length == 0) return;
+            foreach (DataRow oSel in oDsSelected.Tables[0].Rows)
+            {
+                DataRow[] oDr = oDsGrid.Tables["Documents"].Select("SRLNO=" + oSel["SRLNO"].ToString());
+                if (oDr.Length == 0) continue;
+                oDr[0]["IS_TEMPLATE"] = 1;
+                oDr[0]["TEMPLATE_ID"] = frmSelectTemplate.SelectedTemplateID;
+                oDr[0]["TEMPLATE_NAME"] = frmSelectTemplate.SelectedTemplate;
+                oDr[0]["TEMPLATE_NAME_LOGIC"] = frmSelectTemplate.SelectedFileNameLogic;
+            }
+            oDsGrid.AcceptChanges();
+            grdDocuments.RefreshDataSource();
+        }
     }
 }
