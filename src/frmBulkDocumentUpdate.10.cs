@@ -1100,5 +1100,200 @@ namespace Document
         }
         #endregion
         #endregion        
+
+        private void MarkChanged(DataRow oDr)
+        {
+            if (oDr != null && oDr.Table.Columns.Contains("VALUE_CHANGED")) oDr["VALUE_CHANGED"] = 1;
+        }
+
+        /// <summary>
+        /// Gives the selected rows (or the focused one) the document class picked in the class search.
+        /// </summary>
+        private void GenelogyForSelectedDocuments(bool bSelectedRows, int iGenoKey)
+        {
+            string sErr = string.Empty;
+            DataTable oDtGenealogy = new DataTable();
+            Search.CommomSearch oSearch = new Search.CommomSearch(ref oTools);
+            int iGenKey = iGenoKey;
+            DataRow oFocused = gvDocuments.GetFocusedDataRow();
+            if (iGenKey < 0 && oFocused != null) int.TryParse(oFocused["DOCUMENT_GENEALOGYID"].ToString(), out iGenKey);
+            if (oSearch.Get_Genealogy(Shared.Enumerators.Objects.Document, ref iGenKey, ref oDtGenealogy, ref sErr, false) == -1)
+                throw new Exception(sErr);
+            if (iGenKey <= 0 || oDtGenealogy.Rows.Count == 0) return;
+            int[] aiRows = bSelectedRows ? gvDocuments.GetSelectedRows() : new int[] { gvDocuments.FocusedRowHandle };
+            foreach (int iHandle in aiRows)
+            {
+                DataRow oDr = gvDocuments.GetDataRow(iHandle);
+                if (oDr == null) continue;
+                oDr["DOCUMENT_GENEALOGYID"] = iGenKey;
+                oDr["DOCUMENT_GENEALOGY"] = oDtGenealogy.Rows[0]["GENEALOGY_STRING"].ToString();
+                MarkChanged(oDr);
+            }
+            grdDocuments.RefreshDataSource();
+        }
+
+        private void ShowColumns(string[] asFields)
+        {
+            int iIndex = 0;
+            foreach (DevExpress.XtraGrid.Columns.GridColumn oCol in gvDocuments.Columns)
+            {
+                bool bShow = Array.IndexOf(asFields, oCol.FieldName) >= 0;
+                oCol.Visible = bShow;
+                if (bShow) oCol.VisibleIndex = iIndex++;
+            }
+        }
+
+        /// <summary>
+        /// Shows the basic properties of the documents, or those of correspondence.
+        /// </summary>
+        private void GetBasicDocProperties(bool bIsCorrespondence)
+        {
+            if (bIsCorrespondence)
+                ShowColumns(new string[] { "SELECTED", "DOCUMENT_NO", "DOCUMENT_DESC", "CORRESPONDENCE_TYPE", "LETTER_DATE", "REPLY_CAPTION", "EXPECTED_REPLY_DATE", "TO_BE_REPLIED_BY_USERNAME", "CORR_RECEIPT_DATE", "CORR_ISSUE_DATE", "REPLY_EXPECTED_FROM_USER_NAME", "TOBEREPLY_BY_USER_NAME" });
+            else
+                ShowColumns(new string[] { "SELECTED", "DOCUMENT_GENEALOGY", "DOCUMENT_NO", "DOCUMENT_DESC", "CLIENT_DOC_NO", "VENDOR_DOC_NO", "REV_NO", "REV_NO_VALUE", "LCS_STATUS", "SHEET_NO", "NO_OF_SHEETS", "SHEET_SIZE", "END_OF_LIFE", "COMMENTS" });
+        }
+
+        private void GetAdvancedDocProperties()
+        {
+            ShowColumns(new string[] { "SELECTED", "DOCUMENT_NO", "PROJECT_NO", "PROJECT_DESC", "WF_TEAM_NAME", "ADD_AS_RELEASED", "DOC_ORIGIN_TYPE_DESCR", "DOC_ORIGIN_NAME", "AREA_CODE", "SYSTEM_CODE", "EXT_AGENCY_TRN_NO", "EXT_AGENCY_TRN_RCPT_DATE", "AUTOCAD_SPACE_DESC", "APR_REQ_DESC" });
+        }
+
+        private void GetUpdateApprovalStatusCode()
+        {
+            ShowColumns(new string[] { "SELECTED", "DOCUMENT_NO", "REV_NO", "APP_STAT_CODE", "DESCRIPTION", "INT_APPR_STATUS_CODE", "INTR_STAT_DESC", "CLIENT_CODE", "CLIENT_REF", "RECIVE_BACK_ON", "CLIENT_COMMENTS", "CLIENT_PURPOSE", "REV_REQ" });
+        }
+
+        private void GetTempalteDetails()
+        {
+            ShowColumns(new string[] { "SELECTED", "DOCUMENT_NO", "DOCUMENT_DESC", "REV_NO", "TEMPLATE_NAME", "NEED_UPDATE_TEMPLATE" });
+        }
+
+        private void BulkImport()
+        {
+            string sErr = string.Empty;
+            DataSet oDsCommon = new DataSet();
+            using (OpenFileDialog oDlg = new OpenFileDialog())
+            {
+                oDlg.Filter = "Excel files (*.xls;*.xlsx)|*.xls;*.xlsx";
+                if (oDlg.ShowDialog(this) != DialogResult.OK) return;
+                if (ImportFromExcelDocuments(oDlg.FileName, ref oDsCommon, ref sErr) != 1 && sErr.Length > 0)
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+        }
+
+        private void GetView()
+        {
+            string sFile = oTools.LocalUserAppDataPath + "\\Cache\\CurrentBulkUpdateUiView.xml";
+            if (System.IO.File.Exists(sFile)) gvDocuments.RestoreLayoutFromXml(sFile);
+        }
+
+        private void UpdateViewToolStrip(int iView)
+        {
+            tsiNormalView.Checked = iView == 0;
+            tsiCustomAttributeView.Checked = iView == 1;
+        }
+
+        /// <summary>
+        /// Correspondence columns are edited only on correspondence rows (GENO_TYPE = 1).
+        /// </summary>
+        private int EnableCorrespondenceProperties(ref string rsErr)
+        {
+            try
+            {
+                DataRow oDr = gvDocuments.GetFocusedDataRow();
+                if (oDr == null || gvDocuments.FocusedColumn == null) return -1;
+                iCorrespondence = oDr["GENO_TYPE"].ToString() == "1" ? 1 : 0;
+                string[] asCorr = { "CORRESPONDENCE_TYPE", "LETTER_DATE", "REPLY_CAPTION", "EXPECTED_REPLY_DATE", "TO_BE_REPLIED_BY_USERNAME", "CORR_RECEIPT_DATE", "EXPECTED_REV_DATE", "TOBEREPLY_BY_USER_NAME", "REPLY_EXPECTED_FROM_USER_NAME", "CORR_ISSUE_DATE" };
+                if (Array.IndexOf(asCorr, gvDocuments.FocusedColumn.FieldName) >= 0)
+                    gvDocuments.FocusedColumn.OptionsColumn.AllowEdit = iCorrespondence == 1;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        private int EnableVendorDetails(ref string rsErr)
+        {
+            if (gvDocuments.FocusedColumn == null || gvDocuments.GetFocusedDataRow() == null) return -1;
+            gvDocuments.FocusedColumn.OptionsColumn.AllowEdit = true;
+            return 1;
+        }
+
+        /// <summary>
+        /// Fills the list of the focused revision or sheet size column.
+        /// </summary>
+        private void ShowComboValue()
+        {
+            try
+            {
+                DataRow oDr = gvDocuments.GetFocusedDataRow();
+                if (oDr == null || gvDocuments.FocusedColumn == null) return;
+                string sField = gvDocuments.FocusedColumn.FieldName;
+                DataTable oDt = null;
+                rpiCombo.Items.Clear();
+                if (sField == "REV_NO" || sField == "REV_NO_VALUE")
+                {
+                    int iSeries = 0;
+                    int.TryParse(oDr[sField == "REV_NO" ? "REV_ID" : "LCS_REV_ID"].ToString(), out iSeries);
+                    oDt = GetParamData("SELECT EXTERNAL_REV_NO AS VAL FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 ORDER BY INTERNAL_REV_NO", iSeries);
+                }
+                else if (sField == "SHEET_SIZE")
+                    oDt = GetParamData("SELECT SHT_DESC AS VAL FROM DOC_SIZE_MSTR ORDER BY SHT_DESC");
+                else
+                    return;
+                foreach (DataRow oVal in oDt.Rows) rpiCombo.Items.Add(oVal["VAL"].ToString());
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        /// <summary>
+        /// Keeps the value picked in the list with the id that goes with it.
+        /// </summary>
+        private void SaveComboValue()
+        {
+            gvDocuments.PostEditor();
+            DataRow oDr = gvDocuments.GetFocusedDataRow();
+            if (oDr == null || gvDocuments.FocusedColumn == null) return;
+            string sField = gvDocuments.FocusedColumn.FieldName;
+            DataTable oDt = null;
+            if (sField == "SHEET_SIZE")
+            {
+                oDt = GetParamData("SELECT SHT_SIZE FROM DOC_SIZE_MSTR WHERE SHT_DESC = @p0", oDr["SHEET_SIZE"].ToString());
+                if (oDt.Rows.Count > 0) oDr["SHEETSIZE_ID"] = oDt.Rows[0]["SHT_SIZE"];
+            }
+            else if (sField == "REV_NO" && oDr.Table.Columns.Contains("REV_NO_INDEX"))
+            {
+                int iSeries = 0;
+                int.TryParse(oDr["REV_ID"].ToString(), out iSeries);
+                oDt = GetParamData("SELECT INTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 AND EXTERNAL_REV_NO = @p1", iSeries, oDr["REV_NO"].ToString());
+                if (oDt.Rows.Count > 0) oDr["REV_NO_INDEX"] = oDt.Rows[0]["INTERNAL_REV_NO"];
+            }
+            MarkChanged(oDr);
+        }
+
+        /// <summary>
+        /// Runs a query of this form with its values as parameters (@p0, @p1 ...).
+        /// </summary>
+        private DataTable GetParamData(string sSql, params object[] aoValues)
+        {
+            DataTable oDt = new DataTable();
+            using (Npgsql.NpgsqlConnection oConn = new Npgsql.NpgsqlConnection(oTools.ConnectionString))
+            using (Npgsql.NpgsqlCommand oCmd = new Npgsql.NpgsqlCommand(sSql, oConn))
+            {
+                for (int i = 0; i < aoValues.Length; i++)
+                    oCmd.Parameters.Add(new Npgsql.NpgsqlParameter("p" + i.ToString(), aoValues[i] ?? DBNull.Value));
+                oConn.Open();
+                using (Npgsql.NpgsqlDataReader oRdr = oCmd.ExecuteReader())
+                    oDt.Load(oRdr);
+            }
+            return oDt;
+        }
     }
 }

@@ -818,5 +818,23 @@ namespace Document
                 gridView = null;
             }
         }
+
+        private void CheckWrenchDriveStatus(int iDocGenealogyID, ref bool rbEnabled)
+        {
+            rbEnabled = Convert.ToInt32(oTools.IntegrateWrenchDrive) == 1 && iDocGenealogyID > 0;
+        }
+
+        /// <summary>
+        /// The Yes/No list stands for 1/0 in REPLY_REQUIRED.
+        /// </summary>
+        private void SaveYesNoValue()
+        {
+            gvDocuments.PostEditor();
+            DataRow oDr = gvDocuments.GetFocusedDataRow();
+            if (oDr == null || gvDocuments.FocusedColumn == null || gvDocuments.FocusedColumn.FieldName != "REPLY_CAPTION") return;
+            if (oDr.Table.Columns.Contains("REPLY_REQUIRED"))
+                oDr["REPLY_REQUIRED"] = oDr["REPLY_CAPTION"].ToString().StartsWith("Y", StringComparison.OrdinalIgnoreCase) ? 1 : 0;
+            MarkChanged(oDr);
+        }
     }
 }

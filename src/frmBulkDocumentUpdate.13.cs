@@ -22,6 +22,8 @@ namespace Document
             DownWard
         }
 
+        private enum enumDocType { Document, PartOfDoc }
+
         #endregion
     }
 }

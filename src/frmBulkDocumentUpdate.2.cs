@@ -179,5 +179,61 @@ namespace Document
             
         }
         #endregion
+
+        private void GenerateTemplate(int iTemplate)
+        {
+            string sErr = string.Empty;
+            if (GenerateExcelTemplateDocuments(iTemplate, oDsCustomChar, oDsUpdateDetails, ref sErr) != 1 && sErr.Length > 0)
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
+
+        /// <summary>
+        /// Copies the selected rows into rods as its only table; -1 with M_2159 when none is selected.
+        /// </summary>
+        private int GetSelectedRows(ref DataSet rods, ref string rsErr)
+        {
+            try
+            {
+                int[] arrSelRows = gvDocuments.GetSelectedRows();
+                if (arrSelRows == null || arrSelRows.Length == 0)
+                    throw new Exception(WMsg.MsgManager.GetMessage("M_2159"));
+                DataTable odtTable = ((DataView)grdDocuments.FocusedView.DataSource).ToTable();
+                odtTable.Rows.Clear();
+                foreach (int iHandle in arrSelRows)
+                    if (iHandle >= 0) odtTable.ImportRow(gvDocuments.GetDataRow(iHandle));
+                rods = new DataSet();
+                rods.Tables.Add(odtTable);
+                rods.AcceptChanges();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// Picks a user for the focused row: 0 reply by, 1 reply expected from, 3 to be replied by.
+        /// </summary>
+        private void ShowUserList(int iTeamEstiType)
+        {
+            DataSet oDsTemp = new DataSet();
+            string sErrorMsg = string.Empty;
+            Search.CommomSearch osearch = new Search.CommomSearch(ref oTools);
+            if (osearch.Get_GroupUsers(ref oDsTemp, ref sErrorMsg) != 1)
+            {
+                MessageBox.Show(sErrorMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (oDsTemp == null || oDsTemp.Tables.Count == 0 || oDsTemp.Tables[0].Rows.Count == 0) return;
+            DataRow oDr = gvDocuments.GetFocusedDataRow();
+            if (oDr == null) return;
+            string sLogin = iTeamEstiType == 3 ? "TO_BE_REPLIED_BY" : iTeamEstiType == 1 ? "REPLY_EXPECTED_FROM" : "TOBEREPLY_BY";
+            string sUser = iTeamEstiType == 3 ? "TO_BE_REPLIED_BY_USERNAME" : iTeamEstiType == 1 ? "REPLY_EXPECTED_FROM_USER_NAME" : "TOBEREPLY_BY_USER_NAME";
+            if (oDr.Table.Columns.Contains(sLogin)) oDr[sLogin] = oDsTemp.Tables[0].Rows[0]["LOGIN_NAME"].ToString();
+            if (oDr.Table.Columns.Contains(sUser)) oDr[sUser] = oDsTemp.Tables[0].Rows[0]["USER_NAME"].ToString();
+            MarkChanged(oDr);
+        }
     }
 }

@@ -1475,5 +1475,63 @@ namespace Document
         }
     }
     #endregion
+
+        /// <summary>
+        /// Size in bytes of a file, or of all files of a folder.
+        /// </summary>
+        private long GetTotalSize(string sPath)
+        {
+            if (System.IO.File.Exists(sPath)) return new System.IO.FileInfo(sPath).Length;
+            if (!System.IO.Directory.Exists(sPath)) return 0;
+            long lSize = 0;
+            foreach (string sFile in System.IO.Directory.GetFiles(sPath, "*", System.IO.SearchOption.AllDirectories))
+                lSize += new System.IO.FileInfo(sFile).Length;
+            return lSize;
+        }
+
+        /// <summary>
+        /// The internal revision of each edited row follows its revision number, so the history records the revision the user gave.
+        /// </summary>
+        private bool UpdateRevNoForHistoryOnURNChange(ref DataSet roDsUpdate)
+        {
+            try
+            {
+                if (!roDsUpdate.Tables[0].Columns.Contains("REV_NO_INDEX")) return true;
+                foreach (DataRow oDr in roDsUpdate.Tables[0].Select("VALUE_CHANGED=1"))
+                {
+                    int iSeries = 0;
+                    if (!int.TryParse(oDr["REV_ID"].ToString(), out iSeries) || oDr["REV_NO"].ToString().Length == 0) continue;
+                    DataTable oDt = GetParamData("SELECT INTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 AND EXTERNAL_REV_NO = @p1", iSeries, oDr["REV_NO"].ToString());
+                    if (oDt.Rows.Count > 0) oDr["REV_NO_INDEX"] = oDt.Rows[0]["INTERNAL_REV_NO"];
+                }
+                roDsUpdate.AcceptChanges();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Client comments are filed under the comment class of the document's class, else under the configured one.
+        /// </summary>
+        private void GetDefClientCommentGenoKey(ref DataSet roDsInput)
+        {
+            DataTable oDt = roDsInput.Tables[0];
+            if (!oDt.Columns.Contains("DEF_GENO_KEY_COMMENT")) oDt.Columns.Add("DEF_GENO_KEY_COMMENT", typeof(int));
+            DataTable oDtConfig = GetParamData("SELECT DEF_GENO_KEY_COMMENT FROM CONFIG_DOC");
+            foreach (DataRow oDr in oDt.Rows)
+            {
+                int iGeno = 0, iComment = 0;
+                int.TryParse(oDr["GENO_KEY"].ToString(), out iGeno);
+                DataTable oDtLevel = GetParamData("SELECT DEF_GENO_KEY_COMMENT FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGeno);
+                if (oDtLevel.Rows.Count == 0 || !int.TryParse(oDtLevel.Rows[0][0].ToString(), out iComment) || iComment <= 0)
+                    if (oDtConfig.Rows.Count > 0) int.TryParse(oDtConfig.Rows[0][0].ToString(), out iComment);
+                if (iComment > 0) oDr["DEF_GENO_KEY_COMMENT"] = iComment;
+            }
+        }
     }
 }

@@ -1214,5 +1214,36 @@ namespace Document
               
             }
         }
+
+        /// <summary>
+        /// A sheet is taken when each row names a document of this update (IDOC_ID) and its dates are dates.
+        /// </summary>
+        private int ValidateExcelValue(DataSet oDsExcel, ref string rsErr)
+        {
+            string[] asDates = { "END_OF_LIFE", "LETTER_DATE", "EXPECTED_REPLY_DATE", "CORR_RECEIPT_DATE", "CORR_ISSUE_DATE", "EXT_AGENCY_TRN_RCPT_DATE", "EXPECTED_RCPT_DATE" };
+            DataTable oDt = oDsExcel.Tables[0];
+            if (!oDt.Columns.Contains("IDOC_ID"))
+            {
+                rsErr = MsgManager.GetMessage("M_7141");
+                return -1;
+            }
+            for (int i = 0; i < oDt.Rows.Count; i++)
+            {
+                int iDocId = 0;
+                if (!int.TryParse(oDt.Rows[i]["IDOC_ID"].ToString(), out iDocId))
+                {
+                    rsErr = "Row " + (i + 2).ToString() + ": Unique ID " + oDt.Rows[i]["IDOC_ID"].ToString() + " is not a document.";
+                    return -1;
+                }
+                foreach (string sCol in asDates)
+                {
+                    if (!oDt.Columns.Contains(sCol) || oDt.Rows[i][sCol].ToString().Trim().Length == 0) continue;
+                    string sValue = oDt.Rows[i][sCol].ToString();
+                    if (oTools.ValidateDate(ref sValue, sCol, ref rsErr) != 1) return -1;
+                    oDt.Rows[i][sCol] = sValue;
+                }
+            }
+            return 1;
+        }
         }
 }

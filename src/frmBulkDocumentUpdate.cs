@@ -430,6 +430,41 @@ namespace Document
         #endregion
 
 
+
+        /// <summary>
+        /// Lists the values of a custom property (CUSTOM_LOV_MSTR) in the auto-complete list.
+        /// </summary>
+        private int LoadLov(int iClassId, int iCharId, bool bShowAll, ref string rsErr)
+        {
+            try
+            {
+                rpiComboAuto.Items.Clear();
+                foreach (DataRow oDr in GetParamData("SELECT LOV_DISPLAY FROM CUSTOM_LOV_MSTR WHERE CHAR_ID = @p0 AND (CLASS_ID = @p1 OR @p2) ORDER BY LOV_DISPLAY", iCharId, iClassId, bShowAll).Rows)
+                    rpiComboAuto.Items.Add(oDr["LOV_DISPLAY"].ToString());
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        private int LoadWrenchLov(string sFieldName, int iClassId, int iCharId, bool bShowAll, ref string rsErr)
+        {
+            try
+            {
+                rpiComboWrench.Items.Clear();
+                foreach (DataRow oDr in GetParamData("SELECT LOV_DISPLAY FROM CUSTOM_LOV_MSTR WHERE CHAR_ID = @p0 AND (CLASS_ID = @p1 OR @p2) ORDER BY LOV_DISPLAY", iCharId, iClassId, bShowAll).Rows)
+                    rpiComboWrench.Items.Add(oDr["LOV_DISPLAY"].ToString());
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
     }
     
 }
