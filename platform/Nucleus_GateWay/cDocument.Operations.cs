@@ -105,6 +105,9 @@ namespace Nucleus_GateWay
             });
         }
 
+        // The bulk update screen's rows (INPUT_MAIN) are updated as UpdateDocument updates one.
+        public NucleusEnumerators.ReturnCode_Nucleus BulkUpdate(ref DataSet roDs, ref string rsErr) { return UpdateDocument(ref roDs, ref rsErr); }
+
         // Checks the document's file out to the user: FILE_INDEX.COUT_* are set.
         public NucleusEnumerators.ReturnCode_Nucleus CheckOut(ref DataSet roDs, ref DataSet roDsOut, ref string rsErr)
         {

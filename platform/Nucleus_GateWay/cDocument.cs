@@ -95,6 +95,7 @@ namespace Nucleus_GateWay
         #region Schemas
         public NucleusEnumerators.ReturnCode_Nucleus GetSchema_Document(NucleusEnumerators.Document.Operations eOperation, ref DataSet roDs, ref string rsErr) { return Schema("GetSchema_Document", ref roDs, ref rsErr); }
         public NucleusEnumerators.ReturnCode_Nucleus GetSchemaUpdateDocument(ref DataSet oDsSchemaUpdateDoc, ref string strMessage) { return Schema("GetSchemaUpdateDocument", ref oDsSchemaUpdateDoc, ref strMessage); }
+        public NucleusEnumerators.ReturnCode_Nucleus GetSchema_BulkUpdate(ref DataSet roDs, ref string rsErr) { return Schema("GetSchema_BulkUpdate", ref roDs, ref rsErr); }
         public NucleusEnumerators.ReturnCode_Nucleus GetSchemaAddAssoDocument(ref DataSet roDs, ref string rsErr) { return Schema("GetSchemaAddAssoDocument", ref roDs, ref rsErr); }
         public NucleusEnumerators.ReturnCode_Nucleus GetSchemaLinkCorrespondence(ref DataSet roDs, ref string rsErr) { return Schema("GetSchemaLinkCorrespondence", ref roDs, ref rsErr); }
         public NucleusEnumerators.ReturnCode_Nucleus GetSchemaLogOperation(ref DataSet roDs, ref string rsErr) { return Schema("GetSchemaLogOperation", ref roDs, ref rsErr); }
