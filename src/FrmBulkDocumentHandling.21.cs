@@ -8,7 +8,6 @@ using Utilities;
 using WMsg;
 using Lassalle.Flow;
 using DevExpress.XtraGrid.Views.Grid;
-using EPC.BusinessLogic;
 
 
 namespace Document

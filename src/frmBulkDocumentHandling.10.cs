@@ -6,12 +6,8 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
 using AppLink;
-using CommonUI;
-using WrenchControl;
 using WMsg;
-using MStore;
 using Workflow;
-using CommonLib;
 using WSecurity;
 namespace Document
 {

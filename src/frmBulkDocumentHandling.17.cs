@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Shared;
 using WrenchDrive;
 using WBizLogics.CEnum;
-using WBizLogics.CDot;
 
 namespace Document
 {

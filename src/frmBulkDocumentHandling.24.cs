@@ -6,7 +6,6 @@ using Nucleus_GateWay;
 using WBizLogics;
 using FileManager;
 using Utilities;
-using Services;
 using WMsg;
 
 using DevExpress.XtraEditors;

@@ -13,9 +13,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DocGen.Document;
 using Shared;
-using WorkFlow;
 
 #endregion
 

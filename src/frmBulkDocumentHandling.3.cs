@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using Shared;
 using WBizLogics.CEnum;
 using WMsg;
-using WBizLogics.Customer;
-using WBizLogics.Utilities;
-using WBizLogics.Workspace;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;

@@ -14,7 +14,6 @@ using DevExpress.XtraTreeList.Nodes;
 using WBizLogics;
 using WSecurity;
 using WMsg;
-using DocGen.Document;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTab;
 using DevExpress.XtraEditors.Controls;

@@ -28,7 +28,6 @@ using Nucleus_GateWay;
 
 using Search;
 
-using EPCBL;
 
 using Lassalle.Flow;
 

@@ -7,7 +7,6 @@ using WBizLogics;
 using Shared;
 using RevisionManagement;
 using Utilities;
-using Services;
 using FileManager;
 using WorkspaceCustomer;
 using CustomProperties;

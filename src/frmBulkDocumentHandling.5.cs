@@ -7,7 +7,6 @@ using DevExpress.Utils;
 using Shared;
 using WBizLogics;
 using CheckList;
-using WSecure;
 using Lassalle.Flow;
 
 namespace Document

@@ -9,33 +9,21 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using RevisionManagement;
-using Services;
 using CustomProperties;
 using FileManager;
 using NumberGenerator;
-using WrenchWardRobe;
 using Shared;
-using AppEvent;
 using DevExpress.XtraTreeList.Nodes;
-using ePDM;
 using System.ServiceProcess;
-using WorkflowManager.Properties;
 using DevExpress.XtraNavBar;
 using System.IO;
-using Broadcast;
-using Nomination;
-using HTMLConvertor;
-using Login;
 using System.Linq;
 using Utilities;
 
 
 using AppLink;
-using ShowDocumentPro;
 using WBizLogics;
 using WMsg;
-using System.Windows.Ink;
-using HTMLViewer;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
 using System.Xml.Xsl;
@@ -44,13 +32,9 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Json;
 using HtmlAgilityPack;
 using System.Net.Mime;
-using DocumentAutomation;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using CMDefinition;
-using EPC;
 using Nucleus_GateWay;
-using EPC.Helpers;
 
 namespace Document
 {

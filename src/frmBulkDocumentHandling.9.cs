@@ -8,13 +8,10 @@ using System.Collections.Generic;
 using Shared;
 using WBizLogics;
 using Workflow;
-using EPCBL;
-using WCustomizedControls;
 using Utilities;
 using AppLink;
 using AutoVue;
 using Nucleus_GateWay;
-using Nucleus_GateWay.DataContracts;
 
 #endregion
 

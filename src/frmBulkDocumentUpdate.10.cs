@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Base;
 using System.Data.OleDb;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Reflection;
-using DocGen.Documents;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Card;
 

@@ -10,17 +10,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using CustomProperties;
 using Lassalle.Flow;
-using WConnect;
-using WConnectionRepository;
-using DBOps;
-using Filemanagement;
-using WConnectRevisionMgmt;
 using Nucleus_GateWay;
-using Wconnect_CrossRef;
-using CHECKLISTS;
-using PLMSEARCH;
-using ePDM_BridgeSuite;
-using Services;
 using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 

@@ -5,7 +5,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using EPCBL;
 using Shared;
 using Nucleus_GateWay;
 using DevExpress.XtraGrid;

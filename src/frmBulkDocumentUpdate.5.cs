@@ -24,12 +24,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using Workflow;
 using Nucleus_GateWay;
-using Documents;
-using Wizard;
-using UploadUtility;
-using Nucleus_GateWay.Latest_request_Status;
 using System.Windows.Forms.VisualStyles;
-using EP;
 
 namespace Document
 {

@@ -9,7 +9,6 @@ using System.Data.OleDb;
 using AppLink;
 using Microsoft.Win32;
 using Lassalle.Flow;
-using WCustomControl;
 
 namespace Document
 {

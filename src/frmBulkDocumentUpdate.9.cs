@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
 
-using iDBConnect;
 using Shared;
 using DevExpress.XtraGrid.Columns;
 
@@ -16,14 +15,9 @@ using DevExpress.XtraEditors.Controls;
 using Document;
 using CustomProperties;
 
-using EPCBL;
 using Workflow;
-using EPCBL.File;
 using Lassalle.Flow;
 
-using Samples;
-using Createps;
-using Services;
 using System.Collections;
 using Utilities;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

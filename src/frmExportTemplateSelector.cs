@@ -10,7 +10,6 @@ using System.Diagnostics;
 using Shared;
 using WSecurity; using Tools = Shared.Tools;
 using Utilities;
-using WorkFlow;
 using WMsg;
 using AppLink;
 
