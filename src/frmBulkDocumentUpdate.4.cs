@@ -24,15 +24,12 @@ namespace Document
     using HtmlAgilityPack;
     using NumberGenerator;
     using Nucleus_GateWay;
-    using Services;
     using Shared;
     using Utilities;
     using WMsg;
     using Workflow; using cWorkFlow = Workflow.cWorkFlow;
     using WSecurity;
     using CustomProperties;
-    using CustomControlLibrary;
-    using CustomObjectTypeProps;
     using Shared = Shared.Tools;
     using DocumentType = Shared.NucleusEnumerators.Document.DocumentType;
     using Microsoft.Win32;
