@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Document;
@@ -9,25 +11,45 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Bulk add and bulk update, opened as DocumentTools and the workspace open them.</summary>
+    /// <summary>Bulk add (as DocumentTools opens it, with the files of a folder) and bulk update (as my documents opens it).</summary>
     public class BulkTests
     {
         static object Field(object o, string sName) { return o.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
-        static object Call(object o, string sName, params object[] aArgs) { return o.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, aArgs); }
+        static void Click(object o, string sHandler) { o.GetType().GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty }); }
 
-        static DataRow AddFileRow(frmBulkDocumentHandling oForm, string sDocNo, string sTitle)
+        /// <summary>Closes every message box or dialog that opens over the tested form, keeping its texts.</summary>
+        static Timer CloseDialogs(Form oMain, List<string> lstSeen)
         {
-            string sFile = Path.Combine(Path.GetTempPath(), sDocNo + ".txt");
-            File.WriteAllText(sFile, sTitle);
-            DataTable oDt = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"];
-            DataRow oRow = oDt.NewRow();
-            foreach (DataColumn oCol in oDt.Columns) if (!oCol.AllowDBNull && oCol.DefaultValue == DBNull.Value && oCol.DataType == typeof(int)) oRow[oCol] = 0;
-            oRow["SRLNO"] = oDt.Rows.Count + 1;
-            oRow["FILE_PATH"] = sFile;
-            oRow["DOCUMENT_NO"] = sDocNo;
-            oRow["DOCUMENT_DESC"] = sTitle;
-            oDt.Rows.Add(oRow);
-            return oRow;
+            Timer oTimer = new Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f != oMain && f.Modal).ToList())
+                {
+                    lstSeen.Add(string.Join(" ", oFrm.Controls.Cast<Control>().Select(c => c.Text)));
+                    oFrm.DialogResult = DialogResult.OK;
+                }
+            };
+            oTimer.Start();
+            return oTimer;
+        }
+
+        static frmBulkDocumentHandling OpenBulkAdd(Tools oTools, string sFolder, int iGenoKey, string sGenealogy)
+        {
+            frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools);
+            oForm.SFiles = new[] { sFolder };
+            oForm.EAddFileType = Enumerators.AddFileType.eImportFromFolder;
+            oForm.iExGenoKey = iGenoKey;
+            oForm.sGenealogyString = sGenealogy;
+            oForm.Show();
+            return oForm;
+        }
+
+        static string NewFolder(params string[] asNames)
+        {
+            string sFolder = Path.Combine(Path.GetTempPath(), "bulk" + DateTime.Now.Ticks);
+            Directory.CreateDirectory(sFolder);
+            foreach (string s in asNames) File.WriteAllText(Path.Combine(sFolder, s + ".txt"), s);
+            return sFolder;
         }
 
         [Fact]
@@ -35,62 +57,80 @@ namespace Tests
         {
             Tools oTools = TestDb.NewTools();
             string sStamp = DateTime.Now.Ticks.ToString();
-            using (frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools))
+            List<string> lstSeen = new List<string>();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("A" + sStamp, "B" + sStamp), 1, "DOC"))
             {
-                oForm.Show();
-                AddFileRow(oForm, "BLK-A-" + sStamp, "first");
-                AddFileRow(oForm, "BLK-B-" + sStamp, "second");
-                Call(oForm, "tbnAddtoWrench_Click", oForm, EventArgs.Empty);
+                DataTable oDt = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"];
+                Assert.Equal(2, oDt.Rows.Count);
+                foreach (DataRow oDr in oDt.Rows)
+                {
+                    oDr["DOCUMENT_NO"] = "BLK-" + Path.GetFileNameWithoutExtension(oDr["FILE_NAME"].ToString());
+                    oDr["DOCUMENT_DESC"] = "bulk " + oDr["FILE_NAME"];
+                }
+                Timer oTimer = CloseDialogs(oForm, lstSeen);
+                Click(oForm, "tbnAddtoWrench_Click");
                 while (((System.ComponentModel.BackgroundWorker)Field(oForm, "bgwAddDocument")).IsBusy) Application.DoEvents();
+                oTimer.Stop();
             }
             DataSet oDs = new DataSet(); string sErr = "";
-            oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.IDOC_ID = D.IDOC_ID WHERE D.DOC_NO LIKE 'BLK-_-" + sStamp + "'" }, ref oDs, ref sErr);
+            oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.DOC_NO IN ('BLK-A" + sStamp + "', 'BLK-B" + sStamp + "')" }, ref oDs, ref sErr);
             Assert.Equal(2, oDs.Tables[0].Rows.Count);
         }
 
         [Fact]
-        public void RowWithoutItsMandatoryGenealogyIsRefused()
+        public void RowWithoutItsDocumentClassIsRefused()
         {
             Tools oTools = TestDb.NewTools();
             string sStamp = DateTime.Now.Ticks.ToString();
-            using (frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools))
+            List<string> lstSeen = new List<string>();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("M" + sStamp), 0, ""))
             {
-                oForm.Show();
-                DataRow oRow = AddFileRow(oForm, "BLK-M-" + sStamp, "no genealogy");
-                oRow["DOCUMENT_GENEALOGY"] = DBNull.Value;
-                oRow["DOCUMENT_GENEALOGYID"] = DBNull.Value;
-                Call(oForm, "tbnAddtoWrench_Click", oForm, EventArgs.Empty);
-                Assert.Contains(WMsg.MsgManager.GetMessage("M_4323"), oRow["MESSAGE"].ToString());
+                DataRow oDr = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"].Rows[0];
+                oDr["DOCUMENT_NO"] = "BLK-M" + sStamp;
+                Timer oTimer = CloseDialogs(oForm, lstSeen);
+                Click(oForm, "tbnAddtoWrench_Click");
+                oTimer.Stop();
+                Assert.Equal(WMsg.MsgManager.GetMessage("M_2596"), oDr["MESSAGE"].ToString());
+                Assert.Contains(lstSeen, s => s.Contains(WMsg.MsgManager.GetMessage("M_2596")));
             }
             DataSet oDs = new DataSet(); string sErr = "";
-            oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = 'BLK-M-" + sStamp + "'" }, ref oDs, ref sErr);
+            oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = 'BLK-M" + sStamp + "'" }, ref oDs, ref sErr);
             Assert.Empty(oDs.Tables[0].Rows);
         }
 
         [Fact]
-        public void BulkUpdateChangesATitleOfTwoDocuments()
+        public void BulkUpdateChangesTheTitleOfTwoDocuments()
         {
             Tools oTools = TestDb.NewTools();
             string sStamp = DateTime.Now.Ticks.ToString();
-            int[] aiDocs = new int[2];
+            List<int> lstDocs = new List<int>();
             for (int i = 0; i < 2; i++)
             {
-                aiDocs[i] = oTools.GetNextID("DOC_INFO");
-                TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, DOC_DESC, GENO_KEY, INT_REV_NO, LATEST_REV) VALUES (@i, @n, 'old title', 1, 0, 1)",
-                    "i", aiDocs[i], "n", "BLK-U" + i + "-" + sStamp);
+                int iDocId = 880000 + (int)(DateTime.Now.Ticks % 100000) * 2 + i;
+                TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, IDOC_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE) VALUES (@i, @i, 'u.txt', '.TXT', 0)", "i", iDocId);
+                TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, DOC_DESCRIPTION, GENO_KEY, INT_REV_NO, FILE_ID, REV_SERIES_ID) VALUES (@i, @n, 'old title', 1, 0, @i, 1)",
+                    "i", iDocId, "n", "BLK-U" + i + "-" + sStamp);
+                TestDb.Execute("INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, DOC_NO, DOC_DESCRIPTION) VALUES (@i, 0, @n, 'old title')", "i", iDocId, "n", "BLK-U" + i + "-" + sStamp);
+                lstDocs.Add(iDocId);
             }
+            List<string> lstSeen = new List<string>();
             using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
             {
+                oForm.DocIDList = lstDocs;
                 oForm.Show();
-                Call(oForm, "GetDocDetails", string.Join(",", aiDocs));
-                DataTable oDt = ((DataSet)Field(oForm, "oDsUpdateDetails")).Tables[0];
                 var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
-                for (int h = 0; h < gv.RowCount; h++) gv.SetRowCellValue(h, "DOCUMENT_DESC", "new title");
-                gv.SelectAll();
-                Call(oForm, "tbnUpdatetoWrench_Click", oForm, EventArgs.Empty);
+                Assert.Equal(2, gv.RowCount);
+                for (int h = 0; h < gv.RowCount; h++)
+                {
+                    gv.SetRowCellValue(h, "SELECTED", 1);
+                    gv.SetRowCellValue(h, "DOCUMENT_DESC", "new title");
+                }
+                Timer oTimer = CloseDialogs(oForm, lstSeen);
+                Click(oForm, "tbnUpdatetoWrench_Click");
+                oTimer.Stop();
             }
             DataSet oDs = new DataSet(); string sErr = "";
-            oTools.GetData(oTools.Native, new[] { "*,SELECT DOC_DESC FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-U_-" + sStamp + "' AND DOC_DESC = 'new title'" }, ref oDs, ref sErr);
+            oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-U_-" + sStamp + "' AND DOC_DESCRIPTION = 'new title'" }, ref oDs, ref sErr);
             Assert.Equal(2, oDs.Tables[0].Rows.Count);
         }
 
@@ -98,18 +138,17 @@ namespace Tests
         public void ExportedTemplateHoldsTheChosenColumns()
         {
             Tools oTools = TestDb.NewTools();
+            string sBefore = string.Join(";", Directory.GetFiles(Path.GetTempPath(), "*.xlsx"));
             using (frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools))
             {
                 oForm.Show();
-                string sErr = "";
-                object[] aArgs = { 1, "Genealogy,Document Number,Sheet Number", false, sErr, -1 };
-                Assert.Equal(1, Call(oForm, "GenerateExcelTemplateDocuments_New", aArgs));
-                string sFile = (string)Field(oForm, "sTemplateFile");
-                DataSet oDsSheet = new DataSet();
-                new AppLink.ExcelInterface(ref oTools).GetExcelDataToDataSetSSG(sFile, ref oDsSheet);
-                Assert.Equal(new[] { "Genealogy", "Document Number", "Sheet Number" },
-                    new[] { oDsSheet.Tables[0].Columns[0].ColumnName, oDsSheet.Tables[0].Columns[1].ColumnName, oDsSheet.Tables[0].Columns[2].ColumnName });
+                object[] aArgs = { 1, "Genealogy,Document Number,Sheet Number", false, "", -1 };
+                Assert.Equal(1, oForm.GetType().GetMethod("GenerateExcelTemplateDocuments_New", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, aArgs));
             }
+            string sFile = Directory.GetFiles(Path.GetTempPath(), "*.xlsx").Where(f => !sBefore.Contains(f)).OrderBy(File.GetLastWriteTime).Last();
+            DataSet oDsSheet = new DataSet();
+            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GetExcelDataToDataSetSSG(sFile, ref oDsSheet));
+            Assert.Equal(new[] { "Genealogy", "Document Number", "Sheet Number" }, oDsSheet.Tables[0].Columns.Cast<DataColumn>().Take(3).Select(c => c.ColumnName));
         }
     }
 }
