@@ -138,14 +138,17 @@ namespace Tests
         public void ExportedTemplateHoldsTheChosenColumns()
         {
             Tools oTools = TestDb.NewTools();
-            string sBefore = string.Join(";", Directory.GetFiles(Path.GetTempPath(), "*.xlsx"));
+            string sFile;
+            List<string> lstSeen = new List<string>();
             using (frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools))
             {
                 oForm.Show();
+                Timer oTimer = CloseDialogs(oForm, lstSeen);
                 object[] aArgs = { 1, "Genealogy,Document Number,Sheet Number", false, "", -1 };
                 Assert.Equal(1, oForm.GetType().GetMethod("GenerateExcelTemplateDocuments_New", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, aArgs));
+                oTimer.Stop();
+                sFile = oForm.sFilePath;
             }
-            string sFile = Directory.GetFiles(Path.GetTempPath(), "*.xlsx").Where(f => !sBefore.Contains(f)).OrderBy(File.GetLastWriteTime).Last();
             DataSet oDsSheet = new DataSet();
             Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GetExcelDataToDataSetSSG(sFile, ref oDsSheet));
             Assert.Equal(new[] { "Genealogy", "Document Number", "Sheet Number" }, oDsSheet.Tables[0].Columns.Cast<DataColumn>().Take(3).Select(c => c.ColumnName));
