@@ -107,7 +107,7 @@ namespace Tests
             for (int i = 0; i < 2; i++)
             {
                 int iDocId = 880000 + (int)(DateTime.Now.Ticks % 100000) * 2 + i;
-                TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, IDOC_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE) VALUES (@i, @i, 'u.txt', '.TXT', 0)", "i", iDocId);
+                TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE) VALUES (@i, 'u.txt', '.TXT', '0')", "i", iDocId);
                 TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, DOC_DESCRIPTION, GENO_KEY, INT_REV_NO, FILE_ID, REV_SERIES_ID) VALUES (@i, @n, 'old title', 1, 0, @i, 1)",
                     "i", iDocId, "n", "BLK-U" + i + "-" + sStamp);
                 TestDb.Execute("INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, DOC_NO, DOC_DESCRIPTION) VALUES (@i, 0, @n, 'old title')", "i", iDocId, "n", "BLK-U" + i + "-" + sStamp);
