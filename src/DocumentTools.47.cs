@@ -10,8 +10,6 @@ using Shared;
 using static Shared.Enumerators;
 using WMsg;
 using Nucleus_GateWay;
-using Send = Nucleus_GateWay.SendFile;
-using Get = Nucleus_GateWay.GetFile;
 using System.Text;
 #endregion
 
@@ -746,5 +744,13 @@ namespace Document
         }
 
         #endregion
+
+        /// <summary>
+        /// Enables or disables the buttons of the open windows while a bulk print runs.
+        /// </summary>
+        public void EnableDisableButton(Tools roTools, bool bEnable)
+        {
+            new Utilities.DocumentTools(ref oTools).EnableDisableButton(roTools, bEnable);
+        }
     }
 }

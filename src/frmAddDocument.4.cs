@@ -8,10 +8,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 
-using Application.Utilities;
-using CommonUILibraries;
-using CommonWrenchUI;
-using Created_Process_Structure;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -21,17 +17,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevUtilities.UndoRedo;
-using DevUtilities.Utility;
-using DocGenConnect;
-using FV.Infra.Attributes;
-using GVAutoFillColumn;
-using Items;
 using Microsoft.Win32;
-using NewWrenchLib.ExceptionLogging;
-using Newtonsoft.Json;
-using WrenchClientHelper;
-using static Document.WrenchPreviewUC;
 using static Shared.Enumerators.Document;
 using static Shared.Enumerators.Workflow;
 using static Shared.Enumerators.WrenchServices;
@@ -303,7 +289,7 @@ namespace Document
                     {
                         oDrNucleusSchema["WRENCH_DOC_ID"] = iWrenchDocumentID;
                     }
-                    if ((SelectedOption == FileOptions.FilefromSystem) || (SelectedOption == FileOptions.OutlooksMails))
+                    if ((SelectedOption == FileOptions.Selectfileorfolder) || (SelectedOption == FileOptions.OutlooksMails))
                     {
                         // Only the file name part is kept, with illegal characters removed. The
                         // full local path never reaches ORIGINAL_F_NAME.

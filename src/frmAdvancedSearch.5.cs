@@ -1,6 +1,5 @@
 using System;
 using Shared;
-using CheckList;
 using WSecurity;
 using System.Data;
 using System.Windows.Forms;
@@ -16,6 +15,7 @@ namespace Document
     /// </summary>
     public partial class frmAdvancedSearch : System.Windows.Forms.Form, IDocumentSearch
     {
+#if OLD_SEARCH
         void InvokeThread()
         {
             try
@@ -53,6 +53,7 @@ namespace Document
             }
             bInvokeThread = true;
         }      
+#endif
 
         /// <summary>
         /// Validating the custom properites

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Shared;
-using WBizLogics.CEnum;
+using static WBizLogics.CEnum;
 
 namespace Document
 {

@@ -9,7 +9,6 @@ using DevExpress.Utils;
 using Shared;
 using DevExpress.XtraGrid.Columns;
 
-using WorkspaceCustomer;
 using DevExpress.XtraEditors.Controls;
 
 using Document;

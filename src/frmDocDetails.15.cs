@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Shared;
-using Services;
 using WMsg;
 using Nucleus_GateWay; using cDocument = Nucleus_GateWay.cDocument;
 using DevExpress.XtraTab;
@@ -338,6 +337,31 @@ namespace Document
                     MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 try { oTools.ErrorLog(ex.ToString(), ex.Message, "", Name, "Workflow"); }
                 catch { }
+            }
+        }
+
+        /// <summary>
+        /// The same for the routed document's workspace row, with the result returned and the
+        /// message left in rsErr.
+        /// </summary>
+        private int CloseRoute(ref string rsErr)
+        {
+            try
+            {
+                Workflow.cWorkFlow WFTools = new Workflow.cWorkFlow(ref oTools);
+                DataTable dtWfSerList = oDsWorkSpaceDetails.Tables[0].Copy();
+                dtWfSerList.AcceptChanges();
+                if (WFTools.CloseRoute(dtWfSerList, ref rsErr) != 1)
+                    return (int)Tools.ApplicationConstants.DB_EXECUTION.FAILURE;
+                iSendShowWorkflow = 1;
+                return (int)Tools.ApplicationConstants.DB_EXECUTION.SUCCESS;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "", Name, "Workflow"); }
+                catch { }
+                return (int)Tools.ApplicationConstants.DB_EXECUTION.FAILURE;
             }
         }
 

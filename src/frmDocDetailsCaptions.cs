@@ -12,8 +12,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using WrenchDrive.UtilityClasses;
-using WrenchEditorControl.Helper;
 
 namespace Document
     {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
-using Services;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
@@ -795,6 +794,32 @@ namespace Document
                         gridView1.RefreshData();
                     }
                 }
+            }
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                }
+                catch { }
+            }
+        }
+
+        /// <summary>
+        /// The double-click "view" operation: opens the file of the focused document.
+        /// </summary>
+        private void ViewDoc()
+        {
+            try
+            {
+                GridView oView = grdDocuments.FocusedView as GridView;
+                if (oView == null)
+                    return;
+                DataRow drRow = oView.GetDataRow(oView.FocusedRowHandle);
+                if (drRow == null)
+                    return;
+                CheckAndUpdateReadStatus();
+                ViewFile(Convert.ToInt32(drRow["IDOC_ID"].ToString()));
             }
             catch (Exception ex)
             {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
-using WCustomizedControls;
 namespace Document
 {
 	public partial class frmMultipleReplace : System.Windows.Forms.Form
@@ -470,7 +469,6 @@ namespace Document
         private void rpiUserRevNo_Leave(object sender, System.EventArgs e)
         {
         }
-        private delegate void StartUpdateDelegate();
         /// <summary>
         /// The controls are locked on the UI thread. When called from another thread, Invoke
         /// re-enters this method there and blocks the caller until the controls are disabled. The
@@ -520,7 +518,6 @@ namespace Document
             {
             }
         }
-        private delegate void ShowProgressDelegate(string sProgressMessage);
         /// <summary>
         /// Progress text is marshalled to the UI thread the same way. Any exception is swallowed,
         /// so a progress update never aborts the running work.

@@ -10,6 +10,9 @@ namespace Nucleus_GateWay
     // The document gateway: the schemas of the document operations, and the operations on DOC_INFO, DOC_INFO_REV and FILE_INDEX.
     public partial class cDocument
     {
+        /// <summary>How a document's number was generated (GENO_TYPE).</summary>
+        public enum GenerationType { FRESH_VERSION_SERIES = 0 }
+
         private Tools oTools;
         private GwData oData;
 

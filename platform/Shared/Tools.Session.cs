@@ -22,14 +22,14 @@ namespace Shared
             try
             {
                 NameValueCollection oSettings = ConfigurationManager.AppSettings;
-                ProjectSecurity = Flag(oSettings["ProjectSecurity"]);
-                IntegratePart = Flag(oSettings["IntegratePart"]);
-                IntegrateBOM = Flag(oSettings["IntegrateBOM"]);
-                IntegrateWrenchDrive = Flag(oSettings["IntegrateDrive"]);
-                IntegratePDFViewer = Flag(oSettings["IntegratePDFViewer"]);
-                IntegrateFactoryOrder = Flag(oSettings["IntegrateFactoryOrder"]);
-                IntegrateCertification = Flag(oSettings["IntegrateCertification"]);
-                ShowProjIndependentDocs = oSettings["ShowProjIndependentDocs"] == null || Flag(oSettings["ShowProjIndependentDocs"]);
+                ProjectSecurity = (Flag(oSettings["ProjectSecurity"])) ? 1 : 0;
+                IntegratePart = (Flag(oSettings["IntegratePart"])) ? 1 : 0;
+                IntegrateBOM = (Flag(oSettings["IntegrateBOM"])) ? 1 : 0;
+                IntegrateWrenchDrive = (Flag(oSettings["IntegrateDrive"])) ? 1 : 0;
+                IntegratePDFViewer = (Flag(oSettings["IntegratePDFViewer"])) ? 1 : 0;
+                IntegrateFactoryOrder = (Flag(oSettings["IntegrateFactoryOrder"])) ? 1 : 0;
+                IntegrateCertification = (Flag(oSettings["IntegrateCertification"])) ? 1 : 0;
+                ShowProjIndependentDocs = (oSettings["ShowProjIndependentDocs"] == null || Flag(oSettings["ShowProjIndependentDocs"])) ? 1 : 0;
                 ShowFileUploadPrgressBar = Flag(oSettings["ShowFileUploadProgressBar"]);
                 lMaxFileSize = ConvertToInt(oSettings["MaxFileSizeMB"]) * 1024L * 1024L;
                 lMaxZipSize = ConvertToInt(oSettings["MaxZipSizeMB"]) * 1024L * 1024L;
@@ -46,8 +46,8 @@ namespace Shared
                     using (var oRdr = oCmd.ExecuteReader())
                         if (oRdr.Read())
                         {
-                            ShowUploadManager = Flag(Column(oRdr, "SHOW_UPLOAD_MANAGER"));
-                            DocumentPublishing = Flag(Column(oRdr, "ENABLE_PUBLISHING"));
+                            ShowUploadManager = (Flag(Column(oRdr, "SHOW_UPLOAD_MANAGER"))) ? 1 : 0;
+                            DocumentPublishing = (Flag(Column(oRdr, "ENABLE_PUBLISHING"))) ? 1 : 0;
                         }
                 }
                 return 1;
@@ -154,6 +154,16 @@ namespace Shared
             }
         }
 
+        // The form whose callers keep the origin code in the first element of an array.
+        public int CheckTransmittalNeededForGenealogy(int iGenoKey, ref int riTransmittalNeeded, ref string[] rsDocCode)
+        {
+            string sDocCode = rsDocCode != null && rsDocCode.Length > 0 ? rsDocCode[0] : "";
+            int iRet = CheckTransmittalNeededForGenealogy(iGenoKey, ref riTransmittalNeeded, ref sDocCode);
+            if (rsDocCode == null || rsDocCode.Length == 0) rsDocCode = new string[1];
+            rsDocCode[0] = sDocCode;
+            return iRet;
+        }
+
         /// <summary>Whether documents of the genealogy need a transmittal (DP_LEVEL_DOC.TRANSMITTAL_NEEDED), and the genealogy's origin code.</summary>
         public int CheckTransmittalNeededForGenealogy(int iGenoKey, ref int riTransmittalNeeded, ref string rsDocCode)
         {
@@ -201,6 +211,16 @@ namespace Shared
                 ErrorLog(ex.ToString(), ex.Message, "GetCustomNumericValueWithoutMultipleLOV", "Tools", "Shared");
                 return -1;
             }
+        }
+
+        // The form whose callers keep the error in the first element of an array.
+        public int SaveCustomChar(int iDocId, int iObjectType, int iRevNo, ref DataSet roDsValues, ref string[] rsErr)
+        {
+            string sErr = rsErr != null && rsErr.Length > 0 ? rsErr[0] : "";
+            int iRet = SaveCustomChar(iDocId, iObjectType, iRevNo, ref roDsValues, ref sErr);
+            if (rsErr == null || rsErr.Length == 0) rsErr = new string[1];
+            rsErr[0] = sErr;
+            return iRet;
         }
 
         /// <summary>Saves the custom values (rows FIELD_NAME, CHAR_VALUE of the first table) of a document revision in CUSTOM_DOC_CHAR_DETAILS.</summary>

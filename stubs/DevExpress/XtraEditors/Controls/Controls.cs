@@ -96,6 +96,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public ConvertEditValueEventArgs(object oValue) { Value = oValue; }
         public object Value { get; set; }
+        public bool Handled { get; set; }
     }
     public delegate void ConvertEditValueEventHandler(object sender, ConvertEditValueEventArgs e);
 
@@ -103,7 +104,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public QueryDisplayTextEventArgs(object oEditValue, string sDisplayText) { EditValue = oEditValue; DisplayText = sDisplayText; }
         public object EditValue { get; }
-        internal string DisplayText { get; set; }
+        public string DisplayText { get; set; }
     }
     public delegate void QueryDisplayTextEventHandler(object sender, QueryDisplayTextEventArgs e);
 
