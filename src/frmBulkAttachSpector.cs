@@ -17,6 +17,8 @@ namespace Document
         private Shared.Tools oTools;
         private int iLoadFrom;// used to switch advance find is called from drt or document menu
         private int iAssoType;//for specify association type
+        private enum LoadFrom { Utility = 0, Menu = 1 }
+        private enum AssociationType { Specifications = 1, RelatedFiles = 2, CommentsAssociation = 3, SquadCheckAssociation = 5 }
         private bool _bWorkSpace = false;
         public bool bWorkSpace// bool variable to appliy workspace or menu
         {
