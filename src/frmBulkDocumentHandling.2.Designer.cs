@@ -599,20 +599,39 @@ namespace Document
                     iUniqueID = iUniqueID + 1;
                     oDataRow["SRLNO"] = oDt.Rows.Count + 1;
                     oDataRow["UNIQUE_ID"] = iUniqueID;
-                    oDataRow["TASK_ID"] = -1;
+                    oDataRow["TASK_ID"] = 0;
                     oDataRow["FILE_PATH"] = sFile;
                     oDataRow["FILE_NAME"] = System.IO.Path.GetFileName(sFile);
                     oDataRow["IS_ADD_PHY_DOC"] = 1;
-                    oDataRow["ADD_WITHOUT_FILE"] = 0;
+                    oDataRow["DOCUMENT_GENEALOGY"] = sGenealogyString;
+                    oDataRow["DOCUMENT_GENEALOGYID"] = iExGenoKey;
+                    oDataRow["DOCUMENT_ID"] = 0;
+                    oDataRow["PF_ID"] = iFolderID;
+                    oDataRow["PF_NAME"] = strPFName;
                     oDataRow["REV_NO"] = sDefaultRevNo;
                     oDataRow["REV_NO_ID"] = iDefaultInTRevNo;
                     oDataRow["REV_ID"] = iDefaultRevID;
-                    oDataRow["DOCUMENT_GENEALOGY"] = sGenealogyString;
-                    oDataRow["DOCUMENT_GENEALOGYID"] = iExGenoKey;
-                    oDataRow["PROJECT_ID"] = iOrderId;
-                    oDataRow["PROJECT_NO"] = sOrderNo;
+                    oDataRow["USER_REV_NO_ID"] = 0;
+                    oDataRow["USER_INT_REV_ID"] = 0;
+                    oDataRow["SHEET_NO"] = 1;
+                    oDataRow["SHEET_DESC"] = String.Empty;
                     oDataRow["NO_OF_SHEETS"] = 1;
+                    oDataRow["PROJECT_ID"] = iOrderId > 0 ? iOrderId : 0;
+                    if (iOrderId > 0) oDataRow["PROJECT_NO"] = sOrderNo;
+                    oDataRow["WF_TEAM_ID"] = 0;
+                    oDataRow["ADD_AS_RELEASED"] = 0;
+                    oDataRow["IS_IMPORTED"] = 0;
+                    oDataRow["IS_TASKDOCUMENT"] = 0;
                     oDataRow["DOCUMENT_ADDED"] = 0;
+                    oDataRow["DOCUMENT_ROUTED"] = 0;
+                    oDataRow["ROUTE_REQUIERED"] = 0;
+                    oDataRow["WEIGHTAGE"] = 1;
+                    oDataRow["IS_INSIDE_TASK"] = 0;
+                    oDataRow["IS_LINKED"] = 0;
+                    oDataRow["REPLY_REQUIRED"] = 0;
+                    oDataRow["AGEING_DAYS_PRIORITY"] = 0;
+                    oDataRow["IS_TASK_RESERVED"] = 0;
+                    oDataRow["GENO_TYPE"] = 0;
                     oDataRow["VALUE_CHANGED"] = 0;
                     oDt.Rows.Add(oDataRow);
                 }
@@ -658,9 +677,9 @@ namespace Document
                 DataRow oDef = oDt.Rows[0];
                 if (roDr["REV_ID"] == DBNull.Value || roDr["REV_ID"].ToString() == "0") roDr["REV_ID"] = oDef["REVISION_SERIES_ID"];
                 if (roDr["REV_NO"].ToString().Length == 0) { roDr["REV_NO"] = oDef["EXTERNAL_REV_NO"]; roDr["REV_NO_ID"] = oDef["INTERNAL_REV_NO"]; }
-                if (roDr["WF_TEAM_ID"] == DBNull.Value && oDef["WORK_FLOW_TEAM_ID"] != DBNull.Value) { roDr["WF_TEAM_ID"] = oDef["WORK_FLOW_TEAM_ID"]; roDr["WF_TEAM_NAME"] = oDef["WF_TEAM_NAME"]; }
-                if (roDr["ADD_AS_RELEASED"] == DBNull.Value) roDr["ADD_AS_RELEASED"] = oDef["ADD_AS_RELEASED"];
-                if (roDr["GENO_TYPE"] == DBNull.Value) roDr["GENO_TYPE"] = oDef["GENO_CORRES"];
+                if ((roDr["WF_TEAM_ID"] == DBNull.Value || roDr["WF_TEAM_ID"].ToString() == "0") && oDef["WORK_FLOW_TEAM_ID"] != DBNull.Value) { roDr["WF_TEAM_ID"] = oDef["WORK_FLOW_TEAM_ID"]; roDr["WF_TEAM_NAME"] = oDef["WF_TEAM_NAME"]; }
+                if (oDef["ADD_AS_RELEASED"] != DBNull.Value) roDr["ADD_AS_RELEASED"] = oDef["ADD_AS_RELEASED"];
+                if (oDef["GENO_CORRES"] != DBNull.Value) roDr["GENO_TYPE"] = oDef["GENO_CORRES"];
                 return 1;
             }
             catch (Exception ex)

@@ -837,7 +837,7 @@ namespace Document
             for (int i = 0; i < roDsGrid.Tables["Documents"].Rows.Count; i++)
             {
                 DataRow oDr = roDsGrid.Tables["Documents"].Rows[i];
-                if (oDr["WF_TEAM_ID"] == DBNull.Value) SetDefaultDocProperties(ref oDr, ref sErr);
+                if (oDr["WF_TEAM_ID"] == DBNull.Value || oDr["WF_TEAM_ID"].ToString() == "0") SetDefaultDocProperties(ref oDr, ref sErr);
             }
             roDsGrid.AcceptChanges();
         }
