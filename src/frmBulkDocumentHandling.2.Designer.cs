@@ -606,8 +606,7 @@ namespace Document
                     oDataRow["DOCUMENT_GENEALOGY"] = sGenealogyString;
                     oDataRow["DOCUMENT_GENEALOGYID"] = iExGenoKey;
                     oDataRow["DOCUMENT_ID"] = 0;
-                    oDataRow["PF_ID"] = iFolderID;
-                    oDataRow["PF_NAME"] = strPFName;
+                    if (oDt.Columns.Contains("PF_ID")) { oDataRow["PF_ID"] = iFolderID; oDataRow["PF_NAME"] = strPFName; }
                     oDataRow["REV_NO"] = sDefaultRevNo;
                     oDataRow["REV_NO_ID"] = iDefaultInTRevNo;
                     oDataRow["REV_ID"] = iDefaultRevID;
