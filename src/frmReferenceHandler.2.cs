@@ -489,7 +489,7 @@ namespace Document
                 // Purge and audit check boxes are shown only when the extension maps to the
                 // AutoCAD application type.
                 this.iApplicationType= GetApplicationType(sMFileExt);
-                if (iApplicationType == (int)Application.Autocad)
+                if (iApplicationType == (int)DocumentTools.LinkApplication.AutoCAD)
                 {
                     chkPurgeAll.Visible = true;
                     chkAudit.Visible = true;
