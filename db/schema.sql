@@ -2578,6 +2578,27 @@ CREATE TABLE IF NOT EXISTS TIMESHEET_ENTRY (
   REMARKS citext
 );
 
+-- Columns and procedures that the module's SQL reads unqualified or calls without EXEC.
+ALTER TABLE OBJECT_FIELD_MSTR ADD COLUMN IF NOT EXISTS IS_MANDATORY integer, ADD COLUMN IF NOT EXISTS IS_CORRESPONDENCE integer,
+  ADD COLUMN IF NOT EXISTS DOC_BASIC integer, ADD COLUMN IF NOT EXISTS CORR_BASIC integer;
+ALTER TABLE OBJECT_GENO_FIELDS ADD COLUMN IF NOT EXISTS IS_MANDATORY integer, ADD COLUMN IF NOT EXISTS DEFAULT_VALUE citext;
+
+-- The characteristics (custom properties) of a genealogy's classes, with the user's rights on them.
+CREATE OR REPLACE FUNCTION GET_CUSTOM_CHAR_DETAILS(p_geno_key integer, p_obj_type integer, p_login text)
+RETURNS TABLE (CLASS_ID integer, CHAR_ID integer, CHAR_NAME citext, FIELD_NAME citext, FIELD_DESC citext, DATA_TYPE integer, LOV_TYPE integer,
+  FIELD_SIZE citext, DECIMAL_SIZE citext, DEFAULT_VALUE citext, IS_MANDATORY integer, IS_OBSOLETE integer, MULTIPLE_LOV citext, CAN_VIEW integer, CAN_MODIFY integer) AS $$
+  SELECT CC.CLASS_ID, CM.CHAR_ID, CM.CHAR_NAME, upper(CM.FIELD_NAME)::citext, CM.CHAR_NAME, CM.DATA_TYPE, CM.LOV_TYPE, CM.FIELD_SIZE, CM.DECIMAL_SIZE,
+    CM.DEFAULT_VALUE, COALESCE(CC.IS_MANDATORY, CM.IS_MANDATORY, 0), COALESCE(CC.IS_OBSOLETE, 0), COALESCE(CC.MULTIPLE_LOV, '0'), 1, 1
+  FROM CUSTOM_OBJ_TYPE_CLASS_LINK CL JOIN CUSTOM_CLASS_CHAR_MSTR CC ON CC.CLASS_ID = CL.CLASS_ID JOIN CUSTOM_CHAR_MSTR CM ON CM.CHAR_ID = CC.CHAR_ID
+  WHERE CL.OBJ_TYPE_ID = p_geno_key AND CL.OBJ_TYPE = p_obj_type ORDER BY CC.CLASS_ID, CM.CHAR_ID $$ LANGUAGE sql STABLE;
+
+-- The genealogy levels of documents as a tree (each level with its parent), for the user to pick a document type.
+CREATE OR REPLACE FUNCTION COLLECT_GENEALOGY_LEVELS(p_login text)
+RETURNS TABLE (GENO_KEY integer, PARENT_GENO_KEY integer, LEVEL_NUMBER integer, LEVEL_CODE citext, LVL_CODE_DISP_STRING citext,
+  GENEALOGY_STRING citext, LEVEL_DESCRIPTION citext) AS $$
+  SELECT G.GENO_KEY, G.PARENT_GENO_KEY, G.LEVEL_NUMBER, G.LEVEL_CODE, (G.LEVEL_CODE || ' - ' || COALESCE(G.LEVEL_DESCRIPTION, ''))::citext,
+    G.GENEALOGY_STRING, G.LEVEL_DESCRIPTION FROM GENEALOGY G WHERE COALESCE(G.OBJECT, 0) = 0 ORDER BY G.LEVEL_CODE $$ LANGUAGE sql STABLE;
+
 -- GENEALOGY_DOCS: the documents linked under (p_mode 'CHILDREN') or above ('PARENTS') a document revision
 -- (DOC_INFO_LINKS, followed through every level). Each row is a document revision (current or older),
 -- at LEVEL steps from the given one; X_IDOC_ID, X_INT_REV_NO is the document it was reached from.
