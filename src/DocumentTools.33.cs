@@ -1126,7 +1126,7 @@ namespace Document
                             oFrmDocDetails.sOldVersionNo = iVersionNo;
                             oFrmDocDetails.iCalledForOldRev = true;
                             oFrmDocDetails.bCalledFromSentItems = true;
-                            oFrmDocDetails.eCaledFrom = Shared.NucleusEnumerators.UIModules.CallFromSentItems;
+                            oFrmDocDetails.eCaledFrom = (int)Shared.NucleusEnumerators.UIModules.CallFromSentItems;
                             oFrmDocDetails.BringToFront();
                             oFrmDocDetails.ShowDialog();
                             oFrmDocDetails.Close();

@@ -1,3 +1,4 @@
+using Shared; using Nucleus_GateWay; using WSecurity; using AppLink;
 namespace Document
 {
 	public partial class DocumentTools : System.IDisposable

@@ -28,7 +28,7 @@ namespace Document
         /// print failures are collected and shown at the end. Returns 1 on success or user cancel,
         /// and -1 on error with sErr set.
         /// </summary>
-        private int PrintInNativeApplication(System.Collections.ArrayList oALDocIDs, ref String sErr)
+        public int PrintInNativeApplication(System.Collections.ArrayList oALDocIDs, ref String sErr)
         {
             DataSet odsPrinters = new DataSet();
             bool bChanged = false;

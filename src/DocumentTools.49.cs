@@ -42,7 +42,7 @@ namespace Document
                 frmAdvancedSearch.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
                 frmAdvancedSearch.MaximizeBox = false;
                 frmAdvancedSearch.MinimizeBox = false;
-                frmAdvancedSearch.MDI_ChildMode = Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;            
+                frmAdvancedSearch.MDI_ChildMode = (int)Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;            
                 frmAdvancedSearch.iCalledForSerachAndSelect = 1;
                 frmAdvancedSearch.eCorrespondenceDisplayMode = eCorrespondanceDisplayMode;
                 frmAdvancedSearch.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -114,7 +114,7 @@ namespace Document
                 frmAdvancedSearch.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
                 frmAdvancedSearch.MaximizeBox = false;
                 frmAdvancedSearch.MinimizeBox = false;
-                frmAdvancedSearch.MDI_ChildMode = Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;              
+                frmAdvancedSearch.MDI_ChildMode = (int)Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;              
                 frmAdvancedSearch.iCalledForSerachAndSelect = 1;
                 frmAdvancedSearch.eCorrespondenceDisplayMode = eCorrespondanceDisplayMode;
                 frmAdvancedSearch.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -190,7 +190,7 @@ namespace Document
                 frmAdvancedSearch.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
                 frmAdvancedSearch.MaximizeBox = false;
                 frmAdvancedSearch.MinimizeBox = false;
-                frmAdvancedSearch.MDI_ChildMode = Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;                
+                frmAdvancedSearch.MDI_ChildMode = (int)Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;                
                 frmAdvancedSearch.iCalledForSerachAndSelect = 1;
                 frmAdvancedSearch.eCorrespondenceDisplayMode = eCorrespondanceDisplayMode;
                 frmAdvancedSearch.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -238,7 +238,7 @@ namespace Document
                 frmAdvancedSearch.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
                 frmAdvancedSearch.MaximizeBox = false;
                 frmAdvancedSearch.MinimizeBox = false;
-                frmAdvancedSearch.MDI_ChildMode = Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;                
+                frmAdvancedSearch.MDI_ChildMode = (int)Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;                
                 frmAdvancedSearch.iCalledForSerachAndSelect = 1;
                 frmAdvancedSearch.eCorrespondenceDisplayMode = eCorrespondanceDisplayMode; 
                 frmAdvancedSearch.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -288,7 +288,7 @@ namespace Document
                 frmAdvancedSearch.Width = 900;
                 frmAdvancedSearch.MaximizeBox = false;
                 frmAdvancedSearch.MinimizeBox = false;
-                frmAdvancedSearch.MDI_ChildMode = Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;
+                frmAdvancedSearch.MDI_ChildMode = (int)Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;
                 // Both flags come from instance fields, not from parameters, so the caller must
                 // set them on this object before calling.
                 frmAdvancedSearch.IsCalledForNonWFDocs = bCalledForNoDepdency;
@@ -360,7 +360,7 @@ namespace Document
                 frmAdvancedSearch.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
                 frmAdvancedSearch.MaximizeBox = false;
                 frmAdvancedSearch.MinimizeBox = false;
-                frmAdvancedSearch.MDI_ChildMode = Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;
+                frmAdvancedSearch.MDI_ChildMode = (int)Shared.Enumerators.Nucleus.Nucleus_MDIChildMode.Nucleus_MDIChild_Modeless;
                 frmAdvancedSearch.iCalledForSerachAndSelect = 1;
                 frmAdvancedSearch.IsCalledForNonWFDocs = bCalledForNoDepdency;
                 frmAdvancedSearch.IsCalledForAddToTrans = bCalledForTransDocAdd;

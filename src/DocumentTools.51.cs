@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using Shared;
-using FileManager;
+using FileManager; using Nucleus_GateWay;
 using Utilities;
 using System.Linq;
 using System.ServiceProcess;

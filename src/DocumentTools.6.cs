@@ -1387,5 +1387,13 @@ namespace Document
         }
 
         #endregion
+
+        // A message text with each token replaced by the value after it (token, value, token, value ...).
+        private string FormatValues(string sText, params string[] saTokenValues)
+        {
+            for (int i = 0; i + 1 < saTokenValues.Length; i += 2)
+                sText = sText.Replace(saTokenValues[i], saTokenValues[i + 1]);
+            return sText;
+        }
     }
 }

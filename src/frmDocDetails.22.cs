@@ -21,10 +21,10 @@ using Nucleus_GateWay;
 using ReturnCode = Shared.NucleusEnumerators.ReturnCode_Nucleus;
 using static Shared.NucleusEnumerators;
 using System.Linq;
-using MS = Shared.NucleusEnumerators.Utilities.MessageSetting;
 #endregion "Namespaces Used"
 namespace Document
 {
+    using MS = Shared.NucleusEnumerators.Utilities.MessageSetting;
     public partial class frmDocDetails : System.Windows.Forms.Form
     {
         #region Padlist - Menu Events

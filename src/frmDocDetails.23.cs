@@ -21,7 +21,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Columns;
 using System.Linq.Expressions;
-using WSecurity;
+using WSecurity; using Nucleus_GateWay;
 
 namespace Document
 {
