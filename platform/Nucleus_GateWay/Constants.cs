@@ -12,12 +12,3 @@ namespace Nucleus_GateWay
         RETURN_SUCCESS = 1
     }
 }
-
-namespace Nucleus_GateWay
-{
-    public static class Constants
-    {
-        // The return of a call that went through.
-        public const int RETURN_SUCCESS = 1;
-    }
-}

@@ -96,43 +96,4 @@ namespace Shared
             }
         }
     }
-
-    /// <summary>The tasks that match the documents (MATCHING_TASKS): the user ticks (ICHK) the tasks the documents are linked to. iRet is 1 on OK, -3 on Cancel.</summary>
-    public class frmMatchingTasks : Form
-    {
-        private Tools oTools;
-        private DataGridView grdTasks = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
-        private DataSet oDsSelected;
-
-        public DataSet oDsDocDetailsRef;
-        public int iRet = -3;
-        public bool CalledFromBulkDocumentHandling;
-
-        public frmMatchingTasks(ref Tools roTools, DataSet oDsTasks, int iAllowCheck, DataSet oDsSelectedDocs)
-        {
-            oTools = roTools;
-            oDsDocDetailsRef = oDsTasks;
-            oDsSelected = oDsSelectedDocs;
-            Text = "Matching tasks";
-            ClientSize = new Size(640, 360);
-            StartPosition = FormStartPosition.CenterParent;
-            Button btnOK = new Button { Text = "OK", Location = new Point(470, 8) };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(555, 8) };
-            Panel pnlButtons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-            pnlButtons.Controls.AddRange(new Control[] { btnOK, btnCancel });
-            Controls.Add(grdTasks);
-            Controls.Add(pnlButtons);
-            CancelButton = btnCancel;
-            btnOK.Click += (s, e) => { grdTasks.EndEdit(); iRet = 1; DialogResult = DialogResult.OK; };
-            Load += (s, e) =>
-            {
-                DataTable oDt = oDsDocDetailsRef.Tables["MATCHING_TASKS"];
-                DataView oDv = new DataView(oDt);
-                if (CalledFromBulkDocumentHandling && oDsSelected != null && oDsSelected.Tables.Count > 0 && oDsSelected.Tables[0].Rows.Count > 0 && oDt.Columns.Contains("UNIQUE_ID"))
-                    oDv.RowFilter = "UNIQUE_ID IN (" + string.Join(",", oDsSelected.Tables[0].Rows.Cast<DataRow>().Select(r => oTools.ConvertToInt(r["UNIQUE_ID"]))) + ")";
-                grdTasks.DataSource = oDv;
-                foreach (DataGridViewColumn oCol in grdTasks.Columns) oCol.ReadOnly = oCol.DataPropertyName != "ICHK" || iAllowCheck == 0;
-            };
-        }
-    }
 }

@@ -33,13 +33,3 @@ namespace Shared
         public enum ModuleObjects { DOC = 0 }
     }
 }
-
-namespace Shared
-{
-    // A file of the vault chosen for download: its FILE_INDEX id and the name it is saved under.
-    public class Files
-    {
-        public int FileId { get; set; }
-        public string FileName { get; set; }
-    }
-}

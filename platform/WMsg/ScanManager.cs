@@ -51,32 +51,4 @@ namespace WMsg
             StartPosition = FormStartPosition.CenterParent;
         }
     }
-
-    // The kinds of correspondence a document is added for.
-    public enum AssociationTypes { Correspondence, Issue_Transmittal, DocumentInquiry, RequestForDocuments, RFQ_Clients, RFQSupplier, ToDo }
-
-    /// <summary>What the document module asks of the parts module.</summary>
-    public class PartTools
-    {
-        private Tools oTools;
-
-        public PartTools(ref Tools roTools) { oTools = roTools; }
-
-        // Releases the parts linked to the document (PART_DOCUMENTS) when the document is released.
-        public WBizLogics.CEnum.ReturnCodes ReleasePartOnDocRelease(int iDocId, ref string rsErr)
-        {
-            try
-            {
-                UtilData.Execute(oTools, "UPDATE PART_MASTER SET PART_STATUS = @released WHERE PART_ID IN (SELECT PART_ID FROM PART_DOCUMENTS WHERE IDOC_ID = @doc)",
-                    "released", ((int)Enumerators.Part_Status.Released).ToString(), "doc", iDocId);
-                return WBizLogics.CEnum.ReturnCodes.Success;
-            }
-            catch (Exception ex)
-            {
-                rsErr = ex.Message;
-                oTools.ErrorLog(ex.ToString(), ex.Message, "ReleasePartOnDocRelease", "PartTools", " WMsg");
-                return WBizLogics.CEnum.ReturnCodes.Failure;
-            }
-        }
-    }
 }
