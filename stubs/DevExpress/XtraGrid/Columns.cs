@@ -258,5 +258,10 @@ namespace DevExpress.XtraGrid.Columns
         {
             oView.ClearSorting();
         }
+
+        public void Remove(GridColumn column)
+        {
+            if (column != null) column.SortOrder = ColumnSortOrder.None;
+        }
     }
 }

@@ -54,6 +54,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndInit() { if (iLock > 0) iLock--; if (iLock == 0) DataChanged(); }
         public void BeginUpdate() { iLock++; }
         public void EndUpdate() { EndInit(); }
+        public void BeginSort() { BeginUpdate(); }
+        public void EndSort() { EndUpdate(); }
+        public void BeginDataUpdate() { BeginUpdate(); }
+        public void EndDataUpdate() { EndUpdate(); }
         internal virtual void LayoutChanged() { }
         internal virtual void DataChanged() { LayoutChanged(); }
 
@@ -466,6 +470,14 @@ namespace DevExpress.XtraGrid.Views.Base
             if (!IsMultiSelect || !IsDataRow(rowHandle) || !oSelected.Add(GetDataRow(rowHandle))) return;
             PushState();
             RaiseSelectionChanged(CollectionChangeAction.Add, rowHandle);
+        }
+
+        // Selects one cell where the view selects cells, else its row.
+        public void SelectCell(int rowHandle, GridColumn column)
+        {
+            if (!IsCellSelect || !IsShown || !IsDataRow(rowHandle)) { SelectRow(rowHandle); return; }
+            foreach (DataGridViewColumn oCol in Dgv.Columns)
+                if (oCol.Tag == column && rowHandle < Dgv.Rows.Count) Dgv[oCol.Index, rowHandle].Selected = true;
         }
 
         public void UnselectRow(int rowHandle)

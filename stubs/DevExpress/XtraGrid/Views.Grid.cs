@@ -173,21 +173,27 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool GetMasterRowExpanded(int rowHandle) { return oExpandedMasterRows.Contains(rowHandle); }
 
-        // The column chooser: a list of the view's columns whose checks show or hide them.
+        // The column chooser: a list of the view's columns whose checks show or hide them (CustomizationForm while it is open).
         public void ColumnsCustomization()
         {
             ShowCustomizationForm?.Invoke(this, EventArgs.Empty);
-            using (Form oForm = new Form { Text = "Customization", StartPosition = FormStartPosition.CenterParent, Size = new Size(260, 360), FormBorderStyle = FormBorderStyle.SizableToolWindow })
+            using (Customization.CustomizationForm oForm = new Customization.CustomizationForm(this))
             {
-                CheckedListBox oList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
-                List<GridColumn> aColumns = new List<GridColumn>();
-                foreach (GridColumn oColumn in Columns) { aColumns.Add(oColumn); oList.Items.Add(oColumn.ToString(), oColumn.Visible); }
-                oList.ItemCheck += (s, e) => { aColumns[e.Index].Visible = e.NewValue == CheckState.Checked; };
-                oForm.Controls.Add(oList);
                 if (!CustomizationFormBounds.IsEmpty) oForm.Bounds = CustomizationFormBounds;
-                oForm.ShowDialog();
+                CustomizationForm = oForm;
+                try { oForm.ShowDialog(); }
+                finally { CustomizationForm = null; }
                 CustomizationFormBounds = oForm.Bounds;
             }
+        }
+
+        public Customization.CustomizationForm CustomizationForm { get; private set; }
+
+        public void ClearGrouping()
+        {
+            BeginUpdate();
+            try { foreach (GridColumn oColumn in Columns) if (oColumn.GroupIndex >= 0) oColumn.GroupIndex = -1; }
+            finally { EndUpdate(); }
         }
 
         internal override void SourceChanged() { oDetailViews.Clear(); }
@@ -312,6 +318,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AutoPopulateColumns { get; set; } = true;
         public bool AutoExpandAllGroups { get; set; }
         public bool AutoSelectAllInEditor { get; set; } = true;
+        public EditorShowMode EditorShowMode { get; set; }
         public bool KeepGroupExpandedOnSorting { get; set; } = true;
         public bool CopyToClipboardWithColumnHeaders { get; set; } = true;
     }
@@ -463,6 +470,35 @@ namespace DevExpress.XtraGrid.Drawing
             DataGridViewPaintParts eParts = DataGridViewPaintParts.Background | DataGridViewPaintParts.Border;
             if (info.InnerElements.Count > 0) eParts = DataGridViewPaintParts.All;
             info.Paint.Paint(info.Paint.ClipBounds, eParts);
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.Customization
+{
+    public class CustomizationForm : Form
+    {
+        private readonly GridView oView;
+        private readonly CheckedListBox oList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+        private readonly List<GridColumn> aColumns = new List<GridColumn>();
+
+        public CustomizationForm(GridView view)
+        {
+            oView = view;
+            Text = "Customization";
+            StartPosition = FormStartPosition.CenterParent;
+            Size = new Size(260, 360);
+            FormBorderStyle = FormBorderStyle.SizableToolWindow;
+            Controls.Add(oList);
+            oList.ItemCheck += (s, e) => { aColumns[e.Index].Visible = e.NewValue == CheckState.Checked; };
+            RefreshItems();
+        }
+
+        public void RefreshItems()
+        {
+            oList.Items.Clear();
+            aColumns.Clear();
+            foreach (GridColumn oColumn in oView.Columns) { aColumns.Add(oColumn); oList.Items.Add(oColumn.ToString(), oColumn.Visible); }
         }
     }
 }
