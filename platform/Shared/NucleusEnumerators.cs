@@ -110,7 +110,8 @@ namespace Shared
         public class CustomProperties
         {
             public enum ObjectType { Document }
-            public enum CustomPropertyStatus { Error }
+            // The outcome of a custom property's file operation, as the gateway returns it.
+            public static class CustomPropertyStatus { public const ReturnCode_Nucleus Error = ReturnCode_Nucleus.Error; }
         }
         public class DocGen
         {
@@ -124,7 +125,14 @@ namespace Shared
         {
             public enum GenericErrorCauses { RECORD_MODIFIED_OR_DOESNOT_EXIST }
         }
-        public enum RETURN_CODE { SUCCESS = 1 }
+        // A return code that its callers compare with the int returns of the WEI and data methods.
+        public struct RETURN_CODE
+        {
+            private readonly int iValue;
+            private RETURN_CODE(int iCode) { iValue = iCode; }
+            public static readonly RETURN_CODE SUCCESS = new RETURN_CODE(1);
+            public static implicit operator int(RETURN_CODE eCode) { return eCode.iValue; }
+        }
         public class Search
         {
             public enum SearchableObject { DOCUMENT }
