@@ -284,11 +284,11 @@ namespace Document
                            "A.ASSOC_PURPOSE, A.CREATED_BY, A.CREATED_ON, F.ORIGINAL_F_NAME, F.FILE_TYPE FROM DOC_INFO_ASSO A LEFT JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID " +
                            "WHERE A.DOC_ID_ASSO = @p0", ref oDsResult, ref rsErr, iAssoId) != 1)
                     throw new Exception(rsErr);
-                // The recorded working copy for commenting is now attached: its record is dropped.
+                // The recorded working copy for commenting, once attached, is no longer recorded.
                 if (bFromWorkingCopy && iAssoicatedType == (int)Nucleus_GateWay.AssociationType.Comment)
                 {
                     DataSet oDsDel = null;
-                    if (RunSql("DELETE FROM DOCUMENT_COMMENTING WHERE LOGIN_NAME = @p0 AND IDOC_ID = @p1", ref oDsDel, ref rsErr, oTools.LoginName, iDocID) != 1)
+                    if (RunSql("DELETE FROM DOCUMENT_COMMENTING WHERE LOGIN_NAME = @p0 AND IDOC_ID = @p1 AND PATH = @p2", ref oDsDel, ref rsErr, oTools.LoginName, iDocID, sBrowsed) != 1)
                         throw new Exception(rsErr);
                 }
                 oDs = oDsResult;
