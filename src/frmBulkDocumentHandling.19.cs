@@ -106,11 +106,11 @@ namespace Document
                             // so it is not filtered by project.
                             if (iProjectID != -1 && iProjectID != -2 && sCustomerDocNumber != string.Empty)
                             {
-                                iRetVal = oDocTools.Get_Documents(ref dsDetails, CEnum.Relation.Order, iProjectID, sCustomerDocNumber, iDOCISACTIVE, ref sMessage);
+                                iRetVal = oDocTools.Get_Documents(ref dsDetails, (int)CEnum.Relation.Order, iProjectID, sCustomerDocNumber, iDOCISACTIVE, ref sMessage);
                             }
                             else
                             {
-                                iRetVal = oDocTools.Get_Documents(ref dsDetails, CEnum.Relation.Order, 0, "", iDOCISACTIVE, ref sMessage);
+                                iRetVal = oDocTools.Get_Documents(ref dsDetails, (int)CEnum.Relation.Order, 0, "", iDOCISACTIVE, ref sMessage);
                             }
 
                             // Any return other than 1, or an empty result, ends the action with

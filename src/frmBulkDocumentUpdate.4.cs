@@ -1152,7 +1152,7 @@ namespace Document
                             }
                             // Only an Error status marks the row failed. Other statuses count as
                             // filed.
-                            if (oDocument.ManageFile(ref iFileId, Path.GetFileName(strURN), strP6, strURN, encr, ref strMessage, strOriginalFileName) == NucleusEnumerators.CustomProperties.CustomPropertyStatus.Error)
+                            if ((int)oDocument.ManageFile(ref iFileId, Path.GetFileName(strURN), strP6, strURN, encr, ref strMessage, strOriginalFileName) == (int)NucleusEnumerators.CustomProperties.CustomPropertyStatus.Error)
                             {
                                 dtCltCommentUploadRows.Rows[i]["COMMENTS"] = strMessage.ToString();
                                 dtCltCommentUploadRows.Rows[i]["IS_SUCCESS"] = -1;

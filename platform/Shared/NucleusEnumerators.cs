@@ -108,7 +108,7 @@ namespace Shared
         public class CustomProperties
         {
             public enum ObjectType { Document }
-            public enum CustomPropertyStatus { Error }
+            public enum CustomPropertyStatus { Error = -1 }
         }
         public class DocGen
         {
