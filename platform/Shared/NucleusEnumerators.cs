@@ -110,8 +110,7 @@ namespace Shared
         public class CustomProperties
         {
             public enum ObjectType { Document }
-            // The outcome of a custom property's file operation, as the gateway returns it.
-            public static class CustomPropertyStatus { public const ReturnCode_Nucleus Error = ReturnCode_Nucleus.Error; }
+            public enum CustomPropertyStatus { Error = -1 }
         }
         public class DocGen
         {
