@@ -366,11 +366,48 @@ namespace Shared
             }
         }
 
-        /// <summary>The icons of the file types: no file type has its own icon here, so the list holds the one system icon and objAListIcon no extension.</summary>
+        /// <summary>The icons of the file types in the vault (FILE_INDEX.FILE_TYPE, ".PDF"): objAListIcon lists the types, objIconArray[0, i, 1] the type and [0, i, 2] its icon, in the same order; oImages gets the icons under their types.</summary>
         public void LoadFilesIcons(ImageList oImages)
         {
-            if (objAListIcon == null) objAListIcon = new ArrayList();
-            if (oImages != null && oImages.Images.Count == 0) oImages.Images.Add(SystemIcons.WinLogo);
+            try
+            {
+                ArrayList aTypes = new ArrayList();
+                using (var oConn = new NpgsqlConnection(ConnectionString))
+                using (var oCmd = new NpgsqlCommand("SELECT DISTINCT UPPER(FILE_TYPE) FROM FILE_INDEX WHERE COALESCE(FILE_TYPE, '') <> '' ORDER BY 1", oConn))
+                {
+                    oConn.Open();
+                    using (var oRdr = oCmd.ExecuteReader())
+                        while (oRdr.Read()) aTypes.Add(oRdr.GetValue(0).ToString());
+                }
+                object[,,] aoIcons = new object[1, aTypes.Count, 3];
+                for (int i = 0; i < aTypes.Count; i++)
+                {
+                    Icon oIcon = FileTypeIcon((string)aTypes[i]);
+                    aoIcons[0, i, 0] = i;
+                    aoIcons[0, i, 1] = aTypes[i];
+                    aoIcons[0, i, 2] = oIcon;
+                    if (oImages != null && !oImages.Images.ContainsKey((string)aTypes[i])) oImages.Images.Add((string)aTypes[i], oIcon);
+                }
+                objIconArray = aoIcons;
+                objAListIcon = aTypes;
+            }
+            catch (Exception ex)
+            {
+                ErrorLog(ex.ToString(), ex.Message, "LoadFilesIcons", "Tools", "Shared");
+            }
+        }
+
+        // The icon this machine shows for files of the type; the system's application icon when it has none.
+        private static Icon FileTypeIcon(string sType)
+        {
+            string sFile = Path.Combine(Path.GetTempPath(), "icon" + (sType.StartsWith(".") ? sType : "." + sType));
+            try
+            {
+                if (!File.Exists(sFile)) File.WriteAllBytes(sFile, new byte[0]);
+                return Icon.ExtractAssociatedIcon(sFile) ?? SystemIcons.WinLogo;
+            }
+            catch { return SystemIcons.WinLogo; }
+            finally { try { File.Delete(sFile); } catch { } }
         }
 
         /// <summary>The native viewer and the e-file system are programs of their own that this machine does not have.</summary>
