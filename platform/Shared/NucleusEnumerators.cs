@@ -38,15 +38,15 @@ namespace Shared
             public enum ReplyDuration { NotConfigured, High, Low, Medium }
             public enum Cache_Category { ExportCopyOPtion }
             public enum WBS_ExportCopyOption { CopyAs, OpenFile, OpenFolder, OpenFolderAndFile }
-            public enum UIS_CacheType { WBS }
+            public enum UIS_CacheType { WBS = 7 }
             public enum OpenForCommentingOptions { CURRENT_FILE, UPTO_DATE_VERSION, LATEST_SPECTOR }
-            public enum XMLCacheType { LATEST_COMMENT_OPEN_OPTION }
+            public enum XMLCacheType { LATEST_COMMENT_OPEN_OPTION = 6 }
             public enum BrowseOrBulkCacheType { None }
             public enum eAssociations { Comment = 1 }
         }
         public class Cache
         {
-            public enum CacheTypes { miscellaneous }
+            public enum CacheTypes { miscellaneous = 5 }
             public enum CachePropertyTypes { MiscellaneousProperties }
         }
         public enum PrintStatus { Open }
@@ -86,7 +86,8 @@ namespace Shared
         {
             public enum Nucleus_ErrorsWarnings { MSG_NOTSHOW }
         }
-        public enum Nucleus_CacheTypes { Umsg_settings }
+        // USER_OBJECT_CACHE.CACHE_TYPE: every kind of cache has its own number (the module writes 56 for message settings and 18 for the first-stage bypass itself)
+        public enum Nucleus_CacheTypes { Umsg_settings = 56 }
         public enum Nucleus_LinkObjectTypes { Document }
         public enum Nucleus_AssociationTypes { Trancient = 12 }
         public class Submittal
@@ -102,7 +103,7 @@ namespace Shared
         {
             public enum WorkFlowStatus { Active }
         }
-        public enum CacheType { CACHETYPE_GEN_KEY, CACHETYPE_PROJECT_GEN_KEY, EPCAppDocumentCache, EPCAppCorrespondenceCache }
+        public enum CacheType { CACHETYPE_GEN_KEY = 1, CACHETYPE_PROJECT_GEN_KEY = 2, EPCAppDocumentCache = 3, EPCAppCorrespondenceCache = 4 }
         public class Workflow
         {
             public enum UseCasesWrToWfMgt { Error_4008 }
