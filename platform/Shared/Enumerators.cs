@@ -25,7 +25,8 @@ namespace Shared
         public enum eReturnCode { Success = 1 }
         public class Transmittal
         {
-            public enum TransmittalCategory { CreateTransmittal, General, ReleaseForDevelopment, FinalRelease, ReleaseForReview }
+            // TRANSMITTAL_MST.TRANS_CATEGORY (1 general, 2 release for review, 3 final release, as the module's SQL reads them)
+            public enum TransmittalCategory { CreateTransmittal = 0, General = 1, ReleaseForReview = 2, FinalRelease = 3, ReleaseForDevelopment = 4 }
             public enum UICalledFrom { DocumentSearch, FromDocWorkspace }
         }
         public enum EventEnum { REF_MY_DOCUMENT }
