@@ -4,8 +4,6 @@ using System.IO;
 using MailBee.Mime;
 using System.Windows.Forms;
 using MailBee.Pop3Mail;
-using MailBee.Security;
-using MailBee.SmtpMail;
 using Nucleus_GateWay;
 using Shared;
 
