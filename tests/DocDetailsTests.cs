@@ -34,7 +34,7 @@ namespace Tests
         // A document with its file, saved as the add-document screens save it.
         private static int AddDocument(Tools oTools, string sDocNo)
         {
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sDir);
             string sPath = Path.Combine(sDir, sDocNo + ".txt"), sUrl = "", sErr = "";
@@ -104,7 +104,7 @@ namespace Tests
             };
             oTimer.Start();
             string sErr = "";
-            try { Assert.Equal(1, new DocumentTools(ref oTools).Show(iDocId, ref sErr)); }
+            try { Assert.Equal(1, new Document.DocumentTools(ref oTools).Show(iDocId, ref sErr)); }
             finally { oTimer.Stop(); }
             Assert.True(bDone, "the details screen did not open: " + sErr + " " + string.Join(" | ", lstMessages));
             return lstMessages;
@@ -165,7 +165,7 @@ namespace Tests
             OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"));
             DataSet oDs = null;
             string sErr = "";
-            Assert.Equal(1, new DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
             Assert.Equal("ADMIN", oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Trim(), true);
         }
 

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The jobs DocumentTools offers without a screen, through DocumentTools as the program creates it.
+    // The jobs Document.DocumentTools offers without a screen, through Document.DocumentTools as the program creates it.
     public class DocumentToolsTests
     {
         private static Tools LoggedIn()
@@ -60,7 +60,7 @@ namespace Tests
         // Adds a document with its file as the reference handler does: the file is uploaded, then SaveDoc records the document.
         private static int AddDocument(Tools oTools, string sText)
         {
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sDocNo = "DT-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string sPath = TempFile(sDocNo + ".txt", sText), sUrl = "", sErr = "";
             int iEncrypted = 0;
@@ -106,7 +106,7 @@ namespace Tests
             Directory.CreateDirectory(sFolder);
             DataSet oDsInfo = null;
             string sErr = "";
-            Assert.Equal(1, new DocumentTools(ref oTools).Copy_Bulk(oDt, ref sFolder, ref oDsInfo, false, ref sErr));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Copy_Bulk(oDt, ref sFolder, ref oDsInfo, false, ref sErr));
             return Path.Combine(sFolder, oDsInfo.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString());
         }
 
@@ -115,7 +115,7 @@ namespace Tests
         {
             DataSet oDs = null;
             string sErr = "";
-            Assert.Equal(1, new DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
             DataTable oDt = oDs.Tables[0];
             oDt.TableName = "DOC_DETAILS";
             oDt.Columns.Add("ICHK", typeof(int));
@@ -134,7 +134,7 @@ namespace Tests
             int iDocId = AddDocument(oTools, "first issue");
             DataSet oDs = null;
             string sErr = "";
-            Assert.Equal(1, new DocumentTools(ref oTools).Get_DocumentDetails(iDocId, ref oDs, ref sErr));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentDetails(iDocId, ref oDs, ref sErr));
             Assert.Equal("Pump layout", oDs.Tables[0].Rows[0]["DOC_DESCRIPTION"].ToString());
             Assert.Equal("first issue", File.ReadAllText(CopyOut(oTools, iDocId)));
         }
@@ -144,7 +144,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "before");
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
             Directory.CreateDirectory(sFolder);
             DataSet oDs = CheckOutRows(oTools, iDocId, sFolder);
@@ -180,7 +180,7 @@ namespace Tests
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
             Directory.CreateDirectory(sFolder);
             DataSet oDs = CheckOutRows(oTools, iDocId, sFolder);
-            new DocumentTools(ref oTools).CheckOut(ref oDs, ref sErr);
+            new Document.DocumentTools(ref oTools).CheckOut(ref oDs, ref sErr);
             Assert.Equal("0", oDs.Tables[0].Rows[0]["CAN_CHECKOUT"].ToString());
             Assert.NotEqual("", oDs.Tables[0].Rows[0]["REASON"].ToString());
             Assert.False(File.Exists(oDs.Tables[0].Rows[0]["COUT_PATH"].ToString()));
@@ -192,7 +192,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "text");
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sErr = "";
             Assert.Equal(-1, oDocTools.Revoke(iDocId, ref sErr));
             Assert.NotEqual("", sErr);
@@ -215,7 +215,7 @@ namespace Tests
             decimal dPercentage = 0;
             string sErr = "";
             Answer(DialogResult.Yes);
-            Assert.Equal(1, new DocumentTools(ref oTools).Remove(iDocId, true, false, ref dPercentage, ref sErr, "remove"));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Remove(iDocId, true, false, ref dPercentage, ref sErr, "remove"));
             Assert.Empty(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows);
         }
 
@@ -224,7 +224,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int iMain = AddDocument(oTools, "main"), iRef = AddDocument(oTools, "reference");
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sErr = "";
             Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
             string sLinks = "SELECT COUNT(*) FROM DOC_REF_DOC WHERE IDOC_ID = " + iMain + " AND REF_IDOC_ID = " + iRef;
@@ -238,7 +238,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "text");
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             DataSet oDs = null;
             string sErr = "";
             Assert.Equal(1, oDocTools.Get_Associated(ref oDs, ref sErr));
@@ -267,7 +267,7 @@ namespace Tests
         public void GenealogyRevisionSeriesAndTheNextSquadCheckNumber()
         {
             Tools oTools = LoggedIn();
-            DocumentTools oDocTools = new DocumentTools(ref oTools);
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             DataSet oDs = null;
             string sErr = "";
             int iSeries = -1, iNext = -1;

@@ -167,7 +167,7 @@ namespace Tests
             oTimer.Start();
             DataSet oDs = null;
             string sErr = "";
-            int iResult = new DocumentTools(ref oTools).Get_Documents(ref oDs, ref sErr, true);
+            int iResult = new Document.DocumentTools(ref oTools).Get_Documents(ref oDs, ref sErr, true);
             oTimer.Stop();
 
             Assert.Equal(1, iResult);
