@@ -519,6 +519,7 @@ namespace Document
                 oDtDocument.Columns.Add("VALUE_CHANGED", typeof(int));
                 oDtDocument.Columns.Add("DOCUMENT_ADDED", typeof(int));
                 oDtDocument.Columns.Add("DOCUMENT_ROUTED", typeof(int));
+                oDtDocument.Columns.Add("IS_ATTACHMENT_ADDED", typeof(int));
                 oDtDocument.Columns.Add("GENERATED_NO", typeof(string));
                 oDtDocument.Columns.Add("GENERATED_NO_ID", typeof(int));
                 oDtDocument.Columns.Add("ADD_WITHOUT_FILE", typeof(int));

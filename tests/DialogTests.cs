@@ -97,12 +97,12 @@ namespace Tests
             DataTable oDt = oDsSave.Tables["Documents"];
             foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
                 if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
-            oDt.Rows.Add(oDt.NewRow());
-            DataRow oDr = oDt.Rows[0];
+            DataRow oDr = oDt.NewRow();
             object[] aoValues = { "SRLNO", 1, "FILE_PATH", sPath, "FILE_NAME", sName, "FILE_URL", sUrl, "SOURCE_FILE_LOCATION", sPath, "IS_ENCRYPTED", 0,
                 "DOCUMENT_GENEALOGYID", 1, "DOCUMENT_GENEALOGY", "DOC", "DOCUMENT_NO", sDocNo, "DOCUMENT_DESC", "Pump layout", "SHEET_NO", "1", "NO_OF_SHEETS", 1,
                 "REV_ID", 1, "REV_NO_ID", 1, "REV_NO", "A", "SHEETSIZE_ID", 1, "PROJECT_ID", -1, "ADD_AS_RELEASED", 0, "WF_TEAM_ID", -1 };
             for (int i = 0; i < aoValues.Length; i += 2) oDr[(string)aoValues[i]] = aoValues[i + 1];
+            oDt.Rows.Add(oDr);
             Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
             return Convert.ToInt32(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows[0][0]);
         }
