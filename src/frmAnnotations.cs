@@ -405,7 +405,7 @@ namespace Document
 				objCWEIManager = new Shared.CWEIManager(ref oTools);
 				objCaller = this;
 				string strError = string.Empty;
-				if (objCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref objCaller, ref strError) == Shared.NucleusEnumerators.RETURN_CODE.SUCCESS)
+				if (objCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref objCaller, ref strError) == (int)Shared.NucleusEnumerators.RETURN_CODE.SUCCESS)
 				{
 				}
 				#endregion

@@ -489,7 +489,7 @@ namespace Document
                         // Copying needs both View_Latest_Version and Drawing_Download on the
                         // linked document. The first right that is refused stops the copy and
                         // shows its message.
-                        bSecurity = oCsecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iOldDocId, oTools.LoginName, CSecurity.SecurityAccess.View_Latest_Version, out ssql);
+                        bSecurity = oCsecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iOldDocId, oTools.LoginName, CSecurity.SecurityAccess.View_Latest_Version, ref ssql);
                         if (!bSecurity)
                         {
                             MessageBox.Show(ssql, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -498,7 +498,7 @@ namespace Document
                             return;
                         }
                         bSecurity = false;
-                        bSecurity = oCsecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iOldDocId, oTools.LoginName, CSecurity.SecurityAccess.Drawing_Download  , out ssql);
+                        bSecurity = oCsecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iOldDocId, oTools.LoginName, CSecurity.SecurityAccess.Drawing_Download  , ref ssql);
                         if (!bSecurity)
                         {
                             MessageBox.Show(ssql, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -680,7 +680,7 @@ namespace Document
                         bSecurity = false;
                         // Viewing needs only View_Old_Versions, unlike copying, which checks two
                         // other rights.
-                        bSecurity = oCsecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iOldDocId, oTools.LoginName, CSecurity.SecurityAccess.View_Old_Versions , out sRemoteName);
+                        bSecurity = oCsecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iOldDocId, oTools.LoginName, CSecurity.SecurityAccess.View_Old_Versions , ref sRemoteName);
                         if (!bSecurity)
                         {
                             MessageBox.Show(sRemoteName, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -734,7 +734,7 @@ namespace Document
                 PassForm = this;
                 // A result other than 1 ends localisation early, and exceptions are swallowed.
                 // Either way the form keeps its designer resource text.
-                if (loLocalise.CustomiseUI(Assembly.GetExecutingAssembly().GetName().Name, ref PassForm, out errout) != 1)
+                if (loLocalise.CustomiseUI(Assembly.GetExecutingAssembly().GetName().Name, ref PassForm, ref errout) != 1)
                     return;
             }
             catch { }

@@ -1046,7 +1046,7 @@ namespace Document
 
                 FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
                 string sFilePath = Path.Combine(oTools.ApplicationPath, "WRENCH TEMP", "Comments");
-                Utilities.DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                Utilities.DocumentTools oDocumentTools = new Utilities.DocumentTools(ref oTools);
                 if (oGateWayDocument.GetSchemaReviewedComments(ref oDsInputRelayer, ref sErr) == NucleusEnumerators.ReturnCode_Nucleus.Failed)
                 {
                     return;
@@ -1202,7 +1202,7 @@ namespace Document
             {
                 FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
                 string sFilePath = Path.Combine(oTools.ApplicationPath, "WRENCH TEMP", "Comments");
-                Utilities.DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                Utilities.DocumentTools oDocumentTools = new Utilities.DocumentTools(ref oTools);
                 DataSet ds = new DataSet();
                 iRetVal = oDocumentTools.CreateSpecter(iDocId, ref ds, ref  sErr);
                 if (iRetVal == (int)NucleusEnumerators.ReturnCode_Nucleus.Succeeded)

@@ -23,8 +23,8 @@ namespace Shared
             {
                 NameValueCollection oSettings = ConfigurationManager.AppSettings;
                 ProjectSecurity = Flag(oSettings["ProjectSecurity"]);
-                IntegratePart = Flag(oSettings["IntegratePart"]);
-                IntegrateBOM = Flag(oSettings["IntegrateBOM"]);
+                IntegratePart = Flag(oSettings["IntegratePart"]) ? 1 : 0;
+                IntegrateBOM = Flag(oSettings["IntegrateBOM"]) ? 1 : 0;
                 IntegrateWrenchDrive = Flag(oSettings["IntegrateDrive"]);
                 IntegratePDFViewer = Flag(oSettings["IntegratePDFViewer"]);
                 IntegrateFactoryOrder = Flag(oSettings["IntegrateFactoryOrder"]);
@@ -47,7 +47,7 @@ namespace Shared
                         if (oRdr.Read())
                         {
                             ShowUploadManager = Flag(Column(oRdr, "SHOW_UPLOAD_MANAGER"));
-                            DocumentPublishing = Flag(Column(oRdr, "ENABLE_PUBLISHING"));
+                            DocumentPublishing = Flag(Column(oRdr, "ENABLE_PUBLISHING")) ? 1 : 0;
                         }
                 }
                 return 1;

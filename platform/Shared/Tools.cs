@@ -99,9 +99,9 @@ namespace Shared
         public bool ShowProgressBar { get; set; }
         public bool NoNeedToShowProgress { get; set; }
         public bool ProjectSecurity { get; set; }
-        public bool DocumentPublishing { get; set; }
-        public bool IntegratePart { get; set; }
-        public bool IntegrateBOM { get; set; }
+        public int DocumentPublishing { get; set; }
+        public int IntegratePart { get; set; }
+        public int IntegrateBOM { get; set; }
         public bool IntegrateWrenchDrive { get; set; }
         public bool IntegratePDFViewer { get; set; }
         public bool IntegrateFactoryOrder { get; set; }
@@ -132,7 +132,7 @@ namespace Shared
         public Thread oBackgroundRouting { get; set; }
         public DataSet oDsDocTransportInfo { get; set; }
         public ArrayList objAListIcon { get; set; }
-        public object objIconArray { get; set; }
+        public object[,,] objIconArray { get; set; }
         public static string sXrefMainFile = string.Empty;
         public static DataTable oDtCircularRef = new DataTable("CIRCULAR_REF");
         public static DataSet oDsGenealogy = new DataSet();

@@ -19,6 +19,8 @@ namespace WBizLogics
         private void Log(Exception ex) { oTools.ErrorLog(ex.ToString(), ex.Message, " ", "CBom", " WBizLogics"); }
 
         /// <summary>The genealogy that objects of the BOM category are filed under.</summary>
+        public ReturnCodes GetBOMCategoryGenoKey(ref int riGenoKey, Shared.CEnum.BOMCategory eCategory, ref string rsErr) { return GetBOMCategoryGenoKey(ref riGenoKey, (BOMCategory)eCategory, ref rsErr); }
+
         public ReturnCodes GetBOMCategoryGenoKey(ref int riGenoKey, BOMCategory eCategory, ref string rsErr)
         {
             try

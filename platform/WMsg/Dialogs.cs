@@ -57,7 +57,7 @@ namespace WMsg
     {
         private DataGridView grdSignatures;
         public string FileType { get; set; } = "";
-        public int SignatureId { get; set; } = -1;
+        public string SignatureId { get; set; } = "";
         public string FileFormat { get; set; } = "";
 
         public frmFileSignatures(ref Tools roTools) : base(ref roTools, "File signatures", new Size(500, 350))
@@ -73,7 +73,7 @@ namespace WMsg
                 DataRowView oRow = grdSignatures.CurrentRow == null ? null : grdSignatures.CurrentRow.DataBoundItem as DataRowView;
                 if (oRow == null) return;
                 FileType = oRow["FILE_TYPE"].ToString();
-                SignatureId = oTools.ConvertToInt(oRow["SIGNATURE_ID"]);
+                SignatureId = oRow["SIGNATURE_ID"].ToString();
                 FileFormat = oRow["SIGNATURE"].ToString();
             };
         }

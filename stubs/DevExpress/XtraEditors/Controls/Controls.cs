@@ -103,7 +103,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public QueryDisplayTextEventArgs(object oEditValue, string sDisplayText) { EditValue = oEditValue; DisplayText = sDisplayText; }
         public object EditValue { get; }
-        internal string DisplayText { get; set; }
+        public string DisplayText { get; set; }
     }
     public delegate void QueryDisplayTextEventHandler(object sender, QueryDisplayTextEventArgs e);
 
