@@ -122,6 +122,7 @@ namespace Shared
             public enum GenericErrorCauses { RECORD_MODIFIED_OR_DOESNOT_EXIST }
         }
         public enum RETURN_CODE { SUCCESS = 1 }
+        public enum Constants { RETURN_SUCCESS = 1 }
         public class Search
         {
             public enum SearchableObject { DOCUMENT }
