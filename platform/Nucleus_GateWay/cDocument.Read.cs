@@ -170,29 +170,37 @@ namespace Nucleus_GateWay
             return GetDocumentRevisionSeries(-1, lDetails, ref roDs, ref rsErr);
         }
 
-        // Where the document is used: one table per kind, and "MAIN" with the count of each kind.
+        // Where the document is used: one table per kind; each row carries, in its kind's column, the heading the usage
+        // screen files it under ("Task", "Xref", "MOM" or the kind's caption).
         public NucleusEnumerators.ReturnCode_Nucleus GetUsageInformation(ref DataSet roDs, int iDocId, int iRevNo, ref string rsErr)
         {
             try
             {
                 DataSet oDs = new DataSet();
-                AddTable(oDs, "PROJECT_INFO", "SELECT OM.ORDER_ID, OM.ORDER_NO, OM.ORDER_DESCRIPTION FROM ORDER_MASTER OM JOIN DOC_INFO DI ON DI.ORDER_ID = OM.ORDER_ID WHERE DI.IDOC_ID = @p0", iDocId);
-                AddTable(oDs, "TASK_INFO", "SELECT WO.TASK_ID, WD.TASK_NAME FROM WBS_OBJECTS WO LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID WHERE WO.OBJECT_ID = @p0 AND WO.OBJECT_TYPE = 0", iDocId);
-                AddTable(oDs, "CORRESPONDENCE_INFO", "SELECT DC.* FROM DOC_CORRESPONDENCE DC WHERE DC.IDOC_ID = @p0", iDocId);
-                AddTable(oDs, "TRANSMITTAL_INFO", "SELECT TD.TRANS_ID, TM.TRANS_REF_NO FROM TRANS_DOC_DET TD JOIN TRANSMITTAL_MST TM ON TM.TRANS_ID = TD.TRANS_ID WHERE TD.IDOC_ID = @p0", iDocId);
-                AddTable(oDs, "XREF_INFO", "SELECT DRD.IDOC_ID, DI.DOC_NO FROM DOC_REF_DOC DRD JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.IDOC_ID WHERE DRD.REF_IDOC_ID = @p0", iDocId);
-                DataTable oMain = new DataTable("MAIN");
-                foreach (string s in new[] { "Project", "Task", "Correspondence", "Transmittal", "Xref", "MOM", "Part", "BOM", "CN", "CR", "ReferencedDocuments" }) oMain.Columns.Add(s, typeof(int));
-                DataRow oDr = oMain.NewRow();
-                oDr["Project"] = oDs.Tables["PROJECT_INFO"].Rows.Count;
-                oDr["Task"] = oDs.Tables["TASK_INFO"].Rows.Count;
-                oDr["Correspondence"] = oDs.Tables["CORRESPONDENCE_INFO"].Rows.Count;
-                oDr["Transmittal"] = oDs.Tables["TRANSMITTAL_INFO"].Rows.Count;
-                oDr["Xref"] = oDs.Tables["XREF_INFO"].Rows.Count;
-                oDr["ReferencedDocuments"] = oDs.Tables["XREF_INFO"].Rows.Count;
-                foreach (string s in new[] { "MOM", "Part", "BOM", "CN", "CR" }) oDr[s] = 0;
-                oMain.Rows.Add(oDr);
-                oDs.Tables.Add(oMain);
+                AddTable(oDs, "PROJECT_INFO", "SELECT OM.ORDER_ID, OM.ORDER_NO, OM.ORDER_DESCRIPTION, DI.INT_REV_NO, DI.REV_NO_VALUE FROM ORDER_MASTER OM JOIN DOC_INFO DI ON DI.ORDER_ID = OM.ORDER_ID WHERE DI.IDOC_ID = @p0", iDocId);
+                AddTable(oDs, "TASK_INFO", "SELECT WO.TASK_ID, WD.TASK_NAME, WD.WBS_ID, WD.STATUS, WO.LINK_TYPE, DI.REV_NO_VALUE FROM WBS_OBJECTS WO JOIN DOC_INFO DI ON DI.IDOC_ID = WO.OBJECT_ID LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID WHERE WO.OBJECT_ID = @p0 AND WO.OBJECT_TYPE = 0", iDocId);
+                AddTable(oDs, "CORRESPONDENCE_INFO", "SELECT DC.*, DI.DOC_NO, DI.INT_REV_NO FROM DOC_CORRESPONDENCE DC JOIN DOC_INFO DI ON DI.IDOC_ID = DC.IDOC_ID WHERE DC.IDOC_ID = @p0", iDocId);
+                AddTable(oDs, "TRANSMITTAL_INFO", "SELECT TD.TRANS_ID, TM.TRANS_REF_NO, DI.DOC_NO, TD.INT_REV_NO, TD.REV_NO_VALUE, TD.USER_REV_NO_VALUE FROM TRANS_DOC_DET TD JOIN TRANSMITTAL_MST TM ON TM.TRANS_ID = TD.TRANS_ID JOIN DOC_INFO DI ON DI.IDOC_ID = TD.IDOC_ID WHERE TD.IDOC_ID = @p0", iDocId);
+                AddTable(oDs, "LINKEDDOC_INFO", "SELECT DRD.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DI.SHEET_NO, RD.REV_NO_VALUE FROM DOC_REF_DOC DRD JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.IDOC_ID JOIN DOC_INFO RD ON RD.IDOC_ID = DRD.REF_IDOC_ID WHERE DRD.REF_IDOC_ID = @p0", iDocId);
+                AddTable(oDs, "PART_INFO", "SELECT PD.PART_ID, PD.LINK_TYPE, DI.REV_NO_VALUE FROM PART_DOCUMENTS PD JOIN DOC_INFO DI ON DI.IDOC_ID = PD.IDOC_ID WHERE PD.IDOC_ID = @p0", iDocId);
+                string[][] asKinds = new string[][] {
+                    new[] { "PROJECT_INFO", "Project", WMsg.MsgManager.GetCaptions("M_580") }, new[] { "TASK_INFO", "Task", "Task" },
+                    new[] { "CORRESPONDENCE_INFO", "Correspondence", WMsg.MsgManager.GetCaptions("M_581") }, new[] { "TRANSMITTAL_INFO", "Transmittal", WMsg.MsgManager.GetCaptions("M_583") },
+                    new[] { "LINKEDDOC_INFO", "Xref", "Xref" }, new[] { "PART_INFO", "Part", "Part" },
+                    new[] { "MOM_INFO", "MOM", "MOM", "MOM_ID", "MOM_REF_NO" }, new[] { "REFERENCE_INFO", "ReferencedDocuments", WMsg.MsgManager.GetCaptions("M_585"), "IDOC_ID", "REF_IDOC_ID", "REF_INT_REV_NO", "REF_VERSION_NO", "DOC_NO", "DOC_DESCRIPTION", "SHEET_NO", "USER_REV_NO" },
+                    new[] { "CR_INFO", "CR", WMsg.MsgManager.GetCaptions("M_586"), "CR_ID", "CR_REF_NO" }, new[] { "CN_INFO", "CN", WMsg.MsgManager.GetCaptions("M_587"), "DCN_ID", "DCN_REF_NO" },
+                    new[] { "BOM_INFO", "BOM", WMsg.MsgManager.GetCaptions("M_578"), "BOM_ID", "PART_ID", "BOM_CATEGORY_ID", "REV_NO_VALUE" } };
+                foreach (string[] asKind in asKinds)
+                {
+                    if (!oDs.Tables.Contains(asKind[0]))
+                    {
+                        DataTable oDt = oDs.Tables.Add(asKind[0]);
+                        for (int i = 3; i < asKind.Length; i++) oDt.Columns.Add(asKind[i]);
+                    }
+                    oDs.Tables[asKind[0]].Columns.Add(asKind[1], typeof(string)).DefaultValue = asKind[2];
+                    foreach (DataRow oDr in oDs.Tables[asKind[0]].Rows) oDr[asKind[1]] = asKind[2];
+                }
+                oDs.AcceptChanges();
                 roDs = oDs;
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
