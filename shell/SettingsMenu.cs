@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using Npgsql;
@@ -8,16 +9,17 @@ using Document;
 namespace Shell
 {
     /// <summary>The Settings menu: the module's settings windows, each shown as a dialog on the logged-in Tools.</summary>
-    internal static class SettingsMenu
+    public static class SettingsMenu
     {
         /// <summary>Adds the settings windows to mnuSettings; frmMain calls it once when it builds its menu.</summary>
         public static void AddItems(ToolStripMenuItem mnuSettings, Tools oTools, Form oOwner)
         {
-            mnuSettings.DropDownItems.Add("&Document Settings...", null, (s, e) => Show(oOwner, oTools, new frmDocumentSettings(ref oTools)));
+            mnuSettings.DropDownItems.Add("&Document Settings...", null, (s, e) => ShowDocumentSettings(oOwner, oTools));
             mnuSettings.DropDownItems.Add("&Viewer Defaults...", null, (s, e) => Show(oOwner, oTools, new frmViewerDefaults(ref oTools)));
             mnuSettings.DropDownItems.Add("&Advanced Viewer Settings...", null, (s, e) => Show(oOwner, oTools, new frmAdvanceViewerSettings(ref oTools)));
             mnuSettings.DropDownItems.Add("&Watermark...", null, (s, e) => Show(oOwner, oTools, new frmWaterMark(ref oTools)));
-            mnuSettings.DropDownItems.Add("&Header and Footer...", null, (s, e) => Show(oOwner, oTools, new frmHeaderSettings(ref oTools)));
+            mnuSettings.DropDownItems.Add("Preview &Header...", null, (s, e) => Show(oOwner, oTools, new frmHeaderSettings(ref oTools) { isHeader = true }));
+            mnuSettings.DropDownItems.Add("Preview &Footer...", null, (s, e) => Show(oOwner, oTools, new frmHeaderSettings(ref oTools) { isHeader = false }));
             mnuSettings.DropDownItems.Add("&Link File Types...", null, (s, e) => Show(oOwner, oTools, new frmLinkFileTypes(ref oTools)));
             mnuSettings.DropDownItems.Add("&Pen Settings...", null, (s, e) => Show(oOwner, oTools, new frmConfigurepensettings(ref oTools)));
             mnuSettings.DropDownItems.Add("&Template Mapping...", null, (s, e) =>
@@ -42,6 +44,50 @@ namespace Shell
                 oFrm.sHeaderCaption = oRow["GROUP_CAPTION"].ToString();
                 Show(oOwner, oTools, oFrm);
             });
+        }
+
+        /// <summary>frmDocumentSettings is a settings page: it is hosted here with OK and Cancel, and OK saves what it shows.</summary>
+        private static void ShowDocumentSettings(Form oOwner, Tools oTools)
+        {
+            frmDocumentSettings oPage = new frmDocumentSettings(ref oTools);
+            using (Form oHost = new Form { Name = "frmDocumentSettingsHost", Text = "Document Settings", StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
+            {
+                Button btnOK = new Button { Name = "btnOK", Text = "OK" };
+                Button btnCancel = new Button { Name = "btnCancel", Text = "Cancel", DialogResult = DialogResult.Cancel };
+                FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
+                pnlButtons.Controls.Add(btnCancel);
+                pnlButtons.Controls.Add(btnOK);
+                oPage.TopLevel = false;
+                oPage.FormBorderStyle = FormBorderStyle.None;
+                oHost.ClientSize = new System.Drawing.Size(oPage.Width, oPage.Height + pnlButtons.Height);
+                oPage.Dock = DockStyle.Fill;
+                oHost.Controls.Add(oPage);
+                oHost.Controls.Add(pnlButtons);
+                oHost.CancelButton = btnCancel;
+                btnOK.Click += (s, e) =>
+                {
+                    string sErr = string.Empty;
+                    if (SaveDocumentSettings(oPage, oTools, ref sErr) == 1)
+                        oHost.DialogResult = DialogResult.OK;
+                    else
+                        MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                };
+                oPage.Show();
+                Show(oOwner, oTools, oHost);
+            }
+        }
+
+        /// <summary>Runs the statements the page builds (SYS_CONFIG, CONFIG_DOC, USER_MSTR), then lets it drop the released
+        /// transmittal versions it no longer keeps. Returns 1, or -1 with the error.</summary>
+        public static int SaveDocumentSettings(frmDocumentSettings oPage, Tools oTools, ref string rsErr)
+        {
+            ArrayList oArLstSQL = new ArrayList();
+            string[] asResults = null;
+            if (oPage.GetQueryForExecution(ref oArLstSQL, ref rsErr) != 1) return -1;
+            if (oTools.ExecuteSQL(oTools.Native, (string[])oArLstSQL.ToArray(typeof(string)), ref asResults, ref rsErr) != 1) return -1;
+            rsErr = string.Empty;
+            if (!oPage.DeleteReleasedTransVersion(ref rsErr) && rsErr != string.Empty) return -1;
+            return 1;
         }
 
         private static void Show(Form oOwner, Tools oTools, Form oFrm)
