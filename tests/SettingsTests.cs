@@ -36,7 +36,7 @@ namespace Tests
             return oDs.Tables[0].Rows.Count == 0 ? null : oDs.Tables[0].Rows[0][0];
         }
 
-        // Acts on each modal window the code opens on this thread (a dialog or a message box) until fnStep returns true.
+        // Acts on the topmost modal window the code opens on this thread (a dialog or a message box) until fnStep returns true.
         private static void OnModal(Func<Form, bool> fnStep)
         {
             Timer oTimer = new Timer { Interval = 200 };
@@ -45,12 +45,10 @@ namespace Tests
             {
                 if (bBusy) return;
                 bBusy = true;
+                Form oTop = null;
                 foreach (Form oFrm in Application.OpenForms)
-                {
-                    if (!oFrm.Modal || !oFrm.Visible) continue;
-                    if (fnStep(oFrm)) oTimer.Stop();
-                    break;
-                }
+                    if (oFrm.Modal && oFrm.Visible) oTop = oFrm;
+                if (oTop != null && fnStep(oTop)) oTimer.Stop();
                 bBusy = false;
             };
             oTimer.Start();
