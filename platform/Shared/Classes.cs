@@ -137,13 +137,15 @@ namespace Shared
         }
     }
 
-    public class Document
+}
+
+// A namespace, as the module reads it: inside namespace Document, a bare Document.X is the module's own type.
+namespace Shared.Document
+{
+    public class Attachment
     {
-        public class Attachment
-        {
-            /// <summary>The screen that shows one kind of attached file.</summary>
-            public enum FormName { AttachmentSpector = 1, SpectorFile = 2, Comments = 3, Markup = 4, SquardCheck = 5 }
-        }
+        /// <summary>The screen that shows one kind of attached file.</summary>
+        public enum FormName { AttachmentSpector = 1, SpectorFile = 2, Comments = 3, Markup = 4, SquardCheck = 5 }
     }
 }
 
