@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 using Nucleus_GateWay;
 using System.Text;
-using Search;
 using Shared;
 using System.Linq;
 namespace Document

@@ -11,7 +11,6 @@ using FileManager;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
-using CustomProperties;
 using DevExpress.XtraNavBar;
 using Workflow;
 using DevExpress.XtraEditors;
@@ -21,7 +20,6 @@ using System.Diagnostics.Eventing.Reader;
 using static Shared.DrawingRegisterEnumerators;
 using static Shared.NucleusEnumerators;
 using static Shared.NucleusEnumerators.Document;
-using WrenchControls;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace Document

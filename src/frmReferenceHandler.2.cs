@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Wrapper;
 using DevExpress.Data;
 using Utilities;
 using DevExpress.XtraEditors;
