@@ -151,6 +151,9 @@ namespace Tests
         public void WhereUsedListsTheTaskTheDocumentIsLinkedTo()
         {
             Tools oTools = LoggedIn();
+            // the screen names its headings by these captions
+            TestDb.Execute("INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'), " +
+                "(583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING");
             int iDocId = NewDocument(oTools, "B");
             int iTaskId = 0;
             string sErr = "";
