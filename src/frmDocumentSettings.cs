@@ -280,7 +280,7 @@ namespace Document
                     cboSpecterAuto.DataSource = DS.Tables[4];
                     if (DS.Tables[1].Rows.Count > 0 && (!DS.Tables[1].Rows[0]["SPECTER_FILENAME_LOGIC"].ToString().Equals("")))
                     {
-                        this.cboSpecterAuto.SelectedValue = System.Convert.ToInt32(DS.Tables[1].Rows[0]["SPECTER_FILENAME_LOGIC"].ToString());
+                        this.cboSpecterAuto.SelectedValue = DS.Tables[1].Rows[0]["SPECTER_FILENAME_LOGIC"].ToString();
                     }
                 }
 

@@ -36,8 +36,9 @@ namespace Tests
             return oDs.Tables[0].Rows.Count == 0 ? null : oDs.Tables[0].Rows[0][0];
         }
 
-        // Acts on the topmost modal window the code opens on this thread (a dialog or a message box) until fnStep returns true.
-        private static void OnModal(Func<Form, bool> fnStep)
+        // Acts on the topmost modal window the code opens on this thread (a dialog or a message box) until fnStep returns true;
+        // disposing the timer ends it.
+        private static Timer OnModal(Func<Form, bool> fnStep)
         {
             Timer oTimer = new Timer { Interval = 200 };
             bool bBusy = false;
@@ -48,10 +49,20 @@ namespace Tests
                 Form oTop = null;
                 foreach (Form oFrm in Application.OpenForms)
                     if (oFrm.Modal && oFrm.Visible) oTop = oFrm;
-                if (oTop != null && fnStep(oTop)) oTimer.Stop();
+                try
+                {
+                    if (oTop != null && fnStep(oTop)) oTimer.Stop();
+                }
+                catch (Exception)
+                {
+                    // not the window the step expects (e.g. an error message): close it and stop
+                    oTimer.Stop();
+                    oTop.DialogResult = DialogResult.Cancel;
+                }
                 bBusy = false;
             };
             oTimer.Start();
+            return oTimer;
         }
 
         private static int NewDocument(Tools oTools, string sRevNo)
@@ -68,29 +79,32 @@ namespace Tests
         public void DocumentSettingSavedIsReadBackWhenTheWindowOpensAgain()
         {
             Tools oTools = LoggedIn();
+            // the page reads this flag as a number, and the chunk size in KB (10 to 10000)
+            TestDb.Execute("UPDATE CONFIG_DOC SET ALLOW_STATUS_INDPNDNT_LCS = 0 WHERE ALLOW_STATUS_INDPNDNT_LCS IS NULL");
+            TestDb.Execute("UPDATE SYS_CONFIG SET FILE_CHUNK_SIZE = 1024 WHERE FILE_CHUNK_SIZE NOT BETWEEN 10 AND 10000");
             ToolStripMenuItem mnuSettings = new ToolStripMenuItem("Settings");
             Shell.SettingsMenu.AddItems(mnuSettings, oTools, null);
             ToolStripItem mnuDocumentSettings = mnuSettings.DropDownItems[0];
             bool bHide = false, bReadBack = false;
 
-            OnModal(oFrm =>
+            using (OnModal(oFrm =>
             {
                 CheckBox chkHide = Find<CheckBox>(oFrm, "chkHideRevisionRequired");
                 bHide = !chkHide.Checked;
                 chkHide.Checked = bHide;
                 oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnOK").PerformClick()));
                 return true;
-            });
-            mnuDocumentSettings.PerformClick();
+            }))
+                mnuDocumentSettings.PerformClick();
             Assert.Equal(bHide ? 1 : 0, Convert.ToInt32(Scalar(oTools, "SELECT HIDE_REVISION_REQUIRED FROM CONFIG_DOC")));
 
-            OnModal(oFrm =>
+            using (OnModal(oFrm =>
             {
                 bReadBack = Find<CheckBox>(oFrm, "chkHideRevisionRequired").Checked;
                 oFrm.DialogResult = DialogResult.Cancel;
                 return true;
-            });
-            mnuDocumentSettings.PerformClick();
+            }))
+                mnuDocumentSettings.PerformClick();
             Assert.Equal(bHide, bReadBack);
         }
 
@@ -107,11 +121,12 @@ namespace Tests
 
             // five copies: Send shows the limit and keeps the request open; the user then cancels it
             int iStep = 0;
-            OnModal(oFrm =>
+            using (OnModal(oFrm =>
             {
                 if (oFrm is frmPrintRequest && iStep == 0)
                 {
                     iStep = 1;
+                    Find<ComboBox>(oFrm, "cboPrintPurpose").SelectedIndex = 0;
                     Find<NumericUpDown>(oFrm, "nudNoOfCopies").Value = 5;
                     Find<TextBox>(oFrm, "txtComments").Text = "over the limit";
                     oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnSend").PerformClick()));
@@ -130,20 +145,21 @@ namespace Tests
                     return true;
                 }
                 return false;
-            });
-            Assert.Equal(-1, oPrintManager.SendPrintRequest(iDocId, 0, ref sErr));
+            }))
+                Assert.Equal(-1, oPrintManager.SendPrintRequest(iDocId, 0, ref sErr));
             Assert.True(bRefused);
             Assert.Equal(0L, Convert.ToInt64(Scalar(oTools, "SELECT COUNT(*) FROM PRINT_MANAGER WHERE IDOC_ID = " + iDocId)));
 
             // two copies are within the limit and stored as asked
-            OnModal(oFrm =>
+            using (OnModal(oFrm =>
             {
+                Find<ComboBox>(oFrm, "cboPrintPurpose").SelectedIndex = 0;
                 Find<NumericUpDown>(oFrm, "nudNoOfCopies").Value = 2;
                 Find<TextBox>(oFrm, "txtComments").Text = "for the site";
                 oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnSend").PerformClick()));
                 return true;
-            });
-            Assert.Equal(1, oPrintManager.SendPrintRequest(iDocId, 0, ref sErr));
+            }))
+                Assert.Equal(1, oPrintManager.SendPrintRequest(iDocId, 0, ref sErr));
             Assert.Equal(2, Convert.ToInt32(Scalar(oTools, "SELECT COPIES FROM PRINT_MANAGER WHERE PRINT_STATUS = 0 AND IDOC_ID = " + iDocId)));
         }
 

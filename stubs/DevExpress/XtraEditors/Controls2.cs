@@ -40,7 +40,7 @@ namespace DevExpress.XtraEditors
     public class SplitterControl : Splitter { }
 
     // Holds the controls that a PopupContainerEdit drops down; hidden until then.
-    public class PopupContainerControl : Panel
+    public class PopupContainerControl : PanelControl
     {
         public PopupContainerControl() { Visible = false; BorderStyle = BorderStyle.FixedSingle; }
     }
