@@ -10,8 +10,6 @@ using Shared;
 using static Shared.Enumerators;
 using WMsg;
 using Nucleus_GateWay;
-using Send = Nucleus_GateWay.SendFile;
-using Get = Nucleus_GateWay.GetFile;
 using System.Text;
 #endregion
 
@@ -30,7 +28,7 @@ namespace Document
         /// print failures are collected and shown at the end. Returns 1 on success or user cancel,
         /// and -1 on error with sErr set.
         /// </summary>
-        private int PrintInNativeApplication(System.Collections.ArrayList oALDocIDs, ref String sErr)
+        public int PrintInNativeApplication(System.Collections.ArrayList oALDocIDs, ref String sErr)
         {
             DataSet odsPrinters = new DataSet();
             bool bChanged = false;

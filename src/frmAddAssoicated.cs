@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Npgsql;
@@ -7,127 +8,205 @@ using Shared;
 
 namespace Document
 {
-    /// <summary>
-    /// Attaches a file to a document revision as an associated file of one type (comment, markup, spector ...),
-    /// or, opened with the association to replace, puts the file in place of that association's file.
-    /// The saved association comes back in oDs (DOC_ID_ASSO, FILE_ID); a cancelled dialog leaves oDs empty.
-    /// </summary>
+    // Attaches a file (comment, markup, spector, squad check ...) to a revision of a document, or
+    // replaces the file of an existing association. The attached association row comes back in oDs.
     public class frmAddAssoicated : Form
     {
         private Tools oTools;
-        private int iAssoType, iDocId, iDocRevNo = -1, iVersionNo = -1, iRunId = -1, iRoutingId = -1, iRoutingSubId = -1;
-        private int iReplacedSource = -1, iAssoFileId = -1;
-        private bool bReplace = false, bDocRefDropDown = false;
-        private string sFilePath = string.Empty, sDocNumber = string.Empty, sDocVerNo = string.Empty;
-        private DataSet oDsResult;
-        private TextBox txtDocument, txtFileName, txtType, txtPurpose;
-        private Button btnOK, btnCancel;
+        private int iAssoicatedType = -1;
+        private int iDocID = -1;
+        private int iRevNo = -1;
+        private string sRevNo = string.Empty;
+        private string sUserRevNo = string.Empty;
+        private int iVersionNo = 0;
+        private int iRunId = 0;
+        private int iRoutingId = 0;
+        private int iRoutingSubId = 0;
+        private bool bFromWorkingCopy = false;
+        private string sBrowsed = string.Empty;
+        private bool bReplace = false;
+        private int iReplacedSource = -1;
 
-        public DataSet oDs { get { return oDsResult ?? (oDsResult = new DataSet()); } set { oDsResult = value; } }
-        public bool isConsFile { get; set; }
-        public bool isReviewFile { get; set; }
-        /// <summary>In replace mode: "Type", "File Name" and "Purpose" in, the chosen values out; null when cancelled.</summary>
-        public DataRow oDrAssoDtls { get; set; }
-        public bool bDialogResultOK { get; set; }
+        public DataSet oDs = new DataSet();
+        public DataRow oDrAssoDtls = null;
+        public bool isConsFile = false;
+        public bool isReviewFile = false;
+        public bool bDialogResultOK = false;
 
-        public frmAddAssoicated(int iAssoicatedType, int viDocId, int viDocRevNo, string vsDocNumber, string vsDocVerNo, int viVersionNo,
-                                int viRunId, int viRoutingId, int viRoutingSubId, bool vbDocRefDropDown, ref Tools roTools, string vsFilePath)
+        private Label lblDocument;
+        private Label lblFileName;
+        private TextBox txtFileName;
+        private Button btnBrowse;
+        private Label lblType;
+        private TextBox txtType;
+        private Label lblPurpose;
+        private ComboBox cboPurpose;
+        private Button btnOK;
+        private Button btnCancel;
+
+        public frmAddAssoicated(int viAssoicatedType, int viDocID, int viRevNo, string vsRevNo, string vsUserRevNo, int viVersionNo,
+            int viRunId, int viRoutingId, int viRoutingSubId, bool vbFromWorkingCopy, ref Tools roTools, string vsBrowsed)
         {
             oTools = roTools;
-            iAssoType = iAssoicatedType;
-            iDocId = viDocId;
-            iDocRevNo = viDocRevNo;
-            sDocNumber = vsDocNumber;
-            sDocVerNo = vsDocVerNo;
+            iAssoicatedType = viAssoicatedType;
+            iDocID = viDocID;
+            iRevNo = viRevNo;
+            sRevNo = vsRevNo;
+            sUserRevNo = vsUserRevNo;
             iVersionNo = viVersionNo;
             iRunId = viRunId;
             iRoutingId = viRoutingId;
             iRoutingSubId = viRoutingSubId;
-            bDocRefDropDown = vbDocRefDropDown;
-            sFilePath = vsFilePath;
+            bFromWorkingCopy = vbFromWorkingCopy;
+            sBrowsed = vsBrowsed ?? string.Empty;
             InitializeComponent();
         }
 
-        public frmAddAssoicated(int iAssoicatedType, int viDocId, int viDocRevNo, string vsDocNumber, string vsDocVerNo, int viVersionNo,
-                                int viRunId, int viRoutingId, int viRoutingSubId, ref Tools roTools, string vsFilePath)
-            : this(iAssoicatedType, viDocId, viDocRevNo, vsDocNumber, vsDocVerNo, viVersionNo, viRunId, viRoutingId, viRoutingSubId, false, ref roTools, vsFilePath)
+        public frmAddAssoicated(int viAssoicatedType, int viDocID, int viRevNo, string vsRevNo, string vsUserRevNo, int viVersionNo,
+            int viRunId, int viRoutingId, int viRoutingSubId, ref Tools roTools, string vsBrowsed)
+            : this(viAssoicatedType, viDocID, viRevNo, vsRevNo, vsUserRevNo, viVersionNo, viRunId, viRoutingId, viRoutingSubId, false, ref roTools, vsBrowsed)
         {
         }
 
-        /// <summary>Replace mode: the file of association viReplacedSource (DOC_ID_ASSO, now holding file viAssoFileId) becomes vsFilePath.</summary>
-        public frmAddAssoicated(int iAssoicatedType, int viDocId, int viReplacedSource, int viAssoFileId, bool vbReplace, ref Tools roTools, string vsFilePath)
+        // Replaces the file of association viReplacedSource (DOC_ID_ASSO) of document viDocID.
+        public frmAddAssoicated(int viAssoicatedType, int viDocID, int viReplacedSource, int viAssoFileID, bool vbFromWorkingCopy, ref Tools roTools, string vsBrowsed)
+            : this(viAssoicatedType, viDocID, -1, string.Empty, string.Empty, 0, 0, 0, 0, vbFromWorkingCopy, ref roTools, vsBrowsed)
         {
-            oTools = roTools;
-            iAssoType = iAssoicatedType;
-            iDocId = viDocId;
+            bReplace = true;
             iReplacedSource = viReplacedSource;
-            iAssoFileId = viAssoFileId;
-            bReplace = vbReplace;
-            sFilePath = vsFilePath;
-            InitializeComponent();
         }
 
         private void InitializeComponent()
         {
-            TableLayoutPanel tlpMain = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 5, Padding = new Padding(8) };
-            tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
-            tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            txtDocument = new TextBox { Name = "txtDocument", ReadOnly = true, Dock = DockStyle.Fill };
-            txtFileName = new TextBox { Name = "txtFileName", ReadOnly = true, Dock = DockStyle.Fill };
-            txtType = new TextBox { Name = "txtType", Dock = DockStyle.Fill };
-            txtPurpose = new TextBox { Name = "txtPurpose", Dock = DockStyle.Fill };
-            string[] asLabels = { "Document", "File", "Type", "Purpose" };
-            Control[] aoFields = { txtDocument, txtFileName, txtType, txtPurpose };
-            for (int i = 0; i < asLabels.Length; i++)
-            {
-                tlpMain.Controls.Add(new Label { Text = asLabels[i], AutoSize = true, Anchor = AnchorStyles.Left }, 0, i);
-                tlpMain.Controls.Add(aoFields[i], 1, i);
-            }
-            btnOK = new Button { Name = "btnOK", Text = "OK" };
-            btnCancel = new Button { Name = "btnCancel", Text = "Cancel", DialogResult = DialogResult.Cancel };
-            FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            pnlButtons.Controls.Add(btnCancel);
-            pnlButtons.Controls.Add(btnOK);
+            lblDocument = new Label();
+            lblFileName = new Label();
+            txtFileName = new TextBox();
+            btnBrowse = new Button();
+            lblType = new Label();
+            txtType = new TextBox();
+            lblPurpose = new Label();
+            cboPurpose = new ComboBox();
+            btnOK = new Button();
+            btnCancel = new Button();
+            SuspendLayout();
+            lblDocument.Location = new Point(12, 12);
+            lblDocument.Size = new Size(440, 20);
+            lblDocument.Name = "lblDocument";
+            lblFileName.Location = new Point(12, 44);
+            lblFileName.Size = new Size(90, 20);
+            lblFileName.Text = "File Name";
+            lblFileName.Name = "lblFileName";
+            txtFileName.Location = new Point(108, 41);
+            txtFileName.Size = new Size(308, 20);
+            txtFileName.ReadOnly = true;
+            txtFileName.Name = "txtFileName";
+            btnBrowse.Location = new Point(422, 40);
+            btnBrowse.Size = new Size(30, 22);
+            btnBrowse.Text = "...";
+            btnBrowse.Name = "btnBrowse";
+            btnBrowse.Click += new EventHandler(btnBrowse_Click);
+            lblType.Location = new Point(12, 76);
+            lblType.Size = new Size(90, 20);
+            lblType.Text = "Type";
+            lblType.Name = "lblType";
+            txtType.Location = new Point(108, 73);
+            txtType.Size = new Size(344, 20);
+            txtType.MaxLength = 255;
+            txtType.Name = "txtType";
+            lblPurpose.Location = new Point(12, 108);
+            lblPurpose.Size = new Size(90, 20);
+            lblPurpose.Text = "Purpose";
+            lblPurpose.Name = "lblPurpose";
+            cboPurpose.Location = new Point(108, 105);
+            cboPurpose.Size = new Size(344, 21);
+            cboPurpose.Name = "cboPurpose";
+            btnOK.Location = new Point(296, 144);
+            btnOK.Size = new Size(75, 25);
+            btnOK.Text = "OK";
+            btnOK.Name = "btnOK";
             btnOK.Click += new EventHandler(btnOK_Click);
+            btnCancel.Location = new Point(377, 144);
+            btnCancel.Size = new Size(75, 25);
+            btnCancel.Text = "Cancel";
+            btnCancel.Name = "btnCancel";
+            btnCancel.DialogResult = DialogResult.Cancel;
             btnCancel.Click += new EventHandler(btnCancel_Click);
-            Controls.Add(tlpMain);
-            Controls.Add(pnlButtons);
-            Name = "frmAddAssoicated";
-            Text = "Associated File";
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new System.Drawing.Size(460, 170);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
+            ClientSize = new Size(464, 181);
+            Controls.AddRange(new Control[] { lblDocument, lblFileName, txtFileName, btnBrowse, lblType, txtType, lblPurpose, cboPurpose, btnOK, btnCancel });
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Name = "frmAddAssoicated";
+            Text = "Add Associated File";
             Load += new EventHandler(frmAddAssoicated_Load);
+            FormClosed += new FormClosedEventHandler(frmAddAssoicated_FormClosed);
+            ResumeLayout(false);
+            PerformLayout();
         }
 
         private void frmAddAssoicated_Load(object sender, EventArgs e)
         {
-            txtDocument.Text = bReplace ? iDocId.ToString() : sDocNumber + (sDocVerNo == string.Empty ? "" : " (" + sDocVerNo + ")");
-            txtFileName.Text = sFilePath;
-            if (bReplace && oDrAssoDtls != null)
+            try
             {
-                txtType.Text = oDrAssoDtls["Type"].ToString();
-                txtPurpose.Text = oDrAssoDtls["Purpose"].ToString();
+                txtFileName.Text = sBrowsed;
+                // A working copy recorded for commenting is attached as it is.
+                btnBrowse.Enabled = !bFromWorkingCopy;
+                if (bReplace)
+                {
+                    Text = "Replace Associated File";
+                    lblDocument.Text = string.Empty;
+                    if (oDrAssoDtls != null)
+                    {
+                        txtType.Text = oDrAssoDtls["Type"].ToString();
+                        cboPurpose.Text = oDrAssoDtls["Purpose"].ToString();
+                    }
+                }
+                else
+                {
+                    lblDocument.Text = "Revision " + sRevNo + (sUserRevNo.Length > 0 && sUserRevNo != sRevNo ? " (" + sUserRevNo + ")" : "") + ", version " + iVersionNo.ToString();
+                }
+                if (isConsFile)
+                    cboPurpose.Text = "Consolidated File";
+                else if (isReviewFile)
+                    cboPurpose.Text = "Reviewed File";
+                cboPurpose.Enabled = !(isConsFile || isReviewFile);
             }
-            else if (isConsFile || isReviewFile)
+            catch (Exception ex)
             {
-                txtPurpose.Text = isConsFile ? "Consolidated File" : "Reviewed File";
-                txtPurpose.ReadOnly = true;
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmAddAssoicated", " Document"); }
+                catch { }
+            }
+        }
+
+        private void btnBrowse_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog oDlg = new OpenFileDialog())
+            {
+                oDlg.FileName = txtFileName.Text;
+                if (oDlg.ShowDialog(this) == DialogResult.OK)
+                    txtFileName.Text = oDlg.FileName;
             }
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            string sErr = string.Empty;
+            string sErrMsg = string.Empty;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                if ((bReplace ? ReplaceFile(ref sErr) : AddFile(ref sErr)) != 1)
+                if (!File.Exists(txtFileName.Text))
                 {
-                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("The file '" + txtFileName.Text + "' does not exist.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
+                sBrowsed = txtFileName.Text;
+                if ((bReplace ? ReplaceAssociated(ref sErrMsg) : AddAssociated(ref sErrMsg)) != 1)
+                    throw new Exception(sErrMsg);
                 bDialogResultOK = true;
                 DialogResult = DialogResult.OK;
                 Close();
@@ -135,7 +214,8 @@ namespace Document
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmAddAssoicated", " Document");
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmAddAssoicated", " Document"); }
+                catch { }
             }
             finally
             {
@@ -145,91 +225,154 @@ namespace Document
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            if (bReplace) oDrAssoDtls = null;
-            oDsResult = new DataSet();
+            Close();
         }
 
-        /// <summary>Puts the file into the vault and records it as a new association of the document revision (DOC_INFO_ASSO).</summary>
-        private int AddFile(ref string rsErr)
+        // A dialog closed without OK hands no replaced details back.
+        private void frmAddAssoicated_FormClosed(object sender, FormClosedEventArgs e)
         {
-            int iFileId = -1, iAssoId = -1;
-            FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
-            if (oFileManager.Save(ref iFileId, sFilePath, ref rsErr, false, NucleusEnumerators.Document.DocumentType.ATTACHMENT) != 1) return -1;
-            if (oTools.GetNextID("NEXT_DOC_ID_ASSO", "SYS_COUNTERS", ref iAssoId, ref rsErr) != 1) return -1;
-            using (NpgsqlConnection oConn = new NpgsqlConnection(oTools.ConnectionString))
-            using (NpgsqlCommand oCmd = new NpgsqlCommand("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSOCIATION_TYPE, FILE_ID, " +
-                "ASSOC_PURPOSE, DESCRIPTION, RUN_ID, ROUTING_ID, ROUTING_SUB_ID, CREATED_BY, CREATED_ON) SELECT @asso, IDOC_ID, '0', COALESCE(@rev, INT_REV_NO), COALESCE(@ver, VERSION_NO), @type, @file, " +
-                "@purpose, @descr, @run, @routing, @routingsub, @login, now() FROM DOC_INFO WHERE IDOC_ID = @doc", oConn))
-            {
-                oCmd.Parameters.Add(new NpgsqlParameter("asso", iAssoId));
-                oCmd.Parameters.Add(new NpgsqlParameter("rev", NpgsqlTypes.NpgsqlDbType.Integer) { Value = iDocRevNo >= 0 ? (object)iDocRevNo : DBNull.Value });
-                oCmd.Parameters.Add(new NpgsqlParameter("ver", NpgsqlTypes.NpgsqlDbType.Integer) { Value = iVersionNo >= 0 ? (object)iVersionNo : DBNull.Value });
-                oCmd.Parameters.Add(new NpgsqlParameter("type", iAssoType));
-                oCmd.Parameters.Add(new NpgsqlParameter("file", iFileId));
-                oCmd.Parameters.Add(new NpgsqlParameter("purpose", txtPurpose.Text.Trim()));
-                oCmd.Parameters.Add(new NpgsqlParameter("descr", txtType.Text.Trim()));
-                oCmd.Parameters.Add(new NpgsqlParameter("run", NpgsqlTypes.NpgsqlDbType.Integer) { Value = iRunId > 0 ? (object)iRunId : DBNull.Value });
-                oCmd.Parameters.Add(new NpgsqlParameter("routing", NpgsqlTypes.NpgsqlDbType.Integer) { Value = iRoutingId > 0 ? (object)iRoutingId : DBNull.Value });
-                oCmd.Parameters.Add(new NpgsqlParameter("routingsub", NpgsqlTypes.NpgsqlDbType.Integer) { Value = iRoutingSubId > 0 ? (object)iRoutingSubId : DBNull.Value });
-                oCmd.Parameters.Add(new NpgsqlParameter("login", oTools.LoginName));
-                oCmd.Parameters.Add(new NpgsqlParameter("doc", iDocId));
-                oConn.Open();
-                if (oCmd.ExecuteNonQuery() != 1)
-                {
-                    rsErr = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_9099"), 700002, true);
-                    return -1;
-                }
-            }
-            DataSet oDsAsso = new DataSet();
-            DataTable oDt = oDsAsso.Tables.Add("ASSOCIATED");
-            oDt.Columns.Add("DOC_ID_ASSO", typeof(int));
-            oDt.Columns.Add("FILE_ID", typeof(int));
-            oDt.Columns.Add("ASSOCIATION_TYPE", typeof(int));
-            oDt.Columns.Add("ORIGINAL_F_NAME", typeof(string));
-            oDt.Rows.Add(iAssoId, iFileId, iAssoType, Path.GetFileName(sFilePath));
-            oDsAsso.AcceptChanges();
-            oDsResult = oDsAsso;
-            return 1;
+            if (bReplace && !bDialogResultOK) oDrAssoDtls = null;
         }
 
-        /// <summary>Puts the file into the vault and makes it the file of association iReplacedSource; the old file is kept in DOC_INFO_ASSO_VER.</summary>
-        private int ReplaceFile(ref string rsErr)
+        private string Description()
+        {
+            return txtType.Text.Trim().Length > 0 ? txtType.Text.Trim() : "Attached by " + oTools.UserName;
+        }
+
+        // The file goes into the vault, then the gateway records the association (AddAssoDocument);
+        // the new DOC_INFO_ASSO row with its file name is read back into oDs.
+        private int AddAssociated(ref string rsErr)
         {
             int iFileId = -1;
-            FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
-            if (oFileManager.Save(ref iFileId, sFilePath, ref rsErr, false, NucleusEnumerators.Document.DocumentType.ATTACHMENT) != 1) return -1;
-            using (NpgsqlConnection oConn = new NpgsqlConnection(oTools.ConnectionString))
+            DataSet oDsInput = null;
+            DataSet oDsResult = null;
+            try
             {
-                oConn.Open();
-                using (NpgsqlTransaction oTrans = oConn.BeginTransaction())
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                if (oFileManager.Save(ref iFileId, sBrowsed, ref rsErr, false, iAssoicatedType == (int)Nucleus_GateWay.AssociationType.SquadCheck ?
+                    NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT : NucleusEnumerators.Document.DocumentType.ATTACHMENT) != 1)
+                    throw new Exception(rsErr);
+
+                Nucleus_GateWay.cDocument oDocument = new Nucleus_GateWay.cDocument(ref oTools);
+                if (oDocument.GetSchemaAddAssoDocument(ref oDsInput, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                    throw new Exception(rsErr);
+                DataRow oDr = oDsInput.Tables["INPUT_MAIN"].NewRow();
+                oDr["PROCESS_ID"] = 1;
+                oDr["MAIN_DOC_ID"] = iDocID;
+                if (iRevNo >= 0) oDr["MAIN_DOC_REV_NO"] = iRevNo;
+                oDsInput.Tables["INPUT_MAIN"].Rows.Add(oDr);
+                oDr = oDsInput.Tables["INPUT_DOC_ATTACHMENTS"].NewRow();
+                oDr["PROCESS_ID"] = 1;
+                oDr["MAIN_DOC_ID"] = iDocID;
+                if (iRevNo >= 0) oDr["MAIN_DOC_REV_NO"] = iRevNo;
+                oDr["ASSO_TYPE"] = iAssoicatedType;
+                oDr["SHARE_TYPE"] = oTools.GetDefaultCommentShareType(iAssoicatedType);
+                oDr["FILE_ID"] = iFileId;
+                oDr["FILE_NAME"] = Path.GetFileName(sBrowsed);
+                oDr["DESCRIPTION"] = Description();
+                if (cboPurpose.Text.Trim().Length > 0) oDr["ASSO_PURPOSE"] = cboPurpose.Text.Trim();
+                oDr["RUN_ID"] = iRunId;
+                oDr["ROUTING_ID"] = iRoutingId;
+                oDr["ROUTING_SUB_ID"] = iRoutingSubId;
+                oDsInput.Tables["INPUT_DOC_ATTACHMENTS"].Rows.Add(oDr);
+                oDsInput.AcceptChanges();
+                if (oDocument.AddAssoDocument(ref oDsInput, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                    throw new Exception(rsErr);
+                int iAssoId = oTools.ConvertToInt(oDsInput.Tables["INPUT_DOC_ATTACHMENTS"].Rows[0]["ASSO_ID"].ToString());
+
+                if (RunSql("SELECT A.DOC_ID_ASSO, A.LINK_OBJECT_ID, A.LINK_OBJECT_INT_REV_NO, A.LINK_OBJECT_VER_NO, A.ASSOCIATION_TYPE, A.FILE_ID, A.DESCRIPTION, " +
+                           "A.ASSOC_PURPOSE, A.CREATED_BY, A.CREATED_ON, F.ORIGINAL_F_NAME, F.FILE_TYPE FROM DOC_INFO_ASSO A LEFT JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID " +
+                           "WHERE A.DOC_ID_ASSO = @p0", ref oDsResult, ref rsErr, iAssoId) != 1)
+                    throw new Exception(rsErr);
+                // The recorded working copy for commenting, once attached, is no longer recorded.
+                if (bFromWorkingCopy && iAssoicatedType == (int)Nucleus_GateWay.AssociationType.Comment)
                 {
-                    using (NpgsqlCommand oCmd = new NpgsqlCommand("INSERT INTO DOC_INFO_ASSO_VER (DOC_ID_ASSO, FILE_ID, ASSO_VER_NO, ASSOC_PURPOSE, LINK_OBJECT_INT_REV_NO, CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) " +
-                        "SELECT DOC_ID_ASSO, FILE_ID, (SELECT COALESCE(MAX(ASSO_VER_NO), 0) + 1 FROM DOC_INFO_ASSO_VER WHERE DOC_ID_ASSO = @asso), ASSOC_PURPOSE, LINK_OBJECT_INT_REV_NO, CREATED_BY, CREATED_ON, @login, now() " +
-                        "FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @asso", oConn, oTrans))
-                    {
-                        oCmd.Parameters.Add(new NpgsqlParameter("asso", iReplacedSource));
-                        oCmd.Parameters.Add(new NpgsqlParameter("login", oTools.LoginName));
-                        oCmd.ExecuteNonQuery();
-                    }
-                    using (NpgsqlCommand oCmd = new NpgsqlCommand("UPDATE DOC_INFO_ASSO SET FILE_ID = @file, DESCRIPTION = @descr, ASSOC_PURPOSE = @purpose, LAST_EDITED_BY = @login, LAST_EDITED_ON = now() WHERE DOC_ID_ASSO = @asso", oConn, oTrans))
-                    {
-                        oCmd.Parameters.Add(new NpgsqlParameter("file", iFileId));
-                        oCmd.Parameters.Add(new NpgsqlParameter("descr", txtType.Text.Trim()));
-                        oCmd.Parameters.Add(new NpgsqlParameter("purpose", txtPurpose.Text.Trim()));
-                        oCmd.Parameters.Add(new NpgsqlParameter("login", oTools.LoginName));
-                        oCmd.Parameters.Add(new NpgsqlParameter("asso", iReplacedSource));
-                        oCmd.ExecuteNonQuery();
-                    }
-                    oTrans.Commit();
+                    DataSet oDsDel = null;
+                    if (RunSql("DELETE FROM DOCUMENT_COMMENTING WHERE LOGIN_NAME = @p0 AND IDOC_ID = @p1 AND PATH = @p2", ref oDsDel, ref rsErr, oTools.LoginName, iDocID, sBrowsed) != 1)
+                        throw new Exception(rsErr);
                 }
+                oDs = oDsResult;
+                return 1;
             }
-            if (oDrAssoDtls != null)
+            catch (Exception ex)
             {
-                oDrAssoDtls["File Name"] = sFilePath;
-                oDrAssoDtls["Type"] = txtType.Text.Trim();
-                oDrAssoDtls["Purpose"] = txtPurpose.Text.Trim();
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmAddAssoicated", " Document");
+                return -1;
             }
-            return 1;
+        }
+
+        // The new file goes into the vault and takes the place of the association's file
+        // (ReplaceAssoDocument keeps the old one as a version); type and purpose are updated.
+        private int ReplaceAssociated(ref string rsErr)
+        {
+            int iFileId = -1;
+            DataSet oDsInput = null;
+            DataSet oDsResult = null;
+            try
+            {
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                if (oFileManager.Save(ref iFileId, sBrowsed, ref rsErr, false, iAssoicatedType == (int)Nucleus_GateWay.AssociationType.SquadCheck ?
+                    NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT : NucleusEnumerators.Document.DocumentType.ATTACHMENT) != 1)
+                    throw new Exception(rsErr);
+
+                Nucleus_GateWay.cDocument oDocument = new Nucleus_GateWay.cDocument(ref oTools);
+                if (oDocument.GetSchemaReplaceAssoDocument(ref oDsInput, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                    throw new Exception(rsErr);
+                DataRow oDr = oDsInput.Tables["INPUT_MAIN"].NewRow();
+                oDr["PROCESS_ID"] = 1;
+                oDr["PARENT_IDOC_ID"] = iDocID;
+                oDr["ASSO_IDOC_ID"] = iReplacedSource;
+                oDr["ASSO_TYPE"] = iAssoicatedType;
+                oDr["NEW_FILE_ID"] = iFileId;
+                oDsInput.Tables["INPUT_MAIN"].Rows.Add(oDr);
+                oDsInput.AcceptChanges();
+                if (oDocument.ReplaceAssoDocument(ref oDsInput, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                    throw new Exception(rsErr);
+
+                if (RunSql("UPDATE DOC_INFO_ASSO SET DESCRIPTION = @p1, ASSOC_PURPOSE = @p2 WHERE DOC_ID_ASSO = @p0 RETURNING DOC_ID_ASSO",
+                           ref oDsResult, ref rsErr, iReplacedSource, Description(), cboPurpose.Text.Trim().Length > 0 ? cboPurpose.Text.Trim() : null) != 1)
+                    throw new Exception(rsErr);
+
+                if (oDrAssoDtls != null)
+                {
+                    oDrAssoDtls["File Name"] = sBrowsed;
+                    oDrAssoDtls["Type"] = txtType.Text.Trim();
+                    oDrAssoDtls["Purpose"] = cboPurpose.Text.Trim();
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmAddAssoicated", " Document");
+                return -1;
+            }
+        }
+
+        private int RunSql(string sSql, ref DataSet roDs, ref string rsErr, params object[] aoValues)
+        {
+            try
+            {
+                using (NpgsqlConnection oConn = new NpgsqlConnection(oTools.ConnectionString))
+                using (NpgsqlCommand oCmd = new NpgsqlCommand(sSql, oConn))
+                {
+                    for (int i = 0; i < aoValues.Length; i++)
+                        oCmd.Parameters.Add(new NpgsqlParameter("p" + i.ToString(), aoValues[i] ?? DBNull.Value));
+                    oConn.Open();
+                    if (roDs == null) roDs = new DataSet();
+                    DataTable oDt = new DataTable("Table" + (roDs.Tables.Count == 0 ? "" : roDs.Tables.Count.ToString()));
+                    using (NpgsqlDataAdapter oDa = new NpgsqlDataAdapter(oCmd)) oDa.Fill(oDt);
+                    foreach (DataColumn oCol in oDt.Columns) oCol.ColumnName = oCol.ColumnName.ToUpperInvariant();
+                    roDs.Tables.Add(oDt);
+                }
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Document
 {
     public partial class frmAdvancedSearch : Form, IDocumentSearch
     {
+#if OLD_SEARCH
         /// <summary>
         /// Runs one saved search off the UI thread; run() is the thread body.
         /// </summary>
@@ -144,6 +145,7 @@ namespace Document
 
             private delegate void Event_ManageUI(int viCode);
         }
+#endif
 
         private enum ConversionStatus : int
         {
@@ -162,5 +164,56 @@ namespace Document
         }
 
         public delegate void ViewSpector();
+
+        private enum enumReturnValues : int
+        {
+            RET_FAILURE = -1,
+            RET_FALSE = 0,
+            RET_TRUE = 1,
+            RET_SUCCESS = 1,
+        }
+
+        private enum enumSearch : int
+        {
+            SEARCH_SAVE = 1,
+            SEARCH_OPEN = 2,
+        }
+
+        private enum ViewType : int
+        {
+            User = 0,
+            Public = 1,
+        }
+
+        private enum Attributes : int
+        {
+            Document = 0,
+        }
+
+        private static class VWGLOBALCONSTANTS
+        {
+            public enum ObjectSubType : int
+            {
+                CUSTOM_PROPERTIES = 2,
+            }
+
+            public enum ModuleObjects : int
+            {
+                DOC = 0,
+            }
+
+            public enum CustomPropPropertyType : int
+            {
+                TEXT = 0,
+                NUMERIC_NATURAL = 1,
+                NUMERIC_NUMBER = 2,
+                DATE_TIME = 3,
+            }
+
+            public enum CustomPropCriteriaType : int
+            {
+                PICKLIST = 1,
+            }
+        }
     }
 }

@@ -15,180 +15,6 @@ namespace Document
     public partial class frmBulkDocumentUpdate : Form
     {
         #region Controls
-        private DevExpress.XtraNavBar.NavBarControl navBulkUpdate;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup1;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemGenOptions;
-        private DevExpress.XtraNavBar.NavBarItem navBaritemDocPropertiesOptions;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemCorrsOptions;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemAdvanceOptions;
-        private DevExpress.XtraNavBar.NavBarGroup navItemFileProperties;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemReplaceOptions;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemStageSelection;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup2;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemGenTempltOptions;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemBulkImprtOptions;
-        private DevExpress.XtraNavBar.NavBarItem navGenerateCustomOptions;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem2;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemApprstatcodeOptions;
-        private DevExpress.XtraNavBar.NavBarItem navBarUpdateTemplateOptions;
-        private System.Windows.Forms.ToolStrip toolStrip1;
-        private System.Windows.Forms.ToolStripButton tbnUpdatetoWrench;
-        private System.Windows.Forms.ToolStripButton tbnUpdateCustom;
-        private System.Windows.Forms.ToolStripButton tbnClose;
-        private System.Windows.Forms.ToolStripButton tsbCloseProject;
-        private System.Windows.Forms.ToolStripButton tsbRestore;
-        private System.Windows.Forms.ToolStripButton tsbMinimize;
-        private System.Windows.Forms.Panel pnlCommon;
-        private System.Windows.Forms.CheckBox chkAddRelSelectall;
-        private DevExpress.XtraGrid.GridControl grdDocuments;
-        private DevExpress.XtraGrid.Views.Grid.GridView gvDocuments;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSRLNO;
-        private DevExpress.XtraGrid.Columns.GridColumn COMMENTS;
-        private DevExpress.XtraGrid.Columns.GridColumn gcFilepath;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocgen;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit ribtnSelectGenealogy;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocGenID;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocID;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocNumber;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit ritxtDocumentNumber;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocDesc;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit ritxtDocDesc;
-        private DevExpress.XtraGrid.Columns.GridColumn gcClientDoc;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit ritxtClientdocno;
-        private DevExpress.XtraGrid.Columns.GridColumn gcVenDoc;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit riVenederDocno;
-        private DevExpress.XtraGrid.Columns.GridColumn gcRevNo;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiCombo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcLcsStatus;
-        private DevExpress.XtraGrid.Columns.GridColumn gcUserRevNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSheetNo;
-        private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit rinumSheetNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcNoSheets;
-        private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit rinumNoofSheets;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSheetSizeDesc;
-        private DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit ricbSheetSize;
-        private DevExpress.XtraGrid.Columns.GridColumn gcProNo;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit ribtnCommonSelector;
-        private DevExpress.XtraGrid.Columns.GridColumn gcProDesc;
-        private DevExpress.XtraGrid.Columns.GridColumn gcProId;
-        private DevExpress.XtraGrid.Columns.GridColumn gcWOrkFname;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit ribtnWorkflowSelector;
-        private DevExpress.XtraGrid.Columns.GridColumn gcWorkFid;
-        private DevExpress.XtraGrid.Columns.GridColumn gcValueCh;
-        private DevExpress.XtraGrid.Columns.GridColumn gcLcsStCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcUserrevid;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAddAsrel;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit richkCommon;
-        private DevExpress.XtraGrid.Columns.GridColumn gcShSID;
-        private DevExpress.XtraGrid.Columns.GridColumn gcletterdate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit ridtpletterdate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyreq;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit richkreplyrequired;
-        private DevExpress.XtraGrid.Columns.GridColumn gcExpectedReplyDate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit RPIExpectedReplydate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcTobeRepliedBYUserName;
-        private DevExpress.XtraGrid.Columns.GridColumn gcReceiptDate_new;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit RPIReceiptDate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcExpectedDate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit ridtpExpectedreplydate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcToreplybyUname;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyedby;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyExpectedUsername;
-        private DevExpress.XtraGrid.Columns.GridColumn gcReceiptDate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit rireceiptdate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcRevid;
-        private DevExpress.XtraGrid.Columns.GridColumn gcLcsRevid;
-        private DevExpress.XtraGrid.Columns.GridColumn gcRevIntID;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocType;
-        private DevExpress.XtraGrid.Columns.GridColumn gcreplyExpectedby;
-        private DevExpress.XtraGrid.Columns.GridColumn gcProjectIndepent;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit richkprojectIn;
-        private DevExpress.XtraGrid.Columns.GridColumn gcfilename;
-        private DevExpress.XtraGrid.Columns.GridColumn gcTobeRepliedBY;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAppstatcodeint;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAppstatDesc;
-        private DevExpress.XtraGrid.Columns.GridColumn gcExpreDate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcExagencytransNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcExagencyTransRedate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAppstatCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAppstacodeClient;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAppStatDescommon;
-        private DevExpress.XtraGrid.Columns.GridColumn gcClientRef;
-        private DevExpress.XtraGrid.Columns.GridColumn gcReceBackOn;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAppReDescsecond;
-        private DevExpress.XtraGrid.Columns.GridColumn gcRevReq;
-        private DevExpress.XtraGrid.Columns.GridColumn gcTemplate;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAutoCadSpace;
-        private System.Windows.Forms.OpenFileDialog ofAd;
-        private DevExpress.XtraGrid.Columns.GridColumn gcClient_Comm;
-        private DevExpress.XtraGrid.Columns.GridColumn gcClientPur;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit rpiDateCommon;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit riCustomDate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit riNumericText;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit ribLoVcombo;
-        private System.Windows.Forms.TextBox txtTemp;
-        private DevExpress.XtraGrid.Columns.GridColumn gcUpdateTemplate;
-        private System.Windows.Forms.OpenFileDialog oSelectExcel;
-        private DevExpress.XtraGrid.Columns.GridColumn gcCorrespondenceType;
-        private System.Windows.Forms.ContextMenuStrip mnuManage;
-        private System.Windows.Forms.ToolStripMenuItem Mnucopy;
-        private System.Windows.Forms.ToolStripMenuItem Mnupaste;
-        private System.Windows.Forms.ToolStripMenuItem Mnudelete;
-        private DevExpress.XtraNavBar.NavBarItem navAddMoreDoc;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox ribYesorNoCombo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSelection;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit richkSelection;
-        private System.Windows.Forms.CheckBox chkSelectAll;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit ripExtAgencyTransmNum;
-        private DevExpress.XtraGrid.Columns.GridColumn gcEndOfLife;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit RPIEndOfLife;
-        private DevExpress.XtraGrid.Columns.GridColumn gcObsoleteBy;
-        private DevExpress.XtraGrid.Columns.GridColumn gcObsoleteOn;
-        private DevExpress.XtraGrid.Columns.GridColumn gcRevokedOn;
-        private DevExpress.XtraGrid.Columns.GridColumn gcRevokedBy;
-        private DevExpress.XtraGrid.Columns.GridColumn gcObsoleteComments;
-        private DevExpress.XtraNavBar.NavBarItem navBarObsoleteOperation;
-        private DevExpress.XtraGrid.Columns.GridColumn gcObsolete;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit richkObsolete;
-        private DevExpress.XtraEditors.Repository.RepositoryItemMemoExEdit rpMemoExEditComment;
-        private DevExpress.XtraEditors.Repository.RepositoryItemMemoExEdit rpiMemoExEditDocNo;
-        private DevExpress.XtraEditors.Repository.RepositoryItemMemoExEdit rpiMemoExEditDocumentDesc;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit rpitxtSheetNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAddAsFolder;
-        private DevExpress.XtraGrid.Columns.GridColumn gcReplaceFilePath;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit riSelectFile;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit rpiAddAsFolder;
-        private System.Windows.Forms.FolderBrowserDialog fbdSelectFolder;
-        private System.Windows.Forms.OpenFileDialog ofdSelectFile;
-        private System.Windows.Forms.ToolStripDropDownButton tlmView;
-        private System.Windows.Forms.ToolStripMenuItem tsiNormalView;
-        private System.Windows.Forms.ToolStripMenuItem tsiCustomAttributeView;
-        private System.Windows.Forms.ToolStripMenuItem tsiAdvancedView;
-        private System.Windows.Forms.ToolStripMenuItem tsiChooseColumns;
-        private System.Windows.Forms.ToolStripMenuItem tsiSaveView;
-        private System.Windows.Forms.ToolStripMenuItem mnuChooseColumn;
-        private System.Windows.Forms.ImageList imageList;
-        private System.Windows.Forms.Panel pnlSelectAll;
-        private System.Windows.Forms.Label lblMsg;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocOriginName;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit rpiOriginName;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDocOriginType;
-        private DevExpress.XtraNavBar.NavBarItem navBarCustomProperties;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiComboAuto;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAreaCodeID;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAreaCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAreaDescription;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit rpiAreaCode;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit rpiLCS;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSystemID;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSystemCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSystemDesc;
-        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit rpiSystemCode;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit rpiText;
-        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit rpiDate;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpoCMBOriginType;
-        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox rpiComboWrench;
-        private System.ComponentModel.IContainer components = null;
         #endregion
 
         public int iCallFromWorkspace = 0;
@@ -603,6 +429,41 @@ namespace Document
         #endregion
 
 
+
+        /// <summary>
+        /// Lists the values of a custom property (CUSTOM_LOV_MSTR) in the auto-complete list.
+        /// </summary>
+        private int LoadLov(int iClassId, int iCharId, bool bShowAll, ref string rsErr)
+        {
+            try
+            {
+                rpiComboAuto.Items.Clear();
+                foreach (DataRow oDr in GetParamData("SELECT LOV_DISPLAY FROM CUSTOM_LOV_MSTR WHERE CHAR_ID = @p0 AND (CLASS_ID = @p1 OR @p2) ORDER BY LOV_DISPLAY", iCharId, iClassId, bShowAll).Rows)
+                    rpiComboAuto.Items.Add(oDr["LOV_DISPLAY"].ToString());
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
+
+        private int LoadWrenchLov(string sFieldName, int iClassId, int iCharId, bool bShowAll, ref string rsErr)
+        {
+            try
+            {
+                rpiComboWrench.Items.Clear();
+                foreach (DataRow oDr in GetParamData("SELECT LOV_DISPLAY FROM CUSTOM_LOV_MSTR WHERE CHAR_ID = @p0 AND (CLASS_ID = @p1 OR @p2) ORDER BY LOV_DISPLAY", iCharId, iClassId, bShowAll).Rows)
+                    rpiComboWrench.Items.Add(oDr["LOV_DISPLAY"].ToString());
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
+        }
     }
     
 }

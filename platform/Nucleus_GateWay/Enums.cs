@@ -6,7 +6,7 @@ namespace Nucleus_GateWay
     public enum ReturnValue { Error = -1, Fail = 0, Success = 1, Warning = 2 }
 
     // DOC_INFO_ASSO.ASSOCIATION_TYPE
-    public enum AssociationType { Markup = 0, Comment = 1, COMMENT = 1, Specter = 4, Related = 6, SquadCheck = 10 }
+    public enum AssociationType { Markup = 0, Comment = 1, COMMENT = 1, Specter = 4, SPECTER_ASSOCIATION = 4, Related = 6, SquadCheck = 10, ClientComment = 11, AnnotationFile = 13 }
 
     public enum ClientMessages { INFORMATION = 0, ERROR = 1, WARNING = 2 }
 
@@ -41,6 +41,12 @@ namespace Nucleus_GateWay
                 sb.Append(i < 0 ? s : s.Substring(0, i).PadRight(iWidth) + s.Substring(i)).Append(Environment.NewLine);
             }
             return sb.ToString().TrimEnd();
+        }
+
+        // The same for lines given one by one.
+        public static string AlignText(System.Collections.Generic.List<string> lLines, string sSeparator)
+        {
+            return lLines == null ? null : AlignText(string.Join("\n", lLines), sSeparator);
         }
     }
 }

@@ -87,12 +87,6 @@ namespace Nucleus_GateWay
         }
 
         // The document's properties as given (DOC_INFO and its current revision row).
-        // The bulk update: the properties of each INPUT_MAIN row are updated as UpdateDocument does.
-        public NucleusEnumerators.ReturnCode_Nucleus BulkUpdate(ref DataSet roDs, ref string rsErr)
-        {
-            return UpdateDocument(ref roDs, ref rsErr);
-        }
-
         public NucleusEnumerators.ReturnCode_Nucleus UpdateDocument(ref DataSet roDs, ref string rsErr, bool bUpdateRevision = false)
         {
             DataSet oDs = roDs;
@@ -110,6 +104,9 @@ namespace Nucleus_GateWay
                     SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], iDocId, Convert.ToInt32(oDoc["INT_REV_NO"]));
             });
         }
+
+        // The bulk update screen's rows (INPUT_MAIN) are updated as UpdateDocument updates one.
+        public NucleusEnumerators.ReturnCode_Nucleus BulkUpdate(ref DataSet roDs, ref string rsErr) { return UpdateDocument(ref roDs, ref rsErr); }
 
         // Checks the document's file out to the user: FILE_INDEX.COUT_* are set.
         public NucleusEnumerators.ReturnCode_Nucleus CheckOut(ref DataSet roDs, ref DataSet roDsOut, ref string rsErr)
