@@ -137,13 +137,15 @@ namespace Shared
         }
     }
 
-    public class Document
+}
+
+// A namespace, as the module reads it: inside namespace Document, a bare Document.X is the module's own type.
+namespace Shared.Document
+{
+    public class Attachment
     {
-        public class Attachment
-        {
-            // The kind of attached file a screen shows, as the bulk attach screen numbers them (1 specter, 2 related, 3 comments, 4 markups, 5 squad check).
-            public enum FormName { SpectorFile = 1, AttachmentSpector = 2, Comments = 3, Markup = 4, SquardCheck = 5 }
-        }
+        // The kind of attached file a screen shows, as the bulk attach screen numbers them (1 specter, 2 related, 3 comments, 4 markups, 5 squad check).
+        public enum FormName { SpectorFile = 1, AttachmentSpector = 2, Comments = 3, Markup = 4, SquardCheck = 5 }
     }
 }
 

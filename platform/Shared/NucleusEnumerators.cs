@@ -133,6 +133,7 @@ namespace Shared
             public static readonly RETURN_CODE SUCCESS = new RETURN_CODE(1);
             public static implicit operator int(RETURN_CODE eCode) { return eCode.iValue; }
         }
+        public enum Constants { RETURN_SUCCESS = 1 }
         public class Search
         {
             public enum SearchableObject { DOCUMENT }
