@@ -8,9 +8,8 @@ using Shared;
 
 namespace Shell
 {
-    /// <summary>The shell's side of IShowObjects and of the correspondence screen. Documents are shown through the module
-    /// (its screens are not in the build yet, so a message names the document); other modules' objects are not part of
-    /// this program, so a message names the object.</summary>
+    /// <summary>The shell's side of IShowObjects and of the correspondence screen. Documents are shown through the module;
+    /// other modules' objects are not part of this program, so a message names the object.</summary>
     public class ShellShowObjects : IShowObjects, ICorrespondence
     {
         private Tools oTools;
@@ -53,9 +52,9 @@ namespace Shell
         }
 
         #region Documents (the module)
-        public int Show(int iDocId, ref string rsErrMsg) { Say("Show " + DocumentName(iDocId) + "."); return 1; }
-        public void View(int iDocId, ref string rsErrMsg, int iRevNo, int iVersionNo) { Say("View " + DocumentName(iDocId) + (iRevNo >= 0 ? ", revision " + iRevNo : "") + (iVersionNo >= 0 ? ", version " + iVersionNo : "") + "."); }
-        public void ShowDocumentDetails(int iDocId) { Say("Details of " + DocumentName(iDocId) + "."); }
+        public int Show(int iDocId, ref string rsErrMsg) { return new Document.DocumentTools(ref oTools).Show(iDocId, ref rsErrMsg); }
+        public void View(int iDocId, ref string rsErrMsg, int iRevNo, int iVersionNo) { new Document.DocumentTools(ref oTools).View(iDocId, ref rsErrMsg, iRevNo, iVersionNo); }
+        public void ShowDocumentDetails(int iDocId) { string sErr = ""; if (Show(iDocId, ref sErr) < 1 && sErr.Length > 0) Say(sErr); }
         public void ShowDownload(ref Tools roTools, DataSet oDsFileTransport) { Say("Download of " + Documents(oDsFileTransport) + "."); }
         public void ViewSpecter(ref DataSet roDsDocuments, ref bool rbResult) { Say("View the spectre files of " + Documents(roDsDocuments) + "."); rbResult = true; }
         public void SendDocsByMail(DataSet oDsDocuments, string sTo, string sMailText) { Say("Send " + Documents(oDsDocuments) + " by mail to " + sTo + "."); }

@@ -19,7 +19,9 @@ namespace Shell
             mnuDocuments.DropDownItems.Insert(0, new ToolStripMenuItem("&Document workspace", null, (s, e) => OpenDocumentWorkspace()));
             mnuDocuments.DropDownItems.Insert(1, new ToolStripMenuItem("&My documents", null, (s, e) => OpenMyDocuments()));
             mnuDocuments.DropDownItems.Insert(2, new ToolStripMenuItem("&Submittals", null, (s, e) => OpenSubmittals()));
-            mnuDocuments.DropDownItems.Insert(3, new ToolStripSeparator());
+            mnuDocuments.DropDownItems.Insert(3, new ToolStripMenuItem("S&earch documents", null, (s, e) => OpenSearch()));
+            mnuDocuments.DropDownItems.Insert(4, new ToolStripSeparator());
+            SettingsMenu.AddItems(mnuSettings, oTools, this);
             Load += (s, e) => OpenDocumentWorkspace();
             oTools.RefreshWorkspace += RefreshWorkspaces;
             FormClosed += (s, e) => oTools.RefreshWorkspace -= RefreshWorkspaces;
@@ -41,6 +43,14 @@ namespace Shell
             }
             oDocHost.Activate();
             return (frmDocumentWorkspace)oDocHost.Workspace;
+        }
+
+        public frmAdvancedSearch OpenSearch()
+        {
+            frmAdvancedSearch oSearch = new frmAdvancedSearch(ref oTools);
+            oSearch.MdiParent = this;
+            oSearch.Show();
+            return oSearch;
         }
 
         public frmMyDocumentWorkspace OpenMyDocuments()

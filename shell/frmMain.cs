@@ -36,8 +36,7 @@ namespace Shell
             AddWorkspaces();
         }
 
-        /// <summary>The workspaces' menu items, the start into the document workspace and their refresh
-        /// (frmMain.Workspaces.cs, built once the module's workspaces are in the build).</summary>
+        /// <summary>The module's menu items, the start into the document workspace and the workspaces' refresh (frmMain.Workspaces.cs).</summary>
         partial void AddWorkspaces();
     }
 }
