@@ -81,8 +81,8 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             string sNo = "SL-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO, INT_REV_NO, GENO_KEY) VALUES ((SELECT COALESCE(MAX(IDOC_ID), 0) + 1 FROM DOC_INFO), @n, '1', 0, 1)", "n", sNo);
-            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO, INT_REV_NO, GENO_KEY) VALUES ((SELECT COALESCE(MAX(IDOC_ID), 0) + 1 FROM DOC_INFO), @n, '1', 0, 1)", "n", sNo + "-X");
+            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO, INT_REV_NO, GENO_KEY) VALUES ((SELECT COALESCE(MAX(IDOC_ID), 0) + 1000000 FROM DOC_INFO), @n, '1', 0, 1)", "n", sNo);
+            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO, INT_REV_NO, GENO_KEY) VALUES ((SELECT COALESCE(MAX(IDOC_ID), 0) + 1000000 FROM DOC_INFO), @n, '1', 0, 1)", "n", sNo + "-X");
 
             cSearch oSearch = new cSearch(ref oTools);
             DataSet oDsInput = null, oDs = null;
