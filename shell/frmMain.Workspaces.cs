@@ -47,10 +47,19 @@ namespace Shell
 
         public frmAdvancedSearch OpenSearch()
         {
-            frmAdvancedSearch oSearch = new frmAdvancedSearch(ref oTools);
-            oSearch.MdiParent = this;
-            oSearch.Show();
-            return oSearch;
+            try
+            {
+                frmAdvancedSearch oSearch = new frmAdvancedSearch(ref oTools);
+                oSearch.MdiParent = this;
+                oSearch.Show();
+                return oSearch;
+            }
+            catch (Exception ex)
+            {
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmMain", " Shell");
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
+            }
         }
 
         public frmMyDocumentWorkspace OpenMyDocuments()
