@@ -92,4 +92,4 @@ INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1)
 
 -- The headings of the where-used screen.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),
-  (583, 'Transmittal'), (584, 'MOM'), (585, 'Referenced documents'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING;
+  (583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING;
