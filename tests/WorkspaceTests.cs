@@ -29,48 +29,30 @@ namespace Tests
             return oTools;
         }
 
-        // A document with its file in the vault, saved as the add-document screens save it; returns its id.
+        // A document with its file in the vault, saved as the add-document screen saves it; returns its id.
         private static int AddDocument(Tools oTools, string sDocNo)
         {
-            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
-            string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(sDir);
-            string sPath = Path.Combine(sDir, sDocNo + ".txt"), sUrl = "", sErr = "";
+            string sPath = Path.Combine(Path.GetTempPath(), sDocNo + ".txt"), sUrl = "", sErr = "";
             File.WriteAllText(sPath, "pump layout");
             int iEncrypted = 0;
-            DataSet oDsSave = null, oDsLinks = new DataSet(), oDsWFUsers = new DataSet(), oDsCustom = new DataSet(), oDsMails = new DataSet(), oDsResult = null;
-            List<string> oList = new List<string>();
-            Assert.Equal(1, oDocTools.CreateSaveXrefDataset(ref oDsSave, ref sErr));
             Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
-            oDocTools.Get_Link_Revisionseries_TransmittalNeeded(ref oDsLinks, -1);
-            DataTable oDt = oDsSave.Tables["Documents"];
-            foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
-                if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
-            DataRow oDr = oDt.NewRow();
-            oDr["SRLNO"] = 1;
-            oDr["FILE_PATH"] = sPath;
-            oDr["FILE_NAME"] = Path.GetFileName(sPath);
+            Nucleus_GateWay.cDocument oDoc = new Nucleus_GateWay.cDocument(ref oTools);
+            DataSet oDs = null;
+            Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.GetSchema_Document(NucleusEnumerators.Document.Operations.ADD_DOCUMENT, ref oDs, ref sErr));
+            DataRow oDr = oDs.Tables["INPUT_MAIN"].NewRow();
+            oDr["PROCESS_ID"] = 1;
+            oDr["DOC_NO"] = sDocNo;
+            oDr["SHEET_NO"] = "1";
+            oDr["DOC_DESCRIPTION"] = "Pump layout";
+            oDr["REV_NO_VALUE"] = "A";
             oDr["FILE_URL"] = sUrl;
+            oDr["FILE_NAME"] = Path.GetFileName(sPath);
             oDr["SOURCE_FILE_LOCATION"] = sPath;
             oDr["IS_ENCRYPTED"] = 0;
-            oDr["DOCUMENT_GENEALOGYID"] = 1;
-            oDr["DOCUMENT_GENEALOGY"] = "DOC";
-            oDr["DOCUMENT_NO"] = sDocNo;
-            oDr["DOCUMENT_DESC"] = "Pump layout";
-            oDr["SHEET_NO"] = "1";
-            oDr["NO_OF_SHEETS"] = 1;
-            oDr["REV_ID"] = 1;
-            oDr["REV_NO_ID"] = 1;
-            oDr["REV_NO"] = "A";
-            oDr["SHEETSIZE_ID"] = 1;
-            oDr["PROJECT_ID"] = -1;
-            oDr["ADD_AS_RELEASED"] = 0;
-            oDr["WF_TEAM_ID"] = -1;
-            oDt.Rows.Add(oDr);
-            Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
-            DataSet oDs = new DataSet();
-            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*, SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'" }, ref oDs, ref sErr));
-            return Convert.ToInt32(oDs.Tables[0].Rows[0]["IDOC_ID"]);
+            oDr["RELEASED_ON"] = "NULL";
+            oDs.Tables["INPUT_MAIN"].Rows.Add(oDr);
+            Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.AddDocument(ref oDs, ref sErr, true, true));
+            return Convert.ToInt32(oDs.Tables["INPUT_MAIN"].Rows[0]["IDOC_ID"]);
         }
 
         // Sends the document to the user's workflow inbox, which the document workspace lists.
