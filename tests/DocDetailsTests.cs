@@ -42,7 +42,11 @@ namespace Tests
             DataSet oDs = null;
             Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.GetSchema_Document(NucleusEnumerators.Document.Operations.ADD_DOCUMENT, ref oDs, ref sErr));
             DataRow oDr = oDs.Tables["INPUT_MAIN"].NewRow();
+            foreach (string sField in new[] { "DOC_NO", "DOC_DESCRIPTION" })
+                TestDb.Execute("INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) " +
+                    "SELECT @f, @f, 'General', 0, 0, 1, 1, 1, 0, 1 WHERE NOT EXISTS (SELECT 1 FROM DOC_PROPERTIES_DISPLAY WHERE FIELD_NAME = @f)", "f", sField);
             oDr["PROCESS_ID"] = 1;
+            oDr["GENO_KEY"] = 1;
             oDr["DOC_NO"] = sDocNo;
             oDr["SHEET_NO"] = "1";
             oDr["DOC_DESCRIPTION"] = "Pump layout";
@@ -51,6 +55,7 @@ namespace Tests
             oDr["FILE_NAME"] = Path.GetFileName(sPath);
             oDr["SOURCE_FILE_LOCATION"] = sPath;
             oDr["IS_ENCRYPTED"] = 0;
+            oDr["DOC_TYPE"] = 1;
             oDr["RELEASED_ON"] = "NULL";
             oDs.Tables["INPUT_MAIN"].Rows.Add(oDr);
             Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.AddDocument(ref oDs, ref sErr, true, true));

@@ -49,6 +49,7 @@ namespace Tests
             oDr["FILE_NAME"] = Path.GetFileName(sPath);
             oDr["SOURCE_FILE_LOCATION"] = sPath;
             oDr["IS_ENCRYPTED"] = 0;
+            oDr["DOC_TYPE"] = 1;
             oDr["RELEASED_ON"] = "NULL";
             oDs.Tables["INPUT_MAIN"].Rows.Add(oDr);
             Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.AddDocument(ref oDs, ref sErr, true, true));
