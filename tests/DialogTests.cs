@@ -82,29 +82,53 @@ namespace Tests
             return oTimer;
         }
 
-        // A document with its file, saved as the reference handler saves one.
+        private static int iClass;
+
+        // A document class of its own with one view (number, description, revision, order), made once.
+        private static int DocClass()
+        {
+            if (iClass != 0) return iClass;
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            string[] asFields = { "DOC_NO", "DOC_DESCRIPTION", "INT_REV_NO", "ORDER_ID" };
+            foreach (string sField in asFields)
+                TestDb.Execute("INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, CORR_SOURCE, IS_MANDATORY) SELECT @f, @f, 0, 0, 0 " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM OBJECT_FIELD_MSTR WHERE FIELD_NAME = @f AND CUSTOMIZE_OBJECT = 0)", "f", sField);
+            TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iGeno, "c", "T" + iGeno);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, CAN_CHANGE_NUM_LOGIC, SHEET_SIZE_ID, ADD_AS_RELEASED, START_WORKFLOW, PROJ_MANDATORY, INC_REV_NO_ON_REPLACE, TRANSMITTAL_NEEDED) VALUES (@g, 0, 1, 1, 1, 0, 0, 0, 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO OBJECT_GENO_VIEWS (VIEW_ID, VIEW_NAME, IS_BASIC, CUSTOMIZE_VIEW) VALUES (@v, @n, 1, 0)", "v", iGeno, "n", "View " + iGeno);
+            foreach (string sField in asFields)
+                TestDb.Execute("INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY) VALUES (@g, @g, 0, 1, 1, @f, 0)", "g", iGeno, "f", sField);
+            return iClass = iGeno;
+        }
+
+        // A document with its file, added through the add screen as DocumentTools.Add opens it ("OK and close").
         private static int AddDocument(Tools oTools, string sName, string sText)
         {
-            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sDocNo = "DLG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string sPath = TempFile(sName, sText), sUrl = "", sErr = "";
-            int iEncrypted = 0;
-            DataSet oDsSave = null, oDsLinks = new DataSet(), oDsWFUsers = new DataSet(), oDsCustom = new DataSet(), oDsMails = new DataSet(), oDsResult = null;
-            List<string> oList = new List<string>();
-            Assert.Equal(1, oDocTools.CreateSaveXrefDataset(ref oDsSave, ref sErr));
-            Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
-            oDocTools.Get_Link_Revisionseries_TransmittalNeeded(ref oDsLinks, -1);
-            DataTable oDt = oDsSave.Tables["Documents"];
-            foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
-                if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
-            DataRow oDr = oDt.NewRow();
-            object[] aoValues = { "SRLNO", 1, "FILE_PATH", sPath, "FILE_NAME", sName, "FILE_URL", sUrl, "SOURCE_FILE_LOCATION", sPath, "IS_ENCRYPTED", 0,
-                "DOCUMENT_GENEALOGYID", 1, "DOCUMENT_GENEALOGY", "DOC", "DOCUMENT_NO", sDocNo, "DOCUMENT_DESC", "Pump layout", "SHEET_NO", "1", "NO_OF_SHEETS", 1,
-                "REV_ID", 1, "REV_NO_ID", 1, "REV_NO", "A", "SHEETSIZE_ID", 1, "PROJECT_ID", -1, "ADD_AS_RELEASED", 0, "WF_TEAM_ID", -1 };
-            for (int i = 0; i < aoValues.Length; i += 2) oDr[(string)aoValues[i]] = aoValues[i + 1];
-            oDt.Rows.Add(oDr);
-            Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
-            return Convert.ToInt32(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows[0][0]);
+            using (frmAddDocument oFrm = new frmAddDocument(ref oTools))
+            using (System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                oFrm.OrderID = 1;
+                oFrm.OrderNo = "P-0001";
+                oFrm.CalledForCorrespondence = 0;
+                oFrm.CalledForOrder = 1;
+                oFrm.DocGenKey = DocClass();
+                oFrm.ProjectDocument = 1;
+                oFrm.FilePath = TempFile(sName, sText);
+                oFrm.DocumentNumber = sDocNo;
+                oFrm.DocumentDesc = "Pump layout";
+                oTimer.Tick += delegate
+                {
+                    foreach (Form oOpen in Application.OpenForms.Cast<Form>().Where(f => f != oFrm && f.Modal).ToList()) oOpen.Close();
+                };
+                oTimer.Start();
+                oFrm.Show();
+                Application.DoEvents();
+                Click(oFrm, "btnOKClose");
+                Application.DoEvents();
+                Assert.True(oFrm.DocumentID > 0);
+                return oFrm.DocumentID;
+            }
         }
 
         // Checks the document out to a folder of its own and returns the local file.
@@ -339,6 +363,7 @@ namespace Tests
         // details the add screen hands to the reference handler.
         private static DataSet ExpressMainFile(Tools oTools)
         {
+            TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE EXTENSION = '.XRF'");
             int iMain = AddDocument(oTools, "plant.xrf", "main drawing");
             // -2: no project, so the link rule of the extension itself applies
             TestDb.Execute("UPDATE DOC_INFO SET FETCH_MODE = 1, FETCH_OPTION = 0, ORDER_ID = -2 WHERE IDOC_ID = @d", "d", iMain);
@@ -377,8 +402,9 @@ namespace Tests
         public void StoredDrawingReferredToElsewhereCannotBeMadeDependent()
         {
             Tools oTools = LoggedIn();
-            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE EXTENSION = '.XRF'");
             int iPump = AddDocument(oTools, "pump.xrf", "pump drawing"), iOther = AddDocument(oTools, "other.txt", "another assembly");
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
             TestDb.Execute("UPDATE DOC_INFO SET ORDER_ID = -2 WHERE IDOC_ID = @d", "d", iPump);
             TestDb.Execute("INSERT INTO DOC_INFO_LINKS (X_IDOC_ID, IDOC_ID, INT_REV_NO, X_INT_REV_NO) VALUES (@x, @p, 1, 1)", "x", iPump, "p", iOther);
             int[] aiShown = new int[1];
@@ -408,8 +434,8 @@ namespace Tests
             DataTable oDt = oDs.Tables.Add("Documents");
             foreach (string sCol in new[] { "SRLNO", "GENO_TYPE", "PROJECT_NO", "PROJECT_ID", "PROJECT_DESC", "DOCUMENT_GENEALOGY", "DOCUMENT_GENEALOGYID", "SHEET_NO",
                 "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED" })
-                oDt.Columns.Add(sCol);
-            oDt.Rows.Add("1", "", "", "", "", sGenealogy, sGenealogy == "" ? "" : "1", "1", "", "", "", "0", "", "", "0", "0");
+                oDt.Columns.Add(sCol, sCol == "SRLNO" || sCol.EndsWith("_ID") || sCol.EndsWith("GENEALOGYID") ? typeof(int) : typeof(string));
+            oDt.Rows.Add(1, "", "", -1, "", sGenealogy, sGenealogy == "" ? (object)DBNull.Value : 1, "1", "", "", "", "0", "", "", 0, "0");
             return oDs;
         }
 
