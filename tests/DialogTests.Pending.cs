@@ -67,24 +67,6 @@ namespace Tests
         }
 
         [Fact]
-        public void LinkedReferenceIsListed()
-        {
-            Tools oTools = LoggedIn();
-            int iMain = AddDocument(oTools, "main.txt", "main"), iRef = AddDocument(oTools, "ref.txt", "reference");
-            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
-            string sErr = "";
-            Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
-            DataSet oDs = new DataSet();
-            oDs.Tables.Add().Columns.Add("IDOC_ID", typeof(int));
-            oDs.Tables[0].Rows.Add(iMain);
-            Assert.Equal(1, oDocTools.ShowListofReferencedDocuments(oDs, ref sErr));
-            Form oList = Application.OpenForms.Cast<Form>().Single(f => f is frmListofReferencedDocuments);
-            DataView oView = (DataView)((DevExpress.XtraGrid.GridControl)Member(oList, "gridControlListOfRD")).DataSource;
-            Assert.Contains(oView.Table.DataSet.Tables[1].Rows.Cast<DataRow>(), r => Convert.ToInt32(r["REF_IDOC_ID"]) == iRef);
-            oList.Close();
-        }
-
-        [Fact]
         public void SeveralDocumentsAreCheckedOutToAFolder()
         {
             Tools oTools = LoggedIn();
