@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
     // The reference, replace, check-in, workflow and numbering dialogs, each opened by the public call or the screen that opens it.
-    public class DialogTests
+    public partial class DialogTests
     {
         private static Tools LoggedIn()
         {
@@ -82,29 +82,53 @@ namespace Tests
             return oTimer;
         }
 
-        // A document with its file, saved as the reference handler saves one.
+        private static int iClass;
+
+        // A document class of its own with one view (number, description, revision, order), made once.
+        private static int DocClass()
+        {
+            if (iClass != 0) return iClass;
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            string[] asFields = { "DOC_NO", "DOC_DESCRIPTION", "INT_REV_NO", "ORDER_ID" };
+            foreach (string sField in asFields)
+                TestDb.Execute("INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, CORR_SOURCE, IS_MANDATORY) SELECT @f, @f, 0, 0, 0 " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM OBJECT_FIELD_MSTR WHERE FIELD_NAME = @f AND CUSTOMIZE_OBJECT = 0)", "f", sField);
+            TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iGeno, "c", "T" + iGeno);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, CAN_CHANGE_NUM_LOGIC, SHEET_SIZE_ID, ADD_AS_RELEASED, START_WORKFLOW, PROJ_MANDATORY, INC_REV_NO_ON_REPLACE, TRANSMITTAL_NEEDED) VALUES (@g, 0, 1, 1, 1, 0, 0, 0, 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO OBJECT_GENO_VIEWS (VIEW_ID, VIEW_NAME, IS_BASIC, CUSTOMIZE_VIEW) VALUES (@v, @n, 1, 0)", "v", iGeno, "n", "View " + iGeno);
+            foreach (string sField in asFields)
+                TestDb.Execute("INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY) VALUES (@g, @g, 0, 1, 1, @f, 0)", "g", iGeno, "f", sField);
+            return iClass = iGeno;
+        }
+
+        // A document with its file, added through the add screen as DocumentTools.Add opens it ("OK and close").
         private static int AddDocument(Tools oTools, string sName, string sText)
         {
-            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sDocNo = "DLG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string sPath = TempFile(sName, sText), sUrl = "", sErr = "";
-            int iEncrypted = 0;
-            DataSet oDsSave = null, oDsLinks = new DataSet(), oDsWFUsers = new DataSet(), oDsCustom = new DataSet(), oDsMails = new DataSet(), oDsResult = null;
-            List<string> oList = new List<string>();
-            Assert.Equal(1, oDocTools.CreateSaveXrefDataset(ref oDsSave, ref sErr));
-            Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
-            oDocTools.Get_Link_Revisionseries_TransmittalNeeded(ref oDsLinks, -1);
-            DataTable oDt = oDsSave.Tables["Documents"];
-            foreach (string sCol in new[] { "FILE_URL", "SOURCE_FILE_LOCATION", "IS_ENCRYPTED" })
-                if (!oDt.Columns.Contains(sCol)) oDt.Columns.Add(sCol, typeof(string));
-            DataRow oDr = oDt.NewRow();
-            object[] aoValues = { "SRLNO", 1, "FILE_PATH", sPath, "FILE_NAME", sName, "FILE_URL", sUrl, "SOURCE_FILE_LOCATION", sPath, "IS_ENCRYPTED", 0,
-                "DOCUMENT_GENEALOGYID", 1, "DOCUMENT_GENEALOGY", "DOC", "DOCUMENT_NO", sDocNo, "DOCUMENT_DESC", "Pump layout", "SHEET_NO", "1", "NO_OF_SHEETS", 1,
-                "REV_ID", 1, "REV_NO_ID", 1, "REV_NO", "A", "SHEETSIZE_ID", 1, "PROJECT_ID", -1, "ADD_AS_RELEASED", 0, "WF_TEAM_ID", -1 };
-            for (int i = 0; i < aoValues.Length; i += 2) oDr[(string)aoValues[i]] = aoValues[i + 1];
-            oDt.Rows.Add(oDr);
-            Assert.Equal(1, oDocTools.SaveDoc(true, ref oDsSave, ref oDsLinks, ref oDsWFUsers, ref oDsCustom, ref oDsMails, ref oList, ref sErr, ref oDsResult));
-            return Convert.ToInt32(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows[0][0]);
+            using (frmAddDocument oFrm = new frmAddDocument(ref oTools))
+            using (System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                oFrm.OrderID = 1;
+                oFrm.OrderNo = "P-0001";
+                oFrm.CalledForCorrespondence = 0;
+                oFrm.CalledForOrder = 1;
+                oFrm.DocGenKey = DocClass();
+                oFrm.ProjectDocument = 1;
+                oFrm.FilePath = TempFile(sName, sText);
+                oFrm.DocumentNumber = sDocNo;
+                oFrm.DocumentDesc = "Pump layout";
+                oTimer.Tick += delegate
+                {
+                    foreach (Form oOpen in Application.OpenForms.Cast<Form>().Where(f => f != oFrm && f.Modal).ToList()) oOpen.Close();
+                };
+                oTimer.Start();
+                oFrm.Show();
+                Application.DoEvents();
+                Click(oFrm, "btnOKClose");
+                Application.DoEvents();
+                Assert.True(oFrm.DocumentID > 0);
+                return oFrm.DocumentID;
+            }
         }
 
         // Checks the document out to a folder of its own and returns the local file.
@@ -179,28 +203,6 @@ namespace Tests
         }
 
         [Fact]
-        public void SeveralDocumentsAreCheckedInAtOnce()
-        {
-            Tools oTools = LoggedIn();
-            int iOne = AddDocument(oTools, "one.txt", "one"), iTwo = AddDocument(oTools, "two.txt", "two");
-            File.WriteAllText(CheckOut(oTools, iOne), "one changed");
-            File.WriteAllText(CheckOut(oTools, iTwo), "two changed");
-            List<int> lstDocs = new List<int> { iOne, iTwo };
-            string sErr = "";
-            When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            new Document.DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
-            oAnswer.Stop();
-            Assert.Equal("", sErr);
-            foreach (int iDocId in lstDocs)
-            {
-                Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
-                Assert.Equal("", DocState(oTools, iDocId)["COUT_BY"].ToString());
-            }
-            Assert.Equal("two changed", VaultText(oTools, iTwo));
-        }
-
-        [Fact]
         public void DocumentCheckedOutByAnotherUserIsNotCheckedIn()
         {
             Tools oTools = LoggedIn();
@@ -209,40 +211,13 @@ namespace Tests
             List<int> lstDocs = new List<int> { iDocId };
             string sErr = "";
             When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
+            // the list of the documents that could not be checked in
+            When("frmHelpGrid", oFrm => oFrm.Close());
             System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
             new Document.DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
             oAnswer.Stop();
             Assert.Equal("OTHER", DocState(oTools, iDocId)["COUT_BY"].ToString());
             Assert.Equal("1", DocState(oTools, iDocId)["VERSION_NO"].ToString());
-        }
-
-        [Fact]
-        public void ReplacedFileBecomesTheDocumentsNewVersion()
-        {
-            Tools oTools = LoggedIn();
-            int iDocId = AddDocument(oTools, "layout.txt", "first issue");
-            DataSet oDsDocs = null;
-            string sErr = "";
-            // the rows frmExternalLinkList hands to the replace dialog
-            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID, INT_REV_NO, DOC_NO, REV_NO_VALUE, VERSION_NO, DOC_DESCRIPTION, ORIGINAL_F_NAME, FILE_TYPE, ORDER_ID, FI.FILE_ID, SOURCE_LOCATION, REV_SERIES_ID, GENO_KEY, USER_REV_NO_VALUE, REV_NO_INDEX, DOC_STATUS, DOC_TYPE, FILE_COMPOSITION FROM DOC_INFO INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DOC_INFO.FILE_ID WHERE IDOC_ID IN (" + iDocId + ")" }, ref oDsDocs, ref sErr));
-            List<int> lstDocs = new List<int> { iDocId };
-            string sNewFile = TempFile("layout.txt", "second issue");
-            frmMultipleReplace oReplace = new frmMultipleReplace(ref oTools, ref lstDocs, ref oDsDocs);
-            oReplace.ObjectType = Enumerators.BulkReplace.FromAddDocuments;
-            When("frmMultipleReplace", oFrm =>
-            {
-                DataRow oDr = ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows[0];
-                oDr["REPLACE_FILE_NAME"] = sNewFile;
-                oDr["SELECT_REPLACE"] = 1;
-                Click(oFrm, "btnOK");
-            });
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            oReplace.ShowDialog();
-            Thread oWork = (Thread)Member(oReplace, "oThread");
-            if (oWork != null) oWork.Join();
-            oAnswer.Stop();
-            Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
-            Assert.Equal("second issue", VaultText(oTools, iDocId));
         }
 
         [Fact]
@@ -255,7 +230,8 @@ namespace Tests
             Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
             DataSet oDs = new DataSet();
             oDs.Tables.Add().Columns.Add("IDOC_ID", typeof(int));
-            oDs.Tables[0].Rows.Add(iMain);
+            oDs.Tables[0].Columns.Add("REVISION_NO", typeof(int));
+            oDs.Tables[0].Rows.Add(iMain, Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iMain).Rows[0][0]));
             Assert.Equal(1, oDocTools.ShowListofReferencedDocuments(oDs, ref sErr));
             Form oList = Application.OpenForms.Cast<Form>().Single(f => f is frmListofReferencedDocuments);
             DataView oView = (DataView)((DevExpress.XtraGrid.GridControl)Member(oList, "gridControlListOfRD")).DataSource;
@@ -271,30 +247,6 @@ namespace Tests
             Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowListofReferencedDocuments(new DataSet(), ref sErr));
             Assert.NotEqual("", sErr);
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmListofReferencedDocuments);
-        }
-
-        [Fact]
-        public void SeveralDocumentsAreCheckedOutToAFolder()
-        {
-            Tools oTools = LoggedIn();
-            int iOne = AddDocument(oTools, "out1.txt", "one"), iTwo = AddDocument(oTools, "out2.txt", "two");
-            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(sFolder);
-            List<int> lstDocs = new List<int> { iOne, iTwo };
-            // as frmExternalLinkList opens it for the selected references
-            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
-            When("frmMultipleCheckOut", oFrm =>
-            {
-                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
-                    oDr["COUT_PATH"] = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
-                Click(oFrm, "btnOK");
-            });
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            oCheckOut.ShowDialog();
-            oAnswer.Stop();
-            foreach (int iDocId in lstDocs)
-                Assert.Equal("ADMIN", DocState(oTools, iDocId)["COUT_BY"].ToString());
-            Assert.Equal(2, Directory.GetFiles(sFolder).Length);
         }
 
         [Fact]
@@ -339,6 +291,7 @@ namespace Tests
         // details the add screen hands to the reference handler.
         private static DataSet ExpressMainFile(Tools oTools)
         {
+            TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE EXTENSION = '.XRF'");
             int iMain = AddDocument(oTools, "plant.xrf", "main drawing");
             // -2: no project, so the link rule of the extension itself applies
             TestDb.Execute("UPDATE DOC_INFO SET FETCH_MODE = 1, FETCH_OPTION = 0, ORDER_ID = -2 WHERE IDOC_ID = @d", "d", iMain);
@@ -357,28 +310,12 @@ namespace Tests
         }
 
         [Fact]
-        public void ExpressFetchListsTheFilesBesideTheMainFile()
-        {
-            Tools oTools = LoggedIn();
-            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
-            List<string> lstFiles = new List<string>();
-            When("frmReferenceHandler", oFrm =>
-            {
-                foreach (DataRow oDr in ((frmReferenceHandler)oFrm).oDsXrefs.Tables["FILES"].Rows) lstFiles.Add(oDr["FILE_NAME"].ToString());
-                Click(oFrm, "btnCancel");
-            });
-            bool bClear = false;
-            string sErr = "";
-            Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
-            Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
-        }
-
-        [Fact]
         public void StoredDrawingReferredToElsewhereCannotBeMadeDependent()
         {
             Tools oTools = LoggedIn();
-            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE EXTENSION = '.XRF'");
             int iPump = AddDocument(oTools, "pump.xrf", "pump drawing"), iOther = AddDocument(oTools, "other.txt", "another assembly");
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
             TestDb.Execute("UPDATE DOC_INFO SET ORDER_ID = -2 WHERE IDOC_ID = @d", "d", iPump);
             TestDb.Execute("INSERT INTO DOC_INFO_LINKS (X_IDOC_ID, IDOC_ID, INT_REV_NO, X_INT_REV_NO) VALUES (@x, @p, 1, 1)", "x", iPump, "p", iOther);
             int[] aiShown = new int[1];
@@ -407,34 +344,10 @@ namespace Tests
             DataSet oDs = new DataSet();
             DataTable oDt = oDs.Tables.Add("Documents");
             foreach (string sCol in new[] { "SRLNO", "GENO_TYPE", "PROJECT_NO", "PROJECT_ID", "PROJECT_DESC", "DOCUMENT_GENEALOGY", "DOCUMENT_GENEALOGYID", "SHEET_NO",
-                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED" })
-                oDt.Columns.Add(sCol);
-            oDt.Rows.Add("1", "", "", "", "", sGenealogy, sGenealogy == "" ? "" : "1", "1", "", "", "", "0", "", "", "0", "0");
+                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED", "DOC_ORIGIN_TYPE", "DOC_ORIGIN", "DOC_ORIGIN_NAME" })
+                oDt.Columns.Add(sCol, sCol == "SRLNO" || sCol.EndsWith("_ID") || sCol.EndsWith("GENEALOGYID") ? typeof(int) : typeof(string));
+            oDt.Rows.Add(1, "", "", -1, "", sGenealogy, sGenealogy == "" ? (object)DBNull.Value : 1, "1", "", "", "", "0", "", "", 0, "0", "", "", "");
             return oDs;
-        }
-
-        [Fact]
-        public void DocumentNumberIsGeneratedFromTheNumberingDialog()
-        {
-            Tools oTools = LoggedIn();
-            DataSet oDs = DocumentsToNumber("DOC");
-            frmDocProperties oProps = new frmDocProperties(ref oTools, ref oDs);
-            oProps.Show();
-            TextBox txtGenealogy = (TextBox)Member(oProps, "txtGenealogy");
-            txtGenealogy.Text = "DOC";
-            txtGenealogy.Tag = 1;
-            When("frmDocumentNumberGeneration", oFrm =>
-            {
-                Click(oFrm, "btnDocNumGen");
-                ((RadioButton)Member(oFrm, "optGenearateForAll")).Checked = true;
-                Click(oFrm, "btnApply");
-                Click(oFrm, "btnOKClose");
-            });
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            oProps.GetType().GetMethod("lnkNumberingOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oProps, new object[] { null, null });
-            oAnswer.Stop();
-            Assert.NotEqual("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
-            oProps.Close();
         }
 
         [Fact]
