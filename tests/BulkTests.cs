@@ -25,7 +25,9 @@ namespace Tests
             {
                 foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f != oMain && f.Modal).ToList())
                 {
-                    lstSeen.Add(string.Join(" ", oFrm.Controls.Cast<Control>().Select(c => c.Text)));
+                    // a message box paints its text itself: it is kept in a field of the box
+                    lstSeen.Add(string.Join(" ", oFrm.Controls.Cast<Control>().Select(c => c.Text)
+                        .Concat(oFrm.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(oFrm)))));
                     oFrm.DialogResult = DialogResult.OK;
                 }
             };

@@ -415,6 +415,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (!IsDataRow(value)) return;
                 int iOld = iFocused;
                 iFocused = value;
+                if (oFocusedColumn == null) oFocusedColumn = VisibleColumnList().FirstOrDefault();
                 if (IsMultiSelect)
                 {
                     oSelected.Clear();
