@@ -31,7 +31,7 @@ namespace Nucleus_GateWay
             "EXTERNAL_REV_NO EXT_AGENCY_TRN_NO EXT_AGENCY_TRN_RCPT_DATE EXT_GROUP_CAPTION EXUP_DOCUMENT_NO FAILURE_REASON " +
             "FETCH_MODE FETCH_OPTION FIELD FIELD_DESC FIELD_DESCRIPTION FIELD_DESC_DE FIELD_DESC_ES FIELD_DESC_FR " +
             "FIELD_DESC_HI FIELD_DESC_JA FIELD_DESC_PT FIELD_DESC_RU FIELD_DESC_ZH_CN FIELD_NAME FIELD_VALUE " +
-            "FILE_COMPOSITION FILE_ICONS FILE_ID FILE_ID_SUBMITTAL FILE_LAST_MODIFIED_ON FILE_LOCATION FILE_NAME " +
+            "FILE_COMPOSITION FILE_ICONS FILE_ID FILE_LAST_MODIFIED_ON FILE_LOCATION FILE_NAME " +
             "FILE_OPERATION_TYPE FILE_PATH FILE_TYPE FILE_UPLOADED_ON FILE_URL FOLDER_ID FROM_STAGE_ID GENEALOGY " +
             "GENEALOGY_COMBINATION GENEALOGY_STRING GENERATED_NO GENERATED_NO_ID GENOKEY GENO_KEY GENO_STRING GENO_TYPE " +
             "GROUP_CAPTION GROUP_CORR_ID GROUP_DESCRIPTION GROUP_ID GROUP_NAME GROUP_NAME_DE GROUP_NAME_ES GROUP_NAME_FR " +
@@ -121,7 +121,7 @@ namespace Nucleus_GateWay
             foreach (string sTable in dTables[sMethod].Split(' '))
             {
                 DataTable oDt = oDs.Tables.Add(sTable);
-                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, typeof(string));
+                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" ? typeof(int) : typeof(string));
             }
             return oDs;
         }
