@@ -17,8 +17,7 @@ namespace Shared
         /// <summary>Strips the "*," prefix that the module puts before each statement.</summary>
         private static string StripPrefix(string sSql)
         {
-            sSql = sSql.TrimStart();
-            return sSql.StartsWith("*,") ? sSql.Substring(2) : sSql;
+            return Regex.Replace(sSql.TrimStart(), @"^\*\s*,", "");
         }
 
         /// <summary>Runs each element as one command; its result sets are appended to oDs in order. Returns 1, or less than 1 with the error.</summary>
