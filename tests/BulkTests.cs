@@ -17,8 +17,8 @@ namespace Tests
         static object Field(object o, string sName) { return o.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
         static void Click(object o, string sHandler) { o.GetType().GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty }); }
 
-        /// <summary>Closes every message box or dialog that opens over the tested form, keeping its texts.</summary>
-        static Timer CloseDialogs(Form oMain, List<string> lstSeen)
+        /// <summary>Closes every message box or dialog that opens over the tested form, keeping its texts; a save dialog is answered with sSaveAs.</summary>
+        static Timer CloseDialogs(Form oMain, List<string> lstSeen, string sSaveAs = null)
         {
             Timer oTimer = new Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
@@ -26,6 +26,13 @@ namespace Tests
                 foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f != oMain && f.Modal).ToList())
                 {
                     // a message box paints its text itself: it is kept in a field of the box
+                    Button oSave = oFrm.Controls.OfType<Button>().FirstOrDefault(c => c.Text == "Save");
+                    if (sSaveAs != null && oSave != null)
+                    {
+                        oFrm.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sSaveAs;
+                        oSave.PerformClick();
+                        continue;
+                    }
                     lstSeen.Add(string.Join(" ", oFrm.Controls.Cast<Control>().Select(c => c.Text)
                         .Concat(oFrm.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(oFrm)))));
                     oFrm.DialogResult = DialogResult.OK;
@@ -145,7 +152,7 @@ namespace Tests
             using (frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools))
             {
                 oForm.Show();
-                Timer oTimer = CloseDialogs(oForm, lstSeen);
+                Timer oTimer = CloseDialogs(oForm, lstSeen, Path.Combine(Path.GetTempPath(), "bulktemplate" + DateTime.Now.Ticks + ".xlsx"));
                 object[] aArgs = { 1, "Genealogy,Document Number,Sheet Number", false, "", -1 };
                 Assert.Equal(1, oForm.GetType().GetMethod("GenerateExcelTemplateDocuments_New", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, aArgs));
                 oTimer.Stop();
