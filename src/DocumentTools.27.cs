@@ -520,6 +520,8 @@ namespace Document
                 oDtDocument.Columns.Add("DOCUMENT_ADDED", typeof(int));
                 oDtDocument.Columns.Add("DOCUMENT_ROUTED", typeof(int));
                 oDtDocument.Columns.Add("IS_ATTACHMENT_ADDED", typeof(int));
+                oDtDocument.Columns.Add("REVISION_STATUS", typeof(string));
+                oDtDocument.Columns.Add("REVISED_ON", typeof(string));
                 oDtDocument.Columns.Add("GENERATED_NO", typeof(string));
                 oDtDocument.Columns.Add("GENERATED_NO_ID", typeof(int));
                 oDtDocument.Columns.Add("ADD_WITHOUT_FILE", typeof(int));
