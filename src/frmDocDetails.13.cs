@@ -921,41 +921,18 @@ namespace Document
         /// </summary>
         private int CheckOutDocument()
         {
-            int iReturn = -1;
-            string sMessage = "";
-            DataSet oDs = new DataSet();
-            oTools.Msg(WMsg.MsgManager.GetMessage("9094"));
-            Cursor.Current = Cursors.WaitCursor;
-            try
-            {
-                DocumentTools oDocTools = new DocumentTools(ref oTools);
-                iReturn = oDocTools.Checkout(iDocID, ref oDs, ref sMessage);
-                if (iReturn < 1)
-                {
-                    if (sMessage.Length > 0)
-                        MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return iReturn;
-                }
-                ShowDocumentProperties();
-                ShowOtherOptions();
-                SetCheckoutButtonCaption();
-            }
-            catch (Exception exc)
-            {
-                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, " ", this.Name, "Document"); }
-                catch { }
-                iReturn = -1;
-            }
-            finally
-            {
-                oTools.Msg();
-                Cursor.Current = Cursors.Default;
-            }
-            return iReturn;
+            return RunFileOperation((DocumentTools oDocTools, ref DataSet roDs, ref string rsMessage) => oDocTools.Checkout(iDocID, ref roDs, ref rsMessage), false);
         }
 
         private int CheckInDocument()
+        {
+            return RunFileOperation((DocumentTools oDocTools, ref DataSet roDs, ref string rsMessage) => oDocTools.Checkin(iDocID, ref roDs, ref rsMessage), true);
+        }
+
+        private delegate int FileOperation(DocumentTools oDocTools, ref DataSet roDs, ref string rsMessage);
+
+        // Runs a check-out or check-in of the document and reloads what it changes on the screen.
+        private int RunFileOperation(FileOperation fnOperation, bool bRefreshAttachments)
         {
             int iReturn = -1;
             string sMessage = "";
@@ -965,7 +942,7 @@ namespace Document
             try
             {
                 DocumentTools oDocTools = new DocumentTools(ref oTools);
-                iReturn = oDocTools.Checkin(iDocID, ref oDs, ref sMessage);
+                iReturn = fnOperation(oDocTools, ref oDs, ref sMessage);
                 if (iReturn < 1)
                 {
                     if (sMessage.Length > 0)
@@ -975,7 +952,7 @@ namespace Document
                 ShowDocumentProperties();
                 ShowOtherOptions();
                 SetCheckoutButtonCaption();
-                RefreshAttachment();
+                if (bRefreshAttachments) RefreshAttachment();
             }
             catch (Exception exc)
             {
