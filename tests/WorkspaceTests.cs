@@ -41,6 +41,7 @@ namespace Tests
             Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.GetSchema_Document(NucleusEnumerators.Document.Operations.ADD_DOCUMENT, ref oDs, ref sErr));
             DataRow oDr = oDs.Tables["INPUT_MAIN"].NewRow();
             oDr["PROCESS_ID"] = 1;
+            oDr["GENO_KEY"] = 1;
             oDr["DOC_NO"] = sDocNo;
             oDr["SHEET_NO"] = "1";
             oDr["DOC_DESCRIPTION"] = "Pump layout";

@@ -180,7 +180,9 @@ namespace Nucleus_GateWay
             string sErr = string.Empty;
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ValidateCheckOut", ref sErr, oDr =>
             {
-                DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                if (iDocId <= 0) iDocId = Convert.ToInt32(oData.Scalar("SELECT COALESCE(MIN(IDOC_ID), 0) FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")));
+                DataRow oDoc = Doc(iDocId);
                 object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]);
                 if (oBy != null && oBy != DBNull.Value && Convert.ToString(oBy).Length > 0) throw new Exception("The file is already checked out by " + oBy + ".");
                 if (Convert.ToString(oDoc["DOC_STATUS"]) == "4") throw new Exception("The document is obsolete.");
@@ -201,14 +203,14 @@ namespace Nucleus_GateWay
             });
         }
 
-        // Tables[0]: the document as it stands; Tables[1]: whether a check-out needs a new revision (from the document type).
+        // Tables[0]: the document as it stands, with whether a check-out needs a new revision (REVISION_REQUIRED, USER_REVISION_REQUIRED), as its callers read it.
         public NucleusEnumerators.ReturnCode_Nucleus CheckoutPrerequisites(int iDocId, ref DataSet roDs, ref string rsErr)
         {
             try
             {
                 Doc(iDocId);
-                roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0;" +
-                    " SELECT DI.IDOC_ID, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED, CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI WHERE DI.IDOC_ID = @p0", iDocId);
+                roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED," +
+                    " CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0", iDocId);
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "CheckoutPrerequisites", ref rsErr); }
