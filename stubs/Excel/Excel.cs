@@ -1,72 +1,13 @@
-// Stand-in for Excel's automation interface: opens, saves and closes files and keeps their named cells (beside the file, in "<file>.fields") and the files they reference ("<file>.refs").
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-
+// Stand-in for Excel's automation interface (on the shared HostFiles core): its files keep their named cells (beside the file, in "<file>.fields") and the files they reference ("<file>.refs").
 namespace Excel
 {
-    public class ExcelApplication
+    public class ExcelApplication : HostFiles.HostApplication<Workbook>
     {
-        public bool Visible { get; set; }
-        public List<Workbook> Documents { get; } = new List<Workbook>();
-        public Workbook ActiveDocument => Documents.LastOrDefault();
-
-        public Workbook Open(string sPath)
-        {
-            if (!File.Exists(sPath)) throw new FileNotFoundException("The file can't be found: " + sPath, sPath);
-            Workbook oDoc = new Workbook(this, sPath);
-            Documents.Add(oDoc);
-            return oDoc;
-        }
-
-        public Workbook Add(string sPath)
-        {
-            File.WriteAllBytes(sPath, new byte[0]);
-            return Open(sPath);
-        }
-
-        public void Quit() { Documents.Clear(); Visible = false; }
+        protected override Workbook NewDocument(string sPath) => new Workbook(sPath);
     }
 
-    public class Workbook
+    public class Workbook : HostFiles.HostDocument
     {
-        private readonly ExcelApplication oApp;
-        public string FullName { get; private set; }
-        public string Name => Path.GetFileName(FullName);
-        public bool Saved { get; private set; } = true;
-        public Dictionary<string, string> Fields { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        public List<string> References { get; } = new List<string>();
-
-        internal Workbook(ExcelApplication roApp, string sPath)
-        {
-            oApp = roApp;
-            FullName = Path.GetFullPath(sPath);
-            if (File.Exists(FullName + ".fields"))
-                foreach (string sLine in File.ReadAllLines(FullName + ".fields"))
-                    if (sLine.Contains("=")) Fields[sLine.Substring(0, sLine.IndexOf('='))] = sLine.Substring(sLine.IndexOf('=') + 1);
-            if (File.Exists(FullName + ".refs"))
-                References.AddRange(File.ReadAllLines(FullName + ".refs").Where(s => s.Trim().Length > 0));
-        }
-
-        public void SetField(string sName, string sValue) { Fields[sName] = sValue; Saved = false; }
-
-        public void Save() { SaveAs(FullName); }
-
-        public void SaveAs(string sPath)
-        {
-            sPath = Path.GetFullPath(sPath);
-            if (!string.Equals(sPath, FullName, StringComparison.OrdinalIgnoreCase)) File.Copy(FullName, sPath, true);
-            File.WriteAllLines(sPath + ".fields", Fields.Select(o => o.Key + "=" + o.Value));
-            if (References.Count > 0) File.WriteAllLines(sPath + ".refs", References);
-            FullName = sPath;
-            Saved = true;
-        }
-
-        public void Close(bool bSave)
-        {
-            if (bSave && !Saved) Save();
-            oApp.Documents.Remove(this);
-        }
+        internal Workbook(string sPath) : base(sPath) { }
     }
 }

@@ -1,72 +1,13 @@
-// Stand-in for Inventor's automation interface: opens, saves and closes files and keeps their title-block properties (beside the file, in "<file>.fields") and the files they reference ("<file>.refs").
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-
+// Stand-in for Inventor's automation interface (on the shared HostFiles core): its files keep their title-block properties (beside the file, in "<file>.fields") and the files they reference ("<file>.refs").
 namespace Inventor
 {
-    public class InventorApplication
+    public class InventorApplication : HostFiles.HostApplication<InventorDocument>
     {
-        public bool Visible { get; set; }
-        public List<InventorDocument> Documents { get; } = new List<InventorDocument>();
-        public InventorDocument ActiveDocument => Documents.LastOrDefault();
-
-        public InventorDocument Open(string sPath)
-        {
-            if (!File.Exists(sPath)) throw new FileNotFoundException("The file can't be found: " + sPath, sPath);
-            InventorDocument oDoc = new InventorDocument(this, sPath);
-            Documents.Add(oDoc);
-            return oDoc;
-        }
-
-        public InventorDocument Add(string sPath)
-        {
-            File.WriteAllBytes(sPath, new byte[0]);
-            return Open(sPath);
-        }
-
-        public void Quit() { Documents.Clear(); Visible = false; }
+        protected override InventorDocument NewDocument(string sPath) => new InventorDocument(sPath);
     }
 
-    public class InventorDocument
+    public class InventorDocument : HostFiles.HostDocument
     {
-        private readonly InventorApplication oApp;
-        public string FullName { get; private set; }
-        public string Name => Path.GetFileName(FullName);
-        public bool Saved { get; private set; } = true;
-        public Dictionary<string, string> Fields { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        public List<string> References { get; } = new List<string>();
-
-        internal InventorDocument(InventorApplication roApp, string sPath)
-        {
-            oApp = roApp;
-            FullName = Path.GetFullPath(sPath);
-            if (File.Exists(FullName + ".fields"))
-                foreach (string sLine in File.ReadAllLines(FullName + ".fields"))
-                    if (sLine.Contains("=")) Fields[sLine.Substring(0, sLine.IndexOf('='))] = sLine.Substring(sLine.IndexOf('=') + 1);
-            if (File.Exists(FullName + ".refs"))
-                References.AddRange(File.ReadAllLines(FullName + ".refs").Where(s => s.Trim().Length > 0));
-        }
-
-        public void SetField(string sName, string sValue) { Fields[sName] = sValue; Saved = false; }
-
-        public void Save() { SaveAs(FullName); }
-
-        public void SaveAs(string sPath)
-        {
-            sPath = Path.GetFullPath(sPath);
-            if (!string.Equals(sPath, FullName, StringComparison.OrdinalIgnoreCase)) File.Copy(FullName, sPath, true);
-            File.WriteAllLines(sPath + ".fields", Fields.Select(o => o.Key + "=" + o.Value));
-            if (References.Count > 0) File.WriteAllLines(sPath + ".refs", References);
-            FullName = sPath;
-            Saved = true;
-        }
-
-        public void Close(bool bSave)
-        {
-            if (bSave && !Saved) Save();
-            oApp.Documents.Remove(this);
-        }
+        internal InventorDocument(string sPath) : base(sPath) { }
     }
 }
