@@ -22,20 +22,7 @@ namespace AppLink
         /// <summary>The drawing open in AutoCAD (null when none).</summary>
         public AutoCAD.AcadDocument ActiveDocument => oApp?.ActiveDocument;
 
-        private ReturnCodes Run(Action aWork, ref string rsErr)
-        {
-            try
-            {
-                if (oApp == null) throw new InvalidOperationException("AutoCAD is not started.");
-                aWork();
-                return ReturnCodes.Success;
-            }
-            catch (Exception ex)
-            {
-                rsErr = ex.Message;
-                return ReturnCodes.Failed;
-            }
-        }
+        private ReturnCodes Run(Action aWork, ref string rsErr) { return (ReturnCodes)CadFiles.Run(oApp, "AutoCAD", aWork, ref rsErr); }
 
         public ReturnCodes StartAutoCAD(ShowMode eMode, ref string rsErr)
         {
@@ -111,12 +98,7 @@ namespace AppLink
             }
         }
 
-        private static List<string> References(string sFile)
-        {
-            AutoCAD.AcadApplication oReader = new AutoCAD.AcadApplication();
-            try { return new List<string>(oReader.Open(sFile).References); }
-            finally { oReader.Quit(); }
-        }
+        private static List<string> References(string sFile) { return CadFiles.References(new AutoCAD.AcadApplication(), sFile); }
 
         public ReturnCodes PurgeAll(ref string rsErr) { return Run(() => { if (oApp.ActiveDocument == null) throw new InvalidOperationException("No drawing is open."); }, ref rsErr); }
 
@@ -148,16 +130,7 @@ namespace AppLink
             return ReturnCodes.Success;
         }
 
-        private ReturnCodes Run(Action aWork, ref string rsErr)
-        {
-            try
-            {
-                if (oApp == null) throw new InvalidOperationException("MicroStation is not started.");
-                aWork();
-                return ReturnCodes.Success;
-            }
-            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
-        }
+        private ReturnCodes Run(Action aWork, ref string rsErr) { return (ReturnCodes)CadFiles.Run(oApp, "MicroStation", aWork, ref rsErr); }
 
         public ReturnCodes OpenFile(string sPath, ref string rsErr) { return Run(() => oApp.Open(sPath), ref rsErr); }
 
@@ -172,22 +145,12 @@ namespace AppLink
         public ReturnCodes GetXrefs(ref DataSet roDsXrefs, ref string rsErr)
         {
             DataSet oDs = null;
-            string sErr = string.Empty;
-            ReturnCodes e = Run(() =>
-            {
-                if (new AppLinkTools().MakeXrefDataSet(ref oDs, ref sErr) != 1) throw new Exception(sErr);
-                AppLinkTools.AddXrefs(oDs, oApp.ActiveDocument.FullName, 0, References, -1, string.Empty, 0);
-            }, ref rsErr);
+            ReturnCodes e = Run(() => oDs = CadFiles.Xrefs(oApp.ActiveDocument.FullName, References), ref rsErr);
             roDsXrefs = oDs;
             return e;
         }
 
-        private static List<string> References(string sFile)
-        {
-            MicroStation.MstnApplication oReader = new MicroStation.MstnApplication();
-            try { return new List<string>(oReader.Open(sFile).References); }
-            finally { oReader.Quit(); }
-        }
+        private static List<string> References(string sFile) { return CadFiles.References(new MicroStation.MstnApplication(), sFile); }
 
         public ReturnCodes CloseDocument(SaveMode eMode, ref string rsErr) { return Run(() => oApp.ActiveDocument?.Close(eMode == SaveMode.SAVE_CHANGES), ref rsErr); }
 
@@ -224,16 +187,7 @@ namespace AppLink
             return ReturnCodes.OK;
         }
 
-        private ReturnCodes Run(Action aWork, ref string rsErr)
-        {
-            try
-            {
-                if (oApp == null) throw new InvalidOperationException("Solid Edge is not started.");
-                aWork();
-                return ReturnCodes.OK;
-            }
-            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
-        }
+        private ReturnCodes Run(Action aWork, ref string rsErr) { return (ReturnCodes)CadFiles.Run(oApp, "Solid Edge", aWork, ref rsErr); }
 
         public ReturnCodes OpenFile(string sPath, ref string rsErr) { return Run(() => oApp.Open(sPath), ref rsErr); }
 
@@ -248,22 +202,12 @@ namespace AppLink
         public ReturnCodes GetSEPartFiles(ref DataSet roDsParts, ref string rsErr)
         {
             DataSet oDs = null;
-            string sErr = string.Empty;
-            ReturnCodes e = Run(() =>
-            {
-                if (new AppLinkTools().MakeXrefDataSet(ref oDs, ref sErr) != 1) throw new Exception(sErr);
-                AppLinkTools.AddXrefs(oDs, oApp.ActiveDocument.FullName, 0, References, -1, string.Empty, 0);
-            }, ref rsErr);
+            ReturnCodes e = Run(() => oDs = CadFiles.Xrefs(oApp.ActiveDocument.FullName, References), ref rsErr);
             roDsParts = oDs;
             return e;
         }
 
-        private static List<string> References(string sFile)
-        {
-            SolidEdge.SeApplication oReader = new SolidEdge.SeApplication();
-            try { return new List<string>(oReader.Open(sFile).References); }
-            finally { oReader.Quit(); }
-        }
+        private static List<string> References(string sFile) { return CadFiles.References(new SolidEdge.SeApplication(), sFile); }
 
         // The template the file was made from (its TEMPLATE property), else the file's own name.
         public ReturnCodes GetTemplateName(string sFile, ref string rsName, ref string rsErr)
@@ -304,16 +248,7 @@ namespace AppLink
         public WrenchSolidWorksLink() { }
         public WrenchSolidWorksLink(ref Tools roTools) { oTools = roTools; }
 
-        private ReturnCodes Run(Action aWork, ref string rsErr)
-        {
-            try
-            {
-                if (oApp == null) throw new InvalidOperationException("SolidWorks is not started.");
-                aWork();
-                return ReturnCodes.SUCCESS;
-            }
-            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
-        }
+        private ReturnCodes Run(Action aWork, ref string rsErr) { return (ReturnCodes)CadFiles.Run(oApp, "SolidWorks", aWork, ref rsErr); }
 
         public ReturnCodes StartSolidWorks(ShowMode eMode, ref string rsErr)
         {
@@ -340,22 +275,12 @@ namespace AppLink
         public ReturnCodes GetSWPartFiles(ref DataSet roDsParts, ref string rsErr)
         {
             DataSet oDs = null;
-            string sErr = string.Empty;
-            ReturnCodes e = Run(() =>
-            {
-                if (new AppLinkTools().MakeXrefDataSet(ref oDs, ref sErr) != 1) throw new Exception(sErr);
-                AppLinkTools.AddXrefs(oDs, Parent().FullName, 0, References, -1, string.Empty, 0);
-            }, ref rsErr);
+            ReturnCodes e = Run(() => oDs = CadFiles.Xrefs(Parent().FullName, References), ref rsErr);
             roDsParts = oDs;
             return e;
         }
 
-        private static List<string> References(string sFile)
-        {
-            SolidWorks.SldWorks oReader = new SolidWorks.SldWorks();
-            try { return new List<string>(oReader.Open(sFile).References); }
-            finally { oReader.Quit(); }
-        }
+        private static List<string> References(string sFile) { return CadFiles.References(new SolidWorks.SldWorks(), sFile); }
 
         // The template of the active document (its TEMPLATE property), else its own name.
         public ReturnCodes GetTemplateName(ref string rsName, ref string rsErr)
@@ -391,16 +316,7 @@ namespace AppLink
 
         private Inventor.InventorApplication oApp;
 
-        private ReturnCodes Run(Action aWork, ref string rsErr)
-        {
-            try
-            {
-                if (oApp == null) throw new InvalidOperationException("Inventor is not started.");
-                aWork();
-                return ReturnCodes.SUCCESS;
-            }
-            catch (Exception ex) { rsErr = ex.Message; return ReturnCodes.Failed; }
-        }
+        private ReturnCodes Run(Action aWork, ref string rsErr) { return (ReturnCodes)CadFiles.Run(oApp, "Inventor", aWork, ref rsErr); }
 
         public ReturnCodes StartInventor(ShowMode eMode, ref string rsErr)
         {
@@ -472,6 +388,37 @@ namespace AppLink
             oDoc.SaveAs(sPath);
             File.SetAttributes(sPath, FileAttributes.ReadOnly);
             return 1;
+        }
+    }
+
+    // What the CAD links share: running a piece of work on the started application, and a file's references.
+    internal static class CadFiles
+    {
+        internal static int Run(object oApp, string sApplication, Action aWork, ref string rsErr)
+        {
+            try
+            {
+                if (oApp == null) throw new InvalidOperationException(sApplication + " is not started.");
+                aWork();
+                return 1;
+            }
+            catch (Exception ex) { rsErr = ex.Message; return -1; }
+        }
+
+        internal static List<string> References<TDocument>(HostFiles.HostApplication<TDocument> oReader, string sFile) where TDocument : HostFiles.HostDocument
+        {
+            try { return new List<string>(oReader.Open(sFile).References); }
+            finally { oReader.Quit(); }
+        }
+
+        // The FILES and GENEALOGY tables (AppLinkTools.MakeXrefDataSet) of sFile and its references.
+        internal static DataSet Xrefs(string sFile, Func<string, List<string>> fReferences)
+        {
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            if (new AppLinkTools().MakeXrefDataSet(ref oDs, ref sErr) != 1) throw new Exception(sErr);
+            AppLinkTools.AddXrefs(oDs, sFile, 0, fReferences, -1, string.Empty, 0);
+            return oDs;
         }
     }
 }
