@@ -82,7 +82,16 @@ namespace DevExpress.XtraNavBar
         public NavBarGroup() { ItemLinks = new NavLinkCollection(this); }
         public NavLinkCollection ItemLinks { get; }
         public List<NavBarItemLink> VisibleItemLinks => ItemLinks.Cast<NavBarItemLink>().Where(l => l.Visible).ToList();
-        public NavBarGroupStyle GroupStyle { get { return eStyle; } set { eStyle = value; Changed(); } }
+        public NavBarGroupStyle GroupStyle
+        {
+            get { return eStyle; }
+            set
+            {
+                eStyle = value;
+                if (eStyle == NavBarGroupStyle.ControlContainer && oContainer == null) oContainer = new NavBarGroupControlContainer();
+                Changed();
+            }
+        }
         public int GroupClientHeight { get { return iClientHeight; } set { iClientHeight = value; Changed(); } }
         public NavBarDragDrop DragDropFlags { get; set; }
         public bool NavigationPaneVisible { get; set; } = true;
