@@ -95,6 +95,7 @@ namespace Tests
             int iCharId = Math.Abs(Guid.NewGuid().GetHashCode() % 100000) + 900000;
             TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, LOV_TYPE) VALUES (@c, 'Search test colour', 'CHAR_SEARCH_COLOUR', 0, 0)", "c", iCharId);
             TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (1, @c)", "c", iCharId);
+            TestDb.Execute("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES (@c, 0, 'CHAR_SEARCH_COLOUR')", "c", iCharId);
             TestDb.Execute("ALTER TABLE CUSTOM_DOC_CHAR_DETAILS ADD COLUMN IF NOT EXISTS CHAR_SEARCH_COLOUR citext");
             string sDocNo = "SR-CP-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int iDocId = NewDocument(sDocNo);

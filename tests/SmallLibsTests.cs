@@ -110,6 +110,7 @@ namespace Tests
             TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, IS_MANDATORY) VALUES (@i, 'Pressure class', @f, 1, 0)", "i", iId, "f", "CHAR_" + iId);
             TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID, IS_MANDATORY, IS_OBSOLETE) VALUES (@i, @i, 0, 0)", "i", iId);
             TestDb.Execute("INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (O_C_LINK_ID, OBJ_TYPE_ID, CLASS_ID, OBJ_TYPE) VALUES (@i, @i, @i, 0)", "i", iId);
+            TestDb.Execute("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES (@i, 0, @f)", "i", iId, "f", "CHAR_" + iId);
 
             Custom oCustom = new Custom(ref oTools);
             DataSet oDs = null;
