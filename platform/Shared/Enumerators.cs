@@ -72,7 +72,7 @@ namespace Shared
             public enum PageArea { MarginArea, PageArea }
             public enum DocumentPages { ALL, Composite }
         }
-        public enum AddFileType { eImportFromFolder, eBulkAdd, eBulkUpload, eBrowseandAdd, ADD_ATTC_FILE, UPDATE_EXISTING }
+        public enum AddFileType { eBulkAdd, eImportFromFolder, eBulkUpload, eBrowseandAdd, ADD_ATTC_FILE, UPDATE_EXISTING }
         public enum FileOperationType { CheckOut, UndoCheckOut, CHECKOUT, CHECKIN }
         public class WorkBreakdown
         {

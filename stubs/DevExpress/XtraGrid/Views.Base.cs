@@ -529,6 +529,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void RaiseSelectionChanged(CollectionChangeAction eAction, int iRow)
         {
+            if (oFocusedColumn == null) oFocusedColumn = VisibleColumnList().FirstOrDefault();
             SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(eAction, iRow));
         }
 
