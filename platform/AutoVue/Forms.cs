@@ -51,6 +51,25 @@ namespace AutoVue
             }
         }
 
+        // Shows a file already copied out of the vault.
+        public int ShowFile(string sPath, ref string rsErr)
+        {
+            try
+            {
+                avViewer.SRC = sPath;
+                avViewer.Watermark = AutoVueTools.sWatermark;
+                Text = Path.GetFileName(sPath);
+                base.Show();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "frmJview", " AutoVue");
+                return -1;
+            }
+        }
+
         public int ViewDocuments(int iDocId, int iRevNo, int iVerNo, int iServerId, DataSet oDsFiles, ref string rsErr)
         {
             string sPath = string.Empty;

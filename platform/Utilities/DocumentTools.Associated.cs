@@ -407,6 +407,10 @@ namespace Utilities
                 return -1;
             }
             rsErr = string.Empty;
+            // A caller that set the user's viewer to the AutoVue viewer gets the file in the viewer window.
+            if (IsviewerSet && (iUser_Viewer == (int)Enumerators.ControlSettings.ViewerSettings.AUTOVUE || iUser_Viewer == (int)Enumerators.ControlSettings.ViewerSettings.AUTOVUE_INBUILT
+                || iUser_Viewer == (int)Enumerators.ControlSettings.ViewerSettings.AUTOVUE_MARKUP_WINDOW))
+                return new AutoVue.frmJview(sPath, ref oTools).ShowFile(sPath, ref rsErr);
             OpenFile(sPath, ref rsErr);
             return rsErr.Length == 0 ? 1 : -1;
         }
