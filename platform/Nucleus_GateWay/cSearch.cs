@@ -72,7 +72,11 @@ namespace Nucleus_GateWay
                             lValues.Add(sKey);
                         }
                 }
-                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY FROM DOCDETAILS_VIEW DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
+                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, FI.FILE_TYPE, OM.ORDER_NO, G.GENEALOGY_STRING, S.SHT_DESC," +
+                    " CASE WHEN COALESCE(FI.COUT_PATH, '') = '' THEN 'IN' ELSE 'OUT' END AS IN_OUT," +
+                    " CASE WHEN DV.DOC_STATUS = 4 THEN 'Obsolete' ELSE CASE DV.DOC_STATUS WHEN 0 THEN 'Work in Progress' WHEN 1 THEN 'Issued' WHEN 2 THEN 'Workflow Completed' WHEN 3 THEN 'Released' END END AS STATUS_DISPLAY" +
+                    " FROM DOCDETAILS_VIEW DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
+                    " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DV.GENO_KEY LEFT JOIN DOC_SIZE_MSTR S ON S.SHT_SIZE = DV.SHEET_SIZE" +
                     " LEFT JOIN CUSTOM_DOC_CHAR_DETAILS CC ON CC.OBJECT_ID = DV.IDOC_ID AND CC.OBJECT_REV_NO = DV.INT_REV_NO WHERE 1 = 1";
                 foreach (string s in lWhere) sSql += " AND " + s;
                 if (!string.IsNullOrEmpty(sCondition) && sCondition.Trim().Length > 0)
@@ -82,6 +86,13 @@ namespace Nucleus_GateWay
                 int iRows = GwData.Int(oMain, "ROW_COUNT"), iPage = GwData.Int(oMain, "PAGE_NUMBER", 1);
                 if (iRows > 0) sSql += " LIMIT " + iRows + " OFFSET " + (Math.Max(iPage, 1) - 1) * iRows;
                 roDs = oData.Fill(sSql, lValues.ToArray());
+                // Every field the caller asks for (INPUT_FILTER_FIELDS) is a column of the result, empty where the data has none.
+                if (roDsInput != null && roDsInput.Tables.Contains("INPUT_FILTER_FIELDS") && roDs.Tables.Count > 0)
+                    foreach (DataRow oDr in roDsInput.Tables["INPUT_FILTER_FIELDS"].Rows)
+                    {
+                        string sField = GwData.Text(oDr, "FIELD_NAME").Trim();
+                        if (sField.Length > 0 && !roDs.Tables[0].Columns.Contains(sField)) roDs.Tables[0].Columns.Add(sField);
+                    }
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "ObjectSearch", ref rsErr); }
