@@ -93,3 +93,15 @@ INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1)
 -- The headings of the where-used screen.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),
   (583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING;
+
+-- The viewer choices of a file type (IS_WIN_SETTING holds the VIEWER_ID).
+INSERT INTO CONFIG_VIEWER (VIEWER_ID, VIEWER_NAME) VALUES (0, 'Use only the viewer (desktop)'), (1, 'Use the viewer if available (desktop)'),
+  (2, 'Native application'), (3, 'Use the viewer only if the native application is not available (desktop)'), (4, 'Use only the viewer (web viewer)'),
+  (5, 'Use the viewer if available (web viewer)'), (6, 'Use the viewer only if the native application is not available (web viewer)');
+
+-- The document statuses a watermark is set for (DOC_INFO.DOC_STATUS), and the properties its text may name (the first is none).
+INSERT INTO DOCUMENT_STATUS_TYPE (STATUS_TYPE_ID, STATUS_DESC) VALUES (0, 'Work in progress'), (1, 'Submitted for approval'), (3, 'Released'), (4, 'Obsolete');
+INSERT INTO WATERMARK_PROPERTIES (WM_PROPERTY_ID, WM_PROPERTY_DESC) VALUES (0, ''), (1, 'DOC_NO'), (2, 'REV_NO'), (3, 'DOC_DESCRIPTION');
+
+-- The default pen of each of the seven standard CAD colours (width in inches), which a saved pen setting overrides.
+INSERT INTO PEN_SETTINGS_DEFAULT (COLOR_INDEX, PEN_WIDTH) VALUES (1, 0.01), (2, 0.01), (3, 0.01), (4, 0.01), (5, 0.01), (6, 0.01), (7, 0.01);

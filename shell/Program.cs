@@ -23,6 +23,7 @@ namespace Shell
             }
             oTools.LoadSession(ref sErrMsg);
             Hooks.Set(ref oTools);
+            HiddenDialogs.Watch();
             Application.Run(new frmMain(ref oTools));
             return 0;
         }

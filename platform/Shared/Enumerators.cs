@@ -69,7 +69,7 @@ namespace Shared
         public class AutoView
         {
             public enum PrintingUnits { Automatic, Point, Twips }
-            public enum PageArea { MarginArea, PageArea }
+            public enum PageArea { PageArea, MarginArea }
             public enum DocumentPages { ALL, Composite }
         }
         public enum AddFileType { eImportFromFolder, eBulkAdd, eBulkUpload, eBrowseandAdd, ADD_ATTC_FILE, UPDATE_EXISTING }
