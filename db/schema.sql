@@ -1605,7 +1605,24 @@ CREATE TABLE DOC_ANNOT_COMMENTS (
   COMMENT_TEXT citext
 );
 CREATE TABLE DOC_TEMPLATE_MAP_CHAR_LIST (
-  ID integer
+  ID integer,
+  CHAR_NAME citext,
+  CHAR_NAME_ES citext,
+  CHAR_NAME_ZH_CN citext,
+  CHAR_NAME_JA citext,
+  CHAR_NAME_DE citext,
+  CHAR_NAME_PT citext,
+  CHAR_NAME_RU citext,
+  CHAR_NAME_FR citext,
+  CHAR_NAME_HI citext,
+  FIELD_NAME citext,
+  IS_NAME integer,
+  OBJECT_TYPE integer,
+  WRENCH_TABLE citext,
+  QUERY_NAME citext,
+  INTEGRATED_OBJECT integer,
+  QUERY_FIELD citext,
+  SIGNATURE_LOGIN_NAME citext
 );
 CREATE TABLE DP_LEVEL_DOC_FILENAME_ADVANCED_PROPERTIES (
   DISPLAY_FIELD_NAME citext,

@@ -105,3 +105,7 @@ INSERT INTO WATERMARK_PROPERTIES (WM_PROPERTY_ID, WM_PROPERTY_DESC) VALUES (0, '
 
 -- The default pen of each of the seven standard CAD colours (width in inches), which a saved pen setting overrides.
 INSERT INTO PEN_SETTINGS_DEFAULT (COLOR_INDEX, PEN_WIDTH) VALUES (1, 0.01), (2, 0.01), (3, 0.01), (4, 0.01), (5, 0.01), (6, 0.01), (7, 0.01);
+
+-- The document properties a template maps (category 0, the document).
+INSERT INTO DOC_TEMPLATE_MAP_CHAR_LIST (ID, CHAR_NAME, FIELD_NAME, IS_NAME, OBJECT_TYPE, WRENCH_TABLE, INTEGRATED_OBJECT) VALUES
+  (1, 'Document number', 'DOC_NO', 0, 0, 'DOC_INFO', 0), (2, 'Description', 'DOC_DESCRIPTION', 0, 0, 'DOC_INFO', 0), (3, 'Revision', 'REV_NO_VALUE', 0, 0, 'DOC_INFO', 0);

@@ -73,6 +73,8 @@ namespace Shell
                         MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 };
                 oPage.Show();
+                // Mono disables every other open form, the hosted page too, while the host is shown as a dialog
+                oHost.Shown += (s, e) => oPage.Enabled = true;
                 Show(oOwner, oTools, oHost);
             }
         }
