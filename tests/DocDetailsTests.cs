@@ -86,8 +86,9 @@ namespace Tests
                     if (bDone) { oTimer.Stop(); oFrm.Close(); return; }
                     if (bStarted) return;
                     bStarted = true;
-                    try { vAction(oFrm); }
-                    finally { bDone = true; }
+                    // Run outside the tick: a timer does not tick again while its handler waits on a dialog.
+                    Form oShown = oFrm;
+                    oShown.BeginInvoke(new Action(() => { try { vAction(oShown); } finally { bDone = true; } }));
                     return;
                 }
             };

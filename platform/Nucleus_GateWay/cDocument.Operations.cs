@@ -180,7 +180,8 @@ namespace Nucleus_GateWay
             string sErr = string.Empty;
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ValidateCheckOut", ref sErr, oDr =>
             {
-                DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
+                DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 || GwData.Int(oDr, "FILE_ID") <= 0 ? Doc(GwData.Int(oDr, "IDOC_ID"))
+                    : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
                 object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]);
                 if (oBy != null && oBy != DBNull.Value && Convert.ToString(oBy).Length > 0) throw new Exception("The file is already checked out by " + oBy + ".");
                 if (Convert.ToString(oDoc["DOC_STATUS"]) == "4") throw new Exception("The document is obsolete.");
@@ -207,7 +208,8 @@ namespace Nucleus_GateWay
             try
             {
                 Doc(iDocId);
-                roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0;" +
+                roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED," +
+                    " CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0;" +
                     " SELECT DI.IDOC_ID, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED, CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI WHERE DI.IDOC_ID = @p0", iDocId);
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
