@@ -180,8 +180,9 @@ namespace Nucleus_GateWay
             string sErr = string.Empty;
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ValidateCheckOut", ref sErr, oDr =>
             {
-                DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 || GwData.Int(oDr, "FILE_ID") <= 0 ? Doc(GwData.Int(oDr, "IDOC_ID"))
-                    : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                if (iDocId <= 0) iDocId = Convert.ToInt32(oData.Scalar("SELECT COALESCE(MIN(IDOC_ID), 0) FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")));
+                DataRow oDoc = Doc(iDocId);
                 object oBy = oData.Scalar("SELECT COUT_BY FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]);
                 if (oBy != null && oBy != DBNull.Value && Convert.ToString(oBy).Length > 0) throw new Exception("The file is already checked out by " + oBy + ".");
                 if (Convert.ToString(oDoc["DOC_STATUS"]) == "4") throw new Exception("The document is obsolete.");
@@ -202,7 +203,7 @@ namespace Nucleus_GateWay
             });
         }
 
-        // Tables[0]: the document as it stands; Tables[1]: whether a check-out needs a new revision (from the document type).
+        // Tables[0]: the document as it stands, with whether a check-out needs a new revision (REVISION_REQUIRED, USER_REVISION_REQUIRED), as its callers read it; Tables[1]: the same flags by IDOC_ID, as the callers of the list form read them.
         public NucleusEnumerators.ReturnCode_Nucleus CheckoutPrerequisites(int iDocId, ref DataSet roDs, ref string rsErr)
         {
             try
