@@ -1069,8 +1069,8 @@ namespace Document
             }
         }
 
-        private void navBarItemShowWorkflow_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ShowWorkflow(); }
-        private void lklShowWorkflow_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { ShowWorkflow(); }
+        private void navBarItemShowWorkflow_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { ShowWorkflowLink(); }
+        private void lklShowWorkflow_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { ShowWorkflowLink(); }
 
         private void navBarItemUpdateApprovalStatusCode_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
         {

@@ -203,14 +203,15 @@ namespace Nucleus_GateWay
             });
         }
 
-        // Tables[0]: the document as it stands, with whether a check-out needs a new revision (REVISION_REQUIRED, USER_REVISION_REQUIRED), as its callers read it.
+        // Tables[0]: the document as it stands, with whether a check-out needs a new revision (REVISION_REQUIRED, USER_REVISION_REQUIRED), as its callers read it; Tables[1]: the same flags by IDOC_ID, as the callers of the list form read them.
         public NucleusEnumerators.ReturnCode_Nucleus CheckoutPrerequisites(int iDocId, ref DataSet roDs, ref string rsErr)
         {
             try
             {
                 Doc(iDocId);
                 roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED," +
-                    " CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0", iDocId);
+                    " CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0;" +
+                    " SELECT DI.IDOC_ID, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED, CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI WHERE DI.IDOC_ID = @p0", iDocId);
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "CheckoutPrerequisites", ref rsErr); }
