@@ -16,28 +16,6 @@ namespace Tests
     public partial class DialogTests
     {
         [Fact]
-        public void SeveralDocumentsAreCheckedInAtOnce()
-        {
-            Tools oTools = LoggedIn();
-            int iOne = AddDocument(oTools, "one.txt", "one"), iTwo = AddDocument(oTools, "two.txt", "two");
-            File.WriteAllText(CheckOut(oTools, iOne), "one changed");
-            File.WriteAllText(CheckOut(oTools, iTwo), "two changed");
-            List<int> lstDocs = new List<int> { iOne, iTwo };
-            string sErr = "";
-            When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            new Document.DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
-            oAnswer.Stop();
-            Assert.Equal("", sErr);
-            foreach (int iDocId in lstDocs)
-            {
-                Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
-                Assert.Equal("", DocState(oTools, iDocId)["COUT_BY"].ToString());
-            }
-            Assert.Equal("two changed", VaultText(oTools, iTwo));
-        }
-
-        [Fact]
         public void ReplacedFileBecomesTheDocumentsNewVersion()
         {
             Tools oTools = LoggedIn();
@@ -64,47 +42,6 @@ namespace Tests
             oAnswer.Stop();
             Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
             Assert.Equal("second issue", VaultText(oTools, iDocId));
-        }
-
-        [Fact]
-        public void SeveralDocumentsAreCheckedOutToAFolder()
-        {
-            Tools oTools = LoggedIn();
-            int iOne = AddDocument(oTools, "out1.txt", "one"), iTwo = AddDocument(oTools, "out2.txt", "two");
-            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(sFolder);
-            List<int> lstDocs = new List<int> { iOne, iTwo };
-            // as frmExternalLinkList opens it for the selected references
-            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
-            When("frmMultipleCheckOut", oFrm =>
-            {
-                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
-                    oDr["COUT_PATH"] = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
-                Click(oFrm, "btnOK");
-            });
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            oCheckOut.ShowDialog();
-            oAnswer.Stop();
-            foreach (int iDocId in lstDocs)
-                Assert.Equal("ADMIN", DocState(oTools, iDocId)["COUT_BY"].ToString());
-            Assert.Equal(2, Directory.GetFiles(sFolder).Length);
-        }
-
-        [Fact]
-        public void ExpressFetchListsTheFilesBesideTheMainFile()
-        {
-            Tools oTools = LoggedIn();
-            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
-            List<string> lstFiles = new List<string>();
-            When("frmReferenceHandler", oFrm =>
-            {
-                foreach (DataRow oDr in ((frmReferenceHandler)oFrm).oDsXrefs.Tables["FILES"].Rows) lstFiles.Add(oDr["FILE_NAME"].ToString());
-                Click(oFrm, "btnCancel");
-            });
-            bool bClear = false;
-            string sErr = "";
-            Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
-            Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
         }
 
         [Fact]

@@ -131,22 +131,24 @@ namespace Tests
             }
         }
 
-        // Checks the document out to a folder of its own and returns the local file.
+        // Checks the document out to a folder of its own through the check-out dialog and returns the local file.
         private static string CheckOut(Tools oTools, int iDocId)
         {
-            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
-            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sPath = "";
             Directory.CreateDirectory(sFolder);
-            DataSet oDs = null;
-            Assert.Equal(1, oDocTools.Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
-            DataTable oDt = oDs.Tables[0];
-            oDt.TableName = "DOC_DETAILS";
-            foreach (string sCol in new[] { "ICHK", "CAN_CHECKOUT", "TO_BE_WATCHED" }) oDt.Columns.Add(sCol, typeof(int));
-            oDt.Columns.Add("REASON", typeof(string));
-            oDt.Rows[0]["ICHK"] = 1;
-            oDt.Rows[0]["COUT_PATH"] = Path.Combine(sFolder, oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
-            Assert.NotEqual(-1, oDocTools.CheckOut(ref oDs, ref sErr));
-            return oDt.Rows[0]["COUT_PATH"].ToString();
+            List<int> lstDocs = new List<int> { iDocId };
+            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
+            When("frmMultipleCheckOut", oFrm =>
+            {
+                DataRow oDr = ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows[0];
+                oDr["COUT_PATH"] = sPath = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
+                Click(oFrm, "btnOK");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oCheckOut.ShowDialog();
+            oAnswer.Stop();
+            Assert.True(File.Exists(sPath));
+            return sPath;
         }
 
         private static DataRow DocState(Tools oTools, int iDocId)
@@ -365,6 +367,69 @@ namespace Tests
             Assert.Equal(1, aiShown[0]);
             Assert.Equal("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
             oProps.Close();
+        }
+
+        [Fact]
+        public void SeveralDocumentsAreCheckedInAtOnce()
+        {
+            Tools oTools = LoggedIn();
+            int iOne = AddDocument(oTools, "one.txt", "one"), iTwo = AddDocument(oTools, "two.txt", "two");
+            File.WriteAllText(CheckOut(oTools, iOne), "one changed");
+            File.WriteAllText(CheckOut(oTools, iTwo), "two changed");
+            List<int> lstDocs = new List<int> { iOne, iTwo };
+            string sErr = "";
+            When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            new Document.DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal("", sErr);
+            foreach (int iDocId in lstDocs)
+            {
+                Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
+                Assert.Equal("", DocState(oTools, iDocId)["COUT_BY"].ToString());
+            }
+            Assert.Equal("two changed", VaultText(oTools, iTwo));
+        }
+
+        [Fact]
+        public void SeveralDocumentsAreCheckedOutToAFolder()
+        {
+            Tools oTools = LoggedIn();
+            int iOne = AddDocument(oTools, "out1.txt", "one"), iTwo = AddDocument(oTools, "out2.txt", "two");
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            List<int> lstDocs = new List<int> { iOne, iTwo };
+            // as frmExternalLinkList opens it for the selected references
+            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
+            When("frmMultipleCheckOut", oFrm =>
+            {
+                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
+                    oDr["COUT_PATH"] = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
+                Click(oFrm, "btnOK");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oCheckOut.ShowDialog();
+            oAnswer.Stop();
+            foreach (int iDocId in lstDocs)
+                Assert.Equal("ADMIN", DocState(oTools, iDocId)["COUT_BY"].ToString());
+            Assert.Equal(2, Directory.GetFiles(sFolder).Length);
+        }
+
+        [Fact]
+        public void ExpressFetchListsTheFilesBesideTheMainFile()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            List<string> lstFiles = new List<string>();
+            When("frmReferenceHandler", oFrm =>
+            {
+                foreach (DataRow oDr in ((frmReferenceHandler)oFrm).oDsXrefs.Tables["FILES"].Rows) lstFiles.Add(oDr["FILE_NAME"].ToString());
+                Click(oFrm, "btnCancel");
+            });
+            bool bClear = false;
+            string sErr = "";
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
+            Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
         }
     }
 }

@@ -139,6 +139,15 @@ namespace Nucleus_GateWay
                 DataRow oFile = oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", iFileId).Rows[0];
                 if (Convert.ToString(oFile["COUT_BY"]).Length == 0) throw new Exception("The file is not checked out.");
                 int iNewFileId = GwData.Int(oDr, "NEW_FILE_ID");
+                // the file uploaded for the check-in (TEMP_FILE_URL) gets its FILE_INDEX row here
+                if (iNewFileId <= 0 && GwData.Text(oDr, "TEMP_FILE_URL").Length > 0)
+                {
+                    string sErr = string.Empty;
+                    if (ManageFile(ref iNewFileId, GwData.Text(oDr, "ORIGINAL_F_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "ORIGINAL_F_NAME"),
+                        oFile["DOC_TYPE"] == DBNull.Value ? default(NucleusEnumerators.Document.DocumentType) : (NucleusEnumerators.Document.DocumentType)Convert.ToInt32(oFile["DOC_TYPE"]), GwData.Int(oDr, "IS_ENCRYPTED")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        throw new Exception(sErr);
+                    Set(oDr, "NEW_FILE_ID", iNewFileId);
+                }
                 if (iNewFileId > 0 && iNewFileId != iFileId)
                 {
                     int iVersion = oDoc["VERSION_NO"] == DBNull.Value ? 1 : Convert.ToInt32(oDoc["VERSION_NO"]) + 1;
@@ -227,8 +236,8 @@ namespace Nucleus_GateWay
                     DataSet oOne = null;
                     if (CheckoutPrerequisites(GwData.Int(oDr, "IDOC_ID"), ref oOne, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success) return NucleusEnumerators.ReturnCode_Nucleus.Failure;
                     if (oOut.Tables.Count == 0) { oOut = oOne; continue; }
-                    oOut.Tables[0].Merge(oOne.Tables[0]);
-                    oOut.Tables[1].Merge(oOne.Tables[1]);
+                    // rows imported: Merge under Mono adds a second set of the same columns
+                    for (int i = 0; i < 2; i++) foreach (DataRow oRow in oOne.Tables[i].Rows) oOut.Tables[i].ImportRow(oRow);
                 }
                 roDs = oOut;
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;

@@ -250,8 +250,8 @@ namespace Shared
                 string sFolder = Directory.Exists(sPath) ? sPath : Path.GetDirectoryName(sPath);
                 Directory.CreateDirectory(sFolder);
                 string sProbe = Path.Combine(sFolder, Guid.NewGuid().ToString("N") + ".tmp");
-                File.WriteAllText(sProbe, "");
-                File.Delete(sProbe);
+                // deleted on close: under MONO_IOMAP a probe in an upper-cased path is not found again by File.Delete
+                using (new FileStream(sProbe, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose)) { }
                 return true;
             }
             catch (Exception ex)
