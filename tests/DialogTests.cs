@@ -340,15 +340,15 @@ namespace Tests
             Assert.Equal(1, aiShown[0]);
         }
 
-        // The rows a task module hands to the properties dialog: one document without a number.
+        // The rows a task module hands to the properties dialog: one document of the first project without a number.
         private static DataSet DocumentsToNumber(string sGenealogy)
         {
             DataSet oDs = new DataSet();
             DataTable oDt = oDs.Tables.Add("Documents");
             foreach (string sCol in new[] { "SRLNO", "GENO_TYPE", "PROJECT_NO", "PROJECT_ID", "PROJECT_DESC", "DOCUMENT_GENEALOGY", "DOCUMENT_GENEALOGYID", "SHEET_NO",
-                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED", "DOC_ORIGIN_TYPE", "DOC_ORIGIN", "DOC_ORIGIN_NAME" })
+                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED", "DOC_ORIGIN_TYPE", "DOC_ORIGIN", "DOC_ORIGIN_NAME", "CORRESPONDENCE_TYPE", "REV_ID", "REV_NO" })
                 oDt.Columns.Add(sCol, sCol == "SRLNO" || sCol.EndsWith("_ID") || sCol.EndsWith("GENEALOGYID") ? typeof(int) : typeof(string));
-            oDt.Rows.Add(1, "", "", -1, "", sGenealogy, sGenealogy == "" ? (object)DBNull.Value : 1, "1", "", "", "", "0", "", "", 0, "0", "", "", "");
+            oDt.Rows.Add(1, "", "P-0001", 1, "", sGenealogy, sGenealogy == "" ? (object)DBNull.Value : 1, "1", "", "", "", "0", "", "", 0, "0", "", "", "", "", 1, "");
             return oDs;
         }
 
@@ -430,6 +430,30 @@ namespace Tests
             string sErr = "";
             Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
             Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
+        }
+
+        [Fact]
+        public void DocumentNumberIsGeneratedFromTheNumberingDialog()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDs = DocumentsToNumber("DOC");
+            frmDocProperties oProps = new frmDocProperties(ref oTools, ref oDs);
+            oProps.Show();
+            TextBox txtGenealogy = (TextBox)Member(oProps, "txtGenealogy");
+            txtGenealogy.Text = "DOC";
+            txtGenealogy.Tag = 1;
+            When("frmDocumentNumberGeneration", oFrm =>
+            {
+                Click(oFrm, "btnDocNumGen");
+                ((RadioButton)Member(oFrm, "optGenearateForAll")).Checked = true;
+                Click(oFrm, "btnApply");
+                Click(oFrm, "btnOKClose");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oProps.GetType().GetMethod("lnkNumberingOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oProps, new object[] { null, null });
+            oAnswer.Stop();
+            Assert.NotEqual("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
+            oProps.Close();
         }
     }
 }
