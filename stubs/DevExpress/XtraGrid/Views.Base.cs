@@ -429,7 +429,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public GridColumn FocusedColumn
         {
-            get { return oFocusedColumn; }
+            get { return oFocusedColumn ?? VisibleColumnList().FirstOrDefault(); }
             set
             {
                 if (value == oFocusedColumn) return;
@@ -529,7 +529,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void RaiseSelectionChanged(CollectionChangeAction eAction, int iRow)
         {
-            if (oFocusedColumn == null) oFocusedColumn = VisibleColumnList().FirstOrDefault();
             SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(eAction, iRow));
         }
 
