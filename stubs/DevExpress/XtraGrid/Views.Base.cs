@@ -760,6 +760,12 @@ namespace DevExpress.XtraGrid.Views.Base
         private void ShowInGrid()
         {
             if (!IsShown || oGrid.IsInitializing) return;
+            // the grid still uses its cell indexes after its current-cell event: a rebuild asked for in a handler waits for it
+            if (bInCellChange && Dgv.IsHandleCreated)
+            {
+                if (!bShowPosted) { bShowPosted = true; Dgv.BeginInvoke((Action)(() => { bShowPosted = false; ShowInGrid(); })); }
+                return;
+            }
             DataGridView oDgv = Dgv;
             bSync = true;
             try
@@ -849,9 +855,18 @@ namespace DevExpress.XtraGrid.Views.Base
             finally { bSync = bOld; }
         }
 
+        private bool bInCellChange, bShowPosted;
+
         internal void OnDgvCurrentCellChanged()
         {
             if (bSync || !IsDgvBound) return;
+            bInCellChange = true;
+            try { OnDgvCurrentCellChangedCore(); }
+            finally { bInCellChange = false; }
+        }
+
+        private void OnDgvCurrentCellChangedCore()
+        {
             DataGridViewCell oCell = Dgv.CurrentCell;
             int iNew = oCell == null ? GridControl.InvalidRowHandle : oCell.RowIndex;
             GridColumn oNewColumn = oCell == null ? null : Dgv.Columns[oCell.ColumnIndex].Tag as GridColumn;
