@@ -116,3 +116,8 @@ INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO,
   (2, 2, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0'),
   (3, 3, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0');
 UPDATE SYS_COUNTERS SET NEXT_IDOC_ID = 4, NEXT_FILE_ID = 4, NEXT_RUN_ID = 4, NEXT_ROUTING_ID = 4;
+-- The default columns that the export template of bulk add/update offers for documents.
+INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_DESC, SL_NO, IS_MANDATORY, IS_RULE_CUSTOM) VALUES
+  (1, 0, 'GENEALOGY_STRING', 'Genealogy', 1, 1, 0), (2, 0, 'DOCUMENT_NO', 'Document Number', 2, 1, 0),
+  (3, 0, 'DOC_DESCRIPTION', 'Document Description', 3, 0, 0), (4, 0, 'SHEET_NO', 'Sheet Number', 4, 0, 0),
+  (5, 0, 'CLIENT_DOC_NO', 'Client Document Number', 5, 0, 0);
