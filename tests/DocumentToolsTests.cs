@@ -115,24 +115,22 @@ namespace Tests
             return Path.Combine(sFolder, oDsInfo.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString());
         }
 
-        // The check-out dialog's rows: the document's check-out details, selected, to be checked out to a folder.
+        // The check-out dialog's rows as frmMultipleCheckOut loads them: the document's details with its columns, selected, to be checked out to a folder.
         private static DataSet CheckOutRows(Tools oTools, int iDocId, string sFolder)
         {
             DataSet oDs = null;
             string sErr = "";
-            Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
-            DataTable oDt = oDs.Tables[0];
-            oDt.TableName = "DOC_DETAILS";
-            oDt.Columns.Add("ICHK", typeof(int));
-            oDt.Columns.Add("CAN_CHECKOUT", typeof(int));
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentDetails(iDocId, ref oDs, ref sErr));
+            DataTable oDt = oDs.Tables["DOC_DETAILS"];
+            foreach (string sCol in new[] { "ICHK", "CAN_OVERRIDE", "CAN_CHECKOUT", "PATH_EXISTS", "TO_BE_WATCHED" })
+                oDt.Columns.Add(sCol, typeof(int));
             oDt.Columns.Add("REASON", typeof(string));
-            oDt.Columns.Add("TO_BE_WATCHED", typeof(int));
             oDt.Rows[0]["ICHK"] = 1;
             oDt.Rows[0]["COUT_PATH"] = Path.Combine(sFolder, oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
             return oDs;
         }
 
-        [Fact(Skip = "Copy_Bulk names the copy from DOC_INFO.ORIGINAL_F_NAME (not in the schema): the file lands under its vault name")]
+        [Fact]
         public void AddedDocumentIsReadBackWithItsFile()
         {
             Tools oTools = LoggedIn();
@@ -144,7 +142,7 @@ namespace Tests
             Assert.Equal("first issue", File.ReadAllText(CopyOut(oTools, iDocId)));
         }
 
-        [Fact(Skip = "CheckOut leaves CAN_CHECKOUT 0 with no reason under Mono (not found yet)")]
+        [Fact]
         public void CheckOutThenCheckInRecordsANewVersionWithTheChangedFile()
         {
             Tools oTools = LoggedIn();
@@ -160,15 +158,19 @@ namespace Tests
             Assert.Equal("before", File.ReadAllText(sLocal));
 
             File.WriteAllText(sLocal, "after");
-            DataSet oDsIn = null;
-            Assert.Equal(1, oDocTools.Get_DocumentCheckoutDetails(iDocId, ref oDsIn, ref sErr));
+            // the check-in dialog's rows (frmMultipleCheckIn): the documents with their check-out details, selected
+            DataSet oDsIds = new DataSet(), oDsIn = null;
+            oDsIds.Tables.Add("DOC_INFO").Columns.Add("IDOC_ID", typeof(int));
+            oDsIds.Tables[0].Rows.Add(iDocId);
+            Assert.Equal(1, oDocTools.Get_RelatedTasks(oDsIds, ref oDsIn, ref sErr));
             oDsIn.Tables[0].Columns.Add("ICHK", typeof(int));
+            oDsIn.Tables[0].Columns.Add("KEEP_CHECKED_OUT", typeof(int));
             oDsIn.Tables[0].Columns.Add("CAN_CHECKIN", typeof(int));
             oDsIn.Tables[0].Columns.Add("REASON", typeof(string));
-            oDsIn.Tables[0].Columns.Add("CIN_PATH", typeof(string));
             oDsIn.Tables[0].Rows[0]["ICHK"] = 1;
-            oDsIn.Tables[0].Rows[0]["CIN_PATH"] = sLocal;
-            Assert.NotEqual(-1, oDocTools.CheckIn(ref oDsIn, ref sErr, false));
+            oDsIn.Tables[0].Rows[0]["KEEP_CHECKED_OUT"] = 0;
+            sErr = WMsg.MsgManager.GetMessage("M_6431");
+            Assert.NotEqual(-1, oDocTools.CheckIn(ref oDsIn, ref sErr, true));
             DataTable oDoc = Query(oTools, "SELECT D.VERSION_NO, F.COUT_BY FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId);
             Assert.Equal("2", oDoc.Rows[0]["VERSION_NO"].ToString());
             Assert.Equal("", oDoc.Rows[0]["COUT_BY"].ToString());
@@ -176,7 +178,7 @@ namespace Tests
             Assert.Equal("after", File.ReadAllText(CopyOut(oTools, iDocId)));
         }
 
-        [Fact(Skip = "CheckOut gives no REASON for a file checked out by another user (not found yet)")]
+        [Fact]
         public void DocumentCheckedOutByAnotherUserIsNotCheckedOut()
         {
             Tools oTools = LoggedIn();

@@ -139,6 +139,16 @@ namespace Nucleus_GateWay
                 DataRow oFile = oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", iFileId).Rows[0];
                 if (Convert.ToString(oFile["COUT_BY"]).Length == 0) throw new Exception("The file is not checked out.");
                 int iNewFileId = GwData.Int(oDr, "NEW_FILE_ID");
+                if (iNewFileId <= 0 && GwData.Text(oDr, "TEMP_FILE_URL").Length > 0)
+                {
+                    // the module uploads the file itself and gives its vault address: it is recorded as the new file
+                    string sErr = string.Empty, sName = GwData.Text(oDr, "ORIGINAL_F_NAME");
+                    if (sName.Length == 0) sName = Convert.ToString(oFile["ORIGINAL_F_NAME"]);
+                    if (ManageFile(ref iNewFileId, sName, GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, sName,
+                        (NucleusEnumerators.Document.DocumentType)GwData.Int(oFile, "DOC_TYPE"), GwData.Int(oDr, "IS_ENCRYPTED")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        throw new Exception(sErr);
+                    Set(oDr, "NEW_FILE_ID", iNewFileId);
+                }
                 if (iNewFileId > 0 && iNewFileId != iFileId)
                 {
                     int iVersion = oDoc["VERSION_NO"] == DBNull.Value ? 1 : Convert.ToInt32(oDoc["VERSION_NO"]) + 1;
@@ -207,8 +217,10 @@ namespace Nucleus_GateWay
             try
             {
                 Doc(iDocId);
-                roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0;" +
-                    " SELECT DI.IDOC_ID, CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED, CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED FROM DOC_INFO DI WHERE DI.IDOC_ID = @p0", iDocId);
+                // the flags stand in both tables: callers of one document read Tables[0], the bulk callers Tables[1] by IDOC_ID
+                string sFlags = "CASE WHEN DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS REVISION_REQUIRED, CASE WHEN DI.USER_REV_SERIES_ID IS NOT NULL AND DI.DOC_STATUS IN (1, 2, 3) THEN 1 ELSE 0 END AS USER_REVISION_REQUIRED";
+                roDs = oData.Fill("SELECT DI.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, " + sFlags + " FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0;" +
+                    " SELECT DI.IDOC_ID, " + sFlags + " FROM DOC_INFO DI WHERE DI.IDOC_ID = @p0", iDocId);
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "CheckoutPrerequisites", ref rsErr); }

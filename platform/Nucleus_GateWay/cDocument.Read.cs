@@ -77,8 +77,8 @@ namespace Nucleus_GateWay
                         default:
                             Dictionary<string, string> dRevCols = oData.Columns("DOC_INFO_REV");
                             string sDocCols = "";
-                            foreach (string sCol in oData.Columns("DOC_INFO").Keys) if (!dRevCols.ContainsKey(sCol)) sDocCols += ", DI." + sCol;
-                            AddTable(oDs, "DOC_DETAILS", "SELECT DR.*" + sDocCols + ", DI.DOC_STATUS AS CURRENT_DOC_STATUS, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.DOC_TYPE, FI.COUT_BY, FI.COUT_PATH, FI.VAULT_PATH, '' AS FILE_ICONS" +
+                            foreach (string sCol in oData.Columns("DOC_INFO").Keys) if (!dRevCols.ContainsKey(sCol) && sCol != "ORIGINAL_F_NAME") sDocCols += ", DI." + sCol;
+                            AddTable(oDs, "DOC_DETAILS", "SELECT DR.*" + sDocCols + ", DI.DOC_STATUS AS CURRENT_DOC_STATUS, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.DOC_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_PATH, FI.COUT_MCID, FI.COUT_COMMENT, FI.VAULT_PATH, '' AS FILE_ICONS" +
                                 " FROM DOC_INFO_REV DR JOIN DOC_INFO DI ON DI.IDOC_ID = DR.IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DR.FILE_ID WHERE DR.IDOC_ID = @p0 AND DR.INT_REV_NO = @p1", iDocId, iRevNo);
                             break;
                     }
