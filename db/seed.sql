@@ -116,3 +116,17 @@ INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO,
   (2, 2, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0'),
   (3, 3, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0');
 UPDATE SYS_COUNTERS SET NEXT_IDOC_ID = 4, NEXT_FILE_ID = 4, NEXT_RUN_ID = 4, NEXT_ROUTING_ID = 4;
+-- The properties the document details screen lists.
+INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
+  ('DOC_NO', 'Document number', 'General', 0, 0, 0, 1, 1, 0, 1),
+  ('SHEET_NO', 'Sheet', 'General', 0, 0, 0, 1, 2, 0, 1),
+  ('DOC_DESCRIPTION', 'Description', 'General', 0, 0, 1, 1, 3, 0, 1),
+  ('REV_NO_VALUE', 'Revision', 'General', 0, 0, 0, 1, 4, 0, 1),
+  ('GENEALOGY_STRING', 'Document type', 'General', 0, 0, 0, 1, 5, 0, 1),
+  ('ORIGINAL_F_NAME', 'File name', 'General', 0, 0, 0, 1, 6, 0, 1),
+  ('CREATED_BY', 'Created by', 'History', 0, 0, 0, 1, 7, 0, 2),
+  ('CREATED_ON', 'Created on', 'History', 2, 0, 0, 1, 8, 0, 2),
+  ('LAST_EDITED_BY', 'Last edited by', 'History', 0, 0, 0, 1, 9, 0, 2),
+  ('LAST_EDITED_ON', 'Last edited on', 'History', 2, 0, 0, 1, 10, 0, 2),
+  ('COUT_BY', 'Checked out by', 'History', 0, 0, 0, 1, 11, 0, 2),
+  ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2);

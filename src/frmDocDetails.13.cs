@@ -912,7 +912,11 @@ namespace Document
         #endregion
             #region Main document operations
 
-        private void navBarItemCheckOut_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { CheckOutDocument(); }
+        private void navBarItemCheckOut_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        {
+            if (bMainDocCheckedOut) CheckInDocument();
+            else CheckOutDocument();
+        }
         private void navBarItemUndoCheckout_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e) { UndoCheckout(); }
 
         /// <summary>
@@ -969,16 +973,20 @@ namespace Document
             return iReturn;
         }
 
+        private bool bMainDocCheckedOut = false;
+
         /// <summary>
-        /// The check-out items show the state read with the document: checked out documents offer
-        /// check-in and undo, the others check-out.
+        /// The check-out items show the state read with the document: a checked out document's
+        /// check-out item checks it in, and undo is offered; the others check out.
         /// </summary>
         private void SetCheckoutButtonCaption()
         {
             bool bCheckedOut = false;
             if (oDocDetails != null && oDocDetails.Tables.Count > 0 && oDocDetails.Tables[0].Rows.Count > 0 && oDocDetails.Tables[0].Columns.Contains("COUT_BY"))
                 bCheckedOut = oDocDetails.Tables[0].Rows[0]["COUT_BY"].ToString().Trim().Length > 0;
-            navBarItemCheckOut.Enabled = !bCheckedOut && !iCalledForOldRev;
+            bMainDocCheckedOut = bCheckedOut;
+            navBarItemCheckOut.Caption = new System.ComponentModel.ComponentResourceManager(typeof(frmDocDetails)).GetString(bCheckedOut ? "navBarItemCheckIn.Caption" : "navBarItemCheckOut.Caption");
+            navBarItemCheckOut.Enabled = !iCalledForOldRev;
             navBarItemUndoCheckout.Enabled = bCheckedOut && !iCalledForOldRev;
         }
 

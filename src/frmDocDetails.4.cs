@@ -865,6 +865,7 @@ namespace Document
                 {
                     oCM = new CustomProperties.Custom(ref oTools);
                 }
+                oCM.OpenShowDialogue = false;
 
                 // Mandatory custom fields are marked only when ShowCustomCharValues returns 1 and
                 // gives rows. A description gets " *" once, so "Weight" becomes "Weight *". The

@@ -847,6 +847,7 @@ namespace Document
                 {
                     oCM = new Custom(ref oTools);
                 }
+                oCM.OpenShowDialogue = false;
 
                 // The genealogy key used here is the iGenoKey filled near the top of the method
                 // from DOC_DETAILS. It is not the local iGenoKey declared inside the bLoadViews

@@ -78,7 +78,9 @@ namespace Nucleus_GateWay
                             Dictionary<string, string> dRevCols = oData.Columns("DOC_INFO_REV");
                             string sDocCols = "";
                             foreach (string sCol in oData.Columns("DOC_INFO").Keys) if (!dRevCols.ContainsKey(sCol)) sDocCols += ", DI." + sCol;
-                            AddTable(oDs, "DOC_DETAILS", "SELECT DR.*" + sDocCols + ", DI.DOC_STATUS AS CURRENT_DOC_STATUS, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.DOC_TYPE, FI.COUT_BY, FI.COUT_PATH, FI.VAULT_PATH, '' AS FILE_ICONS, DPD.CORR_SOURCE, FI.COUT_MCID, FI.COUT_ON, G.GENEALOGY_STRING, OM.ORDER_NO" +
+                            AddTable(oDs, "DOC_DETAILS", "SELECT DR.*" + sDocCols + ", DI.DOC_STATUS AS CURRENT_DOC_STATUS, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.DOC_TYPE, FI.COUT_BY, FI.COUT_PATH, FI.VAULT_PATH, '' AS FILE_ICONS, DPD.CORR_SOURCE, FI.COUT_MCID, FI.COUT_ON, G.GENEALOGY_STRING, OM.ORDER_NO," +
+                                " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DI.CREATED_BY) AS CREATED_BY_USER_NAME, (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DI.LAST_EDITED_BY) AS LAST_EDITED_BY_USER_NAME," +
+                                " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = FI.COUT_BY) AS COUT_BY_USER_NAME" +
                                 " FROM DOC_INFO_REV DR JOIN DOC_INFO DI ON DI.IDOC_ID = DR.IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DR.FILE_ID LEFT JOIN DP_LEVEL_DOC DPD ON DPD.GENO_KEY = DI.GENO_KEY" +
                                 " LEFT JOIN GENEALOGY G ON G.GENO_KEY = DI.GENO_KEY LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE DR.IDOC_ID = @p0 AND DR.INT_REV_NO = @p1", iDocId, iRevNo);
                             break;
