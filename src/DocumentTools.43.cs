@@ -371,6 +371,7 @@ namespace Document
                         // The user's copy option picks the follow-up action; an empty value leaves
                         // iOpt at -1, which falls to the default completion dialog.
                         sSQL[0] = "*,Select S_COPY_OPT from USER_MSTR where LOGIN_NAME =  N'" + oTools.LoginName.Trim().Replace("'", "''") + " '";
+                        dsPath = new DataSet();
                         iRetVal = oTools.GetData(oTools.Native, sSQL, ref dsPath, ref rsErr);
                         if (iRetVal != 1) return iFlag;
                         if (dsPath != null && dsPath.Tables.Count > 0 && dsPath.Tables[0].Rows.Count > 0)
@@ -497,6 +498,7 @@ namespace Document
                         }
 
                         sSQL[0] = "*,Select S_COPY_OPT from USER_MSTR where LOGIN_NAME =  N'" + oTools.LoginName.Trim().Replace("'", "''") + " '";
+                        dsPath = new DataSet();
                         iRetVal = oTools.GetData(oTools.Native, sSQL, ref dsPath, ref rsErr);
                         if (iRetVal != 1) return iFlag;
                         if (dsPath != null && dsPath.Tables.Count > 0 && dsPath.Tables[0].Rows.Count > 0)
