@@ -22,6 +22,7 @@ namespace Shell
                 return 1;
             }
             oTools.LoadSession(ref sErrMsg);
+            oTools.LoadFilesIcons(null);
             Hooks.Set(ref oTools);
             Application.Run(new frmMain(ref oTools));
             return 0;

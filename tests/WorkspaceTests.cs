@@ -24,6 +24,7 @@ namespace Tests
             string sErr = "";
             Assert.Equal(1, Login.LogIn(ref oTools, "ADMIN", ref sErr));
             oTools.LoadSession(ref sErr);
+            oTools.LoadFilesIcons(null);
             Hooks.Set(ref oTools);
             Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
             return oTools;
