@@ -121,7 +121,7 @@ namespace Nucleus_GateWay
             foreach (string sTable in dTables[sMethod].Split(' '))
             {
                 DataTable oDt = oDs.Tables.Add(sTable);
-                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" ? typeof(int) : typeof(string));
+                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" || sCol == "FILE_ID" ? typeof(int) : typeof(string));
             }
             return oDs;
         }

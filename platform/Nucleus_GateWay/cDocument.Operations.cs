@@ -416,24 +416,29 @@ namespace Nucleus_GateWay
             });
         }
 
-        // Copies each document (its rows, with the same file) under a new id.
+        // Copy-out: for each file (FILE_ID, or the document's file) its vault file (FILE_URL), name, document, and whether the user may copy it (CAN_COPY) or view it (CAN_VIEW).
         public NucleusEnumerators.ReturnCode_Nucleus CopyDocument(ref DataSet roDs, ref string rsErr)
         {
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "CopyDocument", ref rsErr, oDr =>
             {
-                DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
-                Dictionary<string, object> d = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                foreach (DataColumn oCol in oDoc.Table.Columns) if (oDoc[oCol] != DBNull.Value) d[oCol.ColumnName] = oDoc[oCol];
-                foreach (KeyValuePair<string, object> kv in GwData.Values(oDr)) if (kv.Key != "IDOC_ID" && kv.Key != "PROCESS_ID") d[kv.Key] = kv.Value;
-                int iNew = oData.NextID("NEXT_IDOC_ID");
-                d["IDOC_ID"] = iNew; d["INT_REV_NO"] = 0; d["VERSION_NO"] = 1; d["DOC_STATUS"] = 0;
-                d["CREATED_BY"] = oTools.LoginName; d["CREATED_ON"] = DateTime.Now;
-                oData.Insert("DOC_INFO", d);
-                oData.Insert("DOC_INFO_REV", d);
-                DataRow oFile = oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]).Rows.Count > 0 ? oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", oDoc["FILE_ID"]).Rows[0] : null;
-                Set(oDr, "IDOC_ID", iNew);
-                Set(oDr, "FILE_ID", oDoc["FILE_ID"]);
-                if (oFile != null) { Set(oDr, "ORIGINAL_F_NAME", oFile["ORIGINAL_F_NAME"]); Set(oDr, "FILE_URL", oFile["VAULT_PATH"]); }
+                int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0) iFileId = Convert.ToInt32(Doc(GwData.Int(oDr, "IDOC_ID"))["FILE_ID"]);
+                DataTable oFile = oData.Table("SELECT FI.ORIGINAL_F_NAME, FI.VAULT_PATH, COALESCE((SELECT MIN(IDOC_ID) FROM DOC_INFO WHERE FILE_ID = FI.FILE_ID), (SELECT MIN(IDOC_ID) FROM DOC_INFO_VER WHERE FILE_ID = FI.FILE_ID)," +
+                    " (SELECT MIN(LINK_OBJECT_ID) FROM DOC_INFO_ASSO WHERE FILE_ID = FI.FILE_ID)) AS IDOC_ID FROM FILE_INDEX FI WHERE FI.FILE_ID = @p0", iFileId);
+                if (oFile.Rows.Count == 0) throw new Exception("File " + iFileId + " does not exist.");
+                int iDocId = oFile.Rows[0]["IDOC_ID"] == DBNull.Value ? 0 : Convert.ToInt32(oFile.Rows[0]["IDOC_ID"]);
+                Tools oTl = oTools;
+                string sMsg = string.Empty;
+                WSecurity.CSecurity oSecurity = new WSecurity.CSecurity(ref oTl);
+                bool bCopy = oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, iDocId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.COPY_OUT, ref sMsg);
+                bool bView = bCopy || oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, iDocId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Read, ref sMsg);
+                if (!bView) throw new Exception(sMsg);
+                Set(oDr, "FILE_ID", iFileId);
+                Set(oDr, "IDOC_ID", iDocId);
+                Set(oDr, "ORIGINAL_F_NAME", oFile.Rows[0]["ORIGINAL_F_NAME"]);
+                Set(oDr, "FILE_URL", oFile.Rows[0]["VAULT_PATH"]);
+                Set(oDr, "CAN_COPY", bCopy ? 1 : 0);
+                Set(oDr, "CAN_VIEW", 1);
             });
             AddResultTable(roDs);
             return eRet;
