@@ -69,10 +69,10 @@ namespace Shared
         public class AutoView
         {
             public enum PrintingUnits { Automatic, Point, Twips }
-            public enum PageArea { MarginArea, PageArea }
+            public enum PageArea { PageArea, MarginArea }
             public enum DocumentPages { ALL, Composite }
         }
-        public enum AddFileType { eImportFromFolder, eBulkAdd, eBulkUpload, eBrowseandAdd, ADD_ATTC_FILE, UPDATE_EXISTING }
+        public enum AddFileType { eBulkAdd, eImportFromFolder, eBulkUpload, eBrowseandAdd, ADD_ATTC_FILE, UPDATE_EXISTING }
         public enum FileOperationType { CheckOut, UndoCheckOut, CHECKOUT, CHECKIN }
         public class WorkBreakdown
         {
