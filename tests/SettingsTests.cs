@@ -65,6 +65,31 @@ namespace Tests
             return oTimer;
         }
 
+        private static ToolStripItem MenuItem(Tools oTools, string sText)
+        {
+            ToolStripMenuItem mnuSettings = new ToolStripMenuItem("Settings");
+            Shell.SettingsMenu.AddItems(mnuSettings, oTools, null);
+            foreach (ToolStripItem oItem in mnuSettings.DropDownItems)
+                if (oItem.Text == sText) return oItem;
+            throw new ArgumentException(sText);
+        }
+
+        private static ToolStripItem FindItem(Control oParent, string sName)
+        {
+            foreach (ToolStrip oStrip in Strips(oParent))
+                if (oStrip.Items.ContainsKey(sName)) return oStrip.Items[sName];
+            throw new ArgumentException(sName);
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStrip> Strips(Control oParent)
+        {
+            foreach (Control oCtl in oParent.Controls)
+            {
+                if (oCtl is ToolStrip) yield return (ToolStrip)oCtl;
+                foreach (ToolStrip oStrip in Strips(oCtl)) yield return oStrip;
+            }
+        }
+
         private static int NewDocument(Tools oTools, string sRevNo)
         {
             int iDocId = 0;
@@ -185,6 +210,133 @@ namespace Tests
                 Assert.Single(aoTasks);
                 Assert.Equal("Pump layout " + iTaskId, aoTasks[0]["TASK_NAME"].ToString());
             }
+        }
+
+        [Fact]
+        public void ViewerDefaultsSavedAreReadBackWhenTheWindowOpensAgain()
+        {
+            Tools oTools = LoggedIn();
+            ToolStripItem mnuViewerDefaults = MenuItem(oTools, "&Viewer Defaults...");
+            bool bSent = false;
+            object oPageArea = null;
+
+            // the three lists must be chosen; OK stores them and answers with a message
+            using (OnModal(oFrm =>
+            {
+                if (!(oFrm is frmViewerDefaults)) { oFrm.DialogResult = DialogResult.OK; return true; }
+                if (bSent) return false;
+                bSent = true;
+                Find<ComboBox>(oFrm, "cboPrintUnits").SelectedIndex = 1;
+                Find<ComboBox>(oFrm, "cboPageArea").SelectedItem = Shared.Enumerators.AutoView.PageArea.MarginArea;
+                Find<ComboBox>(oFrm, "cboDocumentPages").SelectedIndex = 0;
+                oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnOk").PerformClick()));
+                return false;
+            }))
+                mnuViewerDefaults.PerformClick();
+            Assert.Equal(1, Convert.ToInt32(Scalar(oTools, "SELECT PAGE_AREA FROM SYS_CONFIG")));
+
+            using (OnModal(oFrm =>
+            {
+                oPageArea = Find<ComboBox>(oFrm, "cboPageArea").SelectedItem;
+                oFrm.DialogResult = DialogResult.Cancel;
+                return true;
+            }))
+                mnuViewerDefaults.PerformClick();
+            Assert.Equal(Shared.Enumerators.AutoView.PageArea.MarginArea, oPageArea);
+        }
+
+        [Fact]
+        public void LinkFileTypeAddedIsListedWhenTheWindowOpensAgain()
+        {
+            Tools oTools = LoggedIn();
+            ToolStripItem mnuLinkFileTypes = MenuItem(oTools, "&Link File Types...");
+            string sExtension = ".L" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            int iStep = 0;
+            DataView oDvListed = null;
+
+            // Add opens the details; its OK stores the type and hides the details, which ends that dialog
+            using (OnModal(oFrm =>
+            {
+                if (oFrm is frmLinkFileTypes && iStep == 0)
+                {
+                    iStep = 1;
+                    oFrm.BeginInvoke((Action)(() => FindItem(oFrm, "btnAdd").PerformClick()));
+                    return false;
+                }
+                if (oFrm is frmLinkFileTypesDetails && iStep == 1)
+                {
+                    iStep = 2;
+                    Find<TextBox>(oFrm, "txtExtension").Text = sExtension;
+                    Find<TextBox>(oFrm, "txtFileType").Text = "Drawing";
+                    Find<CheckBox>(oFrm, "chkAllowLinking").Checked = true;
+                    oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnOk").PerformClick()));
+                    return false;
+                }
+                if (oFrm is frmLinkFileTypes && iStep == 2)
+                {
+                    oFrm.DialogResult = DialogResult.Cancel;
+                    return true;
+                }
+                return false;
+            }))
+                mnuLinkFileTypes.PerformClick();
+            Assert.Equal(1, Convert.ToInt32(Scalar(oTools, "SELECT ALLOW_LINKING FROM DOC_LINK_TYPES WHERE EXTENSION = '" + sExtension + "'")));
+
+            using (OnModal(oFrm =>
+            {
+                oDvListed = (DataView)Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlLinks").DataSource;
+                oFrm.DialogResult = DialogResult.Cancel;
+                return true;
+            }))
+                mnuLinkFileTypes.PerformClick();
+            oDvListed.RowFilter = "EXTENSION = '" + sExtension + "'";
+            Assert.Equal(1, oDvListed.Count);
+        }
+
+        [Fact]
+        public void PenSettingSavedUnderANameKeepsItsWidths()
+        {
+            Tools oTools = LoggedIn();
+            ToolStripItem mnuPens = MenuItem(oTools, "&Pen Settings...");
+            string sName = "Thin " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            int iStep = 0;
+
+            // the default widths, one changed, saved as a new pen under a name
+            using (OnModal(oFrm =>
+            {
+                if (oFrm is frmConfigurepensettings && iStep == 0)
+                {
+                    iStep = 1;
+                    DataView oDvPens = (DataView)Find<DevExpress.XtraGrid.GridControl>(oFrm, "grdPenDetails").DataSource;
+                    oDvPens.RowFilter = "COLOR_INDEX = 1";
+                    oDvPens[0]["PEN_WIDTH"] = 0.02m;
+                    oDvPens.RowFilter = "";
+                    oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnSaveAs").PerformClick()));
+                    return false;
+                }
+                if (oFrm is frmPenSaving && iStep == 1)
+                {
+                    iStep = 2;
+                    Find<TextBox>(oFrm, "txtName").Text = sName;
+                    oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnOK").PerformClick()));
+                    return false;
+                }
+                if (!(oFrm is frmConfigurepensettings) && iStep == 2)
+                {
+                    iStep = 3;
+                    oFrm.DialogResult = DialogResult.OK;
+                    return false;
+                }
+                if (oFrm is frmConfigurepensettings && iStep == 3)
+                {
+                    oFrm.DialogResult = DialogResult.Cancel;
+                    return true;
+                }
+                return false;
+            }))
+                mnuPens.PerformClick();
+            Assert.Equal(0.02m, Convert.ToDecimal(Scalar(oTools, "SELECT PS.PEN_WIDTH FROM PEN_SETTINGS PS INNER JOIN PEN_SETTINGS_MSTR PM ON PM.PEN_ID = PS.PEN_ID " +
+                "WHERE PS.COLOR_INDEX = 1 AND PM.PEN_NAME = '" + sName + "'")));
         }
     }
 }
