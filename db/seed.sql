@@ -148,3 +148,6 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
   ('LAST_EDITED_ON', 'Last edited on', 'History', 2, 0, 0, 1, 10, 0, 2),
   ('COUT_BY', 'Checked out by', 'History', 0, 0, 0, 1, 11, 0, 2),
   ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2);
+
+-- The purposes a print request is asked for.
+INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review'), (2, 'For construction');
