@@ -788,8 +788,8 @@ namespace Document
         }
 
         /// <summary>
-        /// The specter (PDF rendition) of document iDocId: roDs.Tables[0] gets its FILE_ID and
-        /// ORIGINAL_F_NAME. When the document has none, a PDF that is itself the document's file
+        /// The specter (PDF rendition) of document iDocId: roDs.Tables[0] gets its FILE_ID,
+        /// ORIGINAL_F_NAME and LINK_OBJECT_VER_NO. When the document has none, a PDF that is itself the document's file
         /// is recorded as its specter. Returns ReturnCode_Nucleus.Succeeded (1) or -1.
         /// </summary>
         public int CreateSpecter(int iDocId, ref DataSet roDs, ref string rsErr)
@@ -798,7 +798,7 @@ namespace Document
             try
             {
                 roDs = new DataSet();
-                string sSql = "SELECT F.FILE_ID, F.ORIGINAL_F_NAME FROM DOC_INFO D INNER JOIN DOC_INFO_ASSO A ON A.LINK_OBJECT_ID = D.IDOC_ID AND A.LINK_OBJECT_INT_REV_NO = D.INT_REV_NO " +
+                string sSql = "SELECT F.FILE_ID, F.ORIGINAL_F_NAME, A.LINK_OBJECT_VER_NO FROM DOC_INFO D INNER JOIN DOC_INFO_ASSO A ON A.LINK_OBJECT_ID = D.IDOC_ID AND A.LINK_OBJECT_INT_REV_NO = D.INT_REV_NO " +
                               "INNER JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE D.IDOC_ID = @p0 AND A.ASSOCIATION_TYPE = @p1 ORDER BY A.DOC_ID_ASSO DESC LIMIT 1";
                 if (RunSql(sSql, ref roDs, ref rsErr, iDocId, iSpecterType) != 1) throw new Exception(rsErr);
                 if (roDs.Tables[0].Rows.Count > 0) return 1;
