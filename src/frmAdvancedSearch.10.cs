@@ -3378,6 +3378,9 @@ namespace Document
             {
                 oDs = GetSelectedDocuments();
                 if (oDs == null) return;
+                // GetAssoDocId reads each document's revision and version under the association's names.
+                if (!oDs.Tables[0].Columns.Contains("LINK_OBJECT_INT_REV_NO")) oDs.Tables[0].Columns.Add("LINK_OBJECT_INT_REV_NO", typeof(string), "INT_REV_NO");
+                if (!oDs.Tables[0].Columns.Contains("LINK_OBJECT_VER_NO")) oDs.Tables[0].Columns.Add("LINK_OBJECT_VER_NO", typeof(string), "VERSION_NO");
                 oDocTools.GetAssoDocId(oDs, ref oDsAsso, iAttachmentType);
                 if (oDsAsso == null || oDsAsso.Tables.Count == 0 || oDsAsso.Tables[0].Rows.Count == 0) return;
                 ShowResult(oDocTools.Copy_Bulk(oDsAsso, ref sLocation, ref oDsCopy, ref sErr), sErr);

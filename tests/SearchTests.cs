@@ -139,6 +139,42 @@ namespace Tests
         }
 
         [Fact]
+        public void GeneralTransmittalFromTheResultsHoldsTheFoundDocument()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SR-TR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = NewDocument(sDocNo);
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            // The confirmation of the new transmittal is closed as the user would.
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != oFrm && f.Text == oTools.ApplicationName);
+                if (oBox != null) oBox.DialogResult = DialogResult.OK;
+            };
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                SetCriterion(oFrm, "DOC_NO", sDocNo);
+                Button(oFrm, "tsbtnSearch").PerformClick();
+                Assert.NotNull(WaitForResults(oFrm));
+                oTimer.Start();
+                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField("tsmGeneralTrans", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+            }
+            finally
+            {
+                oTimer.Stop();
+                oFrm.Close();
+            }
+
+            DataSet oDs = new DataSet();
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT TRANS_ID FROM TRANS_DOC_DET WHERE IDOC_ID = " + iDocId }, ref oDs, ref sErr));
+            Assert.Single(oDs.Tables[0].Rows.Cast<DataRow>());
+        }
+
+        [Fact]
         public void GetDocumentsReturnsThePickedDocument()
         {
             Tools oTools = LoggedIn();
