@@ -97,7 +97,6 @@ namespace Document
                 GetSecurityForDocument(ref sMessage);
                 ShowOtherOptions();
                 SetCheckoutButtonCaption();
-                ShowWorkflowLink();
                 ShowCustomChar(0);
 
                 int iFileID = -1;

@@ -429,7 +429,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public GridColumn FocusedColumn
         {
-            get { return oFocusedColumn; }
+            get { return oFocusedColumn ?? VisibleColumnList().FirstOrDefault(); }
             set
             {
                 if (value == oFocusedColumn) return;
