@@ -94,7 +94,7 @@ namespace Tests
             oDr["REV_NO_ID"] = 1;
             oDr["REV_NO"] = "A";
             oDr["SHEETSIZE_ID"] = 1;
-            oDr["PROJECT_ID"] = -1;
+            oDr["PROJECT_ID"] = 1;
             oDr["ADD_AS_RELEASED"] = 0;
             oDr["WF_TEAM_ID"] = -1;
             oDt.Rows.Add(oDr);
@@ -104,15 +104,15 @@ namespace Tests
             return Convert.ToInt32(oDoc.Rows[0]["IDOC_ID"]);
         }
 
+        // Copies the document out to a new folder as the workspace's copy does (the ids of the selected documents).
         private static string CopyOut(Tools oTools, int iDocId)
         {
-            DataTable oDt = Query(oTools, "SELECT IDOC_ID, INT_REV_NO AS REVISION_NO, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sFolder);
             DataSet oDsInfo = null;
             string sErr = "";
-            Assert.Equal(1, new Document.DocumentTools(ref oTools).Copy_Bulk(oDt, ref sFolder, ref oDsInfo, false, ref sErr));
-            return Path.Combine(sFolder, oDsInfo.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString());
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Copy_Bulk(new System.Collections.ArrayList { iDocId }, ref sFolder, ref oDsInfo, ref sErr));
+            return oDsInfo.Tables[0].Rows[0]["TARGET_PATH"].ToString();
         }
 
         // The check-out dialog's rows as frmMultipleCheckOut loads them: the document's details with its columns, selected, to be checked out to a folder.

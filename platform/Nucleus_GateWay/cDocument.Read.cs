@@ -77,7 +77,7 @@ namespace Nucleus_GateWay
                         default:
                             Dictionary<string, string> dRevCols = oData.Columns("DOC_INFO_REV");
                             string sDocCols = "";
-                            foreach (string sCol in oData.Columns("DOC_INFO").Keys) if (!dRevCols.ContainsKey(sCol) && sCol != "ORIGINAL_F_NAME") sDocCols += ", DI." + sCol;
+                            foreach (string sCol in oData.Columns("DOC_INFO").Keys) if (!dRevCols.ContainsKey(sCol)) sDocCols += ", DI." + sCol;
                             AddTable(oDs, "DOC_DETAILS", "SELECT DR.*" + sDocCols + ", DI.DOC_STATUS AS CURRENT_DOC_STATUS, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.DOC_TYPE, FI.COUT_BY, FI.COUT_PATH, FI.COUT_COMMENT, FI.VAULT_PATH, '' AS FILE_ICONS, DPD.CORR_SOURCE, FI.COUT_MCID, FI.COUT_ON, G.GENEALOGY_STRING, OM.ORDER_NO," +
                                 " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DI.CREATED_BY) AS CREATED_BY_USER_NAME, (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DI.LAST_EDITED_BY) AS LAST_EDITED_BY_USER_NAME," +
                                 " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = FI.COUT_BY) AS COUT_BY_USER_NAME" +
