@@ -62,9 +62,10 @@ namespace Tests
             return Convert.ToInt32(oDs.Tables["INPUT_MAIN"].Rows[0]["IDOC_ID"]);
         }
 
-        // Shows the document through DocumentTools.Show; once the screen is up, vAction runs on it, message
-        // boxes it raises are answered OK, and the screen is closed. Returns the texts of those message boxes.
-        private static List<string> OnScreen(Tools oTools, int iDocId, Action<Form> vAction)
+        // Shows the document through DocumentTools.Show; once the screen is up, vAction runs on it, dialogs
+        // it raises are filled by vAnswer, when given, and answered OK, and the screen is closed. Returns the
+        // texts of those dialogs.
+        private static List<string> OnScreen(Tools oTools, int iDocId, Action<Form> vAction, Action<Form> vAnswer = null)
         {
             List<string> lstMessages = new List<string>();
             bool bStarted = false, bDone = false;
@@ -76,6 +77,7 @@ namespace Tests
                     if (oFrm.Modal && !(oFrm is frmDocDetails))
                     {
                         lstMessages.Add(oFrm.Text + ": " + string.Join(" ", GetTexts(oFrm)));
+                        vAnswer?.Invoke(oFrm);
                         oFrm.DialogResult = DialogResult.OK;
                         return;
                     }
@@ -157,6 +159,26 @@ namespace Tests
             string sErr = "";
             Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
             Assert.Equal("ADMIN", oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Trim(), true);
+        }
+
+        [Fact]
+        public void CheckInFromTheScreenMakesTheNewFileTheDocumentsNextVersion()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo);
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"));
+            string sNewFile = Path.Combine(Path.GetTempPath(), sDocNo, sDocNo + ".txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(sNewFile));
+            File.WriteAllText(sNewFile, "pump layout, second issue");
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"), oDlg =>
+            {
+                foreach (Control oCtl in oDlg.Controls)
+                    if (oCtl is TextBox && oCtl.Text.Length == 0) { oCtl.Text = sNewFile; break; }
+            });
+            DataTable oDt = Query(oTools, "SELECT DI.VERSION_NO, FI.COUT_BY FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
+            Assert.Equal(2, Convert.ToInt32(oDt.Rows[0]["VERSION_NO"]));
+            Assert.Equal("", oDt.Rows[0]["COUT_BY"].ToString());
         }
 
         [Fact]
