@@ -86,7 +86,7 @@ namespace Shared
         public enum ViewType { PRIVATE = 0, PUBLIC = 1 }
         public class GeneralEnumerators
         {
-            public enum Window_Doc_Search_Select { Document }
+            public enum Window_Doc_Search_Select { Document = 1 }
         }
         public enum DocumentControlObjects { LinkFileTypes }
         public enum AcadSpaceType { ModelSpace }
