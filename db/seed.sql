@@ -138,3 +138,5 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
   ('DOC_DESCRIPTION', 'Description', 'General', 0, 0, 1, 1, 3, 0, 1), ('REV_NO_VALUE', 'Revision', 'General', 0, 0, 0, 1, 4, 0, 1);
 -- The administrator keeps his local copies after a check-in.
 UPDATE USER_MSTR SET LOCAL_FILE_DELETION = 0 WHERE LOGIN_NAME = 'ADMIN';
+-- A print purpose, which a print request must name.
+INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'Information');
