@@ -101,7 +101,7 @@ namespace Nucleus_GateWay
             { "cDocument.GetSchemaReviewedComments", "INPUT_MAIN INPUT_COMMENTS INPUT_DOC_ATTACHMENTS" },
             { "cDocument.GetSchemaUpdateAssoDocumentWithLatest", "INPUT_MAIN INPUT_DOC_CORRESPONDENCE INPUT_DOC_ATTACHMENTS" },
             { "cDocument.GetSchemaUpdateDocument", "INPUT_MAIN DOCUMENT_CUSTOM_PROPERTY AFFECTIVITY_DETAILS INPUT_DOC_CORRESPONDENCE INPUT_DOC_ATTACHMENTS INPUT_ROUTING_DETAILS INPUT_DOC_DETAILS INPUT_CORRESPONDENCE INPUT_LINK_DOC_DETAILS INPUT_TASK_DETAILS" },
-            { "cDocument.GetSchema_BulkUpdate", "INPUT_MAIN DOCUMENT_CUSTOM_PROPERTY INPUT_DOC_CORRESPONDENCE" },
+            { "cDocument.GetSchema_BulkUpdate", "INPUT_MAIN DOCUMENT_CUSTOM_PROPERTY INPUT_DOC_CORRESPONDENCE INPUT_DOC_ADD" },
             { "cDocument.GetSchema_Document", "INPUT_MAIN DOCUMENT_CUSTOM_PROPERTY INPUT_DOC_CORRESPONDENCE INPUT_LINK_DOC_DETAILS INPUT_DOC_DETAILS INPUT_DOC_ATTACHMENTS INPUT_ROUTING_DETAILS INPUT_CORRESPONDENCE INPUT_TASK_RELATED_ITEMS_CREATE INPUT_CUST_CRITERIA_DETAILS INPUT_CRITERIA_DETAILS INPUT_KEYWORD_SERACH_CRITERIA_DETAILS INPUT_PERSONAL_FOLDER_CRITERIA_DETAILS INPUT_CONTENT_SEARCH_CRITERIA_DETAILS INPUT_FILTER_FIELDS" },
             { "cMail.GetSchemaSendConsolidatedMail", "INPUT_MAIN INPUT_REPLACE_FILE_DETAILS" },
             { "cProject.GetSchemaUpdateProject", "INPUT_MAIN ATTACH_CORRESPONDENCE ATTACH_DOCUMENT LINK_LINE_ITEMS_DOCS UPDATE_CORRESPONDENCE INPUT_TASK_RELATED_ITEMS_CREATE INPUT_LINK_DOC_DETAILS" },
@@ -121,7 +121,7 @@ namespace Nucleus_GateWay
             foreach (string sTable in dTables[sMethod].Split(' '))
             {
                 DataTable oDt = oDs.Tables.Add(sTable);
-                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" ? typeof(int) : typeof(string));
+                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" || sCol == "FILE_ID" ? typeof(int) : typeof(string));
             }
             return oDs;
         }
