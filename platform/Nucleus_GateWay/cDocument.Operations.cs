@@ -451,12 +451,20 @@ namespace Nucleus_GateWay
             {
                 int iNew = GwData.Int(oDr, "NEW_FILE_ID");
                 DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 ? Doc(GwData.Int(oDr, "IDOC_ID")) : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
+                if (iNew <= 0 && GwData.Text(oDr, "TEMP_FILE_URL").Length > 0)
+                {
+                    string sErr = string.Empty;
+                    if (ManageFile(ref iNew, GwData.Text(oDr, "ORIGINAL_F_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "ORIGINAL_F_NAME")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        throw new Exception(sErr);
+                    Set(oDr, "NEW_FILE_ID", iNew);
+                }
                 if (iNew <= 0) throw new Exception("No new file to replace with.");
                 Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iNew }, { "FILE_COMPOSITION", GwData.Value(oDr, "FILE_COMPOSITION") },
                     { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } };
                 if (GwData.Text(oDr, "FILE_COMPOSITION").Length == 0) d.Remove("FILE_COMPOSITION");
                 oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
+                oData.Exec("UPDATE DOC_INFO_VER SET FILE_ID = @p0 WHERE IDOC_ID = @p1 AND INT_REV_NO = @p2 AND VERSION_NO = @p3", iNew, oDoc["IDOC_ID"], oDoc["INT_REV_NO"], oDoc["VERSION_NO"]);
                 oData.Update("FILE_INDEX", new Dictionary<string, object> { { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") } }, "FILE_ID", iNew);
             });
             AddResultTable(roDs);

@@ -20,12 +20,12 @@ namespace Shared
             return Regex.Replace(sSql.TrimStart(), @"^\*\s*,", "");
         }
 
-        /// <summary>Runs each element as one command; its result sets are appended to oDs in order. Returns 1, or less than 1 with the error.</summary>
+        /// <summary>Runs each element as one command; oDs is a new DataSet holding their result sets in order. Returns 1, or less than 1 with the error.</summary>
         public int GetData(string vAppName, string[] savSql, ref DataSet oDs, ref string sErrMsg)
         {
             try
             {
-                if (oDs == null) oDs = new DataSet();
+                oDs = new DataSet();
                 using (var oConn = new NpgsqlConnection(ConnectionString))
                 {
                     oConn.Open();
