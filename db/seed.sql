@@ -94,6 +94,22 @@ INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1)
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),
   (583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING;
 
+-- The viewer choices of a file type (IS_WIN_SETTING holds the VIEWER_ID).
+INSERT INTO CONFIG_VIEWER (VIEWER_ID, VIEWER_NAME) VALUES (0, 'Use only the viewer (desktop)'), (1, 'Use the viewer if available (desktop)'),
+  (2, 'Native application'), (3, 'Use the viewer only if the native application is not available (desktop)'), (4, 'Use only the viewer (web viewer)'),
+  (5, 'Use the viewer if available (web viewer)'), (6, 'Use the viewer only if the native application is not available (web viewer)');
+
+-- The document statuses a watermark is set for (DOC_INFO.DOC_STATUS), and the properties its text may name (the first is none).
+INSERT INTO DOCUMENT_STATUS_TYPE (STATUS_TYPE_ID, STATUS_DESC) VALUES (0, 'Work in progress'), (1, 'Submitted for approval'), (3, 'Released'), (4, 'Obsolete');
+INSERT INTO WATERMARK_PROPERTIES (WM_PROPERTY_ID, WM_PROPERTY_DESC) VALUES (0, ''), (1, 'DOC_NO'), (2, 'REV_NO'), (3, 'DOC_DESCRIPTION');
+
+-- The default pen of each of the seven standard CAD colours (width in inches), which a saved pen setting overrides.
+INSERT INTO PEN_SETTINGS_DEFAULT (COLOR_INDEX, PEN_WIDTH) VALUES (1, 0.01), (2, 0.01), (3, 0.01), (4, 0.01), (5, 0.01), (6, 0.01), (7, 0.01);
+
+-- The document properties a template maps (category 0, the document).
+INSERT INTO DOC_TEMPLATE_MAP_CHAR_LIST (ID, CHAR_NAME, FIELD_NAME, IS_NAME, OBJECT_TYPE, WRENCH_TABLE, INTEGRATED_OBJECT) VALUES
+  (1, 'Document number', 'DOC_NO', 0, 0, 'DOC_INFO', 0), (2, 'Description', 'DOC_DESCRIPTION', 0, 0, 'DOC_INFO', 0), (3, 'Revision', 'REV_NO_VALUE', 0, 0, 'DOC_INFO', 0);
+
 -- ===== Three documents of the first project, created by ADMIN and sent to his workflow inbox; the second checked out to him =====
 INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, COUT_BY, COUT_ON, COUT_MCID, IS_CHECKEDOUT) VALUES
   (1, 'pump-layout.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0),
@@ -122,3 +138,16 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
   ('DOC_DESCRIPTION', 'Description', 'General', 0, 0, 1, 1, 3, 0, 1), ('REV_NO_VALUE', 'Revision', 'General', 0, 0, 0, 1, 4, 0, 1);
 -- The administrator keeps his local copies after a check-in.
 UPDATE USER_MSTR SET LOCAL_FILE_DELETION = 0 WHERE LOGIN_NAME = 'ADMIN';
+-- and the rest of the details screen's properties.
+INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
+  ('GENEALOGY_STRING', 'Document type', 'General', 0, 0, 0, 1, 5, 0, 1),
+  ('ORIGINAL_F_NAME', 'File name', 'General', 0, 0, 0, 1, 6, 0, 1),
+  ('CREATED_BY', 'Created by', 'History', 0, 0, 0, 1, 7, 0, 2),
+  ('CREATED_ON', 'Created on', 'History', 2, 0, 0, 1, 8, 0, 2),
+  ('LAST_EDITED_BY', 'Last edited by', 'History', 0, 0, 0, 1, 9, 0, 2),
+  ('LAST_EDITED_ON', 'Last edited on', 'History', 2, 0, 0, 1, 10, 0, 2),
+  ('COUT_BY', 'Checked out by', 'History', 0, 0, 0, 1, 11, 0, 2),
+  ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2);
+
+-- The purposes a print request is asked for.
+INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review'), (2, 'For construction');

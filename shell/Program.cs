@@ -24,6 +24,7 @@ namespace Shell
             oTools.LoadSession(ref sErrMsg);
             oTools.LoadFilesIcons(null);
             Hooks.Set(ref oTools);
+            HiddenDialogs.Watch();
             Application.Run(new frmMain(ref oTools));
             return 0;
         }

@@ -95,6 +95,7 @@ namespace Tests
             int iCharId = Math.Abs(Guid.NewGuid().GetHashCode() % 100000) + 900000;
             TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, LOV_TYPE) VALUES (@c, 'Search test colour', 'CHAR_SEARCH_COLOUR', 0, 0)", "c", iCharId);
             TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (1, @c)", "c", iCharId);
+            TestDb.Execute("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES (@c, 0, 'CHAR_SEARCH_COLOUR')", "c", iCharId);
             TestDb.Execute("ALTER TABLE CUSTOM_DOC_CHAR_DETAILS ADD COLUMN IF NOT EXISTS CHAR_SEARCH_COLOUR citext");
             string sDocNo = "SR-CP-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int iDocId = NewDocument(sDocNo);
@@ -136,6 +137,42 @@ namespace Tests
             Assert.Equal(sExpected, sShown);
             Assert.Null(Find<GridControl>(oFrm, "grdSR").DataSource);
             oFrm.Close();
+        }
+
+        [Fact]
+        public void GeneralTransmittalFromTheResultsHoldsTheFoundDocument()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SR-TR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = NewDocument(sDocNo);
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            // The confirmation of the new transmittal is closed as the user would.
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != oFrm && f.Text == oTools.ApplicationName);
+                if (oBox != null) oBox.DialogResult = DialogResult.OK;
+            };
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                SetCriterion(oFrm, "DOC_NO", sDocNo);
+                Button(oFrm, "tsbtnSearch").PerformClick();
+                Assert.NotNull(WaitForResults(oFrm));
+                oTimer.Start();
+                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField("tsmGeneralTrans", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+            }
+            finally
+            {
+                oTimer.Stop();
+                oFrm.Close();
+            }
+
+            DataSet oDs = new DataSet();
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT TRANS_ID FROM TRANS_DOC_DET WHERE IDOC_ID = " + iDocId }, ref oDs, ref sErr));
+            Assert.Single(oDs.Tables[0].Rows.Cast<DataRow>());
         }
 
         [Fact]
