@@ -774,7 +774,7 @@ namespace Document
 				frmMultipleCheckOut oMultipleCheckout = new frmMultipleCheckOut(ref oTools, ref listDocIds);
 				oMultipleCheckout.StartPosition = FormStartPosition.CenterScreen;
 				oMultipleCheckout.ShowDialog();
-				RefreshWorkSpace();
+				RefreshDocWS();
 			}
 			catch (Exception ex)
 			{
@@ -798,7 +798,7 @@ namespace Document
 				oDocTools.MultipleCheckIn(ref listDocIds, ref sErr);
 				if (sErr.Trim().Length > 0)
 					throw new Exception(sErr);
-				RefreshWorkSpace();
+				RefreshDocWS();
 			}
 			catch (Exception ex)
 			{
@@ -904,7 +904,7 @@ namespace Document
 				DocumentTools oDocTools = new DocumentTools(ref oTools);
 				if (oDocTools.Replace_Doc(iDocID, ref odsDoc, ref sErrMsg) < 1)
 					throw new Exception(sErrMsg);
-				RefreshWorkSpace();
+				RefreshDocWS();
 			}
 			catch (Exception ex)
 			{
@@ -1015,7 +1015,7 @@ namespace Document
 				if (drRow == null)
 					return;
 				ShowDocDetails(Convert.ToInt32(drRow["IDOC_ID"].ToString()), Convert.ToInt32(drRow["ROUTING_ID"]), Convert.ToInt32(drRow["ROUTING_SUB_ID"]));
-				RefreshWorkSpace();
+				RefreshDocWS();
 			}
 			catch (Exception ex)
 			{

@@ -786,7 +786,7 @@ namespace Document
                 if (oDocumentTools.AddasReply(drRow["DOC_NO"].ToString(), ref iParentCorrId, ref sErr) != 1)
                     throw new Exception(sErr);
                 oTools.oIShowObj.ShowNewCorrespondence(-1, oTools.ConvertToInt(drRow["GENO_KEY"].ToString()), 1, true, oTools.ConvertToInt(drRow["ORDER_ID"].ToString()), drRow["ORDER_NO"].ToString(), true, 1, null);
-                RefreshWorkSpace();
+                RefreshDocWS();
             }
             catch (Exception ex)
             {
@@ -859,7 +859,7 @@ namespace Document
                 {
                     DataRow drRow = dsSelected.Tables[0].Rows[0];
                     ShowDocDetails(oTools.ConvertToInt(drRow["IDOC_ID"].ToString()), oTools.ConvertToInt(drRow["ROUTING_ID"].ToString()), oTools.ConvertToInt(drRow["ROUTING_SUB_ID"].ToString()));
-                    RefreshWorkSpace();
+                    RefreshDocWS();
                     return;
                 }
                 List<int> lDocIds = new List<int>();
@@ -919,7 +919,7 @@ namespace Document
                     catch { }
                     return;
                 }
-                RefreshWorkSpace();
+                RefreshDocWS();
             }
             catch (Exception ex)
             {
