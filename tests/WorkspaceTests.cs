@@ -154,6 +154,21 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSubmittalWorkspaceOpensFromTheMenuWithItsDetailsGroup()
+        {
+            Tools oTools = LoggedIn();
+            List<string> lstDetails = null;
+            WithMainWindow(oTools, oMain =>
+            {
+                frmWorkspaceHost oHost = (frmWorkspaceHost)oMain.OpenSubmittals().ParentForm;
+                var oDetails = oHost.nbcModule.Groups.Cast<DevExpress.XtraNavBar.NavBarGroup>().Single(g => g.Name == "nbgSbtWS_Details");
+                lstDetails = oDetails.ControlContainer.Controls.Cast<Control>().Select(c => c.Text).ToList();
+                return true;
+            });
+            Assert.Contains(lstDetails, s => s.StartsWith("Total Submittal Pending:"));
+        }
+
+        [Fact]
         public void CheckOutFromTheWorkspaceMenuMarksTheDocumentCheckedOut()
         {
             Tools oTools = LoggedIn();
