@@ -5,7 +5,7 @@ namespace Shell
 {
     /// <summary>A dialog that ends by Hide() ends ShowDialog, and .NET then enables the windows the dialog disabled;
     /// Mono leaves them disabled. When the program is idle, the topmost shown dialog (or, with none, every shown window)
-    /// is enabled again.</summary>
+    /// is enabled again (an MDI child as well: Mono disables each open form).</summary>
     public static class HiddenDialogs
     {
         public static void Watch()
@@ -16,7 +16,7 @@ namespace Shell
                 foreach (Form oFrm in Application.OpenForms)
                     if (oFrm.Visible && oFrm.Modal) oTop = oFrm;
                 foreach (Form oFrm in Application.OpenForms)
-                    if (oFrm.Visible && oFrm.TopLevel && !oFrm.Enabled && (oTop == null || oFrm == oTop)) oFrm.Enabled = true;
+                    if (oFrm.Visible && !oFrm.Enabled && (oTop == null || oFrm == oTop)) oFrm.Enabled = true;
             };
         }
     }
