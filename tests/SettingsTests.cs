@@ -338,5 +338,31 @@ namespace Tests
             Assert.Equal(0.02m, Convert.ToDecimal(Scalar(oTools, "SELECT PS.PEN_WIDTH FROM PEN_SETTINGS PS INNER JOIN PEN_SETTINGS_MSTR PM ON PM.PEN_ID = PS.PEN_ID " +
                 "WHERE PS.COLOR_INDEX = 1 AND PM.PEN_NAME = '" + sName + "'")));
         }
+
+        [Fact]
+        public void CommentingSessionTickedInTheCancelDialogIsCancelledAndTheReviewKept()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = NewDocument(oTools, "C");
+            TestDb.Execute("INSERT INTO DOCUMENT_COMMENTING (LOGIN_NAME, PATH, IDOC_ID, MACHINE_NAME, VERSION_NO) VALUES ('ADMIN', 'C:\\Temp\\a.pdf', @d, 'localhost', 1)", "d", iDocId);
+            TestDb.Execute("INSERT INTO DOCUMENT_REVIEW_COMMENTING (LOGIN_NAME, PATH, IDOC_ID, MACHINE_NAME, VERSION_NO) VALUES ('ADMIN', 'C:\\Temp\\review\\a.pdf', @d, 'localhost', 1)", "d", iDocId);
+            int iListed = 0;
+
+            // two sessions: the dialog lists both; the commenting one is ticked and cancelled
+            using (OnModal(oFrm =>
+            {
+                if (!(oFrm is frmCancelCommentingReview)) { oFrm.DialogResult = DialogResult.OK; return true; }
+                if (iListed > 0) return false;
+                DataTable oDtSessions = (DataTable)Find<DevExpress.XtraGrid.GridControl>(oFrm, "grdCancelCommentReview").DataSource;
+                iListed = oDtSessions.Rows.Count;
+                oDtSessions.Select("SESSION_TYPE = 1")[0]["ICHK"] = 1;
+                oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnOk").PerformClick()));
+                return false;
+            }))
+                new Document.DocumentTools(ref oTools).CancelCommentingOrReview(new System.Collections.Generic.List<int> { iDocId });
+            Assert.Equal(2, iListed);
+            Assert.Equal(0L, Convert.ToInt64(Scalar(oTools, "SELECT COUNT(*) FROM DOCUMENT_COMMENTING WHERE IDOC_ID = " + iDocId)));
+            Assert.Equal(1L, Convert.ToInt64(Scalar(oTools, "SELECT COUNT(*) FROM DOCUMENT_REVIEW_COMMENTING WHERE IDOC_ID = " + iDocId)));
+        }
     }
 }
