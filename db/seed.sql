@@ -94,19 +94,35 @@ INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1)
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),
   (583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING;
 
+-- The viewer choices of a file type (IS_WIN_SETTING holds the VIEWER_ID).
+INSERT INTO CONFIG_VIEWER (VIEWER_ID, VIEWER_NAME) VALUES (0, 'Use only the viewer (desktop)'), (1, 'Use the viewer if available (desktop)'),
+  (2, 'Native application'), (3, 'Use the viewer only if the native application is not available (desktop)'), (4, 'Use only the viewer (web viewer)'),
+  (5, 'Use the viewer if available (web viewer)'), (6, 'Use the viewer only if the native application is not available (web viewer)');
+
+-- The document statuses a watermark is set for (DOC_INFO.DOC_STATUS), and the properties its text may name (the first is none).
+INSERT INTO DOCUMENT_STATUS_TYPE (STATUS_TYPE_ID, STATUS_DESC) VALUES (0, 'Work in progress'), (1, 'Submitted for approval'), (3, 'Released'), (4, 'Obsolete');
+INSERT INTO WATERMARK_PROPERTIES (WM_PROPERTY_ID, WM_PROPERTY_DESC) VALUES (0, ''), (1, 'DOC_NO'), (2, 'REV_NO'), (3, 'DOC_DESCRIPTION');
+
+-- The default pen of each of the seven standard CAD colours (width in inches), which a saved pen setting overrides.
+INSERT INTO PEN_SETTINGS_DEFAULT (COLOR_INDEX, PEN_WIDTH) VALUES (1, 0.01), (2, 0.01), (3, 0.01), (4, 0.01), (5, 0.01), (6, 0.01), (7, 0.01);
+
+-- The document properties a template maps (category 0, the document).
+INSERT INTO DOC_TEMPLATE_MAP_CHAR_LIST (ID, CHAR_NAME, FIELD_NAME, IS_NAME, OBJECT_TYPE, WRENCH_TABLE, INTEGRATED_OBJECT) VALUES
+  (1, 'Document number', 'DOC_NO', 0, 0, 'DOC_INFO', 0), (2, 'Description', 'DOC_DESCRIPTION', 0, 0, 'DOC_INFO', 0), (3, 'Revision', 'REV_NO_VALUE', 0, 0, 'DOC_INFO', 0);
+
 -- ===== Three documents of the first project, created by ADMIN and sent to his workflow inbox; the second checked out to him =====
 INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, COUT_BY, COUT_ON, COUT_MCID, IS_CHECKEDOUT) VALUES
   (1, 'pump-layout.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0),
   (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'ADMIN', now(), 'localhost', 1),
   (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0);
-INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_INDEX, REV_NO_VALUE, REV_SERIES_ID, VERSION_NO, ORDER_ID, SHEET_SIZE, DOC_STATUS,
+INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_INDEX, REV_NO_VALUE, REV_SERIES_ID, VERSION_NO, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION,
   CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) VALUES
-  (1, 1, 1, 'DOC-0001', '1', 'Pump layout', 0, 0, '0', 1, 1, 1, 1, 0, 'ADMIN', now(), 'ADMIN', now()),
-  (2, 2, 1, 'DOC-0002', '1', 'Piping plan', 0, 0, '0', 1, 1, 1, 1, 0, 'ADMIN', now(), 'ADMIN', now()),
-  (3, 3, 1, 'DOC-0003', '1', 'Valve datasheet', 0, 0, '0', 1, 1, 1, 1, 0, 'ADMIN', now(), 'ADMIN', now());
-INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS)
-  SELECT IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS FROM DOC_INFO WHERE IDOC_ID <= 3;
-INSERT INTO DOC_INFO_VER (IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID, CREATED_BY, CREATED_ON) SELECT IDOC_ID, INT_REV_NO, 1, FILE_ID, 'ADMIN', now() FROM DOC_INFO WHERE IDOC_ID <= 3;
+  (1, 1, 1, 'DOC-0001', '1', 'Pump layout', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now()),
+  (2, 2, 1, 'DOC-0002', '1', 'Piping plan', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now()),
+  (3, 3, 1, 'DOC-0003', '1', 'Valve datasheet', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now());
+INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION)
+  SELECT IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION FROM DOC_INFO WHERE IDOC_ID <= 3;
+INSERT INTO DOC_INFO_VER (IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID, FILE_COMPOSITION, CREATED_BY, CREATED_ON) SELECT IDOC_ID, INT_REV_NO, 1, FILE_ID, FILE_COMPOSITION, 'ADMIN', now() FROM DOC_INFO WHERE IDOC_ID <= 3;
 INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON, ROUTING_SUB_ID)
   VALUES (1, 1, 'DOC', 1, 0, 0, 1, 'ADMIN', now(), 1), (2, 2, 'DOC', 1, 0, 0, 1, 'ADMIN', now(), 1), (3, 3, 'DOC', 1, 0, 0, 1, 'ADMIN', now(), 1);
 INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, IS_EXTERNAL, APPROVAL_OF_STAGE, STATUS) VALUES (1, 1, 1, 0, 0, '0', 0), (2, 2, 1, 0, 0, '0', 0), (3, 3, 1, 0, 0, '0', 0);
@@ -116,6 +132,25 @@ INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO,
   (2, 2, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0'),
   (3, 3, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0');
 UPDATE SYS_COUNTERS SET NEXT_IDOC_ID = 4, NEXT_FILE_ID = 4, NEXT_RUN_ID = 4, NEXT_ROUTING_ID = 4;
+-- The properties the document details screen shows.
+INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
+  ('DOC_NO', 'Document number', 'General', 0, 0, 0, 1, 1, 0, 1), ('SHEET_NO', 'Sheet number', 'General', 0, 0, 1, 1, 2, 0, 1),
+  ('DOC_DESCRIPTION', 'Description', 'General', 0, 0, 1, 1, 3, 0, 1), ('REV_NO_VALUE', 'Revision', 'General', 0, 0, 0, 1, 4, 0, 1);
+-- The administrator keeps his local copies after a check-in.
+UPDATE USER_MSTR SET LOCAL_FILE_DELETION = 0 WHERE LOGIN_NAME = 'ADMIN';
+-- and the rest of the details screen's properties.
+INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
+  ('GENEALOGY_STRING', 'Document type', 'General', 0, 0, 0, 1, 5, 0, 1),
+  ('ORIGINAL_F_NAME', 'File name', 'General', 0, 0, 0, 1, 6, 0, 1),
+  ('CREATED_BY', 'Created by', 'History', 0, 0, 0, 1, 7, 0, 2),
+  ('CREATED_ON', 'Created on', 'History', 2, 0, 0, 1, 8, 0, 2),
+  ('LAST_EDITED_BY', 'Last edited by', 'History', 0, 0, 0, 1, 9, 0, 2),
+  ('LAST_EDITED_ON', 'Last edited on', 'History', 2, 0, 0, 1, 10, 0, 2),
+  ('COUT_BY', 'Checked out by', 'History', 0, 0, 0, 1, 11, 0, 2),
+  ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2);
+
+-- The purposes a print request is asked for.
+INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review'), (2, 'For construction');
 -- The default columns that the export template of bulk add/update offers for documents.
 INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_DESC, SL_NO, IS_MANDATORY, IS_RULE_CUSTOM) VALUES
   (1, 0, 'GENEALOGY_STRING', 'Genealogy', 1, 1, 0), (2, 0, 'DOCUMENT_NO', 'Document Number', 2, 1, 0),

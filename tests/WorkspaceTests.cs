@@ -24,6 +24,7 @@ namespace Tests
             string sErr = "";
             Assert.Equal(1, Login.LogIn(ref oTools, "ADMIN", ref sErr));
             oTools.LoadSession(ref sErr);
+            oTools.LoadFilesIcons(null);
             Hooks.Set(ref oTools);
             Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
             return oTools;
@@ -150,6 +151,21 @@ namespace Tests
             Assert.True(Lists(oDv, iMine));
             Assert.True(Lists(oDv, iHeld));
             Assert.False(Lists(oDv, iOthers));
+        }
+
+        [Fact]
+        public void TheSubmittalWorkspaceOpensFromTheMenuWithItsDetailsGroup()
+        {
+            Tools oTools = LoggedIn();
+            List<string> lstDetails = null;
+            WithMainWindow(oTools, oMain =>
+            {
+                frmWorkspaceHost oHost = (frmWorkspaceHost)oMain.OpenSubmittals().ParentForm;
+                var oDetails = oHost.nbcModule.Groups.Cast<DevExpress.XtraNavBar.NavBarGroup>().Single(g => g.Name == "nbgSbtWS_Details");
+                lstDetails = oDetails.ControlContainer.Controls.Cast<Control>().Select(c => c.Text).ToList();
+                return true;
+            });
+            Assert.Contains(lstDetails, s => s.StartsWith("Total Submittal Pending:"));
         }
 
         [Fact]

@@ -69,7 +69,7 @@ namespace Shared
         public class AutoView
         {
             public enum PrintingUnits { Automatic, Point, Twips }
-            public enum PageArea { MarginArea, PageArea }
+            public enum PageArea { PageArea, MarginArea }
             public enum DocumentPages { ALL, Composite }
         }
         public enum AddFileType { eBulkAdd, eImportFromFolder, eBulkUpload, eBrowseandAdd, ADD_ATTC_FILE, UPDATE_EXISTING }
@@ -86,7 +86,7 @@ namespace Shared
         public enum ViewType { PRIVATE = 0, PUBLIC = 1 }
         public class GeneralEnumerators
         {
-            public enum Window_Doc_Search_Select { Document }
+            public enum Window_Doc_Search_Select { Document = 1 }
         }
         public enum DocumentControlObjects { LinkFileTypes }
         public enum AcadSpaceType { ModelSpace }
