@@ -65,8 +65,11 @@ namespace Nucleus_GateWay
                         case "SQUADCHECK_FILE": AddAssociations(oDs, iDocId, "ASSO_SQUAD_CHECK", "10"); break;
                         case "REFERENCES":
                         case "REFERENCE":
-                            AddTable(oDs, "REFERENCE_INFO", "SELECT DRD.*, DI.DOC_NO, DI.SHEET_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, FI.ORIGINAL_F_NAME FROM DOC_REF_DOC DRD" +
-                                " JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.REF_IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DRD.IDOC_ID = @p0", iDocId);
+                            // Read as DOC_REFERENCES (NucleusEnumerators.Document.REFERENCES) by the details screen, with the referenced and the latest file.
+                            AddTable(oDs, NucleusEnumerators.Document.REFERENCES.DOC_REFERENCES.ToString(), "SELECT DRD.*, DI.DOC_NO, DI.SHEET_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, DI.VERSION_NO," +
+                                " COALESCE(RF.ORIGINAL_F_NAME, FI.ORIGINAL_F_NAME) AS ORIGINAL_F_NAME, COALESCE(RF.FILE_TYPE, FI.FILE_TYPE) AS FILE_TYPE, FI.IS_CHECKEDOUT, '' AS FILE_ICONS, FI.ORIGINAL_F_NAME AS LATEST_ORIGINAL_F_NAME," +
+                                " FI.FILE_TYPE AS FILE_ICONS1, FI.FILE_TYPE AS LATEST_FILE_ICONS, (SELECT MAX(DV.VERSION_NO) FROM DOC_INFO_VER DV WHERE DV.IDOC_ID = DRD.REF_IDOC_ID AND DV.INT_REV_NO = DRD.REF_INT_REV_NO) AS REF_VERSION_NO" +
+                                " FROM DOC_REF_DOC DRD JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.REF_IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID LEFT JOIN FILE_INDEX RF ON RF.FILE_ID = DRD.REF_FILE_ID WHERE DRD.IDOC_ID = @p0", iDocId);
                             break;
                         case "TASK_INFO":
                             AddTable(oDs, "TASK_INFO", "SELECT WO.*, WD.TASK_NAME FROM WBS_OBJECTS WO LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID WHERE WO.OBJECT_ID = @p0 AND WO.OBJECT_TYPE = 0", iDocId);
@@ -107,7 +110,8 @@ namespace Nucleus_GateWay
                 List<string> lCols = new List<string> { "WS.*" };
                 foreach (string sCol in dView.Keys)
                     if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
-                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID";
+                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_MCID, FI.COUT_PATH, FI.COUT_COMMENT, FI.CIN_COMMENT, FI.DOC_TYPE, G.GENEALOGY_STRING FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID" +
+                    " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DV.GENO_KEY";
                 string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
                     "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere);
                 DataSet oDs = oData.Fill(sSql, sLoginName);
