@@ -157,7 +157,7 @@ INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_D
   (3, 0, 'DOC_DESCRIPTION', 'Document Description', 3, 0, 0), (4, 0, 'SHEET_NO', 'Sheet Number', 4, 0, 0),
   (5, 0, 'CLIENT_DOC_NO', 'Client Document Number', 5, 0, 0);
 
--- The texts the document workspace's menus show (acknowledge, regret, open checked-out file, send all, single selection, approval code, reply).
+-- The texts the document workspace's menus show (acknowledge, regret, open checked-out file, send all, single selection, approval code, copy specter, reply, replace).
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
   (164, E'The selected document has not been issued on an external transmittal.'),
   (189, E'Do you want to acknowledge the receipt of the selected document?'),
@@ -167,6 +167,8 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
   (2644, E'Select only one document.'),
   (3393, E'The document is not checked out.'),
   (7812, E'The following document(s) could not be sent. Do you want to view details?'),
+  (5628, E'The document is replaced.'),
+  (7120, E'The selected documents have no specter files.'),
   (7814, E'Only a correspondence can be replied to.'),
   (8078, E'The document is checked out on another computer ('),
   (8079, E'The document is checked out by ');

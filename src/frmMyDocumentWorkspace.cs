@@ -1331,6 +1331,7 @@ namespace Document
                 if (dsSelected == null || dsSelected.Tables.Count == 0 || dsSelected.Tables[0].Rows.Count == 0)
                     return;
                 DataTable dtDocs = dsSelected.Tables[0].Copy();
+                if (!dtDocs.Columns.Contains("ERROR_MSG")) dtDocs.Columns.Add("ERROR_MSG", typeof(string));
                 DocumentTools oDocTools = new DocumentTools(ref oTools);
                 if (oDocTools.AssignWorkflow(ref dtDocs, false, ref sErr) != 1 && sErr.Trim().Length > 0)
                     throw new Exception(sErr);

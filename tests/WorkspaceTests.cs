@@ -67,14 +67,18 @@ namespace Tests
                 "r", iDocId + 9000, "g", iDocId + 9000, "to", sLogin);
         }
 
-        // Runs the main window with dialogs answered OK, until bDone says so (or 60 s pass); closes it after.
-        private static void WithMainWindow(Tools oTools, Func<frmMain, bool> bDone)
+        // Runs the main window with dialogs answered OK (the texts of message boxes into lstShown), until bDone says so (or 60 s pass); closes it after.
+        private static void WithMainWindow(Tools oTools, Func<frmMain, bool> bDone, List<string> lstShown = null)
         {
             System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer { Interval = 200 };
             oAnswer.Tick += (s, e) =>
             {
                 foreach (Form oFrm in Application.OpenForms.Cast<Form>().ToList())
-                    if (oFrm.Modal) oFrm.DialogResult = DialogResult.OK;
+                {
+                    if (!oFrm.Modal) continue;
+                    lstShown?.Add(Convert.ToString(oFrm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm)));
+                    oFrm.DialogResult = DialogResult.OK;
+                }
             };
             oAnswer.Start();
             frmMain oMain = new frmMain(ref oTools);
@@ -201,6 +205,40 @@ namespace Tests
             string sErr = "";
             Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
             Assert.Equal("ADMIN", oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Trim(), true);
+        }
+
+        [Fact]
+        public void OpenCheckedOutFileFromTheWorkspaceMenuNamesTheComputerThatHoldsIt()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            RouteTo(iDocId, "ADMIN");
+            TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'ADMIN', COUT_MCID = 'OTHER-PC', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @a)", "a", iDocId);
+            List<string> lstShown = new List<string>();
+            bool bClicked = false, bAsked = false;
+            WithMainWindow(oTools, oMain =>
+            {
+                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
+                if (!bAsked)
+                {
+                    bAsked = true;
+                    ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
+                }
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
+                for (int h = 0; h < oView.DataRowCount && !bClicked; h++)
+                {
+                    if (oView.GetDataRow(h)["IDOC_ID"].ToString() != iDocId.ToString()) continue;
+                    oView.ClearSelection();
+                    oView.FocusedRowHandle = h;
+                    oView.SelectRow(h);
+                    bClicked = true;
+                    var oItem = (ToolStripMenuItem)typeof(frmDocumentWorkspace).GetField("tsmOpenCheckOutFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oWorkspace);
+                    oItem.PerformClick();
+                }
+                return bClicked;
+            }, lstShown);
+            Assert.True(bClicked, "the routed document was not listed");
+            Assert.Contains(lstShown, s => s != null && s.Contains("OTHER-PC"));
         }
     }
 }

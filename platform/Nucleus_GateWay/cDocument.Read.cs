@@ -150,8 +150,8 @@ namespace Nucleus_GateWay
         {
             try
             {
-                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, OM.ORDER_NO FROM DOCDETAILS_VIEW DV JOIN DOC_INFO DI ON DI.IDOC_ID = DV.IDOC_ID" +
-                    " LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE ";
+                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, OM.ORDER_NO, G.GENEALOGY_STRING FROM DOCDETAILS_VIEW DV JOIN DOC_INFO DI ON DI.IDOC_ID = DV.IDOC_ID" +
+                    " LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DI.GENO_KEY WHERE ";
                 DataSet oDs;
                 if (aiDocIds != null)
                     oDs = oData.Fill(sSql + "DI.IDOC_ID = ANY(@p0) ORDER BY DI.LAST_EDITED_ON DESC", aiDocIds);
