@@ -9,7 +9,8 @@ namespace Nucleus_GateWay
 {
     public partial class cDocument
     {
-        private const string sAssoSelect = "SELECT DIA.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, UM.USER_NAME FROM DOC_INFO_ASSO DIA LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID" +
+        private const string sAssoSelect = "SELECT DIA.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, UM.USER_NAME, FI.ORIGINAL_F_NAME AS DISP_NAME," +
+            " COALESCE((SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DIA.LAST_EDITED_BY), UM.USER_NAME) AS LAST_EDITED_BY_USER FROM DOC_INFO_ASSO DIA LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID" +
             " LEFT JOIN USER_MSTR UM ON UM.LOGIN_NAME = DIA.CREATED_BY WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.LINK_OBJECT_TYPE = 0";
 
         private void AddTable(DataSet oDs, string sName, string sSql, params object[] aoValues)
@@ -23,6 +24,8 @@ namespace Nucleus_GateWay
         private void AddAssociations(DataSet oDs, int iDocId, string sName, string sTypes)
         {
             AddTable(oDs, sName, sAssoSelect + " AND DIA.ASSOCIATION_TYPE IN (" + sTypes + ") ORDER BY DIA.DOC_ID_ASSO", iDocId);
+            // the details screen lists each association as last edited, which a new one is when created
+            foreach (DataRow oDr in oDs.Tables[sName].Rows) if (oDr["LAST_EDITED_ON"] == DBNull.Value) oDr["LAST_EDITED_ON"] = oDr["CREATED_ON"];
         }
 
         // One table per property asked for: the revision (Basic), its versions, revisions, associations, references and tasks.
@@ -51,6 +54,7 @@ namespace Nucleus_GateWay
                             break;
                         case "USER_ASSOCIATIONS":
                         case "ASSOCIATIONS":
+                        case "ASSOCIATED":
                             AddAssociations(oDs, iDocId, "ASSO_MARKUP", "0");
                             AddAssociations(oDs, iDocId, "ASSO_COMMENTS", "1");
                             AddAssociations(oDs, iDocId, "ASSO_SPECTOR", "4");
@@ -65,8 +69,12 @@ namespace Nucleus_GateWay
                         case "SQUADCHECK_FILE": AddAssociations(oDs, iDocId, "ASSO_SQUAD_CHECK", "10"); break;
                         case "REFERENCES":
                         case "REFERENCE":
-                            AddTable(oDs, "REFERENCE_INFO", "SELECT DRD.*, DI.DOC_NO, DI.SHEET_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, FI.ORIGINAL_F_NAME FROM DOC_REF_DOC DRD" +
-                                " JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.REF_IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DRD.IDOC_ID = @p0", iDocId);
+                            // as the details screen reads them: the referenced file and version, the latest file of the referenced document
+                            AddTable(oDs, "DOC_REFERENCES", "SELECT DRD.*, DI.DOC_NO, DI.SHEET_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, DI.USER_REV_NO_VALUE, DI.DOC_NO AS DISP_NAME, DI.VERSION_NO," +
+                                " FI.ORIGINAL_F_NAME, FI.FILE_TYPE, UPPER(FI.FILE_TYPE) AS FILE_ICONS, FI.DOC_TYPE, (SELECT MAX(DV.VERSION_NO) FROM DOC_INFO_VER DV WHERE DV.IDOC_ID = DRD.REF_IDOC_ID AND DV.FILE_ID = FI.FILE_ID) AS REF_VERSION_NO," +
+                                " LF.ORIGINAL_F_NAME AS LATEST_ORIGINAL_F_NAME, UPPER(LF.FILE_TYPE) AS LATEST_FILE_ICONS, UPPER(LF.FILE_TYPE) AS FILE_ICONS1, CASE WHEN COALESCE(LF.COUT_BY, '') <> '' THEN 1 ELSE 0 END AS IS_CHECKEDOUT," +
+                                " COALESCE(DI.LAST_EDITED_ON, DI.CREATED_ON) AS LAST_EDITED_ON, (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = COALESCE(DI.LAST_EDITED_BY, DI.CREATED_BY)) AS LAST_EDITED_BY_USER FROM DOC_REF_DOC DRD" +
+                                " JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.REF_IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = COALESCE(DRD.REF_FILE_ID, DI.FILE_ID) LEFT JOIN FILE_INDEX LF ON LF.FILE_ID = DI.FILE_ID WHERE DRD.IDOC_ID = @p0", iDocId);
                             break;
                         case "TASK_INFO":
                             AddTable(oDs, "TASK_INFO", "SELECT WO.*, WD.TASK_NAME FROM WBS_OBJECTS WO LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID WHERE WO.OBJECT_ID = @p0 AND WO.OBJECT_TYPE = 0", iDocId);
