@@ -102,6 +102,24 @@ namespace Tests
             return lstMessages;
         }
 
+        // Mono's open-file dialog gets the file typed into its name box and is opened; a confirmation is
+        // answered Yes; the add-attachment dialog is confirmed with OK.
+        private static void AnswerAttachmentDialogs(Form oDlg, string sFile)
+        {
+            List<Control> lstCtls = AllControls(oDlg);
+            foreach (Control oCtl in lstCtls)
+                if (oCtl.GetType() == typeof(ComboBox) && ((ComboBox)oCtl).DropDownStyle == ComboBoxStyle.DropDown) oCtl.Text = sFile;
+            foreach (Control oCtl in lstCtls)
+                if (oCtl is Button && (oCtl.Text == "Yes" || oCtl.Text == "Open" || (oDlg is frmAddAssoicated && oCtl.Text == "OK"))) { ((Button)oCtl).PerformClick(); return; }
+        }
+
+        private static List<Control> AllControls(Control oCtl)
+        {
+            List<Control> lstCtls = new List<Control>();
+            foreach (Control oChild in oCtl.Controls) { lstCtls.Add(oChild); lstCtls.AddRange(AllControls(oChild)); }
+            return lstCtls;
+        }
+
         private static IEnumerable<string> GetTexts(Control oCtl)
         {
             foreach (Control oChild in oCtl.Controls)
@@ -198,6 +216,37 @@ namespace Tests
                 ((Button)oFrm.Controls.Find("btnApply", true)[0]).PerformClick();
             });
             Assert.Equal("Pump layout, second issue", Query(oTools, "SELECT DOC_DESCRIPTION FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void AnAttachmentAddedFromTheAttachmentsTabIsListedThereAndRemoved()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string sFile = Path.Combine(Path.GetTempPath(), "att-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");
+            File.WriteAllText(sFile, "pump datasheet");
+            string sListed = null;
+            int iAfterAdd = -1;
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
+                Click(oFrm, "tsmAtttach_Click");
+                iAfterAdd = Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]);
+                var oTree = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlAD", true)[0];
+                foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oGroup in oTree.Nodes)
+                {
+                    if (!oGroup.HasChildren) continue;
+                    var oNode = ((DevExpress.XtraTreeList.Nodes.TreeListNodes)typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)
+                        .GetProperty("Nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oGroup))[0];
+                    sListed = oNode.GetValue(5).ToString();
+                    oTree.FocusedNode = oNode;
+                    oNode.Selected = true;
+                }
+                Click(oFrm, "tsbtnRemove_Click");
+            }, oDlg => AnswerAttachmentDialogs(oDlg, sFile));
+            Assert.Equal(1, iAfterAdd);
+            Assert.Equal(Path.GetFileName(sFile), sListed);
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]));
         }
     }
 }

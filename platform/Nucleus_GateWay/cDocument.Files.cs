@@ -54,7 +54,7 @@ namespace Nucleus_GateWay
                                 { "DOC_ID_ASSO", iAssoId }, { "LINK_OBJECT_ID", iDocId }, { "LINK_OBJECT_TYPE", 0 },
                                 { "LINK_OBJECT_INT_REV_NO", GwData.Text(oDr, "MAIN_DOC_REV_NO").Length > 0 ? GwData.Value(oDr, "MAIN_DOC_REV_NO") : oDoc["INT_REV_NO"] },
                                 { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", GwData.Int(oDr, "ASSO_TYPE", 1) }, { "FILE_ID", iFileId > 0 ? (object)iFileId : null },
-                                { "ASSO_ID", GwData.Value(oDr, "ASSO_ID") }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
+                                { "ASSO_ID", GwData.Text(oDr, "ASSO_ID").Length > 0 ? GwData.Value(oDr, "ASSO_ID") : iAssoId }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
                                 { "SHARE_TYPE", GwData.Value(oDr, "SHARE_TYPE") }, { "ROUTING_ID", GwData.Value(oDr, "ROUTING_ID") }, { "ROUTING_SUB_ID", GwData.Value(oDr, "ROUTING_SUB_ID") },
                                 { "RUN_ID", GwData.Value(oDr, "RUN_ID") }, { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
                             Set(oDr, "ASSO_ID", iAssoId);

@@ -61,7 +61,7 @@ namespace Nucleus_GateWay
                             AddAssociations(oDs, iDocId, "ASSO_DOC", "6");
                             AddAssociations(oDs, iDocId, "ASSO_SQUAD_CHECK", "10");
                             AddAssociations(oDs, iDocId, "ASSO_CLIENT_COMMENT", "11");
-                            AddAssociations(oDs, iDocId, "ASSO_ATTACHMENT", "13");
+                            AddAssociations(oDs, iDocId, "ASSO_ATTACHMENT", "6");
                             break;
                         case "MARKUP_FILE": AddAssociations(oDs, iDocId, "ASSO_MARKUP", "0"); break;
                         case "SPECTOR_FILE": AddAssociations(oDs, iDocId, "ASSO_SPECTOR", "4"); break;
