@@ -139,6 +139,16 @@ namespace Nucleus_GateWay
                 DataRow oFile = oData.Table("SELECT * FROM FILE_INDEX WHERE FILE_ID = @p0", iFileId).Rows[0];
                 if (Convert.ToString(oFile["COUT_BY"]).Length == 0) throw new Exception("The file is not checked out.");
                 int iNewFileId = GwData.Int(oDr, "NEW_FILE_ID");
+                if (iNewFileId <= 0 && GwData.Text(oDr, "TEMP_FILE_URL").Length > 0)
+                {
+                    // the module uploads the file itself and gives its vault address: it is recorded as the new file
+                    string sErr = string.Empty, sName = GwData.Text(oDr, "ORIGINAL_F_NAME");
+                    if (sName.Length == 0) sName = Convert.ToString(oFile["ORIGINAL_F_NAME"]);
+                    if (ManageFile(ref iNewFileId, sName, GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, sName,
+                        (NucleusEnumerators.Document.DocumentType)GwData.Int(oFile, "DOC_TYPE"), GwData.Int(oDr, "IS_ENCRYPTED")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        throw new Exception(sErr);
+                    Set(oDr, "NEW_FILE_ID", iNewFileId);
+                }
                 if (iNewFileId > 0 && iNewFileId != iFileId)
                 {
                     int iVersion = oDoc["VERSION_NO"] == DBNull.Value ? 1 : Convert.ToInt32(oDoc["VERSION_NO"]) + 1;
@@ -452,12 +462,20 @@ namespace Nucleus_GateWay
             {
                 int iNew = GwData.Int(oDr, "NEW_FILE_ID");
                 DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 ? Doc(GwData.Int(oDr, "IDOC_ID")) : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
+                if (iNew <= 0 && GwData.Text(oDr, "TEMP_FILE_URL").Length > 0)
+                {
+                    string sErr = string.Empty;
+                    if (ManageFile(ref iNew, GwData.Text(oDr, "ORIGINAL_F_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "ORIGINAL_F_NAME")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        throw new Exception(sErr);
+                    Set(oDr, "NEW_FILE_ID", iNew);
+                }
                 if (iNew <= 0) throw new Exception("No new file to replace with.");
                 Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iNew }, { "FILE_COMPOSITION", GwData.Value(oDr, "FILE_COMPOSITION") },
                     { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } };
                 if (GwData.Text(oDr, "FILE_COMPOSITION").Length == 0) d.Remove("FILE_COMPOSITION");
                 oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
+                oData.Exec("UPDATE DOC_INFO_VER SET FILE_ID = @p0 WHERE IDOC_ID = @p1 AND INT_REV_NO = @p2 AND VERSION_NO = @p3", iNew, oDoc["IDOC_ID"], oDoc["INT_REV_NO"], oDoc["VERSION_NO"]);
                 oData.Update("FILE_INDEX", new Dictionary<string, object> { { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") } }, "FILE_ID", iNew);
             });
             AddResultTable(roDs);
