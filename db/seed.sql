@@ -151,3 +151,8 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
 
 -- The purposes a print request is asked for.
 INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review'), (2, 'For construction');
+
+-- The groups of the details screen's attachments tab and its removal confirmations.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
+  (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),
+  (17659, 'The file will be deleted permanently. Do you want to continue?'), (17660, 'The file will be removed. Do you want to continue?') ON CONFLICT (MSG_NO) DO NOTHING;

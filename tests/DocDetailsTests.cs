@@ -248,5 +248,29 @@ namespace Tests
             Assert.Equal(Path.GetFileName(sFile), sListed);
             Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]));
         }
+
+        [Fact]
+        public void TheWorkspaceRowReloadedAfterTheDetailsCloseKeepsItsDocument()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocIds = { AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8)), AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8)) };
+            foreach (int iId in aiDocIds)
+            {
+                TestDb.Execute("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, STATUS) VALUES (@r, @d, 'DOC', 1, 0)", "r", iId + 9000, "d", iId);
+                TestDb.Execute("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STATUS) VALUES (@r, @r, 1, 0)", "r", iId + 9000);
+                TestDb.Execute("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_BY, SENT_TO, STATUS, ROUTE_STATUS, IS_READ) VALUES (@r, @r, 1, 'ADMIN', 'ADMIN', 0, 0, 0)", "r", iId + 9000);
+            }
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            DataSet oDs = null;
+            string sErr = "", sCustomFields = "", sCustomJoin = "", sWhere = "";
+            string[] asSql = null;
+            Assert.Equal(1, oDocTools.GetDocumentWorkspaceData(ref oDs, ref sErr, ref sCustomFields, ref sCustomJoin, 0, false, ref sWhere, ref asSql));
+            // as the workspace reloads the row it showed the details of: that row taken out, then fetched again by its routing
+            foreach (DataRow oDr in oDs.Tables[0].Select("IDOC_ID = " + aiDocIds[0])) oDr.Delete();
+            sWhere = " AND WFRH.RUN_ID=" + (aiDocIds[0] + 9000) + " AND WFRH.ROUTING_ID= " + (aiDocIds[0] + 9000) + " AND WFRH.ROUTING_SUB_ID=1";
+            Assert.Equal(1, oDocTools.GetDocumentWorkspaceData(ref oDs, ref sErr, ref sCustomFields, ref sCustomJoin, 0, false, ref sWhere, ref asSql));
+            foreach (int iId in aiDocIds)
+                Assert.Single(oDs.Tables[0].Select("IDOC_ID = " + iId));
+        }
     }
 }

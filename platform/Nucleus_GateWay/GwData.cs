@@ -50,7 +50,8 @@ namespace Nucleus_GateWay
                         oTmp.Tables.Remove(oDt);
                         oDt.TableName = roDs.Tables.Count == 0 ? "Table" : "Table" + roDs.Tables.Count;
                         foreach (DataColumn oCol in oDt.Columns) oCol.ColumnName = oCol.ColumnName.ToUpperInvariant();
-                        roDs.Tables.Add(oDt);
+                        // a copy: Mono's Merge still matches a renamed column by its old name (a merged row then fills added duplicates)
+                        roDs.Tables.Add(oDt.Copy());
                     }
                 }
             }

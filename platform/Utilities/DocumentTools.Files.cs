@@ -135,23 +135,10 @@ namespace Utilities
             return Copy_File(iFileId, ref rsPath, ref rsErr);
         }
 
-        /// <summary>Asks before deleting the selected document's files for good (DocID).</summary>
+        /// <summary>Whether a removed file is deleted for good, which its callers' confirmations name: Remove_File deletes it from the vault.</summary>
         public bool DeleteFilePermanent()
         {
-            try
-            {
-                if (MessageBox.Show("The file will be deleted permanently. Do you want to continue?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-                    return false;
-                DataRow oDr = DocumentRow(DocID);
-                if (oDr == null) return false;
-                string sErr = string.Empty;
-                return Remove_File(UtilData.ToInt(oDr["FILE_ID"]), ref sErr) == 1;
-            }
-            catch (Exception ex)
-            {
-                LogError(ex, "DeleteFilePermanent");
-                return false;
-            }
+            return true;
         }
 
         /// <summary>A file saved with a wrong extension (a zip of a composed file) gets ".zip".</summary>
