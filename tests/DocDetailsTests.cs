@@ -272,5 +272,21 @@ namespace Tests
             foreach (int iId in aiDocIds)
                 Assert.Single(oDs.Tables[0].Select("IDOC_ID = " + iId));
         }
+
+        [Fact]
+        public void AnApprovalCodeChosenFromTheScreenIsSaved()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string sCode = "DD" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            TestDb.Execute("INSERT INTO APPROV_STAT_MSTR (APP_STAT_CODE, DESCRIPTION) VALUES (@c, 'Approved')", "c", sCode);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC_APPR_MAP (GENO_KEY, APP_STAT_CODE) SELECT GENO_KEY, @c FROM DOC_INFO WHERE IDOC_ID = @d", "c", sCode, "d", iDocId);
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemUpdateApprovalStatusCode_LinkClicked"), oDlg =>
+            {
+                foreach (Control oCtl in AllControls(oDlg)) if (oCtl is ComboBox) ((ComboBox)oCtl).SelectedValue = sCode;
+                foreach (Control oCtl in AllControls(oDlg)) if (oCtl is Button && oCtl.Text == "OK") ((Button)oCtl).PerformClick();
+            });
+            Assert.Equal(sCode, Query(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
     }
 }

@@ -44,8 +44,9 @@ namespace Nucleus_GateWay
                     switch (sProp)
                     {
                         case "VERSION":
-                            AddTable(oDs, "VERSION", "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, '' AS FILE_ICONS, DV.CREATED_ON AS FILE_UPLOADED_ON FROM DOC_INFO_VER DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
-                                " WHERE DV.IDOC_ID = @p0 AND DV.INT_REV_NO = @p1 ORDER BY DV.VERSION_NO DESC", iDocId, iRevNo);
+                            AddTable(oDs, "VERSION", "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, '' AS FILE_ICONS, DV.CREATED_ON AS FILE_UPLOADED_ON, DV.INT_REV_NO AS REVISION_NO, DR.REV_NO_VALUE," +
+                                " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DV.CREATED_BY) AS FILE_UPLOADED_BY FROM DOC_INFO_VER DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
+                                " LEFT JOIN DOC_INFO_REV DR ON DR.IDOC_ID = DV.IDOC_ID AND DR.INT_REV_NO = DV.INT_REV_NO WHERE DV.IDOC_ID = @p0 AND DV.INT_REV_NO = @p1 ORDER BY DV.VERSION_NO DESC", iDocId, iRevNo);
                             break;
                         case "REVISION":
                         case "PREV_REV":

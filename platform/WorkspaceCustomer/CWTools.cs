@@ -78,8 +78,7 @@ namespace WorkspaceCustomer
             {
                 DataTable oDt = SmallDb.Query(oTools, "SELECT IDOC_ID, DOC_NO, GENO_KEY, ORDER_ID, APP_STAT_CODE, 0 AS VALUE_CHANGED FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId).Tables[0];
                 if (oDt.Rows.Count == 0) { rsErr = "The document does not exist."; return -1; }
-                DataSet oDs = new DataSet();
-                oDs.Tables.Add(oDt);
+                DataSet oDs = oDt.DataSet;
                 using (frmCustomerWS oFrm = new frmCustomerWS(ref oTools, ref oDs))
                 {
                     oFrm.GenoKey = oDt.Rows[0]["GENO_KEY"] == DBNull.Value ? -1 : Convert.ToInt32(oDt.Rows[0]["GENO_KEY"]);
