@@ -3,6 +3,9 @@ using System.Data;
 using Npgsql;
 using Shared;
 
+// DocGen (its own DocGen.dll) reads through SmallDb and frmPickList.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DocGen")]
+
 namespace Search
 {
     // Parameterised SQL for the small libraries: @p0, @p1 ... take the arguments in order.
