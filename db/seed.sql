@@ -151,6 +151,11 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
 
 -- The purposes a print request is asked for.
 INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review'), (2, 'For construction');
+-- The default columns that the export template of bulk add/update offers for documents.
+INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_DESC, SL_NO, IS_MANDATORY, IS_RULE_CUSTOM) VALUES
+  (1, 0, 'GENEALOGY_STRING', 'Genealogy', 1, 1, 0), (2, 0, 'DOCUMENT_NO', 'Document Number', 2, 1, 0),
+  (3, 0, 'DOC_DESCRIPTION', 'Document Description', 3, 0, 0), (4, 0, 'SHEET_NO', 'Sheet Number', 4, 0, 0),
+  (5, 0, 'CLIENT_DOC_NO', 'Client Document Number', 5, 0, 0);
 
 -- The groups of the details screen's attachments tab and its removal confirmations.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),

@@ -237,8 +237,8 @@ namespace Nucleus_GateWay
                     DataSet oOne = null;
                     if (CheckoutPrerequisites(GwData.Int(oDr, "IDOC_ID"), ref oOne, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success) return NucleusEnumerators.ReturnCode_Nucleus.Failure;
                     if (oOut.Tables.Count == 0) { oOut = oOne; continue; }
-                    oOut.Tables[0].Merge(oOne.Tables[0]);
-                    oOut.Tables[1].Merge(oOne.Tables[1]);
+                    // rows imported: Merge under Mono adds a second set of the same columns
+                    for (int i = 0; i < 2; i++) foreach (DataRow oRow in oOne.Tables[i].Rows) oOut.Tables[i].ImportRow(oRow);
                 }
                 roDs = oOut;
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
@@ -462,10 +462,12 @@ namespace Nucleus_GateWay
             {
                 int iNew = GwData.Int(oDr, "NEW_FILE_ID");
                 DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 ? Doc(GwData.Int(oDr, "IDOC_ID")) : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
+                // the file uploaded for the replace (TEMP_FILE_URL) gets its FILE_INDEX row here, as a new version of the document
                 if (iNew <= 0 && GwData.Text(oDr, "TEMP_FILE_URL").Length > 0)
                 {
                     string sErr = string.Empty;
-                    if (ManageFile(ref iNew, GwData.Text(oDr, "ORIGINAL_F_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "ORIGINAL_F_NAME")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                    if (ManageFile(ref iNew, GwData.Text(oDr, "ORIGINAL_F_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "ORIGINAL_F_NAME"),
+                        NucleusEnumerators.Document.DocumentType.DOCUMENT, GwData.Int(oDr, "IS_ENCRYPTED")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
                         throw new Exception(sErr);
                     Set(oDr, "NEW_FILE_ID", iNew);
                 }
@@ -473,9 +475,10 @@ namespace Nucleus_GateWay
                 Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iNew }, { "FILE_COMPOSITION", GwData.Value(oDr, "FILE_COMPOSITION") },
                     { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } };
                 if (GwData.Text(oDr, "FILE_COMPOSITION").Length == 0) d.Remove("FILE_COMPOSITION");
+                if (GwData.Text(oDr, "TEMP_FILE_URL").Length > 0) d["VERSION_NO"] = oDoc["VERSION_NO"] == DBNull.Value ? 1 : Convert.ToInt32(oDoc["VERSION_NO"]) + 1;
                 oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
-                oData.Exec("UPDATE DOC_INFO_VER SET FILE_ID = @p0 WHERE IDOC_ID = @p1 AND INT_REV_NO = @p2 AND VERSION_NO = @p3", iNew, oDoc["IDOC_ID"], oDoc["INT_REV_NO"], oDoc["VERSION_NO"]);
+                if (d.ContainsKey("VERSION_NO")) AddVersion(Convert.ToInt32(oDoc["IDOC_ID"]), oDoc["INT_REV_NO"], Convert.ToInt32(d["VERSION_NO"]), iNew);
                 oData.Update("FILE_INDEX", new Dictionary<string, object> { { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") } }, "FILE_ID", iNew);
             });
             AddResultTable(roDs);
