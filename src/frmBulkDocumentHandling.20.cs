@@ -818,6 +818,7 @@ namespace Document
         {
             try
             {
+                if (!bBulkAttachDocsToMultyTasks) return;
                 foreach (DataRow oDr in oDsGrid.Tables["Documents"].Rows)
                 {
                     string sDocNo = oDr["DOCUMENT_NO"].ToString().Trim();

@@ -5,9 +5,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -49,7 +51,7 @@ namespace DevExpress.XtraGrid
         // The main view shows in the upper grid; the focused master row's detail view, if its data has one, in the lower grid.
         private DataGridView NewGrid()
         {
-            DataGridView d = new DataGridView();
+            DataGridView d = new EditorHostGrid();
             d.Dock = DockStyle.Fill;
             d.AutoGenerateColumns = false;
             d.AllowUserToAddRows = false;
@@ -88,6 +90,17 @@ namespace DevExpress.XtraGrid
             d.DragOver += (s, e) => OnDragOver(e);
             d.DragDrop += (s, e) => OnDragDrop(e);
             return d;
+        }
+
+        // Enter and Escape typed in an in-place editor reach the editor, which closes itself; the grid would take them as its own.
+        private class EditorHostGrid : DataGridView
+        {
+            protected override bool ProcessDialogKey(Keys keyData)
+            {
+                Keys eKey = keyData & Keys.KeyCode;
+                if ((eKey == Keys.Enter || eKey == Keys.Escape) && Controls.OfType<BaseEdit>().Any(c => c.ContainsFocus)) return false;
+                return base.ProcessDialogKey(keyData);
+            }
         }
 
         internal Point ToGrid(Control c, Point pt)
