@@ -509,7 +509,6 @@ namespace Document
                     }
 
                     roDsXrefs.Tables["FILES"].Rows.Add(oDr);
-                    roDsXrefs.Tables["GENEALOGY"].Rows.Add(1, iSlNo);
                 }
 
                 if (iSlNo > 1)

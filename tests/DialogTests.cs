@@ -21,6 +21,7 @@ namespace Tests
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "dialogs-vault-" + Guid.NewGuid().ToString("N"));
             string sErr = "";
             Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            oTools.LoadFilesIcons(null);
             Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
             return oTools;
         }
@@ -346,7 +347,7 @@ namespace Tests
             DataSet oDs = new DataSet();
             DataTable oDt = oDs.Tables.Add("Documents");
             foreach (string sCol in new[] { "SRLNO", "GENO_TYPE", "PROJECT_NO", "PROJECT_ID", "PROJECT_DESC", "DOCUMENT_GENEALOGY", "DOCUMENT_GENEALOGYID", "SHEET_NO",
-                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED", "DOC_ORIGIN_TYPE", "DOC_ORIGIN", "DOC_ORIGIN_NAME", "CORRESPONDENCE_TYPE", "REV_ID", "REV_NO" })
+                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED", "DOC_ORIGIN_TYPE", "DOC_ORIGIN", "DOC_ORIGIN_NAME", "CORRESPONDENCE_TYPE", "REV_ID", "REV_NO", "GENERATED_NO", "GENERATED_NO_ID", "DOC_NUM_TMPL_ID" })
                 oDt.Columns.Add(sCol, sCol == "SRLNO" || sCol.EndsWith("_ID") || sCol.EndsWith("GENEALOGYID") ? typeof(int) : typeof(string));
             oDt.Rows.Add(1, "", "P-0001", 1, "", sGenealogy, sGenealogy == "" ? (object)DBNull.Value : 1, "1", "", "", "", "0", "", "", 0, "0", "", "", "", "", 1, "");
             return oDs;
@@ -421,15 +422,18 @@ namespace Tests
             Tools oTools = LoggedIn();
             DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
             List<string> lstFiles = new List<string>();
+            int iPumpRows = 0;
             When("frmReferenceHandler", oFrm =>
             {
                 foreach (DataRow oDr in ((frmReferenceHandler)oFrm).oDsXrefs.Tables["FILES"].Rows) lstFiles.Add(oDr["FILE_NAME"].ToString());
+                iPumpRows = ((frmReferenceHandler)oFrm).oDsXrefs.Tables["XREFVIEW"].Select("FILE_NAME = 'pump.xrf'").Length;
                 Click(oFrm, "btnCancel");
             });
             bool bClear = false;
             string sErr = "";
             Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
             Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
+            Assert.Equal(1, iPumpRows);
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace AppLink
             foreach (DataRow oKnown in oDt.Rows)
                 if (string.Equals(Convert.ToString(oKnown["FILE_PATH"]), sFile, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (iParent > 0) roDsXrefs.Tables["GENEALOGY"].Rows.Add(iParent, oKnown["SL_NO"]);
+                    if (iParent > 1) roDsXrefs.Tables["GENEALOGY"].Rows.Add(iParent, oKnown["SL_NO"]);
                     return (int)oKnown["SL_NO"];
                 }
             int iSlNo = oDt.Rows.Count + 1;
@@ -67,7 +67,7 @@ namespace AppLink
             oDr["WF_TEAM_ID"] = iWFTeamId;
             oDr["WF_TEAM_NAME"] = sWFTeamName;
             oDt.Rows.Add(oDr);
-            if (iParent > 0) roDsXrefs.Tables["GENEALOGY"].Rows.Add(iParent, iSlNo);
+            if (iParent > 1) roDsXrefs.Tables["GENEALOGY"].Rows.Add(iParent, iSlNo);
             List<string> lstRefs = File.Exists(sFile) ? fReferences(sFile) : new List<string>();
             oDr["HAS_CHILD"] = lstRefs.Count > 0 ? 1 : 0;
             foreach (string sRef in lstRefs)
