@@ -221,6 +221,7 @@ namespace SqlServer
                 s = Regex.Replace(s, @"\bNCHAR\b", "char", I);
                 s = Regex.Replace(s, @"\b(SMALL)?DATETIME\b", "timestamp", I);
                 s = Top(s);
+                s = UnionOrderBy(s);
                 s = Regex.Replace(s, @"^\s*DELETE\s+(?!FROM\b)", "DELETE FROM ", I);
                 Match mu = Regex.Match(s, @"^\s*UPDATE\s+(\w+)\s+SET\b.*?(\bFROM\s+(\w+)\s*)(WHERE\b|$)", I | RegexOptions.Singleline);
                 if (mu.Success && string.Equals(mu.Groups[1].Value, mu.Groups[3].Value, StringComparison.OrdinalIgnoreCase))
@@ -322,7 +323,8 @@ namespace SqlServer
                     if (mc.Count == 0) return s;
                     Match m = mc[mc.Count - 1];
                     int iDepth = 0, iEnd = s.Length;
-                    bool bUnion = false;
+                    // A later branch of a UNION ends at the ORDER BY of the whole UNION.
+                    bool bUnion = false, bBranch = Regex.IsMatch(s.Substring(0, m.Index), @"\b(UNION(\s+ALL)?|EXCEPT|INTERSECT)\s*$", I);
                     for (int i = m.Index + m.Length; i < s.Length; i++)
                     {
                         if (s[i] == '(') iDepth++;
@@ -330,7 +332,7 @@ namespace SqlServer
                         else if (iDepth == 0 && s[i] == ';') { iEnd = i; break; }
                         else if (iDepth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1]) && s[i - 1] != '_'))
                         {
-                            Match mk = Regex.Match(s.Substring(i), @"^(UNION|EXCEPT|INTERSECT)\b", I);
+                            Match mk = Regex.Match(s.Substring(i), bBranch ? @"^(UNION|EXCEPT|INTERSECT|ORDER\s+BY)\b" : @"^(UNION|EXCEPT|INTERSECT)\b", I);
                             if (mk.Success) { iEnd = i; bUnion = true; break; }
                         }
                     }
@@ -340,6 +342,30 @@ namespace SqlServer
                     if (bUnion && sLimit != "") sSel = "(" + sSel + ")";
                     s = s.Substring(0, m.Index) + sSel + " " + s.Substring(iEnd);
                 }
+            }
+
+            /// <summary>The ORDER BY of a UNION names its output columns: "T.COL" becomes "COL", the column SQL Server matches.</summary>
+            private static string UnionOrderBy(string s)
+            {
+                int iDepth = 0;
+                bool bUnion = false;
+                for (int i = 0; i < s.Length; i++)
+                {
+                    if (s[i] == '(') iDepth++;
+                    else if (s[i] == ')') iDepth--;
+                    else if (iDepth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1]) && s[i - 1] != '_'))
+                    {
+                        string sAt = s.Substring(i, Math.Min(12, s.Length - i));
+                        if (Regex.IsMatch(sAt, @"^(UNION|EXCEPT|INTERSECT)\b", I)) bUnion = true;
+                        else if (bUnion && Regex.IsMatch(sAt, @"^ORDER\s+BY\b", I))
+                        {
+                            int iEnd = s.IndexOf(';', i);
+                            if (iEnd < 0) iEnd = s.Length;
+                            return s.Substring(0, i) + Regex.Replace(s.Substring(i, iEnd - i), @"\b[A-Za-z_]\w*\.(?=[A-Za-z_])", "") + s.Substring(iEnd);
+                        }
+                    }
+                }
+                return s;
             }
 
             /// <summary>OUTER APPLY becomes LEFT JOIN LATERAL ... ON TRUE, CROSS APPLY CROSS JOIN LATERAL.</summary>
