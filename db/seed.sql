@@ -157,6 +157,10 @@ INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_D
   (3, 0, 'DOC_DESCRIPTION', 'Document Description', 3, 0, 0), (4, 0, 'SHEET_NO', 'Sheet Number', 4, 0, 0),
   (5, 0, 'CLIENT_DOC_NO', 'Client Document Number', 5, 0, 0);
 
+-- The groups of the details screen's attachments tab and its removal confirmations.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
+  (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),
+  (17659, 'The file will be deleted permanently. Do you want to continue?'), (17660, 'The file will be removed. Do you want to continue?') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The texts the document workspace's menus show (acknowledge, regret, open checked-out file, send all, single selection, approval code, copy specter, reply, replace).
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
   (164, E'The selected document has not been issued on an external transmittal.'),

@@ -102,6 +102,24 @@ namespace Tests
             return lstMessages;
         }
 
+        // Mono's open-file dialog gets the file typed into its name box and is opened; a confirmation is
+        // answered Yes; the add-attachment dialog is confirmed with OK.
+        private static void AnswerAttachmentDialogs(Form oDlg, string sFile)
+        {
+            List<Control> lstCtls = AllControls(oDlg);
+            foreach (Control oCtl in lstCtls)
+                if (oCtl.GetType() == typeof(ComboBox) && ((ComboBox)oCtl).DropDownStyle == ComboBoxStyle.DropDown) oCtl.Text = sFile;
+            foreach (Control oCtl in lstCtls)
+                if (oCtl is Button && (oCtl.Text == "Yes" || oCtl.Text == "Open" || (oDlg is frmAddAssoicated && oCtl.Text == "OK"))) { ((Button)oCtl).PerformClick(); return; }
+        }
+
+        private static List<Control> AllControls(Control oCtl)
+        {
+            List<Control> lstCtls = new List<Control>();
+            foreach (Control oChild in oCtl.Controls) { lstCtls.Add(oChild); lstCtls.AddRange(AllControls(oChild)); }
+            return lstCtls;
+        }
+
         private static IEnumerable<string> GetTexts(Control oCtl)
         {
             foreach (Control oChild in oCtl.Controls)
@@ -198,6 +216,77 @@ namespace Tests
                 ((Button)oFrm.Controls.Find("btnApply", true)[0]).PerformClick();
             });
             Assert.Equal("Pump layout, second issue", Query(oTools, "SELECT DOC_DESCRIPTION FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void AnAttachmentAddedFromTheAttachmentsTabIsListedThereAndRemoved()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string sFile = Path.Combine(Path.GetTempPath(), "att-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");
+            File.WriteAllText(sFile, "pump datasheet");
+            string sListed = null;
+            int iAfterAdd = -1;
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
+                Click(oFrm, "tsmAtttach_Click");
+                iAfterAdd = Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]);
+                var oTree = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlAD", true)[0];
+                foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oGroup in oTree.Nodes)
+                {
+                    if (!oGroup.HasChildren) continue;
+                    var oNode = ((DevExpress.XtraTreeList.Nodes.TreeListNodes)typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)
+                        .GetProperty("Nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oGroup))[0];
+                    sListed = oNode.GetValue(5).ToString();
+                    oTree.FocusedNode = oNode;
+                    oNode.Selected = true;
+                }
+                Click(oFrm, "tsbtnRemove_Click");
+            }, oDlg => AnswerAttachmentDialogs(oDlg, sFile));
+            Assert.Equal(1, iAfterAdd);
+            Assert.Equal(Path.GetFileName(sFile), sListed);
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]));
+        }
+
+        [Fact]
+        public void TheWorkspaceRowReloadedAfterTheDetailsCloseKeepsItsDocument()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocIds = { AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8)), AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8)) };
+            foreach (int iId in aiDocIds)
+            {
+                TestDb.Execute("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, STATUS) VALUES (@r, @d, 'DOC', 1, 0)", "r", iId + 9000, "d", iId);
+                TestDb.Execute("INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STATUS) VALUES (@r, @r, 1, 0)", "r", iId + 9000);
+                TestDb.Execute("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_BY, SENT_TO, STATUS, ROUTE_STATUS, IS_READ) VALUES (@r, @r, 1, 'ADMIN', 'ADMIN', 0, 0, 0)", "r", iId + 9000);
+            }
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            DataSet oDs = null;
+            string sErr = "", sCustomFields = "", sCustomJoin = "", sWhere = "";
+            string[] asSql = null;
+            Assert.Equal(1, oDocTools.GetDocumentWorkspaceData(ref oDs, ref sErr, ref sCustomFields, ref sCustomJoin, 0, false, ref sWhere, ref asSql));
+            // as the workspace reloads the row it showed the details of: that row taken out, then fetched again by its routing
+            foreach (DataRow oDr in oDs.Tables[0].Select("IDOC_ID = " + aiDocIds[0])) oDr.Delete();
+            sWhere = " AND WFRH.RUN_ID=" + (aiDocIds[0] + 9000) + " AND WFRH.ROUTING_ID= " + (aiDocIds[0] + 9000) + " AND WFRH.ROUTING_SUB_ID=1";
+            Assert.Equal(1, oDocTools.GetDocumentWorkspaceData(ref oDs, ref sErr, ref sCustomFields, ref sCustomJoin, 0, false, ref sWhere, ref asSql));
+            foreach (int iId in aiDocIds)
+                Assert.Single(oDs.Tables[0].Select("IDOC_ID = " + iId));
+        }
+
+        [Fact]
+        public void AnApprovalCodeChosenFromTheScreenIsSaved()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string sCode = "DD" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            TestDb.Execute("INSERT INTO APPROV_STAT_MSTR (APP_STAT_CODE, DESCRIPTION) VALUES (@c, 'Approved')", "c", sCode);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC_APPR_MAP (GENO_KEY, APP_STAT_CODE) SELECT GENO_KEY, @c FROM DOC_INFO WHERE IDOC_ID = @d", "c", sCode, "d", iDocId);
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemUpdateApprovalStatusCode_LinkClicked"), oDlg =>
+            {
+                foreach (Control oCtl in AllControls(oDlg)) if (oCtl is ComboBox) ((ComboBox)oCtl).SelectedValue = sCode;
+                foreach (Control oCtl in AllControls(oDlg)) if (oCtl is Button && oCtl.Text == "OK") ((Button)oCtl).PerformClick();
+            });
+            Assert.Equal(sCode, Query(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
         }
     }
 }
