@@ -176,3 +176,7 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
   (7814, E'Only a correspondence can be replied to.'),
   (8078, E'The document is checked out on another computer ('),
   (8079, E'The document is checked out by ');
+
+-- ===== A second user (send a copy, reassign): in the administrators' group =====
+INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED, LOGIN_ID, INITIAL, MYDOC_DISPLAY_COUNT) VALUES ('REVIEWER', 'Reviewer', 0, 2, 'RV', 100);
+INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) VALUES ('REVIEWER', 'ADMIN');

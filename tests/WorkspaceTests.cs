@@ -240,5 +240,48 @@ namespace Tests
             Assert.True(bClicked, "the routed document was not listed");
             Assert.Contains(lstShown, s => s != null && s.Contains("OTHER-PC"));
         }
+
+        [Fact]
+        public void SendACopyPutsTheDocumentInTheRecipientsWorkspaceAndLeavesTheSendersRouting()
+        {
+            Tools oTools = LoggedIn();
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_COPY_TO', 'Copy reader', 0) ON CONFLICT DO NOTHING");
+            int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            RouteTo(iDocId, "ADMIN");
+            Func<string, DataTable> fnWorkspace = sLogin =>
+            {
+                DataSet oDs = null;
+                string sErr = "";
+                new Nucleus_GateWay.cDocument(ref oTools).GetDocumentWorkspace(sLogin, 0, "", "", ref oDs, ref sErr);
+                return new DataView(oDs.Tables[0], "IDOC_ID = " + iDocId, "", DataViewRowState.CurrentRows).ToTable();
+            };
+            DataSet dsSend = new DataSet();
+            dsSend.Tables.Add(fnWorkspace("ADMIN"));
+            var oSendTo = new Workflow.frmSendTo(ref oTools, ref dsSend, "DOC", true, NucleusEnumerators.Nucleus_Objects.None);
+            System.Windows.Forms.Timer oPick = new System.Windows.Forms.Timer { Interval = 200 };
+            oPick.Tick += (s, e) =>
+            {
+                Form oFrm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "frmPickRows" && f.Visible);
+                if (oFrm == null) return;
+                oPick.Stop();
+                var oGrid = oFrm.Controls.OfType<DataGridView>().Single();
+                oGrid.ClearSelection();
+                oGrid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["LOGIN_NAME"].Value.ToString() == "T_COPY_TO").Selected = true;
+                oFrm.DialogResult = DialogResult.OK;
+            };
+            oPick.Start();
+            oSendTo.Show();
+            foreach (string sButton in new[] { "btnTo", "btnSend" })
+                ((Button)typeof(Workflow.frmSendTo).GetField(sButton, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oSendTo)).PerformClick();
+            oPick.Stop();
+            DataRowCollection aoCopy = fnWorkspace("T_COPY_TO").Rows;
+            Assert.Single(aoCopy);
+            Assert.Equal("ADMIN", aoCopy[0]["SENT_BY"].ToString());
+            Assert.Equal(2, Convert.ToInt32(aoCopy[0]["ROUTE_SUB_TYPE"]));
+            DataRowCollection aoMine = fnWorkspace("ADMIN").Rows;
+            Assert.Single(aoMine);
+            Assert.Equal(iDocId + 9000, Convert.ToInt32(aoMine[0]["ROUTING_ID"]));
+            Assert.Equal(DBNull.Value, aoMine[0]["ROUTE_SUB_TYPE"]);
+        }
     }
 }

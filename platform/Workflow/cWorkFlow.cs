@@ -229,15 +229,17 @@ namespace Workflow
         /// </summary>
         internal int CompleteRouting(int iRunId, int iRoutingId, string sComments, int iNextStage, ref bool rbStageDone, ref string rsErr)
         {
-            DataTable oMine = oData.Table("SELECT RH.ROUTING_SUB_ID, RH.SENT_TO_STAGE_ID, RH.ROUTE_STATUS, WR.WF_TEAM_ID FROM WF_RUN_ROUTING_HISTORY RH INNER JOIN WF_RUN WR ON WR.RUN_ID=RH.RUN_ID " +
+            DataTable oMine = oData.Table("SELECT RH.ROUTING_SUB_ID, RH.SENT_TO_STAGE_ID, RH.ROUTE_STATUS, RH.ROUTE_SUB_TYPE, WR.WF_TEAM_ID FROM WF_RUN_ROUTING_HISTORY RH INNER JOIN WF_RUN WR ON WR.RUN_ID=RH.RUN_ID " +
                 "WHERE RH.RUN_ID=@r AND RH.ROUTING_ID=@g AND RH.STATUS=0 AND RH.SENT_TO=@l AND WR.STATUS=0", "r", iRunId, "g", iRoutingId, "l", oTools.LoginName ?? "");
             if (oMine.Rows.Count == 0) { rsErr = "You are not a user of the current stage of this workflow."; return 0; }
             int iStage = Convert.ToInt32(oMine.Rows[0]["SENT_TO_STAGE_ID"]);
             int iTeamId = Convert.ToInt32(oMine.Rows[0]["WF_TEAM_ID"]);
             oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET STATUS=1, COMPLETED_ON=now(), PERCENT_USER_COMPLETED=100 WHERE ROUTING_ID=@g AND STATUS=0 AND SENT_TO=@l",
                 "g", iRoutingId, "l", oTools.LoginName);
+            // a copy for information (ROUTE_SUB_TYPE 2) is only taken out of its user's workspace
+            if (oMine.Rows[0]["ROUTE_SUB_TYPE"].ToString() == "2") { rbStageDone = false; return 1; }
             int iAnyOne = oData.Int("SELECT APPROVAL_OF_STAGE FROM WF_RUN_STAGE_STATUS WHERE ROUTING_ID=@g", "g", iRoutingId);
-            int iLeft = oData.Int("SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID=@g AND STATUS=0", "g", iRoutingId);
+            int iLeft = oData.Int("SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID=@g AND STATUS=0 AND COALESCE(ROUTE_SUB_TYPE,0)<>2", "g", iRoutingId);
             if (iLeft > 0 && iAnyOne != 1) { rbStageDone = false; return 1; }
             CloseRouting(iRoutingId, 0);
             rbStageDone = true;
