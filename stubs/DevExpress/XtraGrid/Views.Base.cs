@@ -157,7 +157,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Source_ListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.Reset) Rebuild();
+            if (e.ListChangedType != ListChangedType.Reset) return;
+            // a change made by a background worker is shown on the grid's own thread
+            if (oGrid != null && oGrid.IsHandleCreated && oGrid.InvokeRequired) { oGrid.BeginInvoke((Action)Rebuild); return; }
+            Rebuild();
         }
 
         internal void Rebuild()
