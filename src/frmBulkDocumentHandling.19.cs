@@ -1008,7 +1008,7 @@ namespace Document
             oDsSelected.Tables[0].TableName = "Documents";
             frmDocProperties oFrmProperties = new frmDocProperties(ref oTools, ref oDsSelected);
             oFrmProperties.StartPosition = FormStartPosition.CenterScreen;
-            if (oFrmProperties.ShowDialog() == DialogResult.Cancel) return;
+            oFrmProperties.ShowDialog();
             oDsGrid.Tables["Documents"].Merge(oDsSelected.Tables[0]);
             oDsGrid.AcceptChanges();
             grdDocuments.RefreshDataSource();
