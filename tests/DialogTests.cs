@@ -21,6 +21,7 @@ namespace Tests
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "dialogs-vault-" + Guid.NewGuid().ToString("N"));
             string sErr = "";
             Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            oTools.LoadFilesIcons(null);
             Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
             return oTools;
         }
@@ -131,22 +132,24 @@ namespace Tests
             }
         }
 
-        // Checks the document out to a folder of its own and returns the local file.
+        // Checks the document out to a folder of its own through the check-out dialog and returns the local file.
         private static string CheckOut(Tools oTools, int iDocId)
         {
-            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
-            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sPath = "";
             Directory.CreateDirectory(sFolder);
-            DataSet oDs = null;
-            Assert.Equal(1, oDocTools.Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
-            DataTable oDt = oDs.Tables[0];
-            oDt.TableName = "DOC_DETAILS";
-            foreach (string sCol in new[] { "ICHK", "CAN_CHECKOUT", "TO_BE_WATCHED" }) oDt.Columns.Add(sCol, typeof(int));
-            oDt.Columns.Add("REASON", typeof(string));
-            oDt.Rows[0]["ICHK"] = 1;
-            oDt.Rows[0]["COUT_PATH"] = Path.Combine(sFolder, oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
-            Assert.NotEqual(-1, oDocTools.CheckOut(ref oDs, ref sErr));
-            return oDt.Rows[0]["COUT_PATH"].ToString();
+            List<int> lstDocs = new List<int> { iDocId };
+            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
+            When("frmMultipleCheckOut", oFrm =>
+            {
+                DataRow oDr = ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows[0];
+                oDr["COUT_PATH"] = sPath = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
+                Click(oFrm, "btnOK");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oCheckOut.ShowDialog();
+            oAnswer.Stop();
+            Assert.True(File.Exists(sPath));
+            return sPath;
         }
 
         private static DataRow DocState(Tools oTools, int iDocId)
@@ -338,15 +341,15 @@ namespace Tests
             Assert.Equal(1, aiShown[0]);
         }
 
-        // The rows a task module hands to the properties dialog: one document without a number.
+        // The rows a task module hands to the properties dialog: one document of the first project without a number.
         private static DataSet DocumentsToNumber(string sGenealogy)
         {
             DataSet oDs = new DataSet();
             DataTable oDt = oDs.Tables.Add("Documents");
             foreach (string sCol in new[] { "SRLNO", "GENO_TYPE", "PROJECT_NO", "PROJECT_ID", "PROJECT_DESC", "DOCUMENT_GENEALOGY", "DOCUMENT_GENEALOGYID", "SHEET_NO",
-                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED", "DOC_ORIGIN_TYPE", "DOC_ORIGIN", "DOC_ORIGIN_NAME" })
+                "SYSTEM_CODE", "ORDER_SYSTEM_DESCRIPTION", "DOCUMENT_NO", "VALUE_CHANGED", "CLIENT_DOC_NO", "CLIENT_GENERATED_NO", "CLIENT_GENERATED_NO_ID", "CLIENT_VALUE_CHANGED", "DOC_ORIGIN_TYPE", "DOC_ORIGIN", "DOC_ORIGIN_NAME", "CORRESPONDENCE_TYPE", "REV_ID", "REV_NO", "GENERATED_NO", "GENERATED_NO_ID", "DOC_NUM_TMPL_ID" })
                 oDt.Columns.Add(sCol, sCol == "SRLNO" || sCol.EndsWith("_ID") || sCol.EndsWith("GENEALOGYID") ? typeof(int) : typeof(string));
-            oDt.Rows.Add(1, "", "", -1, "", sGenealogy, sGenealogy == "" ? (object)DBNull.Value : 1, "1", "", "", "", "0", "", "", 0, "0", "", "", "");
+            oDt.Rows.Add(1, "", "P-0001", 1, "", sGenealogy, sGenealogy == "" ? (object)DBNull.Value : 1, "1", "", "", "", "0", "", "", 0, "0", "", "", "", "", 1, "");
             return oDs;
         }
 
@@ -365,6 +368,128 @@ namespace Tests
             Assert.Equal(1, aiShown[0]);
             Assert.Equal("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
             oProps.Close();
+        }
+
+        [Fact]
+        public void SeveralDocumentsAreCheckedInAtOnce()
+        {
+            Tools oTools = LoggedIn();
+            int iOne = AddDocument(oTools, "one.txt", "one"), iTwo = AddDocument(oTools, "two.txt", "two");
+            File.WriteAllText(CheckOut(oTools, iOne), "one changed");
+            File.WriteAllText(CheckOut(oTools, iTwo), "two changed");
+            List<int> lstDocs = new List<int> { iOne, iTwo };
+            string sErr = "";
+            When("frmMultipleCheckIn", oFrm => Click(oFrm, "btnOK"));
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            new Document.DocumentTools(ref oTools).MultipleCheckIn(ref lstDocs, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal("", sErr);
+            foreach (int iDocId in lstDocs)
+            {
+                Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
+                Assert.Equal("", DocState(oTools, iDocId)["COUT_BY"].ToString());
+            }
+            Assert.Equal("two changed", VaultText(oTools, iTwo));
+        }
+
+        [Fact]
+        public void SeveralDocumentsAreCheckedOutToAFolder()
+        {
+            Tools oTools = LoggedIn();
+            int iOne = AddDocument(oTools, "out1.txt", "one"), iTwo = AddDocument(oTools, "out2.txt", "two");
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            List<int> lstDocs = new List<int> { iOne, iTwo };
+            // as frmExternalLinkList opens it for the selected references
+            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
+            When("frmMultipleCheckOut", oFrm =>
+            {
+                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
+                    oDr["COUT_PATH"] = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
+                Click(oFrm, "btnOK");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oCheckOut.ShowDialog();
+            oAnswer.Stop();
+            foreach (int iDocId in lstDocs)
+                Assert.Equal("ADMIN", DocState(oTools, iDocId)["COUT_BY"].ToString());
+            Assert.Equal(2, Directory.GetFiles(sFolder).Length);
+        }
+
+        [Fact]
+        public void ExpressFetchListsTheFilesBesideTheMainFile()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            List<string> lstFiles = new List<string>();
+            int iPumpRows = 0;
+            When("frmReferenceHandler", oFrm =>
+            {
+                foreach (DataRow oDr in ((frmReferenceHandler)oFrm).oDsXrefs.Tables["FILES"].Rows) lstFiles.Add(oDr["FILE_NAME"].ToString());
+                iPumpRows = ((frmReferenceHandler)oFrm).oDsXrefs.Tables["XREFVIEW"].Select("FILE_NAME = 'pump.xrf'").Length;
+                Click(oFrm, "btnCancel");
+            });
+            bool bClear = false;
+            string sErr = "";
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true));
+            Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
+            Assert.Equal(1, iPumpRows);
+        }
+
+        [Fact]
+        public void DocumentNumberIsGeneratedFromTheNumberingDialog()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDs = DocumentsToNumber("DOC");
+            frmDocProperties oProps = new frmDocProperties(ref oTools, ref oDs);
+            oProps.Show();
+            TextBox txtGenealogy = (TextBox)Member(oProps, "txtGenealogy");
+            txtGenealogy.Text = "DOC";
+            txtGenealogy.Tag = 1;
+            When("frmDocumentNumberGeneration", oFrm =>
+            {
+                Click(oFrm, "btnDocNumGen");
+                ((RadioButton)Member(oFrm, "optGenearateForAll")).Checked = true;
+                Click(oFrm, "btnApply");
+                Click(oFrm, "btnOKClose");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oProps.GetType().GetMethod("lnkNumberingOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oProps, new object[] { null, null });
+            oAnswer.Stop();
+            Assert.NotEqual("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
+            oProps.Close();
+        }
+
+        [Fact]
+        public void ReplacedFileBecomesTheDocumentsNewVersion()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "layout.txt", "first issue");
+            DataSet oDsDocs = null;
+            string sErr = "";
+            // the rows frmExternalLinkList hands to the replace dialog
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID, INT_REV_NO, DOC_NO, REV_NO_VALUE, VERSION_NO, DOC_DESCRIPTION, ORIGINAL_F_NAME, FILE_TYPE, ORDER_ID, RELEASED_BY, RELEASED_ON, LAST_EDITED_BY, LAST_EDITED_ON, FI.FILE_ID, SOURCE_LOCATION, REV_SERIES_ID, GENO_KEY, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_NO_STATUS, USER_REV_SERIES_ID, REV_NO_INDEX, DOC_STATUS, DOC_TYPE, FILE_COMPOSITION FROM DOC_INFO INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DOC_INFO.FILE_ID WHERE IDOC_ID IN (" + iDocId + ")" }, ref oDsDocs, ref sErr));
+            List<int> lstDocs = new List<int> { iDocId };
+            string sNewFile = TempFile("layout.txt", "second issue");
+            frmMultipleReplace oReplace = new frmMultipleReplace(ref oTools, ref lstDocs, ref oDsDocs);
+            oReplace.ObjectType = Enumerators.BulkReplace.FromAddDocuments;
+            When("frmMultipleReplace", oFrm =>
+            {
+                DataRow oDr = ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows[0];
+                oDr["REPLACE_FILE_NAME"] = sNewFile;
+                oDr["SELECT_REPLACE"] = 1;
+                // enabled again as the shell's watcher does once the program is idle (HiddenDialogs)
+                oFrm.Enabled = true;
+                Click(oFrm, "btnOK");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oReplace.ShowDialog();
+            Thread oWork = (Thread)Member(oReplace, "oThread");
+            // the replace runs on its own thread and reports through the form: the message loop keeps running meanwhile
+            while (oWork != null && oWork.IsAlive) { Application.DoEvents(); Thread.Sleep(50); }
+            oAnswer.Stop();
+            Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
+            Assert.Equal("second issue", VaultText(oTools, iDocId));
         }
     }
 }

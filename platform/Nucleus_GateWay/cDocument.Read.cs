@@ -9,7 +9,8 @@ namespace Nucleus_GateWay
 {
     public partial class cDocument
     {
-        private const string sAssoSelect = "SELECT DIA.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, UM.USER_NAME FROM DOC_INFO_ASSO DIA LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID" +
+        private const string sAssoSelect = "SELECT DIA.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, UM.USER_NAME, FI.ORIGINAL_F_NAME AS DISP_NAME," +
+            " COALESCE((SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DIA.LAST_EDITED_BY), UM.USER_NAME) AS LAST_EDITED_BY_USER FROM DOC_INFO_ASSO DIA LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID" +
             " LEFT JOIN USER_MSTR UM ON UM.LOGIN_NAME = DIA.CREATED_BY WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.LINK_OBJECT_TYPE = 0";
 
         private void AddTable(DataSet oDs, string sName, string sSql, params object[] aoValues)
@@ -23,6 +24,8 @@ namespace Nucleus_GateWay
         private void AddAssociations(DataSet oDs, int iDocId, string sName, string sTypes)
         {
             AddTable(oDs, sName, sAssoSelect + " AND DIA.ASSOCIATION_TYPE IN (" + sTypes + ") ORDER BY DIA.DOC_ID_ASSO", iDocId);
+            // the details screen lists each association as last edited, which a new one is when created
+            foreach (DataRow oDr in oDs.Tables[sName].Rows) if (oDr["LAST_EDITED_ON"] == DBNull.Value) oDr["LAST_EDITED_ON"] = oDr["CREATED_ON"];
         }
 
         // One table per property asked for: the revision (Basic), its versions, revisions, associations, references and tasks.
@@ -41,8 +44,9 @@ namespace Nucleus_GateWay
                     switch (sProp)
                     {
                         case "VERSION":
-                            AddTable(oDs, "VERSION", "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, '' AS FILE_ICONS, DV.CREATED_ON AS FILE_UPLOADED_ON FROM DOC_INFO_VER DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
-                                " WHERE DV.IDOC_ID = @p0 AND DV.INT_REV_NO = @p1 ORDER BY DV.VERSION_NO DESC", iDocId, iRevNo);
+                            AddTable(oDs, "VERSION", "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, '' AS FILE_ICONS, DV.CREATED_ON AS FILE_UPLOADED_ON, DV.INT_REV_NO AS REVISION_NO, DR.REV_NO_VALUE," +
+                                " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DV.CREATED_BY) AS FILE_UPLOADED_BY FROM DOC_INFO_VER DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
+                                " LEFT JOIN DOC_INFO_REV DR ON DR.IDOC_ID = DV.IDOC_ID AND DR.INT_REV_NO = DV.INT_REV_NO WHERE DV.IDOC_ID = @p0 AND DV.INT_REV_NO = @p1 ORDER BY DV.VERSION_NO DESC", iDocId, iRevNo);
                             break;
                         case "REVISION":
                         case "PREV_REV":
@@ -51,13 +55,14 @@ namespace Nucleus_GateWay
                             break;
                         case "USER_ASSOCIATIONS":
                         case "ASSOCIATIONS":
+                        case "ASSOCIATED":
                             AddAssociations(oDs, iDocId, "ASSO_MARKUP", "0");
                             AddAssociations(oDs, iDocId, "ASSO_COMMENTS", "1");
                             AddAssociations(oDs, iDocId, "ASSO_SPECTOR", "4");
                             AddAssociations(oDs, iDocId, "ASSO_DOC", "6");
                             AddAssociations(oDs, iDocId, "ASSO_SQUAD_CHECK", "10");
                             AddAssociations(oDs, iDocId, "ASSO_CLIENT_COMMENT", "11");
-                            AddAssociations(oDs, iDocId, "ASSO_ATTACHMENT", "13");
+                            AddAssociations(oDs, iDocId, "ASSO_ATTACHMENT", "6");
                             break;
                         case "MARKUP_FILE": AddAssociations(oDs, iDocId, "ASSO_MARKUP", "0"); break;
                         case "SPECTOR_FILE": AddAssociations(oDs, iDocId, "ASSO_SPECTOR", "4"); break;
@@ -65,8 +70,12 @@ namespace Nucleus_GateWay
                         case "SQUADCHECK_FILE": AddAssociations(oDs, iDocId, "ASSO_SQUAD_CHECK", "10"); break;
                         case "REFERENCES":
                         case "REFERENCE":
-                            AddTable(oDs, "REFERENCE_INFO", "SELECT DRD.*, DI.DOC_NO, DI.SHEET_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, FI.ORIGINAL_F_NAME FROM DOC_REF_DOC DRD" +
-                                " JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.REF_IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DRD.IDOC_ID = @p0", iDocId);
+                            // as the details screen reads them: the referenced file and version, the latest file of the referenced document
+                            AddTable(oDs, "DOC_REFERENCES", "SELECT DRD.*, DI.DOC_NO, DI.SHEET_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, DI.USER_REV_NO_VALUE, DI.DOC_NO AS DISP_NAME, DI.VERSION_NO," +
+                                " FI.ORIGINAL_F_NAME, FI.FILE_TYPE, UPPER(FI.FILE_TYPE) AS FILE_ICONS, FI.DOC_TYPE, (SELECT MAX(DV.VERSION_NO) FROM DOC_INFO_VER DV WHERE DV.IDOC_ID = DRD.REF_IDOC_ID AND DV.FILE_ID = FI.FILE_ID) AS REF_VERSION_NO," +
+                                " LF.ORIGINAL_F_NAME AS LATEST_ORIGINAL_F_NAME, UPPER(LF.FILE_TYPE) AS LATEST_FILE_ICONS, UPPER(LF.FILE_TYPE) AS FILE_ICONS1, CASE WHEN COALESCE(LF.COUT_BY, '') <> '' THEN 1 ELSE 0 END AS IS_CHECKEDOUT," +
+                                " COALESCE(DI.LAST_EDITED_ON, DI.CREATED_ON) AS LAST_EDITED_ON, (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = COALESCE(DI.LAST_EDITED_BY, DI.CREATED_BY)) AS LAST_EDITED_BY_USER FROM DOC_REF_DOC DRD" +
+                                " JOIN DOC_INFO DI ON DI.IDOC_ID = DRD.REF_IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = COALESCE(DRD.REF_FILE_ID, DI.FILE_ID) LEFT JOIN FILE_INDEX LF ON LF.FILE_ID = DI.FILE_ID WHERE DRD.IDOC_ID = @p0", iDocId);
                             break;
                         case "TASK_INFO":
                             AddTable(oDs, "TASK_INFO", "SELECT WO.*, WD.TASK_NAME FROM WBS_OBJECTS WO LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID WHERE WO.OBJECT_ID = @p0 AND WO.OBJECT_TYPE = 0", iDocId);
@@ -80,7 +89,7 @@ namespace Nucleus_GateWay
                             foreach (string sCol in oData.Columns("DOC_INFO").Keys) if (!dRevCols.ContainsKey(sCol)) sDocCols += ", DI." + sCol;
                             AddTable(oDs, "DOC_DETAILS", "SELECT DR.*" + sDocCols + ", DI.DOC_STATUS AS CURRENT_DOC_STATUS, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.DOC_TYPE, FI.COUT_BY, FI.COUT_PATH, FI.COUT_COMMENT, FI.VAULT_PATH, '' AS FILE_ICONS, DPD.CORR_SOURCE, FI.COUT_MCID, FI.COUT_ON, G.GENEALOGY_STRING, OM.ORDER_NO," +
                                 " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DI.CREATED_BY) AS CREATED_BY_USER_NAME, (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DI.LAST_EDITED_BY) AS LAST_EDITED_BY_USER_NAME," +
-                                " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = FI.COUT_BY) AS COUT_BY_USER_NAME" +
+                                " (SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = FI.COUT_BY) AS COUT_BY_USER_NAME, (SELECT MAX(DLT.ALLOW_LINKING) FROM DOC_LINK_TYPES DLT WHERE DLT.EXTENSION = FI.FILE_TYPE) AS ALLOW_LINKING" +
                                 " FROM DOC_INFO_REV DR JOIN DOC_INFO DI ON DI.IDOC_ID = DR.IDOC_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DR.FILE_ID LEFT JOIN DP_LEVEL_DOC DPD ON DPD.GENO_KEY = DI.GENO_KEY" +
                                 " LEFT JOIN GENEALOGY G ON G.GENO_KEY = DI.GENO_KEY LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE DR.IDOC_ID = @p0 AND DR.INT_REV_NO = @p1", iDocId, iRevNo);
                             break;
@@ -107,7 +116,8 @@ namespace Nucleus_GateWay
                 List<string> lCols = new List<string> { "WS.*" };
                 foreach (string sCol in dView.Keys)
                     if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
-                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID";
+                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_MCID, FI.COUT_PATH, FI.COUT_COMMENT, FI.CIN_COMMENT, FI.DOC_TYPE, G.GENEALOGY_STRING FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID" +
+                    " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DV.GENO_KEY";
                 string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
                     "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere);
                 DataSet oDs = oData.Fill(sSql, sLoginName);
