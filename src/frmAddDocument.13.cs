@@ -1365,7 +1365,7 @@ namespace Document
             try
             {
                 DataTable oDtTemplate = GetParamData("SELECT COALESCE(DOC_NUM_TMPL_ID, 0) FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iDOC_GENO_Key);
-                DataTable oDtConfig = GetParamData("SELECT COALESCE(DOC_NUM_AUTOGEN, 0) FROM CONFIG_DOC");
+                DataTable oDtConfig = GetParamData("SELECT COALESCE(DOC_NUM_AUTOGEN, '0') FROM CONFIG_DOC");
                 bool bAuto = (oDtTemplate.Rows.Count > 0 && oTools.ConvertToInt(oDtTemplate.Rows[0][0]) > 0)
                     || (oDtConfig.Rows.Count > 0 && oTools.ConvertToInt(oDtConfig.Rows[0][0]) == 1);
                 if (!bAuto)

@@ -118,7 +118,8 @@ namespace Tests
             int iDocId;
             List<string> lstMessages = AddThroughScreen(oTools, iGeno, sFile, sDocNo, string.Empty, out iDocId);
 
-            Assert.Contains(lstMessages, s => s.Contains("Value is mandatory for DOC_DESCRIPTION"));
+            string sCaption = Query(oTools, "SELECT FIELD_DESCRIPTION FROM OBJECT_FIELD_MSTR WHERE FIELD_NAME = 'DOC_DESCRIPTION' AND CUSTOMIZE_OBJECT = 0").Rows[0][0].ToString();
+            Assert.Contains(lstMessages, s => s.Contains("Value is mandatory for " + sCaption));
             Assert.Equal(0, iDocId);
             Assert.Equal(0, Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows.Count);
         }

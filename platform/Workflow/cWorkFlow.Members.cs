@@ -331,6 +331,8 @@ namespace Workflow
                 }
                 oDt.Columns.Add("SUBJECT");
                 oDt.Columns.Add("MESSGE");
+                oDt.Columns.Add("ROW_STATUS").DefaultValue = "O";
+                foreach (DataRow oRow in oDt.Rows) oRow["ROW_STATUS"] = "O";
                 roDs = new DataSet();
                 roDs.Tables.Add(oDt);
                 return 1;
