@@ -157,13 +157,13 @@ INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_D
   (3, 0, 'DOC_DESCRIPTION', 'Document Description', 3, 0, 0), (4, 0, 'SHEET_NO', 'Sheet Number', 4, 0, 0),
   (5, 0, 'CLIENT_DOC_NO', 'Client Document Number', 5, 0, 0);
 
--- The seeded document type's basic property view (number, description, revision, order), which the add screen lists.
+-- The seeded document type's basic property view (number, sheet, description, revision, order), which the add screen lists.
 INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, CORR_SOURCE, IS_MANDATORY)
-  SELECT F, D, 0, 0, 0 FROM (VALUES ('DOC_NO', 'Document number'), ('DOC_DESCRIPTION', 'Description'), ('INT_REV_NO', 'Revision'), ('ORDER_ID', 'Project')) V(F, D)
+  SELECT F, D, 0, 0, 0 FROM (VALUES ('DOC_NO', 'Document number'), ('SHEET_NO', 'Sheet number'), ('DOC_DESCRIPTION', 'Description'), ('INT_REV_NO', 'Revision'), ('ORDER_ID', 'Project')) V(F, D)
   WHERE NOT EXISTS (SELECT 1 FROM OBJECT_FIELD_MSTR O WHERE O.FIELD_NAME = V.F AND O.CUSTOMIZE_OBJECT = 0);
 INSERT INTO OBJECT_GENO_VIEWS (VIEW_ID, VIEW_NAME, IS_BASIC, CUSTOMIZE_VIEW) VALUES (1, 'Basic', 1, 0);
 INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY)
-  VALUES (1, 1, 0, 1, 1, 'DOC_NO', 1), (1, 1, 0, 1, 1, 'DOC_DESCRIPTION', 0), (1, 1, 0, 1, 1, 'INT_REV_NO', 0), (1, 1, 0, 1, 1, 'ORDER_ID', 0);
+  VALUES (1, 1, 0, 1, 1, 'DOC_NO', 1), (1, 1, 0, 1, 1, 'SHEET_NO', 0), (1, 1, 0, 1, 1, 'DOC_DESCRIPTION', 0), (1, 1, 0, 1, 1, 'INT_REV_NO', 0), (1, 1, 0, 1, 1, 'ORDER_ID', 0);
 -- Messages of the add screen: the file options' captions and the save's confirmation.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (475, 'Templates'),
   (855, 'Document successfully added.');

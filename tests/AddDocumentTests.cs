@@ -97,12 +97,13 @@ namespace Tests
             AddThroughScreen(oTools, iGeno, sFile, sDocNo, "Added through the screen", out iDocId);
 
             Assert.True(iDocId > 0);
-            DataTable oDt = Query(oTools, "SELECT DI.DOC_NO, DI.GENO_KEY, DI.ORDER_ID, FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
+            DataTable oDt = Query(oTools, "SELECT DI.DOC_NO, DI.GENO_KEY, DI.ORDER_ID, FI.ORIGINAL_F_NAME, FI.VAULT_PATH, FI.DOC_TYPE FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
             Assert.Equal(1, oDt.Rows.Count);
             Assert.Equal(sDocNo, oDt.Rows[0]["DOC_NO"].ToString());
             Assert.Equal(iGeno, Convert.ToInt32(oDt.Rows[0]["GENO_KEY"]));
             Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["ORDER_ID"]));
             Assert.Equal(sDocNo + ".txt", oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
+            Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["DOC_TYPE"]));
             Assert.Equal("content of " + sDocNo, File.ReadAllText(Path.Combine(oTools.VaultPath, oDt.Rows[0]["VAULT_PATH"].ToString())));
         }
 

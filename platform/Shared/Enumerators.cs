@@ -46,7 +46,7 @@ namespace Shared
         public class Document
         {
             public enum CorrespondenceDisplayMode { NotSet, Resources, Documents, External }
-            public enum DocumentBrand { ATTACHEDFILES, SPECTERDOCS, DOCUMENT, CORRESPONDENCE, TRANSMITTAL, OUTLOOK_MAIL, Blank, Vendor }
+            public enum DocumentBrand { ATTACHEDFILES = 6, SPECTERDOCS = 4, DOCUMENT = 1, CORRESPONDENCE = 2, TRANSMITTAL = 3, OUTLOOK_MAIL = 5, Blank = 0, Vendor = 7 }
             public enum DocumentType { MainDocument = 1, CorrespondenceDocument = 2, Correspondence = 2, SquadCheckComment = 3, ClientComment = 5 }
             public enum AssociationType { Spectre = 4, ClientComment = 11 }
             public enum AssoicationStatus { IsContainsSpecterDocument, IsContainsOtherFiles, IscontainsClientComment, IsContainsMarkUps, PartDrawingReference, ContainsSquadCheck, Specter, Attachments, BlueslipComments, Markup, Remark, SquadCheck }
