@@ -166,4 +166,21 @@ INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED
   VALUES (1, 1, 0, 1, 1, 'DOC_NO', 1), (1, 1, 0, 1, 1, 'SHEET_NO', 0), (1, 1, 0, 1, 1, 'DOC_DESCRIPTION', 0), (1, 1, 0, 1, 1, 'INT_REV_NO', 0), (1, 1, 0, 1, 1, 'ORDER_ID', 0);
 -- Messages of the add screen: the file options' captions and the save's confirmation.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (475, 'Templates'),
-  (855, 'Document successfully added.');
+  (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The groups of the details screen's attachments tab and its removal confirmations.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
+  (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),
+  (17659, 'The file will be deleted permanently. Do you want to continue?'), (17660, 'The file will be removed. Do you want to continue?') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The texts the document workspace's menus show (acknowledge, regret, open checked-out file, send all, single selection, approval code, reply).
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
+  (164, E'The selected document has not been issued on an external transmittal.'),
+  (189, E'Do you want to acknowledge the receipt of the selected document?'),
+  (254, E'Do you want to regret the receipt of the selected document?'),
+  (548, E'The checked-out file is not found at its checkout path.'),
+  (1860, E'Please select a valid document to route.'),
+  (2644, E'Select only one document.'),
+  (3393, E'The document is not checked out.'),
+  (7812, E'The following document(s) could not be sent. Do you want to view details?'),
+  (7814, E'Only a correspondence can be replied to.'),
+  (8078, E'The document is checked out on another computer ('),
+  (8079, E'The document is checked out by ');
