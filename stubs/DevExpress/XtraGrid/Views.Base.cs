@@ -89,6 +89,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private readonly Dictionary<GridColumn, string> oAutoFilter = new Dictionary<GridColumn, string>();
         private DataView oSource;
         private DataView oRows;
+        private UiThreadRows oBound;
         private int iFocused = GridControl.InvalidRowHandle;
         private GridColumn oFocusedColumn;
         private bool bSync;
@@ -697,7 +698,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private bool IsDgvBound
         {
-            get { return IsShown && oRows != null && Dgv.DataSource == oRows && Dgv.Rows.Count == oRows.Count; }
+            get { return IsShown && oRows != null && oBound != null && Dgv.DataSource == oBound && oBound.DataSource == oRows && Dgv.Rows.Count == oRows.Count; }
         }
 
         internal virtual void ConfigureGrid(DataGridView oDgv) { }
@@ -798,7 +799,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     oCol.DefaultCellStyle.Alignment = ToAlignment(oColumn.AppearanceCell.TextOptions.HAlignment);
                     oDgv.Columns.Add(oCol);
                 }
-                oDgv.DataSource = oRows;
+                oDgv.DataSource = oBound = new UiThreadRows(oRows, oDgv);
                 foreach (DataGridViewColumn oCol in oDgv.Columns)
                 {
                     ColumnSortOrder eOrder = ((GridColumn)oCol.Tag).SortOrder;
@@ -1164,5 +1165,19 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
         public RepositoryItem RepositoryItem { get; set; }
+    }
+
+    // The rows as the grid shows them: a change that a background worker makes to them reaches the grid on its own thread.
+    internal class UiThreadRows : BindingSource
+    {
+        private readonly Control oOwner;
+
+        public UiThreadRows(DataView oRows, Control roOwner) : base(oRows, "") { oOwner = roOwner; }
+
+        protected override void OnListChanged(ListChangedEventArgs e)
+        {
+            if (oOwner != null && oOwner.IsHandleCreated && oOwner.InvokeRequired) { oOwner.BeginInvoke((Action)(() => base.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1)))); return; }
+            base.OnListChanged(e);
+        }
     }
 }
