@@ -460,6 +460,31 @@ namespace Tests
             oProps.Close();
         }
 
+        // The rows a task module hands to the bulk numbering dialog: the WBS and the chosen task, the other task of the WBS left out.
+        [Fact]
+        public void BulkNumberingListsTheTasksItIsGiven()
+        {
+            Tools oTools = LoggedIn();
+            int iTask = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO WBS_HEADER (WBS_ID, ORDER_ID, WBS_NAME) VALUES (@w, 1, 'WBS')", "w", iTask);
+            foreach (int i in new[] { iTask, iTask + 1 })
+                TestDb.Execute("INSERT INTO WBS_DETAILS (TASK_ID, TASK_NAME, WBS_ID, TASK_REVNO, IS_DOCUMENTTASK) VALUES (@t, @n, @w, 1, 1)", "t", i, "n", "Task " + i, "w", iTask);
+            DataSet oDs = new DataSet();
+            oDs.Tables.Add("TASKS").Columns.Add("WBS_ID", typeof(int));
+            oDs.Tables[0].Columns.Add("TASK_ID", typeof(int));
+            oDs.Tables[0].Rows.Add(iTask, iTask);
+            List<int> lstListed = new List<int>();
+            When("frmBulknumberingOption", oFrm =>
+            {
+                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDsItems")).Tables[0].Rows) lstListed.Add(Convert.ToInt32(oDr["TASK_ID"]));
+                oFrm.Close();
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.Yes, new int[1]);
+            using (frmBulknumberingOption oBulk = new frmBulknumberingOption(ref oTools, oDs) { iOrderID = 1 }) oBulk.ShowDialog();
+            oAnswer.Stop();
+            Assert.Equal(new[] { iTask }, lstListed.ToArray());
+        }
+
         [Fact]
         public void ReplacedFileBecomesTheDocumentsNewVersion()
         {

@@ -179,10 +179,15 @@ namespace Nucleus_GateWay
                 foreach (string s in asFields) if (dCols.ContainsKey(s.Trim())) lFields.Add("WD." + s.Trim());
                 if (lFields.Count == 0) lFields.Add("WD.*");
                 List<object> lValues = new List<object> { iProjectId };
-                string sWhere = " WHERE (@p0 <= 0 OR WM.ORDER_ID = @p0)";
+                string sWhere = " WHERE (@p0 <= 0 OR WD.WBS_ID = @p0)";
                 if (roDsFilter != null && roDsFilter.Tables.Count > 0 && roDsFilter.Tables[0].Rows.Count > 0)
                     foreach (KeyValuePair<string, object> kv in GwData.Values(roDsFilter.Tables[0].Rows[0]))
                         if (dCols.ContainsKey(kv.Key)) { sWhere += " AND CAST(WD." + kv.Key + " AS text) = @p" + lValues.Count; lValues.Add(Convert.ToString(kv.Value)); }
+                // the tasks asked for: CONDITION IN with their TASK_IDs in VALUE ("12,15")
+                if (roDsFilter != null && roDsFilter.Tables.Count > 0 && roDsFilter.Tables[0].Columns.Contains("VALUE"))
+                    foreach (DataRow oDr in roDsFilter.Tables[0].Rows)
+                        if (Convert.ToString(oDr["CONDITION"]) == ((int)NucleusEnumerators.Task.QueryOperators.IN).ToString() && Convert.ToString(oDr["VALUE"]).Length > 0)
+                        { sWhere += " AND WD.TASK_ID = ANY(@p" + lValues.Count + ")"; lValues.Add(Array.ConvertAll(Convert.ToString(oDr["VALUE"]).Split(','), sId => int.Parse(sId.Trim()))); }
                 roDs = oData.Fill("SELECT WD.TASK_ID, " + string.Join(", ", lFields) + ", OM.ORDER_ID AS PROJECT_ID, OM.ORDER_NO AS PROJECT_NO FROM WBS_DETAILS WD LEFT JOIN WBS_HEADER WM ON WM.WBS_ID = WD.WBS_ID" +
                     " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = WM.ORDER_ID" + sWhere + " ORDER BY WD.TASK_ID", lValues.ToArray());
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
