@@ -68,6 +68,34 @@ namespace Tests
         }
 
         // Runs the main window with dialogs answered OK (the texts of message boxes into lstShown), until bDone says so (or 60 s pass); closes it after.
+        // Opens the document workspace as the shell does, selects the document's row and clicks the named menu item.
+        private static void ClickOnDocumentRow(Tools oTools, int iDocId, string sMenuItem, List<string> lstShown = null)
+        {
+            bool bClicked = false, bAsked = false;
+            WithMainWindow(oTools, oMain =>
+            {
+                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
+                if (!bAsked)
+                {
+                    bAsked = true;
+                    ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
+                }
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
+                for (int h = 0; h < oView.DataRowCount && !bClicked; h++)
+                {
+                    if (oView.GetDataRow(h)["IDOC_ID"].ToString() != iDocId.ToString()) continue;
+                    oView.ClearSelection();
+                    oView.FocusedRowHandle = h;
+                    oView.SelectRow(h);
+                    bClicked = true;
+                    var oItem = (ToolStripMenuItem)typeof(frmDocumentWorkspace).GetField(sMenuItem, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oWorkspace);
+                    oItem.PerformClick();
+                }
+                return bClicked;
+            }, lstShown);
+            Assert.True(bClicked, "the routed document was not listed");
+        }
+
         private static void WithMainWindow(Tools oTools, Func<frmMain, bool> bDone, List<string> lstShown = null)
         {
             System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -178,29 +206,7 @@ namespace Tests
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             RouteTo(iDocId, "ADMIN");
-            bool bClicked = false, bAsked = false;
-            WithMainWindow(oTools, oMain =>
-            {
-                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
-                if (!bAsked)
-                {
-                    bAsked = true;
-                    ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
-                }
-                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
-                for (int h = 0; h < oView.DataRowCount && !bClicked; h++)
-                {
-                    if (oView.GetDataRow(h)["IDOC_ID"].ToString() != iDocId.ToString()) continue;
-                    oView.ClearSelection();
-                    oView.FocusedRowHandle = h;
-                    oView.SelectRow(h);
-                    bClicked = true;
-                    var oItem = (ToolStripMenuItem)typeof(frmDocumentWorkspace).GetField("checkOutToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oWorkspace);
-                    oItem.PerformClick();
-                }
-                return bClicked;
-            });
-            Assert.True(bClicked, "the routed document was not listed");
+            ClickOnDocumentRow(oTools, iDocId, "checkOutToolStripMenuItem");
             DataSet oDs = null;
             string sErr = "";
             Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
@@ -215,29 +221,7 @@ namespace Tests
             RouteTo(iDocId, "ADMIN");
             TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'ADMIN', COUT_MCID = 'OTHER-PC', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @a)", "a", iDocId);
             List<string> lstShown = new List<string>();
-            bool bClicked = false, bAsked = false;
-            WithMainWindow(oTools, oMain =>
-            {
-                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
-                if (!bAsked)
-                {
-                    bAsked = true;
-                    ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
-                }
-                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
-                for (int h = 0; h < oView.DataRowCount && !bClicked; h++)
-                {
-                    if (oView.GetDataRow(h)["IDOC_ID"].ToString() != iDocId.ToString()) continue;
-                    oView.ClearSelection();
-                    oView.FocusedRowHandle = h;
-                    oView.SelectRow(h);
-                    bClicked = true;
-                    var oItem = (ToolStripMenuItem)typeof(frmDocumentWorkspace).GetField("tsmOpenCheckOutFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oWorkspace);
-                    oItem.PerformClick();
-                }
-                return bClicked;
-            }, lstShown);
-            Assert.True(bClicked, "the routed document was not listed");
+            ClickOnDocumentRow(oTools, iDocId, "tsmOpenCheckOutFile", lstShown);
             Assert.Contains(lstShown, s => s != null && s.Contains("OTHER-PC"));
         }
 

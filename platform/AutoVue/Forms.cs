@@ -36,12 +36,8 @@ namespace AutoVue
                     if (oFileManager.Copy(Convert.ToInt32(oDr["FILE_ID"]), sShown, ref rsErr) < 1) return -1;
                 }
                 if (sShown == null) { rsErr = WMsg.MsgManager.GetMessage("M_5980"); return -1; }
-                avViewer.SRC = sShown;
-                avViewer.Watermark = AutoVueTools.sWatermark;
-                Text = Path.GetFileName(sShown);
                 rsPath = sShown;
-                base.Show();
-                return 1;
+                return ShowFile(sShown, ref rsErr);
             }
             catch (Exception ex)
             {
