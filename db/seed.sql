@@ -190,3 +190,7 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
 -- ===== A second user (send a copy, reassign): in the administrators' group =====
 INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED, LOGIN_ID, INITIAL, MYDOC_DISPLAY_COUNT) VALUES ('REVIEWER', 'Reviewer', 0, 2, 'RV', 100);
 INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) VALUES ('REVIEWER', 'ADMIN');
+-- ===== One document template (a blank text file, kept in the vault as templates/blank.txt), for every project and class =====
+INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, VAULT_PATH, IS_CHECKEDOUT) VALUES (4, 'blank.txt', '.TXT', '1', 1, 0, 'templates/blank.txt', 0);
+INSERT INTO TEMPLATE_HDR (TEMPLATE_ID, TEMPLATE_NAME, FILE_ID, PROJECT_DEPENDENT, FILE_NAMING_LOGIC) VALUES (1, 'Blank text', 4, 0, 1);
+UPDATE SYS_COUNTERS SET NEXT_FILE_ID = 5 WHERE NEXT_FILE_ID < 5;

@@ -124,5 +124,38 @@ namespace Tests
             Assert.Equal(0, iDocId);
             Assert.Equal(0, Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + sDocNo + "'").Rows.Count);
         }
+
+        [Fact]
+        public void DocumentFromATemplateGetsACopyOfTheTemplateFile()
+        {
+            Tools oTools = NewTools();
+            int iId = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            File.WriteAllText(Path.Combine(oTools.VaultPath, "tpl-" + iId + ".txt"), "template " + iId);
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, VAULT_PATH) VALUES (@f, 'form.txt', '.TXT', @v)", "f", iId, "v", "tpl-" + iId + ".txt");
+            TestDb.Execute("INSERT INTO TEMPLATE_HDR (TEMPLATE_ID, TEMPLATE_NAME, FILE_ID, PROJECT_DEPENDENT, FILE_NAMING_LOGIC) VALUES (@t, @n, @t, 0, 1)", "t", iId, "n", "Form " + iId);
+
+            DataSet oDsTemplates = null;
+            string sErr = string.Empty;
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).GetTemplatesInfo(1, 1, ref oDsTemplates, ref sErr));
+            DataRow oTemplate = oDsTemplates.Tables[0].Select("TEMPLATE_ID = " + iId).Single();
+
+            Nucleus_GateWay.cDocument oDoc = new Nucleus_GateWay.cDocument(ref oTools);
+            DataSet oDs = null;
+            oDoc.GetSchema_Document(NucleusEnumerators.Document.Operations.ADD_DOCUMENT, ref oDs, ref sErr);
+            DataRow oDr = oDs.Tables["INPUT_MAIN"].NewRow();
+            oDr["DOC_NO"] = "TP-" + iId;
+            oDr["SHEET_NO"] = "1";
+            oDr["TEMPLATE_ID"] = oTemplate["TEMPLATE_ID"];
+            oDr["TEMPLATE_FILE_NAME"] = oTemplate["ORIGINAL_F_NAME"];
+            oDr["TEMPLATE_FILE_NAME_LOGIC"] = oTemplate["FILE_NAMING_LOGIC"];
+            oDs.Tables["INPUT_MAIN"].Rows.Add(oDr);
+            Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.AddDocument(ref oDs, ref sErr, false, true));
+
+            DataTable oDt = Query(oTools, "SELECT DI.TEMPLATE_ID, FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.DOC_NO = 'TP-" + iId + "'");
+            Assert.Equal(iId, Convert.ToInt32(oDt.Rows[0]["TEMPLATE_ID"]));
+            Assert.Equal("TP-" + iId + "10.txt", oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
+            Assert.NotEqual("tpl-" + iId + ".txt", oDt.Rows[0]["VAULT_PATH"].ToString());
+            Assert.Equal("template " + iId, File.ReadAllText(Path.Combine(oTools.VaultPath, oDt.Rows[0]["VAULT_PATH"].ToString())));
+        }
     }
 }

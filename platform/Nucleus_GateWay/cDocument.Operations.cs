@@ -19,6 +19,21 @@ namespace Nucleus_GateWay
                 Dictionary<string, object> d = GwData.Values(oDr);
                 int iDocId = oData.NextID("NEXT_IDOC_ID");
                 int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0 && GwData.Text(oDr, "FILE_URL").Length == 0 && GwData.Int(oDr, "TEMPLATE_ID") > 0)
+                {
+                    // A document from a template gets a copy of the template's file, named as the template's FILE_NAMING_LOGIC says.
+                    DataTable oTmpl = oData.Fill("SELECT T.TEMPLATE_NAME, FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM TEMPLATE_HDR T INNER JOIN FILE_INDEX FI ON FI.FILE_ID = T.FILE_ID WHERE T.TEMPLATE_ID = @p0",
+                        GwData.Int(oDr, "TEMPLATE_ID")).Tables[0];
+                    if (oTmpl.Rows.Count == 0) throw new Exception("The template " + GwData.Int(oDr, "TEMPLATE_ID") + " has no file.");
+                    string sExt = System.IO.Path.GetExtension(Convert.ToString(oTmpl.Rows[0]["ORIGINAL_F_NAME"]));
+                    string sName = GwData.Int(oDr, "TEMPLATE_FILE_NAME_LOGIC") == 0 ? Convert.ToString(oTmpl.Rows[0]["TEMPLATE_NAME"]) + "_" + iDocId + sExt
+                        : sDocNo + sSheet + GwData.Int(oDr, "INT_REV_NO") + sExt;
+                    iFileId = oData.NextID("NEXT_FILE_ID");
+                    oData.Insert("FILE_INDEX", new Dictionary<string, object> {
+                        { "FILE_ID", iFileId }, { "ORIGINAL_F_NAME", sName }, { "FILE_TYPE", sExt.ToUpperInvariant() },
+                        { "VAULT_PATH", FileManager.FileManager.Store(oTools, FileManager.FileManager.FullPath(oTools, Convert.ToString(oTmpl.Rows[0]["VAULT_PATH"]))) },
+                        { "IS_ENCRYPTED", 0 }, { "SERVER_ID", oTools.ServerID }, { "DOC_TYPE", GwData.Value(oDr, "DOC_TYPE") } });
+                }
                 if (iFileId <= 0 && (GwData.Text(oDr, "FILE_URL").Length > 0 || GwData.Text(oDr, "FILE_NAME").Length > 0))
                 {
                     iFileId = oData.NextID("NEXT_FILE_ID");
