@@ -239,19 +239,26 @@ namespace Document
             return txtType.Text.Trim().Length > 0 ? txtType.Text.Trim() : "Attached by " + oTools.UserName;
         }
 
+        // The browsed file goes into the vault (as a squad-check comment or an attachment); its FILE_ID.
+        private int SaveBrowsedFile(ref string rsErr)
+        {
+            int iFileId = -1;
+            FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+            if (oFileManager.Save(ref iFileId, sBrowsed, ref rsErr, false, iAssoicatedType == (int)Nucleus_GateWay.AssociationType.SquadCheck ?
+                NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT : NucleusEnumerators.Document.DocumentType.ATTACHMENT) != 1)
+                throw new Exception(rsErr);
+            return iFileId;
+        }
+
         // The file goes into the vault, then the gateway records the association (AddAssoDocument);
         // the new DOC_INFO_ASSO row with its file name is read back into oDs.
         private int AddAssociated(ref string rsErr)
         {
-            int iFileId = -1;
             DataSet oDsInput = null;
             DataSet oDsResult = null;
             try
             {
-                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
-                if (oFileManager.Save(ref iFileId, sBrowsed, ref rsErr, false, iAssoicatedType == (int)Nucleus_GateWay.AssociationType.SquadCheck ?
-                    NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT : NucleusEnumerators.Document.DocumentType.ATTACHMENT) != 1)
-                    throw new Exception(rsErr);
+                int iFileId = SaveBrowsedFile(ref rsErr);
 
                 Nucleus_GateWay.cDocument oDocument = new Nucleus_GateWay.cDocument(ref oTools);
                 if (oDocument.GetSchemaAddAssoDocument(ref oDsInput, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success)
@@ -306,15 +313,11 @@ namespace Document
         // (ReplaceAssoDocument keeps the old one as a version); type and purpose are updated.
         private int ReplaceAssociated(ref string rsErr)
         {
-            int iFileId = -1;
             DataSet oDsInput = null;
             DataSet oDsResult = null;
             try
             {
-                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
-                if (oFileManager.Save(ref iFileId, sBrowsed, ref rsErr, false, iAssoicatedType == (int)Nucleus_GateWay.AssociationType.SquadCheck ?
-                    NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT : NucleusEnumerators.Document.DocumentType.ATTACHMENT) != 1)
-                    throw new Exception(rsErr);
+                int iFileId = SaveBrowsedFile(ref rsErr);
 
                 Nucleus_GateWay.cDocument oDocument = new Nucleus_GateWay.cDocument(ref oTools);
                 if (oDocument.GetSchemaReplaceAssoDocument(ref oDsInput, ref rsErr) != NucleusEnumerators.ReturnCode_Nucleus.Success)
