@@ -36,13 +36,24 @@ namespace Utilities
                     iAssoId = UtilData.NextId(oTools, "NEXT_DOC_ID_ASSO");
                     int iDocId = UtilData.ToInt(oDr["LINK_OBJECT_ID"]);
                     DataRow oDoc = DocumentRow(iDocId);
+                    // the revision, version and link type the caller gives (frmAnnotations lists its files by them), else the document's
+                    int iRev = UtilData.ToInt(oDr["LINK_OBJECT_INT_REV_NO"]), iVer = UtilData.ToInt(oDr["LINK_OBJECT_VER_NO"]);
+                    string sLinkType = Convert.ToString(oDr["LINK_OBJECT_TYPE"]);
                     UtilData.Execute(oTools, "INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, ASSO_ID, LINK_OBJECT_ID, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, LINK_OBJECT_TYPE, ASSOCIATION_TYPE, FILE_ID, DESCRIPTION, CREATED_BY, CREATED_ON, AUTO_ATTACH) " +
-                        "VALUES (@a, @a, @d, @r, @v, 0, @t, @f, @desc, @by, now(), 0)",
-                        "a", iAssoId, "d", iDocId, "r", oDoc == null ? 0 : UtilData.ToInt(oDoc["INT_REV_NO"]), "v", oDoc == null ? 0 : UtilData.ToInt(oDoc["VERSION_NO"]),
-                        "t", UtilData.ToInt(oDr["ASSOCIATION_TYPE"]) < 0 ? 0 : UtilData.ToInt(oDr["ASSOCIATION_TYPE"]), "f", iFileId,
+                        "VALUES (@a, @a, @d, @r, @v, @lt, @t, @f, @desc, @by, now(), 0)",
+                        "a", iAssoId, "d", iDocId, "r", iRev >= 0 ? iRev : oDoc == null ? 0 : UtilData.ToInt(oDoc["INT_REV_NO"]), "v", iVer >= 0 ? iVer : oDoc == null ? 0 : UtilData.ToInt(oDoc["VERSION_NO"]),
+                        "lt", sLinkType.Length > 0 ? sLinkType : "0", "t", UtilData.ToInt(oDr["ASSOCIATION_TYPE"]) < 0 ? 0 : UtilData.ToInt(oDr["ASSOCIATION_TYPE"]), "f", iFileId,
                         "desc", Convert.ToString(oDr["DESCRIPTION"]).Length > 0 ? Convert.ToString(oDr["DESCRIPTION"]) : Path.GetFileName(sFile), "by", oTools.LoginName);
                     oDr["DOC_ID_ASSO"] = iAssoId;
                     oDr["ASSO_ID"] = iAssoId;
+                }
+                // Tables[1]: the comments read from the file (COMMENT_TEXT, TITLE, its author), kept for the first association
+                if (roDs.Tables.Count > 1 && roDs.Tables[0].Rows.Count > 0)
+                {
+                    int iCommentId = 0;
+                    foreach (DataRow oDrComment in roDs.Tables[1].Rows)
+                        UtilData.Execute(oTools, "INSERT INTO DOC_ANNOT_COMMENTS (ASSO_ID, COMMENT_ID, COMMENT_BY, COMMENT_TEXT) VALUES (@a, @c, @by, @text)", "a", UtilData.ToInt(roDs.Tables[0].Rows[0]["ASSO_ID"]),
+                            "c", ++iCommentId, "by", Convert.ToString(oDrComment["TITLE"]).Replace("''", "'"), "text", Convert.ToString(oDrComment["COMMENT_TEXT"]));
                 }
                 return 1;
             }
@@ -348,7 +359,7 @@ namespace Utilities
             }
         }
 
-        /// <summary>Starts a markup round on the revision: a MARKUP row; roDs.Tables["MARKUP"] lists the document's markups.</summary>
+        /// <summary>Makes the author's markup of the revision: a copy of the document's file, kept as its markup association (listed under Markups); roDs.Tables["MARKUP"] holds the new markup.</summary>
         public int CreateMarkup(int iDocId, int iRevNo, int iVersionNo, int iRunId, int iRoutingId, int iRoutingSubId, ref DataSet roDs, ref string rsErr)
         {
             try
