@@ -370,10 +370,21 @@ namespace Utilities
                     rsErr = "The document does not exist.";
                     return -1;
                 }
-                UtilData.Execute(oTools, "INSERT INTO MARKUP (IDOC_ID, INT_REV_NO, VERSION_NO, RUN_ID, ROUTING_ID, ROUTING_SUB_ID, MARKUP_DESC, MARKUP_FILE_NAME, CREATED_BY, CREATED_ON) " +
-                    "VALUES (@d, @r, @v, @run, @ro, @rs, @desc, @fn, @by, now())", "d", iDocId, "r", iRevNo, "v", iVersionNo, "run", iRunId, "ro", iRoutingId, "rs", iRoutingSubId,
-                    "desc", "Markup by " + oTools.LoginName, "fn", Path.GetFileNameWithoutExtension(Convert.ToString(oDr["ORIGINAL_F_NAME"])) + ".markup", "by", oTools.LoginName);
-                DataTable oDt = UtilData.Query(oTools, "SELECT MARKUP_ID, MARKUP_DESC, MARKUP_FILE_NAME, CREATED_ON FROM MARKUP WHERE IDOC_ID = @d AND INT_REV_NO = @r ORDER BY MARKUP_ID", "d", iDocId, "r", iRevNo);
+                string sPath = Path.Combine(Path.GetTempPath(), oTools.ApplicationName ?? "Document", "Markup");
+                Directory.CreateDirectory(sPath);
+                if (Copy_File(UtilData.ToInt(oDr["FILE_ID"]), ref sPath, ref rsErr) < 1) return -1;
+                DataSet oDsAsso = new DataSet();
+                Get_Associated(ref oDsAsso, ref rsErr);
+                DataRow oDrAsso = oDsAsso.Tables[0].NewRow();
+                oDrAsso["LINK_OBJECT_ID"] = iDocId;
+                oDrAsso["LINK_OBJECT_INT_REV_NO"] = iRevNo;
+                oDrAsso["LINK_OBJECT_VER_NO"] = iVersionNo;
+                oDrAsso["ASSOCIATION_TYPE"] = (int)NucleusEnumerators.AssociationType.WEI_ASSO_MARKUP;
+                oDrAsso["DESCRIPTION"] = "Markup by " + oTools.LoginName;
+                oDsAsso.Tables[0].Rows.Add(oDrAsso);
+                if (Add_Associated(sPath, ref oDsAsso, ref rsErr) < 1) return -1;
+                DataTable oDt = UtilData.Query(oTools, "SELECT A.DOC_ID_ASSO AS MARKUP_ID, A.DESCRIPTION AS MARKUP_DESC, F.ORIGINAL_F_NAME AS MARKUP_FILE_NAME, A.CREATED_ON FROM DOC_INFO_ASSO A " +
+                    "JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE A.DOC_ID_ASSO = @a", "a", UtilData.ToInt(oDrAsso["DOC_ID_ASSO"]));
                 oDt.TableName = "MARKUP";
                 roDs = new DataSet();
                 roDs.Tables.Add(oDt);
