@@ -304,7 +304,7 @@ namespace AppLink
         {
             try
             {
-                aSetField("SIGNED_BY", Environment.UserName);
+                aSetField("SIGNED_BY", Tools.oCurrent.LoginName);
                 aSetField("SIGNED_ON", DateTime.Now.ToString("yyyy-MM-dd HH:mm"));
                 aSave();
                 riStartPage = 1;

@@ -29,8 +29,16 @@ namespace FileManager
         {
             string sName = Guid.NewGuid().ToString("N") + Path.GetExtension(sSourcePath);
             Directory.CreateDirectory(oTools.VaultPath);
-            File.Copy(sSourcePath, FullPath(oTools, sName), true);
+            CopyWithFields(sSourcePath, FullPath(oTools, sName));
             return sName;
+        }
+
+        // A file goes with its fields (title block, signature), which the applications keep beside it in "<file>.fields".
+        private static void CopyWithFields(string sFrom, string sTo)
+        {
+            File.Copy(sFrom, sTo, true);
+            if (File.Exists(sFrom + ".fields")) File.Copy(sFrom + ".fields", sTo + ".fields", true);
+            else if (File.Exists(sTo + ".fields")) File.Delete(sTo + ".fields");
         }
 
         // Copies the vault file sFileUrl to sTargetPath: 1, or -1 with the message when the vault has no such file.
@@ -45,7 +53,7 @@ namespace FileManager
             string sFolder = Path.GetDirectoryName(sTargetPath);
             if (!string.IsNullOrEmpty(sFolder)) Directory.CreateDirectory(sFolder);
             if (File.Exists(sTargetPath)) File.SetAttributes(sTargetPath, FileAttributes.Normal);
-            File.Copy(sVaultFile, sTargetPath, true);
+            CopyWithFields(sVaultFile, sTargetPath);
             return 1;
         }
 
@@ -91,7 +99,7 @@ namespace FileManager
                 string sName = VaultName(iFileId, ref rsErr);
                 if (sName == null) return -1;
                 Directory.CreateDirectory(oTools.VaultPath);
-                File.Copy(sSourcePath, FullPath(oTools, sName), true);
+                CopyWithFields(sSourcePath, FullPath(oTools, sName));
                 oData.Exec("UPDATE FILE_INDEX SET VAULT_PATH = @p0, SOURCE_LOCATION = @p1 WHERE FILE_ID = @p2", sName, sSourcePath, iFileId);
                 return 1;
             }
