@@ -774,17 +774,23 @@ namespace Document
                 sCheckoutby = oDs.Tables[0].Rows[0]["COUT_BY"].ToString().Trim();
         }
 
+        // The local copies this screen made of vault files, by file id.
+        private readonly System.Collections.Generic.Dictionary<int, string> dLocalCopies = new System.Collections.Generic.Dictionary<int, string>();
+
         /// <summary>
-        /// Copies a vault file to a new temporary file with the given extension.
+        /// Copies a vault file to a new temporary file with the given extension; a file the screen
+        /// copied before gives that copy again, as the caller may have changed it (signed, stamped).
         /// </summary>
         private int CopyFileToLocal(int iFileId, string sExtension, ref string rsLocalPath)
         {
             string sMessage = string.Empty;
             try
             {
+                if (dLocalCopies.TryGetValue(iFileId, out rsLocalPath) && System.IO.File.Exists(rsLocalPath)) return 1;
                 FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
                 rsLocalPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + sExtension);
                 if (oFileManager.Copy(iFileId, rsLocalPath, ref sMessage, 0) < 1) throw new Exception(sMessage);
+                dLocalCopies[iFileId] = rsLocalPath;
                 return 1;
             }
             catch (Exception ex)
