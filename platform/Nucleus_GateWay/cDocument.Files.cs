@@ -95,18 +95,22 @@ namespace Nucleus_GateWay
         {
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ReplaceAssoDocument", ref rsErr, oDr =>
             {
-                int iAssoId = GwData.Int(oDr, "ASSO_IDOC_ID", GwData.Int(oDr, "ASSO_ID"));
-                DataTable oDt = oData.Table("SELECT * FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @p0", iAssoId);
-                if (oDt.Rows.Count == 0) throw new Exception("Association " + iAssoId + " does not exist.");
-                DataRow oAsso = oDt.Rows[0];
-                int iVer = Convert.ToInt32(oData.Scalar("SELECT COALESCE(MAX(ASSO_VER_NO), 0) + 1 FROM DOC_INFO_ASSO_VER WHERE DOC_ID_ASSO = @p0", iAssoId));
-                oData.Insert("DOC_INFO_ASSO_VER", new Dictionary<string, object> { { "DOC_ID_ASSO", iAssoId }, { "FILE_ID", oAsso["FILE_ID"] }, { "ASSO_VER_NO", iVer },
-                    { "ASSOC_PURPOSE", oAsso["ASSOC_PURPOSE"] }, { "LINK_OBJECT_INT_REV_NO", oAsso["LINK_OBJECT_INT_REV_NO"] }, { "CREATED_BY", oAsso["CREATED_BY"] }, { "CREATED_ON", oAsso["CREATED_ON"] },
-                    { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } });
-                oData.Update("DOC_INFO_ASSO", new Dictionary<string, object> { { "FILE_ID", GwData.Value(oDr, "NEW_FILE_ID") }, { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } }, "DOC_ID_ASSO", iAssoId);
+                ReplaceAssoFile(GwData.Int(oDr, "ASSO_IDOC_ID", GwData.Int(oDr, "ASSO_ID")), GwData.Value(oDr, "NEW_FILE_ID"));
             });
             AddResultTable(roDs);
             return eRet;
+        }
+
+        private void ReplaceAssoFile(int iAssoId, object oNewFileId)
+        {
+            DataTable oDt = oData.Table("SELECT * FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @p0", iAssoId);
+            if (oDt.Rows.Count == 0) throw new Exception("Association " + iAssoId + " does not exist.");
+            DataRow oAsso = oDt.Rows[0];
+            int iVer = Convert.ToInt32(oData.Scalar("SELECT COALESCE(MAX(ASSO_VER_NO), 0) + 1 FROM DOC_INFO_ASSO_VER WHERE DOC_ID_ASSO = @p0", iAssoId));
+            oData.Insert("DOC_INFO_ASSO_VER", new Dictionary<string, object> { { "DOC_ID_ASSO", iAssoId }, { "FILE_ID", oAsso["FILE_ID"] }, { "ASSO_VER_NO", iVer },
+                { "ASSOC_PURPOSE", oAsso["ASSOC_PURPOSE"] }, { "LINK_OBJECT_INT_REV_NO", oAsso["LINK_OBJECT_INT_REV_NO"] }, { "CREATED_BY", oAsso["CREATED_BY"] }, { "CREATED_ON", oAsso["CREATED_ON"] },
+                { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } });
+            oData.Update("DOC_INFO_ASSO", new Dictionary<string, object> { { "FILE_ID", oNewFileId }, { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } }, "DOC_ID_ASSO", iAssoId);
         }
 
         // Moves the associations of the parent document to its current revision and version.

@@ -470,23 +470,32 @@ namespace Nucleus_GateWay
             return eRet;
         }
 
-        // The new file of the document replaces its current one (same revision and version).
+        // The new file of the document replaces its current one (same revision and version); the file of an association (a specter) is replaced in its association.
         public NucleusEnumerators.ReturnCode_Nucleus Replace(ref DataSet roDs, ref string rsErr)
         {
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "Replace", ref rsErr, oDr =>
             {
                 int iNew = GwData.Int(oDr, "NEW_FILE_ID");
-                DataRow oDoc = GwData.Int(oDr, "IDOC_ID") > 0 ? Doc(GwData.Int(oDr, "IDOC_ID")) : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
+                DataTable oDocs = GwData.Int(oDr, "IDOC_ID") > 0 ? Doc(GwData.Int(oDr, "IDOC_ID")).Table : oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID"));
+                // a file of no document is an association's (a specter's)
+                DataTable oAssos = oDocs.Rows.Count > 0 ? null : oData.Table("SELECT DOC_ID_ASSO FROM DOC_INFO_ASSO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID"));
+                bool bAsso = oAssos != null && oAssos.Rows.Count > 0;
                 // the file uploaded for the replace (TEMP_FILE_URL) gets its FILE_INDEX row here, as a new version of the document
                 if (iNew <= 0 && GwData.Text(oDr, "TEMP_FILE_URL").Length > 0)
                 {
                     string sErr = string.Empty;
                     if (ManageFile(ref iNew, GwData.Text(oDr, "ORIGINAL_F_NAME"), GwData.Text(oDr, "TEMP_FILE_URL"), GwData.Text(oDr, "SOURCE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "ORIGINAL_F_NAME"),
-                        NucleusEnumerators.Document.DocumentType.DOCUMENT, GwData.Int(oDr, "IS_ENCRYPTED")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        bAsso ? NucleusEnumerators.Document.DocumentType.ATTACHMENT : NucleusEnumerators.Document.DocumentType.DOCUMENT, GwData.Int(oDr, "IS_ENCRYPTED")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
                         throw new Exception(sErr);
                     Set(oDr, "NEW_FILE_ID", iNew);
                 }
                 if (iNew <= 0) throw new Exception("No new file to replace with.");
+                if (bAsso)
+                {
+                    foreach (DataRow oAsso in oAssos.Rows) ReplaceAssoFile(Convert.ToInt32(oAsso["DOC_ID_ASSO"]), iNew);
+                    return;
+                }
+                DataRow oDoc = oDocs.Rows[0];
                 Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iNew }, { "FILE_COMPOSITION", GwData.Value(oDr, "FILE_COMPOSITION") },
                     { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } };
                 if (GwData.Text(oDr, "FILE_COMPOSITION").Length == 0) d.Remove("FILE_COMPOSITION");
