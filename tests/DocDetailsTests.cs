@@ -13,12 +13,12 @@ namespace Tests
     // The document details screen, opened as DocumentTools.Show opens it.
     public class DocDetailsTests
     {
-        private static Tools LoggedIn()
+        private static Tools LoggedIn(string sLogin = "ADMIN")
         {
             Tools oTools = TestDb.NewTools();
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "docdetails-vault-" + Guid.NewGuid().ToString("N"));
             string sErr = "";
-            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            Assert.Equal(1, Shell.Login.LogIn(ref oTools, sLogin, ref sErr));
             Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
             return oTools;
         }
@@ -32,10 +32,10 @@ namespace Tests
         }
 
         // A document with its file in the vault, saved as the add-document screen saves it; returns its id.
-        private static int AddDocument(Tools oTools, string sDocNo)
+        private static int AddDocument(Tools oTools, string sDocNo, string sExt = ".txt", string sContent = "pump layout")
         {
-            string sPath = Path.Combine(Path.GetTempPath(), sDocNo + ".txt"), sUrl = "", sErr = "";
-            File.WriteAllText(sPath, "pump layout");
+            string sPath = Path.Combine(Path.GetTempPath(), sDocNo + sExt), sUrl = "", sErr = "";
+            File.WriteAllText(sPath, sContent);
             int iEncrypted = 0;
             Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
             Nucleus_GateWay.cDocument oDoc = new Nucleus_GateWay.cDocument(ref oTools);
@@ -63,7 +63,7 @@ namespace Tests
         }
 
         // Shows the document through DocumentTools.Show; once the screen is up, vAction runs on it, dialogs
-        // it raises are filled by vAnswer, when given, and answered OK, and the screen is closed. Returns the
+        // it raises are filled by vAnswer, when given, and answered OK if vAnswer did not answer them, and the screen is closed. Returns the
         // texts of those dialogs.
         private static List<string> OnScreen(Tools oTools, int iDocId, Action<Form> vAction, Action<Form> vAnswer = null)
         {
@@ -78,7 +78,7 @@ namespace Tests
                     {
                         lstMessages.Add(oFrm.Text + ": " + string.Join(" ", GetTexts(oFrm)));
                         vAnswer?.Invoke(oFrm);
-                        oFrm.DialogResult = DialogResult.OK;
+                        if (oFrm.DialogResult == DialogResult.None) oFrm.DialogResult = DialogResult.OK;
                         return;
                     }
                 }
@@ -287,6 +287,96 @@ namespace Tests
                 foreach (Control oCtl in AllControls(oDlg)) if (oCtl is Button && oCtl.Text == "OK") ((Button)oCtl).PerformClick();
             });
             Assert.Equal(sCode, Query(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void AnnotationFilesAttachedAreListedAgainWithTheirComments()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iRev = Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0]);
+            string sFile = null;
+            int iListed = -1;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                foreach (string sAuthor in new[] { "Reviewer A", "Reviewer B" })
+                {
+                    sFile = Path.Combine(Path.GetTempPath(), "markup-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".pdf");
+                    File.WriteAllText(sFile, "%PDF-1.4\n%%EOF\n");
+                    File.WriteAllText(sFile + ".xfdf", "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots><text title=\"" + sAuthor + "\"><contents>Move the valve</contents></text></annots></xfdf>");
+                    using (frmAnnotations oAnn = new frmAnnotations(iDocId, iRev, 0, ref oTools)) { oAnn.Show(); typeof(frmAnnotations).GetMethod("btnAttach_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oAnn, new object[] { oAnn, null }); }
+                }
+                using (frmAnnotations oAnn = new frmAnnotations(iDocId, iRev, 0, ref oTools))
+                {
+                    oAnn.Show();
+                    iListed = ((DataView)((DevExpress.XtraTreeList.TreeList)oAnn.Controls.Find("xtlListOfFiles", true)[0]).DataSource).Count;
+                }
+            }, oDlg => AnswerAttachmentDialogs(oDlg, sFile));
+            Assert.Equal(2, iListed);
+            DataTable oDt = Query(oTools, "SELECT C.COMMENT_BY FROM DOC_ANNOT_COMMENTS C JOIN DOC_INFO_ASSO A ON A.ASSO_ID = C.ASSO_ID WHERE A.LINK_OBJECT_ID = " + iDocId + " AND C.COMMENT_TEXT = 'Move the valve' ORDER BY 1");
+            Assert.Equal(new[] { "Reviewer A", "Reviewer B" }, new[] { oDt.Rows[0][0].ToString(), oDt.Rows[1][0].ToString() });
+        }
+
+        [Fact]
+        public void AMarkupMadeFromTheScreenIsListedWithTheDocumentsMarkups()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "tsbtnMarkup_Click"));
+            DataSet oDs = null;
+            string sErr = "", sCopy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            new Nucleus_GateWay.cDocument(ref oTools).GetDocumentDetails(iDocId, -1, new List<NucleusEnumerators.Document.DocumentProperties> { NucleusEnumerators.Document.DocumentProperties.MARKUP_FILE }, ref oDs, ref sErr);
+            Assert.Equal(1, oDs.Tables["ASSO_MARKUP"].Rows.Count);
+            Assert.Equal(1, new FileManager.FileManager(ref oTools).Copy(Convert.ToInt32(oDs.Tables["ASSO_MARKUP"].Rows[0]["FILE_ID"]), sCopy, ref sErr));
+            Assert.Equal("pump layout", File.ReadAllText(sCopy));
+        }
+
+        [Fact]
+        public void ASignatureAddedFromTheScreenIsInTheVaultFileOfTheNewVersion()
+        {
+            string sLogin = "T_SIGN_" + Guid.NewGuid().ToString("N").Substring(0, 6), sErr = "", sSign = Path.Combine(Path.GetTempPath(), sLogin + ".png");
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES (@l, 'Signer', 0)", "l", sLogin);
+            TestDb.Execute("INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) VALUES (@l, 'ADMIN')", "l", sLogin);
+            Tools oTools = LoggedIn(sLogin);
+            File.WriteAllText(sSign, "signature");
+            int iSignFileId = 0;
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).Add_File(ref iSignFileId, sSign, ref sErr, NucleusEnumerators.Document.DocumentType.ATTACHMENT));
+            TestDb.Execute("UPDATE USER_MSTR SET SIGN_FILE_ID = @f WHERE LOGIN_NAME = @l", "f", iSignFileId, "l", sLogin);
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".docx");
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiAddSignature_LinkClicked"), oDlg => AnswerAttachmentDialogs(oDlg, ""));
+            DataRow oDr = Query(oTools, "SELECT FILE_ID, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0];
+            Assert.Equal(2, Convert.ToInt32(oDr["VERSION_NO"]));
+            string sOut = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".docx");
+            Assert.Equal(1, new FileManager.FileManager(ref oTools).Copy(Convert.ToInt32(oDr["FILE_ID"]), sOut, ref sErr));
+            Assert.Contains("SIGNED_BY=" + sLogin, File.ReadAllLines(sOut + ".fields"));
+        }
+
+        [Fact]
+        public void AStampAffixedOnASpecterReplacesTheAssociationsFile()
+        {
+            Tools oTools = LoggedIn();
+            string sPdf = "%PDF-1.4\n1 0 obj\n<< /Type /Catalog /Pages 2 0 R >>\nendobj\n2 0 obj\n<< /Type /Pages /Kids [3 0 R] /Count 1 >>\nendobj\n3 0 obj\n<< /Type /Page /Parent 2 0 R >>\nendobj\n";
+            sPdf += "xref\n0 4\n0000000000 65535 f \n0000000009 00000 n \n0000000058 00000 n \n0000000115 00000 n \ntrailer\n<< /Size 4 /Root 1 0 R >>\nstartxref\n" + sPdf.Length + "\n%%EOF\n";
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".pdf", sPdf);
+            DataSet oDs;
+            string sErr = "";
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).CreateSpector_Client(iDocId, out oDs, ref sErr));
+            int iOldFileId = Convert.ToInt32(oDs.Tables[0].Rows[0]["FILE_ID"]);
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
+                var oTree = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlAD", true)[0];
+                var oNode = ((DevExpress.XtraTreeList.Nodes.TreeListNodes)typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)
+                    .GetProperty("Nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTree.Nodes[0]))[0];
+                oTree.FocusedNode = oNode;
+                oNode.Selected = true;
+                Click(oFrm, "tsmAffixStamp_Click");
+            });
+            DataTable oDt = Query(oTools, "SELECT A.FILE_ID, V.FILE_ID AS OLD_FILE_ID FROM DOC_INFO_ASSO A JOIN DOC_INFO_ASSO_VER V ON V.DOC_ID_ASSO = A.DOC_ID_ASSO WHERE A.LINK_OBJECT_ID = " + iDocId);
+            Assert.Equal(iOldFileId, Convert.ToInt32(oDt.Rows[0]["OLD_FILE_ID"]));
+            string sOut = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+            Assert.Equal(1, new FileManager.FileManager(ref oTools).Copy(Convert.ToInt32(oDt.Rows[0]["FILE_ID"]), sOut, ref sErr));
+            Assert.Contains("Stamped by ADMIN", File.ReadAllText(sOut));
         }
     }
 }
