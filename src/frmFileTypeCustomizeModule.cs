@@ -259,6 +259,8 @@ namespace Document
 
                 FillModules();
                 cboObjectType.SelectedValue = 0;
+                // Mono, unlike .NET, raises no SelectedIndexChanged when DisplayMember is set after the DataSource.
+                if (iObjectType == -1) cboObjectType_SelectedIndexChanged(cboObjectType, EventArgs.Empty);
                 // This runs after the Document selection, so the list it loads, with every file
                 // type as 2, replaces whatever the explorer handlers loaded during that selection.
                 FillFileTypes();

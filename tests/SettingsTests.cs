@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Document;
 using Shared;
@@ -55,9 +56,10 @@ namespace Tests
                 }
                 catch (Exception)
                 {
-                    // not the window the step expects (e.g. an error message): close it and stop
+                    // not the window the step expects (e.g. an error message): close the dialogs and stop
                     oTimer.Stop();
-                    oTop.DialogResult = DialogResult.Cancel;
+                    foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        oFrm.DialogResult = DialogResult.Cancel;
                 }
                 bBusy = false;
             };
@@ -363,6 +365,38 @@ namespace Tests
             Assert.Equal(2, iListed);
             Assert.Equal(0L, Convert.ToInt64(Scalar(oTools, "SELECT COUNT(*) FROM DOCUMENT_COMMENTING WHERE IDOC_ID = " + iDocId)));
             Assert.Equal(1L, Convert.ToInt64(Scalar(oTools, "SELECT COUNT(*) FROM DOCUMENT_REVIEW_COMMENTING WHERE IDOC_ID = " + iDocId)));
+        }
+
+        [Fact]
+        public void FileTypeRestrictedForADocumentLevelIsStoredAndListedAgain()
+        {
+            Tools oTools = LoggedIn();
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000), iFileType = 0;
+            string sErr = "";
+            Assert.Equal(1, oTools.GetNextID("NEXT_WRENCH_FILE_TYPE_ID", "SYS_COUNTERS", ref iFileType, ref sErr));
+            // a document level (leaf, CORR_SOURCE 0) with its LEVEL_MASTER row, and a file type
+            TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iGeno, "c", "R" + iGeno);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, CORR_SOURCE) VALUES (@g, 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO LEVEL_MASTER (LEVEL_NUMBER, OBJECT) SELECT 1, 0 WHERE NOT EXISTS (SELECT 1 FROM LEVEL_MASTER WHERE LEVEL_NUMBER = 1 AND OBJECT = 0)");
+            TestDb.Execute("INSERT INTO WRENCH_FILE_TYPE_MASTER (FILE_TYPE_ID, FILE_TYPE, DESCRIPTION, IS_RESTRICTED) VALUES (@f, @t, 'test', 0)", "f", iFileType, "t", ".R" + iFileType);
+            object oListed = null;
+            for (int iPass = 0; iPass < 2; iPass++)
+                using (frmFileTypeCustomizeModule oFrm = new frmFileTypeCustomizeModule(ref oTools))
+                {
+                    using (OnModal(oMsg => { oMsg.DialogResult = DialogResult.OK; return true; }))
+                        oFrm.Show();
+                    DevExpress.XtraTreeList.TreeList xtlExplorer = Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlExplorer");
+                    DevExpress.XtraTreeList.TreeList xtlFileTypes = Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlResitrictedFileTypes");
+                    // the level's file types for the main document, as focusing the level shows them
+                    xtlExplorer.FocusedNode = xtlExplorer.FindNodeByFieldValue("GENO_KEY", iGeno);
+                    DevExpress.XtraTreeList.Nodes.TreeListNode oNode = xtlFileTypes.FindNodeByFieldValue("FILE_TYPE_ID", iFileType);
+                    if (iPass == 1) { oListed = oNode["IS_RESTRICTED"]; break; }
+                    oNode["IS_RESTRICTED"] = 1;
+                    using (OnModal(oMsg => { oMsg.DialogResult = DialogResult.OK; return true; }))
+                        Find<Button>(oFrm, "btnApply").PerformClick();
+                }
+            Assert.Equal(1, Convert.ToInt32(Scalar(oTools, "SELECT IS_RESTRICTED FROM RESTRICTED_FILE_TYPE_DTLS WHERE OBJECT_TYPE = 10 AND OBJECT_SUB_TYPE = 18 AND OBJECT_ID = " + iGeno + " AND FILE_TYPE_ID = " + iFileType)));
+            Assert.Equal(1, Convert.ToInt32(oListed));
         }
     }
 }

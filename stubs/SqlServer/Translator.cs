@@ -210,6 +210,8 @@ namespace SqlServer
             {
                 s = Regex.Replace(s, "(?<![\\w])N(?=\u0001)", "");
                 s = Regex.Replace(s, @"\bDO\b", "\"do\"", I);
+                // A CTE may name itself (... UNION ALL ... JOIN CTE), which PostgreSQL reads only after WITH RECURSIVE; a plain CTE reads the same.
+                s = Regex.Replace(s, @"^\s*WITH\s+(?!RECURSIVE\b)", "WITH RECURSIVE ", I);
                 s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", "", I);
                 s = Regex.Replace(s, "\\bAS\\s+\u0001(\\d+)\u0002", m => "AS \"" + asLiterals[int.Parse(m.Groups[1].Value)] + "\"", I);
                 s = Regex.Replace(s, @"\b(DATEADD|DATEDIFF|DATEPART)\s*\(\s*(\w+)\s*,", m => m.Groups[1].Value + "('" + m.Groups[2].Value + "',", I);
