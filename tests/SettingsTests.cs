@@ -398,5 +398,41 @@ namespace Tests
             Assert.Equal(1, Convert.ToInt32(Scalar(oTools, "SELECT IS_RESTRICTED FROM RESTRICTED_FILE_TYPE_DTLS WHERE OBJECT_TYPE = 10 AND OBJECT_SUB_TYPE = 18 AND OBJECT_ID = " + iGeno + " AND FILE_TYPE_ID = " + iFileType)));
             Assert.Equal(1, Convert.ToInt32(oListed));
         }
+
+        [Fact]
+        public void StampAddedAndThenEditedIsStored()
+        {
+            Tools oTools = LoggedIn();
+            ToolStripItem mnuDocumentSettings = MenuItem(oTools, "&Document Settings...");
+            string sText = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // Configure Stamp of the document settings: the first time a stamp is added, the second time its position is changed
+            foreach (string sPosition in new[] { "TOP", "BOTTOM" })
+            {
+                int iStep = 0;
+                using (OnModal(oFrm =>
+                {
+                    if (iStep == 0) { iStep = 1; oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnConfigureStamp").PerformClick())); return false; }
+                    if (oFrm is Utilities.frmStampingConfiguration && iStep == 1)
+                    {
+                        iStep = 2;
+                        DataGridView grdStamps = ((Utilities.frmStampingConfiguration)oFrm).grdStamps;
+                        int iRow = grdStamps.NewRowIndex;
+                        foreach (DataGridViewRow oRow in grdStamps.Rows)
+                            if (Convert.ToString(oRow.Cells["stamp_text"].Value) == sText) iRow = oRow.Index;
+                        grdStamps.CurrentCell = grdStamps.Rows[iRow].Cells["stamp_text"];
+                        grdStamps.Rows[iRow].Cells["stamp_text"].Value = sText;
+                        grdStamps.Rows[iRow].Cells["position"].Value = sPosition;
+                        oFrm.BeginInvoke((Action)(() => ((Utilities.frmStampingConfiguration)oFrm).btnSave.PerformClick()));
+                        return false;
+                    }
+                    if (iStep == 2 && !(oFrm is Utilities.frmStampingConfiguration)) { iStep = 3; oFrm.DialogResult = DialogResult.OK; return false; }
+                    if (iStep == 3 && oFrm is Utilities.frmStampingConfiguration) { iStep = 4; oFrm.DialogResult = DialogResult.Cancel; return false; }
+                    if (iStep == 4) { oFrm.DialogResult = DialogResult.Cancel; return true; }
+                    return false;
+                }))
+                    mnuDocumentSettings.PerformClick();
+                Assert.Equal(sPosition, Convert.ToString(Scalar(oTools, "SELECT POSITION FROM STAMP_CONFIG WHERE STAMP_TEXT = '" + sText + "'")));
+            }
+        }
     }
 }

@@ -201,6 +201,8 @@ namespace Utilities
             try
             {
                 grdStamps.EndEdit();
+                // the row being edited holds its values until it is ended: then it is Modified or Added
+                BindingContext[oDtStamps].EndCurrentEdit();
                 foreach (DataRow oDr in oDtStamps.Rows)
                 {
                     if (oDr.RowState == DataRowState.Deleted)

@@ -16,8 +16,9 @@ namespace Utilities
                 AddArgs(oCmd, aoArgs);
                 oConn.Open();
                 DataTable oDt = new DataTable("Table");
-                using (var oRdr = oCmd.ExecuteReader())
-                    oDt.Load(oRdr);
+                // Fill, not DataTable.Load: under Mono Load marks every column read-only, and the grids edit these tables
+                using (var oAdp = new NpgsqlDataAdapter(oCmd))
+                    oAdp.Fill(oDt);
                 return oDt;
             }
         }
