@@ -434,5 +434,44 @@ namespace Tests
                 Assert.Equal(sPosition, Convert.ToString(Scalar(oTools, "SELECT POSITION FROM STAMP_CONFIG WHERE STAMP_TEXT = '" + sText + "'")));
             }
         }
+
+        [Fact]
+        public void PendingReplicationCopiesTheFileToTheServersVault()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = NewDocument(oTools, "D"), iFileId = 0;
+            string sErr = "", sName = "r" + iDocId + ".txt";
+            string sSiteVault = Path.Combine(Path.GetTempPath(), "settings-site-" + Guid.NewGuid().ToString("N"));
+            Assert.Equal(1, oTools.GetNextID("NEXT_FILE_ID", "SYS_COUNTERS", ref iFileId, ref sErr));
+            Directory.CreateDirectory(oTools.VaultPath);
+            File.WriteAllText(Path.Combine(oTools.VaultPath, sName), "replicated");
+            // the document's file kept on one server, and a request to replicate it to a second one
+            TestDb.Execute("INSERT INTO SERVER_MST (SERVER_ID, ALLOW_REPLICATION, DISABLED, SERVER_DESC, SERVER_VAULT_PATH) VALUES (@a, 1, 0, 'main', ''), (@b, 1, 0, 'site', @v)",
+                "a", iFileId * 10 + 1, "b", iFileId * 10 + 2, "v", sSiteVault);
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID) VALUES (@f, @n, @n, @s)", "f", iFileId, "n", sName, "s", iFileId * 10 + 1);
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @d", "f", iFileId, "d", iDocId);
+            TestDb.Execute("INSERT INTO FILE_REPLICA (FILE_ID, SERVER_ID, LAST_ACCESSED, STATUS) VALUES (@f, @s, now(), 0)", "f", iFileId, "s", iFileId * 10 + 2);
+            int iStep = 0;
+            using (OnModal(oFrm =>
+            {
+                if (iStep == 0) { iStep = 1; oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnReplicate").PerformClick())); return false; }
+                if (oFrm is frmPendingReplRequests && iStep == 1)
+                {
+                    iStep = 2;
+                    var gvFiles = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(oFrm, "grdReplicationDetails").MainView;
+                    for (int h = 0; h < gvFiles.RowCount; h++)
+                        if (Convert.ToInt32(gvFiles.GetDataRow(h)["FILE_ID"]) == iFileId) gvFiles.SelectRow(h);
+                    oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnReplicate").PerformClick()));
+                    return false;
+                }
+                if (iStep == 2 && !(oFrm is frmPendingReplRequests)) { iStep = 3; oFrm.DialogResult = DialogResult.OK; return false; }
+                if (iStep == 3 && oFrm is frmPendingReplRequests) { iStep = 4; oFrm.DialogResult = DialogResult.Cancel; return false; }
+                if (iStep == 4) { oFrm.DialogResult = DialogResult.Cancel; return true; }
+                return false;
+            }))
+                MenuItem(oTools, "&Document Settings...").PerformClick();
+            Assert.Equal("replicated", File.ReadAllText(Path.Combine(sSiteVault, sName)));
+            Assert.Equal(2, Convert.ToInt32(Scalar(oTools, "SELECT STATUS FROM FILE_REPLICA WHERE VAULT_PATH = '" + sName + "' AND FILE_ID = " + iFileId)));
+        }
     }
 }

@@ -55,7 +55,7 @@ namespace FileManager
             return oDt.Rows.Count > 0 ? oDt.Rows[0] : null;
         }
 
-        private string VaultName(int iFileId, ref string rsErr)
+        internal string VaultName(int iFileId, ref string rsErr)
         {
             DataRow oDr = FileRow(iFileId);
             if (oDr == null)

@@ -217,7 +217,11 @@ namespace Nucleus_GateWay
         public NucleusEnumerators.ReturnCode_Nucleus ProcessReplicationRequest(ref DataSet roDs, ref string rsErr)
         {
             return EachRow(ref roDs, "ProcessReplicationRequest", ref rsErr, oDr =>
-                oData.Exec("UPDATE FILE_REPLICA_REQUEST SET STATUS = 1 WHERE FILE_ID = @p0 AND SERVER_ID = @p1", GwData.Int(oDr, "FILE_ID"), GwData.Int(oDr, "SERVER_ID")));
+            {
+                string sErr = string.Empty;
+                if (oTools.RaiseReplicationRequest(GwData.Int(oDr, "FILE_ID"), GwData.Int(oDr, "SERVER_ID"), Type.Missing, false, ref sErr) < 1) throw new ApplicationException(sErr);
+                oData.Exec("UPDATE FILE_REPLICA_REQUEST SET STATUS = 1 WHERE FILE_ID = @p0 AND SERVER_ID = @p1", GwData.Int(oDr, "FILE_ID"), GwData.Int(oDr, "SERVER_ID"));
+            });
         }
     }
 }

@@ -316,10 +316,35 @@ namespace Shared
             return iRet < 1 ? -1 : 1;
         }
 
-        /// <summary>Files are replicated only between servers; with the one vault server there is nothing to request (1).</summary>
+        /// <summary>Copies the vault file into the vault folder of server iServerId (SERVER_MST.SERVER_VAULT_PATH) under its vault
+        /// name and records the copy in FILE_REPLICA (STATUS 2); a file kept on that server (this one when unnamed) needs nothing.
+        /// 1, or -1 with the message.</summary>
         public int RaiseReplicationRequest(int iFileId, int iServerId, object oServerUrl, bool bQueue, ref string rsErr)
         {
-            return 1;
+            try
+            {
+                object oFileServer = Scalar("SELECT SERVER_ID FROM FILE_INDEX WHERE FILE_ID = @f", "f", iFileId);
+                if ((oFileServer == null || oFileServer == DBNull.Value ? ServerID : Convert.ToInt32(oFileServer)) == iServerId) return 1;
+                string sServerVault = Convert.ToString(Scalar("SELECT SERVER_VAULT_PATH FROM SERVER_MST WHERE SERVER_ID = @s", "s", iServerId)).Trim();
+                if (sServerVault.Length == 0)
+                {
+                    rsErr = "The server " + iServerId + " has no vault folder.";
+                    return -1;
+                }
+                Tools oTools = this;
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                string sName = oFileManager.VaultName(iFileId, ref rsErr);
+                if (sName == null || oFileManager.Copy(iFileId, Path.Combine(sServerVault, sName.TrimStart('\\', '/')), ref rsErr) < 1) return -1;
+                if (Execute("UPDATE FILE_REPLICA SET VAULT_PATH = @p, STATUS = 2, LAST_ACCESSED = now() WHERE FILE_ID = @f AND SERVER_ID = @s", "p", sName, "f", iFileId, "s", iServerId) == 0)
+                    Execute("INSERT INTO FILE_REPLICA (FILE_ID, SERVER_ID, VAULT_PATH, LAST_ACCESSED, STATUS) VALUES (@f, @s, @p, now(), 2)", "p", sName, "f", iFileId, "s", iServerId);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                ErrorLog(ex.ToString(), ex.Message, "RaiseReplicationRequest", "Tools", "Shared");
+                return -1;
+            }
         }
         #endregion
     }
