@@ -473,5 +473,36 @@ namespace Tests
             Assert.Equal("replicated", File.ReadAllText(Path.Combine(sSiteVault, sName)));
             Assert.Equal(2, Convert.ToInt32(Scalar(oTools, "SELECT STATUS FROM FILE_REPLICA WHERE VAULT_PATH = '" + sName + "' AND FILE_ID = " + iFileId)));
         }
+
+        [Fact]
+        public void DocumentFieldMappedInATextTemplateIsSaved()
+        {
+            Tools oTools = LoggedIn();
+            int iTemplateId = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO TEMPLATE_HDR (TEMPLATE_ID, TEMPLATE_NAME, TEMPLATE_TYPE) VALUES (@t, @n, 'TXT')", "t", iTemplateId, "n", "Text " + iTemplateId);
+            using (frmTemplateCharMapDetails oFrm = new frmTemplateCharMapDetails(ref oTools) { TemplateID = iTemplateId, TemplateName = "Text " + iTemplateId, TemplateFileType = "TXT" })
+            {
+                oFrm.Show();
+                // Add Single: the document number from the Document fields
+                using (OnModal(oPick =>
+                {
+                    var gvChars = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(oPick, "grdDefCharSelect").MainView;
+                    gvChars.ClearSelection();
+                    for (int h = 0; h < gvChars.RowCount; h++)
+                        if (gvChars.GetDataRow(h)["FIELD_NAME"].ToString() == "DOC_NO") gvChars.SelectRow(h);
+                    oPick.BeginInvoke((Action)(() => Find<Button>(oPick, "btnSelect").PerformClick()));
+                    return true;
+                }))
+                    Find<Button>(oFrm, "btnAddSinge").PerformClick();
+                // the dialog ended by Hide(): enabled again as the shell's watcher does (HiddenDialogs)
+                oFrm.Enabled = true;
+                DevExpress.XtraTreeList.TreeList xtlDP = Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlDP");
+                Assert.Equal("Document", xtlDP.Nodes[0]["MODULE"].ToString());
+                xtlDP.Nodes[0]["BOOKMARK_MSG"] = "DOCNO";
+                using (OnModal(oMsg => { oMsg.DialogResult = DialogResult.OK; return false; }))
+                    Find<Button>(oFrm, "btnSave").PerformClick();
+            }
+            Assert.Equal("DOCNO", Convert.ToString(Scalar(oTools, "SELECT BOOKMARK_MSG FROM TEMPLATE_DTL WHERE OBJECT_TYPE = 0 AND WRENCH_FIELD = 'DOC_NO' AND TEMPLATE_ID = " + iTemplateId)));
+        }
     }
 }

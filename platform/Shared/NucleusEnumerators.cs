@@ -118,7 +118,7 @@ namespace Shared
         {
             public class QueryModule
             {
-                public enum DOCUMENT { DOCAssociationRelatedFile, Document, Organization, Task, Part, BOM, Workflow, Project }
+                public enum DOCUMENT { Document = 0, Organization = 1, Task = 2, Part = 3, BOM = 4, Workflow = 5, Project = 6, DOCAssociationRelatedFile = 38 }
             }
         }
         public enum Nucleus_Privilege { VIEW_OBJECT, VIEW_PUBLISHED_COMMENTS }
