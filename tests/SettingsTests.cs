@@ -504,5 +504,32 @@ namespace Tests
             }
             Assert.Equal("DOCNO", Convert.ToString(Scalar(oTools, "SELECT BOOKMARK_MSG FROM TEMPLATE_DTL WHERE OBJECT_TYPE = 0 AND WRENCH_FIELD = 'DOC_NO' AND TEMPLATE_ID = " + iTemplateId)));
         }
+
+        [Fact]
+        public void ScaleFactorOfTwoAndAHalfIsStoredAsGiven()
+        {
+            Tools oTools = LoggedIn();
+            string sFileType = ".S" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            int iStep = 0;
+            using (OnModal(oFrm =>
+            {
+                if (oFrm is frmViewerDefaults && iStep == 0) { iStep = 1; oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnScalefactor").PerformClick())); return false; }
+                if (oFrm is frmScaleFactor && iStep == 1)
+                {
+                    iStep = 2;
+                    Find<TextBox>(oFrm, "txtFileType").Text = sFileType;
+                    Find<TextBox>(oFrm, "txtScaleFactor").Text = "2.5";
+                    Find<TextBox>(oFrm, "txtUnitsPer").Text = "1";
+                    oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnAdd").PerformClick()));
+                    return false;
+                }
+                if (iStep == 2 && !(oFrm is frmScaleFactor)) { iStep = 3; oFrm.DialogResult = DialogResult.OK; return false; }
+                if (iStep == 3 && oFrm is frmScaleFactor) { iStep = 4; oFrm.DialogResult = DialogResult.Cancel; return false; }
+                if (iStep == 4 && oFrm is frmViewerDefaults) { oFrm.DialogResult = DialogResult.Cancel; return true; }
+                return false;
+            }))
+                MenuItem(oTools, "&Viewer Defaults...").PerformClick();
+            Assert.Equal(2.5m, Convert.ToDecimal(Scalar(oTools, "SELECT UNITS FROM CONFIG_PRINT_PAPERSIZE WHERE FILE_TYPE = '" + sFileType + "'")));
+        }
     }
 }
