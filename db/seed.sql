@@ -26,6 +26,12 @@ INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, CAN_CHANGE_
 -- It is a document level (CORR_SOURCE 0), and level 1 of documents has its LEVEL_MASTER row: the level screens list it.
 UPDATE DP_LEVEL_DOC SET CORR_SOURCE = 0 WHERE GENO_KEY = 1;
 INSERT INTO LEVEL_MASTER (LEVEL_NUMBER, OBJECT) VALUES (1, 0);
+-- Messages of the settings jobs (file types, replication, template mapping) and the module captions of the field picker.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (119, 'The file type is saved.'), (530, 'The settings are saved.'),
+  (2147, 'There are no pending replication requests.'), (3455, 'The selected files are replicated.'),
+  (7807, 'Some of the selected files were already processed or could not be replicated: see Error Details.'),
+  (3749, 'The mapping details are saved.'), (3743, 'The mapping is saved.'),
+  (574, 'Document'), (575, 'Organization'), (579, 'Workflow'), (9013, 'Association purpose of Related files') ON CONFLICT (MSG_NO) DO NOTHING;
 
 INSERT INTO SYS_COUNTERS (NEXT_PEN_ID, NEXT_FILE_TYPE_ID, NEXT_MENU_ID, NEXT_WRENCH_FILE_TYPE_ID, NEXT_HTML_TEMPLATE_FILE_ID, NEXT_TEMPLATE_DTL_ID)
   VALUES (1, 1, 1, 1, 1, 1);
