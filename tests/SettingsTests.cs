@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Document;
 using Shared;
@@ -55,9 +56,10 @@ namespace Tests
                 }
                 catch (Exception)
                 {
-                    // not the window the step expects (e.g. an error message): close it and stop
+                    // not the window the step expects (e.g. an error message): close the dialogs and stop
                     oTimer.Stop();
-                    oTop.DialogResult = DialogResult.Cancel;
+                    foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        oFrm.DialogResult = DialogResult.Cancel;
                 }
                 bBusy = false;
             };
@@ -363,6 +365,171 @@ namespace Tests
             Assert.Equal(2, iListed);
             Assert.Equal(0L, Convert.ToInt64(Scalar(oTools, "SELECT COUNT(*) FROM DOCUMENT_COMMENTING WHERE IDOC_ID = " + iDocId)));
             Assert.Equal(1L, Convert.ToInt64(Scalar(oTools, "SELECT COUNT(*) FROM DOCUMENT_REVIEW_COMMENTING WHERE IDOC_ID = " + iDocId)));
+        }
+
+        [Fact]
+        public void FileTypeRestrictedForADocumentLevelIsStoredAndListedAgain()
+        {
+            Tools oTools = LoggedIn();
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000), iFileType = 0;
+            string sErr = "";
+            Assert.Equal(1, oTools.GetNextID("NEXT_WRENCH_FILE_TYPE_ID", "SYS_COUNTERS", ref iFileType, ref sErr));
+            // a document level (leaf, CORR_SOURCE 0) with its LEVEL_MASTER row, and a file type
+            TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iGeno, "c", "R" + iGeno);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, CORR_SOURCE) VALUES (@g, 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO LEVEL_MASTER (LEVEL_NUMBER, OBJECT) SELECT 1, 0 WHERE NOT EXISTS (SELECT 1 FROM LEVEL_MASTER WHERE LEVEL_NUMBER = 1 AND OBJECT = 0)");
+            TestDb.Execute("INSERT INTO WRENCH_FILE_TYPE_MASTER (FILE_TYPE_ID, FILE_TYPE, DESCRIPTION, IS_RESTRICTED) VALUES (@f, @t, 'test', 0)", "f", iFileType, "t", ".R" + iFileType);
+            object oListed = null;
+            for (int iPass = 0; iPass < 2; iPass++)
+                using (frmFileTypeCustomizeModule oFrm = new frmFileTypeCustomizeModule(ref oTools))
+                {
+                    using (OnModal(oMsg => { oMsg.DialogResult = DialogResult.OK; return true; }))
+                        oFrm.Show();
+                    DevExpress.XtraTreeList.TreeList xtlExplorer = Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlExplorer");
+                    DevExpress.XtraTreeList.TreeList xtlFileTypes = Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlResitrictedFileTypes");
+                    // the level's file types for the main document, as focusing the level shows them
+                    xtlExplorer.FocusedNode = xtlExplorer.FindNodeByFieldValue("GENO_KEY", iGeno);
+                    DevExpress.XtraTreeList.Nodes.TreeListNode oNode = xtlFileTypes.FindNodeByFieldValue("FILE_TYPE_ID", iFileType);
+                    if (iPass == 1) { oListed = oNode["IS_RESTRICTED"]; break; }
+                    oNode["IS_RESTRICTED"] = 1;
+                    using (OnModal(oMsg => { oMsg.DialogResult = DialogResult.OK; return true; }))
+                        Find<Button>(oFrm, "btnApply").PerformClick();
+                }
+            Assert.Equal(1, Convert.ToInt32(Scalar(oTools, "SELECT IS_RESTRICTED FROM RESTRICTED_FILE_TYPE_DTLS WHERE OBJECT_TYPE = 10 AND OBJECT_SUB_TYPE = 18 AND OBJECT_ID = " + iGeno + " AND FILE_TYPE_ID = " + iFileType)));
+            Assert.Equal(1, Convert.ToInt32(oListed));
+        }
+
+        [Fact]
+        public void StampAddedAndThenEditedIsStored()
+        {
+            Tools oTools = LoggedIn();
+            ToolStripItem mnuDocumentSettings = MenuItem(oTools, "&Document Settings...");
+            string sText = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // Configure Stamp of the document settings: the first time a stamp is added, the second time its position is changed
+            foreach (string sPosition in new[] { "TOP", "BOTTOM" })
+            {
+                int iStep = 0;
+                using (OnModal(oFrm =>
+                {
+                    if (iStep == 0) { iStep = 1; oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnConfigureStamp").PerformClick())); return false; }
+                    if (oFrm is Utilities.frmStampingConfiguration && iStep == 1)
+                    {
+                        iStep = 2;
+                        DataGridView grdStamps = ((Utilities.frmStampingConfiguration)oFrm).grdStamps;
+                        int iRow = grdStamps.NewRowIndex;
+                        foreach (DataGridViewRow oRow in grdStamps.Rows)
+                            if (Convert.ToString(oRow.Cells["stamp_text"].Value) == sText) iRow = oRow.Index;
+                        grdStamps.CurrentCell = grdStamps.Rows[iRow].Cells["stamp_text"];
+                        grdStamps.Rows[iRow].Cells["stamp_text"].Value = sText;
+                        grdStamps.Rows[iRow].Cells["position"].Value = sPosition;
+                        oFrm.BeginInvoke((Action)(() => ((Utilities.frmStampingConfiguration)oFrm).btnSave.PerformClick()));
+                        return false;
+                    }
+                    if (iStep == 2 && !(oFrm is Utilities.frmStampingConfiguration)) { iStep = 3; oFrm.DialogResult = DialogResult.OK; return false; }
+                    if (iStep == 3 && oFrm is Utilities.frmStampingConfiguration) { iStep = 4; oFrm.DialogResult = DialogResult.Cancel; return false; }
+                    if (iStep == 4) { oFrm.DialogResult = DialogResult.Cancel; return true; }
+                    return false;
+                }))
+                    mnuDocumentSettings.PerformClick();
+                Assert.Equal(sPosition, Convert.ToString(Scalar(oTools, "SELECT POSITION FROM STAMP_CONFIG WHERE STAMP_TEXT = '" + sText + "'")));
+            }
+        }
+
+        [Fact]
+        public void PendingReplicationCopiesTheFileToTheServersVault()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = NewDocument(oTools, "D"), iFileId = 0;
+            string sErr = "", sName = "r" + iDocId + ".txt";
+            string sSiteVault = Path.Combine(Path.GetTempPath(), "settings-site-" + Guid.NewGuid().ToString("N"));
+            Assert.Equal(1, oTools.GetNextID("NEXT_FILE_ID", "SYS_COUNTERS", ref iFileId, ref sErr));
+            Directory.CreateDirectory(oTools.VaultPath);
+            File.WriteAllText(Path.Combine(oTools.VaultPath, sName), "replicated");
+            // the document's file kept on one server, and a request to replicate it to a second one
+            TestDb.Execute("INSERT INTO SERVER_MST (SERVER_ID, ALLOW_REPLICATION, DISABLED, SERVER_DESC, SERVER_VAULT_PATH) VALUES (@a, 1, 0, 'main', ''), (@b, 1, 0, 'site', @v)",
+                "a", iFileId * 10 + 1, "b", iFileId * 10 + 2, "v", sSiteVault);
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID) VALUES (@f, @n, @n, @s)", "f", iFileId, "n", sName, "s", iFileId * 10 + 1);
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @d", "f", iFileId, "d", iDocId);
+            TestDb.Execute("INSERT INTO FILE_REPLICA (FILE_ID, SERVER_ID, LAST_ACCESSED, STATUS) VALUES (@f, @s, now(), 0)", "f", iFileId, "s", iFileId * 10 + 2);
+            int iStep = 0;
+            using (OnModal(oFrm =>
+            {
+                if (iStep == 0) { iStep = 1; oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnReplicate").PerformClick())); return false; }
+                if (oFrm is frmPendingReplRequests && iStep == 1)
+                {
+                    iStep = 2;
+                    var gvFiles = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(oFrm, "grdReplicationDetails").MainView;
+                    for (int h = 0; h < gvFiles.RowCount; h++)
+                        if (Convert.ToInt32(gvFiles.GetDataRow(h)["FILE_ID"]) == iFileId) gvFiles.SelectRow(h);
+                    oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnReplicate").PerformClick()));
+                    return false;
+                }
+                if (iStep == 2 && !(oFrm is frmPendingReplRequests)) { iStep = 3; oFrm.DialogResult = DialogResult.OK; return false; }
+                if (iStep == 3 && oFrm is frmPendingReplRequests) { iStep = 4; oFrm.DialogResult = DialogResult.Cancel; return false; }
+                if (iStep == 4) { oFrm.DialogResult = DialogResult.Cancel; return true; }
+                return false;
+            }))
+                MenuItem(oTools, "&Document Settings...").PerformClick();
+            Assert.Equal("replicated", File.ReadAllText(Path.Combine(sSiteVault, sName)));
+            Assert.Equal(2, Convert.ToInt32(Scalar(oTools, "SELECT STATUS FROM FILE_REPLICA WHERE VAULT_PATH = '" + sName + "' AND FILE_ID = " + iFileId)));
+        }
+
+        [Fact]
+        public void DocumentFieldMappedInATextTemplateIsSaved()
+        {
+            Tools oTools = LoggedIn();
+            int iTemplateId = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO TEMPLATE_HDR (TEMPLATE_ID, TEMPLATE_NAME, TEMPLATE_TYPE) VALUES (@t, @n, 'TXT')", "t", iTemplateId, "n", "Text " + iTemplateId);
+            using (frmTemplateCharMapDetails oFrm = new frmTemplateCharMapDetails(ref oTools) { TemplateID = iTemplateId, TemplateName = "Text " + iTemplateId, TemplateFileType = "TXT" })
+            {
+                oFrm.Show();
+                // Add Single: the document number from the Document fields
+                using (OnModal(oPick =>
+                {
+                    var gvChars = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(oPick, "grdDefCharSelect").MainView;
+                    gvChars.ClearSelection();
+                    for (int h = 0; h < gvChars.RowCount; h++)
+                        if (gvChars.GetDataRow(h)["FIELD_NAME"].ToString() == "DOC_NO") gvChars.SelectRow(h);
+                    oPick.BeginInvoke((Action)(() => Find<Button>(oPick, "btnSelect").PerformClick()));
+                    return true;
+                }))
+                    Find<Button>(oFrm, "btnAddSinge").PerformClick();
+                // the dialog ended by Hide(): enabled again as the shell's watcher does (HiddenDialogs)
+                oFrm.Enabled = true;
+                DevExpress.XtraTreeList.TreeList xtlDP = Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlDP");
+                Assert.Equal("Document", xtlDP.Nodes[0]["MODULE"].ToString());
+                xtlDP.Nodes[0]["BOOKMARK_MSG"] = "DOCNO";
+                using (OnModal(oMsg => { oMsg.DialogResult = DialogResult.OK; return false; }))
+                    Find<Button>(oFrm, "btnSave").PerformClick();
+            }
+            Assert.Equal("DOCNO", Convert.ToString(Scalar(oTools, "SELECT BOOKMARK_MSG FROM TEMPLATE_DTL WHERE OBJECT_TYPE = 0 AND WRENCH_FIELD = 'DOC_NO' AND TEMPLATE_ID = " + iTemplateId)));
+        }
+
+        [Fact]
+        public void ScaleFactorOfTwoAndAHalfIsStoredAsGiven()
+        {
+            Tools oTools = LoggedIn();
+            string sFileType = ".S" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            int iStep = 0;
+            using (OnModal(oFrm =>
+            {
+                if (oFrm is frmViewerDefaults && iStep == 0) { iStep = 1; oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnScalefactor").PerformClick())); return false; }
+                if (oFrm is frmScaleFactor && iStep == 1)
+                {
+                    iStep = 2;
+                    Find<TextBox>(oFrm, "txtFileType").Text = sFileType;
+                    Find<TextBox>(oFrm, "txtScaleFactor").Text = "2.5";
+                    Find<TextBox>(oFrm, "txtUnitsPer").Text = "1";
+                    oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnAdd").PerformClick()));
+                    return false;
+                }
+                if (iStep == 2 && !(oFrm is frmScaleFactor)) { iStep = 3; oFrm.DialogResult = DialogResult.OK; return false; }
+                if (iStep == 3 && oFrm is frmScaleFactor) { iStep = 4; oFrm.DialogResult = DialogResult.Cancel; return false; }
+                if (iStep == 4 && oFrm is frmViewerDefaults) { oFrm.DialogResult = DialogResult.Cancel; return true; }
+                return false;
+            }))
+                MenuItem(oTools, "&Viewer Defaults...").PerformClick();
+            Assert.Equal(2.5m, Convert.ToDecimal(Scalar(oTools, "SELECT UNITS FROM CONFIG_PRINT_PAPERSIZE WHERE FILE_TYPE = '" + sFileType + "'")));
         }
     }
 }

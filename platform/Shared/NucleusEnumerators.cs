@@ -15,7 +15,8 @@ namespace Shared
             public enum Operations { Update, PROCESS_ID_OBSOLETE_DOC_VALIDATE, PROCESS_ID_REVOKE_OBSOLETE_DOC_VALIDATE, REPLACE, AFFIX_STAMP, CHECK_OUT, Replace, CopyDocument, bulkCheckout, bulkUndoCheckOut, CHECK_IN, LINK_DOCUMENT, CopyDocuments, Delete, FileUpload, CHECKOUT, UNDO_CHECKOUT, CheckIn, ReleaseDocs, ADD_DOCUMENT, MATCHING_TASKS, Add_Document, ADD, RollBackVersion, LinkDocument, Link }
             public enum DocumentProperties { ORDER_NO, USER_ASSOCIATIONS, REFERENCES, AssociatedDocs, VERSION, REVISION, Basic, DocGroupName, Associations, DocNumber, SPECTOR_FILE, COMMENT_FILE, RELETED_FILE, MARKUP_FILE, SQUADCHECK_FILE, ASSOCIATED, REFERENCE, PREV_REV }
             public enum DocumentRevisionSeriesDetails { REV_SERIES_INTERNAL_EXTERNAL_REV_MAPPING, InternalRevNo, REVSERIESID, RevisionSeriesID, FILESTORE, NLC_DRS_File_Extension, ExternalRevisionNo, AllMappings, enmRevisionSeriesID, ALL, INTERNAL, EXTERNAL }
-            public enum Objects { Document, DOCUMENTS, MOM, DOCUMENT, CHECKLIST_INSTANCE, FileType }
+            // DOCUMENT, MOM and CHECKLIST_INSTANCE are the module ids of the file type customisation (0 document, 19 correspondence, 59 checklist)
+            public enum Objects { Document, DOCUMENTS, MOM = 19, DOCUMENT = 0, CHECKLIST_INSTANCE = 59, FileType = 5 }
             public enum ObjectSubType { PhysicalDocument, SUPP, IFA, IFC, IFD, IFHD, IFR, IFP, UNDEFINED, ASSO_DOC_ATTACHMENT, ASSO_DOC_MARKUP, ASSO_ASSO_ATTACHMENT, ASSO_ASSO_MARKUP, REF_DOC_MARKUP, REF_DOC_ATTACHMENT, REF_ASSO_MARKUP, Main_Document, Client_comments, Comments, Consolidated_Comment_File, Markups, Related_Files, RFI, ReviewFile, Spectra_files, Squad_Check_Comments, FileType_Document, CorrespondenceDocs, IssueTransmittalDocs, QueryDocs, RequestDocs, AssociatedDocs, RFQSupplierDocs, RFQClientDocs }
             public enum Security { Start_Or_Flush_Workflow, ManageAssociates, AssociateView, StartWorkflow, AddEditSourceDocument, AttachInvitation, AddDocumentReference, ATTACHMENTS, CheckIN, CheckINAsChecked, AddSquadCheckReference, MODIFYDOCUMENT, ASSIGN, DocRevise, PERFORM_WORKFLOW_ACTIONS, View_DocumentDetails, AddLink, SubmitforApproval }
             public enum REFERENCES { DOC_REFERENCES, DOC_INT_REV_NO }
@@ -117,7 +118,7 @@ namespace Shared
         {
             public class QueryModule
             {
-                public enum DOCUMENT { DOCAssociationRelatedFile, Document, Organization, Task, Part, BOM, Workflow, Project }
+                public enum DOCUMENT { Document = 0, Organization = 1, Task = 2, Part = 3, BOM = 4, Workflow = 5, Project = 6, DOCAssociationRelatedFile = 38 }
             }
         }
         public enum Nucleus_Privilege { VIEW_OBJECT, VIEW_PUBLISHED_COMMENTS }
