@@ -124,13 +124,13 @@ INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DO
   SELECT IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION FROM DOC_INFO WHERE IDOC_ID <= 3;
 INSERT INTO DOC_INFO_VER (IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID, FILE_COMPOSITION, CREATED_BY, CREATED_ON) SELECT IDOC_ID, INT_REV_NO, 1, FILE_ID, FILE_COMPOSITION, 'ADMIN', now() FROM DOC_INFO WHERE IDOC_ID <= 3;
 INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON, ROUTING_SUB_ID)
-  VALUES (1, 1, 'DOC', 1, 0, 0, 1, 'ADMIN', now(), 1), (2, 2, 'DOC', 1, 0, 0, 1, 'ADMIN', now(), 1), (3, 3, 'DOC', 1, 0, 0, 1, 'ADMIN', now(), 1);
+  VALUES (1, 1, 'DOC', 1, 1, 0, 1, 'ADMIN', now(), 1), (2, 2, 'DOC', 1, 1, 0, 1, 'ADMIN', now(), 1), (3, 3, 'DOC', 1, 1, 0, 1, 'ADMIN', now(), 1);
 INSERT INTO WF_RUN_STAGE_STATUS (ROUTING_ID, RUN_ID, STAGE_ID, STAGE_TYPE, IS_EXTERNAL, APPROVAL_OF_STAGE, STATUS) VALUES (1, 1, 1, 0, 0, '0', 0), (2, 2, 1, 0, 0, '0', 0), (3, 3, 1, 0, 0, '0', 0);
 INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO, SENT_BY, SENT_DATE, STATUS, SENT_TO_STAGE_ID, FROM_STAGE_ID, SEQUENCE, ROUTING_COMMENTS,
   GUIDED_UNGUIDED, ROUTE_STATUS, ROUTE_SUB_TYPE, IS_READ, PROGRESS_MODE, PROGRESS_AND_CLOSURE, USR_ACCESS) VALUES
-  (1, 1, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0'),
-  (2, 2, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0'),
-  (3, 3, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 0, 0, 0, 0, '0', '0', '0');
+  (1, 1, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 1, 0, 0, 0, '0', '0', '0'),
+  (2, 2, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 1, 0, 0, 0, '0', '0', '0'),
+  (3, 3, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 1, 0, 0, 0, '0', '0', '0');
 UPDATE SYS_COUNTERS SET NEXT_IDOC_ID = 4, NEXT_FILE_ID = 4, NEXT_RUN_ID = 4, NEXT_ROUTING_ID = 4;
 -- The properties the document details screen shows.
 INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
@@ -171,6 +171,11 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, '
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
   (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),
   (17659, 'The file will be deleted permanently. Do you want to continue?'), (17660, 'The file will be removed. Do you want to continue?') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The details screen's confirmations and results: roll back, apply, obsolete, revoke, release, route.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (308, 'Do you want to roll back to the selected version?'), (823, 'The document details have been saved.'),
+  (851, 'The document has been made obsolete.'), (853, 'The obsolete state of the document has been revoked.'), (5629, 'The document has been rolled back to the selected version.'),
+  (5630, 'The documents have been released.'), (9589, 'Do you want to release the document(s)?'), (9590, 'The document has been released.'),
+  (7773, 'A modified consolidated document cannot be routed.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The texts the document workspace's menus show (acknowledge, regret, open checked-out file, send all, single selection, approval code, copy specter, reply, replace).
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
   (164, E'The selected document has not been issued on an external transmittal.'),

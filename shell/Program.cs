@@ -35,6 +35,9 @@ namespace Shell
             Tools oTools = new Tools();
             oTools.ConnectionString = Environment.GetEnvironmentVariable("DOC_CONNECTION") ?? ConfigurationManager.AppSettings["ConnectionString"];
             oTools.VaultPath = Environment.GetEnvironmentVariable("DOC_VAULT") ?? ConfigurationManager.AppSettings["VaultFolder"];
+            // the module writes its cache under Application.LocalUserAppDataPath as well as under the session's
+            oTools.LocalUserAppDataPath = Application.LocalUserAppDataPath;
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(oTools.LocalUserAppDataPath, "Cache"));
             WBizLogics.CAccessGateway.oTools = oTools;
             return oTools;
         }

@@ -873,8 +873,9 @@ namespace Document
         }
 
         /// <summary>
-        /// Starts or flushes the document's workflow through the workflow options dialog, after
-        /// the user's start/flush permission for the genealogy has been checked.
+        /// Flushes the document's workflow: after the user's start/flush permission for the
+        /// genealogy has been checked and the workflow options confirmed, the running route is
+        /// closed and, when a team is chosen with Start workflow, the team's workflow starts anew.
         /// </summary>
         private void FlushWorkflow()
         {
@@ -886,7 +887,13 @@ namespace Document
             oDt.Columns.Add("IDOC_ID", typeof(int));
             oDt.Columns.Add("DOC_NO", typeof(string));
             oDt.Columns.Add("DOCUMENT_GENEALOGYID", typeof(int));
-            oDt.Rows.Add(iDocID, oDocDetails.Tables[0].Rows[0]["DOC_NO"].ToString(), oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["GENO_KEY"].ToString()));
+            oDt.Columns.Add("DOCUMENT_GENEALOGY", typeof(string));
+            oDt.Columns.Add("SRLNO", typeof(int));
+            // what the options dialog fills in when confirmed
+            foreach (string sCol in new[] { "IS_GUIDED", "IS_WORKFLOW", "ADD_AS_RELEASED", "VALUE_CHANGED", "MAIL_INTIMATION", "WF_TEAM_NAME", "WF_TEAM_ID", "MESSAGE" })
+                oDt.Columns.Add(sCol);
+            oDt.Rows.Add(iDocID, oDocDetails.Tables[0].Rows[0]["DOC_NO"].ToString(), oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["GENO_KEY"].ToString()),
+                oDocDetails.Tables[0].Columns.Contains("GENEALOGY_STRING") ? oDocDetails.Tables[0].Rows[0]["GENEALOGY_STRING"].ToString() : string.Empty, 1);
             DocumentTools oDocTools = new DocumentTools(ref oTools);
             int iReturn = oDocTools.AssignStartFlushPermission(roDs, ref bStartFlush, ref sMessage);
             if (iReturn != 1 && sMessage.Length > 0 && bStartFlush)
@@ -901,9 +908,17 @@ namespace Document
                 oFrm.iTaskReleted = 0;
                 oFrm.ShowDialog();
             }
+            // the dialog's Exit leaves the row as it was
+            if (oDt.Rows[0]["IS_WORKFLOW"] == DBNull.Value) return;
+            Workflow.cWorkFlow oWorkFlow = new Workflow.cWorkFlow(ref oTools);
+            if (oWorkFlow.CloseRoute(oDt, ref sMessage) == 1 && oDt.Rows[0]["IS_WORKFLOW"].ToString() == "1" && oTools.ConvertToInt(oDt.Rows[0]["WF_TEAM_ID"].ToString()) > 0)
+                oWorkFlow.Assign(iDocID, "DOC", oTools.ConvertToInt(oDt.Rows[0]["WF_TEAM_ID"].ToString()), oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["ORDER_ID"].ToString()), 0, 0,
+                    oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["GENO_KEY"].ToString()), (int)NucleusEnumerators.WFAssignAgain.DONOTREASSIGN, 0, null, string.Empty, 0, ref sMessage, false);
+            if (sMessage.Length > 0)
+                MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             bWfLoaded = false;
             ShowDocumentProperties();
-            ShowWorkflowLink();
+            if (tcDoc.SelectedTab == tbWF) Load_WF();
         }
 
         #endregion

@@ -1120,6 +1120,8 @@ namespace Document
                 iFocusedAssoType = -2;
                 chkAllRevisions.Visible = cboATF.SelectedIndex == 7;
                 ShowAttachments();
+                // All, the entry the tab opens on, focuses the reference documents, so the References tree lists them
+                if (cboATF.SelectedIndex == 0 && oNode_ReferenceDoc != null) xtlAD.FocusedNode = oNode_ReferenceDoc;
                 FillAssoDocDetails();
             }
             catch (Exception ex)

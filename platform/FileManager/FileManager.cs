@@ -30,6 +30,8 @@ namespace FileManager
             string sName = Guid.NewGuid().ToString("N") + Path.GetExtension(sSourcePath);
             Directory.CreateDirectory(oTools.VaultPath);
             File.Copy(sSourcePath, FullPath(oTools, sName), true);
+            // a PDF's annotations, which the PDFNet stand-in keeps beside it, stay with the file
+            if (File.Exists(sSourcePath + ".xfdf")) File.Copy(sSourcePath + ".xfdf", FullPath(oTools, sName) + ".xfdf", true);
             return sName;
         }
 
@@ -46,6 +48,7 @@ namespace FileManager
             if (!string.IsNullOrEmpty(sFolder)) Directory.CreateDirectory(sFolder);
             if (File.Exists(sTargetPath)) File.SetAttributes(sTargetPath, FileAttributes.Normal);
             File.Copy(sVaultFile, sTargetPath, true);
+            if (File.Exists(sVaultFile + ".xfdf")) File.Copy(sVaultFile + ".xfdf", sTargetPath + ".xfdf", true);
             return 1;
         }
 
@@ -149,11 +152,12 @@ namespace FileManager
         }
 
         // The viewer for the document: the viewer window (AutoVue.frmJview) for every file, by the name each view mode's callers test
-        // (LATEST: AUTOVUE, read-only markup view: Nucleus_Viewer_DocuVision, the others: AutoVue).
+        // (LATEST: AUTOVUE, read-only markup view: Nucleus_Viewer_DocuVision, the others: AutoVue); a compare goes to the built-in comparison (Default).
         public int GetViewer(int iDocId, int iRevNo, int iVerNo, Enumerators.ControlSettings.ViewMode eMode, ref Enumerators.ControlSettings.ViewerSettings reViewer, ref string rsErr)
         {
             switch (eMode)
             {
+                case Enumerators.ControlSettings.ViewMode.Compare: reViewer = Enumerators.ControlSettings.ViewerSettings.Default; break;
                 case Enumerators.ControlSettings.ViewMode.LATEST: reViewer = Enumerators.ControlSettings.ViewerSettings.AUTOVUE; break;
                 case Enumerators.ControlSettings.ViewMode.Nucleus_ViewMode_ReadOnly: reViewer = Enumerators.ControlSettings.ViewerSettings.Nucleus_Viewer_DocuVision; break;
                 default: reViewer = Enumerators.ControlSettings.ViewerSettings.AutoVue; break;

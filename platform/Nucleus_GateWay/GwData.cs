@@ -164,14 +164,16 @@ namespace Nucleus_GateWay
             return Exec("UPDATE " + sTable + " SET " + string.Join(", ", lSets) + sWhere, lValues.ToArray());
         }
 
-        // The values of a row of an input table, by column name (empty texts and "NULL" as null).
-        internal static Dictionary<string, object> Values(DataRow oDr)
+        // The values of a row of an input table, by column name (empty texts and "NULL" as null). Unset (DBNull) columns are left out;
+        // with bEmptied an emptied one (empty text or "NULL") is kept as null, so an update empties the column.
+        internal static Dictionary<string, object> Values(DataRow oDr, bool bEmptied = false)
         {
             Dictionary<string, object> d = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             foreach (DataColumn oCol in oDr.Table.Columns)
             {
                 object o = Value(oDr, oCol.ColumnName);
                 if (o != DBNull.Value) d[oCol.ColumnName] = o;
+                else if (bEmptied && oDr[oCol] != DBNull.Value) d[oCol.ColumnName] = null;
             }
             return d;
         }

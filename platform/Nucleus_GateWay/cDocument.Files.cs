@@ -141,22 +141,40 @@ namespace Nucleus_GateWay
             });
         }
 
-        // The comment files (INPUT_COMMENTS) are gathered as comments of the document (DOC_INFO_ASSO, type Comment).
+        // Consolidates the comment files (INPUT_COMMENTS of the row's PROCESS_ID) onto the main file (FILE_ID, the document's specter): a copy of
+        // the main file gets the annotations of each comment file. Its vault address comes back in FILE_URL; for AttachToDocument (PURPOSE) the copy
+        // is attached to the document as its consolidated comment file.
         public NucleusEnumerators.ReturnCode_Nucleus CommentConsolidation(ref DataSet roDs, ref string rsErr)
         {
             DataSet oDs = roDs;
             return EachRow(ref roDs, "CommentConsolidation", ref rsErr, oDr =>
             {
-                DataRow oDoc = oData.Table("SELECT * FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID")).Rows[0];
-                if (!oDs.Tables.Contains("INPUT_COMMENTS")) return;
-                foreach (DataRow oC in oDs.Tables["INPUT_COMMENTS"].Rows)
-                {
-                    int iFileId = GwData.Int(oC, "FILE_ID");
-                    if (iFileId <= 0) continue;
-                    oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("NEXT_DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
-                        { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
-                        { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", GwData.Value(oC, "PURPOSE") }, { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
-                }
+                DataTable oMain = oData.Table("SELECT FI.ORIGINAL_F_NAME, FI.VAULT_PATH, COALESCE((SELECT MIN(IDOC_ID) FROM DOC_INFO WHERE FILE_ID = FI.FILE_ID)," +
+                    " (SELECT MIN(LINK_OBJECT_ID) FROM DOC_INFO_ASSO WHERE FILE_ID = FI.FILE_ID AND LINK_OBJECT_TYPE = 0)) AS IDOC_ID FROM FILE_INDEX FI WHERE FI.FILE_ID = @p0", GwData.Int(oDr, "FILE_ID"));
+                if (oMain.Rows.Count == 0 || oMain.Rows[0]["IDOC_ID"] == DBNull.Value) throw new Exception("The main file " + GwData.Text(oDr, "FILE_ID") + " belongs to no document.");
+                DataRow oDoc = Doc(Convert.ToInt32(oMain.Rows[0]["IDOC_ID"]));
+                pdftron.PDF.PDFDoc oCons = new pdftron.PDF.PDFDoc(FileManager.FileManager.FullPath(oTools, Convert.ToString(oMain.Rows[0]["VAULT_PATH"])));
+                if (oDs.Tables.Contains("INPUT_COMMENTS"))
+                    foreach (DataRow oC in oDs.Tables["INPUT_COMMENTS"].Select("PROCESS_ID = '" + GwData.Int(oDr, "PROCESS_ID") + "'"))
+                    {
+                        object oUrl = oData.Scalar("SELECT VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = @p0", GwData.Int(oC, "FILE_ID"));
+                        if (oUrl == null || oUrl == DBNull.Value) continue;
+                        using (pdftron.FDF.FDFDoc oAnnots = new pdftron.PDF.PDFDoc(FileManager.FileManager.FullPath(oTools, Convert.ToString(oUrl))).FDFExtract(pdftron.PDF.PDFDoc.ExtractFlag.e_annots_only))
+                            oCons.FDFMerge(oAnnots);
+                    }
+                string sTemp = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+                oCons.Save(sTemp, pdftron.SDF.SDFDoc.SaveOptions.e_remove_unused);
+                string sName = System.IO.Path.GetFileNameWithoutExtension(Convert.ToString(oMain.Rows[0]["ORIGINAL_F_NAME"])) + "_Consolidated_" + oTools.LoginName + ".pdf";
+                string sUrl = FileManager.FileManager.Store(oTools, sTemp), sErr = string.Empty;
+                int iFileId = 0;
+                if (ManageFile(ref iFileId, sName, sUrl, sTemp, 0, ref sErr, sName) != NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(sErr);
+                Set(oDr, "FILE_URL", sUrl);
+                Set(oDr, "NEW_FILE_ID", iFileId);
+                if (GwData.Int(oDr, "PURPOSE") != (int)NucleusEnumerators.Document.ConsolidationPurpose.AttachToDocument) return;
+                int iAssoId = oData.NextID("NEXT_DOC_ID_ASSO");
+                oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", iAssoId }, { "ASSO_ID", iAssoId }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
+                    { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
+                    { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", "Consolidated File" }, { "DESCRIPTION", sName }, { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
             });
         }
 
@@ -172,7 +190,8 @@ namespace Nucleus_GateWay
                 string sErr = string.Empty;
                 string sUrl = GwData.Text(oDr, "REVIEWED_FILE_URL");
                 if (ManageFile(ref iFileId, System.IO.Path.GetFileName(sUrl), sUrl, sUrl, 0, ref sErr, System.IO.Path.GetFileName(sUrl)) != NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(sErr);
-                oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", oData.NextID("NEXT_DOC_ID_ASSO") }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
+                int iAssoId = oData.NextID("NEXT_DOC_ID_ASSO");
+                oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", iAssoId }, { "ASSO_ID", iAssoId }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
                     { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
                     { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
                     { "ROUTING_ID", GwData.Value(oDr, "ROUTING_ID") }, { "ROUTING_SUB_ID", GwData.Value(oDr, "ROUTING_SUB_ID") }, { "RUN_ID", GwData.Value(oDr, "RUN_ID") },

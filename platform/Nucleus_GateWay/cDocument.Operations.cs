@@ -82,6 +82,27 @@ namespace Nucleus_GateWay
             });
         }
 
+        // Whether a check-out of the document makes a new revision (REVISION_REQUIRED of CheckoutPrerequisites): it is issued, completed or released.
+        private static bool RevisionRequired(DataRow oDoc)
+        {
+            string sStatus = Convert.ToString(oDoc["DOC_STATUS"]);
+            return sStatus == "1" || sStatus == "2" || sStatus == "3";
+        }
+
+        // The document's next revision (INT_REV_NO + 1) with the values d, as work in progress: DOC_INFO, a new DOC_INFO_REV row and its file as version 1.
+        private void AddRevision(int iDocId, Dictionary<string, object> d)
+        {
+            int iRev = Convert.ToInt32(Doc(iDocId)["INT_REV_NO"]) + 1;
+            Dictionary<string, object> dRev = new Dictionary<string, object>(d, StringComparer.OrdinalIgnoreCase) { ["INT_REV_NO"] = iRev, ["VERSION_NO"] = 1, ["DOC_STATUS"] = 0,
+                ["RELEASED_BY"] = null, ["RELEASED_ON"] = null };
+            oData.Update("DOC_INFO", dRev, "IDOC_ID", iDocId);
+            DataRow oDoc = Doc(iDocId);
+            Dictionary<string, object> dRow = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            foreach (DataColumn oCol in oDoc.Table.Columns) dRow[oCol.ColumnName] = oDoc[oCol];
+            oData.Insert("DOC_INFO_REV", dRow);
+            AddVersion(iDocId, iRev, 1, oDoc["FILE_ID"]);
+        }
+
         // DOC_INFO_VER: the file of each version of a revision.
         private void AddVersion(int iDocId, object oRevNo, int iVersion, object oFileId)
         {
@@ -101,7 +122,8 @@ namespace Nucleus_GateWay
             }
         }
 
-        // The document's properties as given (DOC_INFO and its current revision row).
+        // The document's properties as given (DOC_INFO and its current revision row). A revision index moved on (the next one the module
+        // took from the revision series) makes the document's next revision, which AFFECTIVITY_DETAILS reports as Revise.
         public NucleusEnumerators.ReturnCode_Nucleus UpdateDocument(ref DataSet roDs, ref string rsErr, bool bUpdateRevision = false)
         {
             DataSet oDs = roDs;
@@ -109,14 +131,28 @@ namespace Nucleus_GateWay
             {
                 int iDocId = GwData.Int(oDr, "IDOC_ID");
                 DataRow oDoc = Doc(iDocId);
-                Dictionary<string, object> d = GwData.Values(oDr);
+                Dictionary<string, object> d = GwData.Values(oDr, true);
                 foreach (string s in new[] { "IDOC_ID", "FILE_ID", "VERSION_NO", "INT_REV_NO", "CREATED_BY", "CREATED_ON", "PROCESS_ID" }) d.Remove(s);
                 d["LAST_EDITED_BY"] = oTools.LoginName;
                 d["LAST_EDITED_ON"] = DateTime.Now;
-                oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
-                oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+                if (!bUpdateRevision && GwData.Text(oDr, "REV_NO_INDEX").Length > 0 && GwData.Int(oDr, "REV_NO_INDEX") > GwData.Int(oDoc, "REV_NO_INDEX"))
+                {
+                    AddRevision(iDocId, d);
+                    if (oDs.Tables.Contains("AFFECTIVITY_DETAILS"))
+                    {
+                        if (!oDs.Tables["AFFECTIVITY_DETAILS"].Columns.Contains("AFFECTIVITY")) oDs.Tables["AFFECTIVITY_DETAILS"].Columns.Add("AFFECTIVITY", typeof(int));
+                        DataRow oAff = oDs.Tables["AFFECTIVITY_DETAILS"].NewRow();
+                        oAff["AFFECTIVITY"] = (int)WSecurity.Enumerators.GeneralSecurity.Revise;
+                        oDs.Tables["AFFECTIVITY_DETAILS"].Rows.Add(oAff);
+                    }
+                }
+                else
+                {
+                    oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
+                    oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+                }
                 if (oDs.Tables.Contains("DOCUMENT_CUSTOM_PROPERTY"))
-                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], iDocId, Convert.ToInt32(oDoc["INT_REV_NO"]));
+                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], iDocId, Convert.ToInt32(Doc(iDocId)["INT_REV_NO"]));
             });
         }
 
@@ -142,7 +178,7 @@ namespace Nucleus_GateWay
             return eRet;
         }
 
-        // Checks the file in: the new file (NEW_FILE_ID) becomes the document's file as a new version; the check-out is cleared unless kept.
+        // Checks the file in: the new file (NEW_FILE_ID) becomes the document's file as a new version (of a new revision when one is required); the check-out is cleared unless kept.
         public NucleusEnumerators.ReturnCode_Nucleus CheckIn(ref DataSet roDs, bool bKeepCheckedOut, ref string rsErr)
         {
             return EachRow(ref roDs, "CheckIn", ref rsErr, oDr =>
@@ -164,7 +200,15 @@ namespace Nucleus_GateWay
                         throw new Exception(sErr);
                     Set(oDr, "NEW_FILE_ID", iNewFileId);
                 }
-                if (iNewFileId > 0 && iNewFileId != iFileId)
+                if (iNewFileId > 0 && iNewFileId != iFileId && RevisionRequired(oDoc))
+                {
+                    // a checked-out issued or released document comes back as its next revision, numbered by the revision series
+                    int iIndex = GwData.Int(oDoc, "REV_NO_INDEX") + 1;
+                    object oValue = oData.Scalar("SELECT EXTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 AND INTERNAL_REV_NO = @p1", GwData.Int(oDoc, "REV_SERIES_ID"), iIndex);
+                    AddRevision(Convert.ToInt32(oDoc["IDOC_ID"]), new Dictionary<string, object> { { "FILE_ID", iNewFileId }, { "REV_NO_INDEX", iIndex },
+                        { "REV_NO_VALUE", oValue ?? iIndex.ToString() }, { "LAST_EDITED_BY", oTools.LoginName }, { "LAST_EDITED_ON", DateTime.Now } });
+                }
+                else if (iNewFileId > 0 && iNewFileId != iFileId)
                 {
                     int iVersion = oDoc["VERSION_NO"] == DBNull.Value ? 1 : Convert.ToInt32(oDoc["VERSION_NO"]) + 1;
                     Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iNewFileId }, { "VERSION_NO", iVersion },
@@ -172,6 +216,9 @@ namespace Nucleus_GateWay
                     oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
                     oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
                     AddVersion(Convert.ToInt32(oDoc["IDOC_ID"]), oDoc["INT_REV_NO"], iVersion, iNewFileId);
+                }
+                if (iNewFileId > 0 && iNewFileId != iFileId)
+                {
                     oData.Update("FILE_INDEX", new Dictionary<string, object> { { "CIN_COMMENT", GwData.Value(oDr, "COMMENTS") }, { "CIN_PATH", GwData.Value(oDr, "SOURCE_LOCATION") },
                         { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") } }, "FILE_ID", iNewFileId);
                     if (bKeepCheckedOut)
@@ -323,7 +370,7 @@ namespace Nucleus_GateWay
             });
         }
 
-        // Releases the documents: DOC_STATUS 3 with the releasing user and date. Tables[1] lists the outcome per document.
+        // Releases the documents: DOC_STATUS 3 with the releasing user and date. When some fail, Tables[1] lists the outcome per document (the caller reads its rows as failures).
         public NucleusEnumerators.ReturnCode_Nucleus ReleaseDocs(ref DataSet roDs, ref string rsErr)
         {
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "ReleaseDocs", ref rsErr, oDr =>
@@ -334,7 +381,7 @@ namespace Nucleus_GateWay
                 oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
             });
-            AddResultTable(roDs);
+            if (eRet != NucleusEnumerators.ReturnCode_Nucleus.Success) AddResultTable(roDs);
             return eRet;
         }
 
@@ -500,17 +547,21 @@ namespace Nucleus_GateWay
             return eRet;
         }
 
-        // Takes the document back to the file of an earlier version (DOC_LOG keeps the files of the versions).
+        // Takes the document back to the file of an earlier version (REVISION_NO, VERSION_NO; DOC_INFO_VER keeps the files of the versions) as its next version.
         public NucleusEnumerators.ReturnCode_Nucleus RollBackVersion(ref DataSet roDs, ref string rsErr)
         {
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "RollBackVersion", ref rsErr, oDr =>
             {
                 DataRow oDoc = Doc(GwData.Int(oDr, "IDOC_ID"));
                 int iFileId = GwData.Int(oDr, "FILE_ID");
+                if (iFileId <= 0) iFileId = Convert.ToInt32(oData.Scalar("SELECT COALESCE(MAX(FILE_ID), 0) FROM DOC_INFO_VER WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1 AND VERSION_NO = @p2",
+                    oDoc["IDOC_ID"], GwData.Int(oDr, "REVISION_NO"), GwData.Int(oDr, "VERSION_NO")));
                 if (iFileId <= 0) throw new Exception("No file of the version to roll back to.");
-                Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iFileId }, { "VERSION_NO", Convert.ToInt32(oDoc["VERSION_NO"]) + 1 } };
+                int iVersion = Convert.ToInt32(oDoc["VERSION_NO"]) + 1;
+                Dictionary<string, object> d = new Dictionary<string, object> { { "FILE_ID", iFileId }, { "VERSION_NO", iVersion } };
                 oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
+                AddVersion(Convert.ToInt32(oDoc["IDOC_ID"]), oDoc["INT_REV_NO"], iVersion, iFileId);
             });
             AddResultTable(roDs);
             return eRet;

@@ -156,7 +156,7 @@ namespace Shared
         }
         public class DocApp
         {
-            public enum DocumentStatusNames { InReview, Reviewed, InUse }
+            public enum DocumentStatusNames { InReview = 5, Reviewed = 6, InUse = 7 }
         }
         public enum DocumentStatus { Released = 3, Obsolete = 4, WorkInProgress = 0, Submitforapproval = 1 }
         public enum AssociatedDocumentType { Specter = 4, Comment = 1 }

@@ -29,7 +29,8 @@ namespace Shared
         public class ApplicationConstants
         {
             public enum DB_EXECUTION { SUCCESS = 1, FAILURE = -1 }
-            public enum DOC_FILE_TYPE { MODIFIED_CONSOLIDATED = 1 }
+            // a file kind of its own: DOC_TYPE 1 is every plain document (NucleusEnumerators.Document.DocumentType)
+            public enum DOC_FILE_TYPE { MODIFIED_CONSOLIDATED = 8 }
             public enum TOOL_BUTTON { MODE_READ_ONLY = 1 }
         }
         public class ToolsArgs : EventArgs

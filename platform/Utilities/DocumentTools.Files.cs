@@ -158,7 +158,7 @@ namespace Utilities
             }
         }
 
-        /// <summary>1 when both files hold the same bytes, 0 when they differ.</summary>
+        /// <summary>Compares the files byte by byte and tells the user whether they are identical: 1 once compared, -1 on an error.</summary>
         public int CompareFiles(string sPath1, string sPath2, ref string rsErr)
         {
             try
@@ -166,7 +166,7 @@ namespace Utilities
                 byte[] ab1 = File.ReadAllBytes(sPath1), ab2 = File.ReadAllBytes(sPath2);
                 bool bSame = ab1.SequenceEqual(ab2);
                 MessageBox.Show(bSame ? "The files are identical." : "The files differ.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return bSame ? 1 : 0;
+                return 1;
             }
             catch (Exception ex)
             {
@@ -176,7 +176,7 @@ namespace Utilities
             }
         }
 
-        /// <summary>Compares the files of the two documents (or revisions) in oDs.Tables[0] (FILE_ID).</summary>
+        /// <summary>Compares the files of the two documents (or revisions) in oDs.Tables[0]: FILE_ID, or the file of IDOC_ID's INT_REV_NO and VERSION_NO.</summary>
         public int CompareDocument(DataSet oDs, bool bShowMessage, bool bIsRevision, ref string rsErr)
         {
             try
@@ -187,9 +187,9 @@ namespace Utilities
                     return -1;
                 }
                 string sPath1 = string.Empty, sPath2 = string.Empty;
-                if (Copy_File(UtilData.ToInt(oDs.Tables[0].Rows[0]["FILE_ID"]), ref sPath1, ref rsErr) < 1) return -1;
+                if (Copy_File(FileOfRow(oDs.Tables[0].Rows[0]), ref sPath1, ref rsErr) < 1) return -1;
                 sPath2 = Path.Combine(Path.GetTempPath(), "2_" + Path.GetFileName(sPath1));
-                if (Copy_File(UtilData.ToInt(oDs.Tables[0].Rows[1]["FILE_ID"]), ref sPath2, ref rsErr) < 1) return -1;
+                if (Copy_File(FileOfRow(oDs.Tables[0].Rows[1]), ref sPath2, ref rsErr) < 1) return -1;
                 return CompareFiles(sPath1, sPath2, ref rsErr);
             }
             catch (Exception ex)
@@ -198,6 +198,15 @@ namespace Utilities
                 LogError(ex, "CompareDocument");
                 return -1;
             }
+        }
+
+        // The FILE_ID of the row, or the file of its document's version (DOC_INFO_VER) or revision (DOC_INFO_REV).
+        private int FileOfRow(DataRow oDr)
+        {
+            if (oDr.Table.Columns.Contains("FILE_ID")) return UtilData.ToInt(oDr["FILE_ID"]);
+            return UtilData.ToInt(UtilData.Scalar(oTools, "SELECT FILE_ID FROM (SELECT FILE_ID, 0 AS K FROM DOC_INFO_VER WHERE IDOC_ID = @d AND INT_REV_NO = @r AND VERSION_NO = @v" +
+                " UNION ALL SELECT FILE_ID, 1 FROM DOC_INFO_REV WHERE IDOC_ID = @d AND INT_REV_NO = @r) F ORDER BY K LIMIT 1",
+                "d", UtilData.ToInt(oDr["IDOC_ID"]), "r", UtilData.ToInt(oDr["INT_REV_NO"]), "v", UtilData.ToInt(oDr["VERSION_NO"])));
         }
 
         /// <summary>Asks whether existing files may be overwritten (unless Folder_Cout_Value says the folder is the check-out folder). 1 = yes.</summary>

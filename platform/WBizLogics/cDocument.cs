@@ -50,7 +50,7 @@ namespace WBizLogics
                 roDs = new DataSet();
                 roDs.Tables.Add(new cWFData(oTools).Table(
                     "SELECT DI.IDOC_ID, DI.DOC_NO, DI.INT_REV_NO, DI.GENO_KEY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID=DI.FILE_ID " +
-                    "WHERE DI.IDOC_ID = ANY(@ids) AND COALESCE(FI.COUT_BY,'')='' AND DI.OBSOLETE_ON IS NULL " +
+                    "WHERE DI.IDOC_ID = ANY(@ids) AND COALESCE(FI.COUT_BY,'')='' AND COALESCE(DI.DOC_STATUS,0)<>4 " +
                     "AND NOT EXISTS (SELECT 1 FROM WF_RUN WR WHERE WR.OBJECT_ID=DI.IDOC_ID AND WR.OBJECT_TYPE='DOC' AND WR.STATUS<>1)", "ids", aiIds));
                 if (roDs.Tables[0].Rows.Count == 0) { rsErr = "None of the documents can be released."; return ReturnCodes.Failure; }
                 return ReturnCodes.SUCCESS;

@@ -15,7 +15,8 @@ namespace Workflow
     {
         public enum CalledFrom { WorkSpace = 0, EditWFDetails = 1 }
         public enum DefaultWorkflowTab { WorkInbox = 0, Active = 1, Routing = 2, RoutingAndCurrentStageComments = 3, SendWorkFlow = 4, WorkflowPreview = 5, token = 6, workflow = 7 }
-        public enum SendOption { Send = 0, ForInformation = 1, BeforeDelivery = 2, FROM_WORKSPACE = 3, MULTIPLESTAGE = 4, SendToWFAllowed = 5, StartWFAllowed = 6 }
+        /// <summary>BeforeDelivery, the details' Send button, routes as Send does (the details' ShowRoute knows Send and ForInformation).</summary>
+        public enum SendOption { Send = 0, ForInformation = 1, BeforeDelivery = 0, FROM_WORKSPACE = 3, MULTIPLESTAGE = 4, SendToWFAllowed = 5, StartWFAllowed = 6 }
         public enum SendUIOption { preview = 0, Edit = 1, SendFromWorkSpace = 2 }
         public enum SequenceStatus { Completed = 0, LAST_SEQUENCE = 1, PENDING = 2 }
         /// <summary>WF_RUN.GUIDED_UNGUIDED.</summary>
@@ -154,8 +155,9 @@ namespace Workflow
             if (iFirst < 0) { rsErr = "The workflow team has no stages."; return 0; }
 
             int iRunId = oData.NextCounter("NEXT_RUN_ID");
-            oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,0,0,@p,@l,now())",
-                "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "p", iOrderId, "l", oTools.LoginName);
+            // a run that follows the team's stages is guided (its Send moves on to the next stage); one sent to a stage picked for an unguided assignment is not
+            oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,@g,0,@p,@l,now())",
+                "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "g", (int)(iUnguidedWFStage > 0 ? WorkflowType.Normal : WorkflowType.Guided), "p", iOrderId, "l", oTools.LoginName);
             if (dtUsers != null && dtUsers.Columns.Contains("LOGIN_NAME") && dtUsers.Columns.Contains("STAGE_ID"))
             {
                 foreach (DataRow oRow in dtUsers.Rows)
@@ -174,9 +176,9 @@ namespace Workflow
             return iRunId;
         }
 
-        /// <summary>The state of a history row when it is sent: open, not held, not read, no progress.</summary>
+        /// <summary>The state of a history row when it is sent: guided as its run (@r), open, not held, not read, no progress.</summary>
         internal const string sOpenRow = "GUIDED_UNGUIDED, ROUTE_STATUS, ROUTE_SUB_TYPE, IS_READ, PROGRESS_MODE, PROGRESS_AND_CLOSURE, USR_ACCESS";
-        internal const string sOpenValues = "0, 0, 0, 0, '0', '0', '0'";
+        internal const string sOpenValues = "(SELECT GUIDED_UNGUIDED FROM WF_RUN WHERE RUN_ID=@r), 0, 0, 0, '0', '0', '0'";
 
         /// <summary>Opens a routing of the run at iToStage and sends it to the stage's users (dtUsers when given).</summary>
         internal int RouteToStage(int iRunId, int iTeamId, int iFromStage, int iToStage, string sComments, string sSubject, string sRequest, string sDueDate, DataTable dtUsers, ref string rsErr)

@@ -260,6 +260,8 @@ namespace DevExpress.XtraTreeList
         {
             CloseEditor();
             oNodes.List.Clear();
+            // the ids are the indexes of the node records, so a rebuilt tree numbers its nodes afresh
+            iNextId = 0;
             oRowNodes.Clear();
             Selection.ClearSilent();
             TreeListNode oOld = oFocusedNode;
