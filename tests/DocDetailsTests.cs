@@ -19,7 +19,6 @@ namespace Tests
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "docdetails-vault-" + Guid.NewGuid().ToString("N"));
             string sErr = "";
             Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
-            Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
             return oTools;
         }
 
@@ -57,15 +56,16 @@ namespace Tests
             oDr["IS_ENCRYPTED"] = 0;
             oDr["DOC_TYPE"] = 1;
             oDr["RELEASED_ON"] = "NULL";
+            oDr["ORDER_ID"] = 1;
             oDs.Tables["INPUT_MAIN"].Rows.Add(oDr);
             Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.AddDocument(ref oDs, ref sErr, true, true));
             return Convert.ToInt32(oDs.Tables["INPUT_MAIN"].Rows[0]["IDOC_ID"]);
         }
 
-        // Shows the document through DocumentTools.Show; once the screen is up, vAction runs on it, dialogs
-        // it raises are filled by vAnswer, when given, and answered OK, and the screen is closed. Returns the
-        // texts of those dialogs.
-        private static List<string> OnScreen(Tools oTools, int iDocId, Action<Form> vAction, Action<Form> vAnswer = null)
+        // Shows the document through DocumentTools.Show (as a routed document when a workspace row is given); once the
+        // screen is up, vAction runs on it, dialogs it raises are filled by vAnswer, when given, and answered OK, and the
+        // screen is closed. Returns the texts of those dialogs.
+        private static List<string> OnScreen(Tools oTools, int iDocId, Action<Form> vAction, Action<Form> vAnswer = null, DataSet oDsWorkspace = null)
         {
             List<string> lstMessages = new List<string>();
             bool bStarted = false, bDone = false;
@@ -76,7 +76,7 @@ namespace Tests
                 {
                     if (oFrm.Modal && !(oFrm is frmDocDetails))
                     {
-                        lstMessages.Add(oFrm.Text + ": " + string.Join(" ", GetTexts(oFrm)));
+                        lstMessages.Add(oFrm.Text + ": " + oFrm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm) + " " + string.Join(" ", GetTexts(oFrm)));
                         vAnswer?.Invoke(oFrm);
                         oFrm.DialogResult = DialogResult.OK;
                         return;
@@ -96,7 +96,7 @@ namespace Tests
             };
             oTimer.Start();
             string sErr = "";
-            try { Assert.Equal(1, new Document.DocumentTools(ref oTools).Show(iDocId, ref sErr)); }
+            try { Assert.Equal(1, oDsWorkspace == null ? new Document.DocumentTools(ref oTools).Show(iDocId, ref sErr) : new Document.DocumentTools(ref oTools).Show(iDocId, oDsWorkspace, false, ref sErr)); }
             finally { oTimer.Stop(); }
             Assert.True(bDone, "the details screen did not open: " + sErr + " " + string.Join(" | ", lstMessages));
             return lstMessages;
@@ -199,11 +199,9 @@ namespace Tests
             Assert.Equal("", oDt.Rows[0]["COUT_BY"].ToString());
         }
 
-        [Fact]
-        public void APropertyChangeAppliedFromTheScreenIsSaved()
+        // The description typed into the property grid and applied; returns the stored DOC_DESCRIPTION.
+        private static object ApplyDescription(Tools oTools, int iDocId, string sText)
         {
-            Tools oTools = LoggedIn();
-            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             OnScreen(oTools, iDocId, oFrm =>
             {
                 var oGrid = (DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdDocProperties", true)[0];
@@ -211,11 +209,27 @@ namespace Tests
                 DataRow oDr = PropertyRow(oFrm, "DOC_DESCRIPTION");
                 int iHandle = oView.GetRowHandle(PropertyIndex(oFrm, "DOC_DESCRIPTION"));
                 oView.FocusedRowHandle = iHandle;
-                oView.SetRowCellValue(iHandle, oView.Columns["VALUE"], "Pump layout, second issue");
-                oDr["KEY_FIELD"] = "Pump layout, second issue";
+                oView.SetRowCellValue(iHandle, oView.Columns["VALUE"], sText);
+                oDr["KEY_FIELD"] = sText;
                 ((Button)oFrm.Controls.Find("btnApply", true)[0]).PerformClick();
             });
-            Assert.Equal("Pump layout, second issue", Query(oTools, "SELECT DOC_DESCRIPTION FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+            return Query(oTools, "SELECT DOC_DESCRIPTION FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0];
+        }
+
+        [Fact]
+        public void APropertyChangeAppliedFromTheScreenIsSaved()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Assert.Equal("Pump layout, second issue", ApplyDescription(oTools, iDocId, "Pump layout, second issue").ToString());
+        }
+
+        [Fact]
+        public void AnEmptiedPropertyAppliedFromTheScreenIsStoredEmpty()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Assert.Equal(DBNull.Value, ApplyDescription(oTools, iDocId, ""));
         }
 
         [Fact]
@@ -287,6 +301,142 @@ namespace Tests
                 foreach (Control oCtl in AllControls(oDlg)) if (oCtl is Button && oCtl.Text == "OK") ((Button)oCtl).PerformClick();
             });
             Assert.Equal(sCode, Query(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        // The document's running workflow: the seeded team (ADMIN on both stages) assigned as the assign dialog does; returns its run.
+        private static int AssignWorkflow(Tools oTools, int iDocId)
+        {
+            string sErr = "";
+            Assert.Equal(1, new Workflow.cWorkFlow(ref oTools).Assign(iDocId, "DOC", 1, 1, 0, 0, 1, 1, 0, null, "Please review", 0, ref sErr, false));
+            return Convert.ToInt32(Query(oTools, "SELECT RUN_ID FROM WF_RUN WHERE STATUS = 0 AND OBJECT_TYPE = 'DOC' AND OBJECT_ID = " + iDocId).Rows[0][0]);
+        }
+
+        [Fact]
+        public void ReviseOfAReleasedDocumentChecksItInAsItsNextRevision()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo);
+            TestDb.Execute("UPDATE DOC_INFO SET DOC_STATUS = 3 WHERE IDOC_ID = @d", "d", iDocId);
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiRevise_LinkClicked"));
+            string sNewFile = Path.Combine(Path.GetTempPath(), sDocNo, sDocNo + ".txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(sNewFile));
+            File.WriteAllText(sNewFile, "pump layout, revision A");
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"), oDlg =>
+            {
+                foreach (Control oCtl in oDlg.Controls)
+                    if (oCtl is TextBox && oCtl.Text.Length == 0) { oCtl.Text = sNewFile; break; }
+            });
+            DataTable oDt = Query(oTools, "SELECT INT_REV_NO, REV_NO_INDEX, VERSION_NO, DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
+            Assert.Equal("1 1 1 0", string.Join(" ", oDt.Rows[0].ItemArray));
+            Assert.Equal("2", Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_REV WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void AVersionComparedWithTheLatestIsComparedByItsFile()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpVH", true)[0];
+                ((DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlOV", true)[0]).Nodes[0].Selected = true;
+                Click(oFrm, "tsbCompareLatestVH_Click");
+            });
+            Assert.Contains(lstMessages, m => m.Contains("The files are identical."));
+        }
+
+        [Fact]
+        public void TheReferencesAreListedWhenTheAttachmentsTabOpens()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string sRefNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iRefId = AddDocument(oTools, sRefNo);
+            TestDb.Execute("INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID, REF_INT_REV_NO, REF_FILE_ID) SELECT @d, 0, IDOC_ID, INT_REV_NO, FILE_ID FROM DOC_INFO WHERE IDOC_ID = @r",
+                "d", iDocId, "r", iRefId);
+            string sListed = null;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
+                var oTree = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlRD", true)[0];
+                sListed = oTree.Nodes.Count == 1 ? oTree.Nodes[0]["DOC_NO"].ToString() : null;
+            });
+            Assert.Equal(sRefNo, sListed);
+        }
+
+        [Fact]
+        public void AWorkInProgressDocumentIsOpenedForCommenting()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiOpenDocument_LinkClicked"));
+            Assert.DoesNotContain(lstMessages, m => m.Contains("cannot be added in this status"));
+            Assert.Contains(lstMessages, m => m.Contains("Open the main document for commenting?"));
+        }
+
+        [Fact]
+        public void TheCommentFilesAreConsolidatedOntoTheSpecterAndAttached()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sDir);
+            // a PDF specter and two reviewers' copies whose annotations the PDFNet stand-in keeps beside them
+            DataSet oDs = null;
+            string sErr = "";
+            Utilities.DocumentTools oUtil = new Utilities.DocumentTools(ref oTools);
+            Assert.Equal(1, oUtil.Get_Associated(ref oDs, ref sErr));
+            foreach (string sName in new[] { "specter", "anna", "bob" })
+            {
+                string sFile = Path.Combine(sDir, sName + ".pdf");
+                File.WriteAllText(sFile, "%PDF-1.4");
+                if (sName != "specter")
+                    File.WriteAllText(sFile + ".xfdf", "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots><text page=\"0\"><contents>" + sName + "</contents></text></annots></xfdf>");
+                oDs.Tables[0].Rows.Add(null, null, iDocId, null, null, 0, sName == "specter" ? 4 : 1, null, null, sFile);
+            }
+            Assert.Equal(1, oUtil.Add_Associated(null, ref oDs, ref sErr));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiConsolidatedComment_LinkClicked"), oDlg =>
+            {
+                if (oDlg is frmConsolidatedComment) ((Button)oDlg.Controls.Find("btnAttach", true)[0]).PerformClick();
+            });
+            DataTable oCons = Query(oTools, "SELECT DIA.ASSO_ID, FI.VAULT_PATH FROM DOC_INFO_ASSO DIA JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID WHERE DIA.ASSOC_PURPOSE = 'Consolidated File' AND DIA.LINK_OBJECT_ID = " + iDocId);
+            Assert.Single(oCons.Rows);
+            Assert.NotEqual(DBNull.Value, oCons.Rows[0]["ASSO_ID"]);
+            string sAnnots = File.ReadAllText(Path.Combine(oTools.VaultPath, oCons.Rows[0]["VAULT_PATH"].ToString()) + ".xfdf");
+            Assert.Contains("anna", sAnnots);
+            Assert.Contains("bob", sAnnots);
+        }
+
+        [Fact]
+        public void SendFromTheWorkflowTabMovesTheRoutedDocumentToTheNextStage()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iRunId = AssignWorkflow(oTools, iDocId);
+            // the routed document's workspace row, as the workspace hands it to the details
+            DataSet oDs = null;
+            string sErr = "", sCustomFields = "", sCustomJoin = "", sWhere = " AND WFRH.RUN_ID=" + iRunId;
+            string[] asSql = null;
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).GetDocumentWorkspaceData(ref oDs, ref sErr, ref sCustomFields, ref sCustomJoin, 0, false, ref sWhere, ref asSql));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "tsbSendWD_Click"), oDlg =>
+            {
+                if (oDlg is Workflow.frmSendObject) ((Button)typeof(Workflow.frmSendObject).GetField("btnSend", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oDlg)).PerformClick();
+            }, oDs);
+            Assert.Equal("0 2", string.Join(" ", Query(oTools, "SELECT WR.STATUS, RH.SENT_TO_STAGE_ID FROM WF_RUN WR JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID AND RH.STATUS = 0 WHERE WR.RUN_ID = " + iRunId).Rows[0].ItemArray));
+        }
+
+        [Fact]
+        public void FlushWorkflowClosesTheDocumentsRunningWorkflow()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iRunId = AssignWorkflow(oTools, iDocId);
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "tsbFlushWorkflowWD_Click"), oDlg =>
+            {
+                if (oDlg is frmWorkflowOptions) ((Button)oDlg.Controls.Find("btnOKClose", true)[0]).PerformClick();
+            });
+            Assert.Equal("1", Query(oTools, "SELECT STATUS FROM WF_RUN WHERE RUN_ID = " + iRunId).Rows[0][0].ToString());
         }
     }
 }

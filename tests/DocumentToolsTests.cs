@@ -18,8 +18,6 @@ namespace Tests
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "doctools-vault-" + Guid.NewGuid().ToString("N"));
             string sErr = "";
             Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
-            // the module keeps its caches there
-            Directory.CreateDirectory(Path.Combine(Application.LocalUserAppDataPath, "Cache"));
             return oTools;
         }
 
@@ -55,6 +53,22 @@ namespace Tests
                 }
             };
             oTimer.Start();
+        }
+
+        // Runs aAct answering every modal window it opens with eResult; returns the windows' types.
+        private static List<string> Answering(DialogResult eResult, Action aAct)
+        {
+            List<string> lstShown = new List<string>();
+            Timer oTimer = new Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms)
+                    if (oFrm.Modal) { lstShown.Add(oFrm.GetType().Name); oFrm.DialogResult = eResult; return; }
+            };
+            oTimer.Start();
+            try { aAct(); }
+            finally { oTimer.Stop(); }
+            return lstShown;
         }
 
         // Adds a document with its file as the reference handler does: the file is uploaded, then SaveDoc records the document.
@@ -212,6 +226,36 @@ namespace Tests
             Answer(DialogResult.OK);
             Assert.Equal(1, oDocTools.Revoke(iDocId, ref sErr));
             Assert.NotEqual("4", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void ReleasedDocumentIsReportedReleasedWithoutAFailureList()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text");
+            string sErr = "";
+            List<string> lstShown = Answering(DialogResult.Yes, () => Assert.Equal(1, new Document.DocumentTools(ref oTools).ReleaseDocuments(iDocId.ToString(), ref sErr)));
+            Assert.Equal("3", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+            Assert.DoesNotContain("frmHelpWindow", lstShown);
+        }
+
+        [Fact]
+        public void VersionRolledBackToBecomesTheNextVersion()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "first");
+            // a second version: its file in the vault as the document's version 2
+            string sUrl = "", sErr = "";
+            int iEncrypted = 0, iFileId = 0;
+            Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(TempFile("second.txt", "second"), ref sUrl, ref iEncrypted, ref sErr, 1, null));
+            Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, new Nucleus_GateWay.cDocument(ref oTools).ManageFile(ref iFileId, "second.txt", sUrl, "", 0, ref sErr, "second.txt"));
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f, VERSION_NO = 2 WHERE IDOC_ID = @d", "f", iFileId, "d", iDocId);
+            TestDb.Execute("INSERT INTO DOC_INFO_VER (IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID) SELECT IDOC_ID, INT_REV_NO, 2, FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d", "d", iDocId);
+            int iRev = Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0]);
+
+            Answering(DialogResult.OK, () => Assert.Equal(1, new Document.DocumentTools(ref oTools).RollBackVersion(iDocId, 1, iRev)));
+            Assert.Equal("3", Query(oTools, "SELECT VERSION_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
+            Assert.Equal("first", File.ReadAllText(CopyOut(oTools, iDocId)));
         }
 
         [Fact]
