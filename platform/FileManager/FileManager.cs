@@ -37,8 +37,10 @@ namespace FileManager
         private static void CopyWithFields(string sFrom, string sTo)
         {
             File.Copy(sFrom, sTo, true);
-            if (File.Exists(sFrom + ".fields")) File.Copy(sFrom + ".fields", sTo + ".fields", true);
-            else if (File.Exists(sTo + ".fields")) File.Delete(sTo + ".fields");
+            // the stand-ins keep a file's fields (CAD, Office) and a PDF's annotations beside it
+            foreach (string sSide in new[] { ".fields", ".xfdf" })
+                if (File.Exists(sFrom + sSide)) File.Copy(sFrom + sSide, sTo + sSide, true);
+                else if (File.Exists(sTo + sSide)) File.Delete(sTo + sSide);
         }
 
         // Copies the vault file sFileUrl to sTargetPath: 1, or -1 with the message when the vault has no such file.
@@ -157,11 +159,12 @@ namespace FileManager
         }
 
         // The viewer for the document: the viewer window (AutoVue.frmJview) for every file, by the name each view mode's callers test
-        // (LATEST: AUTOVUE, read-only markup view: Nucleus_Viewer_DocuVision, the others: AutoVue).
+        // (LATEST: AUTOVUE, read-only markup view: Nucleus_Viewer_DocuVision, the others: AutoVue); a compare goes to the built-in comparison (Default).
         public int GetViewer(int iDocId, int iRevNo, int iVerNo, Enumerators.ControlSettings.ViewMode eMode, ref Enumerators.ControlSettings.ViewerSettings reViewer, ref string rsErr)
         {
             switch (eMode)
             {
+                case Enumerators.ControlSettings.ViewMode.Compare: reViewer = Enumerators.ControlSettings.ViewerSettings.Default; break;
                 case Enumerators.ControlSettings.ViewMode.LATEST: reViewer = Enumerators.ControlSettings.ViewerSettings.AUTOVUE; break;
                 case Enumerators.ControlSettings.ViewMode.Nucleus_ViewMode_ReadOnly: reViewer = Enumerators.ControlSettings.ViewerSettings.Nucleus_Viewer_DocuVision; break;
                 default: reViewer = Enumerators.ControlSettings.ViewerSettings.AutoVue; break;
