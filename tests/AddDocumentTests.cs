@@ -108,6 +108,25 @@ namespace Tests
         }
 
         [Fact]
+        public void NumberLeftToTheGeneratorIsGivenAndMarkedUsed()
+        {
+            Tools oTools = NewTools();
+            int iGeno = NewClass(false);
+            string sFile = Path.Combine(Path.GetTempPath(), "gen-" + iGeno + ".txt");
+            File.WriteAllText(sFile, "generated " + iGeno);
+
+            int iDocId;
+            List<string> lstMessages = AddThroughScreen(oTools, iGeno, sFile, string.Empty, "Numbered by the generator", out iDocId);
+
+            Assert.DoesNotContain(lstMessages, s => s.Contains("QUERY"));
+            Assert.True(iDocId > 0);
+            DataTable oDt = Query(oTools, "SELECT N.STATUS, N.OBJECT_ID FROM DOC_INFO DI INNER JOIN NGEN_NUMBER_DETAILS N ON N.GEN_NO = DI.DOC_NO WHERE DI.IDOC_ID = " + iDocId);
+            Assert.Equal(1, oDt.Rows.Count);
+            Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["STATUS"]));
+            Assert.Equal(iDocId, Convert.ToInt32(oDt.Rows[0]["OBJECT_ID"]));
+        }
+
+        [Fact]
         public void MissingMandatoryPropertyStopsTheSaveWithItsMessage()
         {
             Tools oTools = NewTools();

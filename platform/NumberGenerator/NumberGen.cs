@@ -32,6 +32,7 @@ namespace NumberGenerator
             oH.Columns.Add("ID", typeof(int)); oH.Columns.Add("PROJECT_ID", typeof(int)); oH.Columns.Add("TEMPLATE_ID", typeof(int));
             oH.Columns.Add("GENERATED_NO", typeof(string)); oH.Columns.Add("ASSIGNED", typeof(int));
             oH.Columns.Add("VALUE_CHANGED", typeof(int)); oH.Columns.Add("CLIENT_VALUE_CHANGED", typeof(int)); oH.Columns.Add("VENDER_VALUE_CHANGED", typeof(int));
+            oH.Columns.Add("QUERY", typeof(string));
             DataTable oP = oDs.Tables.Add("PAGES");
             oP.Columns.Add("ID", typeof(int)); oP.Columns.Add("SLNO", typeof(int)); oP.Columns.Add("QUERY", typeof(string));
             return oDs;
@@ -54,9 +55,18 @@ namespace NumberGenerator
             return string.Empty;
         }
 
-        // Takes the next number of the template: a freed number of the same prefix first, else the next serial.
-        private string NextNumber(int iTemplateId, DataSet oDsMap, DataTable oDtRev)
+        // A query that returns a row while the number (NGEN_ID) is still reserved: the callers' presence check.
+        // A number without a serial is not recorded, so nothing can take it.
+        private static string PresenceQuery(int iNgenId)
         {
+            if (iNgenId <= 0) return "SELECT 1";
+            return "SELECT GEN_NO FROM NGEN_NUMBER_DETAILS WHERE STATUS = 0 AND NGEN_ID = " + iNgenId.ToString();
+        }
+
+        // Takes the next number of the template: a freed number of the same prefix first, else the next serial.
+        private string NextNumber(int iTemplateId, DataSet oDsMap, DataTable oDtRev, out string rsPresenceQuery)
+        {
+            int iNgenId = 0;
             DataSet oDsBlocks = SmallDb.Query(oTools, "SELECT BLOCK_TYPE, BLOCK_VALUE, BLOCK_LENGTH, REVERSE_MAPPING_FIELD FROM NGEN_TEMPLATE_BLOCKS WHERE TEMPLATE_ID = @p0 ORDER BY BLOCK_SEQ", iTemplateId);
             if (oDsBlocks.Tables[0].Rows.Count == 0) throw new ApplicationException("The numbering template " + iTemplateId + " has no blocks.");
             string sNumber = null;
@@ -90,17 +100,18 @@ namespace NumberGenerator
                 if (oFree != null)
                 {
                     sNumber = oFree.ToString();
-                    SmallDb.Scalar(oConn, oTrans, "UPDATE NGEN_NUMBER_DETAILS SET STATUS = 0, OBJECT_ID = NULL, LAST_EDITED_BY = @p2, LAST_EDITED_ON = now() WHERE GEN_NO = @p0 AND TEMPLATE_ID = @p1",
-                        sNumber, iTemplateId, oTools.LoginName);
+                    iNgenId = Convert.ToInt32(SmallDb.Scalar(oConn, oTrans, "UPDATE NGEN_NUMBER_DETAILS SET STATUS = 0, OBJECT_ID = NULL, LAST_EDITED_BY = @p2, LAST_EDITED_ON = now() WHERE GEN_NO = @p0 AND TEMPLATE_ID = @p1 RETURNING NGEN_ID",
+                        sNumber, iTemplateId, oTools.LoginName));
                     return;
                 }
                 int iNext = Convert.ToInt32(SmallDb.Scalar(oConn, oTrans,
                     "INSERT INTO NGEN_SERIAL (TEMPLATE_ID, SERIAL_KEY, LAST_NO) VALUES (@p0, @p1, 1) ON CONFLICT (TEMPLATE_ID, SERIAL_KEY) DO UPDATE SET LAST_NO = NGEN_SERIAL.LAST_NO + 1 RETURNING LAST_NO",
                     iTemplateId, sHead + "|" + sTail));
                 sNumber = sHead + iNext.ToString().PadLeft(iSerialLen, '0') + sTail;
-                SmallDb.Scalar(oConn, oTrans, "INSERT INTO NGEN_NUMBER_DETAILS (GEN_NO, TEMPLATE_ID, STATUS, LAST_EDITED_BY, LAST_EDITED_ON) VALUES (@p0, @p1, 0, @p2, now())",
-                    sNumber, iTemplateId, oTools.LoginName);
+                iNgenId = Convert.ToInt32(SmallDb.Scalar(oConn, oTrans, "INSERT INTO NGEN_NUMBER_DETAILS (GEN_NO, TEMPLATE_ID, STATUS, LAST_EDITED_BY, LAST_EDITED_ON) VALUES (@p0, @p1, 0, @p2, now()) RETURNING NGEN_ID",
+                    sNumber, iTemplateId, oTools.LoginName));
             });
+            rsPresenceQuery = PresenceQuery(iNgenId);
             return sNumber;
         }
 
@@ -129,9 +140,10 @@ namespace NumberGenerator
                         riTemplateId = Convert.ToInt32(oDtChosen.Rows[0]["TEMPLATE_ID"]);
                     }
                 }
-                rsNumber = NextNumber(riTemplateId, oDsMapFields, NewRevMapping());
+                string sQuery;
+                rsNumber = NextNumber(riTemplateId, oDsMapFields, NewRevMapping(), out sQuery);
                 roDsUpdateFlag = NewUpdateFlag();
-                roDsUpdateFlag.Tables[1].Rows.Add(1, -1, riTemplateId, rsNumber, 0, 1, 0, 0);
+                roDsUpdateFlag.Tables[1].Rows.Add(1, -1, riTemplateId, rsNumber, 0, 1, 0, 0, sQuery);
                 return 1;
             }
             catch (Exception ex)
@@ -178,8 +190,9 @@ namespace NumberGenerator
                 for (int i = 1; i <= iCount; i++)
                 {
                     oDtRev.Clear();
-                    string sNo = NextNumber(riTemplateId, oDsMapFields, oDtRev);
-                    roDsOut.Tables[1].Rows.Add(i, iProjectId, riTemplateId, sNo, 0, 1, 0, 0);
+                    string sQuery;
+                    string sNo = NextNumber(riTemplateId, oDsMapFields, oDtRev, out sQuery);
+                    roDsOut.Tables[1].Rows.Add(i, iProjectId, riTemplateId, sNo, 0, 1, 0, 0, sQuery);
                 }
                 return 1;
             }
