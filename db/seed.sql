@@ -167,6 +167,9 @@ INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED
 -- Messages of the add screen: the file options' captions and the save's confirmation.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (475, 'Templates'),
   (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The results of bulk add, bulk update and adding a new reference document.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'),
+  (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The groups of the details screen's attachments tab and its removal confirmations.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
   (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),

@@ -137,6 +137,8 @@ namespace Tests
                 Timer oTimer = CloseDialogs(oForm, lstSeen);
                 Click(oForm, "tbnUpdatetoWrench_Click");
                 oTimer.Stop();
+                Assert.Contains(lstSeen, s => s.Contains(WMsg.MsgManager.GetMessage("M_878")));
+                Assert.Equal(0, gv.RowCount);
             }
             DataSet oDs = new DataSet(); string sErr = "";
             oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-U_-" + sStamp + "' AND DOC_DESCRIPTION = 'new title'" }, ref oDs, ref sErr);
