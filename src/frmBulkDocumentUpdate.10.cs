@@ -1176,7 +1176,7 @@ namespace Document
             {
                 oDlg.Filter = "Excel files (*.xls;*.xlsx)|*.xls;*.xlsx";
                 if (oDlg.ShowDialog(this) != DialogResult.OK) return;
-                if (ImportFromExcelDocuments(oDlg.FileName, ref oDsCommon, ref sErr) != 1 && sErr.Length > 0)
+                if ((ImportFromExcelDocuments(oDlg.FileName, ref oDsCommon, ref sErr) != 1 || BulkImportDocuments(oDsCommon, ref sErr) != 1) && sErr.Length > 0)
                     MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }

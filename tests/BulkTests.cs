@@ -17,8 +17,8 @@ namespace Tests
         static object Field(object o, string sName) { return o.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
         static void Click(object o, string sHandler) { o.GetType().GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty }); }
 
-        /// <summary>Closes every message box or dialog that opens over the tested form, keeping its texts; a save dialog is answered with sSaveAs.</summary>
-        static Timer CloseDialogs(Form oMain, List<string> lstSeen, string sSaveAs = null)
+        /// <summary>Closes every message box or dialog that opens over the tested form, keeping its texts; a save or open dialog is answered with sSaveAs, a question with Yes when bYes.</summary>
+        static Timer CloseDialogs(Form oMain, List<string> lstSeen, string sSaveAs = null, bool bYes = false)
         {
             Timer oTimer = new Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
@@ -26,7 +26,7 @@ namespace Tests
                 foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f != oMain && f.Modal).ToList())
                 {
                     // a message box paints its text itself: it is kept in a field of the box
-                    Button oSave = oFrm.Controls.OfType<Button>().FirstOrDefault(c => c.Text == "Save");
+                    Button oSave = oFrm.Controls.OfType<Button>().FirstOrDefault(c => c.Text == "Save" || c.Text == "Open");
                     if (sSaveAs != null && oSave != null)
                     {
                         oFrm.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sSaveAs;
@@ -35,7 +35,7 @@ namespace Tests
                     }
                     lstSeen.Add(string.Join(" ", oFrm.Controls.Cast<Control>().Select(c => c.Text)
                         .Concat(oFrm.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(oFrm)))));
-                    oFrm.DialogResult = DialogResult.OK;
+                    oFrm.DialogResult = bYes && oFrm.Controls.OfType<Button>().Any(c => c.Text == "Yes") ? DialogResult.Yes : DialogResult.OK;
                 }
             };
             oTimer.Start();
@@ -107,21 +107,28 @@ namespace Tests
             Assert.Empty(oDs.Tables[0].Rows);
         }
 
-        [Fact]
-        public void BulkUpdateChangesTheTitleOfTwoDocuments()
+        /// <summary>Two documents of the seeded class, numbered sPrefix0-sStamp and sPrefix1-sStamp, titled "old title", with the revisions an add gives.</summary>
+        static List<int> NewDocuments(string sPrefix, string sStamp)
         {
-            Tools oTools = TestDb.NewTools();
-            string sStamp = DateTime.Now.Ticks.ToString();
             List<int> lstDocs = new List<int>();
             for (int i = 0; i < 2; i++)
             {
                 int iDocId = 880000 + (int)(DateTime.Now.Ticks % 100000) * 2 + i;
                 TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE) VALUES (@i, 'u.txt', '.TXT', '0')", "i", iDocId);
-                TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, DOC_DESCRIPTION, GENO_KEY, INT_REV_NO, FILE_ID, REV_SERIES_ID) VALUES (@i, @n, 'old title', 1, 0, @i, 1)",
-                    "i", iDocId, "n", "BLK-U" + i + "-" + sStamp);
-                TestDb.Execute("INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, DOC_NO, DOC_DESCRIPTION) VALUES (@i, 0, @n, 'old title')", "i", iDocId, "n", "BLK-U" + i + "-" + sStamp);
+                TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, DOC_DESCRIPTION, GENO_KEY, INT_REV_NO, FILE_ID, REV_SERIES_ID, SHEET_NO, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_SERIES_ID) VALUES (@i, @n, 'old title', 1, 0, @i, 1, '1', '0', 0, 1)",
+                    "i", iDocId, "n", sPrefix + i + "-" + sStamp);
+                TestDb.Execute("INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, DOC_NO, DOC_DESCRIPTION) VALUES (@i, 0, @n, 'old title')", "i", iDocId, "n", sPrefix + i + "-" + sStamp);
                 lstDocs.Add(iDocId);
             }
+            return lstDocs;
+        }
+
+        [Fact]
+        public void BulkUpdateChangesTheTitleOfTwoDocuments()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<int> lstDocs = NewDocuments("BLK-U", sStamp);
             List<string> lstSeen = new List<string>();
             using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
             {
@@ -142,6 +149,35 @@ namespace Tests
             }
             DataSet oDs = new DataSet(); string sErr = "";
             oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-U_-" + sStamp + "' AND DOC_DESCRIPTION = 'new title'" }, ref oDs, ref sErr);
+            Assert.Equal(2, oDs.Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void SheetImportedIntoBulkUpdateChangesTheTitles()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            string[] asHeaders = { "Unique ID", "Document Number", "Genealogy", "Sheet Number", "Document Description" };
+            DataSet oDsSheet = new DataSet();
+            DataTable oDtSheet = oDsSheet.Tables.Add("Documents");
+            foreach (string s in asHeaders) oDtSheet.Columns.Add(s);
+            List<int> lstDocs = NewDocuments("BLK-I", sStamp);
+            for (int i = 0; i < 2; i++) oDtSheet.Rows.Add(lstDocs[i], "BLK-I" + i + "-" + sStamp, "DOC", "1", "imported title");
+            string sFile = Path.Combine(Path.GetTempPath(), "bulkimport" + sStamp + ".xlsx"), sErr = "";
+            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GenerateExcelTemplateFroBulkDocumentUsingSSG(sFile, null, oDsSheet, null, string.Join(",", asHeaders), "", 0, ref sFile, ref sErr));
+            List<string> lstSeen = new List<string>();
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = lstDocs;
+                oForm.Show();
+                Timer oTimer = CloseDialogs(oForm, lstSeen, sFile, true);
+                oForm.GetType().GetMethod("BulkImport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, null);
+                Assert.Equal(2, ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments")).RowCount);
+                Click(oForm, "tbnUpdatetoWrench_Click");
+                oTimer.Stop();
+            }
+            DataSet oDs = new DataSet();
+            oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-I_-" + sStamp + "' AND DOC_DESCRIPTION = 'imported title'" }, ref oDs, ref sErr);
             Assert.Equal(2, oDs.Tables[0].Rows.Count);
         }
 
