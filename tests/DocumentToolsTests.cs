@@ -179,6 +179,22 @@ namespace Tests
         }
 
         [Fact]
+        public void UpdateTemplateWritesTheTitleBlockIntoTheFile()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "drawing");
+            int iTemplateId = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO TEMPLATE_DTL (TEMPLATE_ID, TEMPLATE_DTL_ID, WRENCH_TABLE, WRENCH_FIELD, CHAR_NAME) VALUES (@t, @t, 'DOC_INFO', 'DOC_DESCRIPTION', 'TITLE')", "t", iTemplateId);
+            TestDb.Execute("UPDATE DOC_INFO SET TEMPLATE_ID = @t WHERE IDOC_ID = @d", "t", iTemplateId, "d", iDocId);
+            bool bMapped = false;
+            string sErr = "";
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).UpdateTitleBlock(iDocId, ref bMapped, ref sErr));
+            // the file updated is the local copy, named as the document's file, in the temp folder
+            string sName = Query(oTools, "SELECT F.ORIGINAL_F_NAME FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId).Rows[0][0].ToString();
+            Assert.Contains("TITLE=Pump layout", File.ReadAllLines(Path.Combine(Path.GetTempPath(), sName + ".fields")));
+        }
+
+        [Fact]
         public void DocumentCheckedOutByAnotherUserIsNotCheckedOut()
         {
             Tools oTools = LoggedIn();

@@ -115,23 +115,33 @@ namespace AppLink
         }
 
         // The fields (title-block attributes, bookmarks) the native application keeps for sFile.
-        internal static Dictionary<string, string> ReadFields(string sFile)
+        internal static Dictionary<string, string> ReadFields(string sFile) { return Fields(sFile, null); }
+
+        // The fields of sFile through the application of its type; the values of dSet are written into them and saved first when given.
+        internal static Dictionary<string, string> Fields(string sFile, IDictionary<string, string> dSet)
         {
             switch (Path.GetExtension(sFile).ToUpperInvariant())
             {
-                case ".DOC": case ".DOCX": case ".RTF":
-                    Word.WordApplication oWord = new Word.WordApplication();
-                    try { return new Dictionary<string, string>(oWord.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oWord.Quit(); }
-                case ".XLS": case ".XLSX":
-                    Excel.ExcelApplication oExcel = new Excel.ExcelApplication();
-                    try { return new Dictionary<string, string>(oExcel.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oExcel.Quit(); }
-                case ".DGN":
-                    MicroStation.MstnApplication oMstn = new MicroStation.MstnApplication();
-                    try { return new Dictionary<string, string>(oMstn.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oMstn.Quit(); }
-                default:
-                    AutoCAD.AcadApplication oAcad = new AutoCAD.AcadApplication();
-                    try { return new Dictionary<string, string>(oAcad.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oAcad.Quit(); }
+                case ".DOC": case ".DOCX": case ".RTF": return Fields(new Word.WordApplication(), sFile, dSet);
+                case ".XLS": case ".XLSX": return Fields(new Excel.ExcelApplication(), sFile, dSet);
+                case ".DGN": return Fields(new MicroStation.MstnApplication(), sFile, dSet);
+                default: return Fields(new AutoCAD.AcadApplication(), sFile, dSet);
             }
+        }
+
+        private static Dictionary<string, string> Fields<TDocument>(HostFiles.HostApplication<TDocument> oApp, string sFile, IDictionary<string, string> dSet) where TDocument : HostFiles.HostDocument
+        {
+            try
+            {
+                TDocument oDoc = oApp.Open(sFile);
+                if (dSet != null)
+                {
+                    foreach (KeyValuePair<string, string> oField in dSet) oDoc.SetField(oField.Key, oField.Value);
+                    oDoc.Save();
+                }
+                return new Dictionary<string, string>(oDoc.Fields, StringComparer.OrdinalIgnoreCase);
+            }
+            finally { oApp.Quit(); }
         }
     }
 }

@@ -338,7 +338,7 @@ namespace Utilities
         }
 
         /// <summary>The title-block values of the document: roDsMap gets MAPPING (CHAR_NAME, LOCATION, VALUE) from its template's fields; rbMapped when any.
-        /// The values are written into the file by the host application (CAD or Office link).</summary>
+        /// With bUpdate they are written into the file sFilePath (its CHAR_NAME fields) through the application of its type.</summary>
         public int Synchronize_With_DocumentTemplate(int iDocId, string sFilePath, bool bUpdate, string sOperation, DataSet roDsMap, ref bool rbMapped, ref string rsErr, bool bFromAddDoc)
         {
             try
@@ -366,6 +366,12 @@ namespace Utilities
                     roDsMap.Tables.Add(oDtMap);
                 }
                 rbMapped = oDtMap.Rows.Count > 0;
+                if (bUpdate && rbMapped && !string.IsNullOrEmpty(sFilePath))
+                {
+                    System.Collections.Generic.Dictionary<string, string> dFields = new System.Collections.Generic.Dictionary<string, string>();
+                    foreach (DataRow oDr in oDtMap.Rows) dFields[Convert.ToString(oDr["CHAR_NAME"])] = Convert.ToString(oDr["VALUE"]);
+                    AppLink.AppLinkTools.Fields(sFilePath, dFields);
+                }
                 return 1;
             }
             catch (Exception ex)
