@@ -243,6 +243,31 @@ namespace Tests
         }
 
         [Fact]
+        public void CorrespondenceNotificationIsSavedWithItsDays()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            int[] aiShown = { 0 };
+            using (frmCorrNotification oFrm = new frmCorrNotification(ref oTools, -1, iDocId))
+            {
+                oFrm.Show();
+                ((CheckBox)Member(oFrm, "chkBeforeReplyDate")).Checked = true;
+                ((NumericUpDown)Member(oFrm, "nudDaysBeforeReplyDate")).Value = 3;
+                ((CheckBox)Member(oFrm, "chkOnReplyDate")).Checked = true;
+                // the recipients: the first user of the picker
+                When("frmPickList", f => f.AcceptButton.PerformClick());
+                Click(oFrm, "btnCustMailUsers");
+                System.Windows.Forms.Timer oTimer = AnswerMessages(DialogResult.OK, aiShown);
+                Click(oFrm, "btnOK");
+                oTimer.Stop();
+            }
+            DataTable oDt = Query(oTools, "SELECT DAYS_BEFORE_REPLY_DATE, ON_REPLY_DATE FROM CORR_NOTIFICATION WHERE IDOC_ID = " + iDocId);
+            Assert.Equal(1, oDt.Rows.Count);
+            Assert.Equal(3, Convert.ToInt32(oDt.Rows[0]["DAYS_BEFORE_REPLY_DATE"]));
+            Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["ON_REPLY_DATE"]));
+        }
+
+        [Fact]
         public void ListOfReferencesNeedsADocument()
         {
             Tools oTools = LoggedIn();

@@ -195,6 +195,17 @@ namespace Tests
         }
 
         [Fact]
+        public void FetchingMailStopsAtTheMailLibrarysLicence()
+        {
+            Tools oTools = LoggedIn();
+            int iGeno = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, IN_MAIL_ID, IN_MAIL_PASSWORD, IN_MAIL_SERVER) VALUES (@g, 1, 1, 'docs@example.com', 'secret', 'pop.example.com')", "g", iGeno);
+            string sErr = "", sToday = DateTime.Today.ToString();
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).FetchMail(false, -1, iGeno, 0, sToday, sToday, WBizLogics.CEnum.FetchMailFrom.Tools, ref sErr));
+            Assert.Contains("licence", sErr);
+        }
+
+        [Fact]
         public void DocumentCheckedOutByAnotherUserIsNotCheckedOut()
         {
             Tools oTools = LoggedIn();
