@@ -31,8 +31,8 @@ namespace Tests
         }
 
         /// <summary>Opens the screen as DocumentTools.Add does, for a file, clicks "OK and close"
-        /// and answers every message box, whose texts come back.</summary>
-        private static List<string> AddThroughScreen(Tools oTools, int iGeno, string sFile, string sDocNo, string sDesc, out int riDocId)
+        /// and answers every message box, whose texts come back; a dialog fAnswer takes is left to it.</summary>
+        private static List<string> AddThroughScreen(Tools oTools, int iGeno, string sFile, string sDocNo, string sDesc, out int riDocId, Func<Form, bool> fAnswer = null)
         {
             List<string> lstMessages = new List<string>();
             using (frmAddDocument oFrm = new frmAddDocument(ref oTools))
@@ -51,6 +51,7 @@ namespace Tests
                 {
                     foreach (Form oOpen in Application.OpenForms.Cast<Form>().Where(f => f != oFrm && f.Modal).ToList())
                     {
+                        if (fAnswer != null && fAnswer(oOpen)) continue;
                         lstMessages.Add(string.Join(" ", oOpen.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                             .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(oOpen))));
                         oOpen.Close();
@@ -124,6 +125,49 @@ namespace Tests
             Assert.Equal(1, oDt.Rows.Count);
             Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["STATUS"]));
             Assert.Equal(iDocId, Convert.ToInt32(oDt.Rows[0]["OBJECT_ID"]));
+        }
+
+        [Fact]
+        public void DrawingsReferencesAreListedAddedAndReferredTo()
+        {
+            Tools oTools = NewTools();
+            int iGeno = NewClass(false);
+            string sDir = Path.Combine(Path.GetTempPath(), "cad-" + iGeno);
+            Directory.CreateDirectory(sDir);
+            string sMain = Path.Combine(sDir, "site-" + iGeno + ".dwg"), sRef = "border-" + iGeno + ".dwg";
+            File.WriteAllText(sMain, "site");
+            File.WriteAllText(Path.Combine(sDir, sRef), "border");
+            // the drawing's references as the CAD programs keep them
+            File.WriteAllText(sMain + ".refs", sRef);
+            // drawings are linked files, for the project too
+            TestDb.Execute("INSERT INTO DOC_LINK_TYPES (LINK_TYPE_ID, EXTENSION, FILE_TYPE, ALLOW_LINKING, ASSOCIATED_APPLICATION, IS_XREF_MANDATORY, FETCH_MODE, PROCESS_XREF_AUTOMATICALLY) VALUES (@g, '.DWG', 'Drawing', 1, 0, 1, 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO ORDER_DOC_LINK_TYPES (ORDER_ID, LINK_TYPE_ID, ALLOW_LINKING, IS_XREF_MANDATORY, PROCESS_XREF_AUTOMATICALLY) VALUES (1, @g, 1, 1, 0)", "g", iGeno);
+            List<string> lstListed = new List<string>();
+            bool bAnswered = false;
+            int iDocId;
+            try
+            {
+                AddThroughScreen(oTools, iGeno, sMain, "CAD-" + iGeno, "Site", out iDocId, f =>
+                {
+                    // answered once: a handler still open afterwards is closed as any dialog
+                    if (!(f is frmReferenceHandler) || bAnswered) return false;
+                    bAnswered = true;
+                    DataView oView = ((DevExpress.XtraTreeList.TreeList)f.GetType().GetField("xtlXrefs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).DataSource as DataView;
+                    if (oView != null) lstListed.AddRange(oView.Cast<DataRowView>().Select(r => r["FILE_NAME"].ToString()));
+                    ((Button)f.GetType().GetField("btnOK", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick();
+                    return true;
+                });
+            }
+            finally
+            {
+                TestDb.Execute("DELETE FROM ORDER_DOC_LINK_TYPES WHERE LINK_TYPE_ID = @g", "g", iGeno);
+                TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE LINK_TYPE_ID = @g", "g", iGeno);
+            }
+
+            Assert.Contains(sRef, lstListed);
+            Assert.True(iDocId > 0);
+            DataTable oDt = Query(oTools, "SELECT FI.ORIGINAL_F_NAME FROM DOC_REF_DOC R JOIN DOC_INFO DI ON DI.IDOC_ID = R.REF_IDOC_ID JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE R.IDOC_ID = " + iDocId);
+            Assert.Equal(sRef, oDt.Rows.Cast<DataRow>().Single()["ORIGINAL_F_NAME"].ToString());
         }
 
         [Fact]

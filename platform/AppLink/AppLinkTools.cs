@@ -19,10 +19,10 @@ namespace AppLink
                 roDsXrefs = new DataSet();
                 DataTable oDt = roDsXrefs.Tables.Add("FILES");
                 foreach (string sCol in new[] { "SL_NO", "IDOC_ID", "REVISION_NO", "NO_OF_SHEETS", "IS_ROOT", "WRENCH_STATUS", "IS_FIRST_LEVEL", "READ_STATUS", "HAS_CHILD",
-                    "IS_DEPENDENT", "IS_ASSEMBLY", "GENO_KEY", "FILE_ID", "ORDER_ID", "SHEET_SIZE_ID", "WF_TEAM_ID", "PROCESS_ID", "LEVEL", "PARENT_SL_NO", "CHILD_SL_NO", "REV_SERIES_ID", "CIRCULAR_REF", "CHECK_IN" })
+                    "IS_DEPENDENT", "IS_ASSEMBLY", "GENO_KEY", "FILE_ID", "ORDER_ID", "SHEET_SIZE_ID", "WF_TEAM_ID", "PROCESS_ID", "LEVEL", "REV_SERIES_ID", "CIRCULAR_REF", "CHECK_IN" })
                     oDt.Columns.Add(sCol, typeof(int));
                 foreach (string sCol in new[] { "FILE_NAME", "FILE_PATH", "PARENT_FILE", "PARENT_NO", "MESSAGE", "DOC_NO", "DOC_DESC", "SHEET_NO", "SHEET_SIZE", "GENO_NAME", "ORDER_NO",
-                    "PART_NO", "PART_ID", "QUANTITY", "REQUIRED", "MATERIAL", "WF_TEAM_NAME" })
+                    "PART_NO", "PART_ID", "QUANTITY", "REQUIRED", "MATERIAL", "WF_TEAM_NAME", "COUT_BY" })
                     oDt.Columns.Add(sCol, typeof(string));
                 DataTable oGen = roDsXrefs.Tables.Add("GENEALOGY");
                 oGen.Columns.Add("PARENT_SL_NO", typeof(int));
@@ -54,8 +54,6 @@ namespace AppLink
             oDr["IS_ROOT"] = iParent > 0 ? 0 : 1;
             oDr["IS_FIRST_LEVEL"] = iLevel == 1 ? 1 : 0;
             oDr["LEVEL"] = iLevel;
-            oDr["PARENT_SL_NO"] = iParent;
-            oDr["CHILD_SL_NO"] = iSlNo;
             oDr["WRENCH_STATUS"] = 0;
             oDr["READ_STATUS"] = 1;
             oDr["IDOC_ID"] = 0;
@@ -63,6 +61,7 @@ namespace AppLink
             oDr["SHEET_NO"] = "1";
             oDr["NO_OF_SHEETS"] = 1;
             oDr["IS_DEPENDENT"] = iParent > 0 ? 1 : 0;
+            oDr["REQUIRED"] = 1;
             oDr["MESSAGE"] = File.Exists(sFile) ? "" : "The file can't be found.";
             oDr["WF_TEAM_ID"] = iWFTeamId;
             oDr["WF_TEAM_NAME"] = sWFTeamName;

@@ -98,7 +98,13 @@ namespace AppLink
             }
         }
 
-        private static List<string> References(string sFile) { return CadFiles.References(new AutoCAD.AcadApplication(), sFile); }
+        // A drawing's (DWG, DXF) references are read from the file by the CAD file library, those of other files through AutoCAD.
+        private static List<string> References(string sFile)
+        {
+            string sExt = Path.GetExtension(sFile).ToUpperInvariant();
+            if (sExt == ".DWG" || sExt == ".DXF") return WW.Cad.IO.DwgReader.Read(sFile).Blocks.ConvertAll(o => o.ExternalReference);
+            return CadFiles.References(new AutoCAD.AcadApplication(), sFile);
+        }
 
         public ReturnCodes PurgeAll(ref string rsErr) { return Run(() => { if (oApp.ActiveDocument == null) throw new InvalidOperationException("No drawing is open."); }, ref rsErr); }
 

@@ -131,7 +131,10 @@ namespace Nucleus_GateWay
                 if (iFileId <= 0 && ManageFile(ref iFileId, GwData.Text(oDr, "FILE_NAME"), GwData.Text(oDr, "FILE_LOCATION"), GwData.Text(oDr, "FILE_LOCATION"), 0, ref sErr, GwData.Text(oDr, "FILE_NAME")) != NucleusEnumerators.ReturnCode_Nucleus.Success)
                     throw new Exception(sErr);
                 Set(oDr, "FILE_ID", iFileId);
-                DataTable oParent = oData.Table("SELECT IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "PARENT_FILE_ID"));
+                // The parent is named by its file, or by its file name (and project) when the caller has no file id.
+                DataTable oParent = GwData.Int(oDr, "PARENT_FILE_ID") > 0 ? oData.Table("SELECT IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE FILE_ID = @p0", GwData.Int(oDr, "PARENT_FILE_ID"))
+                    : oData.Table("SELECT D.IDOC_ID, D.INT_REV_NO FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE F.ORIGINAL_F_NAME = @p0 AND (@p1 <= 0 OR D.ORDER_ID = @p1) ORDER BY D.IDOC_ID DESC LIMIT 1",
+                        GwData.Text(oDr, "PARENT_FILE_NAME"), GwData.Int(oDr, "ORDER_ID"));
                 if (oParent.Rows.Count == 0) return;
                 DataTable oRef = oData.Table("SELECT IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE FILE_ID = @p0", iFileId);
                 if (oRef.Rows.Count == 0) return;

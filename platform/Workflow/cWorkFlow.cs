@@ -154,8 +154,8 @@ namespace Workflow
             if (iFirst < 0) { rsErr = "The workflow team has no stages."; return 0; }
 
             int iRunId = oData.NextCounter("NEXT_RUN_ID");
-            oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,0,0,@p,@l,now())",
-                "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "p", iOrderId, "l", oTools.LoginName);
+            oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,0,0,@l,now())",
+                "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "l", oTools.LoginName);
             if (dtUsers != null && dtUsers.Columns.Contains("LOGIN_NAME") && dtUsers.Columns.Contains("STAGE_ID"))
             {
                 foreach (DataRow oRow in dtUsers.Rows)
