@@ -193,6 +193,33 @@ namespace Tests
         }
 
         [Fact]
+        public void UpdateTemplateWritesTheTitleBlockIntoTheFile()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "drawing");
+            int iTemplateId = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO TEMPLATE_DTL (TEMPLATE_ID, TEMPLATE_DTL_ID, WRENCH_TABLE, WRENCH_FIELD, CHAR_NAME) VALUES (@t, @t, 'DOC_INFO', 'DOC_DESCRIPTION', 'TITLE')", "t", iTemplateId);
+            TestDb.Execute("UPDATE DOC_INFO SET TEMPLATE_ID = @t WHERE IDOC_ID = @d", "t", iTemplateId, "d", iDocId);
+            bool bMapped = false;
+            string sErr = "";
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).UpdateTitleBlock(iDocId, ref bMapped, ref sErr));
+            // the file updated is the local copy, named as the document's file, in the temp folder
+            string sName = Query(oTools, "SELECT F.ORIGINAL_F_NAME FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId).Rows[0][0].ToString();
+            Assert.Contains("TITLE=Pump layout", File.ReadAllLines(Path.Combine(Path.GetTempPath(), sName + ".fields")));
+        }
+
+        [Fact]
+        public void FetchingMailStopsAtTheMailLibrarysLicence()
+        {
+            Tools oTools = LoggedIn();
+            int iGeno = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, IN_MAIL_ID, IN_MAIL_PASSWORD, IN_MAIL_SERVER) VALUES (@g, 1, 1, 'docs@example.com', 'secret', 'pop.example.com')", "g", iGeno);
+            string sErr = "", sToday = DateTime.Today.ToString();
+            Assert.Equal(-1, new Document.DocumentTools(ref oTools).FetchMail(false, -1, iGeno, 0, sToday, sToday, WBizLogics.CEnum.FetchMailFrom.Tools, ref sErr));
+            Assert.Contains("licence", sErr);
+        }
+
+        [Fact]
         public void DocumentCheckedOutByAnotherUserIsNotCheckedOut()
         {
             Tools oTools = LoggedIn();

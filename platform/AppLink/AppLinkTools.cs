@@ -19,10 +19,10 @@ namespace AppLink
                 roDsXrefs = new DataSet();
                 DataTable oDt = roDsXrefs.Tables.Add("FILES");
                 foreach (string sCol in new[] { "SL_NO", "IDOC_ID", "REVISION_NO", "NO_OF_SHEETS", "IS_ROOT", "WRENCH_STATUS", "IS_FIRST_LEVEL", "READ_STATUS", "HAS_CHILD",
-                    "IS_DEPENDENT", "IS_ASSEMBLY", "GENO_KEY", "FILE_ID", "ORDER_ID", "SHEET_SIZE_ID", "WF_TEAM_ID", "PROCESS_ID", "LEVEL", "PARENT_SL_NO", "CHILD_SL_NO", "REV_SERIES_ID", "CIRCULAR_REF", "CHECK_IN" })
+                    "IS_DEPENDENT", "IS_ASSEMBLY", "GENO_KEY", "FILE_ID", "ORDER_ID", "SHEET_SIZE_ID", "WF_TEAM_ID", "PROCESS_ID", "LEVEL", "REV_SERIES_ID", "CIRCULAR_REF", "CHECK_IN" })
                     oDt.Columns.Add(sCol, typeof(int));
                 foreach (string sCol in new[] { "FILE_NAME", "FILE_PATH", "PARENT_FILE", "PARENT_NO", "MESSAGE", "DOC_NO", "DOC_DESC", "SHEET_NO", "SHEET_SIZE", "GENO_NAME", "ORDER_NO",
-                    "PART_NO", "PART_ID", "QUANTITY", "REQUIRED", "MATERIAL", "WF_TEAM_NAME" })
+                    "PART_NO", "PART_ID", "QUANTITY", "REQUIRED", "MATERIAL", "WF_TEAM_NAME", "COUT_BY" })
                     oDt.Columns.Add(sCol, typeof(string));
                 DataTable oGen = roDsXrefs.Tables.Add("GENEALOGY");
                 oGen.Columns.Add("PARENT_SL_NO", typeof(int));
@@ -54,8 +54,6 @@ namespace AppLink
             oDr["IS_ROOT"] = iParent > 0 ? 0 : 1;
             oDr["IS_FIRST_LEVEL"] = iLevel == 1 ? 1 : 0;
             oDr["LEVEL"] = iLevel;
-            oDr["PARENT_SL_NO"] = iParent;
-            oDr["CHILD_SL_NO"] = iSlNo;
             oDr["WRENCH_STATUS"] = 0;
             oDr["READ_STATUS"] = 1;
             oDr["IDOC_ID"] = 0;
@@ -63,6 +61,7 @@ namespace AppLink
             oDr["SHEET_NO"] = "1";
             oDr["NO_OF_SHEETS"] = 1;
             oDr["IS_DEPENDENT"] = iParent > 0 ? 1 : 0;
+            oDr["REQUIRED"] = 1;
             oDr["MESSAGE"] = File.Exists(sFile) ? "" : "The file can't be found.";
             oDr["WF_TEAM_ID"] = iWFTeamId;
             oDr["WF_TEAM_NAME"] = sWFTeamName;
@@ -115,23 +114,33 @@ namespace AppLink
         }
 
         // The fields (title-block attributes, bookmarks) the native application keeps for sFile.
-        internal static Dictionary<string, string> ReadFields(string sFile)
+        internal static Dictionary<string, string> ReadFields(string sFile) { return Fields(sFile, null); }
+
+        // The fields of sFile through the application of its type; the values of dSet are written into them and saved first when given.
+        internal static Dictionary<string, string> Fields(string sFile, IDictionary<string, string> dSet)
         {
             switch (Path.GetExtension(sFile).ToUpperInvariant())
             {
-                case ".DOC": case ".DOCX": case ".RTF":
-                    Word.WordApplication oWord = new Word.WordApplication();
-                    try { return new Dictionary<string, string>(oWord.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oWord.Quit(); }
-                case ".XLS": case ".XLSX":
-                    Excel.ExcelApplication oExcel = new Excel.ExcelApplication();
-                    try { return new Dictionary<string, string>(oExcel.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oExcel.Quit(); }
-                case ".DGN":
-                    MicroStation.MstnApplication oMstn = new MicroStation.MstnApplication();
-                    try { return new Dictionary<string, string>(oMstn.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oMstn.Quit(); }
-                default:
-                    AutoCAD.AcadApplication oAcad = new AutoCAD.AcadApplication();
-                    try { return new Dictionary<string, string>(oAcad.Open(sFile).Fields, StringComparer.OrdinalIgnoreCase); } finally { oAcad.Quit(); }
+                case ".DOC": case ".DOCX": case ".RTF": return Fields(new Word.WordApplication(), sFile, dSet);
+                case ".XLS": case ".XLSX": return Fields(new Excel.ExcelApplication(), sFile, dSet);
+                case ".DGN": return Fields(new MicroStation.MstnApplication(), sFile, dSet);
+                default: return Fields(new AutoCAD.AcadApplication(), sFile, dSet);
             }
+        }
+
+        private static Dictionary<string, string> Fields<TDocument>(HostFiles.HostApplication<TDocument> oApp, string sFile, IDictionary<string, string> dSet) where TDocument : HostFiles.HostDocument
+        {
+            try
+            {
+                TDocument oDoc = oApp.Open(sFile);
+                if (dSet != null)
+                {
+                    foreach (KeyValuePair<string, string> oField in dSet) oDoc.SetField(oField.Key, oField.Value);
+                    oDoc.Save();
+                }
+                return new Dictionary<string, string>(oDoc.Fields, StringComparer.OrdinalIgnoreCase);
+            }
+            finally { oApp.Quit(); }
         }
     }
 }

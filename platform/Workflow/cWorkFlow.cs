@@ -156,8 +156,8 @@ namespace Workflow
 
             int iRunId = oData.NextCounter("NEXT_RUN_ID");
             // a run that follows the team's stages is guided (its Send moves on to the next stage); one sent to a stage picked for an unguided assignment is not
-            oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, ORDER_ID, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,@g,0,@p,@l,now())",
-                "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "g", (int)(iUnguidedWFStage > 0 ? WorkflowType.Normal : WorkflowType.Guided), "p", iOrderId, "l", oTools.LoginName);
+            oData.Exec("INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, STARTED_BY, STARTED_ON) VALUES (@r,@o,@t,@w,@g,0,@l,now())",
+                "r", iRunId, "o", iObjectId, "t", sObjectType, "w", iTeamId, "g", (int)(iUnguidedWFStage > 0 ? WorkflowType.Normal : WorkflowType.Guided), "l", oTools.LoginName);
             if (dtUsers != null && dtUsers.Columns.Contains("LOGIN_NAME") && dtUsers.Columns.Contains("STAGE_ID"))
             {
                 foreach (DataRow oRow in dtUsers.Rows)
