@@ -272,6 +272,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ADocumentAddedFromTheVaultIsListedAmongTheExternalLinks()
+        {
+            Tools oTools = LoggedIn();
+            int iMain = AddDocument(oTools, "assembly.txt", "assembly"), iPart = AddDocument(oTools, "part.txt", "part");
+            DataSet oDsSource = new DataSet(), oDsPicked = new DataSet();
+            // the drawing whose list it is (SOURCE_DATA) and the document picked in the vault
+            DataTable oDtMain = Query(oTools, "SELECT IDOC_ID, INT_REV_NO, FILE_ID FROM DOC_INFO WHERE IDOC_ID = " + iMain).Copy();
+            oDtMain.TableName = "SOURCE_DATA";
+            oDsSource.Tables.Add(oDtMain);
+            oDsPicked.Tables.Add(Query(oTools, "SELECT IDOC_ID, INT_REV_NO, FILE_ID FROM DOC_INFO WHERE IDOC_ID = " + iPart).Copy());
+            string sErr = "";
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Create_Ex_Relation(new DataSet(), oDsSource, oDsPicked, false, ref sErr));
+            DataTable oDtListed = Query(oTools, "GENEALOGY_DOCS 'CHILDREN', " + iMain + ", " + oDtMain.Rows[0]["INT_REV_NO"]);
+            Assert.Contains(oDtListed.Rows.Cast<DataRow>(), r => Convert.ToInt32(r["IDOC_ID"]) == iPart);
+        }
+
+        [Fact]
         public void LinksOfADeletedDocumentAreNotListed()
         {
             Tools oTools = LoggedIn();

@@ -121,7 +121,7 @@ namespace Nucleus_GateWay
             });
         }
 
-        // The reference files of a drawing: each becomes a file (FILE_INDEX) referred to by the parent's document (DOC_REF_DOC).
+        // The reference files of a drawing: each becomes a file (FILE_INDEX) linked under the parent's document revision (DOC_INFO_LINKS, as GENEALOGY_DOCS reads it).
         public NucleusEnumerators.ReturnCode_Nucleus AddXrefFiles(ref DataSet roDs, ref string rsErr)
         {
             return EachRow(ref roDs, "AddXrefFiles", ref rsErr, oDr =>
@@ -135,9 +135,10 @@ namespace Nucleus_GateWay
                 if (oParent.Rows.Count == 0) return;
                 DataTable oRef = oData.Table("SELECT IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE FILE_ID = @p0", iFileId);
                 if (oRef.Rows.Count == 0) return;
-                oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND REF_IDOC_ID = @p1", oParent.Rows[0]["IDOC_ID"], oRef.Rows[0]["IDOC_ID"]);
-                oData.Insert("DOC_REF_DOC", new Dictionary<string, object> { { "IDOC_ID", oParent.Rows[0]["IDOC_ID"] }, { "DOC_INT_REV_NO", oParent.Rows[0]["INT_REV_NO"] },
-                    { "REF_IDOC_ID", oRef.Rows[0]["IDOC_ID"] }, { "REF_INT_REV_NO", oRef.Rows[0]["INT_REV_NO"] }, { "REF_FILE_ID", iFileId } });
+                oData.Exec("DELETE FROM DOC_INFO_LINKS WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1 AND X_IDOC_ID = @p2", oParent.Rows[0]["IDOC_ID"], oParent.Rows[0]["INT_REV_NO"], oRef.Rows[0]["IDOC_ID"]);
+                oData.Insert("DOC_INFO_LINKS", new Dictionary<string, object> { { "IDOC_ID", oParent.Rows[0]["IDOC_ID"] }, { "INT_REV_NO", oParent.Rows[0]["INT_REV_NO"] },
+                    { "X_IDOC_ID", oRef.Rows[0]["IDOC_ID"] }, { "X_INT_REV_NO", oRef.Rows[0]["INT_REV_NO"] }, { "QUANTITY", GwData.Value(oDr, "QUANTITY") },
+                    { "RESET_XREF_PATH", GwData.Value(oDr, "RESET_XREF_PATH") }, { "LINK_FILE_LOCATION", GwData.Value(oDr, "FILE_LOCATION") } });
             });
         }
 
