@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Document;
 using Shared;
@@ -209,6 +210,23 @@ namespace Tests
                 DataRow[] aoTasks = oDtMain.Rows[1].GetChildRows("DocTask");
                 Assert.Single(aoTasks);
                 Assert.Equal("Pump layout " + iTaskId, aoTasks[0]["TASK_NAME"].ToString());
+            }
+        }
+
+        [Fact]
+        public void WhereUsedShowsTheDrawingThatReferencesTheDocumentUnderItsXrefHeading()
+        {
+            Tools oTools = LoggedIn();
+            int iRef = NewDocument(oTools, "B"), iMain = NewDocument(oTools, "A");
+            TestDb.Execute("INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, REV_NO_VALUE) VALUES (@d, 0, 'B')", "d", iRef);
+            TestDb.Execute("INSERT INTO DOC_INFO_LINKS (IDOC_ID, INT_REV_NO, X_IDOC_ID, X_INT_REV_NO) VALUES (@m, 0, @r, 0)", "m", iMain, "r", iRef);
+            using (frmDocumentUsageInformation oFrm = new frmDocumentUsageInformation(iRef, 0, ref oTools))
+            {
+                oFrm.Show();
+                DevExpress.XtraGrid.GridControl oGrid = Find<DevExpress.XtraGrid.GridControl>(oFrm, "gridControl1");
+                ((DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView).FocusedRowHandle = 3;
+                DataGridView oDetail = ((SplitContainer)oGrid.Controls[0]).Panel2.Controls.OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "ST-" + iMain }, oDetail.Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem)["DOC_NO"].ToString()));
             }
         }
 

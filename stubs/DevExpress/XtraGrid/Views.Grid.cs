@@ -153,9 +153,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             DataRow oRow = GetDataRow(FocusedRowHandle);
             if (oRow == null || oRow.Table.ChildRelations.Count == 0) return null;
-            int iRelation = 0;
+            // the first relation with a level that holds rows of the focused row, else the first with a level
+            int iRelation = -1;
             for (int i = 0; i < oRow.Table.ChildRelations.Count; i++)
-                if (oGrid.LevelTree.Find(oRow.Table.ChildRelations[i].RelationName) != null) { iRelation = i; break; }
+            {
+                DataRelation oRelation = oRow.Table.ChildRelations[i];
+                if (oGrid.LevelTree.Find(oRelation.RelationName) == null) continue;
+                if (iRelation < 0) iRelation = i;
+                if (oRow.GetChildRows(oRelation).Length > 0) { iRelation = i; break; }
+            }
+            if (iRelation < 0) iRelation = 0;
             return GetDetailView(FocusedRowHandle, iRelation) as GridView;
         }
 
