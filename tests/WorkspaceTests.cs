@@ -200,6 +200,34 @@ namespace Tests
             Assert.Contains(lstDetails, s => s.StartsWith("Total Submittal Pending:"));
         }
 
+        private static T Field<T>(object oObj, string sName)
+        {
+            return (T)oObj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oObj);
+        }
+
+        [Fact]
+        public void AFilterTypedOverTheDocumentWorkspaceNarrowsItsRows()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            RouteTo(AddDocument(oTools, sDocNo), "ADMIN");
+            RouteTo(AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8)), "ADMIN");
+            List<string> lstShown = null;
+            bool bAsked = false;
+            WithMainWindow(oTools, oMain =>
+            {
+                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
+                if (!bAsked) { bAsked = true; ((IDocumentWorkspace)oWorkspace).AutoRefreshWS(); }
+                var oGrid = (DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0];
+                if (((DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView).DataRowCount < 2) return false;
+                ((DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView).ActiveFilterString = "[DOC_NO] = '" + sDocNo + "'";
+                DataGridView oDgv = ((SplitContainer)oGrid.Controls[0]).Panel1.Controls.OfType<DataGridView>().Single();
+                lstShown = oDgv.Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem)["DOC_NO"].ToString()).ToList();
+                return true;
+            });
+            Assert.Equal(new[] { sDocNo }, lstShown);
+        }
+
         [Fact]
         public void CheckOutFromTheWorkspaceMenuMarksTheDocumentCheckedOut()
         {

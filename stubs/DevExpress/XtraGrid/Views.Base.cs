@@ -1168,11 +1168,18 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     // The rows as the grid shows them: a change that a background worker makes to them reaches the grid on its own thread.
+    // Mono's BindingSource clears the view's RowFilter when it takes the view; the filter is given back through it.
     internal class UiThreadRows : BindingSource
     {
         private readonly Control oOwner;
 
-        public UiThreadRows(DataView oRows, Control roOwner) : base(oRows, "") { oOwner = roOwner; }
+        public UiThreadRows(DataView oRows, Control roOwner) : this(oRows, oRows == null ? null : oRows.RowFilter, roOwner) { }
+
+        private UiThreadRows(DataView oRows, string sRowFilter, Control roOwner) : base(oRows, "")
+        {
+            oOwner = roOwner;
+            if (!string.IsNullOrEmpty(sRowFilter)) Filter = sRowFilter;
+        }
 
         protected override void OnListChanged(ListChangedEventArgs e)
         {
