@@ -229,6 +229,38 @@ namespace Tests
         }
 
         [Fact]
+        public void AViewSavedFromTheWorkspaceIsListedInItsViewMenuAndApplied()
+        {
+            Tools oTools = LoggedIn();
+            string sName = "View " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            System.Windows.Forms.Timer oSave = new System.Windows.Forms.Timer { Interval = 200 };
+            oSave.Tick += (s, e) =>
+            {
+                Form oFrm = Application.OpenForms.OfType<frmSaveView>().FirstOrDefault();
+                if (oFrm == null) return;
+                oSave.Stop();
+                oFrm.Controls.OfType<TextBox>().Single().Text = sName;
+                oFrm.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            };
+            frmMain oMain = new frmMain(ref oTools);
+            try
+            {
+                oMain.Show();
+                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
+                oSave.Start();
+                Field<ToolStripMenuItem>(oWorkspace, "tsmCustomViews").PerformClick();
+                oSave.Stop();
+                Assert.Contains(sName, Field<ToolStripDropDownButton>(oWorkspace, "tsmView").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal("Workspace View: " + sName, Field<Label>(oWorkspace, "lblSelectedView").Text);
+            }
+            finally
+            {
+                oMain.Close();
+                oMain.Dispose();
+            }
+        }
+
+        [Fact]
         public void CheckOutFromTheWorkspaceMenuMarksTheDocumentCheckedOut()
         {
             Tools oTools = LoggedIn();

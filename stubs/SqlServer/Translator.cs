@@ -209,6 +209,7 @@ namespace SqlServer
             private string Rewrite(string s)
             {
                 s = Regex.Replace(s, "(?<![\\w])N(?=\u0001)", "");
+                TrimCompared(s);
                 s = Regex.Replace(s, @"\bDO\b", "\"do\"", I);
                 s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", "", I);
                 s = Regex.Replace(s, "\\bAS\\s+\u0001(\\d+)\u0002", m => "AS \"" + asLiterals[int.Parse(m.Groups[1].Value)] + "\"", I);
@@ -278,6 +279,18 @@ namespace SqlServer
                     s = s.Substring(0, m.Index) + sRepl + s.Substring(iClose + 1);
                 }
                 return s;
+            }
+
+            /// <summary>SQL Server ignores trailing blanks when it compares strings: a literal that a condition compares by = or &lt;&gt; loses them.</summary>
+            private void TrimCompared(string s)
+            {
+                Match mWhere = Regex.Match(s, @"\b(WHERE|ON|HAVING)\b", I);
+                if (!mWhere.Success) return;
+                foreach (Match m in Regex.Matches(s.Substring(mWhere.Index), "(=|<>)\\s*\u0001(\\d+)\u0002"))
+                {
+                    int i = int.Parse(m.Groups[2].Value);
+                    asLiterals[i] = asLiterals[i].TrimEnd(' ');
+                }
             }
 
             /// <summary>SELECT x = expr becomes SELECT expr AS x.</summary>
