@@ -200,6 +200,125 @@ namespace Tests
             Assert.Contains(lstDetails, s => s.StartsWith("Total Submittal Pending:"));
         }
 
+        [Fact]
+        public void TheSubmittalWorkspaceListsThePackagesWithTheirCount()
+        {
+            Tools oTools = LoggedIn();
+            int iId = new Random().Next(1000, 1000000);
+            TestDb.Execute("INSERT INTO SUBMITTAL_HEADER (SUBMITTAL_ID, SUBMITTAL_REF_NO, ORDER_ID) VALUES (@id, @no, 1)", "id", iId, "no", "SUB-" + iId);
+            DataTable oDt = null;
+            string sCount = null;
+            WithMainWindow(oTools, oMain =>
+            {
+                frmSubmittalWorkspace oWorkspace = oMain.OpenSubmittals();
+                oDt = ((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdSubmittal", true)[0]).DataSource as DataTable;
+                sCount = Field<Label>(oWorkspace, "lblSBTCount").Text;
+                return true;
+            });
+            Assert.Contains(oDt.Rows.Cast<DataRow>(), r => r["SUBMITTAL_ID"].ToString() == iId.ToString());
+            Assert.Equal("Total Submittal Pending: " + oDt.Rows.Count, sCount);
+        }
+
+        // A package of the first project with one file (sFileName) waiting to be registered; returns the package's id.
+        private static int NewPackage(Tools oTools, string sFileName)
+        {
+            int iFileId = 0, iSubFileId = 0, iId = new Random().Next(1000, 1000000);
+            string sErr = "";
+            Assert.Equal(1, oTools.GetNextID("NEXT_FILE_ID", "SYS_COUNTERS", ref iFileId, ref sErr));
+            Assert.Equal(1, oTools.GetNextID("NEXT_SUBMITTAL_FILE_ID", "SYS_COUNTERS", ref iSubFileId, ref sErr));
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE) VALUES (@f, @n, '.TXT', '1')", "f", iFileId, "n", sFileName);
+            TestDb.Execute("INSERT INTO SUBMITTAL_HEADER (SUBMITTAL_ID, SUBMITTAL_REF_NO, ORDER_ID) VALUES (@id, @no, 1)", "id", iId, "no", "SUB-" + iId);
+            TestDb.Execute("INSERT INTO SUBMITTAL_FILES (SUBMITTAL_FILE_ID, SUBMITTAL_ID, FILE_ID) VALUES (@s, @id, @f)", "s", iSubFileId, "id", iId, "f", iFileId);
+            return iId;
+        }
+
+        // Selects the package in the submittal workspace and clicks the register item sHandler; aStep acts on each dialog that opens.
+        private static void RegisterPackage(Tools oTools, int iSubmittalId, string sHandler, Action<Form> aStep)
+        {
+            System.Windows.Forms.Timer oStep = new System.Windows.Forms.Timer { Interval = 300 };
+            // each step runs from the message loop, not inside the tick: a dialog it opens keeps the timer ticking
+            oStep.Tick += (s, e) => { foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Enabled).ToList()) oFrm.BeginInvoke((Action)(() => aStep(oFrm))); };
+            frmMain oMain = new frmMain(ref oTools);
+            try
+            {
+                oMain.Show();
+                frmSubmittalWorkspace oWorkspace = oMain.OpenSubmittals();
+                var oView = Field<DevExpress.XtraGrid.Views.Grid.GridView>(oWorkspace, "grvSubmittal");
+                int h = Enumerable.Range(0, oView.DataRowCount).Single(i => oView.GetDataRow(i)["SUBMITTAL_ID"].ToString() == iSubmittalId.ToString());
+                oView.ClearSelection();
+                oView.FocusedRowHandle = h;
+                oView.SelectRow(h);
+                oStep.Start();
+                typeof(frmSubmittalWorkspace).GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oWorkspace, new object[] { null, null });
+                // the registration goes on in the background after the dialog has closed
+                for (DateTime dtEnd = DateTime.Now.AddSeconds(30); Scalar("SELECT COUNT(IDOC_ID) FROM SUBMITTAL_FILES WHERE SUBMITTAL_ID = @id", iSubmittalId) == "0" && DateTime.Now < dtEnd; Thread.Sleep(50))
+                    Application.DoEvents();
+            }
+            finally
+            {
+                oStep.Stop();
+                oMain.Close();
+                oMain.Dispose();
+            }
+        }
+
+        private static string Scalar(string sSql, int iId)
+        {
+            DataTable oDt = new DataTable();
+            using (var oAdapter = new Npgsql.NpgsqlDataAdapter(sSql.Replace("@id", iId.ToString()), TestDb.ConnectionString)) oAdapter.Fill(oDt);
+            return oDt.Rows[0][0].ToString();
+        }
+
+        [Fact]
+        public void APackageRegisteredAsExistingDocumentsGivesEachMatchedDocumentItsFile()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SB-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo), iSubmittalId = NewPackage(oTools, sDocNo + ".txt");
+            RegisterPackage(oTools, iSubmittalId, "monbiRegisterAsExisting_LinkClicked", oFrm =>
+            {
+                if (oFrm is frmAutolinkFiles)
+                {
+                    // match the files by the whole document number
+                    Field<RadioButton>(oFrm, "rBtnBasicOption").Checked = true;
+                    Field<TextBox>(oFrm, "txtBasicText").Text = "ALL";
+                    Field<Button>(oFrm, "btnOK").PerformClick();
+                }
+                else if (oFrm is frmMultipleReplace)
+                {
+                    if (Field<Button>(oFrm, "btnOK").Enabled) Field<Button>(oFrm, "btnOK").PerformClick();
+                    else Field<ToolStripButton>(oFrm, "tsBtnMatchingOption").PerformClick();
+                }
+                else oFrm.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(iDocId.ToString(), Scalar("SELECT IDOC_ID FROM SUBMITTAL_FILES WHERE SUBMITTAL_ID = @id", iSubmittalId));
+            Assert.Equal(Scalar("SELECT FILE_ID FROM SUBMITTAL_FILES WHERE SUBMITTAL_ID = @id", iSubmittalId), Scalar("SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @id", iDocId));
+        }
+
+        [Fact]
+        public void APackageRegisteredAsNewDocumentsAddsADocumentWithItsFile()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SB-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iSubmittalId = NewPackage(oTools, "vendor.txt");
+            bool bSaved = false;
+            RegisterPackage(oTools, iSubmittalId, "monbiRegisterAsNew_LinkClicked", oFrm =>
+            {
+                if (!(oFrm is frmBulkDocumentHandling)) { oFrm.DialogResult = DialogResult.OK; return; }
+                if (bSaved) { if (!Field<System.ComponentModel.BackgroundWorker>(oFrm, "bgwAddDocument").IsBusy) oFrm.Close(); return; }
+                bSaved = true;
+                DataRow oDr = Field<DataSet>(oFrm, "oDsGrid").Tables["Documents"].Rows[0];
+                oDr["DOCUMENT_GENEALOGYID"] = 1;
+                oDr["DOCUMENT_GENEALOGY"] = "DOC";
+                oDr["DOCUMENT_NO"] = sDocNo;
+                oDr["DOCUMENT_DESC"] = "Vendor drawing";
+                typeof(frmBulkDocumentHandling).GetMethod("tbnAddtoWrench_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+            });
+            string sDocId = Scalar("SELECT IDOC_ID FROM SUBMITTAL_FILES WHERE SUBMITTAL_ID = @id", iSubmittalId);
+            Assert.Equal(sDocNo, Scalar("SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = @id", int.Parse(sDocId)));
+            Assert.Equal(Scalar("SELECT FILE_ID FROM SUBMITTAL_FILES WHERE SUBMITTAL_ID = @id", iSubmittalId), Scalar("SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @id", int.Parse(sDocId)));
+        }
+
         private static T Field<T>(object oObj, string sName)
         {
             return (T)oObj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oObj);
