@@ -111,6 +111,8 @@ namespace Tests
             Directory.CreateDirectory(sFolder);
             DataSet oDsInfo = null;
             string sErr = "";
+            // the user has no copy-out option set, so the copy ends with its completion window
+            Answer(DialogResult.OK);
             Assert.Equal(1, new Document.DocumentTools(ref oTools).Copy_Bulk(new System.Collections.ArrayList { iDocId }, ref sFolder, ref oDsInfo, ref sErr));
             return oDsInfo.Tables[0].Rows[0]["TARGET_PATH"].ToString();
         }
