@@ -215,6 +215,23 @@ namespace Tests
         }
 
         [Fact]
+        public void WhereUsedShowsTheDrawingThatReferencesTheDocumentUnderItsXrefHeading()
+        {
+            Tools oTools = LoggedIn();
+            int iRef = NewDocument(oTools, "B"), iMain = NewDocument(oTools, "A");
+            TestDb.Execute("INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, REV_NO_VALUE) VALUES (@d, 0, 'B')", "d", iRef);
+            TestDb.Execute("INSERT INTO DOC_INFO_LINKS (IDOC_ID, INT_REV_NO, X_IDOC_ID, X_INT_REV_NO) VALUES (@m, 0, @r, 0)", "m", iMain, "r", iRef);
+            using (frmDocumentUsageInformation oFrm = new frmDocumentUsageInformation(iRef, 0, ref oTools))
+            {
+                oFrm.Show();
+                DevExpress.XtraGrid.GridControl oGrid = Find<DevExpress.XtraGrid.GridControl>(oFrm, "gridControl1");
+                ((DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView).FocusedRowHandle = 3;
+                DataGridView oDetail = ((SplitContainer)oGrid.Controls[0]).Panel2.Controls.OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "ST-" + iMain }, oDetail.Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem)["DOC_NO"].ToString()));
+            }
+        }
+
+        [Fact]
         public void ViewerDefaultsSavedAreReadBackWhenTheWindowOpensAgain()
         {
             Tools oTools = LoggedIn();
