@@ -221,4 +221,4 @@ INSERT INTO SUBMITTAL_FILES (SUBMITTAL_FILE_ID, SUBMITTAL_ID, FILE_ID) VALUES (1
 UPDATE SYS_COUNTERS SET NEXT_FILE_ID = 103 WHERE NEXT_FILE_ID < 103;
 UPDATE SYS_COUNTERS SET NEXT_SUBMITTAL_FILE_ID = 3;
 -- The messages that registering a package's files ends with.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were replaced.'), (9003, E'The submittal documents were registered.');
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were replaced.');

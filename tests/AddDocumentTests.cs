@@ -166,7 +166,7 @@ namespace Tests
 
             Assert.Contains(sRef, lstListed);
             Assert.True(iDocId > 0);
-            DataTable oDt = Query(oTools, "SELECT FI.ORIGINAL_F_NAME FROM DOC_REF_DOC R JOIN DOC_INFO DI ON DI.IDOC_ID = R.REF_IDOC_ID JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE R.IDOC_ID = " + iDocId);
+            DataTable oDt = Query(oTools, "SELECT FI.ORIGINAL_F_NAME FROM DOC_INFO_LINKS L JOIN DOC_INFO DI ON DI.IDOC_ID = L.X_IDOC_ID JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE L.IDOC_ID = " + iDocId);
             Assert.Equal(sRef, oDt.Rows.Cast<DataRow>().Single()["ORIGINAL_F_NAME"].ToString());
         }
 
