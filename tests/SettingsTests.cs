@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Document;
 using Shared;
@@ -397,6 +398,42 @@ namespace Tests
                 }
             Assert.Equal(1, Convert.ToInt32(Scalar(oTools, "SELECT IS_RESTRICTED FROM RESTRICTED_FILE_TYPE_DTLS WHERE OBJECT_TYPE = 10 AND OBJECT_SUB_TYPE = 18 AND OBJECT_ID = " + iGeno + " AND FILE_TYPE_ID = " + iFileType)));
             Assert.Equal(1, Convert.ToInt32(oListed));
+        }
+
+        [Fact]
+        public void FileTypeRestrictedForADocumentLevelIsRefusedWhenAFileOfItIsChosenThere()
+        {
+            Tools oTools = LoggedIn();
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000), iFileType = 0;
+            string sErr = "", sShown = null;
+            Assert.Equal(1, oTools.GetNextID("NEXT_WRENCH_FILE_TYPE_ID", "SYS_COUNTERS", ref iFileType, ref sErr));
+            TestDb.Execute("INSERT INTO WRENCH_FILE_TYPE_MASTER (FILE_TYPE_ID, FILE_TYPE, DESCRIPTION, IS_RESTRICTED) VALUES (@f, @t, 'test', 0)", "f", iFileType, "t", ".R" + iFileType);
+            // the main document's restriction as the customisation screen stores it for the level
+            TestDb.Execute("INSERT INTO RESTRICTED_FILE_TYPE_DTLS (OBJECT_TYPE, OBJECT_ID, OBJECT_SUB_TYPE, FILE_TYPE_ID, IS_RESTRICTED) VALUES (10, @g, 18, @f, 1)", "g", iGeno, "f", iFileType);
+            string sFile = Path.Combine(Path.GetTempPath(), "restricted" + Guid.NewGuid().ToString("N") + ".r" + iFileType);
+            File.WriteAllText(sFile, "x");
+            // the add screen as My documents opens it for the level it last added to; the file chosen in the open dialog
+            using (frmAddDocument oFrm = new frmAddDocument(ref oTools) { DocGenKey = iGeno, CallingFromMyDocWorksspace = 1 })
+            {
+                oFrm.Show();
+                using (OnModal(oTop =>
+                {
+                    FieldInfo fiText = oTop.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (fiText == null)
+                    {
+                        object oDialog = oTop.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTop);
+                        ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oDialog)).Text = sFile;
+                        oTop.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        return false;
+                    }
+                    sShown = (string)fiText.GetValue(oTop);
+                    oTop.DialogResult = DialogResult.OK;
+                    return true;
+                }))
+                    Find<Button>(oFrm, "btnSelectFile").PerformClick();
+                Assert.NotEqual(sFile, Find<TextBox>(oFrm, "txtFN").Text);
+            }
+            Assert.Equal(WMsg.MsgManager.GetMessage("M_17647"), sShown);
         }
 
         [Fact]

@@ -223,13 +223,18 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetUsageInformation", ref rsErr); }
         }
 
-        // The file types restricted for the genealogy (RESTRICTED_FILE_TYPE_DTLS, with WRENCH_FILE_TYPE_MASTER).
+        // The file types restricted for the genealogy: those the file type customisation restricts for the level (RESTRICTED_FILE_TYPE_DTLS,
+        // object type 10, the attachment kind as sub type: a document's own file is the main document, 18), IS_MODULE_RESTRICTION_EXIST 1,
+        // and those restricted everywhere (WRENCH_FILE_TYPE_MASTER) that the level does not allow, IS_MODULE_RESTRICTION_EXIST 0.
         public NucleusEnumerators.ReturnCode_Nucleus GetRestrictedFileTypes(int iGenoKey, NucleusEnumerators.Document.Objects eObject, NucleusEnumerators.Document.ObjectSubType eSubType, ref DataSet roDs, ref string rsErr)
         {
             try
             {
-                roDs = oData.Fill("SELECT RMT.FILE_TYPE_ID, WFM.FILE_TYPE, WFM.DESCRIPTION, RMT.IS_RESTRICTED FROM RESTRICTED_FILE_TYPE_DTLS RMT JOIN WRENCH_FILE_TYPE_MASTER WFM ON WFM.FILE_TYPE_ID = RMT.FILE_TYPE_ID" +
-                    " WHERE RMT.OBJECT_ID = @p0 AND RMT.OBJECT_TYPE = @p1 AND RMT.OBJECT_SUB_TYPE = @p2 AND RMT.IS_RESTRICTED = 1", iGenoKey, (int)eObject, (int)eSubType);
+                int iSubType = (int)eSubType;
+                if (iSubType < 10 || iSubType > 19) iSubType = eSubType == NucleusEnumerators.Document.ObjectSubType.PhysicalDocument || eSubType >= NucleusEnumerators.Document.ObjectSubType.FileType_Document ? (int)NucleusEnumerators.Document.ObjectSubType.Main_Document : -1;
+                roDs = oData.Fill("SELECT WFM.FILE_TYPE_ID, WFM.FILE_TYPE, WFM.DESCRIPTION, 1 AS IS_RESTRICTED, CASE WHEN RMT.IS_RESTRICTED = 1 THEN 1 ELSE 0 END AS IS_MODULE_RESTRICTION_EXIST" +
+                    " FROM WRENCH_FILE_TYPE_MASTER WFM LEFT JOIN RESTRICTED_FILE_TYPE_DTLS RMT ON RMT.FILE_TYPE_ID = WFM.FILE_TYPE_ID AND RMT.OBJECT_ID = @p0 AND RMT.OBJECT_TYPE = 10 AND RMT.OBJECT_SUB_TYPE = @p1" +
+                    " WHERE RMT.IS_RESTRICTED = 1 OR (RMT.IS_RESTRICTED IS NULL AND WFM.IS_RESTRICTED = 1)", iGenoKey, iSubType);
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "GetRestrictedFileTypes", ref rsErr); }

@@ -17,7 +17,8 @@ namespace Shared
             public enum DocumentRevisionSeriesDetails { REV_SERIES_INTERNAL_EXTERNAL_REV_MAPPING, InternalRevNo, REVSERIESID, RevisionSeriesID, FILESTORE, NLC_DRS_File_Extension, ExternalRevisionNo, AllMappings, enmRevisionSeriesID, ALL, INTERNAL, EXTERNAL }
             // DOCUMENT, MOM and CHECKLIST_INSTANCE are the module ids of the file type customisation (0 document, 19 correspondence, 59 checklist)
             public enum Objects { Document, DOCUMENTS, MOM = 19, DOCUMENT = 0, CHECKLIST_INSTANCE = 59, FileType = 5 }
-            public enum ObjectSubType { PhysicalDocument, SUPP, IFA, IFC, IFD, IFHD, IFR, IFP, UNDEFINED, ASSO_DOC_ATTACHMENT, ASSO_DOC_MARKUP, ASSO_ASSO_ATTACHMENT, ASSO_ASSO_MARKUP, REF_DOC_MARKUP, REF_DOC_ATTACHMENT, REF_ASSO_MARKUP, Main_Document, Client_comments, Comments, Consolidated_Comment_File, Markups, Related_Files, RFI, ReviewFile, Spectra_files, Squad_Check_Comments, FileType_Document, CorrespondenceDocs, IssueTransmittalDocs, QueryDocs, RequestDocs, AssociatedDocs, RFQSupplierDocs, RFQClientDocs }
+            // the attachment kinds of the file type customisation are its OBJECT_SUB_TYPE ids (18 main document, 14 client comments ... 10 specter files)
+            public enum ObjectSubType { PhysicalDocument, SUPP, IFA, IFC, IFD, IFHD, IFR, IFP, UNDEFINED, ASSO_DOC_ATTACHMENT = 30, ASSO_DOC_MARKUP, ASSO_ASSO_ATTACHMENT, ASSO_ASSO_MARKUP, REF_DOC_MARKUP, REF_DOC_ATTACHMENT, REF_ASSO_MARKUP, Main_Document = 18, Client_comments = 14, Comments = 12, Consolidated_Comment_File = 16, Markups = 13, Related_Files = 11, RFI = 17, ReviewFile = 19, Spectra_files = 10, Squad_Check_Comments = 15, FileType_Document = 40, CorrespondenceDocs, IssueTransmittalDocs, QueryDocs, RequestDocs, AssociatedDocs, RFQSupplierDocs, RFQClientDocs }
             public enum Security { Start_Or_Flush_Workflow, ManageAssociates, AssociateView, StartWorkflow, AddEditSourceDocument, AttachInvitation, AddDocumentReference, ATTACHMENTS, CheckIN, CheckINAsChecked, AddSquadCheckReference, MODIFYDOCUMENT, ASSIGN, DocRevise, PERFORM_WORKFLOW_ACTIONS, View_DocumentDetails, AddLink, SubmitforApproval }
             public enum REFERENCES { DOC_REFERENCES, DOC_INT_REV_NO }
             public enum AssociatedType { SpectorFiles = 4, RelatedFiles = 6, PP = 2, PPR = 3, SquadCheckComments = 10, ClientComments = 11 }
@@ -104,7 +105,8 @@ namespace Shared
         {
             public enum WorkFlowStatus { Active }
         }
-        public enum CacheType { CACHETYPE_GEN_KEY = 1, CACHETYPE_PROJECT_GEN_KEY = 2, EPCAppDocumentCache = 3, EPCAppCorrespondenceCache = 4 }
+        // CACHETYPE_GEN_KEY: the level a document was last added to from My documents, which My documents reads back as cache type 28
+        public enum CacheType { CACHETYPE_GEN_KEY = 28, CACHETYPE_PROJECT_GEN_KEY = 2, EPCAppDocumentCache = 3, EPCAppCorrespondenceCache = 4 }
         public class Workflow
         {
             public enum UseCasesWrToWfMgt { Error_4008 }
