@@ -243,28 +243,37 @@ namespace Tests
         }
 
         [Fact]
-        public void CorrespondenceNotificationIsSavedWithItsDays()
+        public void CorrespondenceNotificationIsSavedAndShownAgain()
         {
             Tools oTools = LoggedIn();
             int iDocId = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
-            int[] aiShown = { 0 };
-            using (frmCorrNotification oFrm = new frmCorrNotification(ref oTools, -1, iDocId))
+            TestDb.Execute("INSERT INTO DOC_CORRESPONDENCE (CORR_ID, IDOC_ID) VALUES (@c, @c)", "c", iDocId);
+            int[] aiShown = { 0 }, aiUsers = { 0 };
+            // as the correspondence module opens it: its correspondence and the correspondence's document
+            using (frmCorrNotification oFrm = new frmCorrNotification(ref oTools, iDocId, iDocId))
             {
                 oFrm.Show();
                 ((CheckBox)Member(oFrm, "chkBeforeReplyDate")).Checked = true;
                 ((NumericUpDown)Member(oFrm, "nudDaysBeforeReplyDate")).Value = 3;
                 ((CheckBox)Member(oFrm, "chkOnReplyDate")).Checked = true;
-                // the recipients: the first user of the picker
-                When("frmPickList", f => f.AcceptButton.PerformClick());
+                ((TextBox)Member(oFrm, "txtMessage")).Text = "Reply due";
+                // the recipients: every user of the picker
+                When("frmPickList", f => { ((DataGridView)f.Controls[0]).SelectAll(); aiUsers[0] = ((DataGridView)f.Controls[0]).Rows.Count; f.AcceptButton.PerformClick(); });
                 Click(oFrm, "btnCustMailUsers");
                 System.Windows.Forms.Timer oTimer = AnswerMessages(DialogResult.OK, aiShown);
                 Click(oFrm, "btnOK");
                 oTimer.Stop();
             }
-            DataTable oDt = Query(oTools, "SELECT DAYS_BEFORE_REPLY_DATE, ON_REPLY_DATE FROM CORR_NOTIFICATION WHERE IDOC_ID = " + iDocId);
-            Assert.Equal(1, oDt.Rows.Count);
-            Assert.Equal(3, Convert.ToInt32(oDt.Rows[0]["DAYS_BEFORE_REPLY_DATE"]));
-            Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["ON_REPLY_DATE"]));
+            Assert.True(aiUsers[0] > 1);
+            Assert.Equal(aiUsers[0], Query(oTools, "SELECT LOGIN_NAME FROM CORR_NOTIFICATION_USERS WHERE CORR_ID = " + iDocId).Rows.Count);
+            using (frmCorrNotification oFrm = new frmCorrNotification(ref oTools, iDocId, iDocId))
+            {
+                oFrm.Show();
+                Assert.Equal(3, ((NumericUpDown)Member(oFrm, "nudDaysBeforeReplyDate")).Value);
+                Assert.True(((CheckBox)Member(oFrm, "chkOnReplyDate")).Checked);
+                Assert.Equal("Reply due", ((TextBox)Member(oFrm, "txtMessage")).Text);
+                Assert.Equal(aiUsers[0], ((DataSet)Member(oFrm, "oDsUsers")).Tables[0].Rows.Count);
+            }
         }
 
         [Fact]

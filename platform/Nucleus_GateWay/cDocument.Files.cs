@@ -206,22 +206,28 @@ namespace Nucleus_GateWay
             });
         }
 
-        // Reminders on a correspondence's reply date for the given users (CORR_NOTIFICATION).
+        // Reminders on a correspondence's reply date: one CORR_NOTIFICATION row for the correspondence of the document (DOC_CORRESPONDENCE),
+        // its message as MESSGE, and the users to remind in CORR_NOTIFICATION_USERS; saving again replaces both.
         public NucleusEnumerators.ReturnCode_Nucleus CreateNotificationForCorrespondence(ref DataSet roDs, ref string rsErr)
         {
             DataSet oDs = roDs;
             NucleusEnumerators.ReturnCode_Nucleus eRet = EachRow(ref roDs, "CreateNotificationForCorrespondence", ref rsErr, oDr =>
             {
                 List<string> lUsers = new List<string>();
-                if (oDs.Tables.Contains("INPUT_RESOURCES")) foreach (DataRow oR in oDs.Tables["INPUT_RESOURCES"].Rows) lUsers.Add(GwData.Text(oR, "LOGIN_NAME"));
+                if (oDs.Tables.Contains("INPUT_RESOURCES")) foreach (DataRow oR in oDs.Tables["INPUT_RESOURCES"].Rows) if (!lUsers.Contains(GwData.Text(oR, "LOGIN_NAME"))) lUsers.Add(GwData.Text(oR, "LOGIN_NAME"));
                 if (lUsers.Count == 0) lUsers.Add(oTools.LoginName);
+                int iDocId = GwData.Int(oDr, "IDOC_ID");
+                object oCorrId = oData.Scalar("SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0 ORDER BY CORR_ID LIMIT 1", iDocId);
+                Dictionary<string, object> d = GwData.Values(oDr);
+                d["CORR_ID"] = oCorrId;
+                d["MESSGE"] = GwData.Value(oDr, "MESSAGE");
+                d["CREATED_ON"] = DateTime.Now;
+                oData.Exec("DELETE FROM CORR_NOTIFICATION WHERE IDOC_ID = @p0", iDocId);
+                oData.Insert("CORR_NOTIFICATION", d);
+                if (oCorrId == null) return;
+                oData.Exec("DELETE FROM CORR_NOTIFICATION_USERS WHERE CORR_ID = @p0", oCorrId);
                 foreach (string sUser in lUsers)
-                {
-                    Dictionary<string, object> d = GwData.Values(oDr);
-                    d["LOGIN_NAME"] = sUser;
-                    d["CREATED_ON"] = DateTime.Now;
-                    oData.Insert("CORR_NOTIFICATION", d);
-                }
+                    oData.Insert("CORR_NOTIFICATION_USERS", new Dictionary<string, object> { { "CORR_ID", oCorrId }, { "LOGIN_NAME", sUser } });
             });
             if (!roDs.Tables.Contains("PROCESS_DETAILS")) { DataTable oPd = Main(roDs).Copy(); oPd.TableName = "PROCESS_DETAILS"; roDs.Tables.Add(oPd); }
             return eRet;
