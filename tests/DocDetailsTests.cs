@@ -332,6 +332,32 @@ namespace Tests
         }
 
         [Fact]
+        public void AnnotationFileRemovedTakesItsCommentsWithIt()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iRev = Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0]);
+            string sFile = Path.Combine(Path.GetTempPath(), "markup-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".pdf");
+            File.WriteAllText(sFile, "%PDF-1.4\n%%EOF\n");
+            File.WriteAllText(sFile + ".xfdf", "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots><text title=\"Reviewer A\"><contents>Move the valve</contents></text></annots></xfdf>");
+            int iAssoId = -1;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                using (frmAnnotations oAnn = new frmAnnotations(iDocId, iRev, 0, ref oTools)) { oAnn.Show(); typeof(frmAnnotations).GetMethod("btnAttach_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oAnn, new object[] { oAnn, null }); }
+                iAssoId = Convert.ToInt32(Query(oTools, "SELECT ASSO_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]);
+                using (frmAnnotations oAnn = new frmAnnotations(iDocId, iRev, 0, ref oTools))
+                {
+                    oAnn.Show();
+                    DevExpress.XtraTreeList.TreeList xtlFiles = (DevExpress.XtraTreeList.TreeList)oAnn.Controls.Find("xtlListOfFiles", true)[0];
+                    xtlFiles.FindNodeByFieldValue("ASSO_ID", iAssoId).Selected = true;
+                    typeof(frmAnnotations).GetMethod("btnDetach_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oAnn, new object[] { oAnn, null });
+                }
+            }, oDlg => AnswerAttachmentDialogs(oDlg, sFile));
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]));
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_ANNOT_COMMENTS WHERE ASSO_ID = " + iAssoId).Rows[0][0]));
+        }
+
+        [Fact]
         public void AMarkupMadeFromTheScreenIsListedWithTheDocumentsMarkups()
         {
             Tools oTools = LoggedIn();

@@ -65,13 +65,15 @@ namespace Utilities
             }
         }
 
-        /// <summary>Removes the association and its vault file.</summary>
+        /// <summary>Removes the association, its annotation comments (DOC_ANNOT_COMMENTS, by its ASSO_ID, when no other association keeps that ASSO_ID) and its vault file.</summary>
         public int Remove_Associated(int iAssoId, ref string rsErr)
         {
             try
             {
                 int iFileId = UtilData.ToInt(UtilData.Scalar(oTools, "SELECT FILE_ID FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @a", "a", iAssoId));
+                int iCommentsOf = UtilData.ToInt(UtilData.Scalar(oTools, "SELECT ASSO_ID FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @a", "a", iAssoId));
                 UtilData.Execute(oTools, "DELETE FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @a", "a", iAssoId);
+                UtilData.Execute(oTools, "DELETE FROM DOC_ANNOT_COMMENTS WHERE ASSO_ID = @a AND NOT EXISTS (SELECT 1 FROM DOC_INFO_ASSO WHERE ASSO_ID = @a)", "a", iCommentsOf);
                 if (iFileId > 0) Remove_File(iFileId, ref rsErr);
                 return 1;
             }
