@@ -1440,7 +1440,12 @@ CREATE TABLE PDF_SIGNATURE (
   REMARK citext,
   STATUS integer,
   SPECTOR_ID integer,
-  STAMP_ID integer
+  STAMP_ID integer,
+  PAGE_NO integer,
+  PURPOSE citext,
+  SIGNATURE_FILE_ID integer,
+  DATE timestamp,
+  LOGIN_NAME citext
 );
 CREATE TABLE PEN_SETTINGS_DEFAULT (
   COLOR_INDEX integer,

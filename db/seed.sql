@@ -32,9 +32,9 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (119, 'The file type is saved
   (7807, 'Some of the selected files were already processed or could not be replicated: see Error Details.'),
   (3749, 'The mapping details are saved.'), (3743, 'The mapping is saved.'),
   (574, 'Document'), (575, 'Organization'), (579, 'Workflow'), (9013, 'Association purpose of Related files') ON CONFLICT (MSG_NO) DO NOTHING;
--- The refusals of a restricted file type: restricted for the module at the document level, or restricted everywhere.
+-- The refusals of a restricted file type (restricted for the module at the document level, or everywhere), and the signature log's removal.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (17647, 'This file type is restricted for this module at the selected document level.'),
-  (17649, 'This file type is restricted and cannot be added.') ON CONFLICT (MSG_NO) DO NOTHING;
+  (17649, 'This file type is restricted and cannot be added.'), (770, 'Remove the selected signature?') ON CONFLICT (MSG_NO) DO NOTHING;
 
 INSERT INTO SYS_COUNTERS (NEXT_PEN_ID, NEXT_FILE_TYPE_ID, NEXT_MENU_ID, NEXT_WRENCH_FILE_TYPE_ID, NEXT_HTML_TEMPLATE_FILE_ID, NEXT_TEMPLATE_DTL_ID)
   VALUES (1, 1, 1, 1, 1, 1);

@@ -809,9 +809,17 @@ namespace Document
 
         private void nbiSignHistory_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
         {
+            // the log lists the signings on the document's specters
+            DataSet oDsSpecters = new DataSet();
+            string sMessage = string.Empty;
+            List<string> lstSpecterIds = new List<string>();
+            if (oDocDetails != null && oDocDetails.Tables.Count > 0 && oDocDetails.Tables[0].Rows.Count > 0
+                && new Utilities.DocumentTools(ref oTools).GetSpecterIds(oTools.ConvertToInt(oDocDetails.Tables[0].Rows[0]["FILE_ID"].ToString()), ref oDsSpecters, ref sMessage) == 1)
+                foreach (DataRow oDr in oDsSpecters.Tables[0].Rows) lstSpecterIds.Add(oDr["SPECTER_ID"].ToString());
             using (frmSignaturelogHistory oFrm = new frmSignaturelogHistory(ref oTools))
             {
                 oFrm.DocumentId = iDocID;
+                oFrm.sSPecterIDs = lstSpecterIds.ToArray();
                 oFrm.ShowDialog();
             }
         }

@@ -392,6 +392,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ASpecterSignedElectronicallyIsListedInTheSignatureLog()
+        {
+            string sLogin = "T_SIGN_" + Guid.NewGuid().ToString("N").Substring(0, 6), sErr = "", sSign = Path.Combine(Path.GetTempPath(), sLogin + ".png");
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES (@l, 'Signer', 0)", "l", sLogin);
+            TestDb.Execute("INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) VALUES (@l, 'ADMIN')", "l", sLogin);
+            Tools oTools = LoggedIn(sLogin);
+            File.WriteAllText(sSign, "signature");
+            int iSignFileId = 0;
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).Add_File(ref iSignFileId, sSign, ref sErr, NucleusEnumerators.Document.DocumentType.ATTACHMENT));
+            TestDb.Execute("UPDATE USER_MSTR SET SIGN_FILE_ID = @f WHERE LOGIN_NAME = @l", "f", iSignFileId, "l", sLogin);
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".pdf", "%PDF-1.4\n%%EOF\n");
+            DataSet oDs;
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).CreateSpector_Client(iDocId, out oDs, ref sErr));
+            DataTable oListed = null;
+            // Add Signature, its specter signed electronically (Yes), then the signature log
+            OnScreen(oTools, iDocId, oFrm => { Click(oFrm, "nbiAddSignature_LinkClicked"); Click(oFrm, "nbiSignHistory_LinkClicked"); }, oDlg =>
+            {
+                if (oDlg is frmSignaturelogHistory) oListed = (DataTable)((DevExpress.XtraGrid.GridControl)oDlg.Controls.Find("gridControl1", true)[0]).DataSource;
+                else AnswerAttachmentDialogs(oDlg, "");
+            });
+            Assert.Equal(1, oListed.Rows.Count);
+            Assert.Equal(sLogin, oListed.Rows[0]["LOGIN_NAME"].ToString());
+            Assert.Equal("Active", oListed.Rows[0]["STATUS_DESC"].ToString());
+        }
+
+        [Fact]
         public void AStampAffixedOnASpecterReplacesTheAssociationsFile()
         {
             Tools oTools = LoggedIn();

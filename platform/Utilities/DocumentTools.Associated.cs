@@ -323,20 +323,24 @@ namespace Utilities
             DataTable oDt = null;
             foreach (string sId in asSpecterIds ?? new string[0])
             {
-                DataTable oDtOne = UtilData.Query(oTools, "SELECT SPECTOR_ID, STAMP_ID, STATUS, REMARK FROM PDF_SIGNATURE WHERE SPECTOR_ID = @s", "s", UtilData.ToInt(sId));
+                DataTable oDtOne = UtilData.Query(oTools, "SELECT P.SPECTOR_ID, P.STAMP_ID, P.STATUS, P.REMARK, P.PAGE_NO, P.PURPOSE, P.SIGNATURE_FILE_ID, P.DATE, P.LOGIN_NAME, F.ORIGINAL_F_NAME " +
+                    "FROM PDF_SIGNATURE P LEFT JOIN DOC_INFO_ASSO A ON A.DOC_ID_ASSO = P.SPECTOR_ID LEFT JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE P.SPECTOR_ID = @s ORDER BY P.STAMP_ID", "s", UtilData.ToInt(sId));
                 if (oDt == null) oDt = oDtOne; else oDt.Merge(oDtOne);
             }
             if (oDt != null) roDs.Tables.Add(oDt);
         }
 
-        /// <summary>Records the stamp of the document status on the file's spectors (PDF_SIGNATURE); the PDF itself is stamped by the viewer.</summary>
+        /// <summary>Records the user's signing on the spectors of the file's revision (PDF_SIGNATURE, the signature log): the next stamp of each spector,
+        /// on its first page (PAGE_NO 0), with the user's signature file, the date and the stamp text of the document status as its purpose; the PDF itself is stamped by the viewer.</summary>
         public void AffixStampMain(int iFileId, string sFilePath, ref string rsErr)
         {
             try
             {
-                UtilData.Execute(oTools, "INSERT INTO PDF_SIGNATURE (SPECTOR_ID, STAMP_ID, STATUS, REMARK) " +
-                    "SELECT A.DOC_ID_ASSO, S.STAMP_ID, 1, @p FROM DOC_INFO D JOIN DOC_INFO_ASSO A ON A.LINK_OBJECT_ID = D.IDOC_ID AND A.ASSOCIATION_TYPE = @t " +
-                    "JOIN STAMP_CONFIG S ON S.APP_STAT_CODE = D.APP_STAT_CODE WHERE D.FILE_ID = @f", "p", sFilePath, "t", iSpecterType, "f", iFileId);
+                UtilData.Execute(oTools, "INSERT INTO PDF_SIGNATURE (SPECTOR_ID, STAMP_ID, STATUS, REMARK, PAGE_NO, PURPOSE, SIGNATURE_FILE_ID, DATE, LOGIN_NAME) " +
+                    "SELECT A.DOC_ID_ASSO, (SELECT COALESCE(MAX(P.STAMP_ID), 0) + 1 FROM PDF_SIGNATURE P WHERE P.SPECTOR_ID = A.DOC_ID_ASSO), 1, @p, 0, " +
+                    "(SELECT S.STAMP_TEXT FROM STAMP_CONFIG S WHERE S.APP_STAT_CODE = D.APP_STAT_CODE ORDER BY S.STAMP_ID LIMIT 1), (SELECT U.SIGN_FILE_ID FROM USER_MSTR U WHERE U.LOGIN_NAME = @l), now(), @l " +
+                    "FROM DOC_INFO D JOIN DOC_INFO_ASSO A ON A.LINK_OBJECT_ID = D.IDOC_ID AND A.LINK_OBJECT_INT_REV_NO = D.INT_REV_NO AND A.ASSOCIATION_TYPE = @t WHERE D.FILE_ID = @f",
+                    "p", sFilePath, "t", iSpecterType, "f", iFileId, "l", oTools.LoginName);
             }
             catch (Exception ex)
             {
