@@ -17,14 +17,15 @@ namespace Tests
         static object Field(object o, string sName) { return o.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
         static void Click(object o, string sHandler) { o.GetType().GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty }); }
 
-        /// <summary>Closes every message box or dialog that opens over the tested form, keeping its texts; a save or open dialog is answered with sSaveAs, a question with Yes when bYes.</summary>
-        static Timer CloseDialogs(Form oMain, List<string> lstSeen, string sSaveAs = null, bool bYes = false)
+        /// <summary>Closes every message box or dialog that opens over the tested form, keeping its texts; a save or open dialog is answered with sSaveAs, a question with Yes when bYes; a dialog fAnswer takes is left to it.</summary>
+        static Timer CloseDialogs(Form oMain, List<string> lstSeen, string sSaveAs = null, bool bYes = false, Func<Form, bool> fAnswer = null)
         {
             Timer oTimer = new Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
             {
                 foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f != oMain && f.Modal).ToList())
                 {
+                    if (fAnswer != null && fAnswer(oFrm)) continue;
                     // a message box paints its text itself: it is kept in a field of the box
                     Button oSave = oFrm.Controls.OfType<Button>().FirstOrDefault(c => c.Text == "Save" || c.Text == "Open");
                     if (sSaveAs != null && oSave != null)
@@ -179,6 +180,37 @@ namespace Tests
             DataSet oDs = new DataSet();
             oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-I_-" + sStamp + "' AND DOC_DESCRIPTION = 'imported title'" }, ref oDs, ref sErr);
             Assert.Equal(2, oDs.Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void TemplateOfTheSeededDocumentsWithItsRequiredColumnsIsImportedBack()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sFile = Path.Combine(Path.GetTempPath(), "bulkexport" + DateTime.Now.Ticks + ".xlsx");
+            List<string> lstSeen = new List<string>();
+            bool bChosen = false;
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = new List<int> { 1, 2, 3 };
+                oForm.Show();
+                // Generate Template with the columns the selector requires, then Bulk Import of that file (nothing is updated)
+                Timer oTimer = CloseDialogs(oForm, lstSeen, sFile, true, f =>
+                {
+                    if (f.GetType().Name != "frmExportTemplateSelector") return false;
+                    if (bChosen) return true;
+                    bChosen = true;
+                    ((RadioButton)f.Controls.Find("rbChooseColumns", true)[0]).Checked = true;
+                    f.Controls.Find("txtSavePath", true)[0].Text = Path.GetTempPath();
+                    f.BeginInvoke((Action)(() => ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick()));
+                    return true;
+                });
+                oForm.GetType().GetMethod("navBarItemGenTempltOptions_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, new object[] { oForm, null });
+                oForm.GetType().GetMethod("BulkImport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, null);
+                oTimer.Stop();
+                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                Assert.Equal(3, gv.RowCount);
+                Assert.Equal("1", gv.GetDataRow(0)["IS_IMPORTED"].ToString());
+            }
         }
 
         [Fact]
