@@ -32,6 +32,9 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (119, 'The file type is saved
   (7807, 'Some of the selected files were already processed or could not be replicated: see Error Details.'),
   (3749, 'The mapping details are saved.'), (3743, 'The mapping is saved.'),
   (574, 'Document'), (575, 'Organization'), (579, 'Workflow'), (9013, 'Association purpose of Related files') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The refusals of a restricted file type (restricted for the module at the document level, or everywhere), and the signature log's removal.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (17647, 'This file type is restricted for this module at the selected document level.'),
+  (17649, 'This file type is restricted and cannot be added.'), (770, 'Remove the selected signature?') ON CONFLICT (MSG_NO) DO NOTHING;
 
 INSERT INTO SYS_COUNTERS (NEXT_PEN_ID, NEXT_FILE_TYPE_ID, NEXT_MENU_ID, NEXT_WRENCH_FILE_TYPE_ID, NEXT_HTML_TEMPLATE_FILE_ID, NEXT_TEMPLATE_DTL_ID)
   VALUES (1, 1, 1, 1, 1, 1);
@@ -125,12 +128,12 @@ INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID
   (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'ADMIN', now(), 'localhost', 1),
   (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0);
 INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_INDEX, REV_NO_VALUE, REV_SERIES_ID, VERSION_NO, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION,
-  CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) VALUES
-  (1, 1, 1, 'DOC-0001', '1', 'Pump layout', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now()),
-  (2, 2, 1, 'DOC-0002', '1', 'Piping plan', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now()),
-  (3, 3, 1, 'DOC-0003', '1', 'Valve datasheet', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now());
-INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION)
-  SELECT IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION FROM DOC_INFO WHERE IDOC_ID <= 3;
+  CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_SERIES_ID, USER_REV_NO_STATUS) VALUES
+  (1, 1, 1, 'DOC-0001', '1', 'Pump layout', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now(), '0', 0, 1, '2'),
+  (2, 2, 1, 'DOC-0002', '1', 'Piping plan', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now(), '0', 0, 1, '2'),
+  (3, 3, 1, 'DOC-0003', '1', 'Valve datasheet', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now(), '0', 0, 1, '2');
+INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION, USER_REV_NO_VALUE)
+  SELECT IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, REV_NO_VALUE, REV_NO_INDEX, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION, USER_REV_NO_VALUE FROM DOC_INFO WHERE IDOC_ID <= 3;
 INSERT INTO DOC_INFO_VER (IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID, FILE_COMPOSITION, CREATED_BY, CREATED_ON) SELECT IDOC_ID, INT_REV_NO, 1, FILE_ID, FILE_COMPOSITION, 'ADMIN', now() FROM DOC_INFO WHERE IDOC_ID <= 3;
 INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, GUIDED_UNGUIDED, STATUS, STARTED_BY, STARTED_ON, ROUTING_SUB_ID)
   VALUES (1, 1, 'DOC', 1, 1, 0, 'ADMIN', now(), 1), (2, 2, 'DOC', 1, 1, 0, 'ADMIN', now(), 1), (3, 3, 'DOC', 1, 1, 0, 'ADMIN', now(), 1);
@@ -163,7 +166,7 @@ INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review
 -- The default columns that the export template of bulk add/update offers for documents.
 INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_DESC, SL_NO, IS_MANDATORY, IS_RULE_CUSTOM) VALUES
   (1, 0, 'GENEALOGY_STRING', 'Genealogy', 1, 1, 0), (2, 0, 'DOCUMENT_NO', 'Document Number', 2, 1, 0),
-  (3, 0, 'DOC_DESCRIPTION', 'Document Description', 3, 0, 0), (4, 0, 'SHEET_NO', 'Sheet Number', 4, 0, 0),
+  (3, 0, 'DOC_DESCRIPTION', 'Document Description', 3, 0, 0), (4, 0, 'SHEET_NO', 'Sheet Number', 4, 1, 0),
   (5, 0, 'CLIENT_DOC_NO', 'Client Document Number', 5, 0, 0);
 
 -- The seeded document type's basic property view (number, sheet, description, revision, order), which the add screen lists.

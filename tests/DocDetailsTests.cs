@@ -332,6 +332,32 @@ namespace Tests
         }
 
         [Fact]
+        public void AnnotationFileRemovedTakesItsCommentsWithIt()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iRev = Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0]);
+            string sFile = Path.Combine(Path.GetTempPath(), "markup-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".pdf");
+            File.WriteAllText(sFile, "%PDF-1.4\n%%EOF\n");
+            File.WriteAllText(sFile + ".xfdf", "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots><text title=\"Reviewer A\"><contents>Move the valve</contents></text></annots></xfdf>");
+            int iAssoId = -1;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                using (frmAnnotations oAnn = new frmAnnotations(iDocId, iRev, 0, ref oTools)) { oAnn.Show(); typeof(frmAnnotations).GetMethod("btnAttach_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oAnn, new object[] { oAnn, null }); }
+                iAssoId = Convert.ToInt32(Query(oTools, "SELECT ASSO_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]);
+                using (frmAnnotations oAnn = new frmAnnotations(iDocId, iRev, 0, ref oTools))
+                {
+                    oAnn.Show();
+                    DevExpress.XtraTreeList.TreeList xtlFiles = (DevExpress.XtraTreeList.TreeList)oAnn.Controls.Find("xtlListOfFiles", true)[0];
+                    xtlFiles.FindNodeByFieldValue("ASSO_ID", iAssoId).Selected = true;
+                    typeof(frmAnnotations).GetMethod("btnDetach_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oAnn, new object[] { oAnn, null });
+                }
+            }, oDlg => AnswerAttachmentDialogs(oDlg, sFile));
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]));
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_ANNOT_COMMENTS WHERE ASSO_ID = " + iAssoId).Rows[0][0]));
+        }
+
+        [Fact]
         public void AMarkupMadeFromTheScreenIsListedWithTheDocumentsMarkups()
         {
             Tools oTools = LoggedIn();
@@ -363,6 +389,32 @@ namespace Tests
             string sOut = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".docx");
             Assert.Equal(1, new FileManager.FileManager(ref oTools).Copy(Convert.ToInt32(oDr["FILE_ID"]), sOut, ref sErr));
             Assert.Contains("SIGNED_BY=" + sLogin, File.ReadAllLines(sOut + ".fields"));
+        }
+
+        [Fact]
+        public void ASpecterSignedElectronicallyIsListedInTheSignatureLog()
+        {
+            string sLogin = "T_SIGN_" + Guid.NewGuid().ToString("N").Substring(0, 6), sErr = "", sSign = Path.Combine(Path.GetTempPath(), sLogin + ".png");
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES (@l, 'Signer', 0)", "l", sLogin);
+            TestDb.Execute("INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) VALUES (@l, 'ADMIN')", "l", sLogin);
+            Tools oTools = LoggedIn(sLogin);
+            File.WriteAllText(sSign, "signature");
+            int iSignFileId = 0;
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).Add_File(ref iSignFileId, sSign, ref sErr, NucleusEnumerators.Document.DocumentType.ATTACHMENT));
+            TestDb.Execute("UPDATE USER_MSTR SET SIGN_FILE_ID = @f WHERE LOGIN_NAME = @l", "f", iSignFileId, "l", sLogin);
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".pdf", "%PDF-1.4\n%%EOF\n");
+            DataSet oDs;
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).CreateSpector_Client(iDocId, out oDs, ref sErr));
+            DataTable oListed = null;
+            // Add Signature, its specter signed electronically (Yes), then the signature log
+            OnScreen(oTools, iDocId, oFrm => { Click(oFrm, "nbiAddSignature_LinkClicked"); Click(oFrm, "nbiSignHistory_LinkClicked"); }, oDlg =>
+            {
+                if (oDlg is frmSignaturelogHistory) oListed = (DataTable)((DevExpress.XtraGrid.GridControl)oDlg.Controls.Find("gridControl1", true)[0]).DataSource;
+                else AnswerAttachmentDialogs(oDlg, "");
+            });
+            Assert.Equal(1, oListed.Rows.Count);
+            Assert.Equal(sLogin, oListed.Rows[0]["LOGIN_NAME"].ToString());
+            Assert.Equal("Active", oListed.Rows[0]["STATUS_DESC"].ToString());
         }
 
         [Fact]
