@@ -110,11 +110,11 @@ INSERT INTO PEN_SETTINGS_DEFAULT (COLOR_INDEX, PEN_WIDTH) VALUES (1, 0.01), (2, 
 INSERT INTO DOC_TEMPLATE_MAP_CHAR_LIST (ID, CHAR_NAME, FIELD_NAME, IS_NAME, OBJECT_TYPE, WRENCH_TABLE, INTEGRATED_OBJECT) VALUES
   (1, 'Document number', 'DOC_NO', 0, 0, 'DOC_INFO', 0), (2, 'Description', 'DOC_DESCRIPTION', 0, 0, 'DOC_INFO', 0), (3, 'Revision', 'REV_NO_VALUE', 0, 0, 'DOC_INFO', 0);
 
--- ===== Three documents of the first project, created by ADMIN and sent to his workflow inbox; the second checked out to him =====
-INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, COUT_BY, COUT_ON, COUT_MCID, IS_CHECKEDOUT) VALUES
-  (1, 'pump-layout.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0),
-  (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'ADMIN', now(), 'localhost', 1),
-  (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0);
+-- ===== Three documents of the first project, created by ADMIN and sent to his workflow inbox; the second checked out to him; their files in the vault as documents/<name> =====
+INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, VAULT_PATH, COUT_BY, COUT_ON, COUT_MCID, IS_CHECKEDOUT) VALUES
+  (1, 'pump-layout.txt', '.TXT', '1', 1, 0, 'documents/pump-layout.txt', NULL, NULL, NULL, 0),
+  (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'documents/piping-plan.txt', 'ADMIN', now(), 'localhost', 1),
+  (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, 'documents/valve-datasheet.txt', NULL, NULL, NULL, 0);
 INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_INDEX, REV_NO_VALUE, REV_SERIES_ID, VERSION_NO, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION,
   CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) VALUES
   (1, 1, 1, 'DOC-0001', '1', 'Pump layout', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now()),
