@@ -101,7 +101,7 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "GetDocumentDetails", ref rsErr); }
         }
 
-        // The documents waiting in the user's workflow inbox (Tables[0]) and their count (Tables[1]).
+        // The documents waiting in the user's workflow inbox (Tables[0]) and their count (Tables[1]), as a new DataSet in roDs (callers merge a filtered reload themselves).
         public NucleusEnumerators.ReturnCode_Nucleus GetDocumentWorkspace(string sLoginName, int iPageRecords, string sColumns, string sWhere, ref DataSet roDs, ref string rsErr)
         {
             try
@@ -116,16 +116,13 @@ namespace Nucleus_GateWay
                 List<string> lCols = new List<string> { "WS.*" };
                 foreach (string sCol in dView.Keys)
                     if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
-                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_MCID, FI.COUT_PATH, FI.COUT_COMMENT, FI.CIN_COMMENT, FI.DOC_TYPE, G.GENEALOGY_STRING FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID" +
+                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_MCID, FI.COUT_PATH, FI.COUT_COMMENT, FI.CIN_COMMENT, FI.DOC_TYPE, G.GENEALOGY_STRING," +
+                    " CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN 'IN' ELSE 'OUT' END AS COUT_STATUS, UPPER(CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN FI.FILE_TYPE ELSE '.CHECKOUTICON' END) AS FILE_ICONS FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID" +
                     " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DV.GENO_KEY";
                 string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
                     "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere);
                 DataSet oDs = oData.Fill(sSql, sLoginName);
-                if (roDs == null || roDs.Tables.Count == 0) roDs = oDs;
-                else
-                {
-                    roDs.Tables[0].Merge(oDs.Tables[0]);
-                }
+                roDs = oDs;
                 return oDs.Tables[0].Rows.Count > 0 ? NucleusEnumerators.ReturnCode_Nucleus.INT_RECORD_FOUND : NucleusEnumerators.ReturnCode_Nucleus.INT_RECORD_NOT_EXISTS;
             }
             catch (Exception ex) { return Fail(ex, "GetDocumentWorkspace", ref rsErr); }
