@@ -78,7 +78,7 @@ namespace Shared
         {
             public enum ObjectType { Correspondence }
         }
-        public enum BulkReplace { FileType, Submittal, Documents, DocBul, DOCUMENT, Folder, Document, Upload, Workspace, AutoLink, WorkSpace, Related, BulkUpdate, AutoReplaceALL, AutoReplaceFILENAMEATTACHED, AutoReplaceDOCUMENTNUMBER, Task, Release, WorkSpaceDocument, BulkUpdateWS, BulkUpdateExplorer, FromAddDocuments = Release }
+        public enum BulkReplace { FileType, Submittal, Documents, DocBul, Folder, Document, Upload, Workspace, AutoLink, WorkSpace, Related, BulkUpdate, AutoReplaceALL, AutoReplaceFILENAMEATTACHED, AutoReplaceDOCUMENTNUMBER, Task, Release, WorkSpaceDocument, BulkUpdateWS, BulkUpdateExplorer, FromAddDocuments = Release, DOCUMENT = WorkSpaceDocument }
         public enum FileComposition { ATTACTTED = 3, COMPOSITE = 2, File = 0, Folder = 1 }
         public enum ReturnType { Success = 1 }
         public enum WorkspaceType { DOCS }
