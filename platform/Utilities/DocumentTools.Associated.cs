@@ -332,13 +332,16 @@ namespace Utilities
             }
         }
 
-        /// <summary>The stamp of the document's status applies when the document is viewed (STAMP_CONFIG for its APP_STAT_CODE).</summary>
+        /// <summary>The viewer's watermark: the text set for the document's status (WATERMARK_SETTING), its &lt;&lt;property&gt;&gt; names filled from the document; none when unset.</summary>
         public int Set_WaterMarkBasedOnDocumentStatus(int iDocId, ref string rsErr)
         {
             try
             {
-                UtilData.Query(oTools, "SELECT S.STAMP_TEXT FROM DOC_INFO D JOIN STAMP_CONFIG S ON S.APP_STAT_CODE = D.APP_STAT_CODE WHERE D.IDOC_ID = @d", "d", iDocId);
-                return 1;
+                DataTable oDt = UtilData.Query(oTools, "SELECT W.TEXT AS WM_TEXT, D.*, D.REV_NO_VALUE AS REV_NO FROM DOC_INFO D JOIN WATERMARK_SETTING W ON W.STATUS_TYPE_ID = D.DOC_STATUS WHERE D.IDOC_ID = @d", "d", iDocId);
+                string sText = oDt.Rows.Count > 0 ? Convert.ToString(oDt.Rows[0]["WM_TEXT"]) : string.Empty;
+                foreach (DataColumn oCol in oDt.Columns)
+                    sText = sText.Replace("<<" + oCol.ColumnName.ToUpperInvariant() + ">>", Convert.ToString(oDt.Rows[0][oCol]));
+                return new AutoVue.AutoVueTools(ref oTools).SetAutoViewWaterMark(sText, string.Empty, ref rsErr);
             }
             catch (Exception ex)
             {
