@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using Shared;
 
 namespace Utilities
 {
-    /// <summary>The program's mails: they are put into MAIL_QUEUE, from which the mail service sends them.</summary>
+    /// <summary>The program's mails: they are put into MAIL_QUEUE, from which the mail service sends them, or handed to the user's mail program.</summary>
     public class MailTools
     {
         private Tools oTools;
@@ -82,22 +83,74 @@ namespace Utilities
             return false;
         }
 
-        /// <summary>Queues the mail to sTo (and the TO/CC tables of oDsMail).</summary>
+        /// <summary>Hands the mail to the mail program (Outlook), shown for the user to address and send: to sTo and the TO/CC tables of oDsMail,
+        /// with the files of the documents in its ATTACHMENTS table (IDOC_ID, INT_REV_NO, VERSION_NO) of the kinds oDtDistributionOption names (the document's own file when none).</summary>
         public int SendMailToOutlook(string sFrom, DataSet oDsMail, string sTo, string sText, int iPriority, ref string rsErr, bool bShowMessage)
         {
-            DataSet oDs = oDsMail.Copy();
-            if (oDs.Tables.Contains("TO") && sTo.Trim().Length > 0)
+            try
             {
-                if (!oDs.Tables["TO"].Columns.Contains("LOGIN_NAME")) oDs.Tables["TO"].Columns.Add("LOGIN_NAME");
-                foreach (string sAddr in sTo.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    DataRow oDr = oDs.Tables["TO"].NewRow();
-                    oDr["LOGIN_NAME"] = sAddr.Trim();
-                    oDs.Tables["TO"].Rows.Add(oDr);
-                }
+                Outlook.MailItem oMail = new Outlook.OutlookApplication().CreateItem();
+                oMail.SetField("From", sFrom);
+                oMail.SetField("To", Recipients(oDsMail, "TO", sTo));
+                oMail.SetField("CC", Recipients(oDsMail, "CC", string.Empty));
+                oMail.SetField("Subject", DocMail == 1 ? "Documents" : "Message");
+                oMail.Body = sText;
+                List<int> lstKinds = new List<int>();
+                if (oDtDistributionOption != null)
+                    foreach (DataRow oDr in oDtDistributionOption.Rows) lstKinds.Add(UtilData.ToInt(oDr["DOC_TYPE"]));
+                if (lstKinds.Count == 0) lstKinds.Add((int)NucleusEnumerators.Document.DocumentType.DOCUMENT);
+                string sFolder = Path.Combine(Path.GetTempPath(), "mail", Path.GetFileNameWithoutExtension(oMail.Name));
+                FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
+                if (oDsMail.Tables.Contains("ATTACHMENTS"))
+                    foreach (DataRow oDoc in oDsMail.Tables["ATTACHMENTS"].Rows)
+                        foreach (int iKind in lstKinds)
+                            foreach (DataRow oFile in UtilData.Query(oTools, "SELECT F.FILE_ID, F.ORIGINAL_F_NAME FROM DOC_INFO_VER V JOIN FILE_INDEX F ON F.FILE_ID = V.FILE_ID " +
+                                "WHERE @k = 1 AND V.IDOC_ID = @d AND V.INT_REV_NO = @r AND V.VERSION_NO = @v UNION ALL SELECT F.FILE_ID, F.ORIGINAL_F_NAME FROM DOC_INFO_ASSO A " +
+                                "JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE A.LINK_OBJECT_ID = @d AND A.ASSOCIATION_TYPE = @a", "k", iKind, "d", UtilData.ToInt(oDoc["IDOC_ID"]),
+                                "r", UtilData.ToInt(oDoc["INT_REV_NO"]), "v", UtilData.ToInt(oDoc["VERSION_NO"]), "a", AssociationType(iKind)).Rows)
+                            {
+                                string sPath = Path.Combine(sFolder, oFile["FILE_ID"].ToString(), Convert.ToString(oFile["ORIGINAL_F_NAME"]));
+                                if (oFileManager.Copy(Convert.ToInt32(oFile["FILE_ID"]), sPath, ref rsErr) < 1) return -1;
+                                oMail.Attachments.Add(sPath);
+                            }
+                oMail.Save();
+                oMail.Display();
+                return 1;
             }
-            string sSubject = DocMail == 1 ? "Documents" : "Message";
-            return SendMail(sFrom, oDs, sSubject, sText, iPriority, "DOC", -1, Enumerators.Mail.ExternalMailList.DOC_MGMT, ref rsErr);
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                LogError(ex, "SendMailToOutlook");
+                return -1;
+            }
+        }
+
+        // The recipients of the table (login names, or the external mail ids) and of sMore, as the mail program takes them.
+        private static string Recipients(DataSet oDsMail, string sTable, string sMore)
+        {
+            List<string> lst = new List<string>(Split(sMore));
+            if (oDsMail.Tables.Contains(sTable))
+                foreach (DataRow oDr in oDsMail.Tables[sTable].Rows)
+                {
+                    string sName = oDr.Table.Columns.Contains("LOGIN_NAME") ? Convert.ToString(oDr["LOGIN_NAME"]).Trim() : string.Empty;
+                    if (sName.Length == 0 && oDr.Table.Columns.Contains("EXT_MAIL_ID")) sName = Convert.ToString(oDr["EXT_MAIL_ID"]).Trim();
+                    if (sName.Length > 0) lst.Add(sName);
+                }
+            return string.Join("; ", lst);
+        }
+
+        // DOC_INFO_ASSO.ASSOCIATION_TYPE of the files of a distribution kind (-1 for the document's own file).
+        private static int AssociationType(int iKind)
+        {
+            switch ((NucleusEnumerators.Document.DocumentType)iKind)
+            {
+                case NucleusEnumerators.Document.DocumentType.COMMENT: return 1;
+                case NucleusEnumerators.Document.DocumentType.SPECTERFILE: return 4;
+                case NucleusEnumerators.Document.DocumentType.ATTACHMENT: return 6;
+                case NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT: return 10;
+                case NucleusEnumerators.Document.DocumentType.CLIENTCOMMENT: return 11;
+                default: return -1;
+            }
         }
 
         /// <summary>Resolves the names of To, Cc and the distribution list to users (Tables[0] LOGIN_NAME, EXT_MAIL_ID, CC 0/1); -1 names the unknown ones.</summary>
