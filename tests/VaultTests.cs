@@ -97,5 +97,19 @@ namespace Tests
             Assert.Equal("P-100", oSheet.Rows[0]["Document Number"]);
             Assert.Equal(new[] { "Documents", "IP" }, new AppLink.WrenchExcelLink().GetExcelSheetNamesSSG(sOut));
         }
+
+        // The start copies db/vault into the vault folder: the seeded documents' files come out of it by their FILE_INDEX rows.
+        [Fact]
+        public void SeededDocumentsHaveTheirFilesInTheStartsVault()
+        {
+            Tools oTools = TestDb.NewTools();
+            oTools.VaultPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "db", "vault"));
+            foreach (int iFileId in new[] { 1, 2, 3 })
+            {
+                string sErr = "", sTarget = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+                Assert.Equal(1, new FileManager.FileManager(ref oTools).Copy(iFileId, sTarget, ref sErr));
+                Assert.NotEmpty(File.ReadAllText(sTarget));
+            }
+        }
     }
 }

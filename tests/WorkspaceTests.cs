@@ -67,9 +67,8 @@ namespace Tests
                 "r", iDocId + 9000, "g", iDocId + 9000, "to", sLogin);
         }
 
-        // Runs the main window with dialogs answered OK (the texts of message boxes into lstShown), until bDone says so (or 60 s pass); closes it after.
-        // Opens the document workspace as the shell does, selects the document's row and clicks the named menu item.
-        private static void ClickOnDocumentRow(Tools oTools, int iDocId, string sMenuItem, List<string> lstShown = null)
+        // Opens the document workspace as the shell does, selects the rows of the documents and clicks the named menu item; the window stays until fnDone says so.
+        private static void ClickOnDocumentRows(Tools oTools, int[] aiDocIds, string sMenuItem, List<string> lstShown = null, Func<Form, bool> fnAnswer = null, Func<bool> fnDone = null)
         {
             bool bClicked = false, bAsked = false;
             WithMainWindow(oTools, oMain =>
@@ -81,32 +80,71 @@ namespace Tests
                     ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
                 }
                 var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
-                for (int h = 0; h < oView.DataRowCount && !bClicked; h++)
+                if (!bClicked)
                 {
-                    if (oView.GetDataRow(h)["IDOC_ID"].ToString() != iDocId.ToString()) continue;
+                    List<int> lstHandles = Enumerable.Range(0, oView.DataRowCount).Where(h => aiDocIds.Contains(Convert.ToInt32(oView.GetDataRow(h)["IDOC_ID"]))).ToList();
+                    if (lstHandles.Count < aiDocIds.Length) return false;
                     oView.ClearSelection();
-                    oView.FocusedRowHandle = h;
-                    oView.SelectRow(h);
+                    oView.FocusedRowHandle = lstHandles[0];
+                    lstHandles.ForEach(oView.SelectRow);
                     bClicked = true;
-                    var oItem = (ToolStripMenuItem)typeof(frmDocumentWorkspace).GetField(sMenuItem, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oWorkspace);
-                    oItem.PerformClick();
+                    ((ToolStripMenuItem)Field(oWorkspace, sMenuItem)).PerformClick();
                 }
-                return bClicked;
-            }, lstShown);
-            Assert.True(bClicked, "the routed document was not listed");
+                return fnDone == null || fnDone();
+            }, lstShown, fnAnswer);
+            Assert.True(bClicked, "the routed documents were not listed");
         }
 
-        private static void WithMainWindow(Tools oTools, Func<frmMain, bool> bDone, List<string> lstShown = null)
+        private static object Field(object o, string sName)
         {
+            return o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        // Documents of these numbers, routed to ADMIN's workspace.
+        private static int[] Routed(Tools oTools, params string[] asDocNos)
+        {
+            int[] aiDocIds = asDocNos.Select(s => AddDocument(oTools, s)).ToArray();
+            foreach (int iDocId in aiDocIds) RouteTo(iDocId, "ADMIN");
+            return aiDocIds;
+        }
+
+        private static string NewNo()
+        {
+            return "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        // The first value of the query, read through the program's data method.
+        private static string Value(Tools oTools, string sSql)
+        {
+            DataSet oDs = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*," + sSql }, ref oDs, ref sErr));
+            return oDs.Tables[0].Rows[0][0].ToString();
+        }
+
+        // Runs the main window with dialogs answered OK (the texts of message boxes into lstShown), until bDone says so (or 60 s pass); closes it after.
+        // Each dialog is answered once: by fnAnswer when it takes it, by its own OK button (btnOK) when it has one, else with DialogResult OK.
+        private static void WithMainWindow(Tools oTools, Func<frmMain, bool> bDone, List<string> lstShown = null, Func<Form, bool> fnAnswer = null)
+        {
+            HashSet<Form> setAnswered = new HashSet<Form>();
             System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer { Interval = 200 };
             oAnswer.Tick += (s, e) =>
             {
+                // answered from the message loop, so that the dialogs a click opens are answered in turn
                 foreach (Form oFrm in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!oFrm.Modal) continue;
-                    lstShown?.Add(Convert.ToString(oFrm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm)));
-                    oFrm.DialogResult = DialogResult.OK;
-                }
+                    if (oFrm.Modal && oFrm.Visible && setAnswered.Add(oFrm))
+                        oFrm.BeginInvoke((Action)(() =>
+                        {
+                            if (fnAnswer != null && fnAnswer(oFrm)) return;
+                            Button oOK = oFrm.GetType().GetField("btnOK", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm) as Button;
+                            if (oOK != null)
+                            {
+                                oOK.PerformClick();
+                                return;
+                            }
+                            lstShown?.Add(Convert.ToString(oFrm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm)));
+                            oFrm.DialogResult = DialogResult.OK;
+                        }));
             };
             oAnswer.Start();
             frmMain oMain = new frmMain(ref oTools);
@@ -206,7 +244,7 @@ namespace Tests
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             RouteTo(iDocId, "ADMIN");
-            ClickOnDocumentRow(oTools, iDocId, "checkOutToolStripMenuItem");
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "checkOutToolStripMenuItem");
             DataSet oDs = null;
             string sErr = "";
             Assert.Equal(1, new Document.DocumentTools(ref oTools).Get_DocumentCheckoutDetails(iDocId, ref oDs, ref sErr));
@@ -221,7 +259,7 @@ namespace Tests
             RouteTo(iDocId, "ADMIN");
             TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'ADMIN', COUT_MCID = 'OTHER-PC', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @a)", "a", iDocId);
             List<string> lstShown = new List<string>();
-            ClickOnDocumentRow(oTools, iDocId, "tsmOpenCheckOutFile", lstShown);
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "tsmOpenCheckOutFile", lstShown);
             Assert.Contains(lstShown, s => s != null && s.Contains("OTHER-PC"));
         }
 
@@ -266,6 +304,105 @@ namespace Tests
             Assert.Single(aoMine);
             Assert.Equal(iDocId + 9000, Convert.ToInt32(aoMine[0]["ROUTING_ID"]));
             Assert.Equal(DBNull.Value, aoMine[0]["ROUTE_SUB_TYPE"]);
+        }
+
+        [Fact]
+        public void CheckOutThenCheckInOfTwoSelectedDocumentsGoesThroughTheMultipleDialogs()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            string sDocs = string.Join(", ", aiDocs);
+            ClickOnDocumentRows(oTools, aiDocs, "checkOutToolStripMenuItem");
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE FI.COUT_BY = 'ADMIN' AND DI.IDOC_ID IN (" + sDocs + ")"));
+            ClickOnDocumentRows(oTools, aiDocs, "checkInToolStripMenuItem");
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE COALESCE(FI.COUT_BY, '') = '' AND DI.VERSION_NO = 2 AND DI.IDOC_ID IN (" + sDocs + ")"));
+        }
+
+        [Fact]
+        public void GeneralTransmittalOfTwoSelectedDocumentsHoldsBoth()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            ClickOnDocumentRows(oTools, aiDocs, "tsmGeneralTransmittal");
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID IN (" + string.Join(", ", aiDocs) + ") AND TRANS_ID = (SELECT MAX(TRANS_ID) FROM TRANS_DOC_DET WHERE IDOC_ID = " + aiDocs[0] + ")"));
+        }
+
+        [Fact]
+        public void ReplaceOfTwoSelectedDocumentsGivesEachTheNewFile()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            string sNewFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(sNewFile, "second issue");
+            Thread oWork = null;
+            ClickOnDocumentRows(oTools, aiDocs, "replaceMainDoc", null, oFrm =>
+            {
+                if (!(oFrm is frmMultipleReplace)) return false;
+                foreach (DataRow oDr in ((DataSet)Field(oFrm, "oDS")).Tables[0].Rows)
+                {
+                    oDr["REPLACE_FILE_NAME"] = sNewFile;
+                    oDr["SELECT_REPLACE"] = 1;
+                }
+                oFrm.Enabled = true;
+                ((Button)Field(oFrm, "btnOK")).PerformClick();
+                oWork = (Thread)Field(oFrm, "oThread");
+                return true;
+            }, () => oWork != null && !oWork.IsAlive);
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO WHERE VERSION_NO = 2 AND IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
+        }
+
+        [Fact]
+        public void ViewShowsTheWatermarkSetForTheDocumentsStatus()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = NewNo();
+            int iDocId = Routed(oTools, sDocNo)[0], iStatus = 100000 + iDocId;
+            TestDb.Execute("UPDATE DOC_INFO SET DOC_STATUS = @s WHERE IDOC_ID = @d", "s", iStatus, "d", iDocId);
+            TestDb.Execute("INSERT INTO WATERMARK_SETTING (WM_SETTINGS_ID, STATUS_TYPE_ID, TEXT) VALUES (@s, @s, 'COPY OF <<DOC_NO>>')", "s", iStatus);
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "viewToolStripMenuItem");
+            AutoVue.frmJview oViewer = Application.OpenForms.OfType<AutoVue.frmJview>().Last();
+            Assert.Equal("COPY OF " + sDocNo, ((AutoVueX.AvViewer)Field(oViewer, "avViewer")).Watermark);
+            oViewer.Close();
+        }
+
+        [Fact]
+        public void SendMailHandsOutlookAMailWithTheFilesOfTheTwoSelectedDocuments()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            ClickOnDocumentRows(oTools, aiDocs, "tsmSendMail");
+            Form oMail = Application.OpenForms.Cast<Form>().Last(f => f.Text == "Documents - Message");
+            foreach (int iDocId in aiDocs)
+                Assert.Contains(Value(oTools, "SELECT ORIGINAL_F_NAME FROM FILE_INDEX FI JOIN DOC_INFO DI ON DI.FILE_ID = FI.FILE_ID WHERE DI.IDOC_ID = " + iDocId), oMail.Controls[0].Text);
+            oMail.Close();
+        }
+
+        [Fact]
+        public void CommentFilesNamedByDocumentNumberAreAttachedToTheirDocuments()
+        {
+            Tools oTools = LoggedIn();
+            string[] asDocNos = { NewNo(), NewNo() };
+            int[] aiDocs = Routed(oTools, asDocNos);
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            foreach (string sDocNo in asDocNos) File.WriteAllText(Path.Combine(sFolder, sDocNo + ".txt"), "comments on " + sDocNo);
+            ClickOnDocumentRows(oTools, aiDocs, "commentsToolStripMenuItem", null, oFrm =>
+            {
+                FolderBrowserDialog oBrowse = oFrm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm) as FolderBrowserDialog;
+                if (oBrowse != null)
+                {
+                    oBrowse.SelectedPath = sFolder;
+                    oFrm.AcceptButton.PerformClick();
+                    return true;
+                }
+                if (!(oFrm is frmBulkAttachSpector)) return false;
+                ((ComboBox)Field(oFrm, "cmbBasicOptions")).SelectedItem = "Match Document Number";
+                ((ToolStripButton)Field(oFrm, "tsbtnSelectFolder")).PerformClick();
+                ((ToolStripButton)Field(oFrm, "tsbtnSave")).PerformClick();
+                oFrm.Close();
+                return true;
+            });
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
     }
 }
