@@ -127,12 +127,14 @@ namespace Tests
         private static void WithMainWindow(Tools oTools, Func<frmMain, bool> bDone, List<string> lstShown = null, Func<Form, bool> fnAnswer = null)
         {
             HashSet<Form> setAnswered = new HashSet<Form>();
+            DateTime dtEnd = DateTime.Now.AddSeconds(60);
             System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer { Interval = 200 };
             oAnswer.Tick += (s, e) =>
             {
-                // answered from the message loop, so that the dialogs a click opens are answered in turn
-                foreach (Form oFrm in Application.OpenForms.Cast<Form>().ToList())
-                    if (oFrm.Modal && oFrm.Visible && setAnswered.Add(oFrm))
+                // answered from the message loop, so that the dialogs a click opens are answered in turn; a dialog still open when the time is up is cancelled
+                foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    if (DateTime.Now > dtEnd) oFrm.DialogResult = DialogResult.Cancel;
+                    else if (setAnswered.Add(oFrm))
                         oFrm.BeginInvoke((Action)(() =>
                         {
                             if (fnAnswer != null && fnAnswer(oFrm)) return;
@@ -151,7 +153,6 @@ namespace Tests
             try
             {
                 oMain.Show();
-                DateTime dtEnd = DateTime.Now.AddSeconds(60);
                 while (!bDone(oMain) && DateTime.Now < dtEnd)
                 {
                     Application.DoEvents();
@@ -347,7 +348,7 @@ namespace Tests
                 ((Button)Field(oFrm, "btnOK")).PerformClick();
                 oWork = (Thread)Field(oFrm, "oThread");
                 return true;
-            }, () => oWork != null && !oWork.IsAlive);
+            }, () => oWork == null || !oWork.IsAlive);
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO WHERE VERSION_NO = 2 AND IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
