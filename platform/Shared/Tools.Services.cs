@@ -248,8 +248,8 @@ namespace Shared
             try
             {
                 string sFolder = Directory.Exists(sPath) ? sPath : Path.GetDirectoryName(sPath);
-                // the nearest folder that is there is probed, none is made: a path the module upper-cased would be made anew beside the real one
-                while (sFolder.Length > 0 && !Directory.Exists(sFolder)) sFolder = Path.GetDirectoryName(sFolder);
+                // a folder that is not there is not made (no write there): the module upper-cases some paths, and a folder made for one
+                // would stand beside the real one, into which MONO_IOMAP then maps the files written later
                 string sProbe = Path.Combine(sFolder, Guid.NewGuid().ToString("N") + ".tmp");
                 // deleted on close: under MONO_IOMAP a probe in an upper-cased path is not found again by File.Delete
                 using (new FileStream(sProbe, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose)) { }
