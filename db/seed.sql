@@ -122,11 +122,11 @@ INSERT INTO PEN_SETTINGS_DEFAULT (COLOR_INDEX, PEN_WIDTH) VALUES (1, 0.01), (2, 
 INSERT INTO DOC_TEMPLATE_MAP_CHAR_LIST (ID, CHAR_NAME, FIELD_NAME, IS_NAME, OBJECT_TYPE, WRENCH_TABLE, INTEGRATED_OBJECT) VALUES
   (1, 'Document number', 'DOC_NO', 0, 0, 'DOC_INFO', 0), (2, 'Description', 'DOC_DESCRIPTION', 0, 0, 'DOC_INFO', 0), (3, 'Revision', 'REV_NO_VALUE', 0, 0, 'DOC_INFO', 0);
 
--- ===== Three documents of the first project, created by ADMIN and sent to his workflow inbox; the second checked out to him =====
-INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, COUT_BY, COUT_ON, COUT_MCID, IS_CHECKEDOUT) VALUES
-  (1, 'pump-layout.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0),
-  (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'ADMIN', now(), 'localhost', 1),
-  (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, NULL, NULL, NULL, 0);
+-- ===== Three documents of the first project, created by ADMIN and sent to his workflow inbox; the second checked out to him; their files in the vault as documents/<name> =====
+INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, VAULT_PATH, COUT_BY, COUT_ON, COUT_MCID, IS_CHECKEDOUT) VALUES
+  (1, 'pump-layout.txt', '.TXT', '1', 1, 0, 'documents/pump-layout.txt', NULL, NULL, NULL, 0),
+  (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'documents/piping-plan.txt', 'ADMIN', now(), 'localhost', 1),
+  (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, 'documents/valve-datasheet.txt', NULL, NULL, NULL, 0);
 INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_INDEX, REV_NO_VALUE, REV_SERIES_ID, VERSION_NO, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION,
   CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_SERIES_ID, USER_REV_NO_STATUS) VALUES
   (1, 1, 1, 'DOC-0001', '1', 'Pump layout', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now(), '0', 0, 1, '2'),
@@ -144,6 +144,9 @@ INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO,
   (2, 2, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 1, 0, 0, 0, '0', '0', '0'),
   (3, 3, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 1, 0, 0, 0, '0', '0', '0');
 UPDATE SYS_COUNTERS SET NEXT_IDOC_ID = 4, NEXT_FILE_ID = 4, NEXT_RUN_ID = 4, NEXT_ROUTING_ID = 4;
+-- What check-in, check-out and replace of several documents say when they are done.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3904, 'The selected documents have been checked in.'), (3906, 'The selected documents have been checked out.'),
+  (3907, 'The selected documents have been replaced.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The properties the document details screen shows.
 INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
   ('DOC_NO', 'Document number', 'General', 0, 0, 0, 1, 1, 0, 1), ('SHEET_NO', 'Sheet number', 'General', 0, 0, 1, 1, 2, 0, 1),
@@ -224,4 +227,4 @@ INSERT INTO SUBMITTAL_FILES (SUBMITTAL_FILE_ID, SUBMITTAL_ID, FILE_ID) VALUES (1
 UPDATE SYS_COUNTERS SET NEXT_FILE_ID = 103 WHERE NEXT_FILE_ID < 103;
 UPDATE SYS_COUNTERS SET NEXT_SUBMITTAL_FILE_ID = 3;
 -- The messages that registering a package's files ends with.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were replaced.');
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were replaced.') ON CONFLICT (MSG_NO) DO NOTHING;

@@ -249,7 +249,8 @@ namespace Shared
             try
             {
                 string sFolder = Directory.Exists(sPath) ? sPath : Path.GetDirectoryName(sPath);
-                Directory.CreateDirectory(sFolder);
+                // a folder that is not there is not made (no write there): the module upper-cases some paths, and a folder made for one
+                // would stand beside the real one, into which MONO_IOMAP then maps the files written later
                 string sProbe = Path.Combine(sFolder, Guid.NewGuid().ToString("N") + ".tmp");
                 // deleted on close: under MONO_IOMAP a probe in an upper-cased path is not found again by File.Delete
                 using (new FileStream(sProbe, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose)) { }
