@@ -538,6 +538,11 @@ namespace Tests
             string sDocNo = NewNo();
             int iDocId = Routed(oTools, sDocNo)[0], iStatus = 100000 + iDocId;
             TestDb.Execute("UPDATE DOC_INFO SET DOC_STATUS = @s WHERE IDOC_ID = @d", "s", iStatus, "d", iDocId);
+            // a status without a watermark is viewed without one
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "viewToolStripMenuItem");
+            AutoVue.frmJview oPlain = Application.OpenForms.OfType<AutoVue.frmJview>().Last();
+            Assert.Equal("", ((AutoVueX.AvViewer)Field(oPlain, "avViewer")).Watermark ?? "");
+            oPlain.Close();
             TestDb.Execute("INSERT INTO WATERMARK_SETTING (WM_SETTINGS_ID, STATUS_TYPE_ID, TEXT) VALUES (@s, @s, 'COPY OF <<DOC_NO>>')", "s", iStatus);
             ClickOnDocumentRows(oTools, new[] { iDocId }, "viewToolStripMenuItem");
             AutoVue.frmJview oViewer = Application.OpenForms.OfType<AutoVue.frmJview>().Last();

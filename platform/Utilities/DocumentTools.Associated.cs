@@ -355,9 +355,13 @@ namespace Utilities
             try
             {
                 DataTable oDt = UtilData.Query(oTools, "SELECT W.TEXT AS WM_TEXT, D.*, D.REV_NO_VALUE AS REV_NO FROM DOC_INFO D JOIN WATERMARK_SETTING W ON W.STATUS_TYPE_ID = D.DOC_STATUS WHERE D.IDOC_ID = @d", "d", iDocId);
-                string sText = oDt.Rows.Count > 0 ? Convert.ToString(oDt.Rows[0]["WM_TEXT"]) : string.Empty;
-                foreach (DataColumn oCol in oDt.Columns)
-                    sText = sText.Replace("<<" + oCol.ColumnName.ToUpperInvariant() + ">>", Convert.ToString(oDt.Rows[0][oCol]));
+                string sText = string.Empty;
+                if (oDt.Rows.Count > 0)
+                {
+                    sText = Convert.ToString(oDt.Rows[0]["WM_TEXT"]);
+                    foreach (DataColumn oCol in oDt.Columns)
+                        sText = sText.Replace("<<" + oCol.ColumnName.ToUpperInvariant() + ">>", Convert.ToString(oDt.Rows[0][oCol]));
+                }
                 return new AutoVue.AutoVueTools(ref oTools).SetAutoViewWaterMark(sText, string.Empty, ref rsErr);
             }
             catch (Exception ex)
