@@ -214,6 +214,34 @@ namespace Tests
         }
 
         [Fact]
+        public void SheetOfTheColumnsInViewIsImportedBack()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sFile = Path.Combine(Path.GetTempPath(), "bulkview" + DateTime.Now.Ticks + ".xlsx");
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = new List<int> { 1, 2 };
+                oForm.Show();
+                // Generate Template with "Export columns in view" (the selector's default), then Bulk Import of that file
+                bool bChosen = false;
+                Timer oTimer = CloseDialogs(oForm, new List<string>(), sFile, true, f =>
+                {
+                    if (f.GetType().Name != "frmExportTemplateSelector") return false;
+                    if (!bChosen) f.BeginInvoke((Action)(() => ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick()));
+                    return bChosen = true;
+                });
+                oForm.GetType().GetMethod("navBarItemGenTempltOptions_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, new object[] { oForm, null });
+                oForm.GetType().GetMethod("BulkImport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, null);
+                oTimer.Stop();
+                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                Assert.Equal("1", gv.GetDataRow(0)["IS_IMPORTED"].ToString());
+            }
+            DataSet oDsSheet = new DataSet();
+            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GetExcelDataToDataSetSSG(sFile, ref oDsSheet));
+            Assert.Equal("DOC-0002", oDsSheet.Tables[0].Rows[1]["Document Number"].ToString());
+        }
+
+        [Fact]
         public void ExportedTemplateHoldsTheChosenColumns()
         {
             Tools oTools = TestDb.NewTools();
