@@ -828,7 +828,7 @@ namespace Document
                     oDrNew.ItemArray = oDrBase[0].ItemArray;
                     oDrNew["VIEW_ID"] = oDrField["VIEW_ID"];
                     oDrNew["GENO_KEY"] = iGenoKey;
-                    foreach (string sColumn in new string[] { "DEFAULT_VALUE", "DEFAULT_VALUE_INTERNAL", "IS_MANDATORY" })
+                    foreach (string sColumn in new string[] { "DEFAULT_VALUE", "DEFAULT_VALUE_INTERNAL", "DEFAULT_VALUE_INTERNAL_ID", "IS_MANDATORY" })
                     {
                         if (oDtFields.Columns.Contains(sColumn) && oDrField[sColumn] != DBNull.Value)
                             oDrNew[sColumn] = oDrField[sColumn];

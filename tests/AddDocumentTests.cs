@@ -109,6 +109,26 @@ namespace Tests
         }
 
         [Fact]
+        public void RevisionNumberOfTheViewIsStoredWithItsSeries()
+        {
+            Tools oTools = NewTools();
+            int iGeno = NewClass(false);
+            // the view's user revision (Revision Number) with its default: 'A', index 1 of series 1
+            TestDb.Execute("INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, CORR_SOURCE, IS_MANDATORY) SELECT 'REV_NO_VALUE', 'Revision Number', 0, 0, 0 " +
+                "WHERE NOT EXISTS (SELECT 1 FROM OBJECT_FIELD_MSTR WHERE FIELD_NAME = 'REV_NO_VALUE' AND CUSTOMIZE_OBJECT = 0)");
+            TestDb.Execute("INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY, DEFAULT_VALUE, DEFAULT_VALUE_INTERNAL, DEFAULT_VALUE_INTERNAL_ID) " +
+                "VALUES (@g, @g, 0, 1, 1, 'REV_NO_VALUE', 0, 'A', '1', 1)", "g", iGeno);
+            string sFile = Path.Combine(Path.GetTempPath(), "urev-" + iGeno + ".txt");
+            File.WriteAllText(sFile, "user revision");
+
+            int iDocId;
+            AddThroughScreen(oTools, iGeno, sFile, "UR-" + iGeno, "With its user revision", out iDocId);
+
+            DataTable oDt = Query(oTools, "SELECT REV_NO_VALUE, USER_REV_NO_VALUE, USER_REV_SERIES_ID, USER_REV_NO_INDEX FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
+            Assert.Equal("0 A 1 1", string.Join(" ", oDt.Rows[0].ItemArray));
+        }
+
+        [Fact]
         public void NumberLeftToTheGeneratorIsGivenAndMarkedUsed()
         {
             Tools oTools = NewTools();

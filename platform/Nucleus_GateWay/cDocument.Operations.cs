@@ -48,6 +48,9 @@ namespace Nucleus_GateWay
                 d["FILE_ID"] = iFileId > 0 ? (object)iFileId : null;
                 if (!d.ContainsKey("INT_REV_NO")) d["INT_REV_NO"] = 0;
                 if (!d.ContainsKey("REV_NO_INDEX")) d["REV_NO_INDEX"] = 0;
+                // the revision's label (REV_NO_VALUE), when the add names none, is its series' label of REV_NO_INDEX, as a revision takes it
+                if (!d.ContainsKey("REV_NO_VALUE"))
+                    d["REV_NO_VALUE"] = oData.Scalar("SELECT EXTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 AND INTERNAL_REV_NO = @p1", GwData.Int(oDr, "REV_SERIES_ID"), Convert.ToInt32(d["REV_NO_INDEX"]));
                 d["VERSION_NO"] = 1;
                 if (GwData.Int(oDr, "IS_RELEASED") == 1)
                 {
