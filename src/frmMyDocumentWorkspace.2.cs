@@ -955,14 +955,17 @@ namespace Document
        
 
         /// <summary>
-        /// Bulk add of several documents; 1 when the window was shown.
+        /// Bulk add of several documents, on the level last added to (as a single add); 1 when the window was shown.
         /// </summary>
         private int AddMultipleDocument()
         {
             int iRet = -1;
+            int iGenKey = -1;
             try
             {
+                GetGeneologyCachedOperationOnAdd(ref iGenKey);
                 frmBulkDocumentHandling oBulkAdd = new frmBulkDocumentHandling(ref oTools);
+                oBulkAdd.iGeno_Key = iGenKey;
                 oBulkAdd.StartPosition = FormStartPosition.CenterScreen;
                 oBulkAdd.ShowDialog();
                 iRet = 1;

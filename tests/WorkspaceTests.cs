@@ -405,6 +405,56 @@ namespace Tests
         }
 
         [Fact]
+        public void BulkAddFromMyDocumentsRefusesAFileTypeRestrictedAtTheLevelLastAddedTo()
+        {
+            Tools oTools = LoggedIn();
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000), iFileType = 0;
+            string sErr = "", sShown = null;
+            bool bSelected = false;
+            Assert.Equal(1, oTools.GetNextID("NEXT_WRENCH_FILE_TYPE_ID", "SYS_COUNTERS", ref iFileType, ref sErr));
+            TestDb.Execute("INSERT INTO WRENCH_FILE_TYPE_MASTER (FILE_TYPE_ID, FILE_TYPE, DESCRIPTION, IS_RESTRICTED) VALUES (@f, @t, 'test', 0)", "f", iFileType, "t", ".B" + iFileType);
+            TestDb.Execute("INSERT INTO RESTRICTED_FILE_TYPE_DTLS (OBJECT_TYPE, OBJECT_ID, OBJECT_SUB_TYPE, FILE_TYPE_ID, IS_RESTRICTED) VALUES (10, @g, 18, @f, 1)", "g", iGeno, "f", iFileType);
+            // the level a document was last added to from my documents, as the add screen keeps it
+            TestDb.Execute("DELETE FROM USER_OBJECT_CACHE WHERE LOGIN_NAME = 'ADMIN' AND CACHE_TYPE = 28");
+            TestDb.Execute("INSERT INTO USER_OBJECT_CACHE (LOGIN_NAME, CACHE_TYPE, CACHE_ITEM_TYPE, CACHE_ITEM_ID, CACHE_VALUE, LAST_EDITED_ON) VALUES ('ADMIN', 28, 0, '', @g, now())", "g", iGeno.ToString());
+            string sFile = Path.Combine(Path.GetTempPath(), "bulk" + iGeno + ".b" + iFileType);
+            File.WriteAllText(sFile, "x");
+            System.Windows.Forms.Timer oStep = new System.Windows.Forms.Timer { Interval = 300 };
+            // Select Files in the bulk add window, the file in the open dialog, then the refusal closes the window
+            oStep.Tick += (s, e) =>
+            {
+                Form oTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.Enabled);
+                if (oTop is frmBulkDocumentHandling && !bSelected && (bSelected = true))
+                    oTop.BeginInvoke((Action)(() => oTop.GetType().GetMethod("navBarItemSelectFiles_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oTop, new object[] { oTop, null })));
+                else if (oTop is frmBulkDocumentHandling) oTop.Close();
+                else if (oTop != null && oTop.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) != null)
+                {
+                    sShown = (string)oTop.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTop);
+                    oTop.DialogResult = DialogResult.OK;
+                }
+                else if (oTop != null && oTop.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oTop) is FileDialog)
+                {
+                    ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTop.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oTop))).Text = sFile;
+                    oTop.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                }
+            };
+            frmMain oMain = new frmMain(ref oTools);
+            try
+            {
+                oMain.Show();
+                frmMyDocumentWorkspace oMyDocs = oMain.OpenMyDocuments();
+                oStep.Start();
+                oMyDocs.GetType().GetMethod("AddMultipleDocument", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oMyDocs, null);
+            }
+            finally
+            {
+                oStep.Stop();
+                oMain.Close();
+            }
+            Assert.Contains(".B" + iFileType, sShown);
+        }
+
+        [Fact]
         public void SendACopyPutsTheDocumentInTheRecipientsWorkspaceAndLeavesTheSendersRouting()
         {
             Tools oTools = LoggedIn();
