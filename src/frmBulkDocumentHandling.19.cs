@@ -1006,10 +1006,26 @@ namespace Document
                 return;
             }
             oDsSelected.Tables[0].TableName = "Documents";
+            // The dialog edits the rows in bulk (BulkEdit) and reads some of their values under bulk update's names: the user
+            // revision (USER_REV_NO here), its index, the revision index and the description; and the user revision's override flag.
+            DataTable oDt = oDsSelected.Tables[0];
+            string[,] asNames = { { "REV_NO_VALUE", "USER_REV_NO" }, { "USER_REV_INDEX", "USER_INT_REV_ID" }, { "REV_NO_INDEX", "REV_NO_ID" }, { "DESCRIPTION", "DOCUMENT_DESC" } };
+            for (int i = 0; i < asNames.GetLength(0); i++)
+            {
+                oDt.Columns.Add(asNames[i, 0], oDt.Columns[asNames[i, 1]].DataType);
+                foreach (DataRow oDr in oDt.Rows) oDr[asNames[i, 0]] = oDr[asNames[i, 1]];
+            }
+            oDt.Columns.Add("bIsURN_OverRdn", typeof(string));
             frmDocProperties oFrmProperties = new frmDocProperties(ref oTools, ref oDsSelected);
+            oFrmProperties.eMode = CEnum.MultipleDocumentOperationMode.BulkEdit;
             oFrmProperties.StartPosition = FormStartPosition.CenterScreen;
             oFrmProperties.ShowDialog();
-            oDsGrid.Tables["Documents"].Merge(oDsSelected.Tables[0]);
+            foreach (DataRow oDr in oDt.Rows)
+            {
+                oDr["USER_REV_NO"] = oDr["REV_NO_VALUE"];
+                oDr["REV_NO_ID"] = oDr["REV_NO_INDEX"];
+            }
+            oDsGrid.Tables["Documents"].Merge(oDt, false, MissingSchemaAction.Ignore);
             oDsGrid.AcceptChanges();
             grdDocuments.RefreshDataSource();
         }

@@ -88,6 +88,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ValuesOfThePropertiesDialogReachTheSelectedRows()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<string> lstSeen = new List<string>();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("P" + sStamp), 1, "DOC"))
+            {
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments")).SelectAll();
+                // Properties: a number and a title typed in the dialog, then OK Close
+                Timer oTimer = CloseDialogs(oForm, lstSeen, null, false, f =>
+                {
+                    if (!(f is frmDocProperties)) return false;
+                    f.Controls.Find("txtDocNo", true)[0].Text = "BLK-P" + sStamp;
+                    f.Controls.Find("txtDocDesc", true)[0].Text = "from the dialog";
+                    ((Button)f.Controls.Find("btnOKClose", true)[0]).PerformClick();
+                    return true;
+                });
+                oForm.GetType().GetMethod("navBarItemProperties_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, new object[] { oForm, null });
+                oTimer.Stop();
+                DataRow oDr = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"].Rows[0];
+                Assert.Equal("BLK-P" + sStamp + " from the dialog", oDr["DOCUMENT_NO"] + " " + oDr["DOCUMENT_DESC"]);
+                Assert.Empty(lstSeen);
+            }
+        }
+
+        [Fact]
         public void RowWithoutItsDocumentClassIsRefused()
         {
             Tools oTools = TestDb.NewTools();
