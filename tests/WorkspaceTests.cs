@@ -496,5 +496,26 @@ namespace Tests
             Assert.Equal(iDocId + 9000, Convert.ToInt32(aoMine[0]["ROUTING_ID"]));
             Assert.Equal(DBNull.Value, aoMine[0]["ROUTE_SUB_TYPE"]);
         }
+
+        [Fact]
+        public void ACopyForInformationStaysOpenWhenTheSenderSendsOn()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "WS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            RouteTo(iDocId, "ADMIN");
+            // the copy Send a copy gives another user: an open row of the sender's routing, ROUTE_SUB_TYPE 2
+            TestDb.Execute("INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_BY, SENT_TO, STATUS, ROUTE_STATUS, ROUTE_SUB_TYPE, IS_READ) VALUES (@r, @r, 2, 'ADMIN', 'T_COPY_TO', 0, 0, 2, 0)", "r", iDocId + 9000);
+            TestDb.Execute("UPDATE WF_RUN_ROUTING_HISTORY SET SENT_TO_STAGE_ID = 1 WHERE ROUTING_ID = @r", "r", iDocId + 9000);
+            DataSet dsObjects = new DataSet();
+            dsObjects.Tables.Add().Columns.AddRange(new[] { new DataColumn("RUN_ID"), new DataColumn("ROUTING_ID") });
+            dsObjects.Tables[0].Rows.Add(iDocId + 9000, iDocId + 9000);
+            bool bStageDone = false;
+            Assert.Equal(1, new Workflow.cWorkFlow(ref oTools).RouteOperation("sent on", -1, -1, 0, dsObjects, false, true, ref bStageDone));
+            Assert.True(bStageDone);
+            DataSet oDs = new DataSet();
+            string sErr = "";
+            oTools.GetData(oTools.Native, new[] { "*,SELECT STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = " + (iDocId + 9000) + " AND SENT_TO = 'T_COPY_TO'" }, ref oDs, ref sErr);
+            Assert.Equal("0", oDs.Tables[0].Rows[0]["STATUS"].ToString());
+        }
     }
 }

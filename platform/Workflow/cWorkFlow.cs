@@ -217,10 +217,10 @@ namespace Workflow
             return 1;
         }
 
-        /// <summary>Closes the routing's open rows and its stage.</summary>
+        /// <summary>Closes the routing's open rows and its stage; a copy for information (ROUTE_SUB_TYPE 2) stays open until its user acts on it.</summary>
         internal void CloseRouting(int iRoutingId, int iRouteSubType)
         {
-            oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET STATUS=1, ROUTE_SUB_TYPE=@y, COMPLETED_ON=now() WHERE ROUTING_ID=@g AND STATUS=0", "y", iRouteSubType, "g", iRoutingId);
+            oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET STATUS=1, ROUTE_SUB_TYPE=@y, COMPLETED_ON=now() WHERE ROUTING_ID=@g AND STATUS=0 AND COALESCE(ROUTE_SUB_TYPE,0)<>2", "y", iRouteSubType, "g", iRoutingId);
             oData.Exec("UPDATE WF_RUN_STAGE_STATUS SET STATUS=1 WHERE ROUTING_ID=@g", "g", iRoutingId);
         }
 
@@ -232,7 +232,7 @@ namespace Workflow
         internal int CompleteRouting(int iRunId, int iRoutingId, string sComments, int iNextStage, ref bool rbStageDone, ref string rsErr)
         {
             DataTable oMine = oData.Table("SELECT RH.ROUTING_SUB_ID, RH.SENT_TO_STAGE_ID, RH.ROUTE_STATUS, RH.ROUTE_SUB_TYPE, WR.WF_TEAM_ID FROM WF_RUN_ROUTING_HISTORY RH INNER JOIN WF_RUN WR ON WR.RUN_ID=RH.RUN_ID " +
-                "WHERE RH.RUN_ID=@r AND RH.ROUTING_ID=@g AND RH.STATUS=0 AND RH.SENT_TO=@l AND WR.STATUS=0", "r", iRunId, "g", iRoutingId, "l", oTools.LoginName ?? "");
+                "WHERE RH.RUN_ID=@r AND RH.ROUTING_ID=@g AND RH.STATUS=0 AND RH.SENT_TO=@l AND (WR.STATUS=0 OR RH.ROUTE_SUB_TYPE=2)", "r", iRunId, "g", iRoutingId, "l", oTools.LoginName ?? "");
             if (oMine.Rows.Count == 0) { rsErr = "You are not a user of the current stage of this workflow."; return 0; }
             int iStage = Convert.ToInt32(oMine.Rows[0]["SENT_TO_STAGE_ID"]);
             int iTeamId = Convert.ToInt32(oMine.Rows[0]["WF_TEAM_ID"]);
