@@ -187,6 +187,14 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, '
 -- The results of bulk add, bulk update and adding a new reference document.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'),
   (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- Bulk update's sheet import (a list already loaded is replaced, after a question; declined; a sheet naming no document of the update),
+-- a selection the bulk screens need, and Create Specter (made here, or asked of the server, whose conversion is attached later).
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
+  (7909, 'The documents in the list will be replaced by those of the sheet. Do you want to continue?'),
+  (8083, 'The documents in the list are removed; the documents of the sheet are loaded.'), (6609, 'The operation was cancelled.'),
+  (7141, 'The sheet names no document of this update (Unique ID).'), (2159, 'Please select at least one document.'),
+  (3633, 'The specter has been created.'), (8007, 'A request to create the specter has been sent to the server. '),
+  (17198, 'The specter is attached to the document when the server has converted the file.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The groups of the details screen's attachments tab and its removal confirmations.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
   (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),
