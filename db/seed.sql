@@ -179,12 +179,25 @@ INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, 
 INSERT INTO OBJECT_GENO_VIEWS (VIEW_ID, VIEW_NAME, IS_BASIC, CUSTOMIZE_VIEW) VALUES (1, 'Basic', 1, 0);
 INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY)
   VALUES (1, 1, 0, 1, 1, 'DOC_NO', 1), (1, 1, 0, 1, 1, 'SHEET_NO', 0), (1, 1, 0, 1, 1, 'DOC_DESCRIPTION', 0), (1, 1, 0, 1, 1, 'INT_REV_NO', 0), (1, 1, 0, 1, 1, 'ORDER_ID', 0);
+-- and its user revision (Revision Number), which an add sends with its series: the series' first revision '0' (index 0) of series 1.
+INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, CORR_SOURCE, IS_MANDATORY)
+  SELECT 'REV_NO_VALUE', 'Revision Number', 0, 0, 0 WHERE NOT EXISTS (SELECT 1 FROM OBJECT_FIELD_MSTR WHERE FIELD_NAME = 'REV_NO_VALUE' AND CUSTOMIZE_OBJECT = 0);
+INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY, DEFAULT_VALUE, DEFAULT_VALUE_INTERNAL, DEFAULT_VALUE_INTERNAL_ID)
+  VALUES (1, 1, 0, 1, 1, 'REV_NO_VALUE', 0, '0', '0', 1);
 -- Messages of the add screen: the file options' captions and the save's confirmation.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (475, 'Templates'),
   (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The results of bulk add, bulk update and adding a new reference document.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'),
   (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- Bulk update's sheet import (a list already loaded is replaced, after a question; declined; a sheet naming no document of the update),
+-- a selection the bulk screens need, and Create Specter (made here, or asked of the server, whose conversion is attached later).
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
+  (7909, 'The documents in the list will be replaced by those of the sheet. Do you want to continue?'),
+  (8083, 'The documents in the list are removed; the documents of the sheet are loaded.'), (6609, 'The operation was cancelled.'),
+  (7141, 'The sheet names no document of this update (Unique ID).'), (2159, 'Please select at least one document.'),
+  (3633, 'The specter has been created.'), (8007, 'A request to create the specter has been sent to the server. '),
+  (17198, 'The specter is attached to the document when the server has converted the file.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The groups of the details screen's attachments tab and its removal confirmations.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
   (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),

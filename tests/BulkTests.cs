@@ -88,6 +88,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ValuesOfThePropertiesDialogReachTheSelectedRows()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<string> lstSeen = new List<string>();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("P" + sStamp), 1, "DOC"))
+            {
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments")).SelectAll();
+                // Properties: a number and a title typed in the dialog, then OK Close
+                Timer oTimer = CloseDialogs(oForm, lstSeen, null, false, f =>
+                {
+                    if (!(f is frmDocProperties)) return false;
+                    f.Controls.Find("txtDocNo", true)[0].Text = "BLK-P" + sStamp;
+                    f.Controls.Find("txtDocDesc", true)[0].Text = "from the dialog";
+                    ((Button)f.Controls.Find("btnOKClose", true)[0]).PerformClick();
+                    return true;
+                });
+                oForm.GetType().GetMethod("navBarItemProperties_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, new object[] { oForm, null });
+                oTimer.Stop();
+                DataRow oDr = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"].Rows[0];
+                Assert.Equal("BLK-P" + sStamp + " from the dialog", oDr["DOCUMENT_NO"] + " " + oDr["DOCUMENT_DESC"]);
+                Assert.Empty(lstSeen);
+            }
+        }
+
+        [Fact]
         public void RowWithoutItsDocumentClassIsRefused()
         {
             Tools oTools = TestDb.NewTools();
@@ -211,6 +237,34 @@ namespace Tests
                 Assert.Equal(3, gv.RowCount);
                 Assert.Equal("1", gv.GetDataRow(0)["IS_IMPORTED"].ToString());
             }
+        }
+
+        [Fact]
+        public void SheetOfTheColumnsInViewIsImportedBack()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sFile = Path.Combine(Path.GetTempPath(), "bulkview" + DateTime.Now.Ticks + ".xlsx");
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = new List<int> { 1, 2 };
+                oForm.Show();
+                // Generate Template with "Export columns in view" (the selector's default), then Bulk Import of that file
+                bool bChosen = false;
+                Timer oTimer = CloseDialogs(oForm, new List<string>(), sFile, true, f =>
+                {
+                    if (f.GetType().Name != "frmExportTemplateSelector") return false;
+                    if (!bChosen) f.BeginInvoke((Action)(() => ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick()));
+                    return bChosen = true;
+                });
+                oForm.GetType().GetMethod("navBarItemGenTempltOptions_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, new object[] { oForm, null });
+                oForm.GetType().GetMethod("BulkImport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, null);
+                oTimer.Stop();
+                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                Assert.Equal("1", gv.GetDataRow(0)["IS_IMPORTED"].ToString());
+            }
+            DataSet oDsSheet = new DataSet();
+            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GetExcelDataToDataSetSSG(sFile, ref oDsSheet));
+            Assert.Equal("DOC-0002", oDsSheet.Tables[0].Rows[1]["Document Number"].ToString());
         }
 
         [Fact]
