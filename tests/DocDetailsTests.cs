@@ -371,8 +371,8 @@ namespace Tests
             Assert.Equal("pump layout", File.ReadAllText(sCopy));
         }
 
-        [Fact]
-        public void ASignatureAddedFromTheScreenIsInTheVaultFileOfTheNewVersion()
+        /// <summary>A new user of the ADMIN group whose signature file is set (as the admin module sets it), logged in.</summary>
+        private static Tools SignerLoggedIn(out string rsLogin)
         {
             string sLogin = "T_SIGN_" + Guid.NewGuid().ToString("N").Substring(0, 6), sErr = "", sSign = Path.Combine(Path.GetTempPath(), sLogin + ".png");
             TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES (@l, 'Signer', 0)", "l", sLogin);
@@ -382,6 +382,15 @@ namespace Tests
             int iSignFileId = 0;
             Assert.Equal(1, new Utilities.DocumentTools(ref oTools).Add_File(ref iSignFileId, sSign, ref sErr, NucleusEnumerators.Document.DocumentType.ATTACHMENT));
             TestDb.Execute("UPDATE USER_MSTR SET SIGN_FILE_ID = @f WHERE LOGIN_NAME = @l", "f", iSignFileId, "l", sLogin);
+            rsLogin = sLogin;
+            return oTools;
+        }
+
+        [Fact]
+        public void ASignatureAddedFromTheScreenIsInTheVaultFileOfTheNewVersion()
+        {
+            string sLogin, sErr = "";
+            Tools oTools = SignerLoggedIn(out sLogin);
             int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".docx");
             OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiAddSignature_LinkClicked"), oDlg => AnswerAttachmentDialogs(oDlg, ""));
             DataRow oDr = Query(oTools, "SELECT FILE_ID, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0];
@@ -394,14 +403,8 @@ namespace Tests
         [Fact]
         public void ASpecterSignedElectronicallyIsListedInTheSignatureLog()
         {
-            string sLogin = "T_SIGN_" + Guid.NewGuid().ToString("N").Substring(0, 6), sErr = "", sSign = Path.Combine(Path.GetTempPath(), sLogin + ".png");
-            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES (@l, 'Signer', 0)", "l", sLogin);
-            TestDb.Execute("INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) VALUES (@l, 'ADMIN')", "l", sLogin);
-            Tools oTools = LoggedIn(sLogin);
-            File.WriteAllText(sSign, "signature");
-            int iSignFileId = 0;
-            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).Add_File(ref iSignFileId, sSign, ref sErr, NucleusEnumerators.Document.DocumentType.ATTACHMENT));
-            TestDb.Execute("UPDATE USER_MSTR SET SIGN_FILE_ID = @f WHERE LOGIN_NAME = @l", "f", iSignFileId, "l", sLogin);
+            string sLogin, sErr = "";
+            Tools oTools = SignerLoggedIn(out sLogin);
             int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".pdf", "%PDF-1.4\n%%EOF\n");
             DataSet oDs;
             Assert.Equal(1, new Utilities.DocumentTools(ref oTools).CreateSpector_Client(iDocId, out oDs, ref sErr));
