@@ -320,13 +320,16 @@ namespace Tests
             ToolStripItem mnuPens = MenuItem(oTools, "&Pen Settings...");
             string sName = "Thin " + Guid.NewGuid().ToString("N").Substring(0, 6);
             int iStep = 0;
+            object oOpenedOn = null;
+            TestDb.Execute("INSERT INTO PEN_SETTINGS_MSTR (PEN_ID, PEN_NAME) SELECT (SELECT COALESCE(MAX(PEN_ID), 0) FROM PEN_SETTINGS_MSTR) + I, 'Saved ' || I FROM generate_series(1, 3) I");
 
-            // the default widths, one changed, saved as a new pen under a name
+            // the list opens on Default (ahead of the saved pens, whose widths it shows); its widths, one changed, saved as a new pen under a name
             using (OnModal(oFrm =>
             {
                 if (oFrm is frmConfigurepensettings && iStep == 0)
                 {
                     iStep = 1;
+                    oOpenedOn = Find<ComboBox>(oFrm, "cboPens").SelectedValue;
                     DataView oDvPens = (DataView)Find<DevExpress.XtraGrid.GridControl>(oFrm, "grdPenDetails").DataSource;
                     oDvPens.RowFilter = "COLOR_INDEX = 1";
                     oDvPens[0]["PEN_WIDTH"] = 0.02m;
@@ -355,6 +358,7 @@ namespace Tests
                 return false;
             }))
                 mnuPens.PerformClick();
+            Assert.Equal(0, Convert.ToInt32(oOpenedOn));
             Assert.Equal(0.02m, Convert.ToDecimal(Scalar(oTools, "SELECT PS.PEN_WIDTH FROM PEN_SETTINGS PS INNER JOIN PEN_SETTINGS_MSTR PM ON PM.PEN_ID = PS.PEN_ID " +
                 "WHERE PS.COLOR_INDEX = 1 AND PM.PEN_NAME = '" + sName + "'")));
         }

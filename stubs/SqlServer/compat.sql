@@ -3,6 +3,10 @@ CREATE EXTENSION IF NOT EXISTS citext;
 CREATE SCHEMA IF NOT EXISTS dbo;
 CREATE SCHEMA IF NOT EXISTS sys;
 
+-- SQL Server removes a UNION's repeated rows by sorting, so the module's small unions come back in order (Pen settings
+-- lists its 'Default' pen, PEN_ID 0, first and shows its widths); PostgreSQL sorts for it only when hashing is off.
+DO $$ BEGIN EXECUTE format('ALTER DATABASE %I SET enable_hashagg = off', current_database()); END $$;
+
 CREATE FUNCTION getdate() RETURNS timestamp AS $$ SELECT localtimestamp(3) $$ LANGUAGE sql;
 
 CREATE FUNCTION isnull(anyelement, anyelement) RETURNS anyelement AS $$ SELECT coalesce($1, $2) $$ LANGUAGE sql IMMUTABLE;
