@@ -3,6 +3,8 @@ INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED, LOGIN_ID, INITIAL, M
 
 INSERT INTO SYS_CONFIG (DB_TYPE, FILE_CHUNK_SIZE, NUMBER_OF_REVISIONS, ENABLE_COPYOUT, PERMENANT_DELETE_DOCUMENT, CAN_CHANGE_REV_IN_ORDER, PR_DEFAULT_COPIES, PR_MAX_COPIES, PR_MAX_OPEN_REQ)
   VALUES ('SQL', 1024, 0, 1, 0, 1, 1, 10, 10);
+-- Printing reads WM_HDR_FTR as a number: 1 adds the printed-by line to the watermark, 0 leaves it out.
+UPDATE SYS_CONFIG SET WM_HDR_FTR = '0';
 INSERT INTO CONFIG_DOC (REV_SERIES_ID, DOC_NUM_AUTOGEN, SHEETNO_AUTO_INCREMENT, ALLOW_DUPLICATE_FILE_NAME, ALLOW_OLD_VERSION_DOCUMENTS, ENABLE_PUBLISHING, SHOW_UPLOAD_MANAGER, PROMPT_MAIL_CHOICE, ALLOW_STATUS_INDPNDNT_LCS)
   VALUES (1, 0, 0, 1, 1, 0, 0, 0, 0);
 
@@ -166,6 +168,11 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
 
 -- The purposes a print request is asked for.
 INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review'), (2, 'For construction');
+-- A personal folder of ADMIN's (the program's explorer, not part of this program, makes them), to send documents to.
+INSERT INTO PERSONAL_FOLDER (FOLDER_ID, CREATED_USER_ID, FOLDER_NAME, FOLDER_STRING) VALUES (1, 1, 'My folder', 'My folder');
+-- What printing, a print request and a scan request tell the user.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3065, 'The print request has been sent.'), (3199, 'The scan request has been sent.'),
+  (6637, 'The documents could not be printed.');
 -- The default columns that the export template of bulk add/update offers for documents.
 INSERT INTO EXPORT_TEMPLATE_DEFAULT_COLUMN (ID, OBJECT_TYPE, FIELD_NAME, FIELD_DESC, SL_NO, IS_MANDATORY, IS_RULE_CUSTOM) VALUES
   (1, 0, 'GENEALOGY_STRING', 'Genealogy', 1, 1, 0), (2, 0, 'DOCUMENT_NO', 'Document Number', 2, 1, 0),

@@ -583,5 +583,25 @@ namespace Tests
             });
             Assert.Equal("1", Query(oTools, "SELECT STATUS FROM WF_RUN WHERE RUN_ID = " + iRunId).Rows[0][0].ToString());
         }
+
+        [Fact]
+        public void PrintFromTheScreenHandsTheDownloadedFileToThePrinter()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo);
+            // the file goes to the print folder, then to the printer (none on this machine: the print then fails with M_6637)
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiPrint_LinkClicked"));
+            Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "BulkPrint", sDocNo + ".txt")));
+        }
+
+        [Fact]
+        public void ScanFromTheScreenRaisesAScanRequestForTheDocument()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemScan_LinkClicked"));
+            Assert.Equal("0 ADMIN", string.Join(" ", Query(oTools, "SELECT SCAN_STATUS, REQUESTED_BY FROM SCAN_MANAGER WHERE IDOC_ID = " + iDocId).Rows[0].ItemArray));
+        }
     }
 }
