@@ -362,5 +362,18 @@ namespace Tests
             Assert.Equal(1, oDocTools.CheckDocNumberAvailability(-1, sPrefix, ref iNext, ref sErr));
             Assert.Equal(8, iNext);
         }
+
+        [Fact]
+        public void RemoveFromPersonalFolderTakesOutWhatAddToPersonalFolderPutIn()
+        {
+            Tools oTools = LoggedIn();
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            int iFolderId = Math.Abs(Guid.NewGuid().GetHashCode() % 1000000) + 800000;
+            string sErr = "", sCount = "SELECT COUNT(*) FROM EXPLORER_PF_SEND_TO WHERE OBJECT_ID = 7 AND FOLDER_ID = " + iFolderId;
+            Assert.Equal(1, oDocTools.AddToPF(iFolderId, -1, 7, -1, ref sErr));
+            Assert.Equal("1", Query(oTools, sCount).Rows[0][0].ToString());
+            Assert.Equal(1, oDocTools.RemoveFromPF(iFolderId, 7, ref sErr));
+            Assert.Equal("0", Query(oTools, sCount).Rows[0][0].ToString());
+        }
     }
 }

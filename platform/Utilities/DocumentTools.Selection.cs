@@ -115,14 +115,14 @@ namespace Utilities
             }
         }
 
-        /// <summary>Links (or delinks) the objects of oDtObjects (OBJECT_ID) to a smart folder; failures are listed in rsObjectIds.</summary>
-        public int Object_Link_Delink_To_SmartFolder(int iFolderId, DataTable oDtObjects, int iObjectType, ref string rsObjectIds, bool bLink, bool bShowMessage)
+        /// <summary>Delinks (bDelink, as RemoveFromPF asks) or links the objects of oDtObjects (OBJECT_ID) in the personal folder; failures are listed in rsObjectIds.</summary>
+        public int Object_Link_Delink_To_SmartFolder(int iFolderId, DataTable oDtObjects, int iObjectType, ref string rsObjectIds, bool bDelink, bool bShowMessage)
         {
             int iDone = 0;
             foreach (DataRow oDr in oDtObjects.Rows)
             {
                 string sErr = string.Empty;
-                if (UpdateInPersonalFolder(iFolderId, UtilData.ToInt(oDr["OBJECT_ID"]), ref sErr, 1, iObjectType, !bLink) == 1)
+                if (UpdateInPersonalFolder(iFolderId, UtilData.ToInt(oDr["OBJECT_ID"]), ref sErr, 0, iObjectType, bDelink) == 1)
                     iDone++;
                 else
                     rsObjectIds += (rsObjectIds.Length > 0 ? "," : "") + Convert.ToString(oDr["OBJECT_ID"]);
