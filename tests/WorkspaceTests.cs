@@ -660,5 +660,26 @@ namespace Tests
             oTools.GetData(oTools.Native, new[] { "*,SELECT STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = " + (iDocId + 9000) + " AND SENT_TO = 'T_COPY_TO'" }, ref oDs, ref sErr);
             Assert.Equal("0", oDs.Tables[0].Rows[0]["STATUS"].ToString());
         }
+
+        [Fact]
+        public void GoToProjectAndTimesheetFromTheWorkspaceMenuTakeTheSelectedDocument()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, NewNo());
+            RouteTo(iDocId, "ADMIN");
+            TestDb.Execute("UPDATE DOC_INFO SET ORDER_ID = 1 WHERE IDOC_ID = @d", "d", iDocId);
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "tsmGoToProject", lstShown);
+            Assert.Contains(lstShown, s => s != null && s.Contains("First project"));
+
+            DataTable oDtTimesheet = null;
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "tsmTimesheet", fnDone: () =>
+            {
+                Form oFrm = Application.OpenForms.OfType<Timesheet.frmWorkspaceDetails>().FirstOrDefault();
+                oDtTimesheet = oFrm == null ? null : (DataTable)Field(oFrm, "oDtEntries");
+                return oDtTimesheet != null;
+            });
+            Assert.Equal(iDocId, Convert.ToInt32(oDtTimesheet.Rows.Cast<DataRow>().Single()["OBJECT_ID"]));
+        }
     }
 }
