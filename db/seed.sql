@@ -163,6 +163,15 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
   ('LAST_EDITED_ON', 'Last edited on', 'History', 2, 0, 0, 1, 10, 0, 2),
   ('COUT_BY', 'Checked out by', 'History', 0, 0, 0, 1, 11, 0, 2),
   ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2);
+-- The receipt details and internal response of a document, which the workspace's Update receipt details / Update internal response open the details screen on for one document.
+INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
+  ('EXT_AGENCY_TRN_NO', 'External transmittal number', 'Receipt', 0, 0, 1, 1, 13, 0, 3),
+  ('EXT_AGENCY_TRN_RCPT_DATE', 'External transmittal received on', 'Receipt', 2, 0, 1, 1, 14, 0, 3),
+  ('INT_APPR_STATUS_CODE', 'Internal status', 'Receipt', 0, 1, 1, 1, 15, 0, 3),
+  ('EXPECTED_RCPT_DATE', 'Expected receipt date', 'Receipt', 2, 0, 1, 1, 16, 0, 3);
+-- What approval code and receipt details of several documents say.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (512, 'No records found.'), (1680, 'The external transmittal of the selected document has not been released.'),
+  (3908, 'Select documents of one document type.'), (3909, 'Select documents of one project.'), (4372, 'The details have been updated.') ON CONFLICT (MSG_NO) DO NOTHING;
 
 -- The purposes a print request is asked for.
 INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) VALUES (1, 'For review'), (2, 'For construction');

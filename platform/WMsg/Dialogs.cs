@@ -26,6 +26,7 @@ namespace WMsg
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = false;
             MaximizeBox = false;
+            pnlButtons.Width = oSize.Width;
             btnOK.Location = new Point(oSize.Width - 170, 8);
             btnCancel.Location = new Point(oSize.Width - 85, 8);
             pnlButtons.Controls.AddRange(new Control[] { btnOK, btnCancel });
@@ -307,20 +308,39 @@ namespace WMsg
         }
     }
 
-    /// <summary>The internal response (status code, its description, the receipt date) given to the checked rows (ICHK 1) of oDs.</summary>
+    /// <summary>The internal response (status code, its description, the external transmittal number, the receipt or expected date) given to the checked rows (ICHK 1) of oDs.</summary>
     public class frmUpdateInternalResponse : frmDialogBase
     {
         public string ObjType { get; set; } = "";
 
-        public frmUpdateInternalResponse(ref Tools roTools, ref DataSet oDs) : base(ref roTools, "Internal response", new Size(380, 170))
+        public frmUpdateInternalResponse(ref Tools roTools, ref DataSet oDs) : base(ref roTools, "Internal response", new Size(380, 200))
         {
             DataSet oDsRows = oDs;
             TableLayoutPanel pnlFields = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
-            TextBox txtCode = new TextBox { Width = 200 };
+            TextBox txtCode = new TextBox { Width = 165 };
             TextBox txtDescription = new TextBox { Width = 200 };
+            Button btnCode = new Button { Text = "...", Width = 30 };
+            string sRevisionRequired = null;
+            FlowLayoutPanel pnlCode = new FlowLayoutPanel { AutoSize = true, Margin = Padding.Empty };
+            pnlCode.Controls.AddRange(new Control[] { txtCode, btnCode });
+            // the internal status codes of the documents' project, as the grid's status button offers them
+            btnCode.Click += (s, e) =>
+            {
+                DataSet oDsCodes = null;
+                string sErr = "";
+                DataTable oDtRows = oDsRows != null && oDsRows.Tables.Count > 0 ? oDsRows.Tables[0] : null;
+                DataTable oDtOrder = oDtRows != null && oDtRows.Rows.Count > 0 && oDtRows.Columns.Contains("IDOC_ID") ? Query("SELECT ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @d", "d", oTools.ConvertToInt(oDtRows.Rows[0]["IDOC_ID"])) : null;
+                int iOrderId = oDtOrder != null && oDtOrder.Rows.Count > 0 ? oTools.ConvertToInt(oDtOrder.Rows[0][0]) : -1;
+                if (new Search.CommomSearch(ref oTools).Get_InternalStatus(ref oDsCodes, ref sErr, iOrderId) != 1 || oDsCodes.Tables[0].Rows.Count == 0) return;
+                txtCode.Text = oDsCodes.Tables[0].Rows[0]["INTR_STAT_CODE"].ToString();
+                txtDescription.Text = oDsCodes.Tables[0].Rows[0]["INTR_STAT_DESC"].ToString();
+                sRevisionRequired = oDsCodes.Tables[0].Rows[0]["REVISION_REQUIRED"].ToString() == "1" ? "1" : "0";
+            };
+            TextBox txtExtTransNo = new TextBox { Width = 200 };
             DateTimePicker dtpReceipt = new DateTimePicker { Width = 200, ShowCheckBox = true, Checked = false };
-            pnlFields.Controls.Add(new Label { Text = "Status code", AutoSize = true }); pnlFields.Controls.Add(txtCode);
+            pnlFields.Controls.Add(new Label { Text = "Status code", AutoSize = true }); pnlFields.Controls.Add(pnlCode);
             pnlFields.Controls.Add(new Label { Text = "Status", AutoSize = true }); pnlFields.Controls.Add(txtDescription);
+            pnlFields.Controls.Add(new Label { Text = "External transmittal no.", AutoSize = true }); pnlFields.Controls.Add(txtExtTransNo);
             pnlFields.Controls.Add(new Label { Text = "Receipt date", AutoSize = true }); pnlFields.Controls.Add(dtpReceipt);
             Controls.Add(pnlFields);
             pnlFields.BringToFront();
@@ -328,12 +348,16 @@ namespace WMsg
             {
                 if (oDsRows == null || oDsRows.Tables.Count == 0) return;
                 DataTable oDt = oDsRows.Tables[0];
+                // the internal response (DOI, TKI) gives the date a reply is expected, the receipt details the date the external transmittal came in
+                string sDateField = ObjType == "DOI" || ObjType == "TKI" ? "EXPECTED_RCPT_DATE" : "EXT_AGENCY_TRN_RCPT_DATE";
                 foreach (DataRow oRow in oDt.Rows)
                 {
                     if (oDt.Columns.Contains("ICHK") && oRow["ICHK"].ToString() != "1") continue;
                     if (txtCode.Text.Length > 0 && oDt.Columns.Contains("INT_APPR_STATUS_CODE")) oRow["INT_APPR_STATUS_CODE"] = txtCode.Text;
                     if (txtDescription.Text.Length > 0 && oDt.Columns.Contains("INTR_STAT_DESC")) oRow["INTR_STAT_DESC"] = txtDescription.Text;
-                    if (dtpReceipt.Checked && oDt.Columns.Contains("EXT_AGENCY_TRN_RCPT_DATE")) oRow["EXT_AGENCY_TRN_RCPT_DATE"] = oDt.Columns["EXT_AGENCY_TRN_RCPT_DATE"].DataType == typeof(DateTime) ? (object)dtpReceipt.Value.Date : dtpReceipt.Value.ToString(oTools.sLocalDateFormat);
+                    if (sRevisionRequired != null && txtCode.Text.Length > 0 && oDt.Columns.Contains("REVISION_REQUIRED")) oRow["REVISION_REQUIRED"] = sRevisionRequired;
+                    if (txtExtTransNo.Text.Length > 0 && oDt.Columns.Contains("EXT_AGENCY_TRN_NO")) oRow["EXT_AGENCY_TRN_NO"] = txtExtTransNo.Text;
+                    if (dtpReceipt.Checked && oDt.Columns.Contains(sDateField)) oRow[sDateField] = oDt.Columns[sDateField].DataType == typeof(DateTime) ? (object)dtpReceipt.Value.Date : dtpReceipt.Value.ToString(oTools.sLocalDateFormat);
                 }
             };
         }
