@@ -674,7 +674,8 @@ namespace Document
                     // having a non-empty CONDITION. If no rule produced a clause, the string is
                     // empty and Substring throws, which ends the whole list.
                     sFInalQuery = sFInalQuery.Substring(0, sFInalQuery.Trim().Length - 3);
-                    lstCriteria.Add(sFInalQuery.ToString());
+                    // a row filter, which knows no N'' literals
+                    lstCriteria.Add(sFInalQuery.Replace("= N'", "= '"));
                 }
                 // Runs only after every value row has its filter; an exception above skips it.
                 FindExistingFiles();
@@ -728,8 +729,8 @@ namespace Document
 
                 for (int ifileCount = 0; ifileCount < ofileName.Length; ifileCount++)
                 {
-                    // Every index below is taken in the text FileInfo.ToString gives, not in Name.
-                    sSingleFile = ofileName[ifileCount].ToString();
+                    // Every index below is taken in the file's name (what FileInfo.ToString gives for the files of a folder on .NET; Mono gives the full path).
+                    sSingleFile = ofileName[ifileCount].Name;
                     // With no numbering rules every file is passed over, and the table keeps only
                     // its two empty columns.
                     if (oDsADNumbering != null && oDsADNumbering.Tables.Count > 0 && oDsADNumbering.Tables[0].Rows.Count > 0)

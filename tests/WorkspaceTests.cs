@@ -582,6 +582,59 @@ namespace Tests
         }
 
         [Fact]
+        public void ApprovalCodeOfADocumentOnAReleasedExternalTransmittalIsChosenFromTheWorkspace()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = Routed(oTools, NewNo())[0];
+            string sCode = "WS" + iDocId;
+            TestDb.Execute("UPDATE WF_RUN_STAGE_STATUS SET IS_EXTERNAL = 0 WHERE RUN_ID = @r", "r", iDocId + 9000);   // as a workflow's run sets it
+            TestDb.Execute("INSERT INTO APPROV_STAT_MSTR (APP_STAT_CODE, DESCRIPTION) VALUES (@c, 'Approved')", "c", sCode);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC_APPR_MAP (GENO_KEY, APP_STAT_CODE) SELECT GENO_KEY, @c FROM DOC_INFO WHERE IDOC_ID = @d", "c", sCode, "d", iDocId);
+            TestDb.Execute("INSERT INTO TRANSMITTAL_MST (TRANS_ID, TRANS_CATEGORY, TRANS_STATUS) VALUES (@t, 1, 1)", "t", 800000 + iDocId);
+            TestDb.Execute("INSERT INTO TRANS_DOC_DET (TRANS_ID, IDOC_ID) VALUES (@t, @d)", "t", 800000 + iDocId, "d", iDocId);
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "cmnuApproveStatusCodeDoc", null, oFrm =>
+            {
+                if (!(oFrm is WorkspaceCustomer.frmCustomerWS)) return false;
+                oFrm.Controls.OfType<ComboBox>().Single().SelectedValue = sCode;
+                oFrm.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "OK").PerformClick();
+                return true;
+            });
+            Assert.Equal(sCode, Value(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId));
+        }
+
+        // The internal response given to two documents at once: the date is the expected receipt date, the external transmittal's receipt date stays.
+        [Fact]
+        public void InternalResponseOfTwoDocumentsSetsTheirExpectedReceiptDate()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            bool bOKShown = false;
+            ClickOnDocumentRows(oTools, aiDocs, "tsmUpdateInternalResponse", null, oFrm =>
+            {
+                if (oFrm is frmBulkUpdateReceiptDetails)
+                {
+                    ((CheckBox)Field(oFrm, "chkSelect")).Checked = true;
+                    ((ToolStripButton)Field(oFrm, "tsbtnBulkUpdate")).PerformClick();
+                    ((Button)Field(oFrm, "btnSave")).PerformClick();
+                    return true;
+                }
+                if (!(oFrm is WMsg.frmUpdateInternalResponse)) return false;
+                List<Control> lstCtls = oFrm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(c.Controls.Cast<Control>().SelectMany(d => d.Controls.Cast<Control>()))).ToList();
+                Label oLabel = lstCtls.OfType<Label>().First(l => l.Text.StartsWith("External transmittal"));
+                oLabel.Parent.Controls[oLabel.Parent.Controls.GetChildIndex(oLabel) + 1].Text = "EXT-1";
+                DateTimePicker oDate = lstCtls.OfType<DateTimePicker>().Single();
+                oDate.Value = new DateTime(2027, 3, 1);
+                oDate.Checked = true;
+                Button oOK = lstCtls.OfType<Button>().First(b => b.Text == "OK");
+                bOKShown = oFrm.ClientRectangle.Contains(oFrm.RectangleToClient(oOK.RectangleToScreen(oOK.ClientRectangle)));
+                oOK.PerformClick();
+                return true;
+            });
+            Assert.True(bOKShown, "the dialog's OK lies outside it");
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO WHERE EXPECTED_RCPT_DATE = '2027-03-01' AND EXT_AGENCY_TRN_RCPT_DATE IS NULL AND EXT_AGENCY_TRN_NO = 'EXT-1' AND IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
+        }
+
+        [Fact]
         public void ViewShowsTheWatermarkSetForTheDocumentsStatus()
         {
             Tools oTools = LoggedIn();
@@ -637,6 +690,47 @@ namespace Tests
                 oFrm.Close();
                 return true;
             });
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
+        }
+
+        // The rule defined on the file names (from the start to the '.') gives each file's document number; the rule dialog shows its grid.
+        [Fact]
+        public void CommentFilesMatchedByARuleOnTheirNamesAreAttachedToTheirDocuments()
+        {
+            Tools oTools = LoggedIn();
+            string[] asDocNos = { NewNo(), NewNo() };
+            int[] aiDocs = Routed(oTools, asDocNos);
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            foreach (string sDocNo in asDocNos) File.WriteAllText(Path.Combine(sFolder, sDocNo + ".txt"), "comments on " + sDocNo);
+            bool bGridShown = false;
+            ClickOnDocumentRows(oTools, aiDocs, "commentsToolStripMenuItem", null, oFrm =>
+            {
+                FolderBrowserDialog oBrowse = oFrm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm) as FolderBrowserDialog;
+                if (oBrowse != null)
+                {
+                    oBrowse.SelectedPath = sFolder;
+                    oFrm.AcceptButton.PerformClick();
+                    return true;
+                }
+                if (oFrm is frmAdvanceNumberingOption)
+                {
+                    Control oGrid = (Control)Field(oFrm, "grdAdNumdering");
+                    bGridShown = oFrm.ClientRectangle.Contains(oFrm.RectangleToClient(oGrid.RectangleToScreen(oGrid.ClientRectangle)));
+                    ((Button)Field(oFrm, "btnAADD")).PerformClick();
+                    ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced")).SetRowCellValue(0, "NUMBER_TO", 3);
+                    ((Button)Field(oFrm, "btnOKClose")).PerformClick();
+                    return true;
+                }
+                if (!(oFrm is frmBulkAttachSpector)) return false;
+                ((RadioButton)Field(oFrm, "rdbtnAdvancedOption")).Checked = true;
+                oFrm.GetType().GetMethod("lnklblAdvancedOption_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, new object[] { null, null });
+                ((ToolStripButton)Field(oFrm, "tsbtnSelectFolder")).PerformClick();
+                ((ToolStripButton)Field(oFrm, "tsbtnSave")).PerformClick();
+                oFrm.Close();
+                return true;
+            });
+            Assert.True(bGridShown, "the rules grid lies outside the dialog");
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
