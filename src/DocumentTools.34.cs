@@ -509,7 +509,7 @@ namespace Document
                                         throw new Exception("Please select a single mail.");
                                     }
                                     
-                                      iRetVal = AddMailAttachmentAsSeperateDocs(oFrmCalledFrom, iGenoKey, iLocalChoice, oDsCorDet, ref dsDocInfo, WBizLogics.CEnum.MultipleDocumentAccessMode.DELETE, ref sMsg);
+                                      iRetVal = AddMailAttachmentAsSeperateDocs(oFrmCalledFrom, iGenoKey, iLocalChoice, oDsCorDet, ref dsDocInfo, WBizLogics.CEnum.MultipleDocumentAccessMode.OUTLOOK_CORRESPONDENCE, ref sMsg);
                                     if (dsDocInfo != null && dsDocInfo.Tables.Count > 0 && dsDocInfo.Tables[0].Rows.Count > 0)
                                     {
                                      // The new document id is taken from the first row that was

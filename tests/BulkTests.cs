@@ -134,6 +134,62 @@ namespace Tests
             Assert.Empty(oDs.Tables[0].Rows);
         }
 
+        [Fact]
+        public void MailAttachmentsChosenAsSeparateDocumentsAreAddedInBulk()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sErr = "";
+            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            oTools.LoadFilesIcons(null);
+            string sStamp = DateTime.Now.Ticks.ToString(), sFolder = NewFolder("MA" + sStamp, "MB" + sStamp);
+            // a correspondence class for the user, and the prompt of how a mail is added
+            int iCorrGeno = 700000 + (int)(DateTime.Now.Ticks % 100000);
+            TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iCorrGeno, "c", "M" + iCorrGeno);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID) VALUES (@g, 1, 1)", "g", iCorrGeno);
+            TestDb.Execute("UPDATE CONFIG_DOC SET PROMPT_MAIL_CHOICE = 1");
+            // the mail as the correspondence module hands it over: one mail, its two attachments saved as files
+            DataSet oDsMail = new DataSet();
+            DataTable oDtMail = oDsMail.Tables.Add("MailDetails");
+            foreach (string sCol in new[] { "MAILID", "MAILFILEPATH", "Subject" }) oDtMail.Columns.Add(sCol);
+            oDtMail.Rows.Add(5, Path.Combine(sFolder, "mail.msg"), "Pump query");
+            DataTable oDtAtt = oDsMail.Tables.Add("Attachments");
+            foreach (string sCol in new[] { "MAILID", "ATTACHMENTFILEPATH", "FileName" }) oDtAtt.Columns.Add(sCol);
+            foreach (string s in new[] { "MA", "MB" }) oDtAtt.Rows.Add(5, Path.Combine(sFolder, s + sStamp + ".txt"), s + sStamp + ".txt");
+
+            // the user chooses the attachments as separate documents, numbers the two rows of bulk add and adds them
+            List<string> lstSeen = new List<string>();
+            bool bSaving = false, bSaved = false;
+            Timer oTimer = CloseDialogs(null, lstSeen, null, false, f =>
+            {
+                if (f is WMsg.frmPromptMailChoice)
+                {
+                    f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<RadioButton>().ElementAt(2).Checked = true;
+                    f.DialogResult = DialogResult.OK;
+                    return true;
+                }
+                if (!(f is frmBulkDocumentHandling)) return false;
+                if (!bSaving)
+                {
+                    bSaving = true;
+                    foreach (DataRow oDr in ((DataSet)Field(f, "oDsGrid")).Tables["Documents"].Rows)
+                        oDr["DOCUMENT_NO"] = "ML-" + Path.GetFileNameWithoutExtension(oDr["FILE_NAME"].ToString());
+                    f.BeginInvoke((Action)(() => { Click(f, "tbnAddtoWrench_Click"); bSaved = true; }));
+                }
+                else if (bSaved && !((System.ComponentModel.BackgroundWorker)Field(f, "bgwAddDocument")).IsBusy) f.Close();
+                return true;
+            });
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools) { ShowMailOption = true };
+            int iDocId = -1, iWorkflow = 0, iMailId = 0;
+            string sGroup = "";
+            int iRet = oDocTools.Add(1, ref iDocId, ref iWorkflow, true, ref oDsMail, -1, -1, ref sGroup, 1, 1, ref iMailId, -1, "", ref sErr);
+            oTimer.Stop();
+            Assert.Equal(1, iRet);
+            Assert.True(bSaved);
+            DataSet oDs = new DataSet();
+            oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.DOC_NO IN ('ML-MA" + sStamp + "', 'ML-MB" + sStamp + "')" }, ref oDs, ref sErr);
+            Assert.Equal(2, oDs.Tables[0].Rows.Count);
+        }
+
         /// <summary>Two documents of the seeded class, numbered sPrefix0-sStamp and sPrefix1-sStamp, titled "old title", with the revisions an add gives.</summary>
         static List<int> NewDocuments(string sPrefix, string sStamp)
         {
