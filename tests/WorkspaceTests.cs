@@ -660,5 +660,36 @@ namespace Tests
             oTools.GetData(oTools.Native, new[] { "*,SELECT STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = " + (iDocId + 9000) + " AND SENT_TO = 'T_COPY_TO'" }, ref oDs, ref sErr);
             Assert.Equal("0", oDs.Tables[0].Rows[0]["STATUS"].ToString());
         }
+
+        [Fact]
+        public void ReplyWithAnExistingDocumentLinksThePickedCorrespondenceAsTheReply()
+        {
+            Tools oTools = LoggedIn();
+            string sReplyNo = NewNo();
+            int[] aiDocs = Routed(oTools, NewNo(), sReplyNo);
+            // two correspondences: the routed letter and the one that answers it
+            TestDb.Execute("UPDATE FILE_INDEX SET DOC_TYPE = 2 WHERE FILE_ID IN (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID IN (@a, @b))", "a", aiDocs[0], "b", aiDocs[1]);
+            TestDb.Execute("INSERT INTO DOC_CORRESPONDENCE (CORR_ID, IDOC_ID, MAIL_DIRECTION) VALUES (@a, @a, '1'), (@b, @b, '2')", "a", aiDocs[0], "b", aiDocs[1]);
+            string sParent = "";
+            // in the picker the user searches the answer's number and selects it
+            ClickOnDocumentRows(oTools, new[] { aiDocs[0] }, "cMnuExisting", null, oFrm =>
+            {
+                if (!(oFrm is frmAdvancedSearch)) return false;
+                ((DataView)((DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("GCDocProperty", true)[0]).DataSource).Table.Select("FIELD = 'DOC_NO'").Single()["VALUE"] = sReplyNo;
+                ((ToolStripButton)Field(oFrm, "tsbtnSearch")).PerformClick();
+                System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+                oTimer.Tick += (s, e) =>
+                {
+                    DataTable oDtFound = ((DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdSR", true)[0]).DataSource as DataTable;
+                    if (oDtFound == null || oDtFound.Rows.Count == 0) return;
+                    oTimer.Stop();
+                    ((ToolStripButton)Field(oFrm, "btnSelect")).PerformClick();
+                };
+                oTimer.Start();
+                return true;
+            }, () => (sParent = Value(oTools, "SELECT COALESCE(PARENT_CORR_ID, 0) FROM DOC_CORRESPONDENCE WHERE CORR_ID = " + aiDocs[1])) != "0");
+            Assert.Equal(aiDocs[0].ToString(), sParent);
+            Assert.Equal("1", Value(oTools, "SELECT REPLY_STATUS FROM DOC_CORRESPONDENCE WHERE CORR_ID = " + aiDocs[0]));
+        }
     }
 }
