@@ -241,3 +241,7 @@ UPDATE SYS_COUNTERS SET NEXT_FILE_ID = 103 WHERE NEXT_FILE_ID < 103;
 UPDATE SYS_COUNTERS SET NEXT_SUBMITTAL_FILE_ID = 3;
 -- The messages that registering a package's files ends with.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were replaced.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The messages of correspondence replies (the workspace's reply items), of detaching a reply where a letter is used, and of fetching mail for a project.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3877, E'A correspondence cannot be its own reply.'),
+  (17328, E'Select correspondences of one project and one mail direction.'), (588, E'Detach'), (237, E'Detach the selected correspondence?'),
+  (5023, E'The correspondence is detached.'), (6749, E'Select the project to fetch mail for.') ON CONFLICT (MSG_NO) DO NOTHING;

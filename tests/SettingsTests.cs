@@ -233,6 +233,36 @@ namespace Tests
         }
 
         [Fact]
+        public void ReplyListedWhereTheLetterIsUsedIsDetachedFromIt()
+        {
+            Tools oTools = LoggedIn();
+            TestDb.Execute("INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'), " +
+                "(583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING");
+            // a letter and the correspondence that replies to it
+            int iLetter = NewDocument(oTools, "A"), iReply = NewDocument(oTools, "A");
+            TestDb.Execute("INSERT INTO DOC_CORRESPONDENCE (CORR_ID, IDOC_ID) VALUES (@a, @a), (@b, @b)", "a", iLetter, "b", iReply);
+            TestDb.Execute("UPDATE DOC_CORRESPONDENCE SET PARENT_CORR_ID = @a WHERE CORR_ID = @b", "a", iLetter, "b", iReply);
+            using (frmDocumentUsageInformation oFrm = new frmDocumentUsageInformation(iLetter, 0, ref oTools))
+            {
+                oFrm.Show();
+                DevExpress.XtraGrid.GridControl oGrid = Find<DevExpress.XtraGrid.GridControl>(oFrm, "gridControl1");
+                ((DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView).FocusedRowHandle = 2;
+                // under the correspondence heading the user right-clicks the reply and detaches it
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(DevExpress.XtraGrid.GridControl).GetField("oDetailView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oGrid);
+                oGrid.FocusedView = oView;
+                int iRow = Enumerable.Range(0, oView.DataRowCount).Single(h => oView.GetDataRow(h)["IDOC_ID"].ToString() == iReply.ToString());
+                oView.FocusedRowHandle = iRow;
+                oView.FocusedColumn = oView.Columns["DOC_NO"];
+                oView.ClearSelection();
+                oView.SelectRow(iRow);
+                typeof(frmDocumentUsageInformation).GetMethod("gridView10_MouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, new object[] { oView, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+                using (OnModal(f => { f.DialogResult = f.Controls.OfType<Button>().Any(b => b.Text == "Yes") ? DialogResult.Yes : DialogResult.OK; return false; }))
+                    ((ToolStripMenuItem)typeof(frmDocumentUsageInformation).GetField("tsmDetach", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+            }
+            Assert.Null(Scalar(oTools, "SELECT PARENT_CORR_ID FROM DOC_CORRESPONDENCE WHERE PARENT_CORR_ID IS NOT NULL AND CORR_ID = " + iReply));
+        }
+
+        [Fact]
         public void ViewerDefaultsSavedAreReadBackWhenTheWindowOpensAgain()
         {
             Tools oTools = LoggedIn();
