@@ -635,6 +635,9 @@ namespace Document
                     oDt.Rows.Add(oDataRow);
                 }
                 oDsGrid.AcceptChanges();
+                // a mail handed over with its attachments: its row takes the mail's sender, recipients and subject
+                string sErr = string.Empty;
+                if (bisFromExplorer && oDsMails != null && oDsMails.Tables.Contains("MailDetails")) AppendDetailsForMailChoices(ref sErr);
             }
             catch (Exception ex)
             {

@@ -135,7 +135,7 @@ namespace Tests
         }
 
         [Fact]
-        public void MailAttachmentsChosenAsSeparateDocumentsAreAddedInBulk()
+        public void MailAndItsAttachmentsChosenAsDocumentsAreAddedInBulk()
         {
             Tools oTools = TestDb.NewTools();
             string sErr = "";
@@ -147,23 +147,26 @@ namespace Tests
             TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iCorrGeno, "c", "M" + iCorrGeno);
             TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID) VALUES (@g, 1, 1)", "g", iCorrGeno);
             TestDb.Execute("UPDATE CONFIG_DOC SET PROMPT_MAIL_CHOICE = 1");
-            // the mail as the correspondence module hands it over: one mail, its two attachments saved as files
+            // the mail as the correspondence module hands it over: one mail and its two attachments, saved as files
+            string sMailFile = Path.Combine(sFolder, "ML" + sStamp + ".msg");
+            File.WriteAllText(sMailFile, "Please send the pump layout.");
             DataSet oDsMail = new DataSet();
             DataTable oDtMail = oDsMail.Tables.Add("MailDetails");
-            foreach (string sCol in new[] { "MAILID", "MAILFILEPATH", "Subject" }) oDtMail.Columns.Add(sCol);
-            oDtMail.Rows.Add(5, Path.Combine(sFolder, "mail.msg"), "Pump query");
+            foreach (string sCol in new[] { "MAILID", "MAILFILEPATH", "SUBJECT", "SenderName", "TO", "CC", "ReceivedTime" }) oDtMail.Columns.Add(sCol);
+            oDtMail.Rows.Add(5, sMailFile, "Pump query", "site@example.com", "docs@example.com", "", DateTime.Now.ToString());
             DataTable oDtAtt = oDsMail.Tables.Add("Attachments");
             foreach (string sCol in new[] { "MAILID", "ATTACHMENTFILEPATH", "FileName" }) oDtAtt.Columns.Add(sCol);
             foreach (string s in new[] { "MA", "MB" }) oDtAtt.Rows.Add(5, Path.Combine(sFolder, s + sStamp + ".txt"), s + sStamp + ".txt");
 
-            // the user chooses the attachments as separate documents, numbers the two rows of bulk add and adds them
+            // the user chooses the mail and its attachments as documents, numbers the three rows of bulk add and adds them
             List<string> lstSeen = new List<string>();
             bool bSaving = false, bSaved = false;
+            string sMailRow = "";
             Timer oTimer = CloseDialogs(null, lstSeen, null, false, f =>
             {
                 if (f is WMsg.frmPromptMailChoice)
                 {
-                    f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<RadioButton>().ElementAt(2).Checked = true;
+                    f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<RadioButton>().ElementAt(3).Checked = true;
                     f.DialogResult = DialogResult.OK;
                     return true;
                 }
@@ -171,6 +174,8 @@ namespace Tests
                 if (!bSaving)
                 {
                     bSaving = true;
+                    DataRow oDrMail = ((DataSet)Field(f, "oDsGrid")).Tables["Documents"].Select("FILE_NAME = 'ML" + sStamp + ".msg'").Single();
+                    sMailRow = oDrMail["MAIL_SUBJECT"] + " " + oDrMail["MAIL_FROM"];
                     foreach (DataRow oDr in ((DataSet)Field(f, "oDsGrid")).Tables["Documents"].Rows)
                         oDr["DOCUMENT_NO"] = "ML-" + Path.GetFileNameWithoutExtension(oDr["FILE_NAME"].ToString());
                     f.BeginInvoke((Action)(() => { Click(f, "tbnAddtoWrench_Click"); bSaved = true; }));
@@ -185,9 +190,10 @@ namespace Tests
             oTimer.Stop();
             Assert.Equal(1, iRet);
             Assert.True(bSaved);
+            Assert.Equal("Pump query site@example.com", sMailRow);
             DataSet oDs = new DataSet();
-            oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.DOC_NO IN ('ML-MA" + sStamp + "', 'ML-MB" + sStamp + "')" }, ref oDs, ref sErr);
-            Assert.Equal(2, oDs.Tables[0].Rows.Count);
+            oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.DOC_NO IN ('ML-ML" + sStamp + "', 'ML-MA" + sStamp + "', 'ML-MB" + sStamp + "')" }, ref oDs, ref sErr);
+            Assert.Equal(3, oDs.Tables[0].Rows.Count);
         }
 
         /// <summary>Two documents of the seeded class, numbered sPrefix0-sStamp and sPrefix1-sStamp, titled "old title", with the revisions an add gives.</summary>
