@@ -565,7 +565,8 @@ namespace Tests
             string sNewFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(sNewFile, "second issue");
             Thread oWork = null;
-            ClickOnDocumentRows(oTools, aiDocs, "replaceMainDoc", null, oFrm =>
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(oTools, aiDocs, "replaceMainDoc", lstShown, oFrm =>
             {
                 if (!(oFrm is frmMultipleReplace)) return false;
                 foreach (DataRow oDr in ((DataSet)Field(oFrm, "oDS")).Tables[0].Rows)
@@ -577,7 +578,7 @@ namespace Tests
                 ((Button)Field(oFrm, "btnOK")).PerformClick();
                 oWork = (Thread)Field(oFrm, "oThread");
                 return true;
-            }, () => oWork == null || !oWork.IsAlive);
+            }, () => oWork != null && !oWork.IsAlive && lstShown.Any(sShown => sShown.Contains("replaced")));
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO WHERE VERSION_NO = 2 AND IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
