@@ -241,3 +241,7 @@ UPDATE SYS_COUNTERS SET NEXT_FILE_ID = 103 WHERE NEXT_FILE_ID < 103;
 UPDATE SYS_COUNTERS SET NEXT_SUBMITTAL_FILE_ID = 3;
 -- The messages that registering a package's files ends with.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were replaced.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The texts of undo check-out, replace with template and copy specter (confirmations, results and the status line).
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (241, 'Do you want to undo the check-out? The changes made to the checked-out file will not be checked in.'),
+  (543, 'The check-out has been undone.'), (9094, 'Working...'), (2240, 'The document''s file will be replaced by a copy of a template. Do you want to continue?'),
+  (852, 'The document''s file has been replaced by the template.'), (9153, 'The specter files have been copied.') ON CONFLICT (MSG_NO) DO NOTHING;

@@ -180,6 +180,55 @@ namespace Tests
         }
 
         [Fact]
+        public void UndoCheckOutFromTheScreenClearsTheCheckOut()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemUndoCheckout_LinkClicked"));
+            DataTable oDt = Query(oTools, "SELECT FI.COUT_BY, FI.IS_CHECKEDOUT FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
+            Assert.Equal("", oDt.Rows[0]["COUT_BY"].ToString());
+            Assert.Equal("0", oDt.Rows[0]["IS_CHECKEDOUT"].ToString());
+        }
+
+        // The template chosen replaces the file as the next version; the replaced version is then copied out from the version history.
+        [Fact]
+        public void ReplaceWithTemplateMakesTheTemplateTheNextVersionAndTheOldOneCopiesOut()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo);
+            int iId = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000), iOldFile = Convert.ToInt32(Query(oTools, "SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0]);
+            File.WriteAllText(Path.Combine(oTools.VaultPath, "tpl-" + iId + ".txt"), "template " + iId);
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, VAULT_PATH) VALUES (@f, 'form.txt', '.TXT', @v)", "f", iId, "v", "tpl-" + iId + ".txt");
+            TestDb.Execute("INSERT INTO TEMPLATE_HDR (TEMPLATE_ID, TEMPLATE_NAME, FILE_ID) VALUES (@t, @n, @t)", "t", iId, "n", "Form " + iId);
+            string sFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                Click(oFrm, "navBarReplaceTemplate_LinkClicked");
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpVH", true)[0];
+                foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oNode in ((DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlOV", true)[0]).Nodes)
+                    oNode.Selected = Convert.ToInt32(oNode.GetValue("FILE_ID")) == iOldFile;
+                Click(oFrm, "tsbCopyOutVH_Click");
+            }, oDlg =>
+            {
+                // the template list: this test's template; the save dialog: the name it proposes, in a folder of the test's
+                foreach (Control oCtl in AllControls(oDlg))
+                {
+                    if (oCtl is DataGridView)
+                        foreach (DataGridViewRow oRow in ((DataGridView)oCtl).Rows) oRow.Selected = oRow.Cells["TEMPLATE_NAME"].Value.ToString() == "Form " + iId;
+                    if (oCtl.GetType() == typeof(ComboBox) && ((ComboBox)oCtl).DropDownStyle == ComboBoxStyle.DropDown) oCtl.Text = Path.Combine(sFolder, oCtl.Text);
+                }
+                foreach (Control oCtl in AllControls(oDlg))
+                    if (oCtl is Button && (oCtl.Text == "Yes" || oCtl.Text == "Save" || (oDlg.Text == "Templates" && oCtl.Text == "OK"))) { ((Button)oCtl).PerformClick(); return; }
+            });
+            DataTable oDt = Query(oTools, "SELECT DI.TEMPLATE_ID, DI.VERSION_NO, FI.VAULT_PATH FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
+            Assert.Equal(iId + " 2", oDt.Rows[0]["TEMPLATE_ID"] + " " + oDt.Rows[0]["VERSION_NO"]);
+            Assert.Equal("template " + iId, File.ReadAllText(Path.Combine(oTools.VaultPath, oDt.Rows[0]["VAULT_PATH"].ToString())));
+            Assert.Equal("pump layout", File.ReadAllText(Assert.Single(Directory.GetFiles(sFolder))));
+        }
+
+        [Fact]
         public void CheckInFromTheScreenMakesTheNewFileTheDocumentsNextVersion()
         {
             Tools oTools = LoggedIn();

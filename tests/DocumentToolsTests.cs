@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Document;
 using Shared;
@@ -297,6 +298,22 @@ namespace Tests
             Answer(DialogResult.Yes);
             Assert.Equal(1, new Document.DocumentTools(ref oTools).Remove(iDocId, true, false, ref dPercentage, ref sErr, "remove"));
             Assert.Empty(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows);
+        }
+
+        [Fact]
+        public void RemovingTheCurrentRevisionTakesTheDocumentBackToTheOneBefore()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text");
+            string sRev = Query(oTools, "SELECT REV_NO_VALUE FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString(), sErr = "";
+            // a second revision, B, as the document's current one
+            TestDb.Execute("INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, FILE_ID, VERSION_NO, DOC_NO, REV_NO_VALUE) SELECT IDOC_ID, 1, FILE_ID, 1, DOC_NO, 'B' FROM DOC_INFO WHERE IDOC_ID = @d", "d", iDocId);
+            TestDb.Execute("INSERT INTO DOC_INFO_VER (IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID) SELECT IDOC_ID, 1, 1, FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d", "d", iDocId);
+            TestDb.Execute("UPDATE DOC_INFO SET INT_REV_NO = 1, REV_NO_VALUE = 'B' WHERE IDOC_ID = @d", "d", iDocId);
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Remove(iDocId, 1, false, true, ref sErr));
+            Assert.Equal("0 " + sRev, string.Join(" ", Query(oTools, "SELECT INT_REV_NO, REV_NO_VALUE FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0].ItemArray));
+            Assert.Equal("0", Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_VER WHERE INT_REV_NO = 1 AND IDOC_ID = " + iDocId).Rows[0][0].ToString());
+            Assert.Equal("0", Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO_REV WHERE IDOC_ID = " + iDocId).Rows.Cast<DataRow>().Single()[0].ToString());
         }
 
         [Fact]

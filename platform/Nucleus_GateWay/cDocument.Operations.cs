@@ -311,13 +311,28 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "CheckoutPrerequisites", ref rsErr); }
         }
 
-        // Deletes the document with its revisions, links and associations (FILE_INDEX rows stay for the vault).
+        // Deletes the document with its revisions, links and associations (FILE_INDEX rows stay for the vault). With INT_REV_NO given and
+        // other revisions left, only that revision goes with its versions; the current one's going takes the document back to the one before.
         public NucleusEnumerators.ReturnCode_Nucleus DeleteDocument(ref DataSet roDs, ref string rsErr)
         {
             return EachRow(ref roDs, "DeleteDocument", ref rsErr, oDr =>
             {
                 int iDocId = GwData.Int(oDr, "IDOC_ID");
-                Doc(iDocId);
+                DataRow oDoc = Doc(iDocId);
+                object oRev = GwData.IntOrNull(oDr, "INT_REV_NO");
+                DataTable oOthers = oRev == DBNull.Value ? null : oData.Table("SELECT * FROM DOC_INFO_REV WHERE IDOC_ID = @p0 AND INT_REV_NO <> @p1 ORDER BY INT_REV_NO DESC", iDocId, oRev);
+                if (oOthers != null && oOthers.Rows.Count > 0)
+                {
+                    if (Convert.ToInt32(oDoc["INT_REV_NO"]) == (int)oRev)
+                    {
+                        Dictionary<string, object> d = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                        foreach (DataColumn oCol in oOthers.Columns) d[oCol.ColumnName] = oOthers.Rows[0][oCol];
+                        oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
+                    }
+                    oData.Exec("DELETE FROM DOC_INFO_VER WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1", iDocId, oRev);
+                    oData.Exec("DELETE FROM DOC_INFO_REV WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1", iDocId, oRev);
+                    return;
+                }
                 oData.Exec("DELETE FROM DOC_INFO_ASSO WHERE DOC_ID_ASSO = @p0 OR (LINK_OBJECT_ID = @p0 AND LINK_OBJECT_TYPE = 0)", iDocId);
                 oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 OR REF_IDOC_ID = @p0", iDocId);
                 oData.Exec("DELETE FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = 0", iDocId);
