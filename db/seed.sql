@@ -261,3 +261,7 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were r
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3877, E'A correspondence cannot be its own reply.'),
   (17328, E'Select correspondences of one project and one mail direction.'), (588, E'Detach'), (237, E'Detach the selected correspondence?'),
   (5023, E'The correspondence is detached.'), (6749, E'Select the project to fetch mail for.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- The texts of undo check-out, replace with template and copy specter (confirmations, results and the status line).
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (241, 'Do you want to undo the check-out? The changes made to the checked-out file will not be checked in.'),
+  (543, 'The check-out has been undone.'), (9094, 'Working...'), (2240, 'The document''s file will be replaced by a copy of a template. Do you want to continue?'),
+  (852, 'The document''s file has been replaced by the template.'), (9153, 'The specter files have been copied.') ON CONFLICT (MSG_NO) DO NOTHING;
