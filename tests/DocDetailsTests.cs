@@ -228,6 +228,19 @@ namespace Tests
             Assert.Equal("pump layout", File.ReadAllText(Assert.Single(Directory.GetFiles(sFolder))));
         }
 
+        // Checks the checked-out document in from the details screen with a new file of this text, typed into the check-in dialog.
+        private static void CheckInFromTheScreen(Tools oTools, int iDocId, string sDocNo, string sText)
+        {
+            string sNewFile = Path.Combine(Path.GetTempPath(), sDocNo, sDocNo + ".txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(sNewFile));
+            File.WriteAllText(sNewFile, sText);
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"), oDlg =>
+            {
+                foreach (Control oCtl in oDlg.Controls)
+                    if (oCtl is TextBox && oCtl.Text.Length == 0) { oCtl.Text = sNewFile; break; }
+            });
+        }
+
         [Fact]
         public void CheckInFromTheScreenMakesTheNewFileTheDocumentsNextVersion()
         {
@@ -235,14 +248,7 @@ namespace Tests
             string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int iDocId = AddDocument(oTools, sDocNo);
             OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"));
-            string sNewFile = Path.Combine(Path.GetTempPath(), sDocNo, sDocNo + ".txt");
-            Directory.CreateDirectory(Path.GetDirectoryName(sNewFile));
-            File.WriteAllText(sNewFile, "pump layout, second issue");
-            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"), oDlg =>
-            {
-                foreach (Control oCtl in oDlg.Controls)
-                    if (oCtl is TextBox && oCtl.Text.Length == 0) { oCtl.Text = sNewFile; break; }
-            });
+            CheckInFromTheScreen(oTools, iDocId, sDocNo, "pump layout, second issue");
             DataTable oDt = Query(oTools, "SELECT DI.VERSION_NO, FI.COUT_BY FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = " + iDocId);
             Assert.Equal(2, Convert.ToInt32(oDt.Rows[0]["VERSION_NO"]));
             Assert.Equal("", oDt.Rows[0]["COUT_BY"].ToString());
@@ -513,14 +519,7 @@ namespace Tests
             int iDocId = AddDocument(oTools, sDocNo);
             TestDb.Execute("UPDATE DOC_INFO SET DOC_STATUS = 3 WHERE IDOC_ID = @d", "d", iDocId);
             OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiRevise_LinkClicked"));
-            string sNewFile = Path.Combine(Path.GetTempPath(), sDocNo, sDocNo + ".txt");
-            Directory.CreateDirectory(Path.GetDirectoryName(sNewFile));
-            File.WriteAllText(sNewFile, "pump layout, revision A");
-            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"), oDlg =>
-            {
-                foreach (Control oCtl in oDlg.Controls)
-                    if (oCtl is TextBox && oCtl.Text.Length == 0) { oCtl.Text = sNewFile; break; }
-            });
+            CheckInFromTheScreen(oTools, iDocId, sDocNo, "pump layout, revision A");
             DataTable oDt = Query(oTools, "SELECT INT_REV_NO, REV_NO_INDEX, VERSION_NO, DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
             Assert.Equal("1 1 1 0", string.Join(" ", oDt.Rows[0].ItemArray));
             Assert.Equal("2", Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_REV WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());

@@ -666,10 +666,10 @@ namespace Tests
             oMail.Close();
         }
 
-        [Fact]
-        public void CommentFilesNamedByDocumentNumberAreAttachedToTheirDocuments()
+        // Comment files named by two new routed documents' numbers, attached from the workspace's Comment files: the folder is chosen,
+        // fnMatch sets the matching in the bulk attach window (fnAnswer answers the dialogs it opens), then the files are saved.
+        private static int[] CommentFilesAttached(Tools oTools, Action<Form> fnMatch, Func<Form, bool> fnAnswer = null)
         {
-            Tools oTools = LoggedIn();
             string[] asDocNos = { NewNo(), NewNo() };
             int[] aiDocs = Routed(oTools, asDocNos);
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -684,13 +684,22 @@ namespace Tests
                     oFrm.AcceptButton.PerformClick();
                     return true;
                 }
+                if (fnAnswer != null && fnAnswer(oFrm)) return true;
                 if (!(oFrm is frmBulkAttachSpector)) return false;
-                ((ComboBox)Field(oFrm, "cmbBasicOptions")).SelectedItem = "Match Document Number";
+                fnMatch(oFrm);
                 ((ToolStripButton)Field(oFrm, "tsbtnSelectFolder")).PerformClick();
                 ((ToolStripButton)Field(oFrm, "tsbtnSave")).PerformClick();
                 oFrm.Close();
                 return true;
             });
+            return aiDocs;
+        }
+
+        [Fact]
+        public void CommentFilesNamedByDocumentNumberAreAttachedToTheirDocuments()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = CommentFilesAttached(oTools, oFrm => ((ComboBox)Field(oFrm, "cmbBasicOptions")).SelectedItem = "Match Document Number");
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
@@ -699,36 +708,19 @@ namespace Tests
         public void CommentFilesMatchedByARuleOnTheirNamesAreAttachedToTheirDocuments()
         {
             Tools oTools = LoggedIn();
-            string[] asDocNos = { NewNo(), NewNo() };
-            int[] aiDocs = Routed(oTools, asDocNos);
-            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(sFolder);
-            foreach (string sDocNo in asDocNos) File.WriteAllText(Path.Combine(sFolder, sDocNo + ".txt"), "comments on " + sDocNo);
             bool bGridShown = false;
-            ClickOnDocumentRows(oTools, aiDocs, "commentsToolStripMenuItem", null, oFrm =>
+            int[] aiDocs = CommentFilesAttached(oTools, oFrm =>
             {
-                FolderBrowserDialog oBrowse = oFrm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm) as FolderBrowserDialog;
-                if (oBrowse != null)
-                {
-                    oBrowse.SelectedPath = sFolder;
-                    oFrm.AcceptButton.PerformClick();
-                    return true;
-                }
-                if (oFrm is frmAdvanceNumberingOption)
-                {
-                    Control oGrid = (Control)Field(oFrm, "grdAdNumdering");
-                    bGridShown = oFrm.ClientRectangle.Contains(oFrm.RectangleToClient(oGrid.RectangleToScreen(oGrid.ClientRectangle)));
-                    ((Button)Field(oFrm, "btnAADD")).PerformClick();
-                    ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced")).SetRowCellValue(0, "NUMBER_TO", 3);
-                    ((Button)Field(oFrm, "btnOKClose")).PerformClick();
-                    return true;
-                }
-                if (!(oFrm is frmBulkAttachSpector)) return false;
                 ((RadioButton)Field(oFrm, "rdbtnAdvancedOption")).Checked = true;
                 oFrm.GetType().GetMethod("lnklblAdvancedOption_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, new object[] { null, null });
-                ((ToolStripButton)Field(oFrm, "tsbtnSelectFolder")).PerformClick();
-                ((ToolStripButton)Field(oFrm, "tsbtnSave")).PerformClick();
-                oFrm.Close();
+            }, oFrm =>
+            {
+                if (!(oFrm is frmAdvanceNumberingOption)) return false;
+                Control oGrid = (Control)Field(oFrm, "grdAdNumdering");
+                bGridShown = oFrm.ClientRectangle.Contains(oFrm.RectangleToClient(oGrid.RectangleToScreen(oGrid.ClientRectangle)));
+                ((Button)Field(oFrm, "btnAADD")).PerformClick();
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced")).SetRowCellValue(0, "NUMBER_TO", 3);
+                ((Button)Field(oFrm, "btnOKClose")).PerformClick();
                 return true;
             });
             Assert.True(bGridShown, "the rules grid lies outside the dialog");
