@@ -1896,6 +1896,11 @@ CREATE TABLE IF NOT EXISTS SYS_MESSAGES (
   MSG_NO int PRIMARY KEY,
   MSG_TEXT citext NOT NULL
 );
+-- Caption texts (labels, titles) by number: WMsg.MsgManager.GetCaptions("M_<number>"); a number may also be a message.
+CREATE TABLE IF NOT EXISTS SYS_CAPTIONS (
+  MSG_NO int PRIMARY KEY,
+  MSG_TEXT citext NOT NULL
+);
 
 CREATE TABLE IF NOT EXISTS USERS_IN_GROUP (
   LOGIN_NAME citext NOT NULL,

@@ -32,8 +32,8 @@ INSERT INTO LEVEL_MASTER (LEVEL_NUMBER, OBJECT) VALUES (1, 0);
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (119, 'The file type is saved.'), (530, 'The settings are saved.'),
   (2147, 'There are no pending replication requests.'), (3455, 'The selected files are replicated.'),
   (7807, 'Some of the selected files were already processed or could not be replicated: see Error Details.'),
-  (3749, 'The mapping details are saved.'), (3743, 'The mapping is saved.'),
-  (574, 'Document'), (575, 'Organization'), (579, 'Workflow'), (9013, 'Association purpose of Related files') ON CONFLICT (MSG_NO) DO NOTHING;
+  (3749, 'The mapping details are saved.'), (3743, 'The mapping is saved.') ON CONFLICT (MSG_NO) DO NOTHING;
+INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (574, 'Document'), (575, 'Organization'), (579, 'Workflow'), (9013, 'Association purpose of Related files') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The refusals of a restricted file type (restricted for the module at the document level, or everywhere), and the signature log's removal.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (17647, 'This file type is restricted for this module at the selected document level.'),
   (17649, 'This file type is restricted and cannot be added.'), (770, 'Remove the selected signature?') ON CONFLICT (MSG_NO) DO NOTHING;
@@ -105,7 +105,7 @@ INSERT INTO NGEN_TEMPLATE_BLOCKS (TEMPLATE_ID, BLOCK_SEQ, BLOCK_TYPE, BLOCK_VALU
 INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1);
 
 -- The headings of the where-used screen.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),
+INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),
   (583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING;
 
 -- The viewer choices of a file type (IS_WIN_SETTING holds the VIEWER_ID).
@@ -125,10 +125,10 @@ INSERT INTO DOC_TEMPLATE_MAP_CHAR_LIST (ID, CHAR_NAME, FIELD_NAME, IS_NAME, OBJE
   (1, 'Document number', 'DOC_NO', 0, 0, 'DOC_INFO', 0), (2, 'Description', 'DOC_DESCRIPTION', 0, 0, 'DOC_INFO', 0), (3, 'Revision', 'REV_NO_VALUE', 0, 0, 'DOC_INFO', 0);
 
 -- ===== Three documents of the first project, created by ADMIN and sent to his workflow inbox; the second checked out to him; their files in the vault as documents/<name> =====
-INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, VAULT_PATH, COUT_BY, COUT_ON, COUT_MCID, IS_CHECKEDOUT) VALUES
-  (1, 'pump-layout.txt', '.TXT', '1', 1, 0, 'documents/pump-layout.txt', NULL, NULL, NULL, 0),
-  (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'documents/piping-plan.txt', 'ADMIN', now(), 'localhost', 1),
-  (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, 'documents/valve-datasheet.txt', NULL, NULL, NULL, 0);
+INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, SERVER_ID, IS_ENCRYPTED, VAULT_PATH, COUT_BY, COUT_ON, COUT_MCID, COUT_PATH, IS_CHECKEDOUT) VALUES
+  (1, 'pump-layout.txt', '.TXT', '1', 1, 0, 'documents/pump-layout.txt', NULL, NULL, NULL, NULL, 0),
+  (2, 'piping-plan.txt', '.TXT', '1', 1, 0, 'documents/piping-plan.txt', 'ADMIN', now(), 'localhost', '/tmp/Document/piping-plan.txt', 1),
+  (3, 'valve-datasheet.txt', '.TXT', '1', 1, 0, 'documents/valve-datasheet.txt', NULL, NULL, NULL, NULL, 0);
 INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, DOC_NO, SHEET_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_INDEX, REV_NO_VALUE, REV_SERIES_ID, VERSION_NO, ORDER_ID, SHEET_SIZE, DOC_STATUS, FILE_COMPOSITION,
   CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_SERIES_ID, USER_REV_NO_STATUS) VALUES
   (1, 1, 1, 'DOC-0001', '1', 'Pump layout', 0, 0, '0', 1, 1, 1, 1, 0, 0, 'ADMIN', now(), 'ADMIN', now(), '0', 0, 1, '2'),
@@ -201,8 +201,8 @@ INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, 
 INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY, DEFAULT_VALUE, DEFAULT_VALUE_INTERNAL, DEFAULT_VALUE_INTERNAL_ID)
   VALUES (1, 1, 0, 1, 1, 'REV_NO_VALUE', 0, '0', '0', 1);
 -- Messages of the add screen: the file options' captions and the save's confirmation.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (475, 'Templates'),
-  (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
+INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (474, 'Documents'), (475, 'Templates') ON CONFLICT (MSG_NO) DO NOTHING;
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The results of bulk add, bulk update and adding a new reference document.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'),
   (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
@@ -215,9 +215,9 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES
   (3633, 'The specter has been created.'), (8007, 'A request to create the specter has been sent to the server. '),
   (17198, 'The specter is attached to the document when the server has converted the file.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The groups of the details screen's attachments tab and its removal confirmations.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
-  (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents'),
-  (17659, 'The file will be deleted permanently. Do you want to continue?'), (17660, 'The file will be removed. Do you want to continue?') ON CONFLICT (MSG_NO) DO NOTHING;
+INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (565, 'Specter files'), (566, 'Attachments'), (567, 'Comment files'), (568, 'Client comments'),
+  (569, 'Markups'), (570, 'Squad check comments'), (8546, 'Reference documents') ON CONFLICT (MSG_NO) DO NOTHING;
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (17659, 'The file will be deleted permanently. Do you want to continue?'), (17660, 'The file will be removed. Do you want to continue?') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The details screen's confirmations and results: roll back, apply, obsolete, revoke, release, route.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (308, 'Do you want to roll back to the selected version?'), (823, 'The document details have been saved.'),
   (851, 'The document has been made obsolete.'), (853, 'The obsolete state of the document has been revoked.'), (5629, 'The document has been rolled back to the selected version.'),
@@ -259,9 +259,17 @@ UPDATE SYS_COUNTERS SET NEXT_SUBMITTAL_FILE_ID = 3;
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3907, E'The documents were replaced.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The messages of correspondence replies (the workspace's reply items), of detaching a reply where a letter is used, and of fetching mail for a project.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3877, E'A correspondence cannot be its own reply.'),
-  (17328, E'Select correspondences of one project and one mail direction.'), (588, E'Detach'), (237, E'Detach the selected correspondence?'),
+  (17328, E'Select correspondences of one project and one mail direction.'), (237, E'Detach the selected correspondence?'),
   (5023, E'The correspondence is detached.'), (6749, E'Select the project to fetch mail for.') ON CONFLICT (MSG_NO) DO NOTHING;
+INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (588, E'Detach') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The texts of undo check-out, replace with template and copy specter (confirmations, results and the status line).
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (241, 'Do you want to undo the check-out? The changes made to the checked-out file will not be checked in.'),
   (543, 'The check-out has been undone.'), (9094, 'Working...'), (2240, 'The document''s file will be replaced by a copy of a template. Do you want to continue?'),
   (852, 'The document''s file has been replaced by the template.'), (9153, 'The specter files have been copied.') ON CONFLICT (MSG_NO) DO NOTHING;
+-- Search's refusals of a checked-out document for a transmittal (general, release, final release); the captions of the details' workflow label
+-- and of an incoming correspondence's reply date, whose numbers are also messages.
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (475, 'A checked-out document cannot be sent in a general transmittal. Check it in first.'),
+  (476, 'A checked-out document cannot be sent in a release transmittal. Check it in first.'),
+  (474, 'A checked-out document cannot be sent in a final release transmittal. Check it in first.') ON CONFLICT (MSG_NO) DO NOTHING;
+INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (542, 'Workflow of the task'), (543, 'Workflow of the document'), (544, 'No workflow is assigned.'),
+  (548, 'Expected reply by') ON CONFLICT (MSG_NO) DO NOTHING;

@@ -196,7 +196,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             // the screen names its headings by these captions
-            TestDb.Execute("INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'), " +
+            TestDb.Execute("INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'), " +
                 "(583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING");
             int iDocId = NewDocument(oTools, "B");
             int iTaskId = 0;
@@ -236,7 +236,7 @@ namespace Tests
         public void ReplyListedWhereTheLetterIsUsedIsDetachedFromIt()
         {
             Tools oTools = LoggedIn();
-            TestDb.Execute("INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'), " +
+            TestDb.Execute("INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'), " +
                 "(583, 'Transmittal'), (584, 'MOM'), (585, 'ReferencedDocuments'), (586, 'CR'), (587, 'CN') ON CONFLICT (MSG_NO) DO NOTHING");
             // a letter and the correspondence that replies to it
             int iLetter = NewDocument(oTools, "A"), iReply = NewDocument(oTools, "A");

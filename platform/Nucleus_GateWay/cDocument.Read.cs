@@ -13,6 +13,9 @@ namespace Nucleus_GateWay
             " COALESCE((SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = DIA.LAST_EDITED_BY), UM.USER_NAME) AS LAST_EDITED_BY_USER FROM DOC_INFO_ASSO DIA LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID" +
             " LEFT JOIN USER_MSTR UM ON UM.LOGIN_NAME = DIA.CREATED_BY WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.LINK_OBJECT_TYPE = 0";
 
+        // The check-out status and icon of a workspace row, from the file's FILE_INDEX row (FI).
+        private const string sCoutStatus = " CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN 'IN' ELSE 'OUT' END AS COUT_STATUS, UPPER(CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN FI.FILE_TYPE ELSE '.CHECKOUTICON' END) AS FILE_ICONS";
+
         private void AddTable(DataSet oDs, string sName, string sSql, params object[] aoValues)
         {
             if (oDs.Tables.Contains(sName)) return;
@@ -117,7 +120,7 @@ namespace Nucleus_GateWay
                 foreach (string sCol in dView.Keys)
                     if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
                 string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_MCID, FI.COUT_PATH, FI.COUT_COMMENT, FI.CIN_COMMENT, FI.DOC_TYPE, G.GENEALOGY_STRING," +
-                    " CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN 'IN' ELSE 'OUT' END AS COUT_STATUS, UPPER(CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN FI.FILE_TYPE ELSE '.CHECKOUTICON' END) AS FILE_ICONS FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID" +
+                    sCoutStatus + " FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID" +
                     " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DV.GENO_KEY";
                 string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
                     "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere);
@@ -153,7 +156,7 @@ namespace Nucleus_GateWay
         {
             try
             {
-                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, OM.ORDER_NO, G.GENEALOGY_STRING FROM DOCDETAILS_VIEW DV JOIN DOC_INFO DI ON DI.IDOC_ID = DV.IDOC_ID" +
+                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, OM.ORDER_NO, G.GENEALOGY_STRING," + sCoutStatus + " FROM DOCDETAILS_VIEW DV JOIN DOC_INFO DI ON DI.IDOC_ID = DV.IDOC_ID" +
                     " LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DI.GENO_KEY WHERE ";
                 DataSet oDs;
                 if (aiDocIds != null)

@@ -112,12 +112,12 @@ namespace Shared
             return string.IsNullOrEmpty(sText) ? sDefault : sText;
         }
 
-        internal string ReadMessage(int iMsgNo)
+        internal string ReadMessage(int iMsgNo, string sTable = "SYS_MESSAGES")
         {
             try
             {
                 using (var oConn = new NpgsqlConnection(ConnectionString))
-                using (var oCmd = new NpgsqlCommand("SELECT MSG_TEXT FROM SYS_MESSAGES WHERE MSG_NO = @no", oConn))
+                using (var oCmd = new NpgsqlCommand("SELECT MSG_TEXT FROM " + sTable + " WHERE MSG_NO = @no", oConn))
                 {
                     oCmd.Parameters.AddWithValue("no", iMsgNo);
                     oConn.Open();

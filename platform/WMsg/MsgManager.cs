@@ -3,13 +3,18 @@ using Shared;
 
 namespace WMsg
 {
-    /// <summary>The message texts of the program, by id ("M_1344" or "1344"): the texts of SYS_MESSAGES through Tools.</summary>
+    /// <summary>The message texts of the program, by id ("M_1344" or "1344"): the texts of SYS_MESSAGES (captions: SYS_CAPTIONS) through Tools.</summary>
     public class MsgManager
     {
         public static string GetMessage(string Key)
         {
+            return Read(Key, "SYS_MESSAGES");
+        }
+
+        private static string Read(string Key, string sTable)
+        {
             int iMsgNo = MessageNumber(Key);
-            string sText = iMsgNo > 0 && Tools.oCurrent != null ? Tools.oCurrent.ReadMessage(iMsgNo) : null;
+            string sText = iMsgNo > 0 && Tools.oCurrent != null ? Tools.oCurrent.ReadMessage(iMsgNo, sTable) : null;
             return string.IsNullOrEmpty(sText) ? "Message " + Key : sText;
         }
 
@@ -23,10 +28,10 @@ namespace WMsg
             return GetMessage(Key);
         }
 
-        /// <summary>Captions (labels, titles) come from the same table.</summary>
+        /// <summary>Captions (labels, titles) are a list of their own (SYS_CAPTIONS): a number may be both a caption and a message.</summary>
         public static string GetCaptions(string Key)
         {
-            return GetMessage(Key);
+            return Read(Key, "SYS_CAPTIONS");
         }
 
         /// <summary>"M_1344" and "1344" are message 1344.</summary>
