@@ -246,12 +246,9 @@ namespace Document
                                                 foreach (FileInfo oFile in ofile)
                                                 {
                                                     int i = oFile.Name.LastIndexOf('.');
-                                                    // A file matches when its name without extension
-                                                    // appears anywhere in the filter text. Each
-                                                    // qualifying file overwrites the previous one, so
-                                                    // the last in GetFiles order stays, and that order
-                                                    // is not guaranteed.
-                                                    if (oCrieria[iCnt].Contains(oFile.Name.Substring(0, i).ToString()))
+                                                    // The file matches when the rule's value of this
+                                                    // filter was read from its name.
+                                                    if (oDsPropertyValue.Tables[0].Rows[iCnt]["FILE_NAME"].ToString() == oFile.Name)
                                                     {
                                                         oDrow["MATCH_ASSO_FILE"] = oFile.Name;
                                                         oDrow["FILE_NAME_WITHOUT_EXT"] = Path.GetFileNameWithoutExtension(oFile.Name);
@@ -271,7 +268,7 @@ namespace Document
                                                 foreach (FileInfo oFile in ofile)
                                                 {
                                                     int i = oFile.Name.LastIndexOf('.');
-                                                    if (oCrieria[iCnt].Contains(oFile.Name.Substring(0, i).ToString()))
+                                                    if (oDsPropertyValue.Tables[0].Rows[iCnt]["FILE_NAME"].ToString() == oFile.Name)
                                                     {
                                                         oDrow["MATCH_ASSO_FILE"] = oFile.Name;
                                                         oDrow["FILE_NAME_WITHOUT_EXT"] = Path.GetFileNameWithoutExtension(oFile.Name);

@@ -465,7 +465,7 @@ namespace Document
 
         private void btnSelectFolder_Click(object sender, EventArgs e)
         {
-
+            tsbtnSelectFolder_Click(sender, e);
         }
 
         private void repbtnMatchinSpector_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
@@ -494,6 +494,7 @@ namespace Document
 
         private void btnSave_Click(object sender, EventArgs e)
         {
+            tsbtnSave_Click(sender, e);
         }
 
         private void repositoryItemCheckEdit3_CheckStateChanged(object sender, EventArgs e)

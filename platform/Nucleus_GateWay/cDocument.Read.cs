@@ -14,7 +14,7 @@ namespace Nucleus_GateWay
             " LEFT JOIN USER_MSTR UM ON UM.LOGIN_NAME = DIA.CREATED_BY WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.LINK_OBJECT_TYPE = 0";
 
         // The check-out status and icon of a workspace row, from the file's FILE_INDEX row (FI).
-        private const string sCoutStatus = " CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN 'IN' ELSE 'OUT' END AS COUT_STATUS, UPPER(CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN FI.FILE_TYPE ELSE '.CHECKOUTICON' END) AS FILE_ICONS";
+        internal const string sCoutStatus = " CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN 'IN' ELSE 'OUT' END AS COUT_STATUS, UPPER(CASE WHEN COALESCE(FI.COUT_BY, '') = '' THEN FI.FILE_TYPE ELSE '.CHECKOUTICON' END) AS FILE_ICONS";
 
         private void AddTable(DataSet oDs, string sName, string sSql, params object[] aoValues)
         {

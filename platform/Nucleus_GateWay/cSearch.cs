@@ -72,7 +72,7 @@ namespace Nucleus_GateWay
                             lValues.Add(sKey);
                         }
                 }
-                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, FI.FILE_TYPE, OM.ORDER_NO, G.GENEALOGY_STRING, S.SHT_DESC," +
+                string sSql = "SELECT DV.*, FI.ORIGINAL_F_NAME, FI.COUT_BY, FI.COUT_PATH, FI.COUT_ON, FI.COUT_MCID, FI.FILE_TYPE, OM.ORDER_NO, G.GENEALOGY_STRING, S.SHT_DESC," + cDocument.sCoutStatus + "," +
                     " CASE WHEN COALESCE(FI.COUT_PATH, '') = '' THEN 'IN' ELSE 'OUT' END AS IN_OUT," +
                     " CASE WHEN DV.DOC_STATUS = 4 THEN 'Obsolete' ELSE CASE DV.DOC_STATUS WHEN 0 THEN 'Work in Progress' WHEN 1 THEN 'Issued' WHEN 2 THEN 'Workflow Completed' WHEN 3 THEN 'Released' END END AS STATUS_DISPLAY" +
                     " FROM DOCDETAILS_VIEW DV LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID" +
