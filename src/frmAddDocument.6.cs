@@ -922,7 +922,7 @@ namespace Document
         #endregion
 
         /// <summary>
-        /// Loads the link file types once and, where the configuration numbers sheets itself,
+        /// Loads the link file types of the project and, where the configuration numbers sheets itself,
         /// gives an empty sheet number the next one.
         /// </summary>
         private void ShowInitialDetailsforSheetNoandLinks(int iOrder_ID)
@@ -930,12 +930,13 @@ namespace Document
             string sErr = string.Empty;
             try
             {
-                if (oDsLinksTypes == null)
-                {
-                    string[] sSQL = new string[] { "*,SELECT * FROM DOC_LINK_TYPES" };
-                    if (oTools.GetData(oTools.Native, sSQL, ref oDsLinksTypes, ref sErr) != 1)
-                        oDsLinksTypes = null;
-                }
+                string[] sSQL = new string[] { "*,SELECT * FROM DOC_LINK_TYPES" };
+                if (oTools.GetData(oTools.Native, sSQL, ref oDsLinksTypes, ref sErr) != 1)
+                    oDsLinksTypes = null;
+                else
+                    // a project links the types set for it; Settings' types hold where there is no project (as the reference handler reads them)
+                    foreach (DataRow oDr in oDsLinksTypes.Tables[0].Select("ALLOW_LINKING = 1"))
+                        if (!new DocumentTools(ref oTools).IsLinkingEnabled(oDr["EXTENSION"].ToString(), iOrder_ID)) oDr["ALLOW_LINKING"] = 0;
                 if (iOrder_ID > 0 && sSHEETNO.Trim().Length == 0)
                     SetAutoSheetNo();
             }

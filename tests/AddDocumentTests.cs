@@ -147,27 +147,26 @@ namespace Tests
             Assert.Equal(iDocId, Convert.ToInt32(oDt.Rows[0]["OBJECT_ID"]));
         }
 
-        [Fact]
-        public void DrawingsReferencesAreListedAddedAndReferredTo()
+        // A drawing with its references (the CAD programs keep them in <file>.refs) added through the screen; .DWG is a link file
+        // type of Settings and, with bProjectTypes, of the project; the reference handler's list is taken and it is answered OK.
+        private static List<string> AddDrawing(Tools oTools, bool bProjectTypes, int iRefs, out List<string> rlstListed, out int riDocId)
         {
-            Tools oTools = NewTools();
             int iGeno = NewClass(false);
             string sDir = Path.Combine(Path.GetTempPath(), "cad-" + iGeno);
             Directory.CreateDirectory(sDir);
-            string sMain = Path.Combine(sDir, "site-" + iGeno + ".dwg"), sRef = "border-" + iGeno + ".dwg";
+            string sMain = Path.Combine(sDir, "site-" + iGeno + ".dwg");
+            string[] asRefs = Enumerable.Range(1, iRefs).Select(i => "border" + i + "-" + iGeno + ".dwg").ToArray();
             File.WriteAllText(sMain, "site");
-            File.WriteAllText(Path.Combine(sDir, sRef), "border");
-            // the drawing's references as the CAD programs keep them
-            File.WriteAllText(sMain + ".refs", sRef);
-            // drawings are linked files, for the project too
+            foreach (string sRef in asRefs) File.WriteAllText(Path.Combine(sDir, sRef), "border");
+            File.WriteAllText(sMain + ".refs", string.Join(Environment.NewLine, asRefs));
             TestDb.Execute("INSERT INTO DOC_LINK_TYPES (LINK_TYPE_ID, EXTENSION, FILE_TYPE, ALLOW_LINKING, ASSOCIATED_APPLICATION, IS_XREF_MANDATORY, FETCH_MODE, PROCESS_XREF_AUTOMATICALLY) VALUES (@g, '.DWG', 'Drawing', 1, 0, 1, 0, 0)", "g", iGeno);
-            TestDb.Execute("INSERT INTO ORDER_DOC_LINK_TYPES (ORDER_ID, LINK_TYPE_ID, ALLOW_LINKING, IS_XREF_MANDATORY, PROCESS_XREF_AUTOMATICALLY) VALUES (1, @g, 1, 1, 0)", "g", iGeno);
+            if (bProjectTypes)
+                TestDb.Execute("INSERT INTO ORDER_DOC_LINK_TYPES (ORDER_ID, LINK_TYPE_ID, ALLOW_LINKING, IS_XREF_MANDATORY, PROCESS_XREF_AUTOMATICALLY) VALUES (1, @g, 1, 1, 0)", "g", iGeno);
             List<string> lstListed = new List<string>();
             bool bAnswered = false;
-            int iDocId;
             try
             {
-                AddThroughScreen(oTools, iGeno, sMain, "CAD-" + iGeno, "Site", out iDocId, f =>
+                return AddThroughScreen(oTools, iGeno, sMain, "CAD-" + iGeno, "Site", out riDocId, f =>
                 {
                     // answered once: a handler still open afterwards is closed as any dialog
                     if (!(f is frmReferenceHandler) || bAnswered) return false;
@@ -180,14 +179,39 @@ namespace Tests
             }
             finally
             {
+                rlstListed = lstListed;
                 TestDb.Execute("DELETE FROM ORDER_DOC_LINK_TYPES WHERE LINK_TYPE_ID = @g", "g", iGeno);
                 TestDb.Execute("DELETE FROM DOC_LINK_TYPES WHERE LINK_TYPE_ID = @g", "g", iGeno);
             }
+        }
 
-            Assert.Contains(sRef, lstListed);
+        [Fact]
+        public void DrawingsReferencesAreListedAddedAndReferredTo()
+        {
+            Tools oTools = NewTools();
+            List<string> lstListed;
+            int iDocId;
+            AddDrawing(oTools, true, 1, out lstListed, out iDocId);
+
+            string sRef = lstListed.Single(s => s.StartsWith("border"));
             Assert.True(iDocId > 0);
             DataTable oDt = Query(oTools, "SELECT FI.ORIGINAL_F_NAME FROM DOC_INFO_LINKS L JOIN DOC_INFO DI ON DI.IDOC_ID = L.X_IDOC_ID JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE L.IDOC_ID = " + iDocId);
             Assert.Equal(sRef, oDt.Rows.Cast<DataRow>().Single()["ORIGINAL_F_NAME"].ToString());
+        }
+
+        // .DWG is a link file type of Settings only: the project links none, so the drawing is added as a file of its own.
+        [Fact]
+        public void DrawingOfAProjectWithoutLinkTypesIsAddedWithoutItsReferences()
+        {
+            Tools oTools = NewTools();
+            List<string> lstListed;
+            int iDocId;
+            List<string> lstMessages = AddDrawing(oTools, false, 2, out lstListed, out iDocId);
+
+            Assert.DoesNotContain(lstMessages, s => s.Contains("Object reference"));
+            Assert.Empty(lstListed);
+            Assert.True(iDocId > 0);
+            Assert.Equal(0, Query(oTools, "SELECT X_IDOC_ID FROM DOC_INFO_LINKS WHERE IDOC_ID = " + iDocId).Rows.Count);
         }
 
         [Fact]
