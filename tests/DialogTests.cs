@@ -567,5 +567,22 @@ namespace Tests
             Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
             Assert.Equal("second issue", VaultText(oTools, iDocId));
         }
+
+        // The box that says reference documents were added shows its whole message, OK and the don't-show-again box.
+        [Fact]
+        public void CustomMessageBoxShowsItsWholeMessage()
+        {
+            const string sMsg = "Reference documents successfully added.";
+            using (frmCustomMessageBox oBox = new frmCustomMessageBox(sMsg, "Document"))
+            {
+                oBox.Show();
+                Label lblMsg = (Label)oBox.Controls.Find("lblMsg", true)[0];
+                Assert.Equal(sMsg, lblMsg.Text);
+                Assert.True(TextRenderer.MeasureText(sMsg, lblMsg.Font, new System.Drawing.Size(lblMsg.Width, 0), TextFormatFlags.WordBreak).Height <= lblMsg.Height, "the message is cut");
+                Assert.Equal("OK", oBox.Controls.Find("button1", true)[0].Text);
+                Assert.Contains("show", oBox.Controls.Find("ChkDontShowMsg", true)[0].Text);
+                oBox.Close();
+            }
+        }
     }
 }

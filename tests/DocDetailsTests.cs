@@ -619,6 +619,24 @@ namespace Tests
             Assert.Equal("0 2", string.Join(" ", Query(oTools, "SELECT WR.STATUS, RH.SENT_TO_STAGE_ID FROM WF_RUN WR JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID = WR.RUN_ID AND RH.STATUS = 0 WHERE WR.RUN_ID = " + iRunId).Rows[0].ItemArray));
         }
 
+        // The workflow tab names the document's own workflow by caption 543, whose number is also a message.
+        [Fact]
+        public void WorkflowTabNamesTheDocumentsWorkflowByItsCaption()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            AssignWorkflow(oTools, iDocId);
+            string sLabel = null;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tbWF", true)[0];
+                Application.DoEvents();
+                sLabel = oFrm.Controls.Find("lblWF_Dtls", true)[0].Text;
+            });
+            Assert.Equal(WMsg.MsgManager.GetCaptions("M_543"), sLabel);
+            Assert.NotEqual(WMsg.MsgManager.GetMessage("M_543"), sLabel);
+        }
+
         [Fact]
         public void FlushWorkflowClosesTheDocumentsRunningWorkflow()
         {

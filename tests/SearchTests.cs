@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -139,19 +140,19 @@ namespace Tests
             oFrm.Close();
         }
 
-        [Fact]
-        public void GeneralTransmittalFromTheResultsHoldsTheFoundDocument()
+        // Searches the document by its number and sends the result in a general transmittal; the texts of the message boxes,
+        // closed as the user would, come back.
+        private static List<string> GeneralTransmittal(Tools oTools, string sDocNo)
         {
-            Tools oTools = LoggedIn();
-            string sDocNo = "SR-TR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            int iDocId = NewDocument(sDocNo);
+            List<string> lstShown = new List<string>();
             frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
-            // The confirmation of the new transmittal is closed as the user would.
             System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
             {
                 Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != oFrm && f.Text == oTools.ApplicationName);
-                if (oBox != null) oBox.DialogResult = DialogResult.OK;
+                if (oBox == null) return;
+                lstShown.Add(Convert.ToString(oBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oBox)));
+                oBox.DialogResult = DialogResult.OK;
             };
             try
             {
@@ -168,11 +169,36 @@ namespace Tests
                 oTimer.Stop();
                 oFrm.Close();
             }
+            return lstShown;
+        }
+
+        [Fact]
+        public void GeneralTransmittalFromTheResultsHoldsTheFoundDocument()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SR-TR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = NewDocument(sDocNo);
+            GeneralTransmittal(oTools, sDocNo);
 
             DataSet oDs = new DataSet();
             string sErr = "";
             Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT TRANS_ID FROM TRANS_DOC_DET WHERE IDOC_ID = " + iDocId }, ref oDs, ref sErr));
             Assert.Single(oDs.Tables[0].Rows.Cast<DataRow>());
+        }
+
+        // The seeded DOC-0002 is checked out: search refuses it with its message 475, whose number is also a caption.
+        [Fact]
+        public void CheckedOutDocumentIsRefusedForATransmittalWithItsMessage()
+        {
+            Tools oTools = LoggedIn();
+            List<string> lstShown = GeneralTransmittal(oTools, "DOC-0002");
+
+            Assert.Contains(WMsg.MsgManager.GetMessage("M_475"), lstShown);
+            Assert.DoesNotContain(WMsg.MsgManager.GetCaptions("M_475"), lstShown);
+            DataSet oDs = new DataSet();
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT TRANS_ID FROM TRANS_DOC_DET WHERE IDOC_ID = 2" }, ref oDs, ref sErr));
+            Assert.Empty(oDs.Tables[0].Rows);
         }
 
         [Fact]

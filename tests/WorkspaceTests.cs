@@ -666,15 +666,41 @@ namespace Tests
             oMail.Close();
         }
 
+        // My documents shows a document checked out to the user as out, and sends two others in a general transmittal.
+        [Fact]
+        public void MyDocumentsShowsTheCheckOutAndSendsAGeneralTransmittalOfTwoDocuments()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = { AddDocument(oTools, NewNo()), AddDocument(oTools, NewNo()) };
+            int iOut = AddDocument(oTools, NewNo());
+            TestDb.Execute("UPDATE FILE_INDEX SET COUT_BY = 'ADMIN', COUT_PATH = '/tmp/out.txt', IS_CHECKEDOUT = 1 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d)", "d", iOut);
+            string sStatus = null;
+            WithMainWindow(oTools, oMain =>
+            {
+                if (sStatus != null) return true;
+                frmMyDocumentWorkspace oMyDocs = oMain.OpenMyDocuments();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oMyDocs.Controls.Find("grdMyDoc", true)[0]).MainView;
+                Dictionary<int, int> dHandles = Enumerable.Range(0, oView.DataRowCount).ToDictionary(h => Convert.ToInt32(oView.GetDataRow(h)["IDOC_ID"]));
+                if (!dHandles.ContainsKey(iOut) || !aiDocs.All(dHandles.ContainsKey)) return false;
+                sStatus = oView.GetDataRow(dHandles[iOut])["COUT_STATUS"].ToString();
+                oView.ClearSelection();
+                foreach (int iDocId in aiDocs) oView.SelectRow(dHandles[iDocId]);
+                ((ToolStripMenuItem)Field(oMyDocs, "tsmGeneral")).PerformClick();
+                return true;
+            });
+            Assert.Equal("OUT", sStatus);
+            Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
+        }
+
         // Comment files named by two new routed documents' numbers, attached from the workspace's Comment files: the folder is chosen,
         // fnMatch sets the matching in the bulk attach window (fnAnswer answers the dialogs it opens), then the files are saved.
-        private static int[] CommentFilesAttached(Tools oTools, Action<Form> fnMatch, Func<Form, bool> fnAnswer = null)
+        private static int[] CommentFilesAttached(Tools oTools, Action<Form> fnMatch, Func<Form, bool> fnAnswer = null, string sNameEnd = "")
         {
             string[] asDocNos = { NewNo(), NewNo() };
             int[] aiDocs = Routed(oTools, asDocNos);
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sFolder);
-            foreach (string sDocNo in asDocNos) File.WriteAllText(Path.Combine(sFolder, sDocNo + ".txt"), "comments on " + sDocNo);
+            foreach (string sDocNo in asDocNos) File.WriteAllText(Path.Combine(sFolder, sDocNo + sNameEnd + ".txt"), "comments on " + sDocNo);
             ClickOnDocumentRows(oTools, aiDocs, "commentsToolStripMenuItem", null, oFrm =>
             {
                 FolderBrowserDialog oBrowse = oFrm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm) as FolderBrowserDialog;
@@ -703,7 +729,8 @@ namespace Tests
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
-        // The rule defined on the file names (from the start to the '.') gives each file's document number; the rule dialog shows its grid.
+        // The rule defined on the file names (from the start to the '_', chosen in the rule's Char To list) gives each file's
+        // document number; the rule dialog shows its grid; the folder is chosen with the form's button.
         [Fact]
         public void CommentFilesMatchedByARuleOnTheirNamesAreAttachedToTheirDocuments()
         {
@@ -711,18 +738,22 @@ namespace Tests
             bool bGridShown = false;
             int[] aiDocs = CommentFilesAttached(oTools, oFrm =>
             {
-                ((RadioButton)Field(oFrm, "rdbtnAdvancedOption")).Checked = true;
-                oFrm.GetType().GetMethod("lnklblAdvancedOption_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, new object[] { null, null });
+                ((RadioButton)Field(oFrm, "rdbtnAdvancedOption")).PerformClick();
+                LinkLabel oLink = (LinkLabel)Field(oFrm, "lnklblAdvancedOption");
+                Assert.True(oLink.Enabled);
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oLink, new object[] { new LinkLabelLinkClickedEventArgs(oLink.Links[0]) });
+                ((Button)Field(oFrm, "btnSelectFolder")).PerformClick();
             }, oFrm =>
             {
                 if (!(oFrm is frmAdvanceNumberingOption)) return false;
                 Control oGrid = (Control)Field(oFrm, "grdAdNumdering");
                 bGridShown = oFrm.ClientRectangle.Contains(oFrm.RectangleToClient(oGrid.RectangleToScreen(oGrid.ClientRectangle)));
                 ((Button)Field(oFrm, "btnAADD")).PerformClick();
-                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced")).SetRowCellValue(0, "NUMBER_TO", 3);
+                var oTo = ((DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox)Field(oFrm, "rpiTo")).Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Single(i => i.Description == "_");
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced")).SetRowCellValue(0, "NUMBER_TO", oTo.Value);
                 ((Button)Field(oFrm, "btnOKClose")).PerformClick();
                 return true;
-            });
+            }, "_rev0_c1");
             Assert.True(bGridShown, "the rules grid lies outside the dialog");
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
