@@ -702,8 +702,8 @@ namespace Document
                     {
                         if (oTools.GetNextID("NEXT_DOC_ID_ASSO", "SYS_COUNTERS", ref iAssoId, ref rsErr) != 1) throw new Exception(rsErr);
                         oDs = null;
-                        if (RunSql("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSOCIATION_TYPE, FILE_ID, " +
-                                   "ASSOC_PURPOSE, DESCRIPTION, RUN_ID, ROUTING_ID, ROUTING_SUB_ID, CREATED_BY, CREATED_ON) VALUES (@p0, @p1, '0', @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, now()) RETURNING DOC_ID_ASSO",
+                        if (RunSql("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, ASSO_ID, LINK_OBJECT_ID, LINK_OBJECT_TYPE, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO, ASSOCIATION_TYPE, FILE_ID, " +
+                                   "ASSOC_PURPOSE, DESCRIPTION, RUN_ID, ROUTING_ID, ROUTING_SUB_ID, CREATED_BY, CREATED_ON) VALUES (@p0, @p0, @p1, '0', @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, now()) RETURNING DOC_ID_ASSO",
                                    ref oDs, ref rsErr, iAssoId, iDocId, Convert.ToInt32(oRev), Convert.ToInt32(oVer), oTools.ConvertToInt(oDr["ASSOCIATION_TYPE"].ToString()), iFileId,
                                    oDr["ASSOC_PURPOSE"] == DBNull.Value ? null : oDr["ASSOC_PURPOSE"].ToString(), oDr["DESCRIPTION"] == DBNull.Value ? null : oDr["DESCRIPTION"].ToString(),
                                    AssoId(oDr, "RUN_ID"), AssoId(oDr, "ROUTING_ID"), AssoId(oDr, "ROUTING_SUB_ID"), oTools.LoginName) != 1)

@@ -586,7 +586,7 @@ namespace Document
             #region Property editors
 
         /// <summary>
-        /// Gives the focused property row its editor by DATA_TYPE (2 number, 3 date, otherwise
+        /// Gives the focused property row its editor by DATA_TYPE (a number, a date, otherwise
         /// text; a list value opens through the button editor) and opens it for editing when
         /// bAllowEdit or Apply/OK are available.
         /// </summary>
@@ -603,11 +603,13 @@ namespace Document
                 if (oDr.Table.Columns.Contains("IS_EDITABLE") && oDr["IS_EDITABLE"].ToString().Length > 0) int.TryParse(oDr["IS_EDITABLE"].ToString(), out iIsEditable);
                 if (oDr.Table.Columns.Contains("DATA_SIZE")) int.TryParse(oDr["DATA_SIZE"].ToString(), out iSize);
 
+                // a document property's date is DATA_TYPE 2 (number 1), a custom property's 3 (number 2)
+                int iDate = sPropertyFieldName.StartsWith("CHAR_") ? 3 : 2;
                 if (iIsLov == 1)
                     grdviewDoc.Columns["VALUE"].ColumnEdit = rpiButton;
-                else if (iDataType == 2)
+                else if (iDataType == iDate - 1)
                     grdviewDoc.Columns["VALUE"].ColumnEdit = rpiNumeric;
-                else if (iDataType == 3)
+                else if (iDataType == iDate)
                     grdviewDoc.Columns["VALUE"].ColumnEdit = rpiDate;
                 else
                 {

@@ -146,7 +146,7 @@ namespace FileManager
                 string sName = VaultName(iFileId, ref rsErr);
                 if (sName == null) return -1;
                 string sFile = FullPath(oTools, sName);
-                if (File.Exists(sFile)) File.Delete(sFile);
+                foreach (string sSide in new[] { "", ".fields", ".xfdf" }) if (File.Exists(sFile + sSide)) File.Delete(sFile + sSide);
                 oData.Exec("DELETE FROM FILE_INDEX WHERE FILE_ID = @p0", iFileId);
                 return 1;
             }

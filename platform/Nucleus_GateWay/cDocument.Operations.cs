@@ -7,6 +7,13 @@ namespace Nucleus_GateWay
 {
     public partial class cDocument
     {
+        // The program's one rule on numbers: no other document has the number and sheet.
+        private void CheckNumber(string sDocNo, string sSheet, int iDocId)
+        {
+            if (sDocNo.Length > 0 && Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM DOC_INFO WHERE DOC_NO = @p0 AND SHEET_NO = @p1 AND IDOC_ID <> @p2", sDocNo, sSheet, iDocId)) > 0)
+                throw new Exception("Document " + sDocNo + " sheet " + sSheet + " already exists.");
+        }
+
         // A new document: its file in FILE_INDEX, the document in DOC_INFO and its first revision in DOC_INFO_REV.
         public NucleusEnumerators.ReturnCode_Nucleus AddDocument(ref DataSet roDs, ref string rsErr, bool bCalledFromBulk, bool bAddFile)
         {
@@ -14,8 +21,7 @@ namespace Nucleus_GateWay
             return EachRow(ref roDs, "AddDocument", ref rsErr, oDr =>
             {
                 string sDocNo = GwData.Text(oDr, "DOC_NO"), sSheet = GwData.Text(oDr, "SHEET_NO");
-                if (sDocNo.Length > 0 && Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM DOC_INFO WHERE DOC_NO = @p0 AND SHEET_NO = @p1", sDocNo, sSheet)) > 0)
-                    throw new Exception("Document " + sDocNo + " sheet " + sSheet + " already exists.");
+                CheckNumber(sDocNo, sSheet, 0);
                 Dictionary<string, object> d = GwData.Values(oDr);
                 int iDocId = oData.NextID("NEXT_IDOC_ID");
                 int iFileId = GwData.Int(oDr, "FILE_ID");
@@ -136,6 +142,11 @@ namespace Nucleus_GateWay
                 DataRow oDoc = Doc(iDocId);
                 Dictionary<string, object> d = GwData.Values(oDr, true);
                 foreach (string s in new[] { "IDOC_ID", "FILE_ID", "VERSION_NO", "INT_REV_NO", "CREATED_BY", "CREATED_ON", "PROCESS_ID" }) d.Remove(s);
+                // a field the document's genealogy makes mandatory (OBJECT_GENO_FIELDS) is not emptied
+                foreach (DataRow oField in oData.Table("SELECT DISTINCT F.FIELD_NAME, COALESCE((SELECT MIN(M.FIELD_DESCRIPTION) FROM OBJECT_FIELD_MSTR M WHERE M.FIELD_NAME = F.FIELD_NAME), F.FIELD_NAME) " +
+                    "FROM OBJECT_GENO_FIELDS F WHERE F.GENO_KEY = @p0 AND F.IS_MANDATORY = 1", GwData.Int(oDoc, "GENO_KEY")).Rows)
+                    if (d.ContainsKey(oField[0].ToString()) && d[oField[0].ToString()] == null) throw new Exception(oField[1] + " is mandatory; it can't be emptied.");
+                CheckNumber(d.ContainsKey("DOC_NO") ? GwData.Text(oDr, "DOC_NO") : GwData.Text(oDoc, "DOC_NO"), d.ContainsKey("SHEET_NO") ? GwData.Text(oDr, "SHEET_NO") : GwData.Text(oDoc, "SHEET_NO"), iDocId);
                 d["LAST_EDITED_BY"] = oTools.LoginName;
                 d["LAST_EDITED_ON"] = DateTime.Now;
                 if (!bUpdateRevision && GwData.Text(oDr, "REV_NO_INDEX").Length > 0 && GwData.Int(oDr, "REV_NO_INDEX") > GwData.Int(oDoc, "REV_NO_INDEX"))
@@ -311,7 +322,7 @@ namespace Nucleus_GateWay
             catch (Exception ex) { return Fail(ex, "CheckoutPrerequisites", ref rsErr); }
         }
 
-        // Deletes the document with its revisions, links and associations (FILE_INDEX rows stay for the vault). With INT_REV_NO given and
+        // Deletes the document with its revisions, versions, links and associations (FILE_INDEX rows stay for the vault). With INT_REV_NO given and
         // other revisions left, only that revision goes with its versions; the current one's going takes the document back to the one before.
         public NucleusEnumerators.ReturnCode_Nucleus DeleteDocument(ref DataSet roDs, ref string rsErr)
         {
@@ -337,6 +348,7 @@ namespace Nucleus_GateWay
                 oData.Exec("DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 OR REF_IDOC_ID = @p0", iDocId);
                 oData.Exec("DELETE FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = 0", iDocId);
                 oData.Exec("DELETE FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", iDocId);
+                oData.Exec("DELETE FROM DOC_INFO_VER WHERE IDOC_ID = @p0", iDocId);
                 oData.Exec("DELETE FROM DOC_INFO_REV WHERE IDOC_ID = @p0", iDocId);
                 oData.Exec("DELETE FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId);
             });
@@ -568,7 +580,7 @@ namespace Nucleus_GateWay
                 oData.Update("DOC_INFO", d, "IDOC_ID", oDoc["IDOC_ID"]);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", oDoc["IDOC_ID"], "INT_REV_NO", oDoc["INT_REV_NO"]);
                 if (d.ContainsKey("VERSION_NO")) AddVersion(Convert.ToInt32(oDoc["IDOC_ID"]), oDoc["INT_REV_NO"], Convert.ToInt32(d["VERSION_NO"]), iNew);
-                oData.Update("FILE_INDEX", new Dictionary<string, object> { { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") } }, "FILE_ID", iNew);
+                oData.Update("FILE_INDEX", new Dictionary<string, object> { { "SOURCE_LOCATION", GwData.Value(oDr, "SOURCE_LOCATION") }, { "CIN_COMMENT", GwData.Value(oDr, "COMMENTS") } }, "FILE_ID", iNew);
             });
             AddResultTable(roDs);
             return eRet;

@@ -86,8 +86,9 @@ namespace Shared
         public int GenoKey { get; set; }
         public bool bAdminGroupUser { get; set; }
         public string Locale { get; set; } = "EN";
-        public string sLocalDateTimeFormat { get; set; } = "dd/MM/yyyy HH:mm:ss";
-        public string sLocalDateFormat { get; set; } = "dd/MM/yyyy";
+        // the dates shown are read back under the current culture, so they are written in its form
+        public string sLocalDateTimeFormat { get; set; } = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " HH:mm:ss";
+        public string sLocalDateFormat { get; set; } = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
         public string sLocalTimeFormat { get; set; } = "HH:mm:ss";
         public string DOC_OPERATION { get; set; }
         public string InventorMode { get; set; } = "Interactive";
