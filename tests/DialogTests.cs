@@ -554,6 +554,7 @@ namespace Tests
                 DataRow oDr = ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows[0];
                 oDr["REPLACE_FILE_NAME"] = sNewFile;
                 oDr["SELECT_REPLACE"] = 1;
+                oDr["REPLACE_COMMENT"] = "Site revision";
                 // enabled again as the shell's watcher does once the program is idle (HiddenDialogs)
                 oFrm.Enabled = true;
                 Click(oFrm, "btnOK");
@@ -566,6 +567,7 @@ namespace Tests
             oAnswer.Stop();
             Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
             Assert.Equal("second issue", VaultText(oTools, iDocId));
+            Assert.Equal("Site revision", Query(oTools, "SELECT CIN_COMMENT FROM FILE_INDEX WHERE FILE_ID = " + DocState(oTools, iDocId)["FILE_ID"]).Rows[0][0].ToString());
         }
     }
 }

@@ -254,21 +254,23 @@ namespace Tests
             Assert.Equal("", oDt.Rows[0]["COUT_BY"].ToString());
         }
 
-        // The description typed into the property grid and applied; returns the stored DOC_DESCRIPTION.
-        private static object ApplyDescription(Tools oTools, int iDocId, string sText)
+        // The property typed into the property grid and applied (a date as its editor's leave reads it); returns the stored column.
+        private static object ApplyProperty(Tools oTools, int iDocId, string sField, string sText, List<string> lstShown = null)
         {
-            OnScreen(oTools, iDocId, oFrm =>
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm =>
             {
                 var oGrid = (DevExpress.XtraGrid.GridControl)oFrm.Controls.Find("grdDocProperties", true)[0];
                 var oView = (DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView;
-                DataRow oDr = PropertyRow(oFrm, "DOC_DESCRIPTION");
-                int iHandle = oView.GetRowHandle(PropertyIndex(oFrm, "DOC_DESCRIPTION"));
+                DataRow oDr = PropertyRow(oFrm, sField);
+                int iHandle = oView.GetRowHandle(PropertyIndex(oFrm, sField));
                 oView.FocusedRowHandle = iHandle;
                 oView.SetRowCellValue(iHandle, oView.Columns["VALUE"], sText);
-                oDr["KEY_FIELD"] = sText;
+                if (oView.Columns["VALUE"].ColumnEdit?.Name == "rpiDate") Click(oFrm, "rpiDate_Leave");
+                else oDr["KEY_FIELD"] = sText;
                 ((Button)oFrm.Controls.Find("btnApply", true)[0]).PerformClick();
             });
-            return Query(oTools, "SELECT DOC_DESCRIPTION FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0];
+            lstShown?.AddRange(lstMessages);
+            return Query(oTools, "SELECT " + sField + " FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0];
         }
 
         [Fact]
@@ -276,7 +278,7 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-            Assert.Equal("Pump layout, second issue", ApplyDescription(oTools, iDocId, "Pump layout, second issue").ToString());
+            Assert.Equal("Pump layout, second issue", ApplyProperty(oTools, iDocId, "DOC_DESCRIPTION", "Pump layout, second issue").ToString());
         }
 
         [Fact]
@@ -284,7 +286,79 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-            Assert.Equal(DBNull.Value, ApplyDescription(oTools, iDocId, ""));
+            Assert.Equal(DBNull.Value, ApplyProperty(oTools, iDocId, "DOC_DESCRIPTION", ""));
+        }
+
+        [Fact]
+        public void AnEmptiedDocumentNumberIsKeptAndTheScreenSaysWhy()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            List<string> lstShown = new List<string>();
+            Assert.Equal(sDocNo, ApplyProperty(oTools, AddDocument(oTools, sDocNo), "DOC_NO", "", lstShown).ToString());
+            Assert.Contains(lstShown, s => s.Contains("mandatory"));
+        }
+
+        // A receipt date (a document property of DATA_TYPE 2) gets the date editor and is read back as the screen shows dates.
+        [Fact]
+        public void AReceiptDateTypedAsTheScreenShowsDatesIsStoredAsThatDate()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Assert.Equal(new DateTime(2026, 12, 14), ApplyProperty(oTools, iDocId, "EXPECTED_RCPT_DATE", new DateTime(2026, 12, 14).ToString(oTools.sLocalDateFormat)));
+        }
+
+        // Selects the first file listed under the Attachments tab and removes it; returns its listed name.
+        private static string RemoveListedAttachment(Form oFrm)
+        {
+            string sListed = null;
+            ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
+            var oTree = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlAD", true)[0];
+            foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oGroup in oTree.Nodes)
+            {
+                if (!oGroup.HasChildren) continue;
+                var oNode = ((DevExpress.XtraTreeList.Nodes.TreeListNodes)typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)
+                    .GetProperty("Nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oGroup))[0];
+                sListed = oNode.GetValue(5).ToString();
+                oTree.FocusedNode = oNode;
+                oNode.Selected = true;
+            }
+            Click(oFrm, "tsbtnRemove_Click");
+            return sListed;
+        }
+
+        [Fact]
+        public void ACommentFileAttachedInBulkIsRemovedWithItsVaultFiles()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string sFile = Path.Combine(Path.GetTempPath(), "comments-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".pdf"), sErr = "";
+            File.WriteAllText(sFile, "%PDF-1.4\n%%EOF\n");
+            File.WriteAllText(sFile + ".xfdf", "<xfdf xmlns=\"http://ns.adobe.com/xfdf/\"><annots/></xfdf>");
+            // the rows the bulk attach (frmBulkAttachSpector) hands to Add_Associated: a comment file of the document
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            DataSet oDs = null;
+            Assert.Equal(1, oDocTools.Get_Associated(ref oDs, ref sErr));
+            DataRow oDr = oDs.Tables[0].NewRow();
+            oDr["LINK_OBJECT_ID"] = iDocId;
+            oDr["ASSOCIATION_TYPE"] = 1;
+            oDs.Tables[0].Rows.Add(oDr);
+            Assert.Equal(1, oDocTools.Add_Associated(sFile, ref oDs, ref sErr));
+            string sVaultFile = Path.Combine(oTools.VaultPath, Query(oTools, "SELECT F.VAULT_PATH FROM DOC_INFO_ASSO A JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID WHERE A.LINK_OBJECT_ID = " + iDocId).Rows[0][0].ToString());
+            Assert.True(File.Exists(sVaultFile + ".xfdf"));
+            List<string> lstShown = OnScreen(oTools, iDocId, oFrm => RemoveListedAttachment(oFrm), oDlg => AnswerAttachmentDialogs(oDlg, sFile));
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]));
+            Assert.False(File.Exists(sVaultFile) || File.Exists(sVaultFile + ".xfdf"), string.Join(" | ", lstShown));
+        }
+
+        [Fact]
+        public void ADocumentDeletedFromTheScreenTakesItsVersionsWithIt()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemDelete_LinkClicked"), oDlg => AnswerAttachmentDialogs(oDlg, ""));
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0]));
+            Assert.Equal(0, Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_VER WHERE IDOC_ID = " + iDocId).Rows[0][0]));
         }
 
         [Fact]
@@ -301,17 +375,7 @@ namespace Tests
                 ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
                 Click(oFrm, "tsmAtttach_Click");
                 iAfterAdd = Convert.ToInt32(Query(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = " + iDocId).Rows[0][0]);
-                var oTree = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlAD", true)[0];
-                foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oGroup in oTree.Nodes)
-                {
-                    if (!oGroup.HasChildren) continue;
-                    var oNode = ((DevExpress.XtraTreeList.Nodes.TreeListNodes)typeof(DevExpress.XtraTreeList.Nodes.TreeListNode)
-                        .GetProperty("Nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oGroup))[0];
-                    sListed = oNode.GetValue(5).ToString();
-                    oTree.FocusedNode = oNode;
-                    oNode.Selected = true;
-                }
-                Click(oFrm, "tsbtnRemove_Click");
+                sListed = RemoveListedAttachment(oFrm);
             }, oDlg => AnswerAttachmentDialogs(oDlg, sFile));
             Assert.Equal(1, iAfterAdd);
             Assert.Equal(Path.GetFileName(sFile), sListed);

@@ -111,6 +111,38 @@ namespace Tests
             Assert.Equal(2, oVer.Tables[0].Rows.Count);
         }
 
+        // Bulk update as the update screen sends it: each row with its number and sheet; a number and sheet another document has is refused for that row only.
+        [Fact]
+        public void BulkUpdateRefusesTheNumberAndSheetOfAnotherDocument()
+        {
+            Tools oTools = LoggedIn();
+            string[] asNos = { "GW-" + Guid.NewGuid().ToString("N").Substring(0, 8), "GW-" + Guid.NewGuid().ToString("N").Substring(0, 8), "GW-" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            int[] aiDocs = { AddDocument(oTools, asNos[0]), AddDocument(oTools, asNos[1]), AddDocument(oTools, asNos[2]) };
+            cDocument oDoc = new cDocument(ref oTools);
+            string sErr = "";
+            DataSet oDs = null;
+            Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Success, oDoc.GetSchema_BulkUpdate(ref oDs, ref sErr));
+            // the first keeps its own number, the second is given the third's
+            object[,] aoRows = { { aiDocs[0], asNos[0], "Pump layout, second issue" }, { aiDocs[1], asNos[2], "Piping plan" } };
+            for (int i = 0; i < 2; i++)
+            {
+                DataRow oDr = oDs.Tables["INPUT_MAIN"].NewRow();
+                oDr["PROCESS_ID"] = i + 1;
+                oDr["IDOC_ID"] = aoRows[i, 0];
+                oDr["DOC_NO"] = aoRows[i, 1];
+                oDr["SHEET_NO"] = "1";
+                oDr["DOC_DESCRIPTION"] = aoRows[i, 2];
+                oDs.Tables["INPUT_MAIN"].Rows.Add(oDr);
+            }
+            Assert.Equal(NucleusEnumerators.ReturnCode_Nucleus.Failure, oDoc.BulkUpdate(ref oDs, ref sErr));
+            Assert.Equal(new[] { "1", "-1" }, new[] { oDs.Tables["INPUT_MAIN"].Rows[0]["_PROCESS_STATUS_"].ToString(), oDs.Tables["INPUT_MAIN"].Rows[1]["_PROCESS_STATUS_"].ToString() });
+            Assert.Contains("already exists", oDs.Tables["INPUT_MAIN"].Rows[1]["_NUCLEUS_ERROR_MESSAGE_"].ToString());
+            DataSet oNow = new DataSet();
+            oTools.GetData(oTools.Native, new[] { "*,SELECT DOC_NO, DOC_DESCRIPTION FROM DOC_INFO WHERE IDOC_ID IN (" + aiDocs[0] + ", " + aiDocs[1] + ") ORDER BY IDOC_ID" }, ref oNow, ref sErr);
+            Assert.Equal(asNos[0] + " Pump layout, second issue", oNow.Tables[0].Rows[0][0] + " " + oNow.Tables[0].Rows[0][1]);
+            Assert.Equal(asNos[1], oNow.Tables[0].Rows[1][0].ToString());
+        }
+
         [Fact]
         public void UnknownDocumentGivesFailureAndMessage()
         {

@@ -124,6 +124,8 @@ namespace Nucleus_GateWay
                 DataTable oDt = oDs.Tables.Add(sTable);
                 foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" || sCol == "FILE_ID" ? typeof(int) : typeof(string));
             }
+            // the bulk update takes no comment: it shows each row's _NUCLEUS_ERROR_MESSAGE_ under that name
+            if (sMethod == "cDocument.GetSchema_BulkUpdate") oDs.Tables["INPUT_MAIN"].Columns.Remove("COMMENTS");
             return oDs;
         }
     }
