@@ -204,7 +204,7 @@ INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED
 INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (474, 'Documents'), (475, 'Templates') ON CONFLICT (MSG_NO) DO NOTHING;
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The results of bulk add, bulk update and adding a new reference document.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'),
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'), (17281, 'The changes not yet saved will be lost. Do you want to close?'),
   (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- Bulk update's sheet import (a list already loaded is replaced, after a question; declined; a sheet naming no document of the update),
 -- a selection the bulk screens need, and Create Specter (made here, or asked of the server, whose conversion is attached later).
