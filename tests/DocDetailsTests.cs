@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Document;
@@ -566,6 +567,44 @@ namespace Tests
             List<string> lstMessages = OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiOpenDocument_LinkClicked"));
             Assert.DoesNotContain(lstMessages, m => m.Contains("cannot be added in this status"));
             Assert.Contains(lstMessages, m => m.Contains("Open the main document for commenting?"));
+        }
+
+        [Fact]
+        public void ADrawingsSpecterCreatedFromTheScreenIsAPdfNamingItsFile()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo, ".dwg");
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiCreateSpecter_LinkClicked"));
+            Assert.Contains(lstMessages, m => m.Contains("The specter has been created."));
+            DataRow oDr = Query(oTools, "SELECT FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM DOC_INFO_ASSO A JOIN FILE_INDEX FI ON FI.FILE_ID = A.FILE_ID WHERE A.ASSOCIATION_TYPE = 4 AND A.LINK_OBJECT_ID = " + iDocId).Rows[0];
+            Assert.Equal(sDocNo + "_specter.pdf", oDr["ORIGINAL_F_NAME"].ToString());
+            string sPdf = File.ReadAllText(Path.Combine(oTools.VaultPath, oDr["VAULT_PATH"].ToString()));
+            Assert.StartsWith("%PDF-", sPdf);
+            Assert.Contains("(" + sDocNo + ".dwg)", sPdf);
+        }
+
+        [Fact]
+        public void TheMainDocumentOpenedForCommentingIsRememberedForTheUser()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiOpenDocument_LinkClicked"), oDlg => AnswerAttachmentDialogs(oDlg, ""));
+            DataRow oDr = Query(oTools, "SELECT PATH, VERSION_NO FROM DOCUMENT_COMMENTING WHERE LOGIN_NAME = 'ADMIN' AND IDOC_ID = " + iDocId).Rows[0];
+            Assert.True(File.Exists(oDr["PATH"].ToString()));
+            Assert.Equal(1, Convert.ToInt32(oDr["VERSION_NO"]));
+        }
+
+        [Fact]
+        public void TheLastCommentedDocumentAskedForWithoutAnyTellsThereIsNoSpecter()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiOpenDocument_LinkClicked"), oDlg =>
+            {
+                if (oDlg.Controls.OfType<Button>().Any(b => b.Text == "No")) oDlg.DialogResult = DialogResult.No;
+            });
+            Assert.Contains(lstMessages, m => m.Contains("The document has no specter yet"));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -173,6 +174,42 @@ namespace Tests
             string sErr = "";
             Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT TRANS_ID FROM TRANS_DOC_DET WHERE IDOC_ID = " + iDocId }, ref oDs, ref sErr));
             Assert.Single(oDs.Tables[0].Rows.Cast<DataRow>());
+        }
+
+        [Fact]
+        public void ReplicationRequestFromTheResultsCopiesTheFileKeptOnAnotherServer()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SR-RP-" + Guid.NewGuid().ToString("N").Substring(0, 8), sErr = "", sName = sDocNo + ".txt";
+            int iDocId = NewDocument(sDocNo), iFileId = 0;
+            Assert.Equal(1, oTools.GetNextID("NEXT_FILE_ID", "SYS_COUNTERS", ref iFileId, ref sErr));
+            // the file is kept on a site server; the user is logged on to a server of its own vault folder
+            oTools.VaultPath = Path.Combine(Path.GetTempPath(), "search-vault-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(oTools.VaultPath);
+            File.WriteAllText(Path.Combine(oTools.VaultPath, sName), "kept on the site");
+            string sLocalVault = Path.Combine(Path.GetTempPath(), "search-local-" + Guid.NewGuid().ToString("N"));
+            oTools.LogOnServerID = iFileId * 10 + 1;
+            TestDb.Execute("INSERT INTO SERVER_MST (SERVER_ID, ALLOW_REPLICATION, DISABLED, SERVER_DESC, SERVER_VAULT_PATH) VALUES (@s, 1, 0, 'local', @v)", "s", oTools.LogOnServerID, "v", sLocalVault);
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID) VALUES (@f, @n, @n, @s)", "f", iFileId, "n", sName, "s", iFileId * 10 + 2);
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @d", "f", iFileId, "d", iDocId);
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                SetCriterion(oFrm, "DOC_NO", sDocNo);
+                Button(oFrm, "tsbtnSearch").PerformClick();
+                Assert.NotNull(WaitForResults(oFrm));
+                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField("tsmReplicationRequest", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+            }
+            finally
+            {
+                oFrm.Close();
+            }
+            Assert.Equal("kept on the site", File.ReadAllText(Path.Combine(sLocalVault, sName)));
+            DataSet oDs = new DataSet();
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT STATUS FROM FILE_REPLICA WHERE FILE_ID = " + iFileId + " AND SERVER_ID = " + oTools.LogOnServerID }, ref oDs, ref sErr));
+            Assert.Equal(2, Convert.ToInt32(oDs.Tables[0].Rows.Cast<DataRow>().Single()["STATUS"]));
         }
 
         [Fact]

@@ -247,15 +247,11 @@ namespace Tests
                 oFrm.Show();
                 DevExpress.XtraGrid.GridControl oGrid = Find<DevExpress.XtraGrid.GridControl>(oFrm, "gridControl1");
                 ((DevExpress.XtraGrid.Views.Grid.GridView)oGrid.MainView).FocusedRowHandle = 2;
-                // under the correspondence heading the user right-clicks the reply and detaches it
-                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(DevExpress.XtraGrid.GridControl).GetField("oDetailView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oGrid);
-                oGrid.FocusedView = oView;
-                int iRow = Enumerable.Range(0, oView.DataRowCount).Single(h => oView.GetDataRow(h)["IDOC_ID"].ToString() == iReply.ToString());
-                oView.FocusedRowHandle = iRow;
-                oView.FocusedColumn = oView.Columns["DOC_NO"];
-                oView.ClearSelection();
-                oView.SelectRow(iRow);
-                typeof(frmDocumentUsageInformation).GetMethod("gridView10_MouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, new object[] { oView, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+                // under the correspondence heading the user clicks the reply in the detail grid, right-clicks it and detaches it
+                DataGridView oDetail = ((SplitContainer)oGrid.Controls[0]).Panel2.Controls.OfType<DataGridView>().Single();
+                oDetail.Focus();
+                oDetail.CurrentCell = oDetail.Rows.Cast<DataGridViewRow>().Single(r => ((DataRowView)r.DataBoundItem)["IDOC_ID"].ToString() == iReply.ToString()).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oDetail, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
                 using (OnModal(f => { f.DialogResult = f.Controls.OfType<Button>().Any(b => b.Text == "Yes") ? DialogResult.Yes : DialogResult.OK; return false; }))
                     ((ToolStripMenuItem)typeof(frmDocumentUsageInformation).GetField("tsmDetach", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
             }

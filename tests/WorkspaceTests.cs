@@ -31,9 +31,9 @@ namespace Tests
         }
 
         // A document with its file in the vault, saved as the add-document screen saves it; returns its id.
-        private static int AddDocument(Tools oTools, string sDocNo)
+        private static int AddDocument(Tools oTools, string sDocNo, string sExt = ".txt")
         {
-            string sPath = Path.Combine(Path.GetTempPath(), sDocNo + ".txt"), sUrl = "", sErr = "";
+            string sPath = Path.Combine(Path.GetTempPath(), sDocNo + sExt), sUrl = "", sErr = "";
             File.WriteAllText(sPath, "pump layout");
             int iEncrypted = 0;
             Assert.Equal(1, new Nucleus_GateWay.cFileManager(ref oTools).UploadFile(sPath, ref sUrl, ref iEncrypted, ref sErr, 1, null));
@@ -546,6 +546,35 @@ namespace Tests
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE FI.COUT_BY = 'ADMIN' AND DI.IDOC_ID IN (" + sDocs + ")"));
             ClickOnDocumentRows(oTools, aiDocs, "checkInToolStripMenuItem");
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE COALESCE(FI.COUT_BY, '') = '' AND DI.VERSION_NO = 2 AND DI.IDOC_ID IN (" + sDocs + ")"));
+        }
+
+        [Fact]
+        public void CreateSpecterOfADocumentAndADrawingGivesEachAPdfSpecter()
+        {
+            Tools oTools = LoggedIn();
+            string[] asFiles = { NewNo() + ".docx", NewNo() + ".dwg" };
+            int[] aiDocs = asFiles.Select(s => AddDocument(oTools, Path.GetFileNameWithoutExtension(s), Path.GetExtension(s))).ToArray();
+            foreach (int iDocId in aiDocs) RouteTo(iDocId, "ADMIN");
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(oTools, aiDocs, "tsmCreateSpectre", lstShown, null, () => lstShown.Count > 0);
+            Assert.Contains(WMsg.MsgManager.GetMessage("M_3633"), lstShown);
+            for (int i = 0; i < aiDocs.Length; i++)
+            {
+                string sVaultPath = Value(oTools, "SELECT FI.VAULT_PATH FROM DOC_INFO_ASSO A JOIN FILE_INDEX FI ON FI.FILE_ID = A.FILE_ID WHERE A.ASSOCIATION_TYPE = 4 AND A.LINK_OBJECT_ID = " + aiDocs[i]);
+                Assert.Contains("(" + asFiles[i] + ")", File.ReadAllText(Path.Combine(oTools.VaultPath, sVaultPath)));
+            }
+        }
+
+        [Fact]
+        public void CheckInMarksTheReplicasOfTheOldFileForCopyingAgain()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            ClickOnDocumentRows(oTools, aiDocs, "checkOutToolStripMenuItem");
+            string sFileId = Value(oTools, "SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = " + aiDocs[0]);
+            TestDb.Execute("INSERT INTO FILE_REPLICA (FILE_ID, SERVER_ID, VAULT_PATH, LAST_ACCESSED, STATUS) VALUES (@f, 2, 'copy.txt', now(), 2)", "f", Convert.ToInt32(sFileId));
+            ClickOnDocumentRows(oTools, aiDocs, "checkInToolStripMenuItem");
+            Assert.Equal("0", Value(oTools, "SELECT STATUS FROM FILE_REPLICA WHERE SERVER_ID = 2 AND FILE_ID = " + sFileId));
         }
 
         [Fact]

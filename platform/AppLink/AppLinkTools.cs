@@ -116,19 +116,24 @@ namespace AppLink
         // The fields (title-block attributes, bookmarks) the native application keeps for sFile.
         internal static Dictionary<string, string> ReadFields(string sFile) { return Fields(sFile, null); }
 
-        // The fields of sFile through the application of its type; the values of dSet are written into them and saved first when given.
-        internal static Dictionary<string, string> Fields(string sFile, IDictionary<string, string> dSet)
+        // The PDF rendition (sPdf) of sFile, exported by the application of its type.
+        internal static void ExportPdf(string sFile, string sPdf) { Fields(sFile, null, sPdf); }
+
+        // The fields of sFile through the application of its type; the values of dSet are written into them and saved first when given, and the file is exported as the PDF sPdf when named.
+        internal static Dictionary<string, string> Fields(string sFile, IDictionary<string, string> dSet, string sPdf = null)
         {
             switch (Path.GetExtension(sFile).ToUpperInvariant())
             {
-                case ".DOC": case ".DOCX": case ".RTF": return Fields(new Word.WordApplication(), sFile, dSet);
-                case ".XLS": case ".XLSX": return Fields(new Excel.ExcelApplication(), sFile, dSet);
-                case ".DGN": return Fields(new MicroStation.MstnApplication(), sFile, dSet);
-                default: return Fields(new AutoCAD.AcadApplication(), sFile, dSet);
+                case ".DOC": case ".DOCX": case ".RTF": return Fields(new Word.WordApplication(), sFile, dSet, sPdf);
+                case ".XLS": case ".XLSX": return Fields(new Excel.ExcelApplication(), sFile, dSet, sPdf);
+                case ".PPT": case ".PPTX": return Fields(new PowerPoint.PowerPointApplication(), sFile, dSet, sPdf);
+                case ".VSD": case ".VSDX": return Fields(new Visio.VisioApplication(), sFile, dSet, sPdf);
+                case ".DGN": return Fields(new MicroStation.MstnApplication(), sFile, dSet, sPdf);
+                default: return Fields(new AutoCAD.AcadApplication(), sFile, dSet, sPdf);
             }
         }
 
-        private static Dictionary<string, string> Fields<TDocument>(HostFiles.HostApplication<TDocument> oApp, string sFile, IDictionary<string, string> dSet) where TDocument : HostFiles.HostDocument
+        private static Dictionary<string, string> Fields<TDocument>(HostFiles.HostApplication<TDocument> oApp, string sFile, IDictionary<string, string> dSet, string sPdf) where TDocument : HostFiles.HostDocument
         {
             try
             {
@@ -138,6 +143,7 @@ namespace AppLink
                     foreach (KeyValuePair<string, string> oField in dSet) oDoc.SetField(oField.Key, oField.Value);
                     oDoc.Save();
                 }
+                if (sPdf != null) oDoc.ExportAsFixedFormat(sPdf);
                 return new Dictionary<string, string>(oDoc.Fields, StringComparer.OrdinalIgnoreCase);
             }
             finally { oApp.Quit(); }

@@ -218,20 +218,31 @@ namespace FileManager
             oData.Exec("UPDATE FILE_INDEX SET IS_ENCRYPTED = 0 WHERE FILE_ID = @p0", iFileId);
         }
 
-        // Replication copies files between servers; with one vault server there is nothing to request or mark.
+        // Replication copies a file kept on another server into the vault of server iServerId (-1: the logged-on server) and records it in FILE_REPLICA.
         public int CheckAndRaiseReplicationRequest(int iObjectId, int iFileId, bool bQueue, bool bWait, string sLinkFile, int iServerId, ref string rsErr)
         {
-            return 1;
+            return RaiseReplicationRequest(iFileId, iServerId, bQueue, bWait, sLinkFile, 0, ref rsErr);
         }
 
         public int RaiseReplicationRequest(int iFileId, int iServerId, bool bQueue, bool bWait, string sFileUrl, int iPriority, ref string rsErr)
         {
-            return 1;
+            return oTools.RaiseReplicationRequest(iFileId, iServerId < 0 ? oTools.LogOnServerID : iServerId, sFileUrl, bQueue, ref rsErr);
         }
 
+        // The file's replicas are to be copied again (FILE_REPLICA.STATUS 0).
         public int MakeReplicationObsolete(int iFileId, ref string rsErr)
         {
-            return 1;
+            try
+            {
+                oData.Exec("UPDATE FILE_REPLICA SET STATUS = 0 WHERE FILE_ID = @p0", iFileId);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", "FileManager", " FileManager");
+                return -1;
+            }
         }
     }
 }

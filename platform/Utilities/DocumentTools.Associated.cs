@@ -135,7 +135,7 @@ namespace Utilities
             rsStatus = iStatus == 1 ? "Accepted" : iStatus == 2 ? "Rejected" : "Pending";
         }
 
-        /// <summary>The spectors of the document (Tables[0]: DOC_ID_ASSO, FILE_ID, ORIGINAL_F_NAME, DESCRIPTION, LINK_OBJECT_ID ...).</summary>
+        /// <summary>The spectors of the document (Tables[0]: DOC_ID_ASSO, FILE_ID, ORIGINAL_F_NAME, DESCRIPTION, LINK_OBJECT_ID ...); 0 (EmptyResults) with the message when it has none.</summary>
         public int CreateSpecter(int iDocId, ref DataSet roDs, ref string rsErr)
         {
             try
@@ -144,7 +144,9 @@ namespace Utilities
                 roDs.Tables.Add(UtilData.Query(oTools, "SELECT A.DOC_ID_ASSO, A.FILE_ID, F.ORIGINAL_F_NAME, A.DESCRIPTION, A.LINK_OBJECT_ID, A.LINK_OBJECT_VER_NO, " +
                     "CASE WHEN A.AUTO_ATTACH = 1 THEN 'YES' ELSE 'NO' END AS AUTO_ATTACH FROM DOC_INFO_ASSO A LEFT JOIN FILE_INDEX F ON F.FILE_ID = A.FILE_ID " +
                     "WHERE A.LINK_OBJECT_ID = @d AND A.ASSOCIATION_TYPE = @t ORDER BY A.CREATED_ON DESC", "d", iDocId, "t", iSpecterType));
-                return 1;
+                if (roDs.Tables[0].Rows.Count > 0) return 1;
+                rsErr = "The document has no specter yet; create its specter first.";
+                return 0;
             }
             catch (Exception ex)
             {
@@ -172,7 +174,7 @@ namespace Utilities
             }
         }
 
-        /// <summary>Makes the spector on this computer: a PDF file is its own rendition; other files need the PDF server (CreatePDFServerRequest).</summary>
+        /// <summary>Makes the spector on this computer: a PDF file is its own rendition; the application of another file's type (AppLink) exports it as a PDF.</summary>
         public int CreateSpector_Client(int iDocId, out DataSet roDs, ref string rsErr)
         {
             roDs = new DataSet();
@@ -185,13 +187,12 @@ namespace Utilities
                     return -1;
                 }
                 string sName = Convert.ToString(oDr["ORIGINAL_F_NAME"]);
-                if (!Path.GetExtension(sName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
-                {
-                    rsErr = "No PDF converter is available on this computer for " + Path.GetExtension(sName) + " files; request the PDF from the server.";
-                    return -1;
-                }
-                string sTemp = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(sName) + "_specter.pdf");
-                if (Copy_File(UtilData.ToInt(oDr["FILE_ID"]), ref sTemp, ref rsErr) < 1) return -1;
+                string sFolder = Path.Combine(Path.GetTempPath(), oTools.ApplicationName ?? "Document", "Specter");
+                string sTemp = Path.Combine(sFolder, Path.GetFileNameWithoutExtension(sName) + "_specter.pdf");
+                bool bPdf = Path.GetExtension(sName).Equals(".pdf", StringComparison.OrdinalIgnoreCase);
+                string sCopy = bPdf ? sTemp : Path.Combine(sFolder, sName);
+                if (Copy_File(UtilData.ToInt(oDr["FILE_ID"]), ref sCopy, ref rsErr) < 1) return -1;
+                if (!bPdf) AppLink.AppLinkTools.ExportPdf(sCopy, sTemp);
                 DataSet oDsAsso = new DataSet();
                 Get_Associated(ref oDsAsso, ref rsErr);
                 DataRow oDrAsso = oDsAsso.Tables[0].NewRow();
@@ -201,6 +202,7 @@ namespace Utilities
                 oDsAsso.Tables[0].Rows.Add(oDrAsso);
                 if (Add_Associated(sTemp, ref oDsAsso, ref rsErr) < 1) return -1;
                 File.Delete(sTemp);
+                File.Delete(sCopy);
                 return CreateSpecter(iDocId, ref roDs, ref rsErr);
             }
             catch (Exception ex)
@@ -489,15 +491,16 @@ namespace Utilities
         /// <summary>1 when the document's (latest) spector is opened for commenting: a copy the user may write.</summary>
         public int OpenSpecterForCommenting(DataTable oDtSpecter, int iDocId, ref string rsErr)
         {
-            return OpenForCommenting(oDtSpecter, ref rsErr);
+            return OpenForCommenting(oDtSpecter, iDocId, ref rsErr);
         }
 
         public int OpenDocForCommenting(DataTable oDtDoc, int iDocId, ref string rsErr)
         {
-            return OpenForCommenting(oDtDoc, ref rsErr);
+            return OpenForCommenting(oDtDoc, iDocId, ref rsErr);
         }
 
-        private int OpenForCommenting(DataTable oDt, ref string rsErr)
+        // The copy is the user's commenting session of the document (DOCUMENT_COMMENTING: one row per login and document).
+        private int OpenForCommenting(DataTable oDt, int iDocId, ref string rsErr)
         {
             if (oDt == null || oDt.Rows.Count == 0)
             {
@@ -507,6 +510,9 @@ namespace Utilities
             string sPath = Path.Combine(Path.GetTempPath(), oTools.ApplicationName ?? "Document", "Comments");
             Directory.CreateDirectory(sPath);
             if (Copy_File(UtilData.ToInt(oDt.Rows[0]["FILE_ID"]), ref sPath, ref rsErr) < 1) return -1;
+            DataRow oDoc = DocumentRow(iDocId);
+            UtilData.Execute(oTools, "DELETE FROM DOCUMENT_COMMENTING WHERE LOGIN_NAME = @l AND IDOC_ID = @d; INSERT INTO DOCUMENT_COMMENTING (LOGIN_NAME, PATH, IDOC_ID, MACHINE_NAME, VERSION_NO) VALUES (@l, @p, @d, @m, @v)",
+                "l", oTools.LoginName, "p", sPath, "d", iDocId, "m", Environment.MachineName, "v", oDoc == null ? 0 : UtilData.ToInt(oDoc["VERSION_NO"]));
             return View(sPath, ref rsErr);
         }
 

@@ -1,8 +1,10 @@
-// What the desktop-application stand-ins share: an application that opens, saves and closes files, keeping each file's fields (beside the file, in "<file>.fields") and the files it references ("<file>.refs").
+// What the desktop-application stand-ins share: an application that opens, saves and closes files, keeping each file's fields (beside the file, in "<file>.fields") and the files it references ("<file>.refs"),
+// and exports a file as a PDF: a plain one-page PDF naming the file and its fields.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 
 namespace HostFiles
 {
@@ -63,6 +65,31 @@ namespace HostFiles
             if (References.Count > 0) File.WriteAllLines(sPath + ".refs", References);
             FullName = sPath;
             Saved = true;
+        }
+
+        // The file exported as a PDF (ExportAsFixedFormat): one page that names the file and lists its fields.
+        public void ExportAsFixedFormat(string sPath)
+        {
+            StringBuilder sbText = new StringBuilder("BT /F1 12 Tf 72 780 Td 16 TL");
+            foreach (string sLine in new[] { Name }.Concat(Fields.Select(o => o.Key + ": " + o.Value)))
+                sbText.Append(" (" + sLine.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") '");
+            sbText.Append(" ET");
+            string[] asObjects = { "<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+                "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Resources << /Font << /F1 5 0 R >> >> /Contents 4 0 R >>",
+                "<< /Length " + sbText.Length + " >>\nstream\n" + sbText + "\nendstream", "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            StringBuilder sbPdf = new StringBuilder("%PDF-1.4\n");
+            List<int> aiOffsets = new List<int>();
+            for (int i = 0; i < asObjects.Length; i++)
+            {
+                aiOffsets.Add(sbPdf.Length);
+                sbPdf.Append((i + 1) + " 0 obj\n" + asObjects[i] + "\nendobj\n");
+            }
+            int iXref = sbPdf.Length;
+            sbPdf.Append("xref\n0 " + (asObjects.Length + 1) + "\n0000000000 65535 f \n");
+            foreach (int iOffset in aiOffsets) sbPdf.Append(iOffset.ToString("D10") + " 00000 n \n");
+            sbPdf.Append("trailer\n<< /Size " + (asObjects.Length + 1) + " /Root 1 0 R >>\nstartxref\n" + iXref + "\n%%EOF\n");
+            // one byte a character (Latin-1), so the offsets counted above are byte offsets
+            File.WriteAllBytes(sPath, Encoding.GetEncoding(28591).GetBytes(sbPdf.ToString()));
         }
 
         public void Close(bool bSave)

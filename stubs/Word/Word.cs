@@ -1,4 +1,4 @@
-// Stand-in for Word's automation interface (on the shared HostFiles core): its files keep their bookmarks (beside the file, in "<file>.fields") and the files they reference ("<file>.refs").
+// Stand-in for Word's automation interface (on the shared HostFiles core): its files keep their bookmarks (beside the file, in "<file>.fields") and the files they reference ("<file>.refs"); it exports a file as a PDF (one page naming the file and its fields).
 namespace Word
 {
     public class WordApplication : HostFiles.HostApplication<WordDocument>

@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.Data;
@@ -128,6 +129,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             oDetail.oGrid = oGrid;
             oDetail.SetSource(new DataView(oRelation.ChildTable, ChildFilter(oRelation, oRow), "", DataViewRowState.CurrentRows));
+            // the detail view raises the handlers the form gave its level template
+            for (Type oType = typeof(GridView); oTemplate != null && oType != typeof(Component); oType = oType.BaseType)
+                foreach (EventInfo oEvent in oType.GetEvents(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    FieldInfo oField = oType.GetField(oEvent.Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                    if (oField != null) oField.SetValue(oDetail, oField.GetValue(oTemplate));
+                }
             oDetailViews[oKey] = oDetail;
             return oDetail;
         }
