@@ -448,6 +448,9 @@ namespace Tests
             string sLogin, sErr = "";
             Tools oTools = SignerLoggedIn(out sLogin);
             int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".docx");
+            // signed electronically (Yes), which needs the document's specter
+            DataSet oDs;
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).CreateSpector_Client(iDocId, out oDs, ref sErr));
             OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiAddSignature_LinkClicked"), oDlg => AnswerAttachmentDialogs(oDlg, ""));
             DataRow oDr = Query(oTools, "SELECT FILE_ID, VERSION_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0];
             Assert.Equal(2, Convert.ToInt32(oDr["VERSION_NO"]));

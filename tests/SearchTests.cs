@@ -75,6 +75,25 @@ namespace Tests
             }
         }
 
+        // Searches the document number and clicks the named item of the results' menu on the document found.
+        private static void ClickOnResult(Tools oTools, string sDocNo, string sMenuItem)
+        {
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                SetCriterion(oFrm, "DOC_NO", sDocNo);
+                Button(oFrm, "tsbtnSearch").PerformClick();
+                Assert.NotNull(WaitForResults(oFrm));
+                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField(sMenuItem, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+            }
+            finally
+            {
+                oFrm.Close();
+            }
+        }
+
         [Fact]
         public void SearchByDocumentNumberShowsTheDocument()
         {
@@ -146,28 +165,21 @@ namespace Tests
             Tools oTools = LoggedIn();
             string sDocNo = "SR-TR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int iDocId = NewDocument(sDocNo);
-            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
             // The confirmation of the new transmittal is closed as the user would.
             System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
             {
-                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != oFrm && f.Text == oTools.ApplicationName);
+                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == oTools.ApplicationName);
                 if (oBox != null) oBox.DialogResult = DialogResult.OK;
             };
+            oTimer.Start();
             try
             {
-                oFrm.Show();
-                Application.DoEvents();
-                SetCriterion(oFrm, "DOC_NO", sDocNo);
-                Button(oFrm, "tsbtnSearch").PerformClick();
-                Assert.NotNull(WaitForResults(oFrm));
-                oTimer.Start();
-                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField("tsmGeneralTrans", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+                ClickOnResult(oTools, sDocNo, "tsmGeneralTrans");
             }
             finally
             {
                 oTimer.Stop();
-                oFrm.Close();
             }
 
             DataSet oDs = new DataSet();
@@ -192,20 +204,7 @@ namespace Tests
             TestDb.Execute("INSERT INTO SERVER_MST (SERVER_ID, ALLOW_REPLICATION, DISABLED, SERVER_DESC, SERVER_VAULT_PATH) VALUES (@s, 1, 0, 'local', @v)", "s", oTools.LogOnServerID, "v", sLocalVault);
             TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID) VALUES (@f, @n, @n, @s)", "f", iFileId, "n", sName, "s", iFileId * 10 + 2);
             TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @d", "f", iFileId, "d", iDocId);
-            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
-            try
-            {
-                oFrm.Show();
-                Application.DoEvents();
-                SetCriterion(oFrm, "DOC_NO", sDocNo);
-                Button(oFrm, "tsbtnSearch").PerformClick();
-                Assert.NotNull(WaitForResults(oFrm));
-                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField("tsmReplicationRequest", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
-            }
-            finally
-            {
-                oFrm.Close();
-            }
+            ClickOnResult(oTools, sDocNo, "tsmReplicationRequest");
             Assert.Equal("kept on the site", File.ReadAllText(Path.Combine(sLocalVault, sName)));
             DataSet oDs = new DataSet();
             Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT STATUS FROM FILE_REPLICA WHERE FILE_ID = " + iFileId + " AND SERVER_ID = " + oTools.LogOnServerID }, ref oDs, ref sErr));
