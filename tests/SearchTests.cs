@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -68,6 +69,25 @@ namespace Tests
                 SetCriterion(oFrm, sField, sValue);
                 Button(oFrm, "tsbtnSearch").PerformClick();
                 return WaitForResults(oFrm);
+            }
+            finally
+            {
+                oFrm.Close();
+            }
+        }
+
+        // Searches the document number and clicks the named item of the results' menu on the document found.
+        private static void ClickOnResult(Tools oTools, string sDocNo, string sMenuItem)
+        {
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                SetCriterion(oFrm, "DOC_NO", sDocNo);
+                Button(oFrm, "tsbtnSearch").PerformClick();
+                Assert.NotNull(WaitForResults(oFrm));
+                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField(sMenuItem, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
             }
             finally
             {
@@ -145,29 +165,22 @@ namespace Tests
         private static List<string> GeneralTransmittal(Tools oTools, string sDocNo)
         {
             List<string> lstShown = new List<string>();
-            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
             System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
             {
-                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != oFrm && f.Text == oTools.ApplicationName);
+                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == oTools.ApplicationName);
                 if (oBox == null) return;
                 lstShown.Add(Convert.ToString(oBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oBox)));
                 oBox.DialogResult = DialogResult.OK;
             };
+            oTimer.Start();
             try
             {
-                oFrm.Show();
-                Application.DoEvents();
-                SetCriterion(oFrm, "DOC_NO", sDocNo);
-                Button(oFrm, "tsbtnSearch").PerformClick();
-                Assert.NotNull(WaitForResults(oFrm));
-                oTimer.Start();
-                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField("tsmGeneralTrans", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+                ClickOnResult(oTools, sDocNo, "tsmGeneralTrans");
             }
             finally
             {
                 oTimer.Stop();
-                oFrm.Close();
             }
             return lstShown;
         }
@@ -199,6 +212,29 @@ namespace Tests
             string sErr = "";
             Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT TRANS_ID FROM TRANS_DOC_DET WHERE IDOC_ID = 2" }, ref oDs, ref sErr));
             Assert.Empty(oDs.Tables[0].Rows);
+        }
+
+        [Fact]
+        public void ReplicationRequestFromTheResultsCopiesTheFileKeptOnAnotherServer()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "SR-RP-" + Guid.NewGuid().ToString("N").Substring(0, 8), sErr = "", sName = sDocNo + ".txt";
+            int iDocId = NewDocument(sDocNo), iFileId = 0;
+            Assert.Equal(1, oTools.GetNextID("NEXT_FILE_ID", "SYS_COUNTERS", ref iFileId, ref sErr));
+            // the file is kept on a site server; the user is logged on to a server of its own vault folder
+            oTools.VaultPath = Path.Combine(Path.GetTempPath(), "search-vault-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(oTools.VaultPath);
+            File.WriteAllText(Path.Combine(oTools.VaultPath, sName), "kept on the site");
+            string sLocalVault = Path.Combine(Path.GetTempPath(), "search-local-" + Guid.NewGuid().ToString("N"));
+            oTools.LogOnServerID = iFileId * 10 + 1;
+            TestDb.Execute("INSERT INTO SERVER_MST (SERVER_ID, ALLOW_REPLICATION, DISABLED, SERVER_DESC, SERVER_VAULT_PATH) VALUES (@s, 1, 0, 'local', @v)", "s", oTools.LogOnServerID, "v", sLocalVault);
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID) VALUES (@f, @n, @n, @s)", "f", iFileId, "n", sName, "s", iFileId * 10 + 2);
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @d", "f", iFileId, "d", iDocId);
+            ClickOnResult(oTools, sDocNo, "tsmReplicationRequest");
+            Assert.Equal("kept on the site", File.ReadAllText(Path.Combine(sLocalVault, sName)));
+            DataSet oDs = new DataSet();
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT STATUS FROM FILE_REPLICA WHERE FILE_ID = " + iFileId + " AND SERVER_ID = " + oTools.LogOnServerID }, ref oDs, ref sErr));
+            Assert.Equal(2, Convert.ToInt32(oDs.Tables[0].Rows.Cast<DataRow>().Single()["STATUS"]));
         }
 
         [Fact]
