@@ -103,6 +103,13 @@ INSERT INTO NGEN_TEMPLATE_BLOCKS (TEMPLATE_ID, BLOCK_SEQ, BLOCK_TYPE, BLOCK_VALU
   (1, 1, 'TEXT', 'DOC-', NULL), (1, 2, 'DATE', 'yyyy', NULL), (1, 3, 'TEXT', '-', NULL), (1, 4, 'SERIAL', NULL, 5);
 -- The first project numbers its documents with it.
 INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1);
+-- Level 1 numbers its documents with it; the numbering dialog's template picker offers the project template (module 3).
+UPDATE DP_LEVEL_DOC SET DOC_NUM_TMPL_ID = 1 WHERE GENO_KEY = 1;
+-- Its documents' origin: bulk add's sheet import finds a level through it.
+INSERT INTO DOC_ORG_MSTR (ID, CODE, DESCR) VALUES (0, 'CLT', 'Client');
+UPDATE DP_LEVEL_DOC SET DOC_ORIGIN_CODE = 0 WHERE GENO_KEY = 1;
+INSERT INTO NGEN_TEMPLATE_MASTER (TEMPLATE_ID, TEMPLATE_CODE, TEMPLATE_DESC, MODULE_ID) VALUES (2, 'PRJ', 'Project document number', 3);
+INSERT INTO NGEN_TEMPLATE_BLOCKS (TEMPLATE_ID, BLOCK_SEQ, BLOCK_TYPE, BLOCK_VALUE, BLOCK_LENGTH) VALUES (2, 1, 'TEXT', 'PRJ-', NULL), (2, 2, 'SERIAL', NULL, 5);
 
 -- The headings of the where-used screen.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),

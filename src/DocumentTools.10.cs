@@ -730,11 +730,12 @@ namespace Document
 
                     // Assigning a SHEET_SIZE of the wrong type throws. The row is then only
                     // commented, not skipped, but the non-empty comment removes it before
-                    // submission.
+                    // submission. Bulk add's rows keep the size's id in SHEETSIZE_ID and its text in SHEET_SIZE.
                     try
                     {
-                        if (oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["SHEET_SIZE"] != DBNull.Value && oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["SHEET_SIZE"].ToString() != "")
-                            oDrToAdd["SHEET_SIZE"] = oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["SHEET_SIZE"];
+                        string sSheetSizeCol = oDsDocumentsToSave.Tables["DOCUMENTS"].Columns.Contains("SHEETSIZE_ID") && oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["SHEETSIZE_ID"] != DBNull.Value ? "SHEETSIZE_ID" : "SHEET_SIZE";
+                        if (oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex][sSheetSizeCol] != DBNull.Value && oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex][sSheetSizeCol].ToString() != "")
+                            oDrToAdd["SHEET_SIZE"] = oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex][sSheetSizeCol];
                     }
                     catch
                     {

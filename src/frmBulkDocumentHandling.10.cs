@@ -870,7 +870,7 @@ namespace Document
 
                         // Records are saved while the upload may still be running. A save failure
                         // without a message is reported as M_6609.
-                        e = new frmBulkDocumentUpdate(ref oTools).BulkImportDocuments(dsSheet, ref msg);
+                        e = BulkImportDocuments(dsSheet, ref msg);
                         if (e != 1)
                         {
                             if (msg.Length > 0)

@@ -268,6 +268,20 @@ namespace Document
 			}
 		}
 		
+		private void navBarItemGenTemplt_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+		{
+			string sErr = string.Empty;
+			if (GenerateExcelTemplateDocuments(0, string.Empty, true, ref sErr) != 1 && sErr.Length > 0)
+				MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		}
+
+		private void navBarItemBulkImprt_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+		{
+			string sErr = string.Empty;
+			if (ImportFromExcelDocuments(ref sErr) != 1 && sErr.Length > 0)
+				MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		}
+
 		private void navBarItemNumbOptions_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
 		{
 			try

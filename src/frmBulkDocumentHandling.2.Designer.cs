@@ -592,48 +592,7 @@ namespace Document
                     if (System.IO.Directory.Exists(sPath)) lstFiles.AddRange(System.IO.Directory.GetFiles(sPath));
                     else if (System.IO.File.Exists(sPath)) lstFiles.Add(sPath);
                 }
-                DataTable oDt = oDsGrid.Tables["Documents"];
-                foreach (string sFile in lstFiles)
-                {
-                    DataRow oDataRow = oDt.NewRow();
-                    iUniqueID = iUniqueID + 1;
-                    oDataRow["SRLNO"] = oDt.Rows.Count + 1;
-                    oDataRow["UNIQUE_ID"] = iUniqueID;
-                    oDataRow["TASK_ID"] = 0;
-                    oDataRow["FILE_PATH"] = sFile;
-                    oDataRow["FILE_NAME"] = System.IO.Path.GetFileName(sFile);
-                    oDataRow["IS_ADD_PHY_DOC"] = 1;
-                    oDataRow["DOCUMENT_GENEALOGY"] = sGenealogyString;
-                    oDataRow["DOCUMENT_GENEALOGYID"] = iExGenoKey;
-                    oDataRow["DOCUMENT_ID"] = 0;
-                    if (oDt.Columns.Contains("PF_ID")) { oDataRow["PF_ID"] = iFolderID; oDataRow["PF_NAME"] = strPFName; }
-                    oDataRow["REV_NO"] = sDefaultRevNo;
-                    oDataRow["REV_NO_ID"] = iDefaultInTRevNo;
-                    oDataRow["REV_ID"] = iDefaultRevID;
-                    oDataRow["USER_REV_NO_ID"] = 0;
-                    oDataRow["USER_INT_REV_ID"] = 0;
-                    oDataRow["SHEET_NO"] = 1;
-                    oDataRow["SHEET_DESC"] = String.Empty;
-                    oDataRow["NO_OF_SHEETS"] = 1;
-                    oDataRow["PROJECT_ID"] = iOrderId > 0 ? iOrderId : 0;
-                    if (iOrderId > 0) oDataRow["PROJECT_NO"] = sOrderNo;
-                    oDataRow["WF_TEAM_ID"] = 0;
-                    oDataRow["ADD_AS_RELEASED"] = 0;
-                    oDataRow["IS_IMPORTED"] = 0;
-                    oDataRow["IS_TASKDOCUMENT"] = 0;
-                    oDataRow["DOCUMENT_ADDED"] = 0;
-                    oDataRow["DOCUMENT_ROUTED"] = 0;
-                    oDataRow["ROUTE_REQUIERED"] = 0;
-                    oDataRow["WEIGHTAGE"] = 1;
-                    oDataRow["IS_INSIDE_TASK"] = 0;
-                    oDataRow["IS_LINKED"] = 0;
-                    oDataRow["REPLY_REQUIRED"] = 0;
-                    oDataRow["AGEING_DAYS_PRIORITY"] = 0;
-                    oDataRow["IS_TASK_RESERVED"] = 0;
-                    oDataRow["GENO_TYPE"] = 0;
-                    oDataRow["VALUE_CHANGED"] = 0;
-                    oDt.Rows.Add(oDataRow);
-                }
+                foreach (string sFile in lstFiles) AddFileRow(sFile);
                 oDsGrid.AcceptChanges();
                 // a mail handed over with its attachments: its row takes the mail's sender, recipients and subject
                 string sErr = string.Empty;
@@ -642,6 +601,90 @@ namespace Document
             catch (Exception ex)
             {
                 oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+            }
+        }
+
+        /// <summary>
+        /// Adds a grid row for the file sFile with the form's defaults; the row is returned.
+        /// </summary>
+        private DataRow AddFileRow(string sFile)
+        {
+            DataTable oDt = oDsGrid.Tables["Documents"];
+            DataRow oDataRow = oDt.NewRow();
+            iUniqueID = iUniqueID + 1;
+            oDataRow["SRLNO"] = oDt.Rows.Count + 1;
+            oDataRow["UNIQUE_ID"] = iUniqueID;
+            oDataRow["TASK_ID"] = 0;
+            oDataRow["FILE_PATH"] = sFile;
+            oDataRow["FILE_NAME"] = System.IO.Path.GetFileName(sFile);
+            oDataRow["IS_ADD_PHY_DOC"] = 1;
+            oDataRow["DOCUMENT_GENEALOGY"] = sGenealogyString;
+            oDataRow["DOCUMENT_GENEALOGYID"] = iExGenoKey;
+            oDataRow["DOCUMENT_ID"] = 0;
+            if (oDt.Columns.Contains("PF_ID")) { oDataRow["PF_ID"] = iFolderID; oDataRow["PF_NAME"] = strPFName; }
+            oDataRow["REV_NO"] = sDefaultRevNo;
+            oDataRow["REV_NO_ID"] = iDefaultInTRevNo;
+            oDataRow["REV_ID"] = iDefaultRevID;
+            oDataRow["USER_REV_NO_ID"] = 0;
+            oDataRow["USER_INT_REV_ID"] = 0;
+            oDataRow["SHEET_NO"] = 1;
+            oDataRow["SHEET_DESC"] = String.Empty;
+            oDataRow["NO_OF_SHEETS"] = 1;
+            oDataRow["PROJECT_ID"] = iOrderId > 0 ? iOrderId : 0;
+            if (iOrderId > 0) oDataRow["PROJECT_NO"] = sOrderNo;
+            oDataRow["WF_TEAM_ID"] = 0;
+            oDataRow["ADD_AS_RELEASED"] = 0;
+            oDataRow["IS_IMPORTED"] = 0;
+            oDataRow["IS_TASKDOCUMENT"] = 0;
+            oDataRow["DOCUMENT_ADDED"] = 0;
+            oDataRow["DOCUMENT_ROUTED"] = 0;
+            oDataRow["ROUTE_REQUIERED"] = 0;
+            oDataRow["WEIGHTAGE"] = 1;
+            oDataRow["IS_INSIDE_TASK"] = 0;
+            oDataRow["IS_LINKED"] = 0;
+            oDataRow["REPLY_REQUIRED"] = 0;
+            oDataRow["AGEING_DAYS_PRIORITY"] = 0;
+            oDataRow["IS_TASK_RESERVED"] = 0;
+            oDataRow["GENO_TYPE"] = 0;
+            oDataRow["VALUE_CHANGED"] = 0;
+            oDt.Rows.Add(oDataRow);
+            return oDataRow;
+        }
+
+        /// <summary>
+        /// Puts the rows of an imported bulk-add sheet (ImportFromExcelDocuments) into the grid for Add to Vault:
+        /// a row per file with the sheet's values; 1, or -1 with rsErr.
+        /// </summary>
+        private int BulkImportDocuments(DataSet oDsExcel, ref string rsErr)
+        {
+            // sheet column (as the import names it) -> grid column
+            string[,] asMap = { { "GENEALOGY_STRING", "DOCUMENT_GENEALOGY" }, { "GENO_KEY", "DOCUMENT_GENEALOGYID" }, { "DOCUMENT_NO", "DOCUMENT_NO" }, { "DOC_DESCRIPTION", "DOCUMENT_DESC" },
+                { "USER_REV_NO", "REV_NO" }, { "REV_ID", "REV_ID" }, { "USER_REV_NO_1", "USER_REV_NO" }, { "SHEET_NO", "SHEET_NO" }, { "NO_OF_SHEETS", "NO_OF_SHEETS" },
+                { "SHEET_DESC", "SHEET_SIZE" }, { "SHEET_SIZE", "SHEETSIZE_ID" }, { "END_OF_LIFE", "END_OF_LIFE" }, { "PROJECT_NO", "PROJECT_NO" }, { "CLIENT_DOC_NO", "CLIENT_DOC_NO" },
+                { "VENDOR_DOC_NO", "VENDOR_DOC_NO" }, { "WF_TEAM_NAME", "WF_TEAM_NAME" }, { "WF_TEAM_ID", "WF_TEAM_ID" }, { "GENO_TYPE", "GENO_TYPE" }, { "DOC_NUM_TMPL_ID", "DOC_NUM_TMPL_ID" },
+                { "DOC_ORIGIN_TYPE", "DOC_ORIGIN_TYPE" }, { "DOC_ORIGIN", "DOC_ORIGIN" }, { "DOC_ORIGIN_NAME", "DOC_ORIGIN_NAME" }, { "ERR_COMMENTS", "COMMENTS" } };
+            try
+            {
+                DataTable oDt = oDsGrid.Tables["Documents"];
+                foreach (DataRow oDrSheet in oDsExcel.Tables[0].Rows)
+                {
+                    DataRow oDr = AddFileRow(oDrSheet["ORIGINAL_F_NAME"].ToString());
+                    for (int i = 0; i < asMap.GetLength(0); i++)
+                        if (oDrSheet.Table.Columns.Contains(asMap[i, 0]) && oDt.Columns.Contains(asMap[i, 1]) && oDrSheet[asMap[i, 0]].ToString().Length > 0)
+                            oDr[asMap[i, 1]] = oDrSheet[asMap[i, 0]];
+                    if (Convert.ToInt32(oDrSheet["ORDER_ID"]) > 0) oDr["PROJECT_ID"] = oDrSheet["ORDER_ID"];
+                    oDr["IS_IMPORTED"] = 1;
+                }
+                oDsGrid.AcceptChanges();
+                grdDocuments.RefreshDataSource();
+                InitialOperations();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                oTools.ErrorLog(ex.ToString(), ex.Message, " ", this.Name, " Document");
+                return -1;
             }
         }
 

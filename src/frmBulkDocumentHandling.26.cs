@@ -572,6 +572,22 @@ namespace Document
 
 
 
+        private void tbnUpdateCustom_Click(object sender, EventArgs e)
+        {
+            ViewCreation();
+            UpdateViewToolStrip();
+        }
+
+        private void tsiNormalView_Click(object sender, EventArgs e)
+        {
+            if (iUpdateCustomMode == 1) tbnUpdateCustom_Click(sender, e);
+        }
+
+        private void tsiCustomAttributeView_Click(object sender, EventArgs e)
+        {
+            if (iUpdateCustomMode == 0) tbnUpdateCustom_Click(sender, e);
+        }
+
         private void UpdateViewToolStrip()
         {
             tsiNormalView.Checked = iUpdateCustomMode == 0;

@@ -1431,7 +1431,9 @@ namespace Document{
             this.gvTaskrelDocuments.SelectionChanged += this.gvTaskrelDocuments_SelectionChanged;
             this.lnkDefineRule.LinkClicked += this.lnkDefineRule_LinkClicked;
             this.navBarCustomProperties.LinkClicked += this.navBarCustomProperties_LinkClicked;
+            this.navBarItemBulkImprt.LinkClicked += this.navBarItemBulkImprt_LinkClicked;
             this.navBarItemGenOptions.LinkClicked += this.navBarItemGenOptions_LinkClicked;
+            this.navBarItemGenTemplt.LinkClicked += this.navBarItemGenTemplt_LinkClicked;
             this.navBarItemNumbOptions.LinkClicked += this.navBarItemNumbOptions_LinkClicked;
             this.navBarItemProperties.LinkClicked += this.navBarItemProperties_LinkClicked;
             this.navBarItemRelation.LinkClicked += this.navBarItemRelation_LinkClicked;
@@ -1485,9 +1487,12 @@ namespace Document{
             this.rptCustomText.EditValueChanged += this.rptCustomText_EditValueChanged;
             this.tbnAddtoWrench.Click += this.tbnAddtoWrench_Click;
             this.tbnClose.Click += this.tbnClose_Click;
+            this.tbnUpdateCustom.Click += this.tbnUpdateCustom_Click;
             this.tsbDeselectAll.Click += this.tsbDeselectAll_Click;
             this.tsbSelectAll.Click += this.tsbSelectAll_Click;
             this.tsiChooseColumns.Click += this.tsiChooseColumns_Click;
+            this.tsiCustomAttributeView.Click += this.tsiCustomAttributeView_Click;
+            this.tsiNormalView.Click += this.tsiNormalView_Click;
             this.tsiSaveView.Click += this.tsiSaveView_Click;
             this.txtPersonalFolder.MouseHover += this.txtPersonalFolder_MouseHover;
             resources.ApplyResources(this, "$this");

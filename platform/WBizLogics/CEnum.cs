@@ -9,11 +9,13 @@ namespace WBizLogics
             DocumentScreen, Task, Admin, Deliverables, RQCTask, RevisionHistorySummary, ADD_DOCS, ADHOC_DOCS, BulkDocuments, CREATE,
             DELETE, DeliverableSummary, FileIn, FileInEdit, FromTask, IsFromCorrespondence, IsFromMail, IsFromTask, Link_Document,
             MULTIPLE_FROM_DOCUMENT_EXPLORER, MULTIPLE_FROM_WORKSPACE, MasterSelect, OfDocument, ProjectFile, Reference_Document, Submittal,
-            TASK_DOCS, TaskDocuments, Tasks, WorkflowBusinessRule, MultipleDocumentLookUp, Manage, New, Edit, Checkin, DistributeDocument, TransmittalDocument, CustomerTransmittalDocument, MyDocuments, AssignedDocuments,
+            TASK_DOCS, TaskDocuments, Tasks, WorkflowBusinessRule, Manage, New, Edit, Checkin, DistributeDocument, TransmittalDocument, CustomerTransmittalDocument, MyDocuments, AssignedDocuments,
             ActiveProjectDocuments, ActiveProjectApproved, ActiveProjectDocLst, ExPlorer, ActivetaskDocuments, XMLUpload, SaveAsIntray,
             SaveAsLetterOut, SaveAsLetterIn, OUTLOOK_ORDER, OUTLOOK_ORDER_REVDOC, OUTLOOK_CORRESPONDENCE, DocumentSearch,
             ADDAS_DOCUMENTMGMT, TASKREL_DOCUMENT, WBSDocs, FromBrowser, TransmitalDocs, AttachToTask, AttachToCorr, AttachToTransmittal,
-            FromHomeTab
+            FromHomeTab,
+            // bulk add opened with no mode is the document look-up whose custom attribute view groups the document grid
+            MultipleDocumentLookUp = DocumentScreen
         }
         public enum MultipleDocumentOperationMode { SingleDocument, MultipleDocfromRelationShipType, REVISION_OPERATION, SingleEdit, BulkEdit, NEW_OPERATION, Add, Update }
         public enum FileOptions { RegularFile, WrenchDoc, WrenchTemplate }
