@@ -171,7 +171,8 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
   ('LAST_EDITED_BY', 'Last edited by', 'History', 0, 0, 0, 1, 9, 0, 2),
   ('LAST_EDITED_ON', 'Last edited on', 'History', 2, 0, 0, 1, 10, 0, 2),
   ('COUT_BY', 'Checked out by', 'History', 0, 0, 0, 1, 11, 0, 2),
-  ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2);
+  ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2),
+  ('SHT_DESC', 'Sheet size', 'General', 0, 0, 0, 1, 17, 0, 1);
 -- The receipt details and internal response of a document, which the workspace's Update receipt details / Update internal response open the details screen on for one document.
 INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
   ('EXT_AGENCY_TRN_NO', 'External transmittal number', 'Receipt', 0, 0, 1, 1, 13, 0, 3),
@@ -212,7 +213,8 @@ INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, '
   (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The results of bulk add, bulk update and adding a new reference document.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'),
-  (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
+  (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.'),
+  (8082, 'The files of the sheet are uploaded.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- Bulk update's sheet import (a list already loaded is replaced, after a question; declined; a sheet naming no document of the update),
 -- a selection the bulk screens need, and Create Specter (made here, or asked of the server, whose conversion is attached later).
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES

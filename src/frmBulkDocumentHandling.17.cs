@@ -278,6 +278,8 @@ namespace Document
 		private void navBarItemBulkImprt_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
 		{
 			string sErr = string.Empty;
+			// the progress panel gets its window on this thread before the sheet's upload worker reports to it
+			SetFileUpload(true);
 			if (ImportFromExcelDocuments(ref sErr) != 1 && sErr.Length > 0)
 				MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}

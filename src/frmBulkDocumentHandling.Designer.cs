@@ -1340,6 +1340,8 @@ namespace Document{
             resources.ApplyResources(this.tbnAddtoWrench, "tbnAddtoWrench");
             this.tbnUpdateCustom.Name = "tbnUpdateCustom";
             resources.ApplyResources(this.tbnUpdateCustom, "tbnUpdateCustom");
+            // the button's icons of the custom attribute view (0) and the normal view (1): blank placeholders
+            this.imlView.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.tlmView.Name = "tlmView";
             resources.ApplyResources(this.tlmView, "tlmView");
             this.tsbSelectAll.Name = "tsbSelectAll";
