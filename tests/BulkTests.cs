@@ -54,6 +54,16 @@ namespace Tests
             return oForm;
         }
 
+        /// <summary>A Tools logged in as ADMIN with the file icons loaded, as the shell makes it.</summary>
+        static Tools LoggedIn()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sErr = "";
+            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            oTools.LoadFilesIcons(null);
+            return oTools;
+        }
+
         static string NewFolder(params string[] asNames)
         {
             string sFolder = Path.Combine(Path.GetTempPath(), "bulk" + DateTime.Now.Ticks);
@@ -137,10 +147,8 @@ namespace Tests
         [Fact]
         public void MailAndItsAttachmentsChosenAsDocumentsAreAddedInBulk()
         {
-            Tools oTools = TestDb.NewTools();
+            Tools oTools = LoggedIn();
             string sErr = "";
-            Assert.Equal(1, Shell.Login.LogIn(ref oTools, "ADMIN", ref sErr));
-            oTools.LoadFilesIcons(null);
             string sStamp = DateTime.Now.Ticks.ToString(), sFolder = NewFolder("MA" + sStamp, "MB" + sStamp);
             // a correspondence class for the user, and the prompt of how a mail is added
             int iCorrGeno = 700000 + (int)(DateTime.Now.Ticks % 100000);
@@ -194,6 +202,122 @@ namespace Tests
             DataSet oDs = new DataSet();
             oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.DOC_NO IN ('ML-ML" + sStamp + "', 'ML-MA" + sStamp + "', 'ML-MB" + sStamp + "')" }, ref oDs, ref sErr);
             Assert.Equal(3, oDs.Tables[0].Rows.Count);
+        }
+
+        static void LinkClick(object o, string sHandler) { o.GetType().GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, null }); }
+
+        /// <summary>Add to Vault, waiting for the add to end (the dialogs it shows closed by the caller's timer).</summary>
+        static void AddToVault(frmBulkDocumentHandling oForm)
+        {
+            Click(oForm, "tbnAddtoWrench_Click");
+            while (((System.ComponentModel.BackgroundWorker)Field(oForm, "bgwAddDocument")).IsBusy) Application.DoEvents();
+        }
+
+        static DataTable Query(Tools oTools, string sSql)
+        {
+            DataSet oDs = new DataSet(); string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*," + sSql }, ref oDs, ref sErr));
+            return oDs.Tables[0];
+        }
+
+        [Fact]
+        public void SheetSizeChosenInThePropertiesIsSaved()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("S" + sStamp), 1, "DOC"))
+            {
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments")).SelectAll();
+                Timer oTimer = CloseDialogs(oForm, new List<string>(), null, false, f =>
+                {
+                    if (!(f is frmDocProperties)) return false;
+                    f.Controls.Find("txtDocNo", true)[0].Text = "BLK-S" + sStamp;
+                    f.Controls.Find("cboSS", true)[0].Text = "A1";
+                    ((Button)f.Controls.Find("btnOKClose", true)[0]).PerformClick();
+                    return true;
+                });
+                LinkClick(oForm, "navBarItemProperties_LinkClicked");
+                AddToVault(oForm);
+                oTimer.Stop();
+            }
+            Assert.Equal("A1", Query(oTools, "SELECT S.SHT_DESC FROM DOC_INFO D INNER JOIN DOC_SIZE_MSTR S ON S.SHT_SIZE = D.SHEET_SIZE WHERE D.DOC_NO = 'BLK-S" + sStamp + "'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void RowsWithoutNumberGetTheLevelsNumbersMarkedUsed()
+        {
+            Tools oTools = LoggedIn();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<string> lstNumbers;
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("N" + sStamp, "O" + sStamp), 1, "DOC"))
+            {
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments")).SelectAll();
+                // Numbering Options with the level's template, OK Close
+                List<string> lstSeen = new List<string>();
+                bool bAnswered = false;
+                Timer oTimer = CloseDialogs(oForm, lstSeen, null, false, f =>
+                {
+                    if (!(f is frmDocumentNumberGeneration)) return false;
+                    if (!bAnswered) f.BeginInvoke((Action)(() => ((Button)f.Controls.Find("btnOKClose", true)[0]).PerformClick()));
+                    return bAnswered = true;
+                });
+                LinkClick(oForm, "navBarItemNumbOptions_LinkClicked");
+                Assert.Empty(lstSeen);
+                lstNumbers = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"].Rows.Cast<DataRow>().Select(r => r["DOCUMENT_NO"].ToString()).ToList();
+                AddToVault(oForm);
+                oTimer.Stop();
+            }
+            Assert.All(lstNumbers, s => Assert.StartsWith("DOC-" + DateTime.Now.Year + "-", s));
+            DataTable oDt = Query(oTools, "SELECT N.STATUS FROM DOC_INFO D INNER JOIN NGEN_NUMBER_DETAILS N ON N.GEN_NO = D.DOC_NO AND N.OBJECT_ID = D.IDOC_ID WHERE D.DOC_NO IN ('" + string.Join("','", lstNumbers) + "')");
+            Assert.Equal(new[] { "1", "1" }, oDt.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+        }
+
+        [Fact]
+        public void TemplateFilledWithTwoFilesIsImportedAndAdded()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString(), sFolder = NewFolder("T" + sStamp, "U" + sStamp), sErr = "";
+            string sFile = Path.Combine(sFolder, "bulkadd.xlsx");
+            using (frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools))
+            {
+                oForm.Show();
+                Timer oTimer = CloseDialogs(oForm, new List<string>(), sFile);
+                LinkClick(oForm, "navBarItemGenTemplt_LinkClicked");
+                // the user fills two rows of the sheet, one per local file
+                DataSet oDsSheet = new DataSet();
+                AppLink.ExcelInterface oExcel = new AppLink.ExcelInterface(ref oTools);
+                Assert.Equal(1, oExcel.GetExcelDataToDataSetSSG(sFile, ref oDsSheet));
+                DataTable oDt = oDsSheet.Tables["Documents"];
+                foreach (string s in new[] { "T", "U" })
+                {
+                    DataRow oDr = oDt.NewRow();
+                    oDr["Genealogy"] = "DOC"; oDr["Document Number"] = "BLK-" + s + sStamp; oDr["Internal Revision Number"] = "0";
+                    oDr["Sheet Number"] = "1"; oDr["Sheet Size"] = "A2"; oDr["File Path"] = Path.Combine(sFolder, s + sStamp + ".txt");
+                    oDt.Rows.Add(oDr);
+                }
+                Assert.Equal(1, oExcel.GenerateExcelTemplateFroBulkDocumentUsingSSG(sFile, null, oDsSheet, null, string.Join(",", oDt.Columns.Cast<DataColumn>().Select(c => c.ColumnName)), "", 0, ref sFile, ref sErr));
+                LinkClick(oForm, "navBarItemBulkImprt_LinkClicked");
+                while (((System.ComponentModel.BackgroundWorker)Field(oForm, "bgwFileUploadExcel")).IsBusy) Application.DoEvents();
+                Assert.Equal(2, ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments")).RowCount);
+                AddToVault(oForm);
+                oTimer.Stop();
+            }
+            DataTable oDtDocs = Query(oTools, "SELECT F.ORIGINAL_F_NAME, S.SHT_DESC FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID INNER JOIN DOC_SIZE_MSTR S ON S.SHT_SIZE = D.SHEET_SIZE WHERE D.DOC_NO IN ('BLK-T" + sStamp + "', 'BLK-U" + sStamp + "') ORDER BY D.DOC_NO");
+            Assert.Equal(new[] { "T" + sStamp + ".txt A2", "U" + sStamp + ".txt A2" }, oDtDocs.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
+        }
+
+        [Fact]
+        public void UpdateCustomSwitchesToTheCustomAttributeViewAndBack()
+        {
+            Tools oTools = TestDb.NewTools();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("V" + DateTime.Now.Ticks), 1, "DOC"))
+            {
+                DevExpress.XtraGrid.Columns.GridColumn gcDocgen = (DevExpress.XtraGrid.Columns.GridColumn)Field(oForm, "gcDocgen");
+                Click(oForm, "tbnUpdateCustom_Click");
+                Assert.Equal("Switch to Normal View 0 True", ((ToolStripButton)Field(oForm, "tbnUpdateCustom")).Text + " " + gcDocgen.GroupIndex + " " + ((ToolStripMenuItem)Field(oForm, "tsiCustomAttributeView")).Checked);
+                Click(oForm, "tsiNormalView_Click");
+                Assert.Equal("Switch to Custom Attributes View -1 True", ((ToolStripButton)Field(oForm, "tbnUpdateCustom")).Text + " " + gcDocgen.GroupIndex + " " + ((ToolStripMenuItem)Field(oForm, "tsiNormalView")).Checked);
+            }
         }
 
         /// <summary>Two documents of the seeded class, numbered sPrefix0-sStamp and sPrefix1-sStamp, titled "old title", with the revisions an add gives.</summary>
