@@ -280,7 +280,9 @@ namespace Document
 			string sErr = string.Empty;
 			// the progress panel gets its window on this thread before the sheet's upload worker reports to it
 			SetFileUpload(true);
-			if (ImportFromExcelDocuments(ref sErr) != 1 && sErr.Length > 0)
+			if (ImportFromExcelDocuments(ref sErr) == 1) return;
+			SetFileUpload(false);
+			if (sErr.Length > 0)
 				MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 
