@@ -103,6 +103,13 @@ INSERT INTO NGEN_TEMPLATE_BLOCKS (TEMPLATE_ID, BLOCK_SEQ, BLOCK_TYPE, BLOCK_VALU
   (1, 1, 'TEXT', 'DOC-', NULL), (1, 2, 'DATE', 'yyyy', NULL), (1, 3, 'TEXT', '-', NULL), (1, 4, 'SERIAL', NULL, 5);
 -- The first project numbers its documents with it.
 INSERT INTO ORDER_DOC_NUM_TEMPLATE (DOC_NUM_TEMPLATE_ID, ORDER_ID) VALUES (1, 1);
+-- Level 1 numbers its documents with it; the numbering dialog's template picker offers the project template (module 3).
+UPDATE DP_LEVEL_DOC SET DOC_NUM_TMPL_ID = 1 WHERE GENO_KEY = 1;
+-- Its documents' origin: bulk add's sheet import finds a level through it.
+INSERT INTO DOC_ORG_MSTR (ID, CODE, DESCR) VALUES (0, 'CLT', 'Client');
+UPDATE DP_LEVEL_DOC SET DOC_ORIGIN_CODE = 0 WHERE GENO_KEY = 1;
+INSERT INTO NGEN_TEMPLATE_MASTER (TEMPLATE_ID, TEMPLATE_CODE, TEMPLATE_DESC, MODULE_ID) VALUES (2, 'PRJ', 'Project document number', 3);
+INSERT INTO NGEN_TEMPLATE_BLOCKS (TEMPLATE_ID, BLOCK_SEQ, BLOCK_TYPE, BLOCK_VALUE, BLOCK_LENGTH) VALUES (2, 1, 'TEXT', 'PRJ-', NULL), (2, 2, 'SERIAL', NULL, 5);
 
 -- The headings of the where-used screen.
 INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (576, 'Task'), (577, 'Part'), (578, 'BOM'), (580, 'Project'), (581, 'Correspondence'), (582, 'Xref'),
@@ -164,7 +171,8 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYP
   ('LAST_EDITED_BY', 'Last edited by', 'History', 0, 0, 0, 1, 9, 0, 2),
   ('LAST_EDITED_ON', 'Last edited on', 'History', 2, 0, 0, 1, 10, 0, 2),
   ('COUT_BY', 'Checked out by', 'History', 0, 0, 0, 1, 11, 0, 2),
-  ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2);
+  ('COUT_ON', 'Checked out on', 'History', 2, 0, 0, 1, 12, 0, 2),
+  ('SHT_DESC', 'Sheet size', 'General', 0, 0, 0, 1, 17, 0, 1);
 -- The receipt details and internal response of a document, which the workspace's Update receipt details / Update internal response open the details screen on for one document.
 INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
   ('EXT_AGENCY_TRN_NO', 'External transmittal number', 'Receipt', 0, 0, 1, 1, 13, 0, 3),
@@ -205,7 +213,8 @@ INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, '
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The results of bulk add, bulk update and adding a new reference document.
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'), (17281, 'The changes not yet saved will be lost. Do you want to close?'),
-  (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
+  (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.'),
+  (8082, 'The files of the sheet are uploaded.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- Bulk update's sheet import (a list already loaded is replaced, after a question; declined; a sheet naming no document of the update),
 -- a selection the bulk screens need, and Create Specter (made here, or asked of the server, whose conversion is attached later).
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES

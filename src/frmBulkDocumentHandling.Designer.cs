@@ -1340,6 +1340,8 @@ namespace Document{
             resources.ApplyResources(this.tbnAddtoWrench, "tbnAddtoWrench");
             this.tbnUpdateCustom.Name = "tbnUpdateCustom";
             resources.ApplyResources(this.tbnUpdateCustom, "tbnUpdateCustom");
+            // the button's icons of the custom attribute view (0) and the normal view (1): blank placeholders
+            this.imlView.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.tlmView.Name = "tlmView";
             resources.ApplyResources(this.tlmView, "tlmView");
             this.tsbSelectAll.Name = "tsbSelectAll";
@@ -1431,7 +1433,9 @@ namespace Document{
             this.gvTaskrelDocuments.SelectionChanged += this.gvTaskrelDocuments_SelectionChanged;
             this.lnkDefineRule.LinkClicked += this.lnkDefineRule_LinkClicked;
             this.navBarCustomProperties.LinkClicked += this.navBarCustomProperties_LinkClicked;
+            this.navBarItemBulkImprt.LinkClicked += this.navBarItemBulkImprt_LinkClicked;
             this.navBarItemGenOptions.LinkClicked += this.navBarItemGenOptions_LinkClicked;
+            this.navBarItemGenTemplt.LinkClicked += this.navBarItemGenTemplt_LinkClicked;
             this.navBarItemNumbOptions.LinkClicked += this.navBarItemNumbOptions_LinkClicked;
             this.navBarItemProperties.LinkClicked += this.navBarItemProperties_LinkClicked;
             this.navBarItemRelation.LinkClicked += this.navBarItemRelation_LinkClicked;
@@ -1485,9 +1489,12 @@ namespace Document{
             this.rptCustomText.EditValueChanged += this.rptCustomText_EditValueChanged;
             this.tbnAddtoWrench.Click += this.tbnAddtoWrench_Click;
             this.tbnClose.Click += this.tbnClose_Click;
+            this.tbnUpdateCustom.Click += this.tbnUpdateCustom_Click;
             this.tsbDeselectAll.Click += this.tsbDeselectAll_Click;
             this.tsbSelectAll.Click += this.tsbSelectAll_Click;
             this.tsiChooseColumns.Click += this.tsiChooseColumns_Click;
+            this.tsiCustomAttributeView.Click += this.tsiCustomAttributeView_Click;
+            this.tsiNormalView.Click += this.tsiNormalView_Click;
             this.tsiSaveView.Click += this.tsiSaveView_Click;
             this.txtPersonalFolder.MouseHover += this.txtPersonalFolder_MouseHover;
             resources.ApplyResources(this, "$this");
