@@ -931,12 +931,13 @@ namespace Document
             try
             {
                 string[] sSQL = new string[] { "*,SELECT * FROM DOC_LINK_TYPES" };
+                DocumentTools oDocumentTools = new DocumentTools(ref oTools);
                 if (oTools.GetData(oTools.Native, sSQL, ref oDsLinksTypes, ref sErr) != 1)
                     oDsLinksTypes = null;
                 else
                     // a project links the types set for it; Settings' types hold where there is no project (as the reference handler reads them)
                     foreach (DataRow oDr in oDsLinksTypes.Tables[0].Select("ALLOW_LINKING = 1"))
-                        if (!new DocumentTools(ref oTools).IsLinkingEnabled(oDr["EXTENSION"].ToString(), iOrder_ID)) oDr["ALLOW_LINKING"] = 0;
+                        if (!oDocumentTools.IsLinkingEnabled(oDr["EXTENSION"].ToString(), iOrder_ID)) oDr["ALLOW_LINKING"] = 0;
                 if (iOrder_ID > 0 && sSHEETNO.Trim().Length == 0)
                     SetAutoSheetNo();
             }
