@@ -88,7 +88,7 @@ namespace Tests
                     oView.FocusedRowHandle = lstHandles[0];
                     lstHandles.ForEach(oView.SelectRow);
                     bClicked = true;
-                    ((ToolStripMenuItem)Field(oWorkspace, sMenuItem)).PerformClick();
+                    ((ToolStripItem)Field(oWorkspace, sMenuItem)).PerformClick();
                 }
                 return fnDone == null || fnDone();
             }, lstShown, fnAnswer);
@@ -806,6 +806,33 @@ namespace Tests
             string sErr = "";
             oTools.GetData(oTools.Native, new[] { "*,SELECT STATUS FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID = " + (iDocId + 9000) + " AND SENT_TO = 'T_COPY_TO'" }, ref oDs, ref sErr);
             Assert.Equal("0", oDs.Tables[0].Rows[0]["STATUS"].ToString());
+        }
+
+        // Preview on, one row of a guided routing: the row reads its kind in Send To, the pane offers Send, and its Send routes the document to the next stage.
+        [Fact]
+        public void SendFromThePreviewPaneRoutesAGuidedRoutingOn()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = Routed(oTools, NewNo())[0];
+            TestDb.Execute("UPDATE WF_RUN SET GUIDED_UNGUIDED = 1 WHERE RUN_ID = @r; UPDATE WF_RUN_ROUTING_HISTORY SET SENT_TO_STAGE_ID = 1, ROUTE_SUB_TYPE = 0 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "tsmPreviewOnOff", null, oFrm =>
+            {
+                if (!(oFrm is Workflow.frmSendObject)) return false;
+                ((Button)Field(oFrm, "btnSend")).PerformClick();
+                return true;
+            }, () =>
+            {
+                frmDocumentWorkspace oWorkspace = Application.OpenForms.OfType<frmDocumentWorkspace>().First();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
+                Assert.Equal("0", oView.GetRowCellValue(oView.FocusedRowHandle, "SENT_TO_WS")?.ToString());
+                object oPane = Field(oWorkspace, "ofWFPreview");
+                Assert.True(((Control)Field(oPane, "pnlButtons")).Height >= ((Control)Field(oPane, "btnClose")).Bottom, "the pane's buttons are not all in view");
+                Button oSend = (Button)Field(oPane, "btnSend");
+                Assert.True(oSend.Enabled);
+                oSend.PerformClick();
+                return true;
+            });
+            Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
         }
 
         [Fact]

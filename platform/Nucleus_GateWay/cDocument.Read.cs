@@ -119,9 +119,9 @@ namespace Nucleus_GateWay
                 List<string> lCols = new List<string> { "WS.*" };
                 foreach (string sCol in dView.Keys)
                     if (!System.Text.RegularExpressions.Regex.IsMatch(sWs, @"\b(AS |\.)" + sCol + @"\b")) lCols.Add("DV." + sCol);
-                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_MCID, FI.COUT_PATH, FI.COUT_COMMENT, FI.CIN_COMMENT, FI.DOC_TYPE, G.GENEALOGY_STRING," +
+                string sInner = "SELECT " + string.Join(", ", lCols) + ", OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY, FI.COUT_ON, FI.COUT_MCID, FI.COUT_PATH, FI.COUT_COMMENT, FI.CIN_COMMENT, FI.DOC_TYPE, G.GENEALOGY_STRING, WTM.WF_ID, WS.ROUTE_SUB_TYPE AS SENT_TO_WS," +
                     sCoutStatus + " FROM (" + sWs + ") WS JOIN DOCDETAILS_VIEW DV ON WS.OBJECT_ID = DV.IDOC_ID" +
-                    " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DV.GENO_KEY";
+                    " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DV.ORDER_ID LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DV.FILE_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DV.GENO_KEY LEFT JOIN WF_TEAM_MST WTM ON WTM.WF_TEAM_ID = WS.WF_TEAM_ID";
                 string sSql = "SELECT * FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere) + " ORDER BY ORDER_NO, DOC_NO" + (iPageRecords > 0 ? " LIMIT " + iPageRecords : "") +
                     "; SELECT COUNT(*) AS TOTAL_COUNT FROM (" + sInner + ") Q WHERE 1 = 1 " + GwData.Condition(sWhere);
                 DataSet oDs = oData.Fill(sSql, sLoginName);

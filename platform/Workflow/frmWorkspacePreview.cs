@@ -15,7 +15,7 @@ namespace Workflow
         private Tools oTools;
         private readonly ucWorkflowView ucView = new ucWorkflowView { Dock = DockStyle.Fill };
         private readonly Label lblRef = new Label { Dock = DockStyle.Top, Height = 20 };
-        private readonly FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34 };
+        private readonly FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
         private readonly Button btnSend = new Button { Text = "Send" };
         private readonly Button btnComplete = new Button { Text = "Complete" };
         private readonly Button btnClose = new Button { Text = "Close" };
