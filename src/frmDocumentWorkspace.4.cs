@@ -254,8 +254,8 @@ namespace Document
 				if (oDsSelectedDocs != null && oDsSelectedDocs.Tables.Count > 0 && oDsSelectedDocs.Tables[0].Rows.Count > 0) {
 					if (oDocumentTools1.SelectedDataRowHandles != null && oDocumentTools1.SelectedDataRowHandles.Count > 0) {
 						try {
-							gridView1.ClearSelection();
 							gridView1.SelectionChanged -= gridView1_SelectionChanged;
+							gridView1.ClearSelection();
 							for (int r = 0; r < oDocumentTools1.SelectedDataRowHandles.Count; r++) {
 								gridView1.SelectRow(oDocumentTools1.SelectedDataRowHandles[r]);
 							}

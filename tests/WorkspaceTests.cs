@@ -77,13 +77,15 @@ namespace Tests
                 if (!bAsked)
                 {
                     bAsked = true;
+                    oWorkspace.oDsDocuments = null;
                     ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
                 }
                 var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oWorkspace.Controls.Find("grdDocuments", true)[0]).MainView;
                 if (!bClicked)
                 {
                     List<int> lstHandles = Enumerable.Range(0, oView.DataRowCount).Where(h => aiDocIds.Contains(Convert.ToInt32(oView.GetDataRow(h)["IDOC_ID"]))).ToList();
-                    if (lstHandles.Count < aiDocIds.Length) return false;
+                    // clicked once the workspace's own fill is done, so that it does not reselect the rows under the click
+                    if (lstHandles.Count < aiDocIds.Length || oWorkspace.oDsDocuments == null) return false;
                     oView.ClearSelection();
                     oView.FocusedRowHandle = lstHandles[0];
                     lstHandles.ForEach(oView.SelectRow);
@@ -563,6 +565,27 @@ namespace Tests
                 string sVaultPath = Value(oTools, "SELECT FI.VAULT_PATH FROM DOC_INFO_ASSO A JOIN FILE_INDEX FI ON FI.FILE_ID = A.FILE_ID WHERE A.ASSOCIATION_TYPE = 4 AND A.LINK_OBJECT_ID = " + aiDocs[i]);
                 Assert.Contains("(" + asFiles[i] + ")", File.ReadAllText(Path.Combine(oTools.VaultPath, sVaultPath)));
             }
+        }
+
+        // Check-in of two documents that are not checked out is refused; the rows stay selected and the left menu stays on.
+        [Fact]
+        public void RefusedCheckInOfTwoDocumentsLeavesTheLeftMenuEnabled()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            List<string> lstShown = new List<string>();
+            bool bEnabled = false;
+            int iSelected = 0;
+            ClickOnDocumentRows(oTools, aiDocs, "checkInToolStripMenuItem", lstShown, fnDone: () =>
+            {
+                frmDocumentWorkspace oWorkspace = Application.OpenForms.OfType<frmDocumentWorkspace>().Last();
+                bEnabled = ((DevExpress.XtraNavBar.NavBarItem)Field(oWorkspace, "monbiCheckIn")).Enabled;
+                iSelected = ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oWorkspace, "gridView1")).SelectedRowsCount;
+                return true;
+            });
+            Assert.Contains(WMsg.MsgManager.GetMessage("M_143"), lstShown);
+            Assert.Equal(2, iSelected);
+            Assert.True(bEnabled, "the left menu was left disabled");
         }
 
         [Fact]
