@@ -154,7 +154,7 @@ INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, ROUTING_SUB_ID, SENT_TO,
   (3, 3, 1, 'ADMIN', 'ADMIN', now(), 0, 1, 0, 1, 'Please review', 1, 0, 0, 0, '0', '0', '0');
 UPDATE SYS_COUNTERS SET NEXT_IDOC_ID = 4, NEXT_FILE_ID = 4, NEXT_RUN_ID = 4, NEXT_ROUTING_ID = 4;
 -- What check-in, check-out and replace of several documents say when they are done.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (3904, 'The selected documents have been checked in.'), (3906, 'The selected documents have been checked out.'),
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (143, 'None of the selected documents is checked out.'), (3904, 'The selected documents have been checked in.'), (3906, 'The selected documents have been checked out.'),
   (3907, 'The selected documents have been replaced.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The properties the document details screen shows.
 INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_NAME, DATA_TYPE, IS_LOV, IS_EDITABLE, IS_VISIBLE, SEQUENCE, IS_FOR_CORRESPONDENCE, GROUP_SEQUENCE) VALUES
