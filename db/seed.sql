@@ -86,6 +86,8 @@ INSERT INTO USERS_IN_GROUP (LOGIN_NAME, GROUP_CODE) SELECT 'ADMIN', 'ADMIN'
   WHERE NOT EXISTS (SELECT 1 FROM USERS_IN_GROUP WHERE LOGIN_NAME = 'ADMIN' AND GROUP_CODE = 'ADMIN');
 -- The administrators' group holds every right on every object.
 INSERT INTO SEC_OBJECT_RIGHTS (GROUP_CODE, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES ('ADMIN', -1, -1, -1);
+-- and may add documents (object 0) at the seeded level, which the level lists of bulk add's template read.
+INSERT INTO SEC_GENEALOGY_USER_GRP (GENO_KEY, OBJECT_TYPE, CAN_ADD, USER_GROUP_ID) VALUES (1, 0, 1, 'ADMIN');
 
 
 -- ===== Workflow: one team with two stages for the seeded document type =====
@@ -212,7 +214,7 @@ INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED
 INSERT INTO SYS_CAPTIONS (MSG_NO, MSG_TEXT) VALUES (471, 'Select file'), (472, 'Select folder'), (473, 'Outlook'), (474, 'Documents'), (475, 'Templates') ON CONFLICT (MSG_NO) DO NOTHING;
 INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (855, 'Document successfully added.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- The results of bulk add, bulk update and adding a new reference document.
-INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (878, 'Documents successfully updated.'), (17281, 'The changes not yet saved will be lost. Do you want to close?'),
+INSERT INTO SYS_MESSAGES (MSG_NO, MSG_TEXT) VALUES (9003, 'Documents successfully added.'), (3541, 'Some documents were not added; their rows stay in the list with the reason.'), (878, 'Documents successfully updated.'), (17281, 'The changes not yet saved will be lost. Do you want to close?'),
   (3543, 'Some documents were not updated; their rows stay in the list with the reason.'), (3117, 'Reference documents successfully added.'),
   (8082, 'The files of the sheet are uploaded.') ON CONFLICT (MSG_NO) DO NOTHING;
 -- Bulk update's sheet import (a list already loaded is replaced, after a question; declined; a sheet naming no document of the update),

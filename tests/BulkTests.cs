@@ -73,28 +73,32 @@ namespace Tests
         }
 
         [Fact]
-        public void BulkAddStoresBothDocumentsAndTheirFiles()
+        public void BulkAddStoresBothDocumentsAndTheirFilesAndRefusesTheRowsWithoutNumber()
         {
             Tools oTools = TestDb.NewTools();
             string sStamp = DateTime.Now.Ticks.ToString();
             List<string> lstSeen = new List<string>();
-            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("A" + sStamp, "B" + sStamp), 1, "DOC"))
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("A" + sStamp, "B" + sStamp, "C" + sStamp, "D" + sStamp), 1, "DOC"))
             {
                 DataTable oDt = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"];
-                Assert.Equal(2, oDt.Rows.Count);
+                Assert.Equal(4, oDt.Rows.Count);
                 foreach (DataRow oDr in oDt.Rows)
                 {
-                    oDr["DOCUMENT_NO"] = "BLK-" + Path.GetFileNameWithoutExtension(oDr["FILE_NAME"].ToString());
+                    // C and D are left without a number (no Numbering Options)
+                    if (oDr["FILE_NAME"].ToString().StartsWith("A") || oDr["FILE_NAME"].ToString().StartsWith("B"))
+                        oDr["DOCUMENT_NO"] = "BLK-" + Path.GetFileNameWithoutExtension(oDr["FILE_NAME"].ToString());
                     oDr["DOCUMENT_DESC"] = "bulk " + oDr["FILE_NAME"];
                 }
                 Timer oTimer = CloseDialogs(oForm, lstSeen);
                 Click(oForm, "tbnAddtoWrench_Click");
                 while (((System.ComponentModel.BackgroundWorker)Field(oForm, "bgwAddDocument")).IsBusy) Application.DoEvents();
                 oTimer.Stop();
+                Assert.Equal(new[] { "C 0 Document number is mandatory; it can't be empty.", "D 0 Document number is mandatory; it can't be empty." },
+                    oDt.Select("IS_SUCCESS = 0 AND DOCUMENT_ADDED = 0", "FILE_NAME").Select(r => r["FILE_NAME"].ToString().Substring(0, 1) + " " + r["IS_SUCCESS"] + " " + r["COMMENTS"]));
             }
             DataSet oDs = new DataSet(); string sErr = "";
-            oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.DOC_NO IN ('BLK-A" + sStamp + "', 'BLK-B" + sStamp + "')" }, ref oDs, ref sErr);
-            Assert.Equal(2, oDs.Tables[0].Rows.Count);
+            oTools.GetData(oTools.Native, new[] { "*,SELECT D.DOC_NO FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE F.ORIGINAL_F_NAME LIKE '_" + sStamp + ".txt' ORDER BY 1" }, ref oDs, ref sErr);
+            Assert.Equal(new[] { "BLK-A" + sStamp, "BLK-B" + sStamp }, oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r[0].ToString()));
         }
 
         [Fact]
@@ -275,7 +279,7 @@ namespace Tests
         [Fact]
         public void TemplateFilledWithTwoFilesIsImportedAndAdded()
         {
-            Tools oTools = TestDb.NewTools();
+            Tools oTools = LoggedIn();
             string sStamp = DateTime.Now.Ticks.ToString(), sFolder = NewFolder("T" + sStamp, "U" + sStamp), sErr = "";
             string sFile = Path.Combine(sFolder, "bulkadd.xlsx");
             using (frmBulkDocumentHandling oForm = new frmBulkDocumentHandling(ref oTools))
@@ -287,6 +291,8 @@ namespace Tests
                 DataSet oDsSheet = new DataSet();
                 AppLink.ExcelInterface oExcel = new AppLink.ExcelInterface(ref oTools);
                 Assert.Equal(1, oExcel.GetExcelDataToDataSetSSG(sFile, ref oDsSheet));
+                // the genealogy list (lookup sheet IP) holds the level where the user may add
+                Assert.Equal(new[] { "DOC" }, oDsSheet.Tables["IP"].Rows.Cast<DataRow>().Select(r => r["GENEALOGY_STRING"].ToString()));
                 DataTable oDt = oDsSheet.Tables["Documents"];
                 foreach (string s in new[] { "T", "U" })
                 {

@@ -14,6 +14,17 @@ namespace Nucleus_GateWay
                 throw new Exception("Document " + sDocNo + " sheet " + sSheet + " already exists.");
         }
 
+        // A field the genealogy makes mandatory (OBJECT_GENO_FIELDS) is not emptied by an update (d holds it as null), nor left empty by an add (a column of oAdded that d lacks).
+        private void CheckMandatory(int iGenoKey, Dictionary<string, object> d, DataRow oAdded = null)
+        {
+            foreach (DataRow oField in oData.Table("SELECT DISTINCT F.FIELD_NAME, COALESCE((SELECT MIN(M.FIELD_DESCRIPTION) FROM OBJECT_FIELD_MSTR M WHERE M.FIELD_NAME = F.FIELD_NAME), F.FIELD_NAME) " +
+                "FROM OBJECT_GENO_FIELDS F WHERE F.GENO_KEY = @p0 AND F.IS_MANDATORY = 1", iGenoKey).Rows)
+            {
+                string sField = oField[0].ToString();
+                if (d.ContainsKey(sField) ? d[sField] == null : oAdded != null && oAdded.Table.Columns.Contains(sField)) throw new Exception(oField[1] + " is mandatory; it can't be empty.");
+            }
+        }
+
         // A new document: its file in FILE_INDEX, the document in DOC_INFO and its first revision in DOC_INFO_REV.
         public NucleusEnumerators.ReturnCode_Nucleus AddDocument(ref DataSet roDs, ref string rsErr, bool bCalledFromBulk, bool bAddFile)
         {
@@ -23,6 +34,7 @@ namespace Nucleus_GateWay
                 string sDocNo = GwData.Text(oDr, "DOC_NO"), sSheet = GwData.Text(oDr, "SHEET_NO");
                 CheckNumber(sDocNo, sSheet, 0);
                 Dictionary<string, object> d = GwData.Values(oDr);
+                CheckMandatory(GwData.Int(oDr, "GENO_KEY"), d, oDr);
                 int iDocId = oData.NextID("NEXT_IDOC_ID");
                 int iFileId = GwData.Int(oDr, "FILE_ID");
                 if (iFileId <= 0 && GwData.Text(oDr, "FILE_URL").Length == 0 && GwData.Int(oDr, "TEMPLATE_ID") > 0)
@@ -142,10 +154,7 @@ namespace Nucleus_GateWay
                 DataRow oDoc = Doc(iDocId);
                 Dictionary<string, object> d = GwData.Values(oDr, true);
                 foreach (string s in new[] { "IDOC_ID", "FILE_ID", "VERSION_NO", "INT_REV_NO", "CREATED_BY", "CREATED_ON", "PROCESS_ID" }) d.Remove(s);
-                // a field the document's genealogy makes mandatory (OBJECT_GENO_FIELDS) is not emptied
-                foreach (DataRow oField in oData.Table("SELECT DISTINCT F.FIELD_NAME, COALESCE((SELECT MIN(M.FIELD_DESCRIPTION) FROM OBJECT_FIELD_MSTR M WHERE M.FIELD_NAME = F.FIELD_NAME), F.FIELD_NAME) " +
-                    "FROM OBJECT_GENO_FIELDS F WHERE F.GENO_KEY = @p0 AND F.IS_MANDATORY = 1", GwData.Int(oDoc, "GENO_KEY")).Rows)
-                    if (d.ContainsKey(oField[0].ToString()) && d[oField[0].ToString()] == null) throw new Exception(oField[1] + " is mandatory; it can't be emptied.");
+                CheckMandatory(GwData.Int(oDoc, "GENO_KEY"), d);
                 CheckNumber(d.ContainsKey("DOC_NO") ? GwData.Text(oDr, "DOC_NO") : GwData.Text(oDoc, "DOC_NO"), d.ContainsKey("SHEET_NO") ? GwData.Text(oDr, "SHEET_NO") : GwData.Text(oDoc, "SHEET_NO"), iDocId);
                 d["LAST_EDITED_BY"] = oTools.LoginName;
                 d["LAST_EDITED_ON"] = DateTime.Now;
