@@ -537,6 +537,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ReassignOfOneDocumentAtItsSecondStageHandsItsRoutingToThePickedUser()
+        {
+            Tools oTools = LoggedIn();
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_REASSIGN', 'Stand-in', 0) ON CONFLICT DO NOTHING");
+            int iDocId = AddDocument(oTools, NewNo());
+            RouteTo(iDocId, "ADMIN");
+            // a guided run at its second stage
+            TestDb.Execute("UPDATE WF_RUN SET GUIDED_UNGUIDED = 1 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            TestDb.Execute("UPDATE WF_RUN_STAGE_STATUS SET STAGE_ID = 2 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            TestDb.Execute("UPDATE WF_RUN_ROUTING_HISTORY SET FROM_STAGE_ID = 1, SENT_TO_STAGE_ID = 2 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            string sSql = "SELECT SENT_TO FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000);
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "tsmReAssign", lstShown, oFrm =>
+            {
+                if (oFrm.GetType().Name != "frmSelectUser") return false;
+                ((ComboBox)Field(oFrm, "cboUsers")).SelectedValue = "T_REASSIGN";
+                ((Button)Field(oFrm, "btnOK")).PerformClick();
+                return true;
+            }, () => Value(oTools, sSql) != "ADMIN" || lstShown.Count > 0);
+            Assert.Empty(lstShown);
+            Assert.Equal("T_REASSIGN", Value(oTools, sSql));
+        }
+
+        [Fact]
         public void CheckOutThenCheckInOfTwoSelectedDocumentsGoesThroughTheMultipleDialogs()
         {
             Tools oTools = LoggedIn();

@@ -51,25 +51,17 @@ namespace Workflow
             return Prompt(sObjectType, Enumerators.ObjectSendType.ManualSend);
         }
 
-        /// <summary>
-        /// Asks for the user to take over sLogin's part: of run iId at stage iKey (ObjectType.DOC from the
-        /// work inbox), or of document iId (Doc, DCT).
-        /// </summary>
+        /// <summary>Asks for the user to take over sLogin's part of the active run of document iId (each caller passes a document).</summary>
         public int ShowReassignResources(string sLogin, int iId, int iKey, Enumerators.ObjectType eType, ref string rsErr)
         {
             try
             {
                 string sNew = frmSelectUser.Pick(oTools, "Reassign to");
                 if (string.IsNullOrEmpty(sNew)) return 0;
-                int iRunId = iId;
-                if (eType != Enumerators.ObjectType.DOC)
-                {
-                    DataRow oRun = ActiveRun(iId, "DOC");
-                    if (oRun == null) { rsErr = "The document has no workflow."; return -1; }
-                    iRunId = Convert.ToInt32(oRun["RUN_ID"]);
-                }
-                int iRows = oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET SENT_TO=@n, SENT_BY=@l, SENT_DATE=now() WHERE RUN_ID=@r AND STATUS=0 AND SENT_TO=@l AND (@s<=0 OR SENT_TO_STAGE_ID=@s)",
-                    "n", sNew, "l", sLogin ?? "", "r", iRunId, "s", eType == Enumerators.ObjectType.DOC ? iKey : 0);
+                DataRow oRun = ActiveRun(iId, "DOC");
+                if (oRun == null) { rsErr = "The document has no workflow."; return -1; }
+                int iRows = oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET SENT_TO=@n, SENT_BY=@l, SENT_DATE=now() WHERE RUN_ID=@r AND STATUS=0 AND SENT_TO=@l",
+                    "n", sNew, "l", sLogin ?? "", "r", Convert.ToInt32(oRun["RUN_ID"]));
                 if (iRows == 0) { rsErr = "You are not a user of the current stage of this workflow."; return -1; }
                 return 1;
             }
