@@ -796,7 +796,7 @@ CREATE TABLE WF_RUN_STAGE_STATUS (
   APPROVAL_OF_STAGE citext,
   RUN_ID integer,
   STATUS integer,
-  IS_HELD integer
+  IS_HELD integer DEFAULT 0
 );
 CREATE TABLE DOC_SEARCH_VIEWS (
   IS_PUBLIC integer,

@@ -702,10 +702,10 @@ namespace Document
 
                     if (dsSelected.Tables[0].Columns.Contains("IDOC_ID"))
                     {
-                        // When validation fails, the route UI is closed and nothing is sent.
+                        // When validation fails, the reason is shown and nothing is sent.
                         if (oSendObj.ValidateOnSend(0, dsSelected, drSelectedRow[0]["DOC_NO"].ToString(), ref sError) != 1)
                         {
-                            CloseRoute();
+                            MessageBox.Show(sError, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             return;
                         }
                         // ShowWorkflow sets iDeleteFlag to 1 when the routed row should leave this

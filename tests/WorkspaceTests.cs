@@ -882,6 +882,66 @@ namespace Tests
             Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
         }
 
+        // Hold from the context menu: after Refresh the row is still listed and offers Resume, and its Send is refused;
+        // Resume from the left menu offers Hold again and Send routes the document on.
+        [Fact]
+        public void HoldStopsTheSendOfAWorkspaceDocumentUntilItIsResumed()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = Routed(oTools, NewNo())[0];
+            TestDb.Execute("UPDATE WF_RUN_ROUTING_HISTORY SET SENT_TO_STAGE_ID = 1 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            string sHeld = "SELECT COALESCE(IS_HELD, 0) FROM WF_RUN_STAGE_STATUS WHERE ROUTING_ID = " + (iDocId + 9000);
+            string sDocNo = Value(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
+            List<string> lstShown = new List<string>(), lstSeen = new List<string>();
+            int iStep = 0;
+            WithMainWindow(oTools, oMain =>
+            {
+                frmDocumentWorkspace oWorkspace = oMain.OpenDocumentWorkspace();
+                if (iStep == 0)
+                {
+                    iStep = 1;
+                    oWorkspace.oDsDocuments = null;
+                    ((IDocumentWorkspace)oWorkspace).AutoRefreshWS();
+                }
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oWorkspace, "gridView1");
+                // once the workspace's own fill lists the document
+                if (iStep > 1 || oWorkspace.oDsDocuments == null || !Enumerable.Range(0, oView.DataRowCount).Any(h => oView.GetDataRow(h)["IDOC_ID"].ToString() == iDocId.ToString())) return iStep > 1;
+                Func<string, bool> fnOffers = sItem => ((ToolStripItem)Field(oWorkspace, "cmnu" + sItem)).Available && ((DevExpress.XtraNavBar.NavBarItem)Field(oWorkspace, "monbi" + sItem)).Visible;
+                // selects the document's row; what the context menu and the left menu offer for it
+                Func<string> fnSelect = () =>
+                {
+                    int iRow = Enumerable.Range(-1, oView.DataRowCount + 1).Last(h => h < 0 || oView.GetDataRow(h)["IDOC_ID"].ToString() == iDocId.ToString());
+                    if (iRow < 0) return "not listed";
+                    oView.ClearSelection();
+                    oView.FocusedRowHandle = iRow;
+                    oView.SelectRow(iRow);
+                    return "hold " + fnOffers("Hold") + " resume " + fnOffers("Resume");
+                };
+                Action<string> fnClick = sHandler => oWorkspace.GetType().GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oWorkspace, new object[] { oWorkspace, null });
+                lstSeen.Add(fnSelect());
+                ((ToolStripItem)Field(oWorkspace, "cmnuHold")).PerformClick();
+                lstSeen.Add("held " + Value(oTools, sHeld));
+                ((ToolStripItem)Field(oWorkspace, "tsbRefresh")).PerformClick();
+                lstSeen.Add(fnSelect());
+                fnClick("monbiRoute_LinkClicked");
+                lstSeen.Add("open " + Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE STATUS = 0 AND RUN_ID = " + (iDocId + 9000)));
+                fnClick("monbiResume_LinkClicked");
+                lstSeen.Add("held " + Value(oTools, sHeld));
+                lstSeen.Add(fnSelect());
+                fnClick("monbiRoute_LinkClicked");
+                iStep = 2;
+                return true;
+            }, lstShown, oFrm =>
+            {
+                if (!(oFrm is Workflow.frmSendObject)) return false;
+                ((Button)Field(oFrm, "btnSend")).PerformClick();
+                return true;
+            });
+            Assert.Equal(new[] { "hold True resume False", "held 1", "hold False resume True", "open 1", "held 0", "hold True resume False" }, lstSeen);
+            Assert.Equal(new[] { sDocNo + ": the workflow is on hold." }, lstShown);
+            Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
+        }
+
         [Fact]
         public void GoToProjectAndTimesheetFromTheWorkspaceMenuTakeTheSelectedDocument()
         {

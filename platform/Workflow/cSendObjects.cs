@@ -41,7 +41,7 @@ namespace Workflow
                 {
                     int iRunId = -1, iRoutingId = -1;
                     if (!oWF.RowRouting(oRow, sObjectType, ref iRunId, ref iRoutingId)) { rsMsg = sObjectName + ": the object has no workflow."; return 0; }
-                    DataTable oMine = oData.Table("SELECT RH.ROUTE_STATUS FROM WF_RUN_ROUTING_HISTORY RH WHERE RH.ROUTING_ID=@g AND RH.STATUS=0 AND RH.SENT_TO=@l",
+                    DataTable oMine = oData.Table("SELECT SS.IS_HELD FROM WF_RUN_ROUTING_HISTORY RH INNER JOIN WF_RUN_STAGE_STATUS SS ON SS.ROUTING_ID=RH.ROUTING_ID WHERE RH.ROUTING_ID=@g AND RH.STATUS=0 AND RH.SENT_TO=@l",
                         "g", iRoutingId, "l", oTools.LoginName ?? "");
                     if (oMine.Rows.Count == 0) { rsMsg = sObjectName + ": you are not a user of the current stage of this workflow."; return 0; }
                     if (Convert.ToInt32(oMine.Rows[0][0]) == 1) { rsMsg = sObjectName + ": the workflow is on hold."; return 0; }

@@ -516,7 +516,7 @@ namespace Workflow
                         int iRunId = -1, iRouting = -1;
                         if (!RowRouting(oRow, "DOC", ref iRunId, ref iRouting)) continue;
                         oData.Exec("UPDATE WF_RUN SET STATUS=@s WHERE RUN_ID=@r", "s", iHold == 1 ? 2 : 0, "r", iRunId);
-                        oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET ROUTE_STATUS=@s WHERE RUN_ID=@r AND STATUS=0", "s", iHold == 1 ? 1 : 0, "r", iRunId);
+                        oData.Exec("UPDATE WF_RUN_STAGE_STATUS SET IS_HELD=@s WHERE RUN_ID=@r AND STATUS=0", "s", iHold == 1 ? 1 : 0, "r", iRunId);
                     }
                     return 1;
                 });

@@ -176,7 +176,7 @@ namespace Workflow
             return iRunId;
         }
 
-        /// <summary>The state of a history row when it is sent: guided as its run (@r), open, not held, not read, no progress.</summary>
+        /// <summary>The state of a history row when it is sent: guided as its run (@r), open, route status 0, not read, no progress (a hold is the stage status's IS_HELD).</summary>
         internal const string sOpenRow = "GUIDED_UNGUIDED, ROUTE_STATUS, ROUTE_SUB_TYPE, IS_READ, PROGRESS_MODE, PROGRESS_AND_CLOSURE, USR_ACCESS";
         internal const string sOpenValues = "(SELECT GUIDED_UNGUIDED FROM WF_RUN WHERE RUN_ID=@r), 0, 0, 0, '0', '0', '0'";
 
