@@ -500,9 +500,10 @@ namespace Document
                 }
                 else
                 {
-                    // A successful reassignment clears the routed-document flag. Exceptions are
-                    // only logged, not shown.
+                    // A successful reassignment clears the routed-document flag, and the workflow
+                    // view is drawn anew on its next visit. Exceptions are only logged, not shown.
                     iIsCalledByRoutedDocument = 0;
+                    bWfLoaded = false;
                 }
             }
             catch (Exception exc)

@@ -743,6 +743,35 @@ namespace Tests
             Assert.NotEqual(WMsg.MsgManager.GetMessage("M_543"), sLabel);
         }
 
+        // Reassign from the workflow tab's Reassign User or from the left menu (on the details tab) after the workflow tab was
+        // shown: the workflow tab then names the picked user.
+        [Theory]
+        [InlineData("tsbReassignUserWD_Click")]
+        [InlineData("navBarItemReassignResource_LinkClicked")]
+        public void AfterReassignTheWorkflowTabNamesThePickedUser(string sHandler)
+        {
+            Tools oTools = LoggedIn();
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_REASSIGN', 'Stand-in', 0) ON CONFLICT DO NOTHING");
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            int iRunId = AssignWorkflow(oTools, iDocId);
+            string sShown = null;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                TabControl oTabs = (TabControl)oFrm.Controls.Find("tcDoc", true)[0];
+                oTabs.SelectedTab = (TabPage)oFrm.Controls.Find("tbWF", true)[0];
+                if (sHandler.StartsWith("navBar")) oTabs.SelectedTab = (TabPage)oFrm.Controls.Find("tpDD", true)[0];
+                Click(oFrm, sHandler);
+                oTabs.SelectedTab = (TabPage)oFrm.Controls.Find("tbWF", true)[0];
+                sShown = string.Join(" | ", ((Lassalle.Flow.AddFlow)oFrm.Controls.Find("afWFPreview", true)[0]).Nodes.Select(n => n.Text));
+            }, oDlg =>
+            {
+                if (oDlg.GetType().Name == "frmSelectUser")
+                    ((ComboBox)oDlg.GetType().GetField("cboUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oDlg)).SelectedValue = "T_REASSIGN";
+            });
+            Assert.Equal("T_REASSIGN", Query(oTools, "SELECT SENT_TO FROM WF_RUN_ROUTING_HISTORY WHERE STATUS = 0 AND RUN_ID = " + iRunId).Rows[0][0].ToString());
+            Assert.Contains("T_REASSIGN (Open)", sShown);
+        }
+
         [Fact]
         public void FlushWorkflowClosesTheDocumentsRunningWorkflow()
         {
