@@ -289,9 +289,8 @@ namespace Document
                     DataRow dgRow = ((DevExpress.XtraGrid.Views.Base.ColumnView)dgvCurrentGridView).GetDataRow(((DevExpress.XtraGrid.Views.Base.ColumnView)dgvCurrentGridView).GetSelectedRows()[0]);
                     if (dgRow != null)
                     {
-                        // A null ORDER_ID becomes "", which Convert.ToInt32 rejects. The catch
-                        // then shows M_1052 and the method returns -1.
-                        iSelectedOrderID = Convert.ToInt32(dgRow["ORDER_ID"].ToString());
+                        // A document added without a project has no ORDER_ID: the order ID stays -1.
+                        iSelectedOrderID = dgRow["ORDER_ID"].ToString().Length > 0 ? Convert.ToInt32(dgRow["ORDER_ID"].ToString()) : -1;
                         iSelectedOrderNo = dgRow["ORDER_NO"].ToString();
                     }
                 }

@@ -768,6 +768,56 @@ namespace Tests
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
+        // With a document of no project selected in my documents, the left menu's Add document opens the add screen with no project,
+        // and a file picked there with a typed number is added.
+        [Fact]
+        public void AddDocumentFromMyDocumentsWithADocumentOfNoProjectSelectedAddsTheFile()
+        {
+            Tools oTools = LoggedIn();
+            int iSelected = AddDocument(oTools, NewNo());
+            // the add screen opens at the seeded level, not at one another test left as the level last added to
+            TestDb.Execute("DELETE FROM USER_OBJECT_CACHE WHERE LOGIN_NAME = 'ADMIN' AND CACHE_TYPE = 28");
+            string sDocNo = NewNo(), sFile = Path.Combine(Path.GetTempPath(), sDocNo + ".txt");
+            File.WriteAllText(sFile, "no project");
+            int iOrderId = 0;
+            bool bClicked = false;
+            List<string> lstShown = new List<string>();
+            WithMainWindow(oTools, oMain =>
+            {
+                if (bClicked) return true;
+                frmMyDocumentWorkspace oMyDocs = oMain.OpenMyDocuments();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)oMyDocs.Controls.Find("grdMyDoc", true)[0]).MainView;
+                int iHandle = Enumerable.Range(0, oView.DataRowCount).ToList().FindIndex(h => Convert.ToInt32(oView.GetDataRow(h)["IDOC_ID"]) == iSelected);
+                if (iHandle < 0) return false;
+                oView.ClearSelection();
+                oView.FocusedRowHandle = iHandle;
+                oView.SelectRow(iHandle);
+                bClicked = true;
+                object oAdd = Field(oMyDocs, "monbiAddSingleDoc");
+                oAdd.GetType().GetMethod("RaiseLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oAdd, new object[] { null });
+                return true;
+            }, lstShown, oFrm =>
+            {
+                if (oFrm is frmAddDocument oAddDoc)
+                {
+                    iOrderId = oAddDoc.OrderID;
+                    ((Button)Field(oAddDoc, "btnSelectFile")).PerformClick();
+                    var oProps = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oAddDoc, "grdviewDoc");
+                    oProps.SetRowCellValue(Enumerable.Range(0, oProps.DataRowCount).First(h => oProps.GetDataRow(h)["FIELD_NAME"].ToString() == "DOC_NO"), "DEFAULT_VALUE", sDocNo);
+                    ((Button)Field(oAddDoc, "btnOKClose")).PerformClick();
+                    return true;
+                }
+                FileDialog oDialog = oFrm.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oFrm) as FileDialog;
+                if (oDialog == null) return false;
+                ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oDialog)).Text = sFile;
+                oFrm.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                return true;
+            });
+            Assert.DoesNotContain(lstShown, s => s != null && s.Contains("M_1052"));
+            Assert.Equal(-1, iOrderId);
+            Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.DOC_NO = '" + sDocNo + "' AND DI.ORDER_ID IS NULL AND FI.ORIGINAL_F_NAME = '" + sDocNo + ".txt'"));
+        }
+
         // Comment files named by two new routed documents' numbers, attached from the workspace's Comment files: the folder is chosen,
         // fnMatch sets the matching in the bulk attach window (fnAnswer answers the dialogs it opens), then the files are saved.
         private static int[] CommentFilesAttached(Tools oTools, Action<Form> fnMatch, Func<Form, bool> fnAnswer = null, string sNameEnd = "")
