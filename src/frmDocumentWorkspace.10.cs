@@ -270,6 +270,9 @@ namespace Document
                         gridView1.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(gridView1_SelectionChanged);
                         oGridFocusedRow = null;
                     }
+                    // The hold, resume and read options follow the restored selection, which the detached handler does not see.
+                    string sErr = string.Empty;
+                    Toggle_Document_Options(true, true, ref sErr);
                 }
             }
             catch (Exception Ex)

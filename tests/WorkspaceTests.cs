@@ -932,8 +932,8 @@ namespace Tests
             Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
         }
 
-        // Hold from the context menu: after Refresh the row is still listed and offers Resume, and its Send is refused;
-        // Resume from the left menu offers Hold again and Send routes the document on.
+        // Hold from the left menu offers Resume there at once; after Refresh the row is still listed and selected and offers Resume,
+        // and its Send is refused; Resume from the left menu offers Hold again at once and Send routes the document on.
         [Fact]
         public void HoldStopsTheSendOfAWorkspaceDocumentUntilItIsResumed()
         {
@@ -968,14 +968,20 @@ namespace Tests
                     return "hold " + fnOffers("Hold") + " resume " + fnOffers("Resume");
                 };
                 Action<string> fnClick = sHandler => oWorkspace.GetType().GetMethod(sHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oWorkspace, new object[] { oWorkspace, null });
+                // what the left menu offers as it is left, and for which selected rows
+                Func<string> fnLeft = () => "left hold " + ((DevExpress.XtraNavBar.NavBarItem)Field(oWorkspace, "monbiHold")).Visible + " resume " + ((DevExpress.XtraNavBar.NavBarItem)Field(oWorkspace, "monbiResume")).Visible
+                    + " on " + string.Join(",", oView.GetSelectedRows().Select(h => oView.GetDataRow(h)["IDOC_ID"]));
                 lstSeen.Add(fnSelect());
-                ((ToolStripItem)Field(oWorkspace, "cmnuHold")).PerformClick();
+                fnClick("monbiHold_LinkClicked");
+                lstSeen.Add(fnLeft());
                 lstSeen.Add("held " + Value(oTools, sHeld));
                 ((ToolStripItem)Field(oWorkspace, "tsbRefresh")).PerformClick();
+                lstSeen.Add(fnLeft());
                 lstSeen.Add(fnSelect());
                 fnClick("monbiRoute_LinkClicked");
                 lstSeen.Add("open " + Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE STATUS = 0 AND RUN_ID = " + (iDocId + 9000)));
                 fnClick("monbiResume_LinkClicked");
+                lstSeen.Add(fnLeft());
                 lstSeen.Add("held " + Value(oTools, sHeld));
                 lstSeen.Add(fnSelect());
                 fnClick("monbiRoute_LinkClicked");
@@ -987,7 +993,8 @@ namespace Tests
                 ((Button)Field(oFrm, "btnSend")).PerformClick();
                 return true;
             });
-            Assert.Equal(new[] { "hold True resume False", "held 1", "hold False resume True", "open 1", "held 0", "hold True resume False" }, lstSeen);
+            Assert.Equal(new[] { "hold True resume False", "left hold False resume True on " + iDocId, "held 1", "left hold False resume True on " + iDocId, "hold False resume True", "open 1",
+                "left hold True resume False on " + iDocId, "held 0", "hold True resume False" }, lstSeen);
             Assert.Equal(new[] { sDocNo + ": the workflow is on hold." }, lstShown);
             Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
         }

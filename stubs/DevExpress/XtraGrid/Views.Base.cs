@@ -377,7 +377,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public override void RefreshData()
         {
-            if (oSource != null) Rebuild();
+            if (oSource == null) return;
+            Rebuild();
+            if (IsMultiSelect) RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
         }
 
         // ---- filter ----
