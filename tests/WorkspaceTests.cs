@@ -1013,6 +1013,30 @@ namespace Tests
             Assert.Equal(iDocId, Convert.ToInt32(oDtTimesheet.Rows.Cast<DataRow>().Single()["OBJECT_ID"]));
         }
 
+        // Hold from the context menu, then Show workflow from the left menu: the dialog's Send is refused for the hold and routes nothing.
+        [Fact]
+        public void ShowWorkflowsSendOfAHeldDocumentIsRefusedForTheHold()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = Routed(oTools, NewNo())[0];
+            TestDb.Execute("UPDATE WF_RUN_ROUTING_HISTORY SET SENT_TO_STAGE_ID = 1 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "cmnuHold", lstShown, oFrm =>
+            {
+                if (!(oFrm is Workflow.frmSendObject)) return false;
+                ((Button)Field(oFrm, "btnSend")).PerformClick();
+                oFrm.DialogResult = DialogResult.Cancel;
+                return true;
+            }, () =>
+            {
+                frmDocumentWorkspace oWorkspace = Application.OpenForms.OfType<frmDocumentWorkspace>().First();
+                oWorkspace.GetType().GetMethod("monbiShowWFDoc_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oWorkspace, new object[] { oWorkspace, null });
+                return true;
+            });
+            Assert.Equal(new[] { "The workflow of the object is on hold." }, lstShown);
+            Assert.Equal("1 1 1", Value(oTools, "SELECT COUNT(*) || ' ' || SUM(RH.STATUS + 1) || ' ' || MAX(SS.IS_HELD) FROM WF_RUN_ROUTING_HISTORY RH INNER JOIN WF_RUN_STAGE_STATUS SS ON SS.RUN_ID = RH.RUN_ID WHERE RH.RUN_ID = " + (iDocId + 9000)));
+        }
+
         [Fact]
         public void ReplyWithAnExistingDocumentLinksThePickedCorrespondenceAsTheReply()
         {
