@@ -233,8 +233,12 @@ namespace Workflow
         {
             DataTable oMine = oData.Table("SELECT RH.ROUTING_SUB_ID, RH.SENT_TO_STAGE_ID, RH.ROUTE_STATUS, RH.ROUTE_SUB_TYPE, WR.WF_TEAM_ID FROM WF_RUN_ROUTING_HISTORY RH INNER JOIN WF_RUN WR ON WR.RUN_ID=RH.RUN_ID " +
                 "WHERE RH.RUN_ID=@r AND RH.ROUTING_ID=@g AND RH.STATUS=0 AND RH.SENT_TO=@l AND (WR.STATUS=0 OR RH.ROUTE_SUB_TYPE=2)", "r", iRunId, "g", iRoutingId, "l", oTools.LoginName ?? "");
-            if (oMine.Rows.Count == 0 && oData.Int("SELECT COUNT(*) FROM WF_RUN_STAGE_STATUS WHERE ROUTING_ID=@g AND IS_HELD=1", "g", iRoutingId) > 0) { rsErr = "The workflow of the object is on hold."; return 0; }
-            if (oMine.Rows.Count == 0) { rsErr = "You are not a user of the current stage of this workflow."; return 0; }
+            if (oMine.Rows.Count == 0)
+            {
+                rsErr = oData.Int("SELECT COUNT(*) FROM WF_RUN_STAGE_STATUS WHERE ROUTING_ID=@g AND IS_HELD=1", "g", iRoutingId) > 0
+                    ? "The workflow of the object is on hold." : "You are not a user of the current stage of this workflow.";
+                return 0;
+            }
             int iStage = Convert.ToInt32(oMine.Rows[0]["SENT_TO_STAGE_ID"]);
             int iTeamId = Convert.ToInt32(oMine.Rows[0]["WF_TEAM_ID"]);
             oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET STATUS=1, COMPLETED_ON=now(), PERCENT_USER_COMPLETED=100 WHERE ROUTING_ID=@g AND STATUS=0 AND SENT_TO=@l",
