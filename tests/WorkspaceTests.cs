@@ -999,6 +999,32 @@ namespace Tests
             Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
         }
 
+        // Focus on the lower of two rows, the upper one (held) added to the selection: after Refresh both are still selected,
+        // the focus stays on the lower one, and the left menu offers Hold and Resume for the two.
+        [Fact]
+        public void RefreshKeepsTheSelectedRowsAboveTheFocusedOne()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocIds = Routed(oTools, NewNo(), NewNo());
+            string sSeen = "", sExpected = "";
+            ClickOnDocumentRows(oTools, aiDocIds, "tsbRefresh", null, null, () =>
+            {
+                frmDocumentWorkspace oWorkspace = Application.OpenForms.OfType<frmDocumentWorkspace>().First();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oWorkspace, "gridView1");
+                Func<int, object> fnId = h => oView.GetDataRow(h)["IDOC_ID"];
+                int[] aiRows = Enumerable.Range(0, oView.DataRowCount).Where(h => aiDocIds.Contains(Convert.ToInt32(fnId(h)))).ToArray();
+                TestDb.Execute("UPDATE WF_RUN_STAGE_STATUS SET IS_HELD = 1 WHERE ROUTING_ID = @g", "g", Convert.ToInt32(fnId(aiRows[0])) + 9000);
+                sExpected = "selected " + fnId(aiRows[0]) + "," + fnId(aiRows[1]) + " focused " + fnId(aiRows[1]) + " hold True resume True";
+                oView.FocusedRowHandle = aiRows[1];
+                oView.SelectRow(aiRows[0]);
+                ((ToolStripItem)Field(oWorkspace, "tsbRefresh")).PerformClick();
+                sSeen = "selected " + string.Join(",", oView.GetSelectedRows().Select(fnId)) + " focused " + fnId(oView.FocusedRowHandle)
+                    + " hold " + ((DevExpress.XtraNavBar.NavBarItem)Field(oWorkspace, "monbiHold")).Visible + " resume " + ((DevExpress.XtraNavBar.NavBarItem)Field(oWorkspace, "monbiResume")).Visible;
+                return true;
+            });
+            Assert.Equal(sExpected, sSeen);
+        }
+
         [Fact]
         public void GoToProjectAndTimesheetFromTheWorkspaceMenuTakeTheSelectedDocument()
         {

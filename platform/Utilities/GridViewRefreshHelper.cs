@@ -42,11 +42,13 @@ namespace Utilities
         public void LoadViewInfo()
         {
             oView.ClearSelection();
+            // focus first: moving the focus of a multi-select view selects only the focused row
+            for (int iHandle = 0; iHandle < oView.RowCount; iHandle++)
+                if (sFocusedKey != null && KeyOf(iHandle) == sFocusedKey) oView.FocusedRowHandle = iHandle;
             for (int iHandle = 0; iHandle < oView.RowCount; iHandle++)
             {
                 string sKey = KeyOf(iHandle);
                 if (sKey == null) continue;
-                if (sKey == sFocusedKey) oView.FocusedRowHandle = iHandle;
                 if (lstSelectedKeys.Contains(sKey)) oView.SelectRow(iHandle);
             }
         }
