@@ -768,6 +768,35 @@ namespace Tests
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
+        // My documents with the preview on and a document selected below the newest: Refresh focuses the newest row and the preview pane shows its document.
+        [Fact]
+        public void MyDocumentsPreviewShowsTheRowFocusedAfterRefresh()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = Routed(oTools, NewNo(), NewNo());
+            // the second is the newest, the top row
+            TestDb.Execute("UPDATE DOC_INFO SET CREATED_ON = now() + interval '1 day' WHERE IDOC_ID = @d", "d", aiDocs[1]);
+            string[] asNos = aiDocs.Select(d => Value(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = " + d)).ToArray();
+            List<string> lstSeen = new List<string>();
+            WithMainWindow(oTools, oMain =>
+            {
+                frmMyDocumentWorkspace oMyDocs = oMain.OpenMyDocuments();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oMyDocs, "gridView1");
+                int iHandle = Enumerable.Range(0, oView.DataRowCount).ToList().FindIndex(h => Convert.ToInt32(oView.GetDataRow(h)["IDOC_ID"]) == aiDocs[0]);
+                if (iHandle < 0) return false;
+                Control oPane = (Control)Field(oMyDocs, "pnlWF");
+                // the document the pane shows, and the focused row's
+                Func<string> fnSeen = () => (oPane.Controls.Count == 0 ? "none" : ((Workflow.frmWorkspacePreview)oPane.Controls[0]).sRefNo) + " on " + oView.GetRowCellValue(oView.FocusedRowHandle, "DOC_NO");
+                ((ToolStripItem)Field(oMyDocs, "tsmPreviewOnOff")).PerformClick();
+                oView.FocusedRowHandle = iHandle;
+                lstSeen.Add(fnSeen());
+                ((ToolStripItem)Field(oMyDocs, "tsbRefresh")).PerformClick();
+                lstSeen.Add(fnSeen());
+                return true;
+            });
+            Assert.Equal(new[] { asNos[0] + " on " + asNos[0], asNos[1] + " on " + asNos[1] }, lstSeen);
+        }
+
         // With a document of no project selected in my documents, the left menu's Add document opens the add screen with no project,
         // and a file picked there with a typed number is added.
         [Fact]

@@ -138,6 +138,7 @@ namespace DevExpress.XtraGrid.Views.Base
             iFocused = GridControl.InvalidRowHandle;
             SourceChanged();
             Rebuild();
+            if (IsMultiSelect) RaiseSelectionChanged(CollectionChangeAction.Refresh, -1);
         }
 
         internal virtual bool AutoPopulate { get { return true; } }
