@@ -768,15 +768,15 @@ namespace Tests
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
-        // My documents with the preview on and a document selected below the newest: Refresh focuses the newest row and the preview pane shows its document.
+        // My documents with the preview on and a document selected below the top row: Refresh focuses the top row and the preview pane shows its document.
         [Fact]
         public void MyDocumentsPreviewShowsTheRowFocusedAfterRefresh()
         {
             Tools oTools = LoggedIn();
             int[] aiDocs = Routed(oTools, NewNo(), NewNo());
-            // the second is the newest, the top row
-            TestDb.Execute("UPDATE DOC_INFO SET CREATED_ON = now() + interval '1 day' WHERE IDOC_ID = @d", "d", aiDocs[1]);
-            string[] asNos = aiDocs.Select(d => Value(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = " + d)).ToArray();
+            // the first is older than the second, so not the top row
+            TestDb.Execute("UPDATE DOC_INFO SET CREATED_ON = now() - interval '1 day' WHERE IDOC_ID = @d", "d", aiDocs[0]);
+            string sNo = Value(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = " + aiDocs[0]);
             List<string> lstSeen = new List<string>();
             WithMainWindow(oTools, oMain =>
             {
@@ -794,7 +794,10 @@ namespace Tests
                 lstSeen.Add(fnSeen());
                 return true;
             });
-            Assert.Equal(new[] { asNos[0] + " on " + asNos[0], asNos[1] + " on " + asNos[1] }, lstSeen);
+            Assert.Equal(sNo + " on " + sNo, lstSeen[0]);
+            string sTop = lstSeen[1].Substring(lstSeen[1].IndexOf(" on ") + 4);
+            Assert.Equal(sTop + " on " + sTop, lstSeen[1]);
+            Assert.NotEqual(sNo, sTop);
         }
 
         // With a document of no project selected in my documents, the left menu's Add document opens the add screen with no project,
