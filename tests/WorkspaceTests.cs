@@ -777,7 +777,7 @@ namespace Tests
             // the first is older than the second, so not the top row
             TestDb.Execute("UPDATE DOC_INFO SET CREATED_ON = now() - interval '1 day' WHERE IDOC_ID = @d", "d", aiDocs[0]);
             string sNo = Value(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = " + aiDocs[0]);
-            List<string> lstSeen = new List<string>();
+            string[] asBefore = null, asAfter = null;
             WithMainWindow(oTools, oMain =>
             {
                 frmMyDocumentWorkspace oMyDocs = oMain.OpenMyDocuments();
@@ -786,18 +786,17 @@ namespace Tests
                 if (iHandle < 0) return false;
                 Control oPane = (Control)Field(oMyDocs, "pnlWF");
                 // the document the pane shows, and the focused row's
-                Func<string> fnSeen = () => (oPane.Controls.Count == 0 ? "none" : ((Workflow.frmWorkspacePreview)oPane.Controls[0]).sRefNo) + " on " + oView.GetRowCellValue(oView.FocusedRowHandle, "DOC_NO");
+                Func<string[]> fnSeen = () => new[] { oPane.Controls.Count == 0 ? "none" : ((Workflow.frmWorkspacePreview)oPane.Controls[0]).sRefNo, oView.GetRowCellValue(oView.FocusedRowHandle, "DOC_NO").ToString() };
                 ((ToolStripItem)Field(oMyDocs, "tsmPreviewOnOff")).PerformClick();
                 oView.FocusedRowHandle = iHandle;
-                lstSeen.Add(fnSeen());
+                asBefore = fnSeen();
                 ((ToolStripItem)Field(oMyDocs, "tsbRefresh")).PerformClick();
-                lstSeen.Add(fnSeen());
+                asAfter = fnSeen();
                 return true;
             });
-            Assert.Equal(sNo + " on " + sNo, lstSeen[0]);
-            string sTop = lstSeen[1].Substring(lstSeen[1].IndexOf(" on ") + 4);
-            Assert.Equal(sTop + " on " + sTop, lstSeen[1]);
-            Assert.NotEqual(sNo, sTop);
+            Assert.Equal(new[] { sNo, sNo }, asBefore);
+            Assert.Equal(asAfter[1], asAfter[0]);
+            Assert.NotEqual(sNo, asAfter[1]);
         }
 
         // With a document of no project selected in my documents, the left menu's Add document opens the add screen with no project,
