@@ -648,9 +648,8 @@ namespace Document
                     // iLinkedIntRevID stays at -1 when no linked internal revision is known.
                     if (oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["USER_REV_NO"] != DBNull.Value && oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["USER_REV_NO"].ToString().Trim() != string.Empty)
                     {
-                        // Convert.ToInt32 throws on an empty USER_INT_REV_ID that is not DBNull,
-                        // because the check uses ||. That exception aborts the whole batch.
-                        if (oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["USER_INT_REV_ID"] != DBNull.Value || oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["USER_INT_REV_ID"].ToString().Trim() != string.Empty)
+                        // A USER_INT_REV_ID that is DBNull or empty is not read.
+                        if (oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["USER_INT_REV_ID"] != DBNull.Value && oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["USER_INT_REV_ID"].ToString().Trim() != string.Empty)
                         {
                             if (!(Convert.ToInt32(oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["USER_INT_REV_ID"].ToString().Trim()) == -1))
                             {
@@ -1269,10 +1268,11 @@ namespace Document
                             // genealogy when one is defined. Any other value is sent as given.
                             if (drDocsData[field].ToString() != "Not Applicable")
                             {
-                                // This assumes the field is defined in
-                                // CUSTOM_OBJECT_TYPE_CHAR_LINK. An undefined CHAR_ column makes
-                                // dRhdbanded[0] throw and aborts the batch.
+                                // A CHAR_ column that is not defined in
+                                // CUSTOM_OBJECT_TYPE_CHAR_LINK is skipped.
                                 dRhdbanded = oDsChar.Tables[0].Select("FIELD_NAME ='" + field + "'");
+                                if (dRhdbanded.Length == 0)
+                                    continue;
                                 sFieldName = field.Substring(5, field.Length - 5);
                                 iCharID = Convert.ToInt32(dRhdbanded[0]["CHAR_ID"]);
                                 sLovType = string.Empty;
@@ -1450,6 +1450,8 @@ namespace Document
                             // Empty field
                             else 
                             {
+                                if (drDocsData["PROCESS_ID"] == DBNull.Value)
+                                    continue;
                                 if(oDsChar != null && oDsChar.Tables.Count > 1 && oDsChar.Tables[1].Rows.Count > 0)
                                 {
                                     int.TryParse(drDocsData["DOCUMENT_GENEALOGYID"].ToString().Trim(), out iDocGenoKey);
@@ -1584,7 +1586,7 @@ namespace Document
                                 oDsNucleusDocument.Tables[3].Rows.Clear();
                         }
 
-                        if (cend == cstart && bloop == true)
+                        if (cend > cstart && bloop == true)
                         {
                             break;
                         }
@@ -1675,7 +1677,7 @@ namespace Document
                                 oDsNucleusDocument.Tables[3].Rows.Clear();
                         }
 
-                        if (cenddoc == cstartdoc && cenddoc != 1 && cstartdoc != 1 && bloop1 == true)
+                        if (cenddoc > cstartdoc && cenddoc != 1 && cstartdoc != 1 && bloop1 == true)
                         {
                             break;
                         }
@@ -1841,9 +1843,10 @@ namespace Document
                         {
                             if (oDsDocumentsToSave != null && oDsDocumentsToSave.Tables.Count > 0 && oDsDocumentsToSave.Tables["DOCUMENTS"].Rows.Count > 0)
                             {                                    
-                                for (int item = 0; item < oDsDocumentsToSave.Tables["DOCUMENTS"].Rows.Count; item++)
+                                for (int item = 0; item < arrSuccess.Length; item++)
                                 {                                       
-                                   oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[item]["IS_SUCCESS"] = 1;
+                                   drFailedRows = oDsDocumentsToSave.Tables["DOCUMENTS"].Select("PROCESS_ID = " + arrSuccess[item]["PROCESS_ID"]);
+                                   if (drFailedRows.Length > 0) drFailedRows[0]["IS_SUCCESS"] = 1;
                                 }
                             }
                         }
@@ -1874,9 +1877,7 @@ namespace Document
                             for (int iTemp2 = 0; iTemp2 < oDsDocumentsToSave.Tables["DOCUMENTS"].Rows.Count; iTemp2++)
                             {
                                 // Links each correspondence to the reply reference it answers.
-                                // This indexes INPUT_MAIN by the input row position, which only
-                                // lines up when no rows were dropped and everything fits in one
-                                // chunk.
+                                // The INPUT_MAIN row is matched by the input row's PROCESS_ID.
                                 if(Convert.ToInt32(oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iTemp2]["GENO_TYPE"].ToString()) == 1)
                                 { 
                                     if(oDsDocumentsToSave.Tables["DOCUMENTS"].Columns.Contains("CORRESPONDENCE_REF_NO"))
@@ -1891,7 +1892,7 @@ namespace Document
                                                 {
                                                     if(oDsNucleusDocument.Tables["INPUT_MAIN"].Columns.Contains("CORR_ID"))
                                                     {
-                                                        if(oDsNucleusDocument.Tables["INPUT_MAIN"].Rows[iTemp2]["CORR_ID"] != DBNull.Value && oDsNucleusDocument.Tables["INPUT_MAIN"].Rows[iTemp2]["CORR_ID"].ToString().Length > 0)
+                                                        if(oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iTemp2]["PROCESS_ID"] != DBNull.Value && oDsNucleusDocument.Tables["INPUT_MAIN"].Select("PROCESS_ID = " + oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iTemp2]["PROCESS_ID"].ToString() + " AND CORR_ID IS NOT NULL").Length > 0)
                                                         {
                                                             arrTemp = oDsNucleusDocument.Tables["INPUT_MAIN"].Select("DOC_NO='" + oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iTemp2]["DOCUMENT_NO"].ToString() + "'");
                                                             if(arrTemp.Length != 0 )
@@ -2303,7 +2304,7 @@ namespace Document
                                 // comments share a PROCESS_ID.
                                 if (oDsDocumentsToSave.Tables.Count > 2 && oDsDocumentsToSave.Tables["ASSO_DOC"].Rows.Count > 0)
                                 {
-                                    arrAsso = oDsDocumentsToSave.Tables["ASSO_DOC"].Select("DOC_NO='" + drReturn[0]["Client_Comment_Number"].ToString() + "' AND SHEET_NO=" + drReturn[0]["SHEET_NO"].ToString() + " AND REV_NO_VALUE='" + drReturn[0]["REV_NO"].ToString() + "' AND (USER_REV_NO_VALUE IS NULL OR USER_REV_NO_VALUE='" + drReturn[0]["USER_REV_NO"].ToString() + "' AND  ASSO_TYPE=11)");
+                                    arrAsso = oDsDocumentsToSave.Tables["ASSO_DOC"].Select("DOC_NO='" + drReturn[0]["Client_Comment_Number"].ToString() + "' AND SHEET_NO=" + drReturn[0]["SHEET_NO"].ToString() + " AND REV_NO_VALUE='" + drReturn[0]["REV_NO"].ToString() + "' AND (USER_REV_NO_VALUE IS NULL OR USER_REV_NO_VALUE='" + drReturn[0]["USER_REV_NO"].ToString() + "') AND  ASSO_TYPE=11");
                                     if (arrAsso.Length != 0)
                                     {
                                         iCCProcessID++; 
@@ -2646,8 +2647,7 @@ namespace Document
                             }
                         }
 
-                        // oDsDocument and oDsAssoDoc are never cleared, so in a later chunk rows
-                        // that were already added are sent again.
+                        // oDsDocument and oDsAssoDoc are cleared once each chunk has been sent.
                         if (oDsDocument != null && oDsDocument.Tables.Count > 0 && oDsDocument.Tables[0].Rows.Count > 0)
                         {
                             // A saved client comment passes its FILE_ID to the attachment with the
@@ -2684,7 +2684,7 @@ namespace Document
                             for (int itemp = 0; itemp < oRows.Length; itemp++)
                             {
                                 arrTemp = null;
-                                arrTemp = oDsDocumentsToSave.Tables["DOCUMENTS"].Select("DOC_NO='" + oRows[itemp]["DOCUMENT_NO"].ToString() + "' OR CLIENT_COMMENT_NUMBER='" + oRows[itemp]["DOC_NO"].ToString() + "'");
+                                arrTemp = oDsDocumentsToSave.Tables["DOCUMENTS"].Select("DOCUMENT_NO='" + oRows[itemp]["DOC_NO"].ToString() + "' OR CLIENT_COMMENT_NUMBER='" + oRows[itemp]["DOC_NO"].ToString() + "'");
                                 if (arrTemp != null && arrTemp.Length > 0)
                                 {
                                     if (oRows[itemp]["_NUCLEUS_ERROR_MESSAGE_"].ToString().Length > 0)
@@ -2695,6 +2695,7 @@ namespace Document
                                     arrTemp[0]["IS_CC_ADDED"] = 2;
                                 }
                             }
+                            oDsDocument.Tables[0].Rows.Clear();
                         }
 
                         if (oDsAssoDoc != null && oDsAssoDoc.Tables.Count > 0 && oDsAssoDoc.Tables[0].Rows.Count > 0)
@@ -2724,6 +2725,8 @@ namespace Document
                                 if (arrTemp != null && arrTemp.Length > 0)
                                     arrTemp[0]["IS_ATTACHMENT_ADDED"] = 2;
                             }
+                            oDsAssoDoc.Tables[0].Rows.Clear();
+                            oDsAssoDoc.Tables[1].Rows.Clear();
                         }                            
                         // Moves to the next range of 500, capped at the highest PROCESS_ID so the
                         // last partial chunk is still processed.

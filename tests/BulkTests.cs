@@ -102,6 +102,29 @@ namespace Tests
         }
 
         [Fact]
+        public void RowRefusedBeforeSavingStaysFailedWhenTheOthersAreSaved()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<string> lstSeen = new List<string>();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("E" + sStamp, "F" + sStamp), 1, "DOC"))
+            {
+                DataTable oDt = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"];
+                foreach (DataRow oDr in oDt.Rows)
+                {
+                    oDr["DOCUMENT_NO"] = "BLK-" + Path.GetFileNameWithoutExtension(oDr["FILE_NAME"].ToString());
+                    // F's end of life is no date, so SaveDoc refuses F before the gateway saves E
+                    if (oDr["FILE_NAME"].ToString().StartsWith("F")) oDr["END_OF_LIFE"] = "no date";
+                }
+                Timer oTimer = CloseDialogs(oForm, lstSeen);
+                Click(oForm, "tbnAddtoWrench_Click");
+                while (((System.ComponentModel.BackgroundWorker)Field(oForm, "bgwAddDocument")).IsBusy) Application.DoEvents();
+                oTimer.Stop();
+                Assert.Equal(new[] { "F 0 0" }, oDt.Select("IS_SUCCESS = 0").Select(r => r["FILE_NAME"].ToString().Substring(0, 1) + " " + r["IS_SUCCESS"] + " " + r["DOCUMENT_ADDED"]));
+            }
+        }
+
+        [Fact]
         public void ValuesOfThePropertiesDialogReachTheSelectedRows()
         {
             Tools oTools = TestDb.NewTools();
