@@ -314,7 +314,7 @@ namespace Document
                                             for (int j = 0; j < oDrreturn2.Length; j++)
                                             {
                                                 oDrreturn4 = null;
-                                                oDrreturn4 = oDSTempMain.Tables["MATCHING_TASKS"].Select("UNIQUE_ID = " + oDsNucleusRef.Tables["INPUT_MAIN"].Rows[i]["UNIQUE_ID"] + "AND TASK_ID = " + oDrreturn2[j]["TASK_ID"]);
+                                                oDrreturn4 = oDSTempMain.Tables["MATCHING_TASKS"].Select("UNIQUE_ID = " + oDsNucleusRef.Tables["INPUT_MAIN"].Rows[i]["UNIQUE_ID"] + " AND TASK_ID = " + oDrreturn2[j]["TASK_ID"]);
                                                 if (oDrreturn4!=null && oDrreturn4.Length>0)
                                                 {
                                                     iOkay = iOkay + 1;
