@@ -60,6 +60,7 @@ namespace Document
                         // below always passes for workflow documents.
                         iRevNo = -1; iFinalCheck = 0;
                         sAcceptableTime = string.Empty; sFilePath = string.Empty; sLastModifiedTimeOnServer = string.Empty;
+                        dsWFGroup = null; iMailIntimation = -1; oWorkFlow.oDtAddRes = null; oWorkFlow.BypassOnStartWf = false;
 
                         int.TryParse(odrInputFiles[iPos]["IDOC_ID"].ToString(), out iDocId);
                         if (odrInputFiles[iPos].Table.Columns.Contains("FILE_ID"))
@@ -167,8 +168,8 @@ namespace Document
                                                 }
                                             }
                                             // The message and mail flag are set only on this
-                                            // unguided path. Guided documents keep the values left
-                                            // by earlier iterations, starting from empty and -1.
+                                            // unguided path. Guided documents use an empty message
+                                            // and -1.
                                             sMessage = oTools.CompileSQL(odr[0]["MESSAGE"].ToString());
 
                                             dsWFGroup = new DataSet();
@@ -209,6 +210,7 @@ namespace Document
                                             // Assign adds its result to oDsSaveResults, which is
                                             // submitted in bulk after the loop.
                                             iWFResult = oWorkFlow.Assign(iDocId, "DOC", iWFTeamId, iProjectId, 0, 0, iGenoKey, 1, 0, dsWFGroup, sMessage, iMailIntimation, ref sErr, ref oDsSaveResults);
+                                            iStartWFStatus = iWFResult;
 
                                             //trinity -29156-Bypass on start workflow
                                             if (oWorkFlow.BypassOnStartWf && iStartWFStatus == 1)
@@ -867,21 +869,24 @@ namespace Document
                     if (iAcknowledgeStatus != (int)Shared.NucleusEnumerators.ReturnCode_Nucleus.SUCCESS)
                     {
                         oWorkFlow.RollBack(ref bInitTran);
+                        return iResult;
                     }
 
-                    // Commit runs even after a failed ByPass has been rolled back. The result of
-                    // that Commit decides whether the method returns -1.
+                    // Commit runs only after a successful ByPass. The result of that Commit
+                    // decides whether the method returns -1.
                     iAcknowledgeStatus = oWorkFlow.Commit(ref bInitTran, ref sErr);
                     if (iAcknowledgeStatus != (int)Shared.NucleusEnumerators.ReturnCode_Nucleus.SUCCESS)
                     {
                         return iResult;
                     }
                 }
-                catch (Exception)
+                catch (Exception exTran)
                 {
-                    // Any exception inside the transaction is rolled back and then swallowed, so
-                    // execution falls through and the method still returns 1.
+                    // Any exception inside the transaction is rolled back and reported through
+                    // sErr, and the method returns -1.
                     oWorkFlow.RollBack(ref bInitTran);
+                    sErr = exTran.Message;
+                    return iResult;
                 }
 
 
@@ -891,8 +896,7 @@ namespace Document
 
                 #endregion
                 
-                // Also reached after the swallowed exception above, so a 1 here does not on its
-                // own prove the bypass was saved.
+                // Reached only after the bypass transaction has been committed.
                 return iResult = 1;
             }
             catch (Exception ex)
