@@ -398,10 +398,10 @@ namespace Document
                 if (oDsLinkRev != null && oDsLinkRev.Tables.Count > 3
                     && oDsLinkRev.Tables[3].Rows.Count > 0)//0--> HEADER; 1-->DETAILS;2--> LINKED DOC LIST;  
                 {
-                    // CompileSQL is applied to the values placed in the DataTable.Select
-                    // expression so that quotes in the document or sheet number do not break the
+                    // CompileSQL is applied to the value placed in the DataTable.Select
+                    // expression so that quotes in the document number do not break the
                     // filter.
-                    DataRow[] rows = oDsLinkRev.Tables[3].Select("DOC_NO='" + oTools.CompileSQL(sDocNo) + "' AND SHEET_NO='" + oTools.CompileSQL(sSheetNo) + "'  and TASK_ID<> '" + iTaskID.ToString() + "'");
+                    DataRow[] rows = oDsLinkRev.Tables[3].Select("DOC_NO='" + oTools.CompileSQL(sDocNo) + "'  and TASK_ID<> '" + iTaskID.ToString() + "'");
                     if (rows.Length != 0)
                     {
                         oDs = new System.Data.DataSet();
