@@ -116,10 +116,9 @@ namespace Document
                         frmDistributionOptions oNDistributionOpts = new frmDistributionOptions(ref oTools);
                         oNDistributionOpts.sPurpose = "Document";
                         DataSet ds1_Dtn = new DataSet();
-                        // A DataTable can belong to only one DataSet at a time, so this Add throws
-                        // if oDt already sits in another DataSet. The outer catch then turns that
-                        // into a -1 result with the exception text in rsErr.
-                        ds1_Dtn.Tables.Add(oDt);
+                        // A DataTable can belong to only one DataSet at a time, so a copy of oDt
+                        // is added and the caller's table stays where it is.
+                        ds1_Dtn.Tables.Add(oDt.Copy());
                         oNDistributionOpts.odsDistribution = ds1_Dtn;
                         oNDistributionOpts.ShowDialog();
                         // Closing the options dialog without confirming ends the call with 1 and
