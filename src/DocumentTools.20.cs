@@ -301,7 +301,7 @@ namespace Document
                             }
 
                             // The type written just above is read back here. A CORRESPONDENCE_TYPE
-                            // of 1 gives the text "Incoming", and the internal value then follows
+                            // of 1 gives the text "Outgoing", and the internal value then follows
                             // the text: "Outgoing" gives 1, anything else gives 0.
                             int iIsIncoming = 0;
                             if (bIsIncoming)
@@ -318,7 +318,7 @@ namespace Document
                             DataRow[] oCorrsRow = oDsCommon.Tables[0].Select("FIELD_NAME = 'MAIL_DIRECTION'");
                             if (oCorrsRow != null && oCorrsRow.Length > 0)
                             {
-                                oCorrsRow[0]["DEFAULT_VALUE"] = iIsIncoming == 1 ? "Incoming" : "Outgoing";
+                                oCorrsRow[0]["DEFAULT_VALUE"] = iIsIncoming == 1 ? "Outgoing" : "Incoming";
                                 oCorrsRow[0]["DEFAULT_VALUE_INTERNAL"] = oCorrsRow[0]["DEFAULT_VALUE"].ToString() == "Outgoing" ? 1 : 0;
                                 oDsCommon.Tables[1].AcceptChanges();
                             }
@@ -328,7 +328,7 @@ namespace Document
                                 DataRow[] oRowsView = oDsCommon.Tables[1].Select("FIELD_NAME='MAIL_DIRECTION'");
                                 if (oRowsView.Length > 0)
                                 {
-                                    oRowsView[0]["DEFAULT_VALUE"] = iIsIncoming == 1 ? "Incoming" : "Outgoing";
+                                    oRowsView[0]["DEFAULT_VALUE"] = iIsIncoming == 1 ? "Outgoing" : "Incoming";
                                     oRowsView[0]["DEFAULT_VALUE_INTERNAL"] = oRowsView[0]["DEFAULT_VALUE"].ToString() == "Outgoing" ? 1 : 0;
                                     oDsCommon.Tables[1].AcceptChanges();
                                 }
