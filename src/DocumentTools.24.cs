@@ -486,13 +486,16 @@ namespace Document
                             BlockedSiblings += iBlock.ToString();
                             if (bNeedToShow)
                             { dtShowRetData.ImportRow(drRow); }
+                        }
+                        //END :- DOCUMENT_TASK
+                    }
+                    if (vsObjectType.Equals("TSK"))
+                    {
                             if (dtShowRetData == null || dtShowRetData.Rows.Count == 0)
                             {
                                 bNeedToMessage = false;
                             }
-                            // The checks sit inside the loop, so they are re-run after each row.
-                            // If the first row is blocked, the method returns before the later
-                            // rows are looked at.
+                            // The checks run once, after every row has been looked at.
                             if (!BlockedSiblings.Contains("1"))
                             {
                                 if (viAssoType == 3)  //Need to associate
@@ -544,9 +547,9 @@ namespace Document
                         //END :- DOCUMENT_TASK
 
 
-                    }
                 }
                 // The dialog receives only the rows that passed every check.
+                if (dtShowRetData == null) return iRetVal;
                 dtShowRetData.AcceptChanges();
                 frmBulkAttachSpector fmDoc = new frmBulkAttachSpector(false, ref oTools, viLoadFrom, viAssoType, dtShowRetData);
                 fmDoc.ShowDialog();
