@@ -43,6 +43,7 @@ namespace Document
                     Int32 iCount = 1;
                     Int32 iIsRoot = 0;
                     Int32 iPreWsCount = 0;
+                    Int32 iIndent = 0;
                     Int32 iLevel = 0;
                     Int32 iFisrtSl = 0;
                     Int32 iParent = 0;
@@ -174,6 +175,7 @@ namespace Document
                                 // leading spaces give 4. Trailing spaces are trimmed first so they
                                 // do not affect the count.
                                 iParent = CountWhiteSpace(sLine.TrimEnd()) - 1;
+                                iIndent = iParent;
 
                                 // The indent of the first line after the root becomes the
                                 // first-level indent. Every later line with the same indent is
@@ -358,10 +360,10 @@ namespace Document
                                         oDs.Merge(oDsAssyCompCheck.Tables["FILES"]);
                                     }
                                 }
-                                // The next line's indent is compared against this value. When
-                                // iParent was replaced with a row number above, that row number is
-                                // what gets stored here.
-                                iPreWsCount = iParent;
+                                // The next line's indent is compared against this value. The
+                                // indent of this line is stored, even when iParent was replaced
+                                // with a row number above.
+                                iPreWsCount = iIndent;
                                 iCount++;
                             }
                             iRow++;
