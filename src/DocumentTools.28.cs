@@ -338,7 +338,8 @@ namespace Document
                     // reads.
                     if (objDs != null && objDs.Tables.Count > 0 && objDs.Tables[0].Rows.Count > 0)
                     {
-                        strLegacyType = objDs.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString();
+                        if (objDs.Tables[0].Columns.Contains("ORIGINAL_F_NAME"))
+                            strLegacyType = objDs.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString();
                       
                         if (FileNameStructure == 0)
                         {
