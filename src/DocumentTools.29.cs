@@ -296,8 +296,8 @@ namespace Document
                         oDsStatus = new DataSet();
                         oDsStatus.Merge(oDsSearchSchema.Tables[1]);
                         sMessage = "RollBack operation failed for the following documents";
-                        // iReturn takes the result of CreateErrorTable here, so this path does not
-                        // necessarily return -1.
+                        // iReturn takes the result of CreateErrorTable here, but this path still
+                        // returns -1 because the rollback failed.
                         iReturn = oUtilities.CreateErrorTable(ref oDsStatus, ref sErr);
                         if (iReturn == -1 && sErr.Length > 0)
                         {
@@ -308,7 +308,7 @@ namespace Document
                         {
                             oUtilities.ShowHelpWindow(oDsStatus, sMessage, 0, ref iHelpIndex);
                         }
-                        return iReturn;
+                        return -1;
                     }
                     else if (eReturn == NucleusEnumerators.ReturnCode_Nucleus.PartialSuccess && oDsSearchSchema != null && oDsSearchSchema.Tables.Count > 1 && oDsSearchSchema.Tables[1].Rows.Count > 0)
                     {
