@@ -359,7 +359,8 @@ namespace Document
             catch (Exception ex)
             {
                 // An exception with an empty message leaves any earlier sErr in place. The return
-                // value is whatever was reached before the throw, which can already be 1.
+                // value is always -1 after a throw.
+                iReturnValue = -1;
                 if (!ex.Message.Equals(""))
                     sErr = ex.Message;
 
