@@ -19,8 +19,8 @@ namespace Document
         /// <summary>
         /// Copies the files listed in oDsFileData out to a local path chosen by the user. Returns 1
         /// on full success and -1 on early exits. sMsg carries messages for some early exits.
-        /// Exceptions are caught below and shown in a message box, so the caller then receives
-        /// whatever iReturnValue held when the exception was thrown.
+        /// Exceptions are caught below and shown in a message box, and the caller then receives
+        /// -1.
         /// </summary>
         public Int32 CopyOut(DataSet oDsFileData, ref string sMsg)
         {
@@ -61,7 +61,7 @@ namespace Document
                 strQry[0] = "*, SELECT DIV.IDOC_ID,DIV.INT_REV_NO,0 GENO_KEY,0 ORDER_ID,INT_REV_NO,FI.FILE_ID,FI.ORIGINAL_F_NAME,FILE_COMPOSITION,FI.FILE_TYPE FROM FILE_INDEX FI LEFT JOIN DOC_INFO_VER DIV ON FI.FILE_ID = DIV.FILE_ID WHERE FI.FILE_ID IN (" + strFileIds + ")AND FILE_COMPOSITION IS NOT NULL UNION SELECT  DIR.IDOC_ID,DIR.INT_REV_NO,GENO_KEY,ORDER_ID,INT_REV_NO,FI.FILE_ID,FI.ORIGINAL_F_NAME,FILE_COMPOSITION,FI.FILE_TYPE FROM FILE_INDEX FI LEFT JOIN DOC_INFO_REV DIR ON FI.FILE_ID = DIR.FILE_ID WHERE FI.FILE_ID IN ( " + strFileIds + ")AND FILE_COMPOSITION IS NOT NULL UNION SELECT DI.IDOC_ID,DI.INT_REV_NO,GENO_KEY,ORDER_ID,INT_REV_NO, FI.FILE_ID,FI.ORIGINAL_F_NAME,FILE_COMPOSITION,FI.FILE_TYPE FROM FILE_INDEX FI LEFT JOIN DOC_INFO DI ON FI.FILE_ID = DI.FILE_ID WHERE FI.FILE_ID IN (" + strFileIds + ")AND FILE_COMPOSITION IS NOT NULL UNION SELECT DIA.LINK_OBJECT_ID as IDOC_ID,DIA.LINK_OBJECT_INT_REV_NO as INT_REV_NO,0 GENO_KEY,0 ORDER_ID,LINK_OBJECT_INT_REV_NO INT_REV_NO,FI.FILE_ID,FI.ORIGINAL_F_NAME,FILE_COMPOSITION=NULL,FI.FILE_TYPE FROM FILE_INDEX FI INNER JOIN DOC_INFO_ASSO DIA ON FI.FILE_ID = DIA.FILE_ID WHERE FI.FILE_ID IN (" + strFileIds + ") order by GENO_KEY desc";
                 strQry[1] = "*,SELECT S_COPY_OPT,DEFAULT_COPY_OUT_PATH FROM USER_MSTR WHERE LOGIN_NAME =  N'" + oTools.LoginName.Trim().Replace("'", "''") + @" '";
                 strQry[2] = "*,SELECT M__COPY_OPT FROM USER_MSTR WHERE LOGIN_NAME =  N'" + oTools.LoginName.Trim().Replace("'", "''") + @" '";
-                strQry[3] = "*, SELECT FI.DOC_TYPE,DC.CORR_SOURCE FROM FILE_INDEX FI INNER JOIN DOC_INFO DI ON DI.FILE_ID=FI.FILE_ID INNER JOIN DOC_CORRESPONDENCE DC ON DI.IDOC_ID=DC.IDOC_ID WHERE FI.FILE_ID IN (" + strFileIds + ")";
+                strQry[3] = "*, SELECT FI.FILE_ID,FI.DOC_TYPE,DC.CORR_SOURCE FROM FILE_INDEX FI INNER JOIN DOC_INFO DI ON DI.FILE_ID=FI.FILE_ID INNER JOIN DOC_CORRESPONDENCE DC ON DI.IDOC_ID=DC.IDOC_ID WHERE FI.FILE_ID IN (" + strFileIds + ")";
                 iReturnValue = oTools.GetData(oTools.Native, strQry, ref dsFileIdCounts, ref sErrorMessage);
                 if (iReturnValue != 1)
                 {
@@ -138,9 +138,8 @@ namespace Document
                         RowMain["FILE_ID"] = oDsFileData.Tables[0].Rows[iRow]["FILE_ID"];
                         if (dsFileIdCounts != null && dsFileIdCounts.Tables.Count > 2 && dsFileIdCounts.Tables[3].Rows.Count > 0)
                         {
-                            // Only Rows[0] of Tables[3] is checked, so this one correspondence
-                            // result sets the .eml flag for every file added in this loop.
-                            if (Convert.ToInt32(dsFileIdCounts.Tables[3].Rows[0]["DOC_TYPE"]) == 2 && Convert.ToInt32(dsFileIdCounts.Tables[3].Rows[0]["CORR_SOURCE"]) == 1)
+                            // Only the rows of Tables[3] for this file decide its .eml flag.
+                            if (dsFileIdCounts.Tables[3].AsEnumerable().Any(r => r["FILE_ID"].ToString() == oDsFileData.Tables[0].Rows[iRow]["FILE_ID"].ToString() && Convert.ToInt32(r["DOC_TYPE"]) == 2 && Convert.ToInt32(r["CORR_SOURCE"]) == 1))
                             {
                                 RowMain["COPY_CORRESPONDENCE_AS_EML"] = 1;
                             }
@@ -392,12 +391,14 @@ namespace Document
 
                 if (drowData != null && drowData.Length == 1)
                 {
+                    DataRow[] drowFileRows = dsFileIdCounts.Tables[0].Select("FILE_ID =" + drowData[0]["FILE_ID"].ToString());
+                    DataRow drowFileInfo = drowFileRows.Length > 0 ? drowFileRows[0] : dsFileIdCounts.Tables[0].Rows[0];
                     if (dsFileIdCounts != null && dsFileIdCounts.Tables.Count > 0 && dsFileIdCounts.Tables[0].Rows.Count > 0)
                     {
-                        // FILE_COMPOSITION is read from the top row of Tables[0]: 0 means a plain
+                        // FILE_COMPOSITION is read from this file's row of Tables[0]: 0 means a plain
                         // file, 1 means a packaged folder. Any other value downloads nothing in
                         // this branch.
-                        Int32.TryParse(dsFileIdCounts.Tables[0].Rows[0]["FILE_COMPOSITION"].ToString(), out iFileComposition);
+                        Int32.TryParse(drowFileInfo["FILE_COMPOSITION"].ToString(), out iFileComposition);
                     }
 
                     DataSet oDsFileType = null;
@@ -467,9 +468,9 @@ namespace Document
                             // If the user typed a name different from the stored original name,
                             // FILE_TYPE is appended as-is to the chosen path. Correspondence (doc
                             // type 2) keeps the name the user gave.
-                            if (dsFileIdCounts.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString() != sRealFileName && iDocType != 2)
+                            if (drowFileInfo["ORIGINAL_F_NAME"].ToString() != sRealFileName && iDocType != 2)
                             {
-                                sCopyPath = sCopyPath + dsFileIdCounts.Tables[0].Rows[0]["FILE_TYPE"].ToString();
+                                sCopyPath = sCopyPath + drowFileInfo["FILE_TYPE"].ToString();
                             }
                         }
                         else
@@ -479,10 +480,10 @@ namespace Document
                             return -1;
                         }
 
-                        // Tables[0] is INPUT_MAIN, so the URL and the FILE_ID come from the same
-                        // first row.
-                        sFileURL = dsData.Tables["INPUT_MAIN"].Rows[0]["FILE_URL"].ToString();
-                        int.TryParse(dsData.Tables[0].Rows[0]["FILE_ID"].ToString(), out iFileId);
+                        // The URL and the FILE_ID come from the same row, the one selected for
+                        // copying.
+                        sFileURL = drowData[0]["FILE_URL"].ToString();
+                        int.TryParse(drowData[0]["FILE_ID"].ToString(), out iFileId);
                         cFileManager oFileManager = new cFileManager(ref oTools);
                         if (oFileManager.DownloadFile(sFileURL, sCopyPath, ref sNucleusError, iFileId, null) != 1)
                         {
@@ -502,13 +503,13 @@ namespace Document
                             // The package is downloaded to C:\Out\42Plans.zip and unpacked into
                             // C:\Out\Plans. The IDOC_ID prefix keeps the zip name from clashing
                             // with the extraction folder.
-                            sCopyPath = commonOpenFileDialog.SelectedPath.ToString() + @"\" + dsFileIdCounts.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString();
+                            sCopyPath = commonOpenFileDialog.SelectedPath.ToString() + @"\" + drowFileInfo["ORIGINAL_F_NAME"].ToString();
                             if (sCopyPath.EndsWith(".zip"))
                             {
                                 string sDirRealFileName = string.Empty;
                                 string DirectoryName = String.Empty;
                                 DirectoryName = Path.GetDirectoryName(sCopyPath);
-                                sDirRealFileName = dsFileIdCounts.Tables[0].Rows[0]["IDOC_ID"].ToString() + Path.GetFileName(sCopyPath);
+                                sDirRealFileName = drowFileInfo["IDOC_ID"].ToString() + Path.GetFileName(sCopyPath);
                                 sFilePathFolder = sCopyPath.Remove(sCopyPath.Length - 4);
                                 sCopyPath = Path.Combine(DirectoryName, sDirRealFileName);
                                 if (File.Exists(sCopyPath))
@@ -552,8 +553,8 @@ namespace Document
 
                         cFileManager oFileMan = new cFileManager(ref oTools);
 
-                        sFileURL = dsData.Tables["INPUT_MAIN"].Rows[0]["FILE_URL"].ToString();
-                        int.TryParse(dsData.Tables[0].Rows[0]["FILE_ID"].ToString(), out iFileId);
+                        sFileURL = drowData[0]["FILE_URL"].ToString();
+                        int.TryParse(drowData[0]["FILE_ID"].ToString(), out iFileId);
 
                         if (oFileMan.DownloadFile(sFileURL, sCopyPath, ref sNucleusError, iFileId, null) != 1)
                         {
@@ -570,9 +571,10 @@ namespace Document
                             if (iFileComposition == 1)
                             {
                                 // The folder is extracted to its full path. iReturnValue takes
-                                // UnZipFolder's result, and that result is checked only if an
-                                // exception is thrown.
+                                // UnZipFolder's result, and a -1 result is raised as a failure.
                                 iReturnValue = oTools.UnZipFolder(sCopyPath, System.IO.Path.GetFullPath(sFilePathFolder), ref sInfoMsg);
+                                if (iReturnValue == -1)
+                                    throw (new Exception(sInfoMsg));
                             }
                         }
                         catch (Exception ex)
@@ -584,7 +586,7 @@ namespace Document
                             else
                                 sInfoMsg = ex.Message;
 
-                            if (iReturnValue == -1 && sInfoMsg.Length > 0)
+                            if (sInfoMsg.Length > 0 || iReturnValue == -1)
                             {
                                 throw (new Exception(sInfoMsg));
                             }
@@ -794,6 +796,7 @@ namespace Document
             catch (Exception oErrorDetails)
             {
                 MessageBox.Show(oErrorDetails.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                iReturnValue = -1;
             }
             finally
             {
