@@ -605,8 +605,8 @@ namespace Document
 
                     // On failure with more than one row in the error table, the details are
                     // exported and shown in a window. The partial branch below shows from a single
-                    // row. Returned values then come from CreateErrorTable, not from the delink
-                    // itself.
+                    // row. In the partial branch the returned value then comes from
+                    // CreateErrorTable, not from the delink itself.
                     if ((int)enumReturnCode_Nucleus == -1 &&
                         oDs != null &&
                         oDs.Tables.Count > 1 &&
@@ -626,7 +626,7 @@ namespace Document
                         {
                             oCUty.ShowHelpWindow(oDsError, sAdditionalInfo, 0, ref iRowsAffectedInXl);
                         }
-                        return iRetVal;
+                        return -1;
                     }
                     else if (enumReturnCode_Nucleus == Shared.NucleusEnumerators.ReturnCode_Nucleus.Partial &&
                     oDs != null &&
@@ -784,7 +784,7 @@ namespace Document
                         {
                             oCUty.ShowHelpWindow(oDsError, sAdditionalInfo, 0, ref iRowsAffectedInXl);
                         }
-                        return iRetVal;
+                        return -1;
                     }
                     else if (enumReturnCode_Nucleus == Shared.NucleusEnumerators.ReturnCode_Nucleus.Partial &&
                     oDs != null &&
