@@ -218,8 +218,10 @@ namespace Document
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                iRetval = -1;
+                sErr = ex.Message;
             }
             return iRetval;
         }
