@@ -107,6 +107,7 @@ namespace Document
                                     // INTERNAL_REV_NO = index+1 (a gap in the series). In that
                                     // case sRevNoValue keeps the old external value.
                                     iRevNoIndex++;
+                                    iRevIndex = iRevNoIndex;
                                     if ((dRow != null) && (dRow.Length > 0))
                                     {
                                         // Only the first matching row is used, if INTERNAL_REV_NO
@@ -204,6 +205,7 @@ namespace Document
                                 if (iRevNoIndex + 1 <= iHighestInternalRevNo)
                                 {
                                     iRevNoIndex++;
+                                    iRevIndex = iRevNoIndex;
                                     if ((dRow != null) && (dRow.Length > 0))
                                     {
                                         sRevNoValue = dRow[0]["EXTERNAL_REV_NO"].ToString();
