@@ -537,7 +537,7 @@ namespace Document
                                     if (!(bSecurity) && (iLocalChoice == 2 || iLocalChoice == 1))
                                     {
                                         if (oDsCorDet.Relations.Count > 0 && oDsCorDet.Relations.Contains("Relation_Attachments")) oDsCorDet.Relations.Remove("Relation_Attachments");
-                                        for (int k = 0; k < oDsCorDet.Tables["Attachments"].Constraints.Count; k++)
+                                        for (int k = oDsCorDet.Tables["Attachments"].Constraints.Count - 1; k >= 0; k--)
                                         {
                                             oDsCorDet.Tables["Attachments"].Constraints.Remove(oDsCorDet.Tables["Attachments"].Constraints[k]);
                                         }
@@ -562,7 +562,7 @@ namespace Document
                             if (!(bSecurity))
                             {
                                 if (oDsCorDet.Relations.Count > 0 && oDsCorDet.Relations.Contains("Relation_Attachments")) oDsCorDet.Relations.Remove("Relation_Attachments");
-                                for (int k = 0; k < oDsCorDet.Tables["Attachments"].Constraints.Count; k++)
+                                for (int k = oDsCorDet.Tables["Attachments"].Constraints.Count - 1; k >= 0; k--)
                                 {
                                     oDsCorDet.Tables["Attachments"].Constraints.Remove(oDsCorDet.Tables["Attachments"].Constraints[k]);
                                 }
