@@ -349,6 +349,7 @@ namespace Document
                 { }
                 // Logging is wrapped in its own try, so a logging failure cannot hide the original
                 // error. The result stays -1.
+                lRtn = -1;
                 goto ErrHandler;
             }
             lRtn = 1;
@@ -457,6 +458,7 @@ namespace Document
                 }
                 catch
                 { }
+                lRtn = -1;
                 goto ErrHandler;
             }
             lRtn = 1;
@@ -767,6 +769,7 @@ namespace Document
             catch (Exception ex)
             {
                 sErr = ex.Message;
+                lRtn = -1;
                 try
                 {
                     oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
