@@ -170,8 +170,7 @@ namespace Document
                 // A local error buffer is used, so rsErr changes only through the catch.
                 string _sErr = string.Empty;
                 // If this fails, the throw below makes the catch return this call's non-1 result.
-                // An exception raised later returns 1, because iRetVal already holds 1 from this
-                // check.
+                // An exception raised later returns -1.
                 iRetVal = CheckCurrentUserHaveaddpermissionInanyOfGenealogy(oTools.LoginName, false, ref _sErr);
                 if (iRetVal != 1)
                     throw new Exception(_sErr);
@@ -194,6 +193,8 @@ namespace Document
             }
             catch (Exception exc)
             {
+                if (iRetVal == 1)
+                    iRetVal = -1;
                 rsErr = exc.Message;
                 try
                 {
@@ -287,8 +288,8 @@ namespace Document
             }
             catch (Exception exc)
             {
-                // iRetVal is not reset in this catch. It returns whatever the last step set, such
-                // as 1 after a passed rights check.
+                // iRetVal is reset to -1 in this catch.
+                iRetVal = -1;
                 rsErr = exc.Message;
                 try
                 {
@@ -453,8 +454,8 @@ namespace Document
             }
             catch (Exception exc)
             {
-                // iRetVal is not reset here either. It still holds the GetData result, which is 1
-                // by this point.
+                // iRetVal is reset to -1 here as well.
+                iRetVal = -1;
                 rsErr = exc.Message;
                 try
                 {
