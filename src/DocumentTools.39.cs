@@ -99,7 +99,7 @@ namespace Document
 					}
 					else
 					{
-						return iReturn;
+						return -1;
 					}
 					if (!bReplaceCancelled)
 					{
@@ -124,6 +124,8 @@ namespace Document
 							}
 						}
 						iReturn = Replace(dsReplaceTempFileURL, ref rsErr);
+						if (iReturn == -1)
+							return -1;
 						//displaying metadata screen if any mandatory metadata is blank
 						if (iReturn != -1 && !bFromDocDetails)
 						{
@@ -341,7 +343,7 @@ namespace Document
 		public int UndoCheckout(ref System.Data.DataSet roDs, ref string rsErr)
 		{
 			int i = -1;
-			int iReturn = -1;
+			int iReturn = 1;
 			string sError = string.Empty;
 			try
 			{
@@ -351,6 +353,7 @@ namespace Document
 					if (UndoCheckout(i, ref sError) < 0)
 					{
 						rwDocids["REASON"] = sError;
+						iReturn = -1;
 					}
 				}
 				// AcceptChanges marks the REASON edits as unchanged, so a caller can't find the
