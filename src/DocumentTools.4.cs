@@ -81,6 +81,10 @@ namespace Document
                             inewrow = inewrow + 1;
                         }
                     }
+                    else
+                    {
+                        iRetVal = -1;
+                    }
                 }
             }
             catch (System.Exception exp)
@@ -149,6 +153,7 @@ namespace Document
             {
                 int.TryParse(dsData.Tables[0].Rows[0]["FETCH_MODE"].ToString(), out FETCH_MODE);
             }
+            iRetVal = -1;
             string sErrMsg = string.Empty;
             if (System.IO.Path.GetExtension(strOriginalFolderLocalName).ToUpper() == ".DWG")
             {
