@@ -416,8 +416,8 @@ namespace Document
                         sMachine = SystemInformation.ComputerName;
                         // GetDirectoryName returns an empty string for a bare name with no
                         // directory part, which is treated as no path chosen.
-                        sPath = System.IO.Path.GetDirectoryName(oDr["COUT_PATH"].ToString());
-                        if (sPath.Equals(string.Empty))
+                        sPath = string.IsNullOrWhiteSpace(oDr["COUT_PATH"].ToString()) ? string.Empty : System.IO.Path.GetDirectoryName(oDr["COUT_PATH"].ToString());
+                        if (string.IsNullOrEmpty(sPath))
                         {
                             oDr["CAN_CHECKOUT"] = 0;
                             oDr["REASON"] = "Please specify a check out path";
@@ -584,10 +584,8 @@ namespace Document
                                                 drCheckoutUserDetails = Ds_UserCheckoutPrereqInput.Tables[1].Select("IDOC_ID=" + oDr["IDOC_ID"]?.ToString());
 
                                             // A blank or null REVISION_REQUIRED is sent as 0. If
-                                            // no prerequisite row matched, the else branch indexes
-                                            // an empty or null array and throws, which ends the
-                                            // whole run in the outer catch.
-                                            if (drCheckoutUserDetails != null && drCheckoutUserDetails.Length != 0 && (drCheckoutUserDetails[0]["REVISION_REQUIRED"] == System.DBNull.Value || drCheckoutUserDetails[0]["REVISION_REQUIRED"].ToString() == ""))
+                                            // no prerequisite row matched, 0 is sent as well.
+                                            if (drCheckoutUserDetails == null || drCheckoutUserDetails.Length == 0 || drCheckoutUserDetails[0]["REVISION_REQUIRED"] == System.DBNull.Value || drCheckoutUserDetails[0]["REVISION_REQUIRED"].ToString() == "")
                                                 drNewRow["REV_REQUIRED"] = 0;
                                             else
                                                 drNewRow["REV_REQUIRED"] = drCheckoutUserDetails[0]["REVISION_REQUIRED"];
@@ -783,7 +781,7 @@ namespace Document
                             bulkUserApplication.ChangeExtension_ExistingFile(sZipPath, ref sErrMsg);
                             if (sErrMsg.Length > 0)
                             {
-                                dRows[i]["CAN_CHECKOUT"] = 0;
+                                dRows[i]["CAN_CHECKOUT"] = 2;
                                 dRows[i]["REASON"] = sErrMsg.ToString();
                                 DSDocs.AcceptChanges();
                                 continue;
@@ -794,6 +792,8 @@ namespace Document
                         if (objnFileManager.DownloadFile(sFileStatus, sZipPath, ref sErr_CheckOut, iFileID, null) != 1)
                         {
                             drNucErr = null;
+                            dRows[i]["REASON"] = sErr_CheckOut;
+                            dRows[i]["CAN_CHECKOUT"] = 2;
                             drNucErr = DSDocs.Tables[0].Select("FILE_ID = " + dRows[i]["FILE_ID"]);
                             if (drNucErr != null && drNucErr.Length != 0)
                             {
@@ -912,6 +912,7 @@ namespace Document
                             if (drCheckoutUserDetails != null && drCheckoutUserDetails.Length != 0)
                             {
                                 drCheckoutUserDetails[0]["REASON"] = drNucErr[j]["REASON"];
+                                drCheckoutUserDetails[0]["CAN_CHECKOUT"] = 2;
                             }
                             drNewRow = _DSUNDO_CheckOutBulkInputOutput.Tables["INPUT_MAIN"].NewRow();
                             drNewRow["PROCESS_ID"] = j + 1;

@@ -239,6 +239,21 @@ namespace Tests
         }
 
         [Fact]
+        public void CheckOutWhoseFileCannotBeFetchedIsUndone()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text");
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sErr = "";
+            Directory.CreateDirectory(sFolder);
+            DataSet oDs = CheckOutRows(oTools, iDocId, sFolder);
+            // the vault file is gone, so the download after the server's check-out fails
+            File.Delete(Path.Combine(oTools.VaultPath, Query(oTools, "SELECT F.VAULT_PATH FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId).Rows[0][0].ToString().Trim()));
+            new Document.DocumentTools(ref oTools).CheckOut(ref oDs, ref sErr);
+            Assert.Equal("2", oDs.Tables[0].Rows[0]["CAN_CHECKOUT"].ToString());
+            Assert.Equal("", Query(oTools, "SELECT F.COUT_BY FROM DOC_INFO D JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = " + iDocId).Rows[0][0].ToString());
+        }
+
+        [Fact]
         public void ObsoleteDocumentIsRevokedAndOnlyAnObsoleteOneCanBe()
         {
             Tools oTools = LoggedIn();
