@@ -877,12 +877,11 @@ namespace Document
                                                     // The local file is deleted only when the user has
                                                     // local deletion on, when no other parent uses it,
                                                     // and when it is not open. The parent check reads
-                                                    // IDOC_ID from the first table row, not from the
-                                                    // current row.
-                                                    if (Convert.ToInt32(dtLFD.Rows[0]["LOCAL_FILE_DELETION"].ToString()) == 1 && sCOutPath != "")
+                                                    // IDOC_ID from the current row.
+                                                    if (iLocalFileDel == 1 && sCOutPath != "")
                                                     {
                                                         Utilities.DocumentTools oTools_DT = new Utilities.DocumentTools(ref oTools);
-                                                        if (oTools_DT.CheckOtherParentUsingChild(int.Parse(Convert.ToString(DSDocs.Tables[0].Rows[0]["IDOC_ID"])), ParentDocId, sCOutPath, ref sErr) == 0)
+                                                        if (oTools_DT.CheckOtherParentUsingChild(int.Parse(Convert.ToString(dr["IDOC_ID"])), ParentDocId, sCOutPath, ref sErr) == 0)
                                                             if (!oTools_DT.FileInUse(sCOutPath)) File.Delete(sCOutPath);
                                                     }
                                                 }
@@ -900,8 +899,18 @@ namespace Document
 						#endregion
                         iWarn = 1;
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        try
+                        {
+                            dr["REASON"] = ex.Message;
+                            if (iWarn == 1) dr["CAN_CHECKIN"] = "0";
+                            DSDocs.AcceptChanges();
+                            oTools.ErrorLog(ex.ToString(), ex.Message, " ", "DocumentTools", " Document");
+                        }
+                        catch
+                        {
+                        }
                     }
                     finally
                     {
