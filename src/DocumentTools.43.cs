@@ -68,15 +68,15 @@ namespace Document
                 // from the lowest version numbers.
                 iRowsToBeDeleted = (iIndexCount - iNumberOfVersions);
 
-                // SQL Server limits rows with TOP; the other branch uses rownum, which is applied
-                // before ORDER BY, so the chosen rows there are not guaranteed to be the oldest.
+                // SQL Server limits rows with TOP; the other branch applies rownum to an ordered
+                // subquery, so the oldest rows are chosen there too.
                 if (sDBType == "SQL_SERVER")
                 {
                     sSQL[0] = "*, Select TOP " + iRowsToBeDeleted + " IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID From DOC_INFO_VER Where IDOC_ID = " + viDocID + " AND IS_TRANS_DOC=0 ORDER BY VERSION_NO";
                 }
                 else
                 {
-                    sSQL[0] = "*, Select IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID From DOC_INFO_VER Where IDOC_ID = " + viDocID + " AND IS_TRANS_DOC=0  And rownum <= " + iRowsToBeDeleted + " ORDER BY VERSION_NO";
+                    sSQL[0] = "*, Select IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID From (Select IDOC_ID, INT_REV_NO, VERSION_NO, FILE_ID From DOC_INFO_VER Where IDOC_ID = " + viDocID + " AND IS_TRANS_DOC=0 ORDER BY VERSION_NO) Where rownum <= " + iRowsToBeDeleted;
                 }
 
                 iRetVal = oTools.GetData(oTools.Native, sSQL, ref ds, ref sErr);
@@ -284,7 +284,7 @@ namespace Document
                 catch { }
                 return iFlag;
             }
-            if (dsPath.Tables[0].Rows.Count == 0)
+            if (dsPath.Tables[0].Rows.Count == 0 || dsDocDetails == null || dsDocDetails.Tables.Count == 0 || dsDocDetails.Tables[0].Rows.Count == 0)
             {
                 rsErr = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_6094"), 700065, true);
                 return iFlag;
@@ -315,7 +315,7 @@ namespace Document
             {
                 if (rsErr.Length > 0)
                 {
-                    throw new Exception(rsErr);
+                    return iFlag;
                 }
             }
 
@@ -431,13 +431,6 @@ namespace Document
                         int iCopyStatus = -1;
                         iCopyStatus = Copy_ExternalLinks(viDocID, System.Type.Missing, -1, Path.GetDirectoryName(sTargetPath), CopyPurpose.Copy, false, ref rsErr);
                         if (iCopyStatus < 1) throw new Exception(WMsg.MsgManager.GetMessage("M_17298") + rsErr);
-                        if (iCopyStatus == 2)
-                        {
-                            Utilities.DocumentTools objCopyTools = new Utilities.DocumentTools(ref oTools);
-
-                            if (objCopyTools.ClearXrefPath(sTargetPath, viDocID) != 1)
-                                throw new Exception(WMsg.MsgManager.GetMessage("M_6083"));
-                        }
                         string strZipPath;
                         if (sPath.EndsWith(".zip"))
                         {
@@ -475,6 +468,13 @@ namespace Document
                         // The copied bundle file is the source for unpacking below.
                         if (oFileManager.Copy(iFileID, sTargetPath, ref rsErr, 0) < 1)
                         { if (rsErr.Contains("ERROR : The process cannot access the file")) rsErr = WMsg.MsgManager.GetMessage("M_5927"); throw new Exception(rsErr); }
+                        if (iCopyStatus == 2)
+                        {
+                            Utilities.DocumentTools objCopyTools = new Utilities.DocumentTools(ref oTools);
+
+                            if (objCopyTools.ClearXrefPath(sTargetPath, viDocID) != 1)
+                                throw new Exception(WMsg.MsgManager.GetMessage("M_6083"));
+                        }
                         try
                         {
                             oTools.UnZipFolder(sTargetPath, Path.GetFullPath(sPath), ref strZipPath);
