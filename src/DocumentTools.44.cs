@@ -391,9 +391,9 @@ namespace Document
                             sFinalLoc = sFinalLoc + "\\" + sFileNameToSave;
 
                             sDLocation = sFinalLoc;
-                            // The ".zip" test is case-sensitive. For a name like "Plan.ZIP", the
-                            // unpack folder equals the zip path.
-                            if (sFinalLoc.EndsWith(".zip"))
+                            // The ".zip" test ignores case, so "Plan.ZIP" also unpacks into
+                            // "C:\Out\Plan".
+                            if (sFinalLoc.EndsWith(".zip", StringComparison.OrdinalIgnoreCase))
                             {
                                 sFinalLoc = sFinalLoc.Remove(sFinalLoc.Length - 4);
                             }
@@ -633,7 +633,7 @@ namespace Document
                         }
                     }
                     //To Open the Directory with new Files if no Copy Out Path is provided, and validate the Folder
-                    if (rsBulkCopyLocation.Equals("") || !Directory.Exists(rsBulkCopyLocation))
+                    if (string.IsNullOrEmpty(rsBulkCopyLocation) || !Directory.Exists(rsBulkCopyLocation))
                     {
                         oFB = new FolderBrowserDialog();
                         oFB.ShowNewFolderButton = true;
