@@ -150,9 +150,9 @@ namespace Document
                 if (!oDtDocDetails.Columns.Contains("GENO_KEY")) oDtDocDetails.Columns.Add("GENO_KEY",typeof(int));
                 if (oDtDocDetails != null && oDtDocDetails.Rows.Count >0)
                 {
-                    // Matches on IDOC_ID only, so when the same document is requested in several
-                    // revisions, row[0] is always the first of them.
-                    row = oDtDocDetails.Select("IDOC_ID = " + roDsCopyInfo.Tables[0].Rows[liRowCounter]["IDOC_ID"]);
+                    // Matches on IDOC_ID, revision and version, so each requested revision uses
+                    // its own input row.
+                    row = oDtDocDetails.Select("IDOC_ID = " + roDsCopyInfo.Tables[0].Rows[liRowCounter]["IDOC_ID"] + " AND REVISION_NO = " + liRevNo + " AND VERSION_NO = " + liVerNO);
                 }
 
                 if (row != null && row.Length>0)
@@ -321,7 +321,7 @@ namespace Document
                         ldsDataset.Tables[0].Columns["GENEALOGY_STRING"].ColumnName = "Document Genealogy";
                         ldsDataset.Tables[0].Columns["FAILURE_REASON"].ColumnName = "Error Message";
                         ldsDataset.AcceptChanges();
-                        ldsDataset.Tables[0].PrimaryKey = new DataColumn[] { ldsDataset.Tables[0].Columns["IDOC_ID"] };
+                        ldsDataset.Tables[0].PrimaryKey = new DataColumn[] { ldsDataset.Tables[0].Columns["IDOC_ID"], ldsDataset.Tables[0].Columns["REVISION_NO"], ldsDataset.Tables[0].Columns["VERSION_NO"] };
                     }
                     // When nothing was copied, the user is offered the failure grid and the method
                     // returns 1 at once, skipping the saved-preference handling.
@@ -334,6 +334,7 @@ namespace Document
                             liRetStat = 1;
                             return liRetStat;
                         }
+                        break;
                     }
                 }
                 // The login is quoted by doubling single quotes. The literal ends with a space
