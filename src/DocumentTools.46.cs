@@ -294,8 +294,8 @@ namespace Document
                             {
                                 #region got Access & Source
                                 // All files go into the same BulkPrint folder under their original
-                                // names. Two documents whose original file names are the same
-                                // therefore map to the same PRINT_FROM path.
+                                // names. A name that an earlier row's downloaded file already holds
+                                // gets a free one from ResolvePath (a_001.txt, ...).
                                 lsFromFileLocation = lsPath + lsOriginalFileName;
                                 lsFromFileLocation = ResolvePath(lsFromFileLocation);
                                 oDsPrintInfo.Tables[0].Rows[j]["PRINT_FROM"] = lsFromFileLocation;
@@ -308,12 +308,12 @@ namespace Document
                                     }
 
 
-                                    // The end-of-life date is read from row 0, not from row j, and
-                                    // lbEolDate is never reset. Once it is set, every later row in
-                                    // the batch is also forced to status 4.
-                                    if (oDsPrintInfo.Tables[0].Rows[0]["END_OF_LIFE"].ToString() != string.Empty)
+                                    // The end-of-life date is read from row j, and lbEolDate is
+                                    // reset for each row.
+                                    lbEolDate = false;
+                                    if (oDsPrintInfo.Tables[0].Rows[j]["END_OF_LIFE"].ToString() != string.Empty)
                                     {
-                                        lsEolDate = oDsPrintInfo.Tables[0].Rows[0]["END_OF_LIFE"].ToString();
+                                        lsEolDate = oDsPrintInfo.Tables[0].Rows[j]["END_OF_LIFE"].ToString();
 
                                         try
                                         {
@@ -530,10 +530,11 @@ namespace Document
                                         liStatus = Copy_ExternalLinks(llDocId, System.Type.Missing, -1, Path.GetDirectoryName(lsFromFileLocation),
                                             DocumentTools.CopyPurpose.Copy, false, ref rsErr);
 
-                                        // The file is downloaded to PRINT_FROM. Any failure in
-                                        // this block is swallowed, so the row stays in the print
-                                        // set even if its file was not downloaded.
-                                        oFileManager.Copy(llFileId, lsFromFileLocation, ref rsErr, 0);
+                                        // The file is downloaded to PRINT_FROM. A failure in this
+                                        // block marks the row as not permitted, so it is removed
+                                        // from the print set.
+                                        if (oFileManager.Copy(llFileId, lsFromFileLocation, ref rsErr, 0) != 1)
+                                            throw new Exception(rsErr);
 
                                         //If external links were copied, clear the external XRef path in the downloaded file
                                         if (liStatus == 2)
@@ -546,8 +547,10 @@ namespace Document
 
                                     }
                                 }
-                                catch
+                                catch (Exception oExDownload)
                                 {
+                                    oDsPrintInfo.Tables[0].Rows[j]["IS_PERMITTED"] = "0";
+                                    oDsPrintInfo.Tables[0].Rows[j]["ERROR_DESC"] = oExDownload.Message;
                                 }
                                 #endregion Downloading of BulkPrint
                             }//End for if FuncRetVal=1
