@@ -271,9 +271,8 @@ namespace Document
                     }
                     else
                     {
-                        // Bulk mode passes iDocID, which is the last ID parsed in the query loop,
-                        // not this row's IDOC_ID.
-                        iRet = oCreateFilebulk.PrintBulkPC(sPath, sPrinterName, iDocID, out sErr);
+                        // Bulk mode passes this row's IDOC_ID.
+                        iRet = oCreateFilebulk.PrintBulkPC(sPath, sPrinterName, Convert.ToInt32(dr["IDOC_ID"].ToString()), out sErr);
                     }
 
                     // A negative print result records the document and continues with the rest
