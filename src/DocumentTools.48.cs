@@ -378,7 +378,7 @@ namespace Document
 							int.TryParse(oDataSet.Tables[1].Rows[0]["FILE_ID"].ToString(),out iFileId);
 
 							Shared.Enumerators.ControlSettings.ViewerSettings iErrType = Shared.Enumerators.ControlSettings.ViewerSettings.None;
-							oFileManager.GetViewer(viDocID,viRevisionNo,viRevisionNo,Shared.Enumerators.ControlSettings.ViewMode.View,ref iErrType,ref stErrMsg);
+							oFileManager.GetViewer(viDocID,viRevisionNo,viVersionNo,Shared.Enumerators.ControlSettings.ViewMode.View,ref iErrType,ref stErrMsg);
 							if(Shared.Enumerators.ControlSettings.ViewerSettings.NotAvailable == iErrType)
 							{
 								if(System.Windows.Forms.MessageBox.Show(WMsg.MsgManager.GetMessage("M_3888"), oTools.ApplicationName,MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.No)
