@@ -314,6 +314,8 @@ namespace Document
                     // block the new copy.
                     if (System.IO.Directory.Exists(sFolder + viDocID.ToString()) == true)
                     {
+                        foreach (string sOldFile in System.IO.Directory.GetFiles(sFolder + viDocID.ToString(), "*", SearchOption.AllDirectories))
+                            System.IO.File.SetAttributes(sOldFile, System.IO.FileAttributes.Normal);
                         System.IO.Directory.Delete((sFolder + viDocID.ToString()), true);
                         System.IO.Directory.CreateDirectory(sFolder + viDocID.ToString());
                     }
