@@ -277,14 +277,15 @@ namespace Document
                 if (oDtAssignDocs == null || oDtAssignDocs.Rows.Count <= 0 || oDtAssignDocs.Select("ISNULL(ERROR_MSG,'')<>''").Length == oDtAssignDocs.Rows.Count)
                     throw new Exception("There is no document for assign workflow.");
                 rsErr = string.Empty;
-                // The security check runs once, for iDOC_ID. After the loop, iDOC_ID holds the ID
-                // parsed from the last row visited.
-                eReturnCode = NUCSecurity.CheckSecurity<NucleusEnumerators.Document.Security>(iDOC_ID, NucleusEnumerators.Nucleus_Objects.Document, NucleusEnumerators.Document.Security.SubmitforApproval, oTools.LoginName, ref eSecurityStatus, ref rsErr);
-                // The method stops with -1 only when the check succeeds and also returns a
-                // message. Other outcomes go on to the dialog.
-                if (eReturnCode == NucleusEnumerators.ReturnCode_Nucleus.Success)
+                // The security check runs for every row that passed validation.
+                foreach (DataRow drSec in oDtAssignDocs.Select("ISNULL(ERROR_MSG,'')=''"))
                 {
-                    if (rsErr.Length > 0)
+                    Int32.TryParse(drSec["IDOC_ID"].ToString(), out iDOC_ID);
+                    rsErr = string.Empty;
+                    eReturnCode = NUCSecurity.CheckSecurity<NucleusEnumerators.Document.Security>(iDOC_ID, NucleusEnumerators.Nucleus_Objects.Document, NucleusEnumerators.Document.Security.SubmitforApproval, oTools.LoginName, ref eSecurityStatus, ref rsErr);
+                    // The method stops with -1 when a check does not succeed or returns a
+                    // message.
+                    if (eReturnCode != NucleusEnumerators.ReturnCode_Nucleus.Success || rsErr.Length > 0)
                     {
                         Temp = -1;
                         return Temp;
@@ -318,12 +319,12 @@ namespace Document
                 // it.
                 if (UIAssignWorkFlows.iAssignSuccess == 1 && bBypassOnStartWf)
                 {
-                    // The ID list is built from every row in the table, not only the rows that
-                    // passed validation.
-                    string[] sDocIDs = new string[oDtAssignDocs.Rows.Count];
-                    for (int i = 0; i < oDtAssignDocs.Rows.Count; i++)
+                    // The ID list is built only from the rows that passed validation.
+                    DataRow[] drValid = oDtAssignDocs.Select("ISNULL(ERROR_MSG,'')=''");
+                    string[] sDocIDs = new string[drValid.Length];
+                    for (int i = 0; i < drValid.Length; i++)
                     {
-                        sDocIDs[i] = oDtAssignDocs.Rows[i]["IDOC_ID"].ToString();
+                        sDocIDs[i] = drValid[i]["IDOC_ID"].ToString();
                     }
                     BypassDocs_OnStartWf(sDocIDs);
                 }
@@ -934,6 +935,7 @@ namespace Document
                         ouTools = new DocumentTools(ref oTools);
                         if (ouTools.ViewAssociatedDocument(DocID, iViewID, (int)NucleusEnumerators.AssociatedDocumentType.Specter, false, ref ErrParent) < 0 && ErrParent.Length > 0)
                             throw new Exception(ErrParent);
+                        iOut = 1;
                     }
                     else if (Orows.Length > 1)
                     {
@@ -951,6 +953,7 @@ namespace Document
                             ofrmDoc.iCalledForOldRev = !(bIsLatest);
                             ofrmDoc.ShowDialog();
                             ofrmDoc.Dispose();
+                            iOut = 1;
                         }
                     }
                     else
@@ -1038,6 +1041,7 @@ namespace Document
                         ouTools = new DocumentTools(ref oTools);
                         if (ouTools.ViewAssociatedDocument(DocID, iViewID, (int)NucleusEnumerators.AssociatedDocumentType.Comment, false, ref ErrParent) < 0 && ErrParent.Length > 0)
                             throw new Exception(ErrParent);
+                        iOut = 1;
                     }
                     else if (DsAsso.Tables["ASSO_COMMENTS"].Rows.Count > 1)
                     {
@@ -1053,6 +1057,7 @@ namespace Document
                             ofrmDoc.iCalledForOldRev = !(bIsLatest);
                             ofrmDoc.ShowDialog();
                             ofrmDoc.Dispose();
+                            iOut = 1;
                         }
                     }
                 }
