@@ -356,18 +356,16 @@ namespace Document
                             return eResult;
                         }
 
-                        if (!oMessage.DialogResult.Equals(DialogResult.OK))
+                        if (!oMessage.DialogResult.Equals("OK"))
                         {
                             eResult = DocumentTools.ActionReturn.DoNotProceed;
                             sErr = WMsg.MsgManager.GetMessage("M_9011");
                             return eResult;
                         }
 
-                        // After accepting, the latest revision and then the latest version are
-                        // taken from the other revisions. The two maxima are found independently,
-                        // so when the highest version is not in the highest revision, the filter
-                        // matches nothing and that document gets no row.
-                        if (oMessage.DialogResult.Equals(DialogResult.OK))
+                        // After accepting, the latest revision and then the latest version within
+                        // that revision are taken from the other revisions.
+                        if (oMessage.DialogResult.Equals("OK"))
                         {
                             eResult = DocumentTools.ActionReturn.Proceed;
                             //Take the latest revision and version of the other revisions having Specter Files
@@ -390,7 +388,7 @@ namespace Document
                                         if (dtLatestSpecRevNo != null && dtLatestSpecRevNo.Rows.Count > 0)
                                         {
                                             iMaxRevNo = dtLatestSpecRevNo.AsEnumerable().Select(row => row.Field<int>("LINK_OBJECT_INT_REV_NO")).Max();
-                                            iMaxVerNo = dtLatestSpecRevNo.AsEnumerable().Select(row => row.Field<int>("LINK_OBJECT_VER_NO")).Max();
+                                            iMaxVerNo = dtLatestSpecRevNo.AsEnumerable().Where(row => row.Field<int>("LINK_OBJECT_INT_REV_NO") == iMaxRevNo).Select(row => row.Field<int>("LINK_OBJECT_VER_NO")).Max();
                                             drValues = dtOtherRevisions.Select("LINK_OBJECT_ID=" + OtherRevDocIds[iFilesCount].ToString() + "  and LINK_OBJECT_INT_REV_NO=" + iMaxRevNo.ToString() + " and LINK_OBJECT_VER_NO =" + iMaxVerNo.ToString());
                                             if (drValues != null && drValues.Length > 0)
                                             {

@@ -285,6 +285,35 @@ namespace Tests
         }
 
         [Fact]
+        public void SpecterOfAnotherRevisionIsTakenWhenTheUserAcceptsIt()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "text"), iSpecterId = AddDocument(oTools, "specter");
+            // the specter is attached to revision 0 only; the document is selected at revision 1
+            TestDb.Execute("INSERT INTO DOC_INFO_ASSO (LINK_OBJECT_ID, ASSOCIATION_TYPE, DOC_ID_ASSO, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO) VALUES (@d, 4, @a, 0, 1)", "d", iDocId, "a", iSpecterId);
+            DataSet oDs = new DataSet();
+            DataTable oDt = oDs.Tables.Add();
+            foreach (string sCol in new[] { "DOC_NO", "GENEALOGY_STRING", "REV_NO_VALUE" }) oDt.Columns.Add(sCol);
+            oDt.Columns.Add("IDOC_ID", typeof(int));
+            oDt.Columns.Add("INT_REV_NO", typeof(int));
+            oDt.Rows.Add("DT-SPECTER", "DOC", "B", iDocId, 1);
+            string sErr = "";
+            // the prompt listing the documents whose specter is on another revision is answered OK
+            Timer oTimer = new Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (Form oFrm in Application.OpenForms)
+                    if (oFrm.Modal && oFrm is Utilities.frmMessageDetails) { oTimer.Stop(); ((Utilities.frmMessageDetails)oFrm).pnlButtons.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick(); return; }
+            };
+            oTimer.Start();
+            Document.DocumentTools.ActionReturn eRet;
+            try { eRet = new Document.DocumentTools(ref oTools).GetDocumenHavingSpectreCount(ref oDs, ref sErr); }
+            finally { oTimer.Stop(); }
+            Assert.Equal(Document.DocumentTools.ActionReturn.Proceed, eRet);
+            Assert.Equal(iSpecterId.ToString(), oDs.Tables[0].Rows[0]["DOC_ID_ASSO"].ToString());
+        }
+
+        [Fact]
         public void VersionRolledBackToBecomesTheNextVersion()
         {
             Tools oTools = LoggedIn();
