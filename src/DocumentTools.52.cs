@@ -238,10 +238,9 @@ namespace Document
                                 if (frmMessageDetails.DialogResult.Equals("OK"))
                                 {
                                     oReturn = ActionReturn.Proceed;
-                                    // For each id, the highest internal revision and the highest
-                                    // version are worked out separately. If no single row holds
-                                    // both maxima, the Select below finds nothing and no row is
-                                    // imported for that id.
+                                    // For each id, the highest internal revision is found first,
+                                    // then the highest version within that revision, so the
+                                    // Select below finds the latest row for that id.
                                     List<int> lstDupl1 = dtRepllicate.AsEnumerable().Select(row => row.Field<int>("LINK_OBJECT_ID")).Distinct().ToList();
                                     if (lstDupl1 != null && lstDupl1.Count > 0)
                                     {
@@ -263,7 +262,7 @@ namespace Document
                                                 {
                                                     //get the maximum version no.
                                                     iRev = dtvr.AsEnumerable().Select(row => row.Field<int>("LINK_OBJECT_INT_REV_NO")).Max();
-                                                    iVr = dtvr.AsEnumerable().Select(row => row.Field<int>("LINK_OBJECT_VER_NO")).Max();
+                                                    iVr = dtvr.AsEnumerable().Where(row => row.Field<int>("LINK_OBJECT_INT_REV_NO") == iRev).Select(row => row.Field<int>("LINK_OBJECT_VER_NO")).Max();
                                                     drForSelection = dtRepllicate.Select("LINK_OBJECT_ID=" + lstDupl1[iResult].ToString() + "  and LINK_OBJECT_INT_REV_NO=" + iRev.ToString() + " and LINK_OBJECT_VER_NO =" + iVr.ToString());
                                                     if (drForSelection != null && drForSelection.Length > 0)
                                                     {
