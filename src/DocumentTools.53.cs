@@ -23,7 +23,7 @@ namespace Document
 		/// Loads the documents referenced by the rows of oDsAsso into oDsAssoDoc. It can swap in
 		/// each referenced document's latest file. It then appends a placeholder row for each input
 		/// document that has no references. It returns the GetData code, or -1 when the user
-		/// cancels.
+		/// cancels or an error occurs.
 		/// </summary>
 		public int BulkCopyRefDoc(DataSet oDsAsso, Int32 iAttachment_Type, ref DataSet oDsAssoDoc)
         {
@@ -231,11 +231,17 @@ namespace Document
                 }
                 #endregion
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
-                // Errors are swallowed. The value returned is whatever GetData gave, which can be
-                // 1 even though the later steps did not finish.
-                return (iReturnCode);
+                // Errors are logged and -1 is returned after the cleanup below.
+                iReturnCode = -1;
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, "BulkCopyRefDoc", "DocumentTools", " Document");
+                }
+                catch
+                {
+                }
             }
             oTools.Msg();
             Cursor.Current = System.Windows.Forms.Cursors.Default;
