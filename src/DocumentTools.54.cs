@@ -68,11 +68,10 @@ namespace Document
                 }
                 #endregion
                 cDocument oDocRelease = new cDocument();
-                // If no release template can be built, iRet still holds the part-check result,
-                // which may be 1, rather than -1.
+                // If no release template can be built, the method returns -1.
                 if (oDocRelease.GetDocReleaseTemplate(sDocIds, ref dstemp, ref rsErr) != CEnum.ReturnCodes.Success) //CEnum.ReturnCodes success's value id 1
                 {
-                    return iRet;
+                    return -1;
                 }
                 else
                 {
@@ -107,7 +106,7 @@ namespace Document
 
                                 // The empty input schema for ReleaseDocs comes from the gateway.
                                 // If it cannot be fetched, the exception ends up in the outer
-                                // catch and the method returns the current iRet.
+                                // catch and the method returns -1.
                                 if (oCDoc.GetSchema_Document(NucleusEnumerators.Document.Operations.ReleaseDocs, ref dsInput, ref sErrDesc) != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success)
                                 {
                                     throw new Exception(sErrDesc);
@@ -414,21 +413,24 @@ namespace Document
                                         CEnum.ReturnCodes eRetCode = CEnum.ReturnCodes.Failure;
                                         PartTools opartTool = new PartTools(ref oTools);
                                         string sErr = string.Empty;
-                                        // Only the first template row's IDOC_ID is passed, so with
-                                        // several documents the part release is driven by that one
-                                        // document.
-                                        eRetCode = opartTool.ReleasePartOnDocRelease(Convert.ToInt32(dstemp.Tables[0].Rows[0]["IDOC_ID"].ToString()), ref sErr);
-
-                                        // A failure whose message contains "assembly driven" does
-                                        // not fail the method. Its text is appended to rsErr and
-                                        // processing continues.
-                                        if (eRetCode == CEnum.ReturnCodes.Failure && !sErr.Contains("assembly driven"))
+                                        // Each template row's IDOC_ID is passed, so the parts of
+                                        // every document are released.
+                                        foreach (DataRow drPartDoc in dstemp.Tables[0].Rows)
                                         {
-                                            rsErr = sErr;
-                                            return iRet = -1;
-                                        }
+                                            sErr = string.Empty;
+                                            eRetCode = opartTool.ReleasePartOnDocRelease(Convert.ToInt32(drPartDoc["IDOC_ID"].ToString()), ref sErr);
 
-                                        rsErr = rsErr + sErr;
+                                            // A failure whose message contains "assembly driven" does
+                                            // not fail the method. Its text is appended to rsErr and
+                                            // processing continues.
+                                            if (eRetCode == CEnum.ReturnCodes.Failure && !sErr.Contains("assembly driven"))
+                                            {
+                                                rsErr = sErr;
+                                                return iRet = -1;
+                                            }
+
+                                            rsErr = rsErr + sErr;
+                                        }
                                     }
                                 }
                                 catch (Exception exp)
@@ -460,8 +462,10 @@ namespace Document
                     }
                 }
             }
-            catch
+            catch (Exception exp)
             {
+                iRet = -1;
+                rsErr = exp.Message;
             }
             return iRet;
         }
