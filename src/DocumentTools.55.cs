@@ -72,13 +72,13 @@ namespace Document
                             // Closing the picker without a choice ends the call quietly with 1,
                             // which is not reported as an error.
                             if (iDocID < 1) return 1;
+                            sIDocIDs = iDocID.ToString();
                         }
                         else
                         {
                             int.TryParse(oDsTaskObjects.Tables[0].Rows[0]["OBJECT_ID"].ToString(), out iDocID);
-                            // sIDocIDs is filled only on this single-object path. After a pick
-                            // from the window it stays empty, and the genealogy block below is
-                            // then skipped.
+                            // sIDocIDs is filled on this single-object path as well as after a
+                            // pick from the window, so the genealogy block below runs for both.
                             sIDocIDs = iDocID.ToString();
                         }
                         sQuery = "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID=" + iDocID.ToString();
@@ -162,16 +162,15 @@ namespace Document
                                             if (oSecurityDoc == null)
                                                 oSecurityDoc = new Nucleus_GateWay.cSecurity(ref oTools);
                                             eSuccess = oSecurityDoc.CheckSecurity<NucleusEnumerators.Document.Security>(IDocGenoKey, NucleusEnumerators.Nucleus_Objects.Genealogy, NucleusEnumerators.Document.Security.View_DocumentDetails, oTools.LoginName, ref currentRights, ref sErr);
-                                            // A missing view right stops the call only when the
-                                            // security check also returned a message. With no
-                                            // rights and an empty sErr, processing continues.
+                                            // A missing view right stops the call. The security
+                                            // check's message is shown when it returned one.
                                             if (eSuccess != NucleusEnumerators.ReturnCode_Nucleus.Success || currentRights == NucleusEnumerators.SecurityAccess.NONE)
                                             {
                                                 if (sErr.Length > 0)
                                                 {
                                                     MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                                                    return 1;
                                                 }
+                                                return 1;
                                             }
                                             #endregion
                                         }
@@ -228,8 +227,12 @@ namespace Document
                     // loops below filter on that flag.
                     for (int i = oDsDocSlcted.Tables[0].Rows.Count - 1; i >= 0; i--)
                     {
-                        // The existence check is made for iDocID, and its result marks row i.
-                        iRet = IsDocumentExists(iDocID, ref isRemoteFile, ref sErr);
+                        // The existence check is made for row i's own IDOC_ID when present,
+                        // otherwise iDocID, and its result marks row i.
+                        int iRowDocID = -1;
+                        if (oDsDocSlcted.Tables[0].Columns.Contains("IDOC_ID")) int.TryParse(oDsDocSlcted.Tables[0].Rows[i]["IDOC_ID"].ToString(), out iRowDocID);
+                        if (iRowDocID < 1) iRowDocID = iDocID;
+                        iRet = IsDocumentExists(iRowDocID, ref isRemoteFile, ref sErr);
                         if (iRet != 1) throw new System.Exception(sErr);
                         if (isRemoteFile == false)
                         {
