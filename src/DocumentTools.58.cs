@@ -443,12 +443,13 @@ namespace Document
 
                         if (oDsData != null && oDsData.Tables.Count > 0 && oDsData.Tables[0].Rows.Count > 0)
                         {
-                            // Unlike the New paths, this loop does not check HAS_ERROR. Documents
-                            // denied by the security check are still linked here, and no
-                            // replication request is raised.
+                            // Like the New paths, this loop skips rows whose HAS_ERROR is not "0".
+                            // No replication request is raised here.
                             for (int iDocCount = 0; iDocCount < oDsDocSlcted.Tables[0].Rows.Count; iDocCount++)
                             {
                                 iSourceDocID = -1;
+                                if (!oDsDocSlcted.Tables[0].Rows[iDocCount]["HAS_ERROR"].ToString().Equals("0"))
+                                    continue;
                                 int.TryParse(oDsDocSlcted.Tables[0].Rows[iDocCount]["IDOC_ID"].ToString(), out iSourceDocID);
 
                                 for (int iRefCount = 0; iRefCount < oDsData.Tables[0].Rows.Count; iRefCount++)
