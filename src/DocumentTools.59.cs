@@ -531,14 +531,18 @@ namespace Document
                             throw new Exception(oDtDocuments.Rows[0]["ERROR_MSG"].ToString());
 
                         /// To check the Security Rights to start the workflow
-                        rsErr = string.Empty;
-                        iRetval = oNGCSecurity.CheckSecurity<NucleusEnumerators.Document.Security>(iDocID, NucleusEnumerators.Nucleus_Objects.Document,
-                            NucleusEnumerators.Document.Security.StartWorkflow, oTools.LoginName, ref oSAccess, ref rsErr);
-                        if (iRetval == NucleusEnumerators.ReturnCode_Nucleus.Success)
+                        foreach (DataRow drSecDoc in oDtDocuments.Rows)
                         {
-                            if (rsErr.Length > 0)
+                            if (drSecDoc["ERROR_MSG"].ToString().Length > 0)
+                                continue;
+                            int.TryParse(drSecDoc["IDOC_ID"].ToString(), out iDocID);
+                            rsErr = string.Empty;
+                            iRetval = oNGCSecurity.CheckSecurity<NucleusEnumerators.Document.Security>(iDocID, NucleusEnumerators.Nucleus_Objects.Document,
+                                NucleusEnumerators.Document.Security.StartWorkflow, oTools.LoginName, ref oSAccess, ref rsErr);
+                            if (iRetval != NucleusEnumerators.ReturnCode_Nucleus.Success || rsErr.Length > 0)
                             {
                                 iSucess = -1;
+                                throw new Exception(rsErr.Length > 0 ? rsErr : "You do not have rights to start workflow.");
                             }
                         }
 
@@ -564,6 +568,7 @@ namespace Document
                         }
                         if (_frmAssignWF.iAssignSuccess == -1)
                         {
+                            iRetVal = -1;
                             return iRetVal;
                         }
                         if (_frmAssignWF.iAssignSuccess == 1 && bBypassOnStartWf)
@@ -586,6 +591,7 @@ namespace Document
                             oTools.ErrorLog(assignwfEx.ToString(), assignwfEx.Message, " ", "DocumentTools", " Document");
                         }
                         catch { }
+                        iRetVal = -1;
                         return iRetVal;
                     }
 
