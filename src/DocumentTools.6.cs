@@ -218,9 +218,10 @@ namespace Document
 
                         if (sOriginalFileNameTemp.Trim().Length == 0) sOriginalFileNameTemp = odsGetdocumentdetails.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString();
                         sOriginalFileNameTemp = oTools.RemoveIllegalCharacters_In_FileNames(sOriginalFileNameTemp);
+                        if (sOriginalFileNameTemp.Contains(" ")) sOriginalFileNameTemp = sOriginalFileNameTemp.Replace(" ", "_");
 
-                        // For these extensions the downloaded file is renamed to the name rebuilt
-                        // without the space-to-underscore change. When a file with that name
+                        // For these extensions the downloaded file is renamed to the rebuilt name,
+                        // with spaces changed to underscores. When a file with that name
                         // already exists the move is skipped and the old file stays.
                         if (File.Exists(System.IO.Path.GetDirectoryName(sWrenchTempPath) + "\\" + sOriginalFileNameTemp) == false)
                             File.Move(sWrenchTempPath, System.IO.Path.GetDirectoryName(sWrenchTempPath) + "\\" + sOriginalFileNameTemp);
@@ -1321,6 +1322,10 @@ namespace Document
                             oDtable.AcceptChanges();
                             sWrenchTempPath = Convert.ToString(oDtable.Rows[0]["TARGET_LOCATION"]);
 
+                        }
+                        else
+                        {
+                            sWrenchTempPath = System.IO.Path.Combine(sWrenchTempPath, sOriginalFileNameTemp);
                         }
 
                         #endregion
