@@ -595,7 +595,11 @@ namespace Document
                         dsWFProcessTransactions.Tables["INPUT_MAIN"].Rows.Add(InputParams);
                         iProcessId++;
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        drDoc["REASON"] = ex.Message;
+                        drDoc["CAN_CHECKIN"] = 0;
+                    }
                 }
                 DSDocs.AcceptChanges();
 
