@@ -117,9 +117,8 @@ namespace Document
                                         int.TryParse(oDsTemp.Tables[0].Rows[0]["REF_IDOC_ID"].ToString(), out iRefIdocId);
                                         int.TryParse(oDsTemp.Tables[0].Rows[0]["DOC_INFO_INT_REV_NO"].ToString(), out iDocInfoIntRevNo);
 
-                                        // A REF_FILE_ID of 0 opens the latest file, but the checks
-                                        // below still run, so this case can reach View a second
-                                        // time or show a prompt.
+                                        // A REF_FILE_ID of 0 opens the latest file, and the checks
+                                        // below are skipped.
                                         if (iRefFileId == 0)
                                         {
                                             iRetValue = View(iRefIdocId, ref sErr);
@@ -128,7 +127,7 @@ namespace Document
                                         // number means a later revision exists. No opens the
                                         // referenced revision, Yes opens the latest, and Cancel
                                         // leaves without any error text.
-                                        if (iDocInfoIntRevNo != iRefIntRevNo && iValue == 1) //if a later rev is available
+                                        else if (iDocInfoIntRevNo != iRefIntRevNo && iValue == 1) //if a later rev is available
                                         {
                                             dRes = System.Windows.Forms.MessageBox.Show("This is an old document. Do you want to view the latest file?", oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Asterisk);
                                             if (dRes == DialogResult.No)
@@ -470,20 +469,24 @@ namespace Document
 
                                     // Each output row takes its IDOC_ID and INT_REV_NO from the
                                     // input row at index i, and its FILE_ID from the query result
-                                    // row at the same index i, so the pairing depends on the
-                                    // result rows coming back in the same order and count as the
-                                    // input rows.
+                                    // row with the same IDOC_ID (and VERSION_NO when the own file
+                                    // is kept).
                                     for (int i = 0; i < oDsRefDtls.Tables[0].Rows.Count; i++)
                                     {
+                                        int.TryParse(oDsRefDtls.Tables[0].Rows[i]["IDOC_ID"].ToString(), out iRefIdocId);
+                                        int.TryParse(oDsRefDtls.Tables[0].Rows[i]["VERSION_NO"].ToString(), out iRefVersionNo);
+                                        DataRow[] drMatch = oDsTemp.Tables[0].Select("IDOC_ID=" + iRefIdocId.ToString() + (bIsFileCheck ? " AND VERSION_NO=" + iRefVersionNo.ToString() : ""));
+                                        if (drMatch.Length == 0)
+                                            continue;
                                         drDocFileRow = dsCurrentDocFileId.Tables[0].NewRow();
                                         drDocFileRow["IDOC_ID"] = oDsRefDtls.Tables[0].Rows[i]["IDOC_ID"];
                                         // When the user answered No, every row keeps its own
                                         // FILE_ID; otherwise every row takes LATEST_FILE_ID,
                                         // including rows whose own file was already the latest.
                                         if (bIsFileCheck)
-                                            drDocFileRow["FILE_ID"] = oDsTemp.Tables[0].Rows[i]["FILE_ID"];
+                                            drDocFileRow["FILE_ID"] = drMatch[0]["FILE_ID"];
                                         else
-                                            drDocFileRow["FILE_ID"] = oDsTemp.Tables[0].Rows[i]["LATEST_FILE_ID"];
+                                            drDocFileRow["FILE_ID"] = drMatch[0]["LATEST_FILE_ID"];
                                         drDocFileRow["INT_REV_NO"] = oDsRefDtls.Tables[0].Rows[i]["INT_REV_NO"];
                                         dsCurrentDocFileId.Tables[0].Rows.Add(drDocFileRow);
                                         dsCurrentDocFileId.Tables[0].AcceptChanges();
