@@ -303,9 +303,15 @@ namespace Document
                                     // give "C:\Out\a.dwg".
                                     path = path + "\\" + FileIds[item].FileName;
                                     iFileId = FileIds[item].FileId;
-                                    // Each file's result overwrites iProceedReturn, and sErr is
-                                    // the one from the most recent call.
-                                    iProceedReturn = oUtilDocumentTools.CopyRecycleBinFile(iFileId, ref path, ref sErr);
+                                    // The first failing result and its error text are kept;
+                                    // later files are still copied.
+                                    string sItemErr = string.Empty;
+                                    int iItemReturn = oUtilDocumentTools.CopyRecycleBinFile(iFileId, ref path, ref sItemErr);
+                                    if (item == 0 || iProceedReturn == (int)ActionReturn.Proceed)
+                                    {
+                                        iProceedReturn = iItemReturn;
+                                        sErr = sItemErr;
+                                    }
                                 }
 
                                 if (iProceedReturn != (int)ActionReturn.Proceed)
