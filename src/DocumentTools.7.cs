@@ -222,7 +222,8 @@ namespace Document
                         {
                             oTools.WriteLog(Enumerators.LogOperations.View, Enumerators.Objects.Document, iDocID, iRevisionNo, iVersionNo, "View Document", ref rsErr);
                         }
-                        iSts = 1;
+                        if (iSts > 1)
+                            iSts = 1;
                         return iSts;
                     }
                     catch (Exception exc)
