@@ -211,9 +211,7 @@ namespace Document
                         sOriginalFile = oTools.RemoveIllegalCharacters_In_FileNames(sOriginalFile); 
 
 
-                        // This rights check runs again. Here supporting and original files need
-                        // ADD_ATTACH instead of VIEW, so on this path a user must pass both the
-                        // VIEW check above and this one.
+                        // This rights check runs again, with the same rights as the check above.
                         if (dssource.Tables[0].Rows[0]["LINK_OBJECT_TYPE"].ToString().Trim().Equals("DOC"))
                         {
 
@@ -239,7 +237,7 @@ namespace Document
                                 {
                                     if (oSecurity == null) oSecurity = new WSecurity.CSecurity(ref oTools);
                                     isObjSecure = false;
-                                    isObjSecure = oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, liDocId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.ADD_ATTACH, ref rsErr);
+                                    isObjSecure = oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, liDocId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.VIEW, ref rsErr);
 
                                     if (!isObjSecure)
                                     {
