@@ -259,7 +259,7 @@ namespace Document
                                                 int iNumValue;
                                                 if (int.TryParse(sWholeNumberPart, out iNumValue) && (iNumValue == 0))
                                                 {
-                                                    drCustom["CHAR_VALUE"] = "." + sDecimalPart;
+                                                    drCustom["CHAR_VALUE"] = (sWholeNumberPart.TrimStart().StartsWith("-") ? "-" : "") + "." + sDecimalPart;
                                                 }
                                                 else
                                                 {
