@@ -339,7 +339,7 @@ namespace Document
                     {
                         foreach (DataRow oDrResult in oDsLinks.Tables[1].Rows)
                         {
-                            if (oDr["IDOC_ID"].Equals(oDrResult["IDOC_ID"]))
+                            if (oDr["IDOC_ID"].ToString().Equals(oDrResult["IDOC_ID"].ToString()))
                             {
                                 oDr["DOC_NO"] = oDrResult["DOC_NO"];
                                 oDr["REVISION_NO"] = oDrResult["REVISION_NO"];
@@ -348,8 +348,8 @@ namespace Document
                                 oDr["ORIGINAL_F_NAME"] = oDrResult["ORIGINAL_F_NAME"];
                                 oDr["FILE_TYPE"] = oDrResult["FILE_TYPE"];
                                 oDr["SOURCE_LOCATION"] = oDrResult["SOURCE_LOCATION"];
+                                break;
                             }
-                            break;
                         }
                     }
 
