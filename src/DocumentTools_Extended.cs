@@ -243,7 +243,7 @@ namespace Document
                             ret = oTools.GetData(oTools.Native, ssql1, ref ods2, ref errMsg);
                             if (ods2 != null && ods2.Tables.Count > 0 && ods2.Tables[0].Rows.Count > 0)
                                 ExtRevNo = ods2.Tables[0].Rows[0]["EXTERNAL_REV_NO"].ToString();
-                            sLCSUserRev = ods2.Tables[0].Rows[0]["EXTERNAL_REV_NO"].ToString();
+                            sLCSUserRev = ExtRevNo;
                         }
                         else
                         {
@@ -262,7 +262,7 @@ namespace Document
                                 ret = oTools.GetData(oTools.Native, ssql2, ref ods3, ref errMsg);
                                 if (ods3 != null && ods3.Tables.Count > 0 && ods3.Tables[0].Rows.Count > 0)
                                     ExtRevNo = ods3.Tables[0].Rows[0]["EXTERNAL_REV_NO"].ToString();
-                                sLCSUserRev = ods3.Tables[0].Rows[0]["EXTERNAL_REV_NO"].ToString();
+                                sLCSUserRev = ExtRevNo;
                             }
                             else
                             {
@@ -313,6 +313,7 @@ namespace Document
                             ExtRevNo = ods2.Tables[0].Rows[0]["EXTERNAL_REV_NO"].ToString();
                         sLCSUserRev = ExtRevNo;
                     }
+                    iLcsRevID = iSelLcsRevID;
                 }
                 // Returns 1 whenever no exception occurred. Return codes of the individual GetData
                 // calls are overwritten and do not affect the result.
