@@ -172,9 +172,9 @@ namespace Document
                                     CreateCustomCharColumn(iGenealogyId, dr, ref strMsg);
                                 }
                             }
-                            // This test compares FieldName with exactly "CHAR_". Only a column
-                            // whose field name is that string gets the text editor.
-                            if (gvDocuments.FocusedColumn.FieldName.ToString() == "CHAR_")
+                            // This test checks that FieldName starts with "CHAR_". Only a column
+                            // whose field name has that prefix gets the text editor.
+                            if (gvDocuments.FocusedColumn.FieldName.ToString().StartsWith("CHAR_"))
                             {
                                 if (oDsCustomChar != null && oDsCustomChar.Tables.Count > 0 && oDsCustomChar.Tables[0].Rows.Count > 0)
                                 {
@@ -832,9 +832,10 @@ namespace Document
                             dr = oDsRevisionSeriesMapping.Tables[0].Select("REV_SERIES_ID =" + Convert.ToInt32(dt.Rows[0]["REV_ID"].ToString()).ToString() + "AND EXTERNAL_REV_NO ='" + dt.Rows[0]["REV_NO"].ToString().Replace("'", "''") + "'");
                             if (dr.Length > 0)
                             {
-                                // REV_NO_ID is written only to the detached single-row copy.
-                                // Nothing shown here copies it back into oDsGrid.
+                                // REV_NO_ID is written to the detached single-row copy and to the
+                                // focused grid row.
                                 dt.Rows[0]["REV_NO_ID"] = Convert.ToInt32(dr[0]["INTERNAL_REV_NO"].ToString());
+                                (grdTask.FocusedView as DevExpress.XtraGrid.Views.Base.ColumnView).GetDataRow((grdTask.FocusedView as DevExpress.XtraGrid.Views.Base.ColumnView).FocusedRowHandle)["REV_NO_ID"] = dt.Rows[0]["REV_NO_ID"];
                                 dt.AcceptChanges();
                             }
                         }
