@@ -129,7 +129,7 @@ namespace Document
                                     if (sContent.Contains("<html"))
                                     {
                                         if (sContent.Contains("Content-Transfer-Encoding:"))
-                                            sContent = sContent.Substring(sContent.IndexOf("Content-Transfer-Encoding:"), sContent.IndexOf("<html") - sContent.IndexOf("Content-Transfer-Encoding:"));
+                                            sContent = sContent.Substring(sContent.IndexOf("Content-Transfer-Encoding:"));
 
                                         if (sContent.Contains("\n"))
                                             sContent = sContent.Substring(sContent.IndexOf("\n"), sContent.Length - sContent.IndexOf("\n"));
@@ -142,6 +142,8 @@ namespace Document
 
                                     sContent = sContent.Replace("\n", "<BR/>");
 
+
+                                    sSubject = msg.Subject ?? string.Empty;
 
                                     if (sSubject == string.Empty)
                                         sSubject = "No Subject";
@@ -164,6 +166,9 @@ namespace Document
                                             
                                     }
 
+                                    foreach (char cInvalid in System.IO.Path.GetInvalidFileNameChars())
+                                        sSubject = sSubject.Replace(cInvalid, '_');
+
                                     System.IO.File.WriteAllLines(sPath + sSubject + ".html", l);
 
                                     System.IO.File.WriteAllText(System.IO.Path.Combine(sPath, "Mail_"+i.ToString() +".html"), msg.BodyHtmlText);
@@ -173,7 +178,7 @@ namespace Document
 
                                     oDsPop3Mails.Tables[0].Rows.Add(dr);
 
-                                    sPath = System.IO.Path.GetTempPath();
+                                    string sAttFolder = System.IO.Path.GetTempPath();
                                     attCounter = 1;
 
                                     foreach (Attachment att in msg.Attachments)
@@ -181,7 +186,7 @@ namespace Document
                                         DataRow drAtt = null;
                                         drAtt = oDsPop3Mails.Tables["Attachments"].NewRow();
 
-                                        string sAttPath = System.IO.Path.Combine(sPath, System.IO.Path.GetFileName(att.Filename));
+                                        string sAttPath = System.IO.Path.Combine(sAttFolder, "Mail_" + i.ToString() + "_" + attCounter.ToString() + "_" + System.IO.Path.GetFileName(att.Filename));
 
                                         att.Save(sAttPath, true);
 
@@ -213,7 +218,8 @@ namespace Document
             }
             finally
             {
-
+                if (imap != null && imap.IsConnected)
+                    imap.Disconnect();
             }
             return ret;
         }

@@ -65,6 +65,7 @@ namespace MailBee.Pop3Mail
         public static string LicenseKey { get; set; }
         public int Timeout { get; set; }
         public int InboxMessageCount { get; private set; }
+        public bool IsConnected { get; private set; }
 
         public Pop3()
         {
@@ -72,6 +73,7 @@ namespace MailBee.Pop3Mail
         }
 
         public bool Connect(string serverName, int port) { return false; }
+        public bool Disconnect() { IsConnected = false; return true; }
         public bool Login(string accountName, string password, AuthenticationMethods authMethods) { return false; }
         public MailMessageCollection DownloadMessageHeaders(int startIndex, int count) { return new MailMessageCollection(); }
         public MailMessage DownloadEntireMessage(int index) { return new MailMessage(); }
