@@ -444,8 +444,8 @@ namespace Document
                                         // The limit string replaces the range set above, so the
                                         // real bounds become ±999.99 in the example. The value set
                                         // above does not survive.
-                                        rpiNumeric.MaxValue = Convert.ToDecimal(sMaskEdit);
-                                        rpiNumeric.MinValue = Decimal.Zero - Convert.ToDecimal(sMaskEdit);
+                                        rpiNumeric.MaxValue = Convert.ToDecimal(sMaskEdit, System.Globalization.CultureInfo.InvariantCulture);
+                                        rpiNumeric.MinValue = Decimal.Zero - Convert.ToDecimal(sMaskEdit, System.Globalization.CultureInfo.InvariantCulture);
                                         grdviewDoc.Columns["DEFAULT_VALUE"].ColumnEdit = rpiNumeric;
                                         if (iCanAdd == 1 && iIsObsolete != 1)
                                             grdviewDoc.Columns["DEFAULT_VALUE"].OptionsColumn.AllowEdit = true;
