@@ -43,6 +43,8 @@ namespace Document
                 // The checked option is shown in bold and the unchecked one in regular, so only
                 // the current view stands out.
                 oChkEdit.Font = new Font(oChkEdit.Font, oChkEdit.Checked ? FontStyle.Bold : FontStyle.Regular);
+                if (!oChkEdit.Checked)
+                    return;
                 // Personal views carry "_[PERSONAL_VIEW]" in the editor name. Their numeric id is
                 // the text before the first underscore.
                 if (oChkEdit.Properties.Name.Contains("_[PERSONAL_VIEW]"))
@@ -86,16 +88,16 @@ namespace Document
                 {
                     // Standard view: personal rows loaded earlier are removed here so the grid
                     // filter does not show fields from two view types.
+                    iViewType = 0;
+                    iViewId = Convert.ToInt32(oChkEdit.Properties.Name.ToString());
+                    if (iViewselectAddDoc != -1)
+                    {
+                        iViewId = iViewselectAddDoc;
+                    }
                     if (oDsDOCpropCommon != null && oDsDOCpropCommon.Tables.Count > 0 && oDsDOCpropCommon.Tables[0].Rows.Count > 0)
                     {
                         if (oDsDOCpropCommon.Tables[0].Select("VIEW_TYPE=" + 1.ToString()).Length > 0)
                             iPropertyViewValue = -1;
-                        iViewType = 0;
-                        iViewId = Convert.ToInt32(oChkEdit.Properties.Name.ToString());
-                        if (iViewselectAddDoc != -1)
-                        {
-                            iViewId = iViewselectAddDoc;
-                        }
                         // Views 1 and 2 skip this cleanup and keep any personal rows already
                         // loaded.
                         if (iViewId != 1 && iViewId != 2)
@@ -153,8 +155,8 @@ namespace Document
                     sbQuery.Append(" *,SELECT 0 as  IS_CUSTOM,0 as VIEW_ID,0 as  GENO_KEY,'' as  DEFAULT_VALUE_INTERNAL , 0 as DEFAULT_VALUE_INTERNAL_ID ,'' DEFAULT_VALUE ,FIELD_NAME,");
                     sbQuery.Append("FIELD_DESCRIPTION,OFM.FIELD_DESCRIPTION_ES,OFM.FIELD_DESCRIPTION_JA,OFM.FIELD_DESCRIPTION_RU,OFM.FIELD_DESCRIPTION_PT,OFM.FIELD_DESCRIPTION_DE,OFM.FIELD_DESCRIPTION_FR,");
                     sbQuery.Append("OFM.FIELD_DESCRIPTION_HI,OFM.FIELD_DESCRIPTION_ZH_CN,OFM.DATA_TYPE,IS_MANDATORY,");
-                    sbQuery.Append(" IS_CORRESPONDENCE,DOC_BASIC,CORR_BASIC, 0  IS_GROUP_EDITED ,OGD.GROUP_ID,OGD.GROUP_DESCRIPTION,OGG.GROUP_DESCRIPTION_ES,OGG.GROUP_DESCRIPTION_JA,");
-                    sbQuery.Append("OGG.GROUP_DESCRIPTION_RU,OGG.GROUP_DESCRIPTION_PT,OGG.GROUP_DESCRIPTION_DE,OGG.GROUP_DESCRIPTION_FR,OGG.GROUP_DESCRIPTION_HI,OGG.GROUP_DESCRIPTION_ZH_CN, 0 AS VIEW_TYPE  ");
+                    sbQuery.Append(" IS_CORRESPONDENCE,DOC_BASIC,CORR_BASIC, 0  IS_GROUP_EDITED ,OGD.GROUP_ID,OGD.GROUP_DESCRIPTION,OGD.GROUP_DESCRIPTION_ES,OGD.GROUP_DESCRIPTION_JA,");
+                    sbQuery.Append("OGD.GROUP_DESCRIPTION_RU,OGD.GROUP_DESCRIPTION_PT,OGD.GROUP_DESCRIPTION_DE,OGD.GROUP_DESCRIPTION_FR,OGD.GROUP_DESCRIPTION_HI,OGD.GROUP_DESCRIPTION_ZH_CN, 0 AS VIEW_TYPE  ");
                     sbQuery.Append(" FROM OBJECT_FIELD_MSTR OFM LEFT JOIN OBJECT_GENO_GROUP OGD ON OFM.GROUP_ID=OGD.GROUP_ID where CUSTOMIZE_OBJECT =0" +
                         " AND ISNULL(CORR_SOURCE,0)=0 ;");
                     sarrQuery[0] = sbQuery.ToString();
