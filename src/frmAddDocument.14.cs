@@ -436,7 +436,7 @@ namespace Document
                                 {
                                     sOldColumn = "GENO_KEY";
                                     sWSystemObjectPropNames[0] = "*,SELECT GENEALOGY_STRING FROM GENEALOGY WHERE GEN_STR_DISP_STYLE_CODE = N'" + oTools.CompileSQL(sNewPVal) + "' ";
-                                    if (oTools.GetData(oTools.Native, sWSystemObjectPropNames, ref oDsProperties, ref sErrorDesc) > 0)
+                                    if (oTools.GetData(oTools.Native, sWSystemObjectPropNames, ref oDsProperties, ref sErrorDesc) > 0 && oDsProperties != null && oDsProperties.Tables.Count > 0 && oDsProperties.Tables[0].Rows.Count > 0)
                                     {
                                         sNewPVal = oDsProperties.Tables[0].Rows[0]["GENEALOGY_STRING"].ToString().Trim();
                                     }
@@ -520,12 +520,10 @@ namespace Document
                                             oRecordsOLD = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(sColumnName) + "' AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
                                             if (oRecordsOLD != null && oRecordsOLD.Length > 0)
                                             {
-                                                // The display text always comes from the new value:
+                                                // The display text comes from the old internal value:
                                                 // 1 gives "Outgoing" and anything else "Incoming".
-                                                // Only the internal value differs between the
-                                                // branches.
-                                                oRecordsOLD[0]["DEFAULT_VALUE"] = (oTools.ConvertToInt(sNewPVal) == 1 ? "Outgoing" : "Incoming");
-                                                oRecordsOLD[0]["DEFAULT_VALUE_INTERNAL"] = sOldPVal;
+                                                oRecordsOLD[0]["DEFAULT_VALUE"] = (iOldPKeyVal == 1 ? "Outgoing" : "Incoming");
+                                                oRecordsOLD[0]["DEFAULT_VALUE_INTERNAL"] = iOldPKeyVal;
                                                 MailDirectionChanged();
                                             }
                                         }
@@ -626,7 +624,7 @@ namespace Document
                                                     cWorkFlow oWF = new cWorkFlow(ref oTools);
                                                     DataSet oDsInfo = null;
                                                     string sErrorInfo = string.Empty;
-                                                    oWF.GetTeamInfo(sNewPVal, ref oDsInfo, ref sErrorInfo);
+                                                    oWF.GetTeamInfo(sOldPVal, ref oDsInfo, ref sErrorInfo);
                                                     if (oDsInfo != null && oDsInfo.Tables.Count > 0 && oDsInfo.Tables[0].Rows.Count > 0)
                                                     {
                                                         sWFTEAMNAME = sOldPVal;
