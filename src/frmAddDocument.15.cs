@@ -24,8 +24,8 @@ namespace Document
     {
         /// <summary>
         /// Handles the grid date editor's parse step. A typed value that parses as a date is
-        /// converted with the current culture. If odttime carries a time whose hour and minute are
-        /// both non-zero, it replaces the parsed value. Any exception is swallowed, so an
+        /// converted with the current culture. If odttime carries a time whose hour or minute is
+        /// non-zero, it replaces the parsed value. Any exception is swallowed, so an
         /// unparseable entry keeps the editor's raw value.
         /// </summary>
         private void rpiDate_ParseEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
@@ -39,7 +39,7 @@ namespace Document
                     e.Value = System.Convert.ToDateTime(e.Value.ToString(), DateTimeFormatInfo.CurrentInfo);
                 }
                 //100622(34)
-                if (odttime.Hour != 0 && odttime.Minute != 0)
+                if (odttime.Hour != 0 || odttime.Minute != 0)
                     e.Value = odttime;
             }
             catch
