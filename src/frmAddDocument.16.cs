@@ -563,6 +563,11 @@ namespace Document
 						}
 						
 					}
+					if (sInvalidList.Length > 0)
+					{
+						MessageBox.Show(sInvalidList, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						return;
+					}
 					// All added rows are marked unchanged before the schema is passed to
 					// MatchingTasks.
 					dsSchema.AcceptChanges();
