@@ -155,7 +155,7 @@ namespace Document
             // Only the first 256 bytes are sniffed. For shorter files the rest of the buffer stays
             // zero, and the full 256 bytes are still passed on.
             byte[] buffer = new byte[256];
-            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open))
+            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             {
                 if (fs.Length >= 256)
                     fs.Read(buffer, 0, 256);
@@ -342,7 +342,7 @@ namespace Document
                         #region "Check MaxFileSize defined in the Preferences"
 
                         string sError = string.Empty;
-                        long iTotalFolderSize = -1;
+                        long iTotalFolderSize = 0;
 
                         // Only files directly in the folder are checked; GetFiles does not recurse
                         // into subfolders.
@@ -352,14 +352,13 @@ namespace Document
                         {
                             for (int i = 0; i < sPathStrings.Length; i++)
                             {
-                                iTotalFolderSize = new System.IO.FileInfo(sPathStrings[i]).Length;
+                                iTotalFolderSize += new System.IO.FileInfo(sPathStrings[i]).Length;
                                 sError = string.Empty;
 
                                 #region " Zip size Greater than Max Allowed Size for Zip Generation "
-                                // Each file is checked on its own against the limit for zip
-                                // generation (flag true). The result is not a running sum, since
-                                // iTotalFolderSize is overwritten on each pass. Any result other
-                                // than 1 rejects the folder.
+                                // The running total of the files is checked against the limit for
+                                // zip generation (flag true) after each file is added. Any result
+                                // other than 1 rejects the folder.
                                 if (oTools.CheckFileSizeExceedsAllowedSize(iTotalFolderSize, true, ref sError) != 1)
                                 {
                                     MessageBox.Show(sError, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
