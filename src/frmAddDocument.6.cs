@@ -607,6 +607,8 @@ namespace Document
                                                     }
                                                     if (isValidate == true)
                                                         iRetVal = m_objDocTool.ShowReferenceHandler(oDsDocumentDetials, oDsBomDtl, ref iBOMDocID, IsFromBOM, ref oDsXrefs, ref bClearXrefPath, ref sInfo);
+                                                    else
+                                                        iRetVal = 1;
                                                 }
 
                                                 else if (iPartID > 1 && DocumentNumber.Length > 0)
@@ -619,6 +621,8 @@ namespace Document
                                                     oDtSourceData.Rows[0]["PART_NO"] = DocumentNumber;
                                                     if (isValidate == true)
                                                         iRetVal = m_objDocTool.ShowReferenceHandler(oDsDocumentDetials, oDsBomDtl, ref iBOMDocID, IsFromBOM, ref oDsXrefs, ref bClearXrefPath, ref sInfo);
+                                                    else
+                                                        iRetVal = 1;
                                                 }
                                                 else
                                                 {
@@ -650,9 +654,8 @@ namespace Document
                                                 }
 
                                                 // 0 is a user cancel with no message; -1 shows sInfo
-                                                // as a warning. In the BOM and part branches, when
-                                                // validation is off iRetVal stays at its start value
-                                                // of -1.
+                                                // as a warning. In every branch, skipping validation
+                                                // counts as success.
                                                 if (iRetVal == 0)
                                                 {
                                                     iDocID = -1;
