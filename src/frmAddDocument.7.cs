@@ -126,7 +126,7 @@ namespace Document
                 }
                 catch { }
                 rsErr = e.Message;
-                return (1);
+                return (-1);
             }
             finally
             {
