@@ -212,8 +212,7 @@ namespace Document
                             if (MessageBox.Show("You have specified the 'End of life' for the document, to define 'End of life' user need to have 'Obsolete' security permission in the document genealogy. Do you want to add the document to Wrench without End of life?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                                 return -1;
                         }
-                        else
-                            sENDOFLIFE = "NULL";
+                        sENDOFLIFE = "NULL";
                     }
 
                 }

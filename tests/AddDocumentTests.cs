@@ -129,6 +129,36 @@ namespace Tests
         }
 
         [Fact]
+        public void EndOfLifeIsDroppedForAUserWithoutTheObsoletePermission()
+        {
+            Tools oTools = NewTools();
+            int iGeno = NewClass(false);
+            // a user with every right but Obsolete; the view presets an end of life
+            oTools.LoginName = "EOL" + iGeno;
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED, LOGIN_ID, INITIAL, MYDOC_DISPLAY_COUNT) VALUES (@l, @l, 0, @g, 'EO', 100)", "l", oTools.LoginName, "g", iGeno);
+            TestDb.Execute("INSERT INTO SEC_OBJECT_RIGHTS (LOGIN_NAME, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES (@l, -1, -1, @r)", "l", oTools.LoginName, "r", ~(long)WSecurity.CSecurity.SecurityAccess.OBSOLOTEDOCUMENT);
+            TestDb.Execute("INSERT INTO OBJECT_FIELD_MSTR (FIELD_NAME, FIELD_DESCRIPTION, CUSTOMIZE_OBJECT, CORR_SOURCE, IS_MANDATORY, DATA_TYPE) SELECT 'END_OF_LIFE', 'End of life', 0, 0, 0, 3 " +
+                "WHERE NOT EXISTS (SELECT 1 FROM OBJECT_FIELD_MSTR WHERE FIELD_NAME = 'END_OF_LIFE' AND CUSTOMIZE_OBJECT = 0)");
+            TestDb.Execute("INSERT INTO OBJECT_GENO_FIELDS (GENO_KEY, VIEW_ID, CUSTOMIZE_OBJECT, IS_SELECTED_VIEW, DISPLAY, FIELD_NAME, IS_MANDATORY, DEFAULT_VALUE) " +
+                "VALUES (@g, @g, 0, 1, 1, 'END_OF_LIFE', 0, '2040/01/01 10:00')", "g", iGeno);
+            string sFile = Path.Combine(Path.GetTempPath(), "eol-" + iGeno + ".txt");
+            File.WriteAllText(sFile, "end of life");
+
+            // The question whether to add it without the end of life is answered Yes.
+            int iDocId;
+            AddThroughScreen(oTools, iGeno, sFile, "EOL-" + iGeno, "Without its end of life", out iDocId, f =>
+            {
+                if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as string ?? "").Contains("End of life")) return false;
+                f.DialogResult = DialogResult.Yes;
+                return true;
+            });
+
+            Assert.True(iDocId > 0);
+            DataTable oDt = Query(oTools, "SELECT COALESCE(END_OF_LIFE, '') AS EOL FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
+            Assert.Equal("", oDt.Rows[0]["EOL"].ToString());
+        }
+
+        [Fact]
         public void NumberLeftToTheGeneratorIsGivenAndMarkedUsed()
         {
             Tools oTools = NewTools();
