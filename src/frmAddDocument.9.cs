@@ -31,6 +31,7 @@ namespace Document
             iORDERID = -2;
             sREVNUMBER = string.Empty;
             iINTREVNO = -1;
+            iREVID = -1;
             sUSERREVNUMBER = string.Empty;
             iUSER_INT_REV_NO = -1;
             iUSER_REV_SERICES_ID = -1;
