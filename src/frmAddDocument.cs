@@ -387,10 +387,10 @@ namespace Document
         /// </summary>
         [DllImport("urlmon.dll", EntryPoint = "FindMimeFromData", CharSet = CharSet.Auto)]
         private static extern uint FindMimeFromData(uint pBC,
-            [MarshalAs(UnmanagedType.LPStr)] string pwzUrl,
+            [MarshalAs(UnmanagedType.LPWStr)] string pwzUrl,
             [MarshalAs(UnmanagedType.LPArray)] byte[] pBuffer,
             uint cbSize,
-            [MarshalAs(UnmanagedType.LPStr)] string pwzMimeProposed,
+            [MarshalAs(UnmanagedType.LPWStr)] string pwzMimeProposed,
             uint dwMimeFlags,
             out uint ppwzMimeOut,
             uint dwReserverd);
