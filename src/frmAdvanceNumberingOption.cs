@@ -872,6 +872,7 @@ namespace Document
                                 switch (oSelectedDataRows[0]["OBJECT"].ToString())
                                 {
                                     case "Change request":
+                                    case "Change Request":
                                         rpiPropertiesCombo.Items.Clear();
                                         rpiPropertiesCombo.Items.Add("<<CR category>>");
                                         rpiPropertiesCombo.Items.Add("<<CR Reference number>>");
@@ -948,6 +949,10 @@ namespace Document
                                 rpiPropertiesCombo.Items.Add("<<Client Document Number>>");
                                 rpiPropertiesCombo.Items.Add("<<Vendor Document Number>>");
                                 rpiPropertiesCombo.Items.Add("<<Sheet Number>>");
+                                for (int i = 0; i < oDsCustom.Tables[0].Rows.Count; i++)
+                                {
+                                    rpiPropertiesCombo.Items.Add(oDsCustom.Tables[0].Rows[i]["CHAR_NAME"].ToString());
+                                }
                                 grdAdNumdering.RepositoryItems.Add(rpiPropertiesCombo);
                             }
                         }
