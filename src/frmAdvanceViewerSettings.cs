@@ -365,7 +365,7 @@ namespace Document
                 if (sSql != null) sSql = null;
                 if (sRet != null) sRet = null;
 			}
-			return 1;
+			return -1;
 		}
 		/// <summary>
 		/// Builds one UPDATE per row of table 0 and sends them all in one ExecuteSQL call, so every
