@@ -308,7 +308,7 @@ namespace Document
 				}
 				else
 				{
-					bOperationStatus=false;
+					bOperationStatus=true;
 				}
 			}
 			catch(Exception Ex)
