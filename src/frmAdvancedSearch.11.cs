@@ -640,29 +640,29 @@ namespace Document
             }
             // An empty result, from a cancelled dialog or an error caught above, ends the method
             // here.
-            if (ds == null)
-            {
-                return;
-            }
-            if (ds.Tables.Count == 0)
-            {
-                return;
-            }
-            if (ds.Tables[0].Rows.Count == 0)
-            {
-                return;
-            }
-            if (ds.Tables[0].Rows[0]["DOC_ID_ASSO"].ToString().Equals(""))
-            {
-                return;
-            }
             try
             {
+                if (ds == null)
+                {
+                    return;
+                }
+                if (ds.Tables.Count == 0)
+                {
+                    return;
+                }
+                if (ds.Tables[0].Rows.Count == 0)
+                {
+                    return;
+                }
+                if (ds.Tables[0].Rows[0]["DOC_ID_ASSO"].ToString().Equals(""))
+                {
+                    return;
+                }
             }
             finally
             {
                 oTools.Msg();
-                Cursor.Current = Cursors.WaitCursor;
+                Cursor.Current = Cursors.Default;
                 // Clearing the field keeps a later call from reusing this file and skipping the
                 // picker.
                 sBrowsed = string.Empty;
