@@ -178,9 +178,12 @@ namespace Document
                 {
 
                     oRows = oDsLocal.Tables[0].Select("ICHK=1");
-                    DataTable oTable = new DataTable();
-                    oTable = oRows.CopyToDataTable();
-                    oDsLocalTemp.Tables[0].Merge(oTable);
+                    if (oRows.Length > 0)
+                    {
+                        DataTable oTable = new DataTable();
+                        oTable = oRows.CopyToDataTable();
+                        oDsLocalTemp.Tables[0].Merge(oTable);
+                    }
                 }
 
                 if (IsEmptySearch())
@@ -1081,7 +1084,22 @@ namespace Document
                                 if (oRow["VALUE"].ToString().Trim() != "")
                                 {
 
-                                    if (oRow["FIELD"].ToString().Trim().Equals("DOC_NO"))
+                                    if (oRow["FIELD"].ToString().Trim().Equals("FULLTEXTSEARCH"))
+                                    {
+                                        anyCriteriaIncludedInKeywordSearch = true;
+                                        keywordSearchCriteria = oRow["VALUE"].ToString().Trim();
+                                        if (keywordSearchCriteria.Contains("+"))
+                                        {
+                                            keywordSearchCriteria = keywordSearchCriteria.Replace("+", " ");
+                                            keywordsearchJoinOperator = "FREETEXTTABLE";
+                                        }
+
+                                        if (keywordSearchCriteria.Contains("%"))
+                                        {
+                                            keywordSearchCriteria = keywordSearchCriteria.Replace("%", "*");
+                                        }
+                                    }
+                                    else if (oRow["FIELD"].ToString().Trim().Equals("DOC_NO"))
                                     {
                                         sDocNumber1 = oRow["VALUE"].ToString().Trim();
                                         sWCriteria = sWCriteria + "Document number=" + sDocNumber1 + ";";
@@ -1195,6 +1213,11 @@ namespace Document
                                     {
                                         sAreaCode1 = oRow["VALUE"].ToString().Trim();
                                         sWCriteria = sWCriteria + "Area Code=" + sAreaCode1 + ";";
+                                    }
+                                    else if (oRow["FIELD"].ToString().Trim().Equals("GROUP_CODE"))
+                                    {
+                                        sSystemCode1 = oRow["VALUE"].ToString().Trim();
+                                        sWCriteria = sWCriteria + "System Code=" + sSystemCode1 + ";";
                                     }
                                     else if (oRow["FIELD"].ToString().Trim().Equals("CUSTOMER_CODE"))
                                     {
@@ -2650,7 +2673,7 @@ namespace Document
 
                 if (sSystemCode1.Trim().Equals("") == false)
                 {
-                    sWhereAdd = sWhereAdd + " AND GROUP_CODE like  N'" + oTools.CompileSQL(sSystemCode1) + "% '";
+                    sWhereAdd = sWhereAdd + " AND GROUP_CODE like  N'" + oTools.CompileSQL(sSystemCode1) + "%' ";
                 }
                 if (sReleasedBy1.Trim().Equals("") == false)
                 {
@@ -3249,8 +3272,9 @@ namespace Document
                 }
             }
 
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             oTools.Msg();
