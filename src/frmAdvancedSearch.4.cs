@@ -231,10 +231,13 @@ namespace Document
                     oDrs = oDsLocal.Tables[0].Select("ICHK=1");
 
                     oDtTempCriteria = new DataTable();
-                    // CopyToDataTable throws InvalidOperationException when no row has ICHK=1. The
-                    // catch block then shows that message and the search ends as failed.
-                    oDtTempCriteria = oDrs.CopyToDataTable();
-                    oDsInp.Tables[0].Merge(oDtTempCriteria);
+                    // CopyToDataTable throws InvalidOperationException when no row has ICHK=1, so
+                    // the merge runs only when at least one row is checked.
+                    if (oDrs.Length > 0)
+                    {
+                        oDtTempCriteria = oDrs.CopyToDataTable();
+                        oDsInp.Tables[0].Merge(oDtTempCriteria);
+                    }
                 }
 
                 if (eSearchType == NucleusEnumerators.Document.SearchType.Attachments)
@@ -825,7 +828,7 @@ namespace Document
                             {
                                 // SHT_DESC is split on commas only. Every piece, including any
                                 // empty piece from a trailing comma, becomes its own criteria row
-                                // with the text exactly as split.
+                                // with its text trimmed.
                                 sExtensions = oDtCriteria.Rows[i]["VALUE"].ToString().Trim();
                                 string[] dispatch = sExtensions.Split(new char[] { ',' });
                                 if (dispatch.Length > 0)
@@ -835,7 +838,7 @@ namespace Document
                                         oDrTempCriteria = oDtTempCriteria.NewRow();
                                         oDrTempCriteria["PROCESS_ID"] = ProcessId;
                                         oDrTempCriteria["FIELD_NAME"] = oDtCriteria.Rows[i]["CRITERIA_FIELD_NAME"].ToString();
-                                        oDrTempCriteria["FIELD_VALUE"] = dispatch[dp];
+                                        oDrTempCriteria["FIELD_VALUE"] = dispatch[dp].Trim();
                                         GetOperatorID(oDtCriteria.Rows[i], iCount, ref oDrTempCriteria, bIsAdvanceSearch);
 
                                         oDtTempCriteria.Rows.Add(oDrTempCriteria);
