@@ -176,8 +176,11 @@ namespace Document
                     {
                         Rows = oDsLocal.Tables[0].Select("ICHK=1");
                         DataTable dtLocalTemp = new DataTable();
-                        dtLocalTemp = Rows.CopyToDataTable<DataRow>();
-                        dsTemp1.Tables[0].Merge(dtLocalTemp);
+                        if (Rows.Length > 0)
+                        {
+                            dtLocalTemp = Rows.CopyToDataTable<DataRow>();
+                            dsTemp1.Tables[0].Merge(dtLocalTemp);
+                        }
                     }
                     dsTemp1.Merge(oDsAttachementOptions);
                     dsTemp1.AcceptChanges();
@@ -1277,6 +1280,11 @@ namespace Document
                                             sAreaCode = Row["VALUE"].ToString().Trim();
                                             sWCriteria = sWCriteria + "Area Code=" + sAreaCode + ";";
                                         }
+                                        else if (Row["FIELD"].ToString().Trim().Equals("GROUP_CODE"))
+                                        {
+                                            sSystemCode = Row["VALUE"].ToString().Trim();
+                                            sWCriteria = sWCriteria + "System Code=" + sSystemCode + ";";
+                                        }
                                         else if (Row["FIELD"].ToString().Trim().Equals("CUSTOMER_CODE"))
                                         {
                                             sCustomerCode = Row["VALUE"].ToString().Trim();
@@ -1964,7 +1972,9 @@ namespace Document
                                         {
                                             if (!Row["VALUE"].ToString().Trim().Trim().Equals(""))
                                             {
-                                                sCREATED_ON_ATTACH_FROM = Row["VALUE"].ToString().Trim();
+                                                DateTime Date = Convert.ToDateTime(Row["VALUE"].ToString().Trim());
+                                                sCREATED_ON_ATTACH_FROM = Date.ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                                                sCREATED_ON_ATTACH_TO = Date.Date.AddDays(1).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                                 sWCriteria = sWCriteria + "Attached On=" + sCREATED_ON_ATTACH_FROM + ";";
                                             }
                                         }
@@ -1980,7 +1990,9 @@ namespace Document
                                         {
                                             if (!Row["VALUE"].ToString().Trim().Trim().Equals(""))
                                             {
-                                                sLAST_EDITED_ON_ATTACH_FROM = Row["VALUE"].ToString().Trim();
+                                                DateTime Date = Convert.ToDateTime(Row["VALUE"].ToString().Trim());
+                                                sLAST_EDITED_ON_ATTACH_FROM = Date.ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                                                sLAST_EDITED_ON_ATTACH_TO = Date.Date.AddDays(1).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                                                 sWCriteria = sWCriteria + "Last Edited On=" + sLAST_EDITED_ON_ATTACH_FROM + ";";
                                             }
                                         }
@@ -3205,6 +3217,10 @@ namespace Document
                         {
                             sSQLQuery[0] = "SELECT TOP " + Convert.ToInt32(nudMaxRecords.Value).ToString() + " * FROM(" + sSQLQuery[0] + ")AS RESULT ";
                         }
+                        else
+                        {
+                            sSQLQuery[0] = "SELECT * FROM(" + sSQLQuery[0] + ") RESULT ";
+                        }
                         //To Get more records if any
                         if (iMoreresults == 1)
                         {
@@ -3247,9 +3263,10 @@ namespace Document
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "SearchAttachments ", "frmAdvancedSearch", " Document");
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
                 oTools.Msg();
