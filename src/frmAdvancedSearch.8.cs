@@ -596,8 +596,8 @@ namespace Document
                                 }
                             }
                         }
-                        // A message is shown only when at least one file was copied; with none
-                        // copied nothing is shown here.
+                        // A success message is shown when at least one file was copied; with none
+                        // copied the first failure message is shown, if any.
                         if (iCopiedRecord > 1)
                         {
                             MessageBox.Show(iCopiedRecord.ToString() + " Files successfully copied out.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -605,6 +605,10 @@ namespace Document
                         else if (iCopiedRecord == 1 )
                         {
                             MessageBox.Show("File successfully copied out.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        else if (sFirstFailureMsg.Length > 0)
+                        {
+                            MessageBox.Show(sFirstFailureMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
                 }
