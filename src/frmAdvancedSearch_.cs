@@ -133,8 +133,23 @@ namespace Document
                         oSearch.Invoke(new Event_ManageUI(ManageUI), new object[] { 1 });
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    try
+                    {
+                        oSearch.Invoke((MethodInvoker)delegate { oSearch.EnableAll(false); });
+                    }
+                    catch
+                    {
+                    }
+                    try
+                    {
+                        oTools.ErrorLog(ex.ToString(), ex.Message, "MyThread", "frmAdvancedSearch", "Document");
+                    }
+                    catch
+                    {
+                    }
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 oTools = null;
             }
