@@ -331,10 +331,8 @@ namespace Document
                         rows = oDsPreUsersGroups.Tables[0].Select("TRIM(LOGIN_NAME) = '' AND STAGE_TYPE = 1");
                         if (rows.Length > 0)
                         {
-                            // The slot is looked up by the stage chosen in cboWorkflowStages, not
-                            // by STAGE_TYPE. If that stage has no empty slot, [0] throws and the
-                            // catch below hides it silently.
-                            row = oDsPreUsersGroups.Tables[0].Select("TRIM(LOGIN_NAME) = '' AND STAGE_ID = '" + cboWorkflowStages.SelectedValue.ToString().Trim() + "'")[0];
+                            // The first empty slot found in the STAGE_TYPE=1 stage is filled.
+                            row = rows[0];
                             row["LOGIN_NAME"] = oTools.LoginName;
                             row["USER_NAME"] = oTools.UserName;
                             row["ROW_STATUS"] = "A";
@@ -466,13 +464,13 @@ namespace Document
 				{
 					return;
 				}
-                // The view is filtered to drop deleted rows, then the table is replaced with the
-                // filtered copy. This keeps the deleted rows out of later assignment, and the
+                // The view is filtered to drop deleted rows, then the table's rows are replaced with
+                // the filtered copy. This keeps the deleted rows out of later assignment, and the
                 // primary key below works only on unique LOGIN_NAME values.
                 oDsMFUsers.Tables[0].DefaultView.RowFilter = "ROW_STATUS<>'D'";
                 DataTable dtFiltered = oDsMFUsers.Tables[0].DefaultView.ToTable();
-                oDsMFUsers.Tables.Remove(oDsMFUsers.Tables[0]);
-                oDsMFUsers.Tables.Add(dtFiltered);
+                oDsMFUsers.Tables[0].Clear();
+                oDsMFUsers.Tables[0].Merge(dtFiltered);
                 oDsMFUsers.AcceptChanges();
 				// Duplicate LOGIN_NAME values make setting this key throw. The error is logged by
 				// the general catch and the grid is not rebound.
@@ -727,7 +725,7 @@ namespace Document
                                 // sees ready items.
                                 DataRow row = dsInput.Tables[0].NewRow();
                                 row["OBJECT_ID"] = iObjectID;
-                                row["WF_TEAM_ID"] = iTeamID;
+                                row["WF_TEAM_ID"] = iWFTeamID;
                                 row["ORDER_ID"] = iOrderID;
                                 row["SYSTEM_ID"] = 0;     //Any other system
                                 row["AREA_CODE_ID"] = 0;
@@ -869,9 +867,9 @@ namespace Document
                         dsTemp.AcceptChanges();
 
                         DataTable dtTemp = new DataTable();
-                        // The null test comes after oDsPreUsersGroups has already been used, so a
-                        // null set throws here.
-                        if (oDsPreUsersGroups.Tables.Count > 0 && oDsPreUsersGroups.Tables[0].Rows.Count > 0 && oDsPreUsersGroups!=null)
+                        // The null test comes before oDsPreUsersGroups is used, so a null set is
+                        // skipped here.
+                        if (oDsPreUsersGroups!=null && oDsPreUsersGroups.Tables.Count > 0 && oDsPreUsersGroups.Tables[0].Rows.Count > 0)
                         {
                             if (oDsPreUsersGroups.Tables[0].Columns.Contains("RESOURCE_TYPE"))
                             {
@@ -897,9 +895,11 @@ namespace Document
                     }
                     else
                         iReturn = oWorkFlow.InsertAssignTempDetails(ref oDsMFUsers, true, sObjectType, iObjectID, iTeamID, ref sMessage);
+                    if (iReturn != 1)
+                        throw new Exception(sMessage);
                     
-                    // This overwrites the result of the insert above, so a failed temp insert is
-                    // not reported on its own.
+                    // A failed temp insert has already stopped the assignment above, so only the
+                    // mail result is checked here.
                     iReturn = oWorkFlow.InsertMailInformation(ref oDsMail, sObjectType, iObjectID, ref sMessage);
                     if (iReturn != 1)
                     {
@@ -944,7 +944,13 @@ namespace Document
                 }
                
             }
-            catch { }
+            catch (Exception exp)
+            {
+                sErrMsg = exp.Message;
+                if (sErrMsg.Length == 0)
+                    sErrMsg = MsgManager.GetMessage(sObjectType == "TSK" ? "M_5843" : "M_5841");
+                MessageBox.Show(sErrMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
             finally { }
 
             oWorkFlow = null;
