@@ -188,7 +188,7 @@ namespace Document
 
                         // Only live resources of that stage count. Rows marked 'D' and blank
                         // placeholder rows with an empty LOGIN_NAME are left out.
-                        DataRow[] drPreUsers = oDsPreUsersGroups.Tables[0].Select("STAGE_NAME='" + oTools.CompileSQL(sStageName) + "'AND STAGE_ID=" + iStageId.ToString() + " AND ROW_STATUS <> 'D' AND LOGIN_NAME <> ''");
+                        DataRow[] drPreUsers = oDsPreUsersGroups.Tables[0].Select("STAGE_NAME='" + oTools.CompileSQL(sStageName) + "'AND STAGE_ID=" + iStageId.ToString() + " AND ROW_STATUS <> 'D' AND LOGIN_NAME <> '' AND RESOURCE_TYPE=2");
                         // A nonzero iAddResFirstStage lets an empty first stage pass.
                         if (iAddResFirstStage == 0 && drPreUsers.Length == 0)
                         {
