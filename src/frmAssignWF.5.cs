@@ -423,8 +423,8 @@ namespace Document
                     DataRow drNew = null;
                     // Reply users missing from the current stage are added as TO resources. They
                     // copy the team, name, sequence, mail and lock settings from an existing row
-                    // of that stage. This needs at least one row for iStageID; with none,
-                    // drResource[0] throws.
+                    // of that stage. A reply user is skipped when iStageID has no rows to copy
+                    // from.
                     if (iStageID > 0)
                     {
                         for (int i = 0; i < oDtReplyUser.Rows.Count; i++)
@@ -434,6 +434,8 @@ namespace Document
                             if (drResource.Length == 0)
                             {
                                 drResource = oDsPreUsersGroups.Tables[0].Select("STAGE_ID =" + iStageID.ToString() + " ");
+                                if (drResource.Length == 0)
+                                    continue;
                                 drNew = oDsPreUsersGroups.Tables[0].NewRow();
                                 drNew["WF_TEAM_ID"] = drResource[0]["WF_TEAM_ID"];
                                 drNew["STAGE_ID"] = iStageID;
@@ -475,19 +477,19 @@ namespace Document
                     // STAGE_ID, RESOURCE_TYPE) is imported once. Rows with a null login were set
                     // to empty above, which keeps the CompileSQL filter valid.
                     DataRow[] drRows = oDsPreUsersGroups.Tables[0].Select("LOGIN_NAME='" + oTools.CompileSQL(oDsPreUsersGroups.Tables[0].Rows[i]["LOGIN_NAME"].ToString()) + "'AND STAGE_ID=" + Convert.ToInt32(oDsPreUsersGroups.Tables[0].Rows[i]["STAGE_ID"].ToString()) + " AND RESOURCE_TYPE = " + Convert.ToInt32(oDsPreUsersGroups.Tables[0].Rows[i]["RESOURCE_TYPE"].ToString()));
-                    // sFlagIsOwner stays -1 and is never updated. This clause is therefore always
-                    // true, and the de-duplication rests on the Select grouping rather than on
-                    // this comparison.
+                    // sFlagIsOwner holds the resource type of the previous emitted row, so this
+                    // comparison skips the later rows of an already emitted group.
                     if ((orderNumber != drRows[0]["LOGIN_NAME"].ToString().Trim() || wfTeamId != Convert.ToInt32(drRows[0]["STAGE_ID"].ToString())) || (sFlagIsOwner != Convert.ToInt32(drRows[0]["RESOURCE_TYPE"].ToString())))
                     {
                         orderNumber = drRows[0]["LOGIN_NAME"].ToString();
                         wfTeamId = Convert.ToInt32(drRows[0]["STAGE_ID"].ToString());
+                        sFlagIsOwner = Convert.ToInt32(drRows[0]["RESOURCE_TYPE"].ToString());
                         if (drRows.Length > 1)
                         {
                             // When a user appears more than once, the kept row gets the lowest
-                            // SEQUENCE among that user's rows in the stage named by iStageID.
+                            // SEQUENCE among that user's rows in the kept row's stage.
                             // Example: sequences 3 and 1 give 1.
-                            drRows[0]["SEQUENCE"] = oDsPreUsersGroups.Tables[0].Compute("MIN(SEQUENCE)", "LOGIN_NAME='" + oTools.CompileSQL(orderNumber) + "'AND STAGE_ID=" + iStageID.ToString());
+                            drRows[0]["SEQUENCE"] = oDsPreUsersGroups.Tables[0].Compute("MIN(SEQUENCE)", "LOGIN_NAME='" + oTools.CompileSQL(orderNumber) + "'AND STAGE_ID=" + wfTeamId.ToString());
                         }
                         dtTempTable.ImportRow(drRows[0]);
                         dtTempTable.AcceptChanges();
