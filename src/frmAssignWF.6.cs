@@ -706,14 +706,14 @@ namespace Document
 				
 				if(BforCCUsers)
 				{
-					dtTemp = oDsMFUsers.Tables[1].Copy(); 
 					// This posts any open cell edit to the table before it is copied.
 					xtlUNccRes.PostEditor();
+					dtTemp = oDsMFUsers.Tables[1].Copy(); 
 				}
 				else
 				{
-					dtTemp = oDsMFUsers.Tables[0].Copy(); 
 					xtlUsers.PostEditor();
+					dtTemp = oDsMFUsers.Tables[0].Copy(); 
 				}	
 				dsTemp.Tables.Add(dtTemp);
 				
@@ -748,7 +748,7 @@ namespace Document
 						xtlUsers.KeyFieldName = "LOGIN_NAMe";
 						xtlUsers.DataSource = null;
 						xtlUsers.Refresh();
-						this.txtPWFStageUsers.Text="";  
+						this.txtMWFStageUsers.Text="";  
 						oDsMFUsers.Tables[0].Rows.Clear();
 					}
 					return;
@@ -768,7 +768,7 @@ namespace Document
                         xtlUsers.KeyFieldName = "LOGIN_NAMe";
                         xtlUsers.DataSource = null;
                         xtlUsers.Refresh();
-                        this.txtPWFStageUsers.Text = "";
+                        this.txtMWFStageUsers.Text = "";
                         oDsMFUsers.Tables[0].Rows.Clear();
                     }
                     return;
