@@ -870,8 +870,8 @@ namespace Document
         }
 
         /// <summary>
-        /// KeyPress also attaches the TextChanged handler, and += adds it again each time a key is
-        /// pressed. The detach in Validating takes off only one copy.
+        /// KeyPress also attaches the TextChanged handler; any earlier copy is detached first, so
+        /// only one stays attached for the detach in Validating to take off.
         /// </summary>
         private void txtMWFStageUsers_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -888,6 +888,7 @@ namespace Document
                     this.txtMWFStageUsers.ForeColor = Color.Black;
                 }
 
+                this.txtMWFStageUsers.TextChanged -= new EventHandler(this.txtMWFStageUsers_TextChanged);
                 this.txtMWFStageUsers.TextChanged += new EventHandler(this.txtMWFStageUsers_TextChanged);
             }
             catch (System.Exception Ex)
@@ -956,8 +957,8 @@ namespace Document
         }
 
         /// <summary>
-        /// The TextChanged handler is attached in finally and never detached here, so each time the
-        /// box is entered another copy is added.
+        /// The TextChanged handler is attached in finally after any earlier copy is detached, so
+        /// only one copy stays attached each time the box is entered.
         /// </summary>
         private void txtMWFCcUsers_Enter(object sender, EventArgs e)
         {
@@ -977,6 +978,7 @@ namespace Document
             }
             finally
             {
+                this.txtMWFCcUsers.TextChanged -= new EventHandler(this.txtMWFCcUsers_TextChanged);
                 this.txtMWFCcUsers.TextChanged += new EventHandler(this.txtMWFCcUsers_TextChanged);
             }
         }
@@ -1067,7 +1069,7 @@ namespace Document
 
         /// <summary>
         /// As with txtMWFCcUsers_Enter, the handler is attached in finally each time the box is
-        /// entered, with no detach before it.
+        /// entered, with any earlier copy detached before it.
         /// </summary>
         private void txtPWFCcUsers_Enter(object sender, EventArgs e)
         {
@@ -1087,6 +1089,7 @@ namespace Document
             }
             finally
             {
+                this.txtPWFCcUsers.TextChanged -= new EventHandler(this.txtPWFCcUsers_TextChanged);
                 this.txtPWFCcUsers.TextChanged += new EventHandler(this.txtPWFCcUsers_TextChanged);
             }
         }
