@@ -138,6 +138,7 @@ namespace Document
             {
                 // The finally block attaches TextChanged again even if setting the hint failed,
                 // after any hint text has been set.
+                txtPWFStageUsers.TextChanged -= new EventHandler(txtPWFStageUsers_TextChanged);
                 txtPWFStageUsers.TextChanged += new EventHandler(txtPWFStageUsers_TextChanged);
             }
         }
