@@ -898,8 +898,8 @@ namespace Document
                                 this.RPIproperties.Items.Add("<<Internal Start(DD-MM-YY)>>");
                                 this.RPIproperties.Items.Add("<<Percentage Completed>>");
                                 this.RPIproperties.Items.Add("<<Revision Number>>");
-                                this.RPIproperties.Items.Add("<<Forecasted Finish(DD-MM-YY)>>");
-                                this.RPIproperties.Items.Add("<<Forecasted Start(DD-MM-YY)>>");
+                                this.RPIproperties.Items.Add("<<Schedule Finish(DD-MM-YY)>>");
+                                this.RPIproperties.Items.Add("<<Schedule Start(DD-MM-YY)>>");
                                 this.RPIproperties.Items.Add("<<Scheduled By>>");
                                 this.RPIproperties.Items.Add("<<Sheet Number>>");
                                 gcAdvanced.RepositoryItems.Add(RPIproperties);
