@@ -99,6 +99,7 @@ namespace Document
           iAttachVersionNo = -1;
 
           iVerNo = -1;
+          iFileId = -1;
 
           sQuery = string.Empty;
           oDr["STATUS"] = "Processing...";
@@ -250,7 +251,7 @@ namespace Document
               oDataRow["PATH"] = oDr["ASSO_FILE_PATH"].ToString();
               // The extension keeps its dot and is upper-cased, so "C:\a\b.pdf" is checked as
               // ".PDF".
-              oDataRow["FILE_TYPE"] = oDr["ASSO_FILE_PATH"].ToString().Substring(oDr["ASSO_FILE_PATH"].ToString().LastIndexOf('.')).ToUpper();
+              oDataRow["FILE_TYPE"] = Path.GetExtension(oDr["ASSO_FILE_PATH"].ToString()).ToUpper();
               oDsFileType.Tables["FILE_TYPES"].Rows.Add(oDataRow);
               oDsFileType.Tables["FILE_TYPES"].AcceptChanges();
               iFileTypeRetValue = oTools.GetRestrictedFileTypes(oDsFileType, ref sErr, true);
@@ -469,7 +470,7 @@ namespace Document
               // The name is split at the last dot, so "report.v2.pdf" gives "report.v2" and
               // ".pdf".
               i = dr1["MATCH_ASSO_FILE"].ToString().LastIndexOf('.');
-              string sFileType = dr1["MATCH_ASSO_FILE"].ToString().Substring(i);
+              string sFileType = i >= 0 ? dr1["MATCH_ASSO_FILE"].ToString().Substring(i) : string.Empty;
               if (i > 0)
               {
                 sFileName = dr1["MATCH_ASSO_FILE"].ToString().Substring(0, i);
@@ -484,9 +485,9 @@ namespace Document
               if (sBasicValue == "Match File Name with Extention")
               {
                 if (sFilterValue == string.Empty)
-                  sFilterValue = "ORIGINAL_F_NAME =  N'" + oTools.CompileSQL(sFileName) + sFileType + "'";
+                  sFilterValue = "ORIGINAL_F_NAME =  N'" + oTools.CompileSQL(sFileName) + oTools.CompileSQL(sFileType) + "'";
                 else
-                  sFilterValue = sFilterValue + " OR ORIGINAL_F_NAME =  N'" + oTools.CompileSQL(sFileName) + sFileType + "'";
+                  sFilterValue = sFilterValue + " OR ORIGINAL_F_NAME =  N'" + oTools.CompileSQL(sFileName) + oTools.CompileSQL(sFileType) + "'";
               }
               else if (sBasicValue == "Match File Name without Extention")
               {
