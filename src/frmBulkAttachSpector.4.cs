@@ -479,16 +479,15 @@ namespace Document
                     sCond = string.Empty;
                     if (sADDVal.Length > 0)
                     {
-                        // The trailing connector of the last rule is removed. The Substring length
-                        // comes from the trimmed text, and the leading space makes this cut one
-                        // extra character. Example: " X |AND|" has length 8 and trimmed length 7,
-                        // so Substring(0, 2) gives " X".
+                        // The trailing connector of the last rule is removed by cutting its length
+                        // from the end of the text. Example: " X |AND|" has length 8, so
+                        // Substring(0, 3) gives " X ".
                         if (sADDVal.EndsWith("OR"))
                         {
-                            sCond = sADDVal.Substring(0, sADDVal.Trim().Length - 2);
+                            sCond = sADDVal.Substring(0, sADDVal.Length - 2);
                         }
                         else if (sADDVal.EndsWith("|AND|"))
-                            sCond = sADDVal.Substring(0, sADDVal.Trim().Length - 5);
+                            sCond = sADDVal.Substring(0, sADDVal.Length - 5);
                         else
                             sCond = sADDVal;
                     }
@@ -750,7 +749,7 @@ namespace Document
                                         break;
                                 }
                             }
-                            else if (oFName == "Change request")
+                            else if (oFName == "Change Request")
                             {
                                 oSrcVar = oTools.CompileSQL(dFldd.ToString());
                                 switch (oPropName)
@@ -903,7 +902,18 @@ namespace Document
                        " INNER JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID=WR.RUN_ID AND RH.STATUS=0 " +
                        " INNER JOIN WF_TEAM_STAGE_DET SD ON SD.WF_TEAM_ID = WR.WF_TEAM_ID AND SD.STAGE_ID = RH.SENT_TO_STAGE_ID ";
 
-                    // Project security joins and filters are not applied to the subfolder queries.
+                    // Project security joins are applied to the subfolder queries as in the value
+                    // row loop.
+                    WSecurity.CSecurity oSecurity = new WSecurity.CSecurity(ref oTools);
+                    string oProjectHandler = string.Empty, VAttrId = string.Empty;
+
+                    if (oTools.ProjectSecurity == 1)
+                    {
+                        oSecurity.ProjectViewResourcesSecurity(ref oProjectHandler, ref VAttrId, "LEFT JOIN", oTools.LoginName.ToString(), "DOC_INFO");
+                        sSql[oRetIndex] += " LEFT JOIN ORDER_RESOURCES ON DOC_INFO.ORDER_ID = ORDER_RESOURCES.ORDER_ID ";
+                        sSql[oRetIndex] += oProjectHandler;
+                    }
+
                     if (CustName.Length > 0)
                         sSql[oRetIndex] += " INNER JOIN CUSTOMER_MSTR ON OM.CUSTOMER = CUSTOMER_MSTR.CUSTOMER_CODE ";
                     if (WkTask.Length > 0)
@@ -912,14 +922,13 @@ namespace Document
                     string oSrchConditions = string.Empty;
                     if (sADDVal.Length > 0)
                     {
-                        // The same trailing connector trim as in the value row loop applies here,
-                        // with the same one-character overcut.
+                        // The same trailing connector trim as in the value row loop applies here.
                         if (sADDVal.EndsWith("OR"))
                         {
-                            oSrchConditions = sADDVal.Substring(0, sADDVal.Trim().Length - 2);
+                            oSrchConditions = sADDVal.Substring(0, sADDVal.Length - 2);
                         }
                         else if (sADDVal.EndsWith("|AND|"))
-                            oSrchConditions = sADDVal.Substring(0, sADDVal.Trim().Length - 5);
+                            oSrchConditions = sADDVal.Substring(0, sADDVal.Length - 5);
                         else
                             oSrchConditions = sADDVal;
                     }
@@ -944,6 +953,16 @@ namespace Document
                                 sSql[oRetIndex] += " WHERE FILE_COMPOSITION=1 AND " + oLog;
                             else
                                 sSql[oRetIndex] += " WHERE FILE_COMPOSITION=1 AND " + oSrchConditions;
+
+                            if (oTools.ProjectSecurity == 1)
+                            {
+                                sSql[oRetIndex] += " AND(ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) + "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
+                                if (oTools.ShowProjIndependentDocs == 1)
+                                {
+                                    sSql[oRetIndex] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
+                                }
+                                sSql[oRetIndex] += ")";
+                            }
                         }
                         catch
                         { }
