@@ -55,7 +55,7 @@ namespace Document
 
                     string sExlFileName = oSelectExcel.FileName.ToString().Trim();
 
-                    if (!sExlFileName.EndsWith(".xlsx") && !sExlFileName.EndsWith(".xlsx"))
+                    if (!sExlFileName.EndsWith(".xlsx") && !sExlFileName.EndsWith(".xls"))
                         sExlFileName += ".xlsx";
 
                     try
@@ -521,6 +521,7 @@ namespace Document
                         DocumentTools oTools1 = new DocumentTools(ref oTools);
                        
                         revID = -1;
+                        e = 1;
 
                         // m_sCurrProjectno is a local that starts empty and is never assigned in
                         // this method, so this project check never runs here.
@@ -690,10 +691,8 @@ namespace Document
                             WfTeamId = 0;
                         }
 
-                        // e holds the result of the last GetData call, which is the DP_LEVEL_DOC
-                        // query from the previous row once that has run. Before that it is the
-                        // CONFIG_DOC query. So a failed lookup for one row can stop the import on
-                        // the next row.
+                        // e is reset to 1 at the start of each row, so a lookup status from an
+                        // earlier row or from the CONFIG_DOC query does not stop the import here.
                         if (e != 1)
                             throw new Exception(msg);
                         
@@ -816,9 +815,10 @@ namespace Document
                         if (dsSheet.Tables[0].Columns.Contains("Client_Comment_Number") && dsSheet.Tables[0].Columns.Contains("Client_Comment_Path") && dsSheet.Tables[0].Rows[j]["Client_Comment_Path"].ToString().Length>0)
                         {
                             // The level default comment genealogy takes precedence over the
-                            // CONFIG_DOC default. levelcommentgeno is declared outside the loop
-                            // and is not reset, so a row whose level gives no value reuses the
-                            // value from an earlier row.
+                            // CONFIG_DOC default. levelcommentgeno is reset before each lookup,
+                            // so a row whose level gives no value falls back to the CONFIG_DOC
+                            // default.
+                            levelcommentgeno = -1;
                             temStr1[0] = "*,SELECT DEF_GENO_KEY_COMMENT FROM DP_LEVEL_DOC WHERE GENO_KEY=" + dsSheet.Tables[0].Rows[j]["GENO_KEY"].ToString();
                             e = oTools.GetData(oTools.Native, temStr1, ref dsdefcomgeno, ref msg);
 
