@@ -196,7 +196,7 @@ namespace Document
 
                     // Builds a filter such as "OBJ_TYPE_ID NOT IN(12,5)", which selects the cached
                     // rows for types no longer in the grid.
-                    DataRow[] Rw = oDsCustomChar.Tables[0].Select("OBJ_TYPE_ID NOT IN(" + lsCurrObjCodes + ")");
+                    DataRow[] Rw = lsCurrObjCodes == string.Empty ? oDsCustomChar.Tables[0].Select() : oDsCustomChar.Tables[0].Select("OBJ_TYPE_ID NOT IN(" + lsCurrObjCodes + ")");
                     if (Rw.Length > 0)
                     {
                         // The rows are removed from the array that Select returned, not while
