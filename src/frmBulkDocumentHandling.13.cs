@@ -260,6 +260,8 @@ namespace Document
                                     iLink = 1;
                                 }
                                 iCounter++;                            
+                                oDsCreate.Tables["INPUT_MAIN"].Clear();
+                                oDsCreate.Tables["INPUT_TASK_RELATED_ITEMS_CREATE"].Clear();
                                 row = oDsCreate.Tables["INPUT_MAIN"].NewRow();
                                 row["PROCESS_ID"] = iCounter;
                                 row["TASK_ID"] = Convert.ToInt32(oDrDocuments[l]["TASK_ID"].ToString());
