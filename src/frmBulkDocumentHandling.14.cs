@@ -349,7 +349,14 @@ namespace Document
 
                                 if (oDsRef.Tables[0].Columns.Contains("LAST_EDITED_ON"))
                                 {
-                                    newRow["LAST_EDITED_ON"] = sDate;
+                                    if (string.IsNullOrEmpty(sDate))
+                                    {
+                                        string sDateMsg = string.Empty;
+                                        if (oTools.GetDate(ref sDate, ref sDateMsg) != 1)
+                                            sDate = string.Empty;
+                                    }
+                                    if (!string.IsNullOrEmpty(sDate))
+                                        newRow["LAST_EDITED_ON"] = sDate;
                                 }
 
                                 if (oDsRef.Tables[0].Columns.Contains("FILE_ID"))
@@ -407,8 +414,7 @@ namespace Document
                                     // switched off so that imported document and task rows cannot
                                     // fail on keys or relations that the copied schema still
                                     // carries.
-                                    if (oDsTaskApproval == null)
-                                        oDsTaskApproval = oDsGrid.Clone();
+                                    oDsTaskApproval = oDsGrid.Clone();
 
                                     oDsTaskApproval.EnforceConstraints = false;
 
@@ -493,8 +499,7 @@ namespace Document
                             {
                                 for (i = 0; i < drDocs.Length; i++)
                                 {
-                                    if (oDsTaskApproval == null)
-                                        oDsTaskApproval = oDsGrid.Clone();
+                                    oDsTaskApproval = oDsGrid.Clone();
 
                                     oDsTaskApproval.EnforceConstraints = false;
 
@@ -817,15 +822,20 @@ namespace Document
 
                         if (oCPMV_Task.ManageTask(NucleusEnumerators.Task.Operations.AttachDocuments, ref oDsTask, ref oCPMV_Errmsg) != NucleusEnumerators.ReturnCode_Nucleus.Success)
                         {
-                            return;
+                            throw new Exception(oCPMV_Errmsg);
                         }
 
                         /* Update genealogy */
                         IShowObjects _Obj = oTools.oIShowObj;
 
-                        // iTaskId is used as the loop left it, which is the last distinct task
-                        // processed.
-                        _Obj.AssignDocumentGenealogyintoTask(iTaskId, ref sMessage);
+                        // The genealogy is assigned to each distinct task.
+                        for (i2 = 0; i2 < drUniqueTask.Rows.Count; i2++)
+                        {
+                            if (drUniqueTask.Rows[i2]["TASK_ID"].ToString() == string.Empty)
+                                continue;
+                            iTaskId = Convert.ToInt32(drUniqueTask.Rows[i2]["TASK_ID"].ToString());
+                            _Obj.AssignDocumentGenealogyintoTask(iTaskId, ref sMessage);
+                        }
 
                         if (oDsGrid.Tables.Contains("TASKS") && oDsGrid.Tables["TASKS"].Rows.Count > 0)
                         {
@@ -1378,7 +1388,7 @@ namespace Document
             finally
             {
                 // Every exit passes through here, including the early returns for a genealogy
-                // mismatch, a missing task, no checked rows, a failed ManageTask and custom update
+                // mismatch, a missing task, no checked rows and custom update
                 // mode. That is why the wait cursor and the progress text from the opening Msg
                 // call are always reset.
                 oTools.Msg();
