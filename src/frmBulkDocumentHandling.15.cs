@@ -223,9 +223,9 @@ namespace Document
                             FilteredRows = oDsGrid.Tables["DOCUMENTS"].Select("TASK_ID=" + Convert.ToInt32(oDsTempTasks.Tables["TASKS"].Rows[iCount]["TASK_ID"].ToString()).ToString());
                             if (FilteredRows.Length != 0)
                             {
-                                // oBatch is not cleared between tasks. The check below therefore
-                                // runs on this task's documents together with every document
-                                // merged for earlier tasks.
+                                // oBatch is cleared for each task, so the check below runs on
+                                // this task's documents only.
+                                oBatch.Clear();
                                 oBatch.Merge(FilteredRows);
                                 oBatch.AcceptChanges();
                                  // A task is routed only when every document in the batch has
@@ -443,9 +443,15 @@ namespace Document
                                             }
                                             catch { }
                                             // An exception inside a task rolls back its
-                                            // transaction without touching the rows' COMMENTS or
-                                            // IS_SUCCESS. The loop then moves on to the next task.
+                                            // transaction and marks the task's rows as failed.
+                                            // The loop then moves on to the next task.
                                             oWF.RollBack(ref bTrans);
+                                            foreach (DataRow dr in FilteredRows)
+                                            {
+                                                dr["COMMENTS"] = exc.Message;
+                                                dr["IS_SUCCESS"] = 0;
+                                            }
+                                            oDsGrid.AcceptChanges();
                                         }
                                     }
                                 }
