@@ -135,11 +135,10 @@ namespace Document
 				if(
 					oDsGrid != null 
 					&& oDsGrid.Tables.Count > 0 
-					&& oDsGrid.Tables["Documents"].Rows.Count > 0
 					)
 				{
-					// The count and data source are only refreshed when the "Documents" table has
-					// rows; otherwise the label and grid keep their earlier values. The indexer
+					// The count and data source are refreshed even when the "Documents" table has
+					// no rows, so the label then shows zero. The indexer
 					// returns null if no table of that name exists, and the Rows access then
 					// throws into the catch.
 					lblCount.Text="No of Records: "+oDsGrid.Tables["Documents"].Rows.Count.ToString();
