@@ -335,7 +335,7 @@ namespace Document
                                 sSql[0] = string.Empty;
                                 DataSet oDsTemplate = new DataSet();
 
-                                ValidatingLCS(ref sSTATUS_CODE);
+                                sSTATUS_CODE = Convert.ToString(gvDocuments.GetFocusedRowCellValue("LCS_STATUS"));
 
                                 // An empty status code means no row was selected or the row has no
                                 // status, so the lifecycle check is skipped.
@@ -404,7 +404,7 @@ namespace Document
                                 // not numeric, and the "> 0" test then skips the check. A value is
                                 // cleared only when the query succeeds (1) and returns no rows. A
                                 // failed query leaves the area as it was.
-                                ValidatingAreaCode(ref iRel_area);
+                                Int32.TryParse(Convert.ToString(gvDocuments.GetFocusedRowCellValue("AREACODE_ID")), out iRel_area);
 
                                 if (iRel_area > 0)
                                 {
@@ -431,7 +431,7 @@ namespace Document
 
                                 // Same rule as the area check. A system that is not linked to the
                                 // picked project is cleared only on a successful, empty result.
-                                ValidatingSystemCode(ref iRel_sys);
+                                Int32.TryParse(Convert.ToString(gvDocuments.GetFocusedRowCellValue("SYSTEM_ID")), out iRel_sys);
 
                                 if (iRel_sys > 0)
                                 {
