@@ -936,7 +936,6 @@ namespace Document
             }
             finally
             {
-                oDsMapFields = null;
                 dsOutput = null;
                 dsMap = null;
                 dtTemp = null;
