@@ -63,8 +63,8 @@ namespace Document
                                 // The extension is taken from the last dot and upper-cased, so
                                 // "Plan.v2.pdf" gives ".PDF". This lets the restricted-type lookup
                                 // below match regardless of case. A name with no dot makes
-                                // Substring throw, and the empty catch further down then swallows
-                                // it, so nothing is uploaded.
+                                // Substring throw, and the catch further down passes it on to be
+                                // logged and reported, so nothing is uploaded.
                                 l_dRow["FILE_TYPE"] = ofADSimple.FileNames[l_iIndex].Substring(ofADSimple.FileNames[l_iIndex].LastIndexOf('.')).ToUpper();
                                 l_dsFileTypes.Tables["FILE_TYPES"].Rows.Add(l_dRow);
                                 l_dsFileTypes.Tables["FILE_TYPES"].AcceptChanges();
@@ -151,8 +151,16 @@ namespace Document
                                     l_drRow["IS_ENCRYPTED"] = 0;
                                 }
                             }
+                            else
+                            {
+                                MessageBox.Show(string.IsNullOrEmpty(l_sError) ? MsgManager.GetMessage("M_4317") : l_sError, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return;
+                            }
                         }
-                        catch{}
+                        catch
+                        {
+                            throw;
+                        }
 
                         // The changes are committed first so the selected-row handles read next
                         // see the values just written.
@@ -652,7 +660,7 @@ namespace Document
                                 l_dr = oDsGrid.Tables["Documents"].Select("SRLNO =" + l_iSrlNo.ToString());
                                 if (l_dr.Length > 0)
                                 {
-                                    if (oDsGrid.Tables["Documents"].Rows[0]["USER_REV_NO"].ToString() != string.Empty)
+                                    if (oDsGrid.Tables["Documents"].Rows[l_iItr]["USER_REV_NO"].ToString() != string.Empty)
                                     {
                                         l_dr[0]["USER_INT_REV_ID"] = l_iInternalRevId;
                                     }
