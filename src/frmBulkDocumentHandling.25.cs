@@ -31,7 +31,7 @@ namespace Document
                         // The source row is the lowest non-negative handle among the selected
                         // rows, so the value is always copied from the topmost selected row,
                         // whichever cell the drag began on.
-                        int iMinRow = 1000;
+                        int iMinRow = int.MaxValue;
                         foreach (int i in iRows)
                         {
                             if (i < iMinRow && i >= 0)
@@ -67,11 +67,10 @@ namespace Document
                                             ((DevExpress.XtraGrid.Views.Base.ColumnView)oGridView).SetRowCellValue(iRows[iTargetRow], sDragdropedChr, sDragdropedCellValue);
                                             if (sLovID != null)
                                             {
-                                                // The LOV ID is written straight into the
-                                                // "Documents" table, using the row handle as the
-                                                // table index. This matches only while the view is
-                                                // unsorted and unfiltered.
-                                                oDsGrid.Tables["Documents"].Rows[iRows[iTargetRow]][sDragdropedChr + "_LOV_ID"] = sLovID;
+                                                // The LOV ID is written into the data row behind
+                                                // the row handle, so it follows the view's sort
+                                                // and filter.
+                                                ((DevExpress.XtraGrid.Views.Base.ColumnView)oGridView).GetDataRow(iRows[iTargetRow])[sDragdropedChr + "_LOV_ID"] = sLovID;
                                             }
 
                                         }

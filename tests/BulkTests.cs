@@ -172,6 +172,29 @@ namespace Tests
         }
 
         [Fact]
+        public void ListValueDraggedDownASortedGridTakesItsIdToTheRowsItLandsOn()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("A" + sStamp, "B" + sStamp, "C" + sStamp), 1, "DOC"))
+            {
+                DataTable oDt = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"];
+                oDt.Columns.Add("CHAR_1", typeof(string));
+                oDt.Columns.Add("CHAR_1_LOV_ID", typeof(string));
+                for (int i = 0; i < 3; i++) oDt.Rows[i]["DOCUMENT_DESC"] = (3 - i).ToString();
+                oDt.Rows[2]["CHAR_1"] = "Red";
+                oDt.Rows[2]["CHAR_1_LOV_ID"] = "7";
+                // sorted by title the grid shows the rows upside down; the value is dragged from the top row over all three
+                DevExpress.XtraGrid.Views.Grid.GridView oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                oView.Columns["DOCUMENT_DESC"].SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
+                oView.SelectAll();
+                object[] aArgs = { new[] { new DevExpress.XtraGrid.Views.Base.GridCell(0, new DevExpress.XtraGrid.Columns.GridColumn { FieldName = "CHAR_1" }) }, Field(oForm, "grdDocuments"), 1 };
+                oForm.GetType().GetMethod("DuplicateCellValue", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, aArgs);
+                Assert.Equal(new[] { "Red 7", "Red 7", "Red 7" }, oDt.Rows.Cast<DataRow>().Select(r => r["CHAR_1"] + " " + r["CHAR_1_LOV_ID"]));
+            }
+        }
+
+        [Fact]
         public void MailAndItsAttachmentsChosenAsDocumentsAreAddedInBulk()
         {
             Tools oTools = LoggedIn();
