@@ -315,7 +315,7 @@ namespace Document
                                 dr[strFieldname] = strLovDisplays;
                                 if (!this.oDsGrid.Tables["Documents"].Columns.Contains(strFieldname + "_LOV_ID"))
                                     this.oDsGrid.Tables["Documents"].Columns.Add(strFieldname + "_LOV_ID", typeof(string));
-                                this.oDsGrid.Tables["Documents"].Rows[row][strFieldname + "_LOV_ID"] = LOVIDs;
+                                dr[strFieldname + "_LOV_ID"] = LOVIDs;
                             }
                             if (oCObjType == null)
                                 oCObjType = new CustomProperties.Custom(ref oTools);
