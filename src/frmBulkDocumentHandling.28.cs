@@ -74,7 +74,7 @@ namespace Document
 
             foreach (FileInfo fileName in ofile)
             {
-                DataRow[] Docrow = oDsPropertyValue.Tables[0].Select("FILE_NAME='" + fileName.Name + "'");
+                DataRow[] Docrow = oDsPropertyValue.Tables[0].Select("FILE_NAME='" + fileName.Name.Replace("'", "''") + "'");
                 sCharacter = string.Empty;
                 if (Docrow.Length > 0)
                 {
@@ -245,7 +245,7 @@ namespace Document
                         if (sFileName.Trim().Length > iLength)
                             sTemp = sFileName.Trim().Substring(sFileName.Length - iLength);
                         else
-                            sTemp = string.Empty;
+                            sTemp = sFileName.Trim().Substring(0);
                         break;
 
                     case "HYPHEN(-)":
