@@ -295,10 +295,6 @@ namespace Document
                     // Grouping on MATCH_EXIST splits the grid into matched and unmatched groups.
                     gvDocuments.Columns["MATCH_EXIST"].GroupIndex = 0;
                 }
-                else if (sMatchOptions != "<<Define Rule>>")
-                {
-                    MatchExistingDocsWithCustomChar();
-                }
                 gcRelationDoc.OptionsColumn.AllowEdit = true;
                 tsbSelectAll.Enabled = true;
                 tbnAddtoWrench.Enabled = true;
