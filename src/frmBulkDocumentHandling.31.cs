@@ -128,6 +128,7 @@ ORDER BY WD.TASK_ID", iWbsId, rowArray[0]["CHAR_ID"].ToString(), rowArray[0]["FI
                         }
                         
                         ret = oTools.GetData(oTools.Native, da, ref oDsGrid, ref sErr);
+                        if (ret != 1) throw new Exception(sErr);
 
                         if (oDsGrid != null && oDsGrid.Tables.Count > 0)
                         {
@@ -145,8 +146,9 @@ ORDER BY WD.TASK_ID", iWbsId, rowArray[0]["CHAR_ID"].ToString(), rowArray[0]["FI
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -393,21 +395,21 @@ ORDER BY WD.TASK_ID", iWbsId, rowArray[0]["CHAR_ID"].ToString(), rowArray[0]["FI
                 int iCase1 = 0;
                 int iCase2 = 0;
                 int iCase3 = 0;
-                odrArr = oDsGrid.Tables[0].Select("PROCESS_STATUS =-1");
+                odrArr = oDsGrid.Tables[0].Select("ICHK=1 and PROCESS_STATUS =-1");
                 iCount = oDsGrid.Tables[0].Select("ICHK=1").Length;
                 // The summary is counted over ticked rows only. Rows skipped as unmatched or
                 // already attached keep a null PROCESS_STATUS, so they count as neither success
                 // nor failure. iCase3 is set when every ticked row has -1, or when every one has
                 // 2.
                 if (odrArr.Length == iCount) iCase3 = 1;
-                odrArr = oDsGrid.Tables[0].Select("PROCESS_STATUS =2");
+                odrArr = oDsGrid.Tables[0].Select("ICHK=1 and PROCESS_STATUS =2");
                 iCount = oDsGrid.Tables[0].Select("ICHK=1").Length;
                 if (odrArr.Length == iCount) iCase3 = 1;
-                odrArr = oDsGrid.Tables[0].Select("PROCESS_STATUS =1");
+                odrArr = oDsGrid.Tables[0].Select("ICHK=1 and PROCESS_STATUS =1");
                 // iCount has the same value as before; it is recomputed at each step.
                 if (odrArr.Length == iCount)
                     iCase1 = 1;
-                odrArr = oDsGrid.Tables[0].Select("PROCESS_STATUS <>1 and PROCESS_STATUS  is not NULL");
+                odrArr = oDsGrid.Tables[0].Select("ICHK=1 and PROCESS_STATUS <>1 and PROCESS_STATUS  is not NULL");
                 // iCase2 holds whenever failed rows number fewer than ticked rows. For example,
                 // with 3 ticked rows, two at 1 and one at 2, iCase1 and iCase3 stay 0, 1 < 3 sets
                 // iCase2, and M_1165 is shown.
