@@ -232,7 +232,7 @@ namespace Document
                     // already found in the list; ids 5, 7, 5 give "5,7".
                     for (int i =0;i< dtSelectedDocuments.Rows.Count;i++)
                     {
-                        if (!strGenoKeys.Contains(dtSelectedDocuments.Rows[i]["DOCUMENT_GENEALOGYID"].ToString()))
+                        if (!("," + strGenoKeys + ",").Contains("," + dtSelectedDocuments.Rows[i]["DOCUMENT_GENEALOGYID"].ToString() + ","))
                         {
                             if (strGenoKeys == string.Empty)
                             {
@@ -400,7 +400,7 @@ namespace Document
                 {
                     for (int i = 0; i < dtSelectedDocuments.Rows.Count; i++)
                     {
-                        if (!strGenoKeys.Contains(dtSelectedDocuments.Rows[i]["DOCUMENT_GENEALOGYID"].ToString()))
+                        if (!("," + strGenoKeys + ",").Contains("," + dtSelectedDocuments.Rows[i]["DOCUMENT_GENEALOGYID"].ToString() + ","))
                         {
                             if (strGenoKeys == string.Empty)
                             {
@@ -419,7 +419,8 @@ namespace Document
                 {
                     // Every row must share the first row's PROJECT_ID; a mismatch shows the
                     // message and the dialog is not opened.
-                    DataRow[] drproect = dtSelectedDocuments.Select("PROJECT_ID=" + dtSelectedDocuments.Rows[0]["PROJECT_ID"].ToString());
+                    string sProjectId = dtSelectedDocuments.Rows[0]["PROJECT_ID"].ToString().Trim();
+                    DataRow[] drproect = dtSelectedDocuments.Select(sProjectId.Length > 0 ? "PROJECT_ID=" + sProjectId : "PROJECT_ID is null");
                     if (drproect != null)
                     {
                         if (drproect.Length != dtSelectedDocuments.Rows.Count)
