@@ -749,7 +749,7 @@ namespace Document
 
             DataRow dRow1 = null;
 
-            DevExpress.XtraGrid.Views.Grid.GridView objGridView;
+            DevExpress.XtraGrid.Views.Grid.GridView objGridView = null;
 
             DataRow dRow2 = null;
 
@@ -892,9 +892,19 @@ namespace Document
 
                 {
 
-                    // Clearing always targets the first selected row of the document grid,
-                    // whichever grid is visible.
-                    dRow1 = gvDocuments.GetDataRow(gvDocuments.GetSelectedRows()[0]);
+                    // Clearing targets the first selected row of the document grid, or the
+                    // focused detail row of the task grid when only that grid is visible.
+                    if (grdDocuments.Visible != true && grdTask.Visible == true)
+                    {
+                        if (grdTask.FocusedView.Name != "gvTask")
+                        {
+                            objGridView = (DevExpress.XtraGrid.Views.Grid.GridView)grdTask.FocusedView;
+                            if (objGridView != null && objGridView.IsDataRow(objGridView.FocusedRowHandle))
+                                dRow1 = objGridView.GetDataRow(objGridView.FocusedRowHandle);
+                        }
+                    }
+                    else
+                        dRow1 = gvDocuments.GetDataRow(gvDocuments.GetSelectedRows()[0]);
 
                     if (dRow1 != null)
 
@@ -906,7 +916,13 @@ namespace Document
 
                         oDsGrid.AcceptChanges();
 
-                        if (gvDocuments.ActiveEditor != null)
+                        if (objGridView != null)
+                        {
+                            objGridView.RefreshData();
+                            if (objGridView.ActiveEditor != null)
+                                objGridView.ActiveEditor.Text = null;
+                        }
+                        else if (gvDocuments.ActiveEditor != null)
 
                             gvDocuments.ActiveEditor.Text = null;
 
@@ -1044,7 +1060,7 @@ namespace Document
 
                                     // A failed row keeps FILE_URL null and carries the error text
                                     // in COMMENTS. It is selected again only if a later pass runs.
-                                    dr1["COMMENTS"] = sErrDesc; ;
+                                    this.Invoke((MethodInvoker)delegate { dr1["COMMENTS"] = sErrDesc; });
 
                                 }
 
@@ -1060,13 +1076,16 @@ namespace Document
 
                                     bgwFileUpload.ReportProgress(Convert.ToInt32(fPercentComplete));
 
-                                    dr1["FILE_URL"] = sUrl;
+                                    this.Invoke((MethodInvoker)delegate
+                                    {
+                                        dr1["FILE_URL"] = sUrl;
 
-                                    dr1["FILE_NAME"] = Path.GetFileName(sSourceFile);
+                                        dr1["FILE_NAME"] = Path.GetFileName(sSourceFile);
 
-                                    dr1["SOURCE_FILE_LOCATION"] = sSourceFile;
+                                        dr1["SOURCE_FILE_LOCATION"] = sSourceFile;
 
-                                    dr1["IS_ENCRYPTED"] = 0;
+                                        dr1["IS_ENCRYPTED"] = 0;
+                                    });
 
                                 }
 
@@ -1332,6 +1351,8 @@ namespace Document
 
             {
 
+                throw;
+
             }
 
         }
@@ -1458,7 +1479,7 @@ namespace Document
 
                 string sErrorDesc = string.Empty;
 
-                if (_oDsDocs != null && _oDsDocs.Tables.Count > 0 && _oDsDocs.Tables["DOCUMENTS"].Rows.Count > 0)
+                if (e.Error == null && _oDsDocs != null && _oDsDocs.Tables.Count > 0 && _oDsDocs.Tables["DOCUMENTS"].Rows.Count > 0)
 
                 {
 
@@ -1476,9 +1497,12 @@ namespace Document
 
                 }
 
-                ShowProgressLabel("Initializing Auto task linking");
-                // Task linking runs after the workflow step, whether or not a workflow started.
-                CreateTaskAndLink();
+                if (e.Error == null)
+                {
+                    ShowProgressLabel("Initializing Auto task linking");
+                    // Task linking runs after the workflow step, whether or not a workflow started.
+                    CreateTaskAndLink();
+                }
 
                 // Resetting this flag lets the add action run again.
                 bAddtoWrenchClick = false;
