@@ -243,12 +243,12 @@ namespace Document
 
                                 foreach (int selectedRow in ((GridView)gvDocuments).GetSelectedRows())
                                 {
-                                    // Row handles from the view are used directly as indexes into
-                                    // the Documents table. This relies on grid rows lining up with
-                                    // table row order.
+                                    // Each row handle from the view is resolved to its data row,
+                                    // so sorting or filtering the grid does not change which
+                                    // Documents row is written.
                                     if (!oDsGrid.Tables["Documents"].Columns.Contains(sCaption + "_LOV_ID"))
                                         oDsGrid.Tables["Documents"].Columns.Add(sCaption + "_LOV_ID", typeof(string));
-                                    oDsGrid.Tables["Documents"].Rows[selectedRow][sCaption + "_LOV_ID"] = iLov_ID;
+                                    ((GridView)gvDocuments).GetDataRow(selectedRow)[sCaption + "_LOV_ID"] = iLov_ID;
                                 }
                                 // The helper column is removed again, so oDsCustomLovValues keeps
                                 // only its own columns between calls.
@@ -295,10 +295,9 @@ namespace Document
                     e.Value = dtemp;
                 }
 
-                // A value captured in EditValueChanging replaces the parsed one only when both its
-                // hour and minute are non-zero. For example 14:35 is used, but 10:00 or 00:30 is
-                // ignored and the parsed value stays.
-                if (odttimeExpRecBackDate.Hour != 0 && odttimeExpRecBackDate.Minute != 0)
+                // A value captured in EditValueChanging replaces the parsed one when its hour or
+                // minute is non-zero, so 10:00 and 00:30 are used too.
+                if (odttimeExpRecBackDate.Hour != 0 || odttimeExpRecBackDate.Minute != 0)
                     e.Value = odttimeExpRecBackDate;
             }
             catch
@@ -324,7 +323,7 @@ namespace Document
                     e.Value = dttemp;
 
                 }
-                if (odttimeLetterDate.Hour != 0 && odttimeLetterDate.Minute != 0)
+                if (odttimeLetterDate.Hour != 0 || odttimeLetterDate.Minute != 0)
                     e.Value = odttimeLetterDate;
             }
             catch
@@ -348,7 +347,7 @@ namespace Document
                     e.Value = dtemp;
 
                 }
-                if (odttimeReceiptDate.Hour != 0 && odttimeReceiptDate.Minute != 0)
+                if (odttimeReceiptDate.Hour != 0 || odttimeReceiptDate.Minute != 0)
                     e.Value = odttimeReceiptDate;
             }
             catch
@@ -373,7 +372,7 @@ namespace Document
                     e.Value = dtemp;
 
                 }
-                if (odttimeExpRplyDate.Hour != 0 && odttimeExpRplyDate.Minute != 0)
+                if (odttimeExpRplyDate.Hour != 0 || odttimeExpRplyDate.Minute != 0)
                     e.Value = odttimeExpRplyDate;
             }
             catch
@@ -418,7 +417,7 @@ namespace Document
                     e.Value = dtemp;
 
                 }
-                if (odttimeEndOfLife.Hour != 0 && odttimeEndOfLife.Minute != 0)
+                if (odttimeEndOfLife.Hour != 0 || odttimeEndOfLife.Minute != 0)
                     e.Value = odttimeEndOfLife;
             }
             catch
@@ -516,7 +515,7 @@ namespace Document
                         i++;
                     }
                 }
-                if (oDsGrid != null && oDsGrid.Tables.Count > 1 && oDsGrid.Tables[2].Rows.Count > 0)
+                if (oDsGrid != null && oDsGrid.Tables.Contains(NewEnumerators.DMS_Tables.ASSO_DOC.ToString()) && oDsGrid.Tables[NewEnumerators.DMS_Tables.ASSO_DOC.ToString()].Rows.Count > 0)
                 {
                     // Second pass: attachments in ASSO_DOC that have no TEMP_FILE_URL yet.
                     DataRow[] drLovValues = oDsGrid.Tables[NewEnumerators.DMS_Tables.ASSO_DOC.ToString()].Select("TEMP_FILE_URL IS NULL");
@@ -541,7 +540,7 @@ namespace Document
                                     DataRow[] dr = oDsGrid.Tables["Documents"].Select("DOCUMENT_NO='" + odr["DOC_NO"].ToString() + "' AND SHEET_NO=" + odr["SHEET_NO"].ToString() + " AND REV_NO='" + odr["REV_NO_VALUE"].ToString() + "' AND USER_REV_NO='" + odr["USER_REV_NO_VALUE"].ToString() + "'");
                                     if (dr.Length > 0)
                                         if (!dr[0]["COMMENTS"].ToString().Contains(sErrMsg))
-                                            dr[0]["COMMENTS"] += sErrMsg;
+                                            this.Invoke((MethodInvoker)delegate { dr[0]["COMMENTS"] += sErrMsg; });
                                 }
                                 else
                                 {
@@ -567,7 +566,7 @@ namespace Document
             }
             catch (Exception Ex)
             {
-
+                throw;
             }
         }
 
@@ -658,9 +657,12 @@ namespace Document
                     }
                 }
 
-                // The documents are saved before matching, and MatchingTasks works on what SaveDoc
-                // returns.
+                // The documents are prepared before matching, and MatchingTasks works on what
+                // SaveDoc returns. Called with bSave false, SaveDoc returns -3 once the documents
+                // are prepared without saving them; -1 is a failure.
                 iRC = oDoc.SaveDoc(false, ref oDsGrid, ref oDs_HistoryTransaction, ref oDS_Attachments, ref oDsCustomChar, ref oDsMails, ref Files, ref sMsg, ref oDsResult, this.iSubmittalId);
+                if (iRC == -1)
+                    throw new Exception(sMsg);
 
                 if (iCallFromSubmittal == 1)
                 {
