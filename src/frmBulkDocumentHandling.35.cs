@@ -113,7 +113,7 @@ namespace Document
                                             // Only the first row of the task's values is used. A
                                             // column is touched only when the task has a non-blank
                                             // value for it.
-                                            if (oDsTaskCust.Tables[1].Columns.Contains(sCustColName)
+                                            if (oDsTaskCust.Tables[1].Rows.Count > 0 && oDsTaskCust.Tables[1].Columns.Contains(sCustColName)
                                             && oDsTaskCust.Tables[1].Rows[0][sCustColName] != DBNull.Value
                                             && oDsTaskCust.Tables[1].Rows[0][sCustColName].ToString().Trim().Length > 0)
                                             {
@@ -138,8 +138,12 @@ namespace Document
                                                             foundclassIdCharIdRows = oDsTaskCust.Tables[2].Select("FIELD_NAME='" + oTools.CompileSQL(sCustColName) + "' AND GENO_KEY=" + iProductIdValueForeach.ToString());
                                                         if (foundclassIdCharIdRows != null && foundclassIdCharIdRows.Length > 0)
                                                         {
-                                                            if (oDsTaskCust.Tables.Count > 3 && oDsTaskCust.Tables[3].Columns.Contains(sCustColName))
-                                                                foundLovValueID = oDsTaskCust.Tables[3].Select(sCustColName + "='" + oTools.CompileSQL(oDsTaskCust.Tables[1].Rows[0][sCustColName].ToString()) + "'");
+                                                            if (oDsTaskCust.Tables.Count > 3 && oDsTaskCust.Tables[3].Columns.Contains("CHAR_ID"))
+                                                            {
+                                                                int iLovCharId = 0;
+                                                                int.TryParse(sCustColName.Replace("CHAR_", ""), out iLovCharId);
+                                                                foundLovValueID = oDsTaskCust.Tables[3].Select("CHAR_ID = " + iLovCharId.ToString());
+                                                            }
                                                             // A LOV_TYPE of "1" makes the cell a comma-joined
                                                             // display text and fills a parallel "_LOV_ID" list
                                                             // in the same order. With LOV_VALUE A and B,
@@ -352,7 +356,7 @@ namespace Document
                                 }
                             }
                         }
-                        else if (oDsGrid.Tables["DOCUMENTS"].Rows[iRow]["PROJECT_ID"] != null)
+                        else if (oDsGrid.Tables["DOCUMENTS"].Rows[iRow]["PROJECT_ID"] != DBNull.Value)
                         {
                             strCommand[0] = "*,SELECT OG.WF_TEAM_ID,WM.WF_TEAM_NAME FROM ORDER_GENEALOGY OG INNER JOIN WF_TEAM_MST WM ON OG.WF_TEAM_ID=WM.WF_TEAM_ID WHERE Geno_key=" + oDsGrid.Tables["DOCUMENTS"].Rows[iRow]["DOCUMENT_GENEALOGYID"]?.ToString() + "AND ORD_LCS_ID = 0 AND order_id=" + oDsGrid.Tables["DOCUMENTS"].Rows[iRow]["PROJECT_ID"]?.ToString();
                             retval = oTools.GetData(oTools.Native, strCommand, ref dsDocumentGrid, ref szErrorMessage);
@@ -364,7 +368,9 @@ namespace Document
                                     oDsGrid.Tables["DOCUMENTS"].Rows[iRow]["WF_TEAM_ID"] = dsDocumentGrid.Tables[0].Rows[0]["WF_TEAM_ID"].ToString();
                             }
                         }
-                        else if (dsDocumentGrid == null || dsDocumentGrid.Tables.Count == 0 || dsDocumentGrid.Tables[0].Rows.Count == 0)
+                        // With no status code, the document level default follows when the order
+                        // lookup returned no rows or the document has no project.
+                        if (oDsGrid.Tables["DOCUMENTS"].Rows[iRow]["LCS_STATUS_CODE"].ToString().Length == 0 && (dsDocumentGrid == null || dsDocumentGrid.Tables.Count == 0 || dsDocumentGrid.Tables[0].Rows.Count == 0))
                         {
                             strCommand[0] = "*,SELECT  SHT_SIZE,SHT_DESC,REV_SERIES_DTL_MSTR.REV_SERIES_ID,REV_SERIES_DTL_MSTR.EXTERNAL_REV_NO,REV_SERIES_DTL_MSTR.INTERNAL_REV_NO, WF_TEAM_MST.WF_TEAM_NAME, DP_LEVEL_DOC.GENO_KEY, DP_LEVEL_DOC.CORRESPONDENCE_TYPE,   DP_LEVEL_DOC.WORK_FLOW_TEAM_ID WF_TEAM_ID,DP_LEVEL_DOC.GENO_CORRES  FROM      DP_LEVEL_DOC LEFT OUTER JOIN  WF_TEAM_MST ON DP_LEVEL_DOC.WORK_FLOW_TEAM_ID = WF_TEAM_MST.WF_TEAM_ID LEFT OUTER JOIN  REV_SERIES_DTL_MSTR ON DP_LEVEL_DOC.REVISION_SERIES_ID = REV_SERIES_DTL_MSTR.REV_SERIES_ID  LEFT OUTER JOIN DOC_SIZE_MSTR ON DOC_SIZE_MSTR.SHT_SIZE = DP_LEVEL_DOC.SHEET_SIZE_ID  WHERE DP_LEVEL_DOC.GENO_KEY = " + oDsGrid.Tables["DOCUMENTS"].Rows[iRow]["DOCUMENT_GENEALOGYID"]?.ToString();
                             retval = oTools.GetData(oTools.Native, strCommand, ref dsDocumentGrid, ref szErrorMessage);
