@@ -470,10 +470,8 @@ namespace Document
 
                                     GridCol = null;
 
-                                    // The whole collection is passed again on each pass, so
-                                    // earlier columns are added to the view repeatedly as the loop
-                                    // goes on.
-                                    GridColumn[] GridColCollectionArray = GridColCollection.ToArray();
+                                    // Only the column created on this pass is added to the view.
+                                    GridColumn[] GridColCollectionArray = new GridColumn[] { GridColCollection[GridColCollection.Count - 1] };
 
                                     if (eCallFrom == CEnum.MultipleDocumentAccessMode.TASKREL_DOCUMENT)
                                     {
