@@ -1144,9 +1144,9 @@ namespace Document
                                     for (Int32 cust = 0; cust < drCust.Length; cust++)
                                     {
                                         strField_name = drCust[cust]["FIELD_NAME"].ToString();
-                                        // iIsObsolete is never reset inside the loop. Once one
-                                        // property is obsolete, every property after it is made
-                                        // read-only.
+                                        iIsObsolete = 0;
+                                        // iIsObsolete is reset for each property, so only an
+                                        // obsolete property is made read-only.
                                         if ((drCust[cust]["IS_OBSOLETE"].ToString() != string.Empty))
                                     {
                                         if (Convert.ToInt32(drCust[cust]["IS_OBSOLETE"].ToString()) == 1)
@@ -1163,13 +1163,13 @@ namespace Document
                                             riTbtnCustproperties.ReadOnly = false;
                                             gvTaskrelDocuments.Columns[strField_name].ColumnEdit = this.riTbtnCustproperties;
 
-                                            // The empty checks look at drCust[0], but the values
-                                            // are read from the current row.
-                                            if (drCust[0]["CLASS_ID"].ToString() != string.Empty)
+                                            // The empty checks and the values both use the
+                                            // current row.
+                                            if (drCust[cust]["CLASS_ID"].ToString() != string.Empty)
                                             {
                                                 iCurClassId = Convert.ToInt32(drCust[cust]["CLASS_ID"].ToString());
                                             }
-                                            if (drCust[0]["CHAR_ID"].ToString() != string.Empty)
+                                            if (drCust[cust]["CHAR_ID"].ToString() != string.Empty)
                                             {
                                                 icurCharId = Convert.ToInt32(drCust[cust]["CHAR_ID"].ToString());
                                             }
