@@ -262,9 +262,9 @@ namespace Document
                                     {
                                         sTargetID = dr["DOCUMENT_GENEALOGYID"].ToString();
 
-                                        // An ID is added only when its text is not already found
+                                        // An ID is added only when it is not already an entry
                                         // in the comma-separated list built so far.
-                                        if (!sTagertIDs.Contains(sTargetID))
+                                        if (!("," + sTagertIDs + ",").Contains("," + sTargetID + ","))
                                         {
                                             if (sTagertIDs == string.Empty)
                                                 sTagertIDs = sTargetID;
@@ -325,7 +325,7 @@ namespace Document
                         }
 
                         // This is the task-grid version of the document-grid fill above; here
-                        // every unmatched CHAR column, including LOV ID columns, gets "Not
+                        // every unmatched CHAR column other than LOV ID columns gets "Not
                         // Applicable", and date values are not converted.
                         iResult = PrepareCustomCharacteristics(ref sMessage);
                         if (iResult != 1) throw new Exception(sMessage);
@@ -357,7 +357,7 @@ namespace Document
                                             if (dRow.Length == 0)
                                             {
 
-                                                if (dc.ColumnName.Contains("CHAR"))
+                                                if (dc.ColumnName.Contains("CHAR") && !dc.ColumnName.Contains("_LOV_ID"))
                                                 {
                                                     drInfo[dc.ColumnName] = "Not Applicable";
                                                     drInfo.AcceptChanges();
