@@ -354,11 +354,14 @@ namespace Document{
                 AppLink.ExcelInterface odInsLink = new AppLink.ExcelInterface(ref oTools);
 
                 // WriteToExcel always receives a stages table, which is empty when no task yielded
-                // any stages. odsRevSeries gets no such fallback, so Tables[0] throws when it is
-                // empty, and the error is reported through rsErr.
+                // any stages. odsRevSeries gets the same fallback when no task yielded any series.
                 if(odsStages == null || odsStages.Tables.Count == 0){
                     odsStages = new DataSet();
                     odsStages.Tables.Add("Table 0");
+                }
+                if(odsRevSeries == null || odsRevSeries.Tables.Count == 0){
+                    odsRevSeries = new DataSet();
+                    odsRevSeries.Tables.Add("Table 0");
                 }
 
                 Cursor.Current = Cursors.Default;
