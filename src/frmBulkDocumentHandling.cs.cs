@@ -508,6 +508,18 @@ namespace Document
                         {
                             if (oDTGenealogy.Rows.Count > 0)
                             {
+                                // Check for geno security
+                                sErrorMsg = string.Empty;
+                                WSecurity.CSecurity clsSecurity = new WSecurity.CSecurity(ref oTools);
+                                blnGenoSecurity = clsSecurity.SM_CheckGenealogySecurity(NucleusEnumerators.Nucleus_Objects.GenerationCode, iGenKey, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.RW, ref sErrorMsg);
+                                if (!blnGenoSecurity)
+                                {
+                                    if (!blnEndSort)
+                                        gvDocuments.EndSort();
+                                    blnEndSort = true;
+                                    System.Windows.Forms.MessageBox.Show(sErrorMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    return;
+                                }
                                 // In the upload path only SaveAsIntray checks for correspondence.
                                 // A non-correspondence classification is refused there without
                                 // consulting iCorrespondenceOlny.
