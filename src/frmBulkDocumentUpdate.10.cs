@@ -869,9 +869,9 @@ namespace Document
                                 oRwView.SetFocusedRowCellValue(gcAppstatCode, string.Empty);
                                 // An empty REV_REQ is skipped before Convert.ToInt32 is called. A
                                 // value of 1 is set back to 0 once the approval code is cleared.
-                                if (oDsUpdateDetails.Tables[0].Rows[0]["REV_REQ"].ToString() != string.Empty)
+                                if (oRow["REV_REQ"].ToString() != string.Empty)
                                 {
-                                    if (Convert.ToInt32(oDsUpdateDetails.Tables[0].Rows[0]["REV_REQ"].ToString()) == 1)
+                                    if (Convert.ToInt32(oRow["REV_REQ"].ToString()) == 1)
                                     {
                                         gvDocuments.SetFocusedRowCellValue(gcRevReq, 0);
                                     }
