@@ -129,7 +129,7 @@ namespace Document
 
                     if (focuseView != null && focuseView.ActiveEditor != null)
                     {
-                        focuseView.ActiveEditor.Text = sLOVValueList;
+                        focuseView.ActiveEditor.Text = sLOVValueList.Substring(0, sLOVValueList.Length - 1);
                     }
                     // AcceptChanges marks every row Unchanged. Later code can't find these edits
                     // through RowState or GetChanges.
