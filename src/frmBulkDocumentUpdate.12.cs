@@ -73,8 +73,8 @@ namespace Document
                                 // match's LOV_ID is used. The editor text passes through
                                 // oTools.CompileSQL before going into the filter expression.
                                 drs = oDsCustomLovValues.Tables[0].Select("LOV_DISPLAY ='" + oTools.CompileSQL(strRpiComboText) + "'");
-                                // Every selected row gets the same id. Row handles are used
-                                // directly as indexes into oDsUpdateDetails.Tables[0].Rows.
+                                // Every selected row gets the same id. Row handles are mapped
+                                // to their data rows through the grid.
                                 foreach (int rowhandle in gvDocuments.GetSelectedRows())
                                 {
                                     if (drs != null && drs.Length > 0)
@@ -82,7 +82,8 @@ namespace Document
                                         // The id column is created the first time a given CHAR_
                                         // field is mapped.
                                         if (!oDsUpdateDetails.Tables[0].Columns.Contains(_strFieldValue + "_LOV_ID")) oDsUpdateDetails.Tables[0].Columns.Add(_strFieldValue + "_LOV_ID", Type.GetType("System.String"));
-                                        oDsUpdateDetails.Tables[0].Rows[rowhandle][_strFieldValue + "_LOV_ID"] = Convert.ToInt32(drs[0]["LOV_ID"].ToString());
+                                        DataRow selDataRow = gvDocuments.GetDataRow(rowhandle);
+                                        if (selDataRow != null) selDataRow[_strFieldValue + "_LOV_ID"] = Convert.ToInt32(drs[0]["LOV_ID"].ToString());
                                     }
                                 }
 
@@ -157,14 +158,15 @@ namespace Document
                         {
                             dt = ((System.Data.DataView)grdDocuments.FocusedView.DataSource).ToTable();
                             dt.Rows.Clear();
-                            // Only the first selected row is copied, and its IDOC_ID picks the
+                            // Every selected row is copied, and their IDOC_IDs pick the
                             // update rows to change.
-                            dt.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(selectedRows[0]));
+                            foreach (int selHandle in selectedRows) dt.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(selHandle));
                             if (dt.Rows.Count > 0)
                             {
                                 string strValue = string.Empty;
                                 strValue = combo.EditValue.ToString();
-                                foreach (DataRow ldr in oDsUpdateDetails.Tables[0].Select("IDOC_ID = " + dt.Rows[0]["IDOC_ID"].ToString()))
+                                foreach (DataRow selRow in dt.Rows)
+                                foreach (DataRow ldr in oDsUpdateDetails.Tables[0].Select("IDOC_ID = " + selRow["IDOC_ID"].ToString()))
                                 {
                                     // The origin type is found by its description, with single
                                     // quotes doubled for the filter expression.
@@ -210,8 +212,8 @@ namespace Document
                 oFrmSearch.ShowDialog();
                 if (oFrmSearch.DialogResult == DialogResult.OK)
                 {
-                    // The chosen value is written to the data row at grid handle 0.
-                    DataRow dr = gvDocuments.GetDataRow(0);
+                    // The chosen value is written to the data row of the focused grid row.
+                    DataRow dr = gvDocuments.GetDataRow(gvDocuments.FocusedRowHandle);
                     dr[_strFieldValue] = oFrmSearch.sSelectedValue;
 
                     gridView = (GridView)grdDocuments.FocusedView;
