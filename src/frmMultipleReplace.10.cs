@@ -2224,6 +2224,19 @@ namespace Document
                      " LEFT OUTER JOIN WBS_OBJECTS WO ON  WO.OBJECT_ID = DOC_INFO.IDOC_ID AND WO.OBJECT_TYPE = 0 " +
                      " LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID ";
 
+                    // Project security joins are applied to the folder queries as in the file
+                    // loop.
+                    var ss = new WSecurity.CSecurity(ref oTools);
+                    string strIn = string.Empty;
+                    string strSqlStr = string.Empty;
+                    if (oTools.ProjectSecurity == 1)
+                    {
+                        ss.ProjectViewResourcesSecurity(ref strIn, ref strSqlStr, "LEFT JOIN",
+                            oTools.LoginName.ToString(), "DOC_INFO");
+
+                        sSql[dp] += " LEFT JOIN ORDER_RESOURCES ON DOC_INFO.ORDER_ID = ORDER_RESOURCES.ORDER_ID " + strIn;
+                    }
+
                     if (oDtAutoLinkDetails.Select("OBJECT='Workflow'").Length > 0)
                         wfJoin = " INNER JOIN WF_RUN WR ON WR.OBJECT_TYPE='DOC' AND GUIDED_UNGUIDED = 1 AND WR.OBJECT_ID=DOC_INFO.IDOC_ID AND WR.STATUS=0 " +
                             " INNER JOIN WF_RUN_ROUTING_HISTORY RH ON RH.RUN_ID=WR.RUN_ID AND RH.STATUS=0 " +
@@ -2266,6 +2279,14 @@ namespace Document
                             else
                                 sSql[dp] += " WHERE FILE_COMPOSITION=" + strRelatedVersion +
                                       " AND " + Condition;
+                            if (oTools.ProjectSecurity == 1)
+                            {
+                                sSql[dp] += " AND(ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
+                                    "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
+                                if (oTools.ShowProjIndependentDocs == 1)
+                                    sSql[dp] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
+                                sSql[dp] += ")";
+                            }
                         }
                         catch
                         {
