@@ -596,11 +596,11 @@ namespace Document
                         break;
                     case "LAST":
                         // For example, "ABC-123" with LAST 3 gives "123". A length equal to or
-                        // above the name length gives an empty result, not the whole name.
+                        // above the name length keeps the whole name, as FIRST does.
                         if (sFileName.Trim().Length > iCrop)
                             sFinal = sFileName.Trim().Substring(sFileName.Length - iCrop);
                         else
-                            sFinal = string.Empty;
+                            sFinal = sFileName.Trim().Substring(0);
                         break;
                     case "HYPHEN(-)":
                         // When the name has no hyphen, sFinal stays empty and the name becomes
