@@ -400,7 +400,8 @@ namespace Document
                 // cannot raise a second exception out of Replace.
                 try
                 {
-                    MessageBox.Show(exp.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    if (!exp.Message.Trim().Equals(string.Empty))
+                        MessageBox.Show(exp.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     try
                     {
                         oTools.ErrorLog(exp.ToString(), exp.Message, "Replace", this.Name, " Document");

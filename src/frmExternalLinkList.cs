@@ -2217,7 +2217,8 @@ namespace Document
             }
             catch (Exception Ex)
             {
-                System.Windows.Forms.MessageBox.Show(Ex.Message, this.oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                if (!Ex.Message.Trim().Equals(string.Empty))
+                    System.Windows.Forms.MessageBox.Show(Ex.Message, this.oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 try
                 {
                     this.oTools.ErrorLog(Ex.ToString(), Ex.Message, " ", this.Name, " Document");
