@@ -1050,9 +1050,8 @@ else
                     // Text that parses is converted with the current culture's date format.
                     e.Value = Convert.ToDateTime(value: e.Value.ToString(), provider: DateTimeFormatInfo.CurrentInfo);
                 }
-                // The stored time replaces the parsed value only when both its hour and minute are
-                // non-zero. For example, 14:00 fails the check and the parsed value stays.
-                if (this.odttime.Hour != 0 && this.odttime.Minute != 0) e.Value = this.odttime;
+                // The stored time replaces the parsed value when its hour or minute is non-zero.
+                if (this.odttime.Hour != 0 || this.odttime.Minute != 0) e.Value = this.odttime;
             }
             catch { }
             finally { this.odttime = new DateTime(); }
