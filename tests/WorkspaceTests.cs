@@ -774,8 +774,8 @@ namespace Tests
         {
             Tools oTools = LoggedIn();
             int[] aiDocs = Routed(oTools, NewNo(), NewNo());
-            // the first is older than the second, so not the top row
-            TestDb.Execute("UPDATE DOC_INFO SET CREATED_ON = now() - interval '1 day' WHERE IDOC_ID = @d", "d", aiDocs[0]);
+            // the second is the top row: newer than any document, also another test's added in the same second (CREATED_ON is kept to the second)
+            TestDb.Execute("UPDATE DOC_INFO SET CREATED_ON = (SELECT MAX(CREATED_ON) FROM DOC_INFO) + interval '1 second' WHERE IDOC_ID = @d", "d", aiDocs[1]);
             string sNo = Value(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = " + aiDocs[0]);
             string[] asBefore = null, asAfter = null;
             WithMainWindow(oTools, oMain =>
