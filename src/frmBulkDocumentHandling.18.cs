@@ -24,7 +24,7 @@ namespace Document
         #region Private Methods
 
         /// <summary>
-        /// Reads LCS_STATUS from the first selected row into sSTATUS_CODE. With no selection, the
+        /// Reads LCS_STATUS from the focused row into sSTATUS_CODE. With no selection, the
         /// value passed in is left unchanged. ToTable keeps the grid's columns, so clearing its
         /// rows and importing the one row gives a single-row table with the same schema. Errors are
         /// logged and swallowed, and the caller never learns of them.
@@ -49,7 +49,7 @@ namespace Document
                     dtfiltered = new DataTable();
                     dtfiltered = ((DataView)grdDocuments.FocusedView.DataSource).ToTable();
                     dtfiltered.Rows.Clear();
-                    dtfiltered.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(iselected[0]));
+                    dtfiltered.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(((GridView)grdDocuments.FocusedView).FocusedRowHandle));
 
                     if (dtfiltered.Rows.Count > 0)
                     {
@@ -71,7 +71,7 @@ namespace Document
             }
         }
         /// <summary>
-        /// Reads AREACODE_ID from the first selected row. Int32.TryParse writes 0 when the cell is
+        /// Reads AREACODE_ID from the focused row. Int32.TryParse writes 0 when the cell is
         /// not a number, replacing the caller's initial value, for example -1 becomes 0. Errors are
         /// logged and swallowed.
         /// </summary>
@@ -95,7 +95,7 @@ namespace Document
                     dtfiltered = new DataTable();
                     dtfiltered = ((DataView)grdDocuments.FocusedView.DataSource).ToTable();
                     dtfiltered.Rows.Clear();
-                    dtfiltered.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(iselected[0]));
+                    dtfiltered.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(((GridView)grdDocuments.FocusedView).FocusedRowHandle));
                     if (dtfiltered.Rows.Count > 0)
                     {
                         Int32.TryParse(dtfiltered.Rows[0]["AREACODE_ID"].ToString(), out iArea_ID);
@@ -114,7 +114,7 @@ namespace Document
             }
         }
         /// <summary>
-        /// Reads SYSTEM_ID from the first selected row, following the same rules as
+        /// Reads SYSTEM_ID from the focused row, following the same rules as
         /// ValidatingAreaCode: an unparsable value becomes 0 and errors are logged only.
         /// </summary>
         private void ValidatingSystemCode(ref int iSystem_ID)
@@ -137,7 +137,7 @@ namespace Document
                     dtfiltered = new DataTable();
                     dtfiltered = ((DataView)grdDocuments.FocusedView.DataSource).ToTable();
                     dtfiltered.Rows.Clear();
-                    dtfiltered.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(iselected[0]));
+                    dtfiltered.ImportRow(((GridView)grdDocuments.FocusedView).GetDataRow(((GridView)grdDocuments.FocusedView).FocusedRowHandle));
 
                     if (dtfiltered.Rows.Count > 0)
                     {
@@ -335,7 +335,7 @@ namespace Document
                                 sSql[0] = string.Empty;
                                 DataSet oDsTemplate = new DataSet();
 
-                                sSTATUS_CODE = Convert.ToString(gvDocuments.GetFocusedRowCellValue("LCS_STATUS"));
+                                ValidatingLCS(ref sSTATUS_CODE);
 
                                 // An empty status code means no row was selected or the row has no
                                 // status, so the lifecycle check is skipped.
@@ -404,7 +404,7 @@ namespace Document
                                 // not numeric, and the "> 0" test then skips the check. A value is
                                 // cleared only when the query succeeds (1) and returns no rows. A
                                 // failed query leaves the area as it was.
-                                Int32.TryParse(Convert.ToString(gvDocuments.GetFocusedRowCellValue("AREACODE_ID")), out iRel_area);
+                                ValidatingAreaCode(ref iRel_area);
 
                                 if (iRel_area > 0)
                                 {
@@ -431,7 +431,7 @@ namespace Document
 
                                 // Same rule as the area check. A system that is not linked to the
                                 // picked project is cleared only on a successful, empty result.
-                                Int32.TryParse(Convert.ToString(gvDocuments.GetFocusedRowCellValue("SYSTEM_ID")), out iRel_sys);
+                                ValidatingSystemCode(ref iRel_sys);
 
                                 if (iRel_sys > 0)
                                 {
