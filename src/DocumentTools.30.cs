@@ -414,7 +414,7 @@ namespace Document
                         iDocType = oDsFileType.Tables[0].Rows[0]["DOC_TYPE"] == System.DBNull.Value ? 0 : Convert.ToInt32(oDsFileType.Tables[0].Rows[0]["DOC_TYPE"]);
                         if (iDocType == 1 || iDocType == 5 || iDocType == 2 || iDocType == 3)
                         {
-                            sOriginalFileName = getFileNameStructure(dsFileIdCounts.Tables[0].Select("FILE_ID =" + drowData[0]["FILE_ID"].ToString()), -2);
+                            sOriginalFileName = getFileNameStructure(drowFileRows, -2);
                         }
                         else
                             sOriginalFileName = drowData[0]["ORIGINAL_F_NAME"].ToString();
