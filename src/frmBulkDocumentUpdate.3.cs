@@ -626,14 +626,14 @@ namespace Document
                                                             {
                                                                 if (sConcatValue == "")
                                                                 {
-                                                                    sConcatValue = "'" + arrayOfMultiSelectColumns[iIndex].ToString()+ "'";
+                                                                    sConcatValue = "'" + oTools.CompileSQL(arrayOfMultiSelectColumns[iIndex].ToString())+ "'";
                                                                     sConcatValue1 = arrayOfMultiSelectColumns[iIndex].ToString();
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (!sConcatValue.ToString().Contains(arrayOfMultiSelectColumns[iIndex].ToString()))
+                                                                    if (!("," + sConcatValue1 + ",").Contains("," + arrayOfMultiSelectColumns[iIndex].ToString() + ","))
                                                                     {
-                                                                        sConcatValue = sConcatValue + ",'"  + arrayOfMultiSelectColumns[iIndex].ToString()+ "'";
+                                                                        sConcatValue = sConcatValue + ",'"  + oTools.CompileSQL(arrayOfMultiSelectColumns[iIndex].ToString())+ "'";
                                                                         sConcatValue1 = sConcatValue1 +"," + arrayOfMultiSelectColumns[iIndex].ToString();
                                                                     }
                                                                 }
@@ -650,7 +650,7 @@ namespace Document
                                                                     }
                                                                     else
                                                                     {
-                                                                        if (!sConcatValue3.Contains(foundrows[iInIndex]["LOV_VALUE"].ToString()))
+                                                                        if (!("," + sConcatValue3 + ",").Contains("," + foundrows[iInIndex]["LOV_VALUE"].ToString() + ","))
                                                                         {
                                                                             sConcatValue2 = sConcatValue2 + "," + foundrows[iInIndex]["LOV_ID"].ToString();
                                                                             sConcatValue3 = sConcatValue3 + "," + foundrows[iInIndex]["LOV_VALUE"].ToString();
@@ -666,7 +666,7 @@ namespace Document
                                                             }
                                                             else
                                                             {
-                                                                DataRow[] foundrows1 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString() + "'");
+                                                                DataRow[] foundrows1 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString()) + "'");
                                                                 if (foundrows1.Length > 0 && foundrows1[0].ToString() != "")
                                                                 {
                                                                     oDsUpdateDetails.Tables[0].Rows[iRow][(GridColCollection[iCol].FieldName + "_LOV_ID")] = foundrows1[0]["LOV_ID"];
@@ -676,14 +676,14 @@ namespace Document
                                                         }
                                                         else
                                                         {
-                                                            DataRow[] foundrows = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString() + "'");
+                                                            DataRow[] foundrows = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString()) + "'");
                                                             if (foundrows.Length > 0 && foundrows[0].ToString() != "")
                                                             {
                                                                 oDsUpdateDetails.Tables[0].Rows[iRow][(GridColCollection[iCol].FieldName + "_LOV_ID")] = foundrows[0]["LOV_ID"];
                                                             }
                                                             else
                                                             {
-                                                                DataRow[] foundrows2 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString() + "'");
+                                                                DataRow[] foundrows2 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString()) + "'");
                                                                 if (foundrows2.Length > 0 && foundrows2[0].ToString() != "")
                                                                 {
                                                                     oDsUpdateDetails.Tables[0].Rows[iRow][(GridColCollection[iCol].FieldName + "_LOV_ID")] = foundrows2[0]["LOV_ID"];
@@ -698,7 +698,7 @@ namespace Document
                                                 {
                                                     // Without a PROJECT_NO column the whole cell text is
                                                     // matched once across all projects.
-                                                    DataRow[] foundrows = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString() + "'");
+                                                    DataRow[] foundrows = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[iCol].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(oDsUpdateDetails.Tables[0].Rows[iRow][GridColCollection[iCol].FieldName].ToString()) + "'");
                                                     if (foundrows.Length > 0 && foundrows[0].ToString() != "")
                                                     {
                                                         oDsUpdateDetails.Tables[0].Rows[iRow][(GridColCollection[iCol].FieldName + "_LOV_ID")] = foundrows[0]["LOV_ID"];
