@@ -767,7 +767,7 @@ namespace Document
                 while (iStartRow <= iRecordCount)
                 {
                     dsAjaxt_Local.Tables[0].Rows.Clear();
-                    if (i_End == iStartRow)
+                    if (i_End > iStartRow)
                     {
                         break;
                     }
@@ -1122,6 +1122,7 @@ namespace Document
                 {
                     for (int i = 0; i < dtCltCommentUploadRows.Rows.Count; i++)
                     {
+                        strURN = dtCltCommentUploadRows.Rows[i]["CLIENT_COMMENTS"].ToString();
                         if (oFileManager.UploadFile(strURN, ref strP6, ref encr, ref strMessage, -1, null) < 1)
                         {
                             dtCltCommentUploadRows.Rows[i]["COMMENTS"] = strMessage.ToString();

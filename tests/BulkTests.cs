@@ -372,13 +372,13 @@ namespace Tests
             }
         }
 
-        /// <summary>Two documents of the seeded class, numbered sPrefix0-sStamp and sPrefix1-sStamp, titled "old title", with the revisions an add gives.</summary>
-        static List<int> NewDocuments(string sPrefix, string sStamp)
+        /// <summary>iCount documents (two unless told) of the seeded class, numbered sPrefix0-sStamp, sPrefix1-sStamp and on, titled "old title", with the revisions an add gives.</summary>
+        static List<int> NewDocuments(string sPrefix, string sStamp, int iCount = 2)
         {
             List<int> lstDocs = new List<int>();
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < iCount; i++)
             {
-                int iDocId = 880000 + (int)(DateTime.Now.Ticks % 100000) * 2 + i;
+                int iDocId = 880000 + (int)(DateTime.Now.Ticks % 100000) * iCount + i;
                 TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE) VALUES (@i, 'u.txt', '.TXT', '0')", "i", iDocId);
                 TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, DOC_DESCRIPTION, GENO_KEY, INT_REV_NO, FILE_ID, REV_SERIES_ID, SHEET_NO, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_SERIES_ID) VALUES (@i, @n, 'old title', 1, 0, @i, 1, '1', '0', 0, 1)",
                     "i", iDocId, "n", sPrefix + i + "-" + sStamp);
@@ -415,6 +415,31 @@ namespace Tests
             DataSet oDs = new DataSet(); string sErr = "";
             oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-U_-" + sStamp + "' AND DOC_DESCRIPTION = 'new title'" }, ref oDs, ref sErr);
             Assert.Equal(2, oDs.Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void BulkUpdateOfOneRowMoreThanABatchChangesTheLastRowToo()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<int> lstDocs = NewDocuments("BLK-L", sStamp, 501);
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = lstDocs;
+                oForm.Show();
+                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                for (int h = 0; h < gv.RowCount; h++)
+                {
+                    gv.SetRowCellValue(h, "SELECTED", 1);
+                    gv.SetRowCellValue(h, "DOCUMENT_DESC", "new title");
+                }
+                Timer oTimer = CloseDialogs(oForm, new List<string>());
+                Click(oForm, "tbnUpdatetoWrench_Click");
+                oTimer.Stop();
+            }
+            DataSet oDs = new DataSet(); string sErr = "";
+            oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-L%-" + sStamp + "' AND DOC_DESCRIPTION = 'new title'" }, ref oDs, ref sErr);
+            Assert.Equal(501, oDs.Tables[0].Rows.Count);
         }
 
         [Fact]
