@@ -166,6 +166,9 @@ namespace Document
                     for (int REVRow = 0; REVRow < dr_evaluate_rev_no.Rows.Count; REVRow++)
                     {
 
+                        int rev_id_1;
+                        if (!int.TryParse(dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString(), out rev_id_1))
+                            continue;
                         if (revision_ids.Length > 0)
 
                             revision_ids = revision_ids + "," + dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString();
@@ -898,7 +901,7 @@ namespace Document
                                                             }
                                                             else
                                                             {
-                                                                if (!lovvalue_1.ToString().Contains(drnew_1[lovcounter].ToString()))
+                                                                if (!("," + lovvalues_1 + ",").Contains("," + drnew_1[lovcounter].ToString() + ","))
                                                                 {
                                                                     lovvalue_1 = lovvalue_1 + ",'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
                                                                     lovvalues_1 = lovvalues_1 + "," + drnew_1[lovcounter].ToString();
@@ -927,7 +930,7 @@ namespace Document
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (!lov_check_2.Contains(pippo_grid[lovcounter]["LOV_VALUE"].ToString()))
+                                                                    if (!("," + lov_check_2 + ",").Contains("," + pippo_grid[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                     {
                                                                         lov_check_1 = lov_check_1 + "," + pippo_grid[lovcounter]["LOV_ID"].ToString();
                                                                         lov_check_2 = lov_check_2 + "," + pippo_grid[lovcounter]["LOV_VALUE"].ToString();
@@ -956,7 +959,7 @@ namespace Document
                                                                     }
                                                                     else
                                                                     {
-                                                                        if (!lov_check_2.Contains(pippo_1[lovcounter]["LOV_VALUE"].ToString()))
+                                                                        if (!("," + lov_check_2 + ",").Contains("," + pippo_1[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                         {
                                                                             lov_check_1 = lov_check_1 + "," + pippo_1[lovcounter]["LOV_ID"].ToString();
                                                                             lov_check_2 = lov_check_2 + "," + pippo_1[lovcounter]["LOV_VALUE"].ToString();
@@ -1017,7 +1020,7 @@ namespace Document
                                                             }
                                                             else
                                                             {
-                                                                if (!lovvalue_1.ToString().Contains(drnew_1[lovcounter].ToString()))
+                                                                if (!("," + lovvalues_1 + ",").Contains("," + drnew_1[lovcounter].ToString() + ","))
                                                                 {
                                                                     lovvalue_1 = lovvalue_1 + ",'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
                                                                     lovvalues_1 = lovvalues_1 + "," + drnew_1[lovcounter].ToString();
@@ -1037,7 +1040,7 @@ namespace Document
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (!lov_check_2.Contains(pippo_grid[lovcounter]["LOV_VALUE"].ToString()))
+                                                                    if (!("," + lov_check_2 + ",").Contains("," + pippo_grid[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                     {
                                                                         lov_check_1 = lov_check_1 + "," + pippo_grid[lovcounter]["LOV_ID"].ToString();
                                                                         lov_check_2 = lov_check_2 + "," + pippo_grid[lovcounter]["LOV_VALUE"].ToString();
