@@ -117,12 +117,11 @@ namespace Document
                 sDefaultTemplateString = "Genealogy,Document Number,Document Description,Internal Revision Number,Sheet Number,Sheet Size,Number of sheets,File Name,End Of Life,Project No,Client Document Number,Vendor Document Number,Letter Date,Reply Required,Expected Reply Date,To Be Replied By,Receipt Date,Expected Receive Back Date,Reply to be received By,Reply Expected From,Issue Date,IDOC_ID,File Path";
 
                 // For template 0, the custom-property headers come from the master table CH (table
-                // 5), and only when all six or more tables are present; table count must be
-                // exactly six here, so with the nine tables GetMasterDetails returns this branch
-                // falls back to the default header list only.
+                // 5), and only when six or more tables are present, as with the nine tables
+                // GetMasterDetails returns.
                 if (iTemplate == 0)
                 {
-                    if (oDsWorkflow != null && oDsWorkflow.Tables.Count == 6 && oDsWorkflow.Tables[5].Rows.Count > 0)
+                    if (oDsWorkflow != null && oDsWorkflow.Tables.Count >= 6 && oDsWorkflow.Tables[5].Rows.Count > 0)
                     {
                         for (int iCount = 0; iCount < oDsWorkflow.Tables[5].Rows.Count; iCount++)
                         {
@@ -152,10 +151,9 @@ namespace Document
                             if (oDsCustom.Tables[0].Rows[iCount]["CHAR_NAME"].ToString().Length > 0)
                             {
                                 sColName = oDsCustom.Tables[0].Rows[iCount]["CHAR_NAME"].ToString().Trim();
-                                // The duplicate test is a substring match on the joined string, so
-                                // a name that is part of an earlier name (for example "Size" after
-                                // "Sheet Size") is also skipped, not just exact repeats.
-                                if (!sNames.Contains(sColName))
+                                // The duplicate test matches whole comma-delimited names in the
+                                // joined string, so only exact repeats are skipped.
+                                if (!(sNames + ",").Contains("," + sColName + ","))
                                 {
                                     // Each name is prefixed with a comma so the result can be
                                     // appended straight after the default header list, e.g.
