@@ -470,8 +470,8 @@ namespace Document
                             && (oDsCommon.Tables[0].Rows[iSnoCol]["USER_REV_NO_VALUE"] == System.DBNull.Value))
                         {
                             oDsCommon.Tables[0].Rows[iSnoCol]["USER_REV_NO_VALUE"] = dsTele.Tables[0].Rows[0]["USER_REV_NO_VALUE"].ToString();
-                            oDsCommon.Tables[0].Rows[iSnoCol]["LCS_REV_ID"] = dsTele.Tables[0].Rows[0]["USER_REV_SERIES_ID"].ToString();
-                            oDsCommon.Tables[0].Rows[iSnoCol]["USER_INT_REV_ID"] = dsTele.Tables[0].Rows[0]["USER_REV_NO_INDEX"].ToString();
+                            oDsCommon.Tables[0].Rows[iSnoCol]["LCS_REV_ID"] = dsTele.Tables[0].Rows[0]["USER_REV_SERIES_ID"];
+                            oDsCommon.Tables[0].Rows[iSnoCol]["USER_INT_REV_ID"] = dsTele.Tables[0].Rows[0]["USER_REV_NO_INDEX"];
 
                         }
                     }
@@ -495,7 +495,7 @@ namespace Document
                         }
                         else
                         {
-                            if (oDsCommon.Tables[0].Columns.Contains("REV_ID")) oDsCommon.Tables[0].Rows[iSnoCol]["REV_ID"] = dsTele.Tables[0].Rows[0]["REV_SERIES_ID"].ToString();
+                            if (oDsCommon.Tables[0].Columns.Contains("REV_ID")) oDsCommon.Tables[0].Rows[iSnoCol]["REV_ID"] = dsTele.Tables[0].Rows[0]["REV_SERIES_ID"];
                         }
                     }
                     else

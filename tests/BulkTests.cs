@@ -472,6 +472,32 @@ namespace Tests
         }
 
         [Fact]
+        public void SheetOfDocumentsWithoutUserRevisionSeriesIsImported()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            string[] asHeaders = { "Unique ID", "Document Number", "Genealogy", "Sheet Number", "Document Description" };
+            DataSet oDsSheet = new DataSet();
+            DataTable oDtSheet = oDsSheet.Tables.Add("Documents");
+            foreach (string s in asHeaders) oDtSheet.Columns.Add(s);
+            List<int> lstDocs = NewDocuments("BLK-N", sStamp);
+            TestDb.Execute("UPDATE DOC_INFO SET USER_REV_NO_VALUE = NULL, USER_REV_NO_INDEX = NULL, USER_REV_SERIES_ID = NULL WHERE IDOC_ID IN (@a, @b)", "a", lstDocs[0], "b", lstDocs[1]);
+            for (int i = 0; i < 2; i++) oDtSheet.Rows.Add(lstDocs[i], "BLK-N" + i + "-" + sStamp, "DOC", "1", "imported title");
+            string sFile = Path.Combine(Path.GetTempPath(), "bulkimportnull" + sStamp + ".xlsx"), sErr = "";
+            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GenerateExcelTemplateFroBulkDocumentUsingSSG(sFile, null, oDsSheet, null, string.Join(",", asHeaders), "", 0, ref sFile, ref sErr));
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = lstDocs;
+                oForm.Show();
+                Timer oTimer = CloseDialogs(oForm, new List<string>(), sFile, true);
+                oForm.GetType().GetMethod("BulkImport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, null);
+                oTimer.Stop();
+                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                Assert.Equal("imported title", gv.GetDataRow(0)["DOCUMENT_DESC"].ToString());
+            }
+        }
+
+        [Fact]
         public void TemplateOfTheSeededDocumentsWithItsRequiredColumnsIsImportedBack()
         {
             Tools oTools = TestDb.NewTools();
