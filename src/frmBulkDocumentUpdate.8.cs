@@ -91,6 +91,15 @@ namespace Document
 						// "12,15", so the list can go straight into the SQL IN clause.
 						if ((sDocDetails.Length > 0)) sDocDetails = sDocDetails.Substring(0, sDocDetails.Length - 1);
 					}
+					else
+					{
+						// The working list is empty, so every searched document is new.
+						foreach (DataRow drSearchedDocDetails in oDSDocuments.Tables[0].Rows)
+						{
+							sDocDetails = sDocDetails + drSearchedDocDetails["IDOC_ID"].ToString() + ",";
+						}
+						if ((sDocDetails.Length > 0)) sDocDetails = sDocDetails.Substring(0, sDocDetails.Length - 1);
+					}
 				}
 
 				else
