@@ -466,12 +466,10 @@ namespace Document
                                     {
                                         if (oDsUpdateDetails.Tables[0].Rows[k][j - 1].ToString().Length > 0)
                                         {
-                                            DateTime.TryParse(oDsUpdateDetails.Tables[0].Rows[k][j - 1].ToString(), out dt);
+                                            bool bParsed = DateTime.TryParse(oDsUpdateDetails.Tables[0].Rows[k][j - 1].ToString(), out dt);
                                             // A failed TryParse leaves dt at DateTime.MinValue.
-                                            // This text comparison is what skips reformatting in
-                                            // that case, and it matches only when the current
-                                            // culture prints dates in this exact pattern.
-                                            if (!dt.Date.ToString().Equals("01-01-0001 00:00:00"))
+                                            // Its result is what skips reformatting in that case.
+                                            if (bParsed)
                                             {
                                                 // Date attributes (DATA_TYPE = 3) are rewritten as
                                                 // text in the local date-time format. Running this
