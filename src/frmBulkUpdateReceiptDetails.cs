@@ -641,6 +641,11 @@ namespace Document
                                 icon: System.Windows.Forms.MessageBoxIcon.Information);
                             this.Close();
                         }
+                        else if (dsDocInTasks != null && dsDocInTasks.Tables.Count > 0 && dsDocInTasks.Tables[0].Rows.Count > 0)
+                        {
+                            oNucleusUtil.ShowHelpWindow(dsTable: dsDocInTasks, sMessage: sHelpMessage, iSaveSuccess: 0,
+                                iHelpOpen: ref iHelpOpen);
+                        }
                     }
                 }
                 else return; //Transmittal details does not exist in the grid.
@@ -1024,11 +1029,11 @@ else
             try
             {
                 System.DateTime dttime;
-                System.DateTime.TryParse(s: e.NewValue.ToString(), result: out dttime);
+                bool bParsed = System.DateTime.TryParse(s: e.NewValue.ToString(), result: out dttime);
                 // A picked date arrives at midnight, so the current time of day is added to it.
                 // Any value in the hour after midnight also matches. A null new value throws and
                 // is swallowed, leaving the edit unchanged.
-                if (dttime.Hour == 0)
+                if (bParsed && dttime.Hour == 0)
                 {
                     System.DateTime ntime = dttime.Add(value: System.DateTime.Now.TimeOfDay);
                     e.NewValue = ntime.ToString(format: "dd-MMM-yyyy HH:mm");
