@@ -2424,6 +2424,7 @@ namespace Document
                         oDtable.Rows[0]["DOC_NO"] == DBNull.Value)
                     {
                         oDtable.Rows[0]["SHEET_NO"] = DBNull.Value;
+                        oDtable.Rows[0]["SHEET_VALUE"] = DBNull.Value;
                         oDtable.AcceptChanges();
                         oDsItems.Tables[0].Merge(oDtable);
                         oDsItems.AcceptChanges();
