@@ -398,9 +398,8 @@ namespace Document
 				}
 
 				CheckoutFile();
-				// CheckoutFile shows its own failures and returns normally, so this line is
-				// reached after both success and a reported failure.
-				DialogResult = DialogResult.OK;
+				// CheckoutFile shows its own failures and returns normally. It sets the OK result
+				// itself only after a successful checkout.
 			}
 			catch(Exception ex)
 			{
@@ -951,13 +950,14 @@ namespace Document
                             cboUserRevNo.DataSource = dtUserSeries.DefaultView;
                             cboUserRevNo.DisplayMember = "EXTERNAL_REV_NO";
                             cboUserRevNo.ValueMember = "INTERNAL_REV_NO";
-                            // The internal revision number is used directly as a row position in
-                            // the copied series table. The next revision is that position plus
+                            // The row whose internal revision number matches is looked up in the
+                            // copied series table. The next revision is that number plus
                             // one.
                             if (iIncrUserRev == 1)
-                                cboUserRevNo.SelectedIndex = iUserRevNo + 1;
+                                drUserRev = dtUserSeries.Select("INTERNAL_REV_NO = '" + (iUserRevNo + 1).ToString() + "'");
                             else
-                                cboUserRevNo.SelectedIndex = iUserRevNo;
+                                drUserRev = dtUserSeries.Select("INTERNAL_REV_NO = '" + iUserRevNo.ToString() + "'");
+                            cboUserRevNo.SelectedIndex = (drUserRev != null && drUserRev.Length > 0) ? dtUserSeries.Rows.IndexOf(drUserRev[0]) : -1;
                         }
                     }
 
@@ -1054,6 +1054,8 @@ namespace Document
                 {
                     int.TryParse(coDs.Tables[0].Rows[0]["GENO_KEY"].ToString(), out iGenoKey);
                     int.TryParse(coDs.Tables[0].Rows[0]["ORDER_ID"].ToString(), out iOrderId);
+                    if (OrderId == -1)
+                        OrderId = iOrderId;
                 }
             
 
@@ -1523,6 +1525,7 @@ namespace Document
                     }
                     // Closing raises FormClosing, which saves the watch-folder flag when the box
                     // is ticked.
+                    DialogResult = DialogResult.OK;
                     Close();
                 }
             }
