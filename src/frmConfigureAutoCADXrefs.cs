@@ -298,9 +298,9 @@ namespace Document
 				catch 
 				{
 				}
-				// On any load failure the form is disposed, so it never stays open with partly
+				// On any load failure the form is closed, so it never stays open with partly
 				// bound data.
-				Dispose();
+				BeginInvoke(new MethodInvoker(Close));
 			}
 			
 			
