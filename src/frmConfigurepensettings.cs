@@ -363,6 +363,11 @@ namespace Document
                     oDsCurPenSettings = oDsPenDefaults.Copy();
                     grdPenDetails.DataSource = oDsCurPenSettings.Tables[0].DefaultView;
 
+                    if (cboUnits.SelectedIndex != 0)
+                    {
+                        calculate();
+                    }
+
                     btnSave.Enabled = false;
                     btnDelete.Enabled = false;
                 }

@@ -390,6 +390,34 @@ namespace Tests
         }
 
         [Fact]
+        public void PenSettingDeletedWhileInMillimetresShowsTheDefaultsInMillimetres()
+        {
+            Tools oTools = LoggedIn();
+            int iPenId = Convert.ToInt32(Scalar(oTools, "SELECT COALESCE(MAX(PEN_ID), 0) + 1 FROM PEN_SETTINGS_MSTR"));
+            TestDb.Execute("INSERT INTO PEN_SETTINGS_MSTR (PEN_ID, PEN_NAME) VALUES (@p, 'Gone')", "p", iPenId);
+            object oShown = null;
+            MethodInfo oCommit = typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic);
+            // the saved pen is picked, millimetres chosen, and the pen deleted: the list falls back to Default
+            using (OnModal(oFrm =>
+            {
+                if (!(oFrm is frmConfigurepensettings)) return false;
+                ComboBox cboPens = Find<ComboBox>(oFrm, "cboPens"), cboUnits = Find<ComboBox>(oFrm, "cboUnits");
+                cboPens.SelectedValue = iPenId;
+                oCommit.Invoke(cboPens, new object[] { EventArgs.Empty });
+                cboUnits.SelectedIndex = 1;
+                oCommit.Invoke(cboUnits, new object[] { EventArgs.Empty });
+                Find<Button>(oFrm, "btnDelete").PerformClick();
+                DataView oDvPens = (DataView)Find<DevExpress.XtraGrid.GridControl>(oFrm, "grdPenDetails").DataSource;
+                oDvPens.RowFilter = "COLOR_INDEX = 1";
+                oShown = oDvPens[0]["PEN_WIDTH"];
+                oFrm.DialogResult = DialogResult.Cancel;
+                return true;
+            }))
+                MenuItem(oTools, "&Pen Settings...").PerformClick();
+            Assert.Equal(0.254, Convert.ToDouble(oShown), 6);
+        }
+
+        [Fact]
         public void CommentingSessionTickedInTheCancelDialogIsCancelledAndTheReviewKept()
         {
             Tools oTools = LoggedIn();
