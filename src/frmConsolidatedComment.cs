@@ -979,7 +979,7 @@ namespace Document
                         // remarks mark a new request.
                         saValLogs.Add(string.Format(@"INSERT INTO PDF_CONSOLIDATION_REQUEST (QUEVE_ID,FILE_ID,DOC_ID,REV_NO,VER_NO,CONS_BY,
                                      ORIGINAL_FILE_NAME,STATUS,REMARKS,REV_NO_VALUE) VALUES((SELECT ISNULL(MAX(QUEVE_ID),0)+1 FROM PDF_CONSOLIDATION_REQUEST)
-                                     ,{0},{1},{2},{3},N'{6}',N'{5}',0,'',{4})",iFileId,iDocId,iDocRevNo,int.Parse(oDsConsFiles.Tables[1].Rows[0]["LINK_OBJECT_VER_NO"].ToString()),oDsConsFiles.Tables[1].Rows[0]["REV_NO_VALUE"].ToString(),oTools.CompileSQL(oDsConsFiles.Tables[1].Rows[0]["ORIGINAL_F_NAME"].ToString()),oTools.CompileSQL(oDsConsFiles.Tables[1].Rows[0]["CREATED_BY"].ToString())));
+                                     ,{0},{1},{2},{3},N'{6}',N'{5}',0,'',N'{4}')",iFileId,iDocId,iDocRevNo,int.Parse(oDsConsFiles.Tables[1].Rows[0]["LINK_OBJECT_VER_NO"].ToString()),oTools.CompileSQL(oDsConsFiles.Tables[1].Rows[0]["REV_NO_VALUE"].ToString()),oTools.CompileSQL(oDsConsFiles.Tables[1].Rows[0]["ORIGINAL_F_NAME"].ToString()),oTools.CompileSQL(oDsConsFiles.Tables[1].Rows[0]["CREATED_BY"].ToString())));
                     }
                     else
                         throw new Exception(WMsg.MsgManager.GetMessage("M_17269"));
@@ -1274,7 +1274,8 @@ namespace Document
                                         if (oDsMerge.Tables["text"].Rows[y]["inreplyto"].ToString() == oDsMerge.Tables[stables[x]].Rows[k]["name"].ToString())
                                         {
                                             oDsMerge.Tables[stables[x]].Rows.RemoveAt(k);
-                                            y--;
+                                            if (stables[x] == "text" && k < y) y--;
+                                            k--;
                                         }
 
                                     }
@@ -1407,9 +1408,19 @@ namespace Document
                 }
                 else
                 {
+                    DocumentTools oDocumentTools = new DocumentTools(ref oTools);
+                    DataSet ds = new DataSet();
+                    if (oDocumentTools.CreateSpecter(iDocId, ref ds, ref sMessage) != (int)NucleusEnumerators.ReturnCode_Nucleus.Succeeded)
+                        throw new Exception(sMessage);
+                    iFileId = int.Parse(ds.Tables[0].Rows[0]["FILE_ID"].ToString());
+                    sMainFileName = ds.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString();
+                    sFileName = Path.Combine(sFilePath, sMainFileName);
+                    oFileManager.Copy(iFileId, sFileName, ref sMessage);
                     mainFile = new pdftron.PDF.PDFDoc(sFileName);
                     mainFile.InitSecurityHandler();
                     sXfdfFile = Path.Combine(Path.GetDirectoryName(sConsolidatedFile), Path.GetFileNameWithoutExtension(sConsolidatedFile)) + ".xfdf";
+                    sXfdfName = Path.Combine(Path.GetDirectoryName(sFileName), Path.GetFileNameWithoutExtension(sFileName));
+                    sFileName = sXfdfName + "_Consolidated_Reviewed_" + oTools.LoginName.ToString() + "." + oDsConsFiles.Tables[0].Rows[0]["REV_NO_VALUE"].ToString() + "." + ds.Tables[0].Rows[0]["LINK_OBJECT_VER_NO"].ToString() + ".pdf";
                 }
                 consFile = new pdftron.PDF.PDFDoc(sConsolidatedFile);
                 consFile.InitSecurityHandler();
@@ -1438,7 +1449,8 @@ namespace Document
                                         if (oDsMerge.Tables["text"].Rows[y]["inreplyto"].ToString() == oDsMerge.Tables[stables[x]].Rows[k]["name"].ToString())
                                         {
                                             oDsMerge.Tables[stables[x]].Rows.RemoveAt(k);
-                                            y--;
+                                            if (stables[x] == "text" && k < y) y--;
+                                            k--;
                                         }
 
                                     }
