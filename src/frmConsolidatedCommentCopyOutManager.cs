@@ -245,9 +245,9 @@ namespace Document
                             // Grid rows were added in the same order as oDSFileDetails rows, so
                             // index i refers to the same document in both tables.
                             oRow = oDSFileDetails.Tables[0].Select("IDOC_ID=" + oDSFileDetails.Tables[0].Rows[i]["IDOC_ID"].ToString());
-                            // This treats view row handle i as data row i, which holds while the
-                            // view is not sorted, grouped or filtered.
-                            oRow1 = (grdMultipleOpenForCommenting.DefaultView as DevExpress.XtraGrid.Views.Base.ColumnView).GetDataRow(i);
+                            // The bound table's row i is used directly, so sorting, grouping or
+                            // filtering the view does not change which row is read.
+                            oRow1 = oDsGrid.Tables[0].Rows[i];
                             // A status is only written by an earlier run, so a selected row that
                             // already has one ends here with 2 and btnOK closes the form without
                             // copying again.
@@ -257,7 +257,7 @@ namespace Document
                                 return 2;
                             }
                             iRet = CopyOutFiles(oRow, ref sErr);
-                            oRow1 = (grdMultipleOpenForCommenting.DefaultView as DevExpress.XtraGrid.Views.Base.ColumnView).GetDataRow(i);
+                            oRow1 = oDsGrid.Tables[0].Rows[i];
                             if (iRet == 1)
                             {
                                 oRow1["STATUS"] = "Copied Out Successfully.";
