@@ -307,8 +307,8 @@ namespace Document
                 oDRow = oDS_Input.Tables["INPUT_MAIN"].NewRow();
                 oDRow["PROCESS_ID"] = 1;
                 oDRow["IDOC_ID"] = iDocID;
-                oDRow["DAYS_BEFORE_REPLY_DATE"] = nudDaysBeforeReplyDate.Value;
-                oDRow["DAYS_AFTER_REPLY_DATE"] = nudDaysWhenDelayed.Value;
+                oDRow["DAYS_BEFORE_REPLY_DATE"] = chkBeforeReplyDate.Checked ? nudDaysBeforeReplyDate.Value : 0m;
+                oDRow["DAYS_AFTER_REPLY_DATE"] = chkWhenDelayed.Checked ? nudDaysWhenDelayed.Value : 0m;
                 // Subject and message pass through CompileSQL before they go into the input set.
                 oDRow["SUBJECT"] = oTools.CompileSQL(txtSubject.Text);
                 oDRow["MESSAGE"] = oTools.CompileSQL(txtMessage.Text);
@@ -316,12 +316,12 @@ namespace Document
                 oDS_Input.Tables["INPUT_MAIN"].Rows.Add(oDRow);
                 oDS_Input.AcceptChanges();
 
-                for (int iInd = 0; iInd < oDsUsers.Tables[0].Rows.Count; iInd++)
+                for (int iInd = 0; iInd < oDsUsers.Tables[0].DefaultView.Count; iInd++)
                 {
                     oDRow = null;
                     oDRow = oDS_Input.Tables["INPUT_RESOURCES"].NewRow();
                     oDRow["PROCESS_ID"] = 1;
-                    oDRow["LOGIN_NAME"] = oDsUsers.Tables[0].Rows[iInd]["LOGIN_NAME"].ToString();
+                    oDRow["LOGIN_NAME"] = oDsUsers.Tables[0].DefaultView[iInd]["LOGIN_NAME"].ToString();
                     oDS_Input.Tables["INPUT_RESOURCES"].Rows.Add(oDRow);
                     oDS_Input.AcceptChanges();
                 }

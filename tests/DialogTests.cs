@@ -277,6 +277,29 @@ namespace Tests
         }
 
         [Fact]
+        public void NotificationSavedWithoutTheDayOptionsLeavesThemOff()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = 800000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO DOC_CORRESPONDENCE (CORR_ID, IDOC_ID) VALUES (@c, @c)", "c", iDocId);
+            using (frmCorrNotification oFrm = new frmCorrNotification(ref oTools, iDocId, iDocId))
+            {
+                oFrm.Show();
+                ((CheckBox)Member(oFrm, "chkOnReplyDate")).Checked = true;
+                System.Windows.Forms.Timer oTimer = AnswerMessages(DialogResult.OK, new int[1]);
+                Click(oFrm, "btnOK");
+                oTimer.Stop();
+            }
+            using (frmCorrNotification oFrm = new frmCorrNotification(ref oTools, iDocId, iDocId))
+            {
+                oFrm.Show();
+                Assert.True(((CheckBox)Member(oFrm, "chkOnReplyDate")).Checked);
+                Assert.False(((CheckBox)Member(oFrm, "chkBeforeReplyDate")).Checked);
+                Assert.False(((CheckBox)Member(oFrm, "chkWhenDelayed")).Checked);
+            }
+        }
+
+        [Fact]
         public void ListOfReferencesNeedsADocument()
         {
             Tools oTools = LoggedIn();
