@@ -135,7 +135,7 @@ namespace Document
                         this.NAME.FieldName = "CHAR_NAME_HI";
                         break;
                     case "ZH":
-                        this.NAME.FieldName = "CHAR_NAME_ZH";
+                        this.NAME.FieldName = "CHAR_NAME_ZH_CN";
                         break;
                     default:
                         this.NAME.FieldName = "CHAR_NAME";
@@ -419,11 +419,22 @@ namespace Document
 					if(gridView1.FocusedRowHandle>=0)
 					{
 						DataRow oDr=gridView1.GetDataRow(gridView1.FocusedRowHandle);						
-						if((oDr["CHAR_NAME"].ToString()=="Sent By" || oDr["CHAR_NAME"].ToString()=="Sent To") && oDr["OBJECT_TYPE"].ToString()=="5" && (txtWFName.Tag!=null) && txtWFName.Tag.ToString()!=string.Empty)
+						if(oDr["CHAR_NAME"].ToString()=="Sent By" && oDr["OBJECT_TYPE"].ToString()=="5" && (txtWFName.Tag!=null) && txtWFName.Tag.ToString()!=string.Empty)
 						{
 							this.txtRoutedBy.Enabled=true;
+							this.txtRoutedTo.Enabled=false;
 							this.btnSelectUserGRP.Enabled=true;
 							if(txtRoutedBy.Text.Trim()!=string.Empty)
+							{
+								btnClearUserGRP.Enabled=true;
+							}
+						}
+						else if(oDr["CHAR_NAME"].ToString()=="Sent To" && oDr["OBJECT_TYPE"].ToString()=="5" && (txtWFName.Tag!=null) && txtWFName.Tag.ToString()!=string.Empty)
+						{
+							this.txtRoutedTo.Enabled=true;
+							this.txtRoutedBy.Enabled=false;
+							this.btnSelectUserGRP.Enabled=true;
+							if(txtRoutedTo.Text.Trim()!=string.Empty)
 							{
 								btnClearUserGRP.Enabled=true;
 							}
@@ -431,6 +442,7 @@ namespace Document
 						else
 						{
 							this.txtRoutedBy.Enabled=false;
+							this.txtRoutedTo.Enabled=false;
 							this.btnSelectUserGRP.Enabled=false;
 							this.btnClearUserGRP.Enabled=false;
 						}
@@ -557,9 +569,13 @@ namespace Document
 				cboWFStage.Enabled=false;
 
 				txtRoutedBy.Text=string.Empty;
+				txtRoutedBy.Tag=null;
+				oDsRoutedByGroups=null;
 				txtRoutedBy.Enabled=false;
 
 				this.txtRoutedTo.Text=string.Empty;
+				this.txtRoutedTo.Tag=null;
+				oDsRoutedToGroups=null;
 				this.txtRoutedTo.Enabled=false;
 
 				this.btnSelectUserGRP.Enabled=false;
