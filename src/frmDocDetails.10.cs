@@ -172,6 +172,13 @@ namespace Document
                     //get referenced doc's version
                     iRefDocVerNo = -1;
                 }
+                else
+                {
+                    //get referenced doc's version from the reference details
+                    DataRow[] oDrVerFound = oDsRefDocDetails.Tables[0].Select("REF_IDOC_ID=" + iRefDocID.ToString());
+                    if (oDrVerFound != null && oDrVerFound.Length > 0)
+                        iRefDocVerNo = this.oTools.ConvertToInt(oDrVerFound[0]["REF_VERSION_NO"].ToString());
+                }
 
                 // Any exception from the existence check is shown and logged, and execution then
                 // continues to the view step. Only a non-1 status or a missing document stops it.

@@ -626,6 +626,32 @@ namespace Tests
             Assert.Equal(sRefNo, sListed);
         }
 
+        // A correspondence's referenced document is viewed in the version it was referenced in.
+        [Fact]
+        public void AReferencedDocumentIsViewedFromACorrespondence()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            TestDb.Execute("UPDATE FILE_INDEX SET DOC_TYPE = 2 WHERE FILE_ID = (SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @d)", "d", iDocId);
+            string sRefNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iRefId = AddDocument(oTools, sRefNo);
+            TestDb.Execute("INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID, REF_INT_REV_NO, REF_FILE_ID) SELECT @d, 0, IDOC_ID, INT_REV_NO, FILE_ID FROM DOC_INFO WHERE IDOC_ID = @r",
+                "d", iDocId, "r", iRefId);
+            string sViewed = null;
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
+                var xtlAD = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlAD", true)[0];
+                xtlAD.FocusedNode = xtlAD.FindNodeByFieldValue(xtlAD.Columns[1].FieldName, iRefId.ToString());
+                Click(oFrm, "tsmRefView_Click");
+                Form oViewer = Application.OpenForms.OfType<AutoVue.frmJview>().FirstOrDefault();
+                sViewed = oViewer?.Text;
+                oViewer?.Close();
+            });
+            Assert.Empty(lstMessages);
+            Assert.Equal(sRefNo + ".txt", sViewed);
+        }
+
         [Fact]
         public void AWorkInProgressDocumentIsOpenedForCommenting()
         {
