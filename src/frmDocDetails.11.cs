@@ -690,16 +690,15 @@ public partial class frmDocDetails : Form
                         if (oNucSecurity==null)
                             oNucSecurity = new Nucleus_GateWay.cSecurity(ref oTools);
                         eSuccess = oNucSecurity.CheckSecurity<NucleusEnumerators.Document.Security>(iDocID, NucleusEnumerators.Nucleus_Objects.Document, NucleusEnumerators.Document.Security.ATTACHMENTS, oTools.LoginName, ref nAccess, ref sReturnValue);
-                        // On a failed or NONE result the view is blocked only when there is a
-                        // message to show; with an empty message, execution falls through to
-                        // ViewMarkups.
+                        // On a failed or NONE result the view is blocked; the message is shown
+                        // only when there is one.
                         if (eSuccess != NucleusEnumerators.ReturnCode_Nucleus.Success || nAccess == NucleusEnumerators.SecurityAccess.NONE)
                         {
                             if (sReturnValue.Length > 0)
                             {
                                 MessageBox.Show(sReturnValue, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                return;
                             }
+                            return;
                         }
                     }
                     else
@@ -839,11 +838,18 @@ public partial class frmDocDetails : Form
                     DataRow[] oRows = oXTLRDTab.Select("REF_IDOC_ID=" + iRef_docid_dispcV.ToString());
                     if (oRows.Length > 0)
                     {
-                        // The revision values come from xtlRD's selection, not from the matched
-                        // row, so with iSelectedTree 1 they reflect whatever is selected in xtlRD;
-                        // an empty selection throws and the method silently returns.
-                        iRef_int_rev_disp = Convert.ToInt32((xtlRD.Selection[0]["REF_INT_REV_NO"]).ToString());
-                        iDoc_int_rev_disp = Convert.ToInt32((xtlRD.Selection[0]["DOC_INT_REV_NO"]).ToString());
+                        // With iSelectedTree 1 the revision values come from the matched row;
+                        // otherwise they come from xtlRD's selection.
+                        if (iSelectedTree == 1)
+                        {
+                            iRef_int_rev_disp = Convert.ToInt32((oRows[0]["REF_INT_REV_NO"]).ToString());
+                            iDoc_int_rev_disp = Convert.ToInt32((oRows[0]["DOC_INT_REV_NO"]).ToString());
+                        }
+                        else
+                        {
+                            iRef_int_rev_disp = Convert.ToInt32((xtlRD.Selection[0]["REF_INT_REV_NO"]).ToString());
+                            iDoc_int_rev_disp = Convert.ToInt32((xtlRD.Selection[0]["DOC_INT_REV_NO"]).ToString());
+                        }
                     }
                 }
                 else
