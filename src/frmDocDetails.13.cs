@@ -31,8 +31,9 @@ namespace Document
         #region ViewOldSpectorIPH
 
         /// <summary>
-        /// Opens the specification linked to the revision selected in xtlLcsRev. The existence and
-        /// READ checks run against the current document (iDocID), not the selected row's IDOC_ID.
+        /// Opens the specification linked to the revision selected in xtlLcsRev. The existence
+        /// check runs against the current document (iDocID), not the selected row's IDOC_ID, and
+        /// the READ check runs against the associated specification.
         /// The selected row only supplies the revision number for the association lookup.
         /// </summary>
         private void ViewOldSpectorIPH()
@@ -136,7 +137,7 @@ namespace Document
                     // Access is refused only when the check returns false and also fills sMessage.
                     // A false result with an empty message falls through and the document is still
                     // opened.
-                    bcanexport = objSecure.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, iDocID, oTools.LoginName, CSecurity.SecurityAccess.READ, ref sMessage);
+                    bcanexport = objSecure.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, docID, oTools.LoginName, CSecurity.SecurityAccess.READ, ref sMessage);
                     if (!bcanexport && sMessage.Length > 0)
                     {
                         objSecure = null;
@@ -287,7 +288,7 @@ namespace Document
                 {
                     var objSecure = new CSecurity(ref oTools);
                     bool bcanexport = false;
-                    bcanexport = objSecure.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, iDocID, oTools.LoginName, CSecurity.SecurityAccess.READ, ref sMessage);
+                    bcanexport = objSecure.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.DOCUMENT, docID, oTools.LoginName, CSecurity.SecurityAccess.READ, ref sMessage);
                     // Only a denial that comes with a message stops the view. A silent false still
                     // opens the document.
                     if (!bcanexport && sMessage.Length > 0)
