@@ -261,9 +261,7 @@ namespace Document
                         }
                         else if (iCalledForOldRev)
                         {
-                            grdviewDoc.OptionsBehavior.ReadOnly = false;
-                            grdviewDoc.OptionsBehavior.Editable = true;
-                            SelectEditor(oSelectedDataRows, bAllowEdit, ref sErrorMsg);
+                            grdviewDoc.OptionsBehavior.ReadOnly = true;
                         }
                     }
                     else if (iCtrlNo == 5)
