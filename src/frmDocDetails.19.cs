@@ -1288,10 +1288,9 @@ namespace Document
                     #region Workflow
                     if (oDsUpdateDetails.Tables[0].Columns.Contains("APP_STAT_CODE"))
                     {
-                        // This compares object references, not values, so it is true for almost
-                        // any pair of cells. In practice the notification fires whenever the
-                        // update row has APP_STAT_CODE.
-                        if (oDocDetails.Tables[0].Rows[0]["APP_STAT_CODE"] != oDsUpdateDetails.Tables[0].Rows[0]["APP_STAT_CODE"])
+                        // The notification fires only when the approval status code text has
+                        // changed.
+                        if (!oDocDetails.Tables[0].Rows[0]["APP_STAT_CODE"].ToString().Trim().Equals(oDsUpdateDetails.Tables[0].Rows[0]["APP_STAT_CODE"].ToString().Trim()))
                         {
                             Workflow.cWorkFlow oWorkFlow = new Workflow.cWorkFlow(ref oTools);
 
