@@ -275,6 +275,7 @@ namespace Document
             this.gdcBomPartNo.FieldName = "PART_NO";
             this.gdcBomPartNo.Name = "gdcBomPartNo";
             resources.ApplyResources(this.gdcBomPartDescr, "gdcBomPartDescr");
+            this.gdcBomPartDescr.FieldName = "PART_DESC";
             this.gdcBomPartDescr.Name = "gdcBomPartDescr";
             resources.ApplyResources(this.gdcBOMType, "gdcBOMType");
             this.gdcBOMType.FieldName = "BOM_TYPE";
