@@ -514,12 +514,14 @@ namespace Document
                 {
                     rsErr = errIngetTaskID;
                     retVal = -1;
+                    return retVal;
                 }
                 retVal = objWrkFlowPublic.HasWorkFlowIsGuidedWorkflow(iDocID, "DOC", ref bHasWF, ref bIsStarted, ref iWFStatus, ref sMsg);
                 if (bHasWF == false)
                 {
                     rsErr = WMsg.MsgManager.GetMessage("M_4093");
                     retVal = -1;
+                    return retVal;
                 }
 
                 //This is only need when document is not called from WorkSpace Document Grid.
