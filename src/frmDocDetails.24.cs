@@ -137,7 +137,7 @@ namespace Document
                 {
                     // iReplacedSource and iAssoType stay at 0 and -1 unless this row gives a
                     // source ID. A zero source skips both replace paths below.
-                    if (xtlAD.Selection[0].GetValue(1) != "")
+                    if (Convert.ToString(xtlAD.Selection[0].GetValue(1)) != "")
                     {
                         iReplacedSource = Convert.ToInt32(xtlAD.Selection[0].GetValue(1).ToString());
                         iAssoType = Convert.ToInt32(xtlAD.Selection[0].GetValue(2).ToString());
