@@ -75,7 +75,7 @@ namespace Document
                 sbSql.Append(" WHERE  DOC_INFO_ASSO.ASSOCIATION_TYPE = " + ((int)NucleusEnumerators.Utilities.eAssociations.Comment).ToString().Trim());
                 sbSql.Append(" AND DOC_INFO.IDOC_ID =  N'" + iDocID.ToString().Trim() + "'  AND AUTO_ATTACH = 0 ");
                 sbSql.Append(" UNION ");
-                sbSql.Append(" SELECT TOP 1 DOC_INFO_ASSO.DOC_ID_ASSO, ");
+                sbSql.Append(" SELECT * FROM (SELECT TOP 1 DOC_INFO_ASSO.DOC_ID_ASSO, ");
                 sbSql.Append(" DOC_INFO.VERSION_NO, ");
                 sbSql.Append(" DOC_INFO.REV_NO_VALUE, ");
                 sbSql.Append(" FI.FILE_ID, ");
@@ -95,6 +95,7 @@ namespace Document
                 // integer value for the UNION halves to agree.
                 sbSql.Append(" WHERE  DOC_INFO_ASSO.ASSOCIATION_TYPE = N'" + ((int)NucleusEnumerators.Utilities.eAssociations.Comment).ToString().Trim() + "' ");
                 sbSql.Append(" AND DOC_INFO.IDOC_ID =  N'" + iDocID.ToString().Trim() + "'  AND AUTO_ATTACH = 1 ");
+                sbSql.Append(" ORDER BY DOC_INFO_ASSO.CREATED_ON DESC) AUTO_ASSO ");
                 // ORDER BY on a UNION applies to the combined result, so the final rows are
                 // ordered newest first by CREATED_ON.
                 sbSql.Append(" ORDER BY DOC_INFO_ASSO.CREATED_ON DESC ");
