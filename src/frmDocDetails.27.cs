@@ -652,7 +652,7 @@ namespace Document
                 {
                     iLocalStage = 1;
                 }
-                if (oDsShowWorkflow != null && oDsShowWorkflow.Tables.Count > 0 && oDsShowWorkflow.Tables[0].Rows.Count > 0)
+                if (oDsShowWorkflow != null && oDsShowWorkflow.Tables.Count > iLocalStage && oDsShowWorkflow.Tables[iLocalStage].Rows.Count > 0)
                 {
                     // When the running-workflow table is empty but the team-assignment table has a
                     // row, the stage values are read from table 1 instead of table 0.
