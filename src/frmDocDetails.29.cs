@@ -271,10 +271,10 @@ namespace Document
                     }
                    
                      FileManager.FileManager oFileManager = new FileManager.FileManager(ref oTools);
-                     String sPath = System.IO.Path.Combine(oTools.ApplicationPath, "WRENCH TEMP", "Comments");
-                     // The Comments folder is deleted and recreated every time. As a result it
-                     // only ever holds the file being opened now, and any earlier local copy is
-                     // discarded.
+                     String sPath = System.IO.Path.Combine(oTools.ApplicationPath, "WRENCH TEMP", "Comments", iDocID.ToString());
+                     // This document's folder under Comments is deleted and recreated every time.
+                     // As a result it only ever holds the file being opened now, and any earlier
+                     // local copy for this document is discarded.
                      if (!System.IO.Directory.Exists(sPath))
                       {
                           System.IO.Directory.CreateDirectory(sPath);
