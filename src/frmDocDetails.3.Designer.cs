@@ -34,6 +34,7 @@ namespace Document
                     if (oDs.Tables[0].Rows.Count == 0)
                     {
                         rsErr = WMsg.MsgManager.GetMessage("M_6094");
+                        iRetVal = -1;
                         return iRetVal;
                     }
                     if (oDs.Tables[0].Rows[0]["INT_REV_NO"].ToString().Length > 0 && oDs.Tables[0].Rows[0]["VERSION_NO"].ToString().Length > 0)
