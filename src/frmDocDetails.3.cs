@@ -172,8 +172,11 @@ namespace Document
                     else
                     {
                         bResult = true;
-                        iCalledFromWS = 1;
-                        iIsCalledByRoutedDocument = 1;
+                        if (iCalledFromWS == 1)
+                        {
+                            iCalledFromWS = 1;
+                            iIsCalledByRoutedDocument = 1;
+                        }
                     }
                 }
                 else
@@ -777,6 +780,11 @@ namespace Document
                         iRevNo = System.Convert.ToInt32(ODS.Tables[0].Rows[0]["INT_REV_NO"].ToString());
                         iVersionNo = System.Convert.ToInt32(ODS.Tables[0].Rows[0]["VERSION_NO"].ToString());
 
+                    }
+                    else if (ODS.Tables.Count > 1 && ODS.Tables[1].Rows.Count > 0)
+                    {
+                        iRevNo = System.Convert.ToInt32(ODS.Tables[1].Rows[0]["INT_REV_NO"].ToString());
+                        iVersionNo = System.Convert.ToInt32(ODS.Tables[1].Rows[0]["VERSION_NO"].ToString());
                     }
                     // oDs is replaced with a new set, so a data set the caller passed in is never
                     // filled.
