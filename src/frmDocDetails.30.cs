@@ -703,8 +703,8 @@ namespace Document
                             int iCopyIN = 0;
                             
                             // Rows that match on all six key fields collapse to one. iCopyIN
-                            // counts source rows while removals shift the copy's indexes, so after
-                            // the first removal the index no longer points at the matched row.
+                            // advances only when the copy's row is kept, so it stays on the row
+                            // matching the current source row.
                             // When every row is removed, the original table is shown instead.
                             foreach (DataRow dr in oDsAssociated.Tables["DOC_REFERENCES"].Rows)
                             {
@@ -712,7 +712,7 @@ namespace Document
                                 if (dsCopyDR.Tables["DOC_REFERENCES"].Rows.Count > 0)
                                 {
                                     drCopyDR = dsCopyDR.Tables["DOC_REFERENCES"].Select("IDOC_ID =" + dr["IDOC_ID"]?.ToString() + " AND REF_IDOC_ID =" + dr["REF_IDOC_ID"]?.ToString() + " AND REF_INT_REV_NO =" + dr["REF_INT_REV_NO"]?.ToString() + " AND SHEET_NO =" + dr["SHEET_NO"]?.ToString() + " AND VERSION_NO =" + dr["VERSION_NO"]?.ToString() + " AND  FILE_ID =" + dr["FILE_ID"]?.ToString() + "  ");
-                                    if (drCopyDR.Length > 1) dsCopyDR.Tables["DOC_REFERENCES"].Rows.RemoveAt(iCopyIN);
+                                    if (drCopyDR.Length > 1) { dsCopyDR.Tables["DOC_REFERENCES"].Rows.RemoveAt(iCopyIN); continue; }
                                 }
                                 iCopyIN++;
                             }
