@@ -68,7 +68,12 @@ namespace Document
             }
             catch (Exception oEx)
             {
-
+                MessageBox.Show(oEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try
+                {
+                    this.oTools.ErrorLog(oEx.ToString(), oEx.Message, "xtlAttachDocDetails_DoubleClick", this.Name, "Document");
+                }
+                catch { }
             }
         }
 
@@ -689,8 +694,8 @@ namespace Document
         /// <summary>
         /// Stamps the current user's stored signature onto the document's main file, uploads the
         /// result and, when bIsStampedORSigned is set, saves it as a replacement with a comment
-        /// naming the user. The whole body catches every exception and does nothing with it, so
-        /// callers cannot detect a failure.
+        /// naming the user. The whole body catches every exception, shows its message and logs
+        /// it, so callers cannot detect a failure.
         /// </summary>
         private void ProcessElectronicSignatureForMainFile( int iDocID, int IRvNo, int iOdrID, int GenoKey, string sOriginalFileName)
         {
@@ -762,7 +767,7 @@ namespace Document
                 // from here.
                 if (dsTemp.Tables[0].Rows.Count > 0)
                 {
-                    // int.Parse throws on a non-numeric SIGN_FILE_ID, and the outer catch swallows
+                    // int.Parse throws on a non-numeric SIGN_FILE_ID, and the outer catch reports
                     // the exception.
                     iFileSignId = int.Parse(dsTemp.Tables[0].Rows[0]["SIGN_FILE_ID"].ToString());
                     sSignfileExtension = System.IO.Path.GetExtension(dsTemp.Tables[0].Rows[0]["VAULT_PATH"].ToString());
@@ -782,7 +787,7 @@ namespace Document
                 if (this.CopyFileToLocal(iFileId, sMainOriginalFileName, ref sFileNameWithPath) == -1)
                     return;
 
-                if (sFileNameWithPath.Length > 0)
+                if (sFileNameWithPath.Length > 0 && sSignFilepath.Length > 0)
                 {
                     // The result of AffixStampMain is not checked. The upload runs whatever it
                     // returns.
@@ -860,7 +865,12 @@ namespace Document
             }
             catch (Exception e)
             {
-
+                MessageBox.Show(e.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try
+                {
+                    this.oTools.ErrorLog(e.ToString(), e.Message, "ProcessElectronicSignatureForMainFile", this.Name, "Document");
+                }
+                catch { }
             }
         }
 
