@@ -133,8 +133,8 @@ namespace Document
                     throw new ApplicationException(sErrMsg);
                 sFileExtn = Path.GetExtension(sFileName);
                 #endregion
-                // CopyFileToLocal returns -1 on failure; in that case no stamp, upload or replace
-                // happens, but the operation log below is still written.
+                // CopyFileToLocal returns -1 on failure; in that case no stamp, upload, replace or
+                // operation log happens and the user is told.
                 if (CopyFileToLocal(iParentFileId, sFileExtn, ref sNewSpectorFileUrl) != -1)
                 {
 
@@ -144,6 +144,8 @@ namespace Document
                     // which matches no user row and leaves the signature step skipped.
                     sSqlQueries[0] = "*,SELECT UM.SIGN_FILE_ID,FI.VAULT_PATH FROM USER_MSTR UM INNER JOIN FILE_INDEX FI ON UM.SIGN_FILE_ID=FI.FILE_ID WHERE UM.LOGIN_NAME= N'" + (oTools.LoginName ?? string.Empty).Replace("'", "''") + "'";
                     int iUpdatedCount = oTools.GetData(oTools.Native, sSqlQueries, ref ods, out sErrMsg);
+                    if (iUpdatedCount < 0)
+                        throw new ApplicationException(sErrMsg);
 
                     if (iUpdatedCount != -1 && ods != null && ods.Tables.Count > 0)
                     {
@@ -211,8 +213,11 @@ namespace Document
                         MessageBox.Show("Stamp affixed successfully", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
-                // This log entry is written even when the copy fails or the user has no signature
-                // row; a failed stamp throws before reaching here.
+                else
+                    return;
+                // This log entry is written even when the user has no signature row; a failed
+                // copy returns (CopyFileToLocal has shown why) and a failed stamp throws before
+                // reaching here.
                 cDocument oCFM = new cDocument(ref oTools);
                 DataSet odl = new DataSet();
                 oCFM.GetSchemaLogOperation(out odl, out sErrMsg);
