@@ -160,7 +160,7 @@ namespace Document
                     // the newest revision, is focused and selected instead.
                     if (iRevAttachment != -1)
                     {
-                        DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode = xtlDocRev.FindNodeByFieldValue("REVISION_NO", iRevAttachment);
+                        DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode = xtlDocRev.FindNodeByFieldValue("INT_REV_NO", iRevAttachment);
                         if (treeListNode!= null)
                         {
                             xtlDocRev.FocusedNode = treeListNode;
