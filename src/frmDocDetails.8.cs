@@ -54,6 +54,7 @@ namespace Document
                     // Level access throws; the inspection group node from the previous build is
                     // used as the fallback focus target.
                     _oDefNode = oNode_Spector;
+                    xtlAD.Nodes.Clear();
                 }
 
                 //Populate based on the Tree Dropdown
@@ -410,7 +411,7 @@ namespace Document
                         return;
                     }
                 }
-                catch { }
+                catch { throw; }
 
                 if (cboATF.SelectedIndex == 1 || cboATF.SelectedIndex == 0)
                 {
@@ -488,20 +489,21 @@ namespace Document
                         {
                             // For a comment on the latest revision the document's version is kept
                             // as the target; for any other revision the target becomes the
-                            // comment's own version, so that comment always passes. Once
-                            // reassigned, _iDocVersionNo keeps that value for every later row.
+                            // comment's own version, so that comment always passes. The target
+                            // is worked out afresh for each row.
+                            int _iCommentVersionNo;
                             if (iLatestRevision == oTools.ConvertToInt(oDsAssociated.Tables["ASSO_COMMENTS"].Rows[_iRows]["LINK_OBJECT_INT_REV_NO"].ToString()))
                             {
-                                _iDocVersionNo = _iDocVersionNo;
+                                _iCommentVersionNo = _iDocVersionNo;
                             }
                             else
                             {
-                                _iDocVersionNo = oTools.ConvertToInt(oDsAssociated.Tables["ASSO_COMMENTS"].Rows[_iRows]["LINK_OBJECT_VER_NO"].ToString());
+                                _iCommentVersionNo = oTools.ConvertToInt(oDsAssociated.Tables["ASSO_COMMENTS"].Rows[_iRows]["LINK_OBJECT_VER_NO"].ToString());
                             }
 
                             // int.Parse throws on an empty LINK_OBJECT_VER_NO, which sends the
                             // whole refresh to the warning box.
-                            if (_iDocVersionNo == int.Parse(oDsAssociated.Tables["ASSO_COMMENTS"].Rows[_iRows]["LINK_OBJECT_VER_NO"].ToString()))
+                            if (_iCommentVersionNo == int.Parse(oDsAssociated.Tables["ASSO_COMMENTS"].Rows[_iRows]["LINK_OBJECT_VER_NO"].ToString()))
                             {
                                 passValue[0] = oDsAssociated.Tables["ASSO_COMMENTS"].Rows[_iRows]["DESCRIPTION"].ToString();
                                 passValue[1] = oDsAssociated.Tables["ASSO_COMMENTS"].Rows[_iRows]["DOC_ID_ASSO"].ToString();

@@ -423,6 +423,41 @@ namespace Tests
             Assert.Equal(sCode, Query(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString());
         }
 
+        // With "all comments" unticked, the latest revision's comments are listed though a comment of an older revision comes first.
+        [Fact]
+        public void TheLatestRevisionsCommentsAreListedAfterAnOlderRevisionsComment()
+        {
+            Tools oTools = LoggedIn();
+            string sDocNo = "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = AddDocument(oTools, sDocNo);
+            // a comment file on revision 0, then one on revision 1 in its second version
+            Action<string> vAddComment = sText =>
+            {
+                DataSet oDs = null;
+                string sErr = "", sFile = Path.Combine(Path.GetTempPath(), "comment-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");
+                File.WriteAllText(sFile, sText);
+                Utilities.DocumentTools oUtil = new Utilities.DocumentTools(ref oTools);
+                Assert.Equal(1, oUtil.Get_Associated(ref oDs, ref sErr));
+                oDs.Tables[0].Rows.Add(null, null, iDocId, -1, -1, 0, 1, sText, null, sFile);
+                Assert.Equal(1, oUtil.Add_Associated(null, ref oDs, ref sErr));
+            };
+            vAddComment("Older revision remark");
+            TestDb.Execute("UPDATE DOC_INFO SET DOC_STATUS = 3 WHERE IDOC_ID = @d", "d", iDocId);
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "nbiRevise_LinkClicked"));
+            CheckInFromTheScreen(oTools, iDocId, sDocNo, "pump layout, revision A");
+            OnScreen(oTools, iDocId, oFrm => Click(oFrm, "navBarItemCheckOut_LinkClicked"));
+            CheckInFromTheScreen(oTools, iDocId, sDocNo, "pump layout, revision A, second issue");
+            vAddComment("Latest revision remark");
+            bool bListed = false;
+            OnScreen(oTools, iDocId, oFrm =>
+            {
+                ((TabControl)oFrm.Controls.Find("tcDoc", true)[0]).SelectedTab = (TabPage)oFrm.Controls.Find("tpAtt", true)[0];
+                var xtlAD = (DevExpress.XtraTreeList.TreeList)oFrm.Controls.Find("xtlAD", true)[0];
+                bListed = xtlAD.FindNodeByFieldValue(xtlAD.Columns[0].FieldName, "Latest revision remark") != null;
+            });
+            Assert.True(bListed);
+        }
+
         [Fact]
         public void AnnotationFilesAttachedAreListedAgainWithTheirComments()
         {
