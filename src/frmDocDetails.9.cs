@@ -91,7 +91,7 @@ namespace Document
                     catch { }
                 }
 
-                if (oDsOldVersions == null && oDsOldVersions.Tables.Count > 0 || (oDsOldVersions.Tables[0].Rows.Count > 0))
+                if (oDsOldVersions != null && oDsOldVersions.Tables.Count > 0 && (oDsOldVersions.Tables[0].Rows.Count > 0))
                 {
                     DataRow dr = null;
                     //Setting Up Image Indexes (by ext)
@@ -243,7 +243,7 @@ namespace Document
                     catch { }
                 }
 
-                if (oDsOldRevisions == null && oDsOldRevisions.Tables.Count > 0 || (oDsOldRevisions.Tables[0].Rows.Count > 0))
+                if (oDsOldRevisions != null && oDsOldRevisions.Tables.Count > 0 && (oDsOldRevisions.Tables[0].Rows.Count > 0))
                 {
                     DataRow dr = null;
                     //Setting Up Image Indexes (by ext)
