@@ -520,7 +520,7 @@ namespace Document
                             if (!(drows[iDRow]["GROUP_NAME"].ToString().StartsWith(sAlphabet + ".")))
                             {
 
-                                if (drows[iDRow]["GROUP_NAME"].ToString().Contains("."))
+                                if (drows[iDRow]["GROUP_NAME"].ToString().IndexOf('.') == 1)
                                 {
                                     // Keeps the text after the first "." and drops whatever letter
                                     // prefix it had, then puts the current letter in front.
@@ -529,14 +529,14 @@ namespace Document
                                     // name.
                                     sComStr = drows[iDRow]["GROUP_NAME"].ToString().Substring(drows[iDRow]["GROUP_NAME"].ToString().IndexOf(".") + 1, drows[iDRow]["GROUP_NAME"].ToString().Length - 1 - drows[iDRow]["GROUP_NAME"].ToString().IndexOf("."));
                                     drows[iDRow]["GROUP_NAME"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_ES"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_JA"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_RU"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_PT"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_DE"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_FR"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_HI"] = sAlphabet + "." + sComStr;
-                                    drows[iDRow]["GROUP_NAME_ZH_CN"] = sAlphabet + "." + sComStr;
+                                    drows[iDRow]["GROUP_NAME_ES"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_ES"].ToString(), sAlphabet);
+                                    drows[iDRow]["GROUP_NAME_JA"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_JA"].ToString(), sAlphabet);
+                                    drows[iDRow]["GROUP_NAME_RU"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_RU"].ToString(), sAlphabet);
+                                    drows[iDRow]["GROUP_NAME_PT"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_PT"].ToString(), sAlphabet);
+                                    drows[iDRow]["GROUP_NAME_DE"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_DE"].ToString(), sAlphabet);
+                                    drows[iDRow]["GROUP_NAME_FR"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_FR"].ToString(), sAlphabet);
+                                    drows[iDRow]["GROUP_NAME_HI"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_HI"].ToString(), sAlphabet);
+                                    drows[iDRow]["GROUP_NAME_ZH_CN"] = ReletterGroupName(drows[iDRow]["GROUP_NAME_ZH_CN"].ToString(), sAlphabet);
                                 }
                                 else
                                 {
@@ -576,6 +576,13 @@ namespace Document
             }
                 #endregion
 		
+        }
+
+        private string ReletterGroupName(string sName, string sAlphabet)
+        {
+            if (sName.IndexOf('.') == 1)
+                return sAlphabet + sName.Substring(1);
+            return sAlphabet + ". " + sName;
         }
 
         private int ReplaceWithPrevletter(string sInStr, ref string sOutStr)
