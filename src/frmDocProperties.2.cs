@@ -198,7 +198,7 @@ namespace Document
                     // sOrder is true only when every input row matched the first row's order or
                     // project id. Only then is that owner shown in txtOrder. For example, 3
                     // documents with 2 matching leave the field blank.
-                    if (oDsInput.Tables["DOCUMENTS"].Rows.Count != rows5.Length)
+                    if (rows5 == null || oDsInput.Tables["DOCUMENTS"].Rows.Count != rows5.Length)
                     {
                         sOrder = false;
                     }
