@@ -827,9 +827,7 @@ namespace Document
                                 {
                                     if (oRow["bIsURN_OverRdn"].ToString() != string.Empty)
                                     {
-                                        // Reads bIsURN_OverRdnCopy with Convert.ToInt32, which
-                                        // throws on an empty value. That lands in the outer catch
-                                        // and aborts the whole save.
+                                        // An empty bIsURN_OverRdnCopy is treated as not set.
                                         if (Convert.ToInt32(oRow["bIsURN_OverRdn"].ToString()) == 0 && oRow["USER_REV_NO_STATUS"].ToString().Trim() != "1")
                                         {
                                             int.TryParse(oRow["LCS_REV_ID"].ToString(), out iIntRevNo);
@@ -855,7 +853,7 @@ namespace Document
                                             }
 
                                         }
-                                        else if (Convert.ToInt32(oRow["bIsURN_OverRdnCopy"].ToString()) == 1 && oRow["REV_NO"].ToString() == oRow["REV_NO_VALUE"].ToString())
+                                        else if (oRow["bIsURN_OverRdnCopy"].ToString() != string.Empty && Convert.ToInt32(oRow["bIsURN_OverRdnCopy"].ToString()) == 1 && oRow["REV_NO"].ToString() == oRow["REV_NO_VALUE"].ToString())
                                         {
                                             oRow["bIsURN_OverRdnCopy"] = 0;
                                         }
@@ -1002,13 +1000,14 @@ namespace Document
                                     else sValue = "OUTGOING";
                                 }
 
+                                sExpRevDate = string.Empty;
                                 if (sValue != string.Empty)
                                 {
                                     if (sValue == "INCOMING")
                                     {
 
-                                        // sExpRevDate is not reset between rows, so a date from an
-                                        // earlier row carries over when this picker is unchecked.
+                                        // sExpRevDate is cleared for each row, so no date is kept
+                                        // from an earlier row when this picker is unchecked.
                                         if (dtpInExReplyDate.Checked)
                                         {
                                             DateTime d1 = dtpInExReplyDate.Value;
