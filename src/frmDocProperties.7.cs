@@ -298,6 +298,7 @@ namespace Document
                     }
                     else
                     {
+                        Int32? iNextID = null;
                         if (oDsUpdateFlag1 != null && oDsUpdateFlag1.Tables.Count > 0 && oDsUpdateFlag1.Tables[0].Rows.Count > 0)
                         {
                             if (oDsUpdateFlag != null && oDsUpdateFlag.Tables.Count > 0 && oDsUpdateFlag.Tables[0].Rows.Count > 0)
@@ -311,6 +312,7 @@ namespace Document
                                 Int32 iID = Convert.ToInt32(oDsUpdateFlag.Tables[0].Rows[iSLNO]["ID"].ToString());
                                 iSLNO += 2;
                                 iID += 1;
+                                iNextID = iID;
                                 // Each row of the returned table 1 defines one group. The table 0
                                 // rows with that ID get one fresh shared ID, and their SLNO values
                                 // continue the running sequence.
@@ -392,6 +394,7 @@ namespace Document
                                 Int32 iID = Convert.ToInt32(oDsUpdateFlag.Tables[2].Rows[iSLNO]["ID"].ToString());
                                 iSLNO += 2;
                                 iID += 1;
+                                if (iNextID.HasValue) iID = iNextID.Value;
                                 if (oDsUpdateFlag1.Tables.Count > 1 && oDsUpdateFlag1.Tables[1].Rows.Count > 0)
                                 {
                                     foreach (DataRow dr2 in oDsUpdateFlag1.Tables[1].Rows)
