@@ -1006,7 +1006,7 @@ namespace Document
             }
             oDsSelected.Tables[0].TableName = "Documents";
             // The dialog edits the rows in bulk (BulkEdit) and reads some of their values under bulk update's names: the user
-            // revision (USER_REV_NO here), its index, the revision index and the description; and the user revision's override flag.
+            // revision (USER_REV_NO here), its index, the revision index and the description; and the user revision's override flags.
             DataTable oDt = oDsSelected.Tables[0];
             string[,] asNames = { { "REV_NO_VALUE", "USER_REV_NO" }, { "USER_REV_INDEX", "USER_INT_REV_ID" }, { "REV_NO_INDEX", "REV_NO_ID" }, { "DESCRIPTION", "DOCUMENT_DESC" } };
             for (int i = 0; i < asNames.GetLength(0); i++)
@@ -1015,6 +1015,7 @@ namespace Document
                 foreach (DataRow oDr in oDt.Rows) oDr[asNames[i, 0]] = oDr[asNames[i, 1]];
             }
             oDt.Columns.Add("bIsURN_OverRdn", typeof(string));
+            oDt.Columns.Add("bIsURN_OverRdnCopy", typeof(string));
             frmDocProperties oFrmProperties = new frmDocProperties(ref oTools, ref oDsSelected);
             oFrmProperties.eMode = CEnum.MultipleDocumentOperationMode.BulkEdit;
             oFrmProperties.StartPosition = FormStartPosition.CenterScreen;

@@ -868,9 +868,10 @@ namespace Document
                         }
                     }
                 }
-                // The selection is cleared after binding. The Text and Tag set above then keep the
-                // stored user revision for display.
+                // The selection is cleared after binding, and the stored user revision is then set
+                // again as Text so that it stays on display.
                 cboUserRevNo.SelectedIndex = -1;
+                if (cboUserRevNo.DataSource != null) cboUserRevNo.Text = sUserRevNoFromProperty;
             }//end try
             catch (Exception ex)
             {

@@ -294,6 +294,35 @@ namespace Tests
         }
 
         [Fact]
+        public void UserRevisionOfTheRowsIsShownAndKeptByTheProperties()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            string sShown = null;
+            DataTable oDt;
+            using (frmBulkDocumentHandling oForm = OpenBulkAdd(oTools, NewFolder("R" + sStamp), 1, "DOC"))
+            {
+                oDt = ((DataSet)Field(oForm, "oDsGrid")).Tables["Documents"];
+                oDt.Rows[0]["REV_NO"] = "B";
+                oDt.Rows[0]["USER_REV_NO"] = "B";
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments")).SelectAll();
+                Timer oTimer = CloseDialogs(oForm, new List<string>(), null, false, f =>
+                {
+                    if (!(f is frmDocProperties)) return false;
+                    // a save that fails leaves the dialog open: it is cancelled
+                    if (sShown != null) { f.DialogResult = DialogResult.Cancel; return true; }
+                    sShown = f.Controls.Find("cboUserRevNo", true)[0].Text;
+                    ((Button)f.Controls.Find("btnOKClose", true)[0]).PerformClick();
+                    return true;
+                });
+                LinkClick(oForm, "navBarItemProperties_LinkClicked");
+                oTimer.Stop();
+                Assert.Equal("B", sShown);
+                Assert.Equal("B", oDt.Rows[0]["USER_REV_NO"].ToString());
+            }
+        }
+
+        [Fact]
         public void RowsWithoutNumberGetTheLevelsNumbersMarkedUsed()
         {
             Tools oTools = LoggedIn();
