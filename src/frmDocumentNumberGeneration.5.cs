@@ -172,7 +172,7 @@ namespace Document
                                         if (optGenerateAndUseForAll.Checked)
                                             drCheckOut = oDsInput.Tables[0].Select("1 = 1");
                                         else
-                                            drCheckOut = oDsInput.Tables[0].Select("VALUE_CHANGED = 1");
+                                            drCheckOut = Array.IndexOf(oDsInput.Tables[0].Select("VALUE_CHANGED = 1"), drInput) >= 0 ? new DataRow[] { drInput } : new DataRow[0];
 
                                         if (drCheckOut.Length > 0)
                                         {
