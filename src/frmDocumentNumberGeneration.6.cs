@@ -125,7 +125,7 @@ namespace Document
                             // the "All" already put in txtFile and txtFileProject.
                             oParams[0] = "*,select  DP_LEVEL_DOC.GENO_KEY,ISNULL(DP_LEVEL_DOC.USE_FILE_PROJECT,0) AS USE_FILE_PROJECT, ISNULL(DP_LEVEL_DOC.USE_FILE,0) AS USE_FILE,ISNULL(DP_LEVEL_DOC.CHARACTERS_FILE_PROJECT,'ALL') AS CHARACTERS_FILE_PROJECT, ISNULL(DP_LEVEL_DOC.CHARACTERS_FILE,'ALL') AS CHARACTERS_FILE ,ISNULL(DP_LEVEL_DOC.SELECT_DOCUMENT_TEMPLATE,0)AS SELECT_DOCUMENT_TEMPLATE,ISNULL(DP_LEVEL_DOC.CAN_CHANGE_NUM_LOGIC,0)AS CAN_CHANGE_NUM_LOGIC from  DP_LEVEL_DOC where DP_LEVEL_DOC.GENO_KEY=" + iDocGenoKey.ToString();
                             iRet = oTools.GetData(oTools.Native, oParams, ref dsGenoLevel, ref sErr);
-                            if (iRet != -1)
+                            if (iRet != -1 && dsGenoLevel.Tables.Count > 0 && dsGenoLevel.Tables[0].Rows.Count > 0)
                             {
 
                                 // When the number is taken from the project code, the generate and

@@ -534,6 +534,37 @@ namespace Tests
             oProps.Close();
         }
 
+        [Fact]
+        public void DocumentNumberIsGeneratedForALevelWithoutLevelSettings()
+        {
+            Tools oTools = LoggedIn();
+            int iGeno = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO GENEALOGY (GENO_KEY, GENEALOGY_STRING, OBJECT, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, IS_HIDDEN_IN_TREE) VALUES (@g, @c, 0, 0, 1, @c, @c, 0)", "g", iGeno, "c", "N" + iGeno);
+            DataSet oDs = DocumentsToNumber("N" + iGeno);
+            oDs.Tables["Documents"].Rows[0]["DOCUMENT_GENEALOGYID"] = iGeno;
+            frmDocProperties oProps = new frmDocProperties(ref oTools, ref oDs);
+            oProps.Show();
+            TextBox txtGenealogy = (TextBox)Member(oProps, "txtGenealogy");
+            txtGenealogy.Text = "N" + iGeno;
+            txtGenealogy.Tag = iGeno;
+            When("frmDocumentNumberGeneration", oFrm =>
+            {
+                Click(oFrm, "btnDocNumGen");
+                ((RadioButton)Member(oFrm, "optGenearateForAll")).Checked = true;
+                Click(oFrm, "btnApply");
+                Click(oFrm, "btnOKClose");
+                // left open when the numbers could not be made
+                if (oFrm.Visible) oFrm.DialogResult = DialogResult.Cancel;
+            });
+            int[] aiShown = new int[1];
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+            oProps.GetType().GetMethod("lnkNumberingOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oProps, new object[] { null, null });
+            oAnswer.Stop();
+            Assert.NotEqual("", oDs.Tables["Documents"].Rows[0]["DOCUMENT_NO"].ToString());
+            Assert.Equal(0, aiShown[0]);
+            oProps.Close();
+        }
+
         // The rows a task module hands to the bulk numbering dialog: the WBS and the chosen task, the other task of the WBS left out.
         [Fact]
         public void BulkNumberingListsTheTasksItIsGiven()
