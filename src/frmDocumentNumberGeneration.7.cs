@@ -1245,7 +1245,7 @@ namespace Document
                                         // When a flag update runs, its return value replaces 2 as
                                         // the method's result, so callers see whatever
                                         // Update_Status returns.
-                                        iReason = OnumGen1.Update_Status(oDsUpdateFlag);
+                                        iReason = OnumGen1.Update_Status(dsFlagValue);
                                     }
                                 }
                                 
