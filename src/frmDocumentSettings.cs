@@ -212,7 +212,7 @@ namespace Document
                         chkPermenantRemoveFile.Checked = true;
                     }
                 }
-                if (DS.Tables[1].Rows[0]["HIDE_REVISION_REQUIRED"].ToString().Equals(""))
+                if (DS.Tables[1].Rows.Count == 0 || DS.Tables[1].Rows[0]["HIDE_REVISION_REQUIRED"].ToString().Equals(""))
                 {
                     chkHideRevisionRequired.Checked = false;
                 }
@@ -234,7 +234,7 @@ namespace Document
                 else
                     chkCopyOutChild.Checked = false;
 
-                if (DS.Tables[1].Rows[0]["SHOW_REF_DOC_LATEST_VER"].ToString().Equals("1"))
+                if (DS.Tables[1].Rows.Count > 0 && DS.Tables[1].Rows[0]["SHOW_REF_DOC_LATEST_VER"].ToString().Equals("1"))
                     this.ChkRefDocLatestVer.Checked = true;
                 else
                     this.ChkRefDocLatestVer.Checked = false;
@@ -317,7 +317,7 @@ namespace Document
                         chkClearReset.Checked = true;
                     }
                 }
-                if (DS.Tables[1].Rows[0]["PROMPT_MAIL_CHOICE"].ToString().Equals(""))
+                if (DS.Tables[1].Rows.Count == 0 || DS.Tables[1].Rows[0]["PROMPT_MAIL_CHOICE"].ToString().Equals(""))
                 {
                     chkPromptMailChoice.Checked = false;
                 }
@@ -470,7 +470,7 @@ namespace Document
                         }
                     }
                     // This only ever checks the box; a stored 0 leaves it as it was.
-                    if (System.Convert.ToInt32(DS.Tables[1].Rows[0]["ALLOW_STATUS_INDPNDNT_LCS"].ToString()) == 1)
+                    if (oTools.ConvertToInt(DS.Tables[1].Rows[0]["ALLOW_STATUS_INDPNDNT_LCS"].ToString()) == 1)
                         chkAllwStatusIndpndntLCS.Checked = true;
 
                     // The empty-text test runs first, so Convert.ToInt32 never receives a DBNull.
@@ -625,7 +625,7 @@ namespace Document
                 }
 
                 //******* Start [20120814 - Publish Module changes] ******						
-                if (DS.Tables[1].Rows[0]["ENABLE_PUBLISHING"] != System.DBNull.Value && DS.Tables[1].Rows[0]["ENABLE_PUBLISHING"].ToString().Length > 0)
+                if (DS.Tables[1].Rows.Count > 0 && DS.Tables[1].Rows[0]["ENABLE_PUBLISHING"] != System.DBNull.Value && DS.Tables[1].Rows[0]["ENABLE_PUBLISHING"].ToString().Length > 0)
                 {
                     // Must run before the ALLOW_OLD_VERSION_DOCUMENTS block, which reads
                     // chkEnable_Publishing.Checked. Values other than 0 or 1 leave the box at its
@@ -642,7 +642,7 @@ namespace Document
                 }
                 // With publishing off, old versions are forced checked and disabled whatever is
                 // stored, so the next save writes 1. A NULL column changes neither box.
-                if (DS.Tables[1].Rows[0]["ALLOW_OLD_VERSION_DOCUMENTS"] != System.DBNull.Value)
+                if (DS.Tables[1].Rows.Count > 0 && DS.Tables[1].Rows[0]["ALLOW_OLD_VERSION_DOCUMENTS"] != System.DBNull.Value)
                 {
                     if (chkEnable_Publishing.Checked)
                     {

@@ -137,6 +137,23 @@ namespace Tests
         }
 
         [Fact]
+        public void DocumentSettingsWithTheLifecycleFlagUnsetKeepTheStoredChunkSize()
+        {
+            Tools oTools = LoggedIn();
+            TestDb.Execute("UPDATE CONFIG_DOC SET ALLOW_STATUS_INDPNDNT_LCS = NULL");
+            object oChunk = Scalar(oTools, "SELECT FILE_CHUNK_SIZE FROM SYS_CONFIG");
+            using (OnModal(oFrm =>
+            {
+                // a message shown while the page loads is answered first
+                if (oFrm.Controls.Find("btnOK", true).Length == 0) { oFrm.DialogResult = DialogResult.OK; return false; }
+                oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnOK").PerformClick()));
+                return true;
+            }))
+                MenuItem(oTools, "&Document Settings...").PerformClick();
+            Assert.Equal(oChunk.ToString(), Scalar(oTools, "SELECT FILE_CHUNK_SIZE FROM SYS_CONFIG").ToString());
+        }
+
+        [Fact]
         public void PrintRequestIsStoredWithTheCopiesAskedAndRefusedOverTheMaximum()
         {
             Tools oTools = LoggedIn();
