@@ -1141,9 +1141,9 @@ namespace Document
                         else if (iOrder > 0 && ChkShowGenIndpendent.Checked)
                        {
                            
-                            // This branch drops 'Project Dependent' rows, while the matching
-                            // branch in FillTemplates drops 'Other Project Dependent' rows.
-                            oRows = oDsTemplateDtls.Tables[0].Select("TEMPLATE_TYPE <> 'Project Dependent'");
+                            // Like the matching branch in FillTemplates, this branch drops
+                            // 'Other Project Dependent' rows.
+                            oRows = oDsTemplateDtls.Tables[0].Select("TEMPLATE_TYPE <> 'Other Project Dependent'");
                             if (oRows.Length != 0)
                             {
                                 oDtTemp = oRows.CopyToDataTable();
