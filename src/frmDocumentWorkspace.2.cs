@@ -43,8 +43,11 @@ namespace Document
             string sCustCharFilterStr = string.Empty;
             string sCulture = string.Empty;
             StringBuilder sbAppend = new StringBuilder();
-            lblDocDetails.Enabled = false;
-            lblDocDetails.Visible = false;
+            if (!grdDocuments.InvokeRequired)
+            {
+                lblDocDetails.Enabled = false;
+                lblDocDetails.Visible = false;
+            }
             // The counter starts at 1 on the first call. FillDocWorkSpace raises it further, so
             // the later comparison with oTools.iDocAsyncCallCount can differ.
             if (iAsyncCallCount == 0)
@@ -570,7 +573,8 @@ namespace Document
                 // close-route flag are reset each call.
                 if (oProcessing != null)
                 { oProcessing.Close(); }
-                gridView1.RefreshData();
+                if (!grdDocuments.InvokeRequired)
+                    gridView1.RefreshData();
                 sbAppend = null;
                 bIsCloseRoute = false;
             }
