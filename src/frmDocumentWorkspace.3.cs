@@ -898,7 +898,7 @@ namespace Document
                 foreach (GridColumn oDocumentColumn in oVisibleColumnList)
                 {
                     // To fix M_0022024 Defect: "Print the Grid for selected group is missing some fields." - To exclude group columns with blank caption
-                    if (oDocumentColumn.Caption.Trim() == "" || oDocumentColumn.VisibleIndex <= 0)
+                    if (oDocumentColumn.Caption.Trim() == "" || oDocumentColumn.VisibleIndex < 0)
                         continue;
 
                     // To fix M_1073170 Defect: "In Document Grid, Columns belongs to Transmittals?
