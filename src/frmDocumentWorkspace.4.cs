@@ -174,8 +174,7 @@ namespace Document
 					bool bIsExists = false;
 					string sErrMsg = string.Empty;
 					// Existence is confirmed before details are loaded. A deleted document raises
-					// an exception, which the outer empty catch swallows, so the user sees
-					// nothing.
+					// an exception, whose message the outer catch shows to the user.
 					if (oDocumentTools1.IsDocumentExists(iSelDocId, ref bIsExists, ref sErrMsg) < 1)
 						throw new Exception(sErrMsg);
 					if (!bIsExists)
@@ -222,7 +221,11 @@ namespace Document
 				sPrevSearchWord = string.Empty;
 				sPrevSearchKey = string.Empty;
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				if (!string.IsNullOrEmpty(ex.Message))
+					MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 		}
 
 		/// <summary>
@@ -339,7 +342,11 @@ namespace Document
 				sPrevSearchWord = string.Empty;
 				sPrevSearchKey = string.Empty;
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				if (!string.IsNullOrEmpty(ex.Message))
+					MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 		}
 
 		private void viewDocumentToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -405,6 +412,8 @@ namespace Document
                 for (int i = 0; i < iSelRows.Length; i++)
                 {
                     drRow = (grdDocuments.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView).GetDataRow(iSelRows[i]);
+                    if (drRow == null)
+                        continue;
                     // Skips rows whose IDOC_ID is already collected. For example, document 12
                     // selected under two routings is imported once.
                     dr = dtSelectedDocs.Select("IDOC_ID=" + drRow["IDOC_ID"]);
@@ -416,14 +425,18 @@ namespace Document
 
 				DocumentTools oDocumentTools = new DocumentTools(ref oTools);
 				iReturn = oDocumentTools.CopyOut(dsSelectedDocs, ref sErrorMessage);
-				// Any result other than 1 is turned into an exception and then swallowed by the
-				// catch below.
+				// Any result other than 1 is turned into an exception whose message the catch
+				// below shows.
 				if (iReturn != 1)
 				{
 					throw new Exception(sErrorMessage);
 				}
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				if (!string.IsNullOrEmpty(ex.Message))
+					MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 		}
 
 		private void replaceToolStripMenuItem_Click(object sender, EventArgs e)
