@@ -688,6 +688,7 @@ namespace Document
                             System.Windows.Forms.MessageBox.Show(MsgManager.GetMessage("M_4585"),
                                 oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK,
                                  System.Windows.Forms.MessageBoxIcon.Warning);
+                            HandleGridFocusedRow(false);
                             return;
                         }
                         else
