@@ -169,8 +169,8 @@ namespace Document
                                 {
                                     // The current user is looked up in the active stage only when
                                     // iStageID is 0. For any other stage, bCurrUsrAndInActStage
-                                    // keeps the value left over from an earlier row, because it is
-                                    // declared once for the whole loop.
+                                    // stays false, because it is reset here for each row.
+                                    bCurrUsrAndInActStage = false;
                                     if (iStageID == 0)
                                     {
 
