@@ -230,13 +230,13 @@ namespace Document
                         DocumentTools documentTools = new DocumentTools(ref oTools);
                         if (null != oRow)
                         {
-                            // A negative result raises sOperation as an exception only when it
+                            // A negative result shows sOperation as a message only when it
                             // holds a message; a negative result with an empty message is ignored.
                             if (documentTools.ViewSpecter(
                                 oTools.ConvertToInt(oRow["IDOC_ID"].ToString()),
                                 oTools.ConvertToInt(oRow["INT_REV_NO"].ToString()),
                                 ref sOperation) < 0 && sOperation.Length > 0)
-                                throw new Exception(sOperation);
+                                MessageBox.Show(sOperation, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         else
                             return;
