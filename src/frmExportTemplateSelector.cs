@@ -377,7 +377,11 @@ namespace Document
                     GetHeaderString(ref sSelectedColumns, ref sErr);
                     // "Unique ID" is always the first exported column in both modes.
                     sSelectedColumns = sHeaderPK + "," + sSelectedColumns;
-                    GenerateExcelTemplateDocuments(oDsCustomChar, oDsUpdateDetails, sSelectedColumns, ref sErr);
+                    if (GenerateExcelTemplateDocuments(oDsCustomChar, oDsUpdateDetails, sSelectedColumns, ref sErr) != 1)
+                    {
+                        MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                 }
                 else if (rbExportViewColumns.Checked)
                 {
@@ -386,7 +390,11 @@ namespace Document
                     sSelectedColumns = sColumnsNames;
                     sSelectedColumns = sHeaderPK + "," + sSelectedColumns;
 
-                    GenerateExcelTemplateDocuments(oDsCustomChar, oDsUpdateDetails, sSelectedColumns, ref sErr);
+                    if (GenerateExcelTemplateDocuments(oDsCustomChar, oDsUpdateDetails, sSelectedColumns, ref sErr) != 1)
+                    {
+                        MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                 }
 
                 Close();
@@ -1991,6 +1999,7 @@ namespace Document
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Export";
             this.Load += new System.EventHandler(this.frmExportTemplateSelector_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmExportTemplateSelector_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.grdSelColumns)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.grvSelectedColumn)).EndInit();
             this.panel3.ResumeLayout(false);
