@@ -1654,7 +1654,10 @@ namespace Document
                         sOriginalFileName = oTools.RemoveIllegalCharacters_In_FileNames(sOriginalFileName);
                                               
                         if (!(System.IO.File.Exists(Path.GetDirectoryName(sTargetPath) + @"\" + sOriginalFileName)))
+                        {
                             System.IO.File.Move(sTargetPath, Path.GetDirectoryName(sTargetPath) + @"\" + sOriginalFileName);
+                            oDsGenealogyDocs.Tables[0].Rows[0]["LOCAL_COPIED_PATH"] = Path.GetDirectoryName(sTargetPath) + @"\" + sOriginalFileName;
+                        }
 
 
                     }
