@@ -225,9 +225,9 @@ namespace Document
             }
             finally
             {
-                // Runs on success and failure alike, so the caller must set FolderID again before
-                // every fetch attempt.
-                FolderID = -1;
+                // Cleared only after a successful fetch, so a retry keeps the caller's folder; the
+                // caller must set FolderID again before the next dialog.
+                if (this.DialogResult == System.Windows.Forms.DialogResult.OK) FolderID = -1;
             }
         }
         private void fill_Default(int iOrderID)
