@@ -117,14 +117,14 @@ namespace Document
                 }
                 SQLArray[0] = "*, SELECT  ASSOCIATED_APPLICATION FROM DOC_LINK_TYPES WHERE ALLOW_LINKING = 1 AND " +
                 " EXTENSION =  N'" + EscapeSql(sFileExt) + "'";
-                // A -1 result ends the load early, before the combo lock and the security setup.
+                // A -1 result ends the load early, before the combo lock; the security setup still runs.
                 iRetVal = oTools.GetData(oTools.Native, SQLArray, ref oRefFileDetailsDs, ref sErrorMsg);
                 if (iRetVal == -1)
                     return;
                 if (oRefFileDetailsDs != null && oRefFileDetailsDs.Tables.Count > 0 && oRefFileDetailsDs.Tables[0].Rows.Count > 0)
                 {
                     // Only the first matching row is read. A DBNull here makes Convert throw,
-                    // which skips the security setup below.
+                    // which is logged; the security setup still runs.
                     if(Convert.ToInt32(oRefFileDetailsDs.Tables[0].Rows[0]["ASSOCIATED_APPLICATION"])==4)
                     {
                         // Value 4 forces mode index 1 and locks the combo. Setting the index also
@@ -133,15 +133,6 @@ namespace Document
                         cboFetchMode.Enabled = false;
                     }
                 }
-                CWEIManager oCWeiCHk = null;
-                object oExtMenu = null;
-                //Code to apply security on this form
-                oCWeiCHk = new CWEIManager(ref oTools);
-                oExtMenu = this;
-                string sWEIErrMsg = string.Empty;
-                // Runs last, so any exception in the steps above means this form is shown without
-                // it.
-                oCWeiCHk.Initialise(Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oExtMenu, ref sWEIErrMsg);
             }
             catch (System.Exception exp)
             {
@@ -152,6 +143,28 @@ namespace Document
                     oTools.ErrorLog(exp.ToString(), exp.Message, "", this.Name, "Document");
                 }
                 catch { }
+            }
+            finally
+            {
+                try
+                {
+                    CWEIManager oCWeiCHk = null;
+                    object oExtMenu = null;
+                    //Code to apply security on this form
+                    oCWeiCHk = new CWEIManager(ref oTools);
+                    oExtMenu = this;
+                    string sWEIErrMsg = string.Empty;
+                    // Runs last, also after an early return or an exception in the steps above.
+                    oCWeiCHk.Initialise(Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oExtMenu, ref sWEIErrMsg);
+                }
+                catch (System.Exception exp)
+                {
+                    try
+                    {   //Error Message
+                        oTools.ErrorLog(exp.ToString(), exp.Message, "", this.Name, "Document");
+                    }
+                    catch { }
+                }
             }
         }
 
