@@ -873,9 +873,14 @@ namespace Document
                 gvClasses.SelectRow(0);
                 GridView view = (GridView)grdAttachmentTypes.FocusedView;
 
-                for (int iCtr = 0; iCtr < view.SelectedRowsCount; iCtr++)
-                    sSubObjectTypeID = sSubObjectTypeID + view.GetDataRow(view.GetSelectedRows()[iCtr])["OBJECT_SUB_TYPE_ID"].ToString() + ",";
-                sSubObjectTypeID = sSubObjectTypeID.TrimEnd(',');
+                if (Convert.ToInt32(cboObjectType.SelectedValue.ToString()) == (int)Shared.NucleusEnumerators.Document.Objects.MOM)
+                    sSubObjectTypeID = 22.ToString();
+                else
+                {
+                    for (int iCtr = 0; iCtr < view.SelectedRowsCount; iCtr++)
+                        sSubObjectTypeID = sSubObjectTypeID + view.GetDataRow(view.GetSelectedRows()[iCtr])["OBJECT_SUB_TYPE_ID"].ToString() + ",";
+                    sSubObjectTypeID = sSubObjectTypeID.TrimEnd(',');
+                }
                 switch (Convert.ToInt32(cboObjectType.SelectedValue.ToString()))
                 {
                     case (int)Shared.NucleusEnumerators.Document.Objects.DOCUMENT:
