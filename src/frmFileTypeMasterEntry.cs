@@ -532,7 +532,7 @@ namespace Document
         {
             txtSignature.Text = "";
             sFileFormat = "";
-            sSignatureId = "0";
+            sSignatureId = "";
             sSignature = "";
         }
 
