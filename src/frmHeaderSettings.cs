@@ -133,9 +133,14 @@ namespace Document
                 if(!isHeader)
                     strQuery[0] = "update SYS_CONFIG set PREVIEW_FOOTER_FORMAT =  N'" + oTools.CompileSQL(txtHeaderText.Text) + "'";
                 iRetVal = oTools.ExecuteSQL(oTools.Native, strQuery, ref strResult, ref strErrMsg);
+                if (!string.IsNullOrEmpty(strErrMsg))
+                {
+                    oTools.ErrorLog(strErrMsg, strErrMsg, "btnOk_Click", this.Name, "Document");
+                    return;
+                }
                 
-                // This is reached only if ExecuteSQL does not throw. If it throws, the form stays
-                // open and the error is logged.
+                // This is reached only if ExecuteSQL does not throw and reports no error. If it
+                // fails, the form stays open and the error is logged.
                 Close();
 
             }
