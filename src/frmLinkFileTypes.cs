@@ -392,8 +392,8 @@ namespace Document
                     oTools.ErrorLog(exp.ToString(), exp.Message, " ", this.Name, " Document");
                 }
                 catch { }
-                // A failed load disposes the form instead of leaving an empty list open.
-                this.Dispose();
+                // A failed load closes the form instead of leaving an empty list open.
+                this.BeginInvoke(new MethodInvoker(this.Close));
             }
             finally
             {
