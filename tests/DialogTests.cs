@@ -243,6 +243,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ReferenceToAnOlderRevisionWithoutAProjectIsListed()
+        {
+            Tools oTools = LoggedIn();
+            int iMain = AddDocument(oTools, "main.txt", "main"), iRef = AddDocument(oTools, "ref.txt", "reference");
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            string sErr = "";
+            Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
+            // the referenced revision, of no project, is now an older one
+            TestDb.Execute("UPDATE DOC_INFO_REV SET ORDER_ID = -2 WHERE IDOC_ID = @r", "r", iRef);
+            TestDb.Execute("UPDATE DOC_INFO SET INT_REV_NO = INT_REV_NO + 1 WHERE IDOC_ID = @r", "r", iRef);
+            DataSet oDs = new DataSet();
+            oDs.Tables.Add().Columns.Add("IDOC_ID", typeof(int));
+            oDs.Tables[0].Columns.Add("REVISION_NO", typeof(int));
+            oDs.Tables[0].Rows.Add(iMain, Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iMain).Rows[0][0]));
+            int[] aiShown = new int[1];
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+            int iShown = oDocTools.ShowListofReferencedDocuments(oDs, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal(0, aiShown[0]);
+            Assert.Equal(1, iShown);
+            Form oList = Application.OpenForms.Cast<Form>().Single(f => f is frmListofReferencedDocuments);
+            DataView oView = (DataView)((DevExpress.XtraGrid.GridControl)Member(oList, "gridControlListOfRD")).DataSource;
+            Assert.Contains(oView.Table.DataSet.Tables[1].Rows.Cast<DataRow>(), r => Convert.ToInt32(r["REF_IDOC_ID"]) == iRef);
+            oList.Close();
+        }
+
+        [Fact]
         public void CorrespondenceNotificationIsSavedAndShownAgain()
         {
             Tools oTools = LoggedIn();
