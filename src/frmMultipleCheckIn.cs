@@ -644,9 +644,13 @@ namespace Document
         /// </summary>
         private void CheckIn()
         {
-            File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckin.txt", "\r\nFORM NAME : frmMultipleCheckin " +
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckin.txt", "\r\nFORM NAME : frmMultipleCheckin " +
                    "\r\nEVENT : CheckOut \r\nOBJECT NAME : " + this.Text + "  \r\n" +
                    "Start Time : " + DateTime.Now.ToString() + "\r\n");
+            }
+            catch { }
 
                 string sErr = string.Empty;
                 DocumentTools oDoctools = new DocumentTools(ref oTools);
@@ -962,7 +966,11 @@ namespace Document
             finally
             {
             }
-            File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckin.txt", "End Time : " + DateTime.Now.ToString() + "\r\n");
+            try
+            {
+                File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckin.txt", "End Time : " + DateTime.Now.ToString() + "\r\n");
+            }
+            catch { }
         }
 
         #endregion
