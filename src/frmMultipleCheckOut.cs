@@ -939,8 +939,8 @@ namespace Document
                             //We just need the file name from the image's original COUT_PATH, hence the code
                             if (bTxtEnteredYet && iCheckPathOverride == 0)
                             {
-                                txtCHKOutPath.Text = txtCHKOutPath.Text.ToString().Trim() + "\\" + Path.GetFileName(Dr["COUT_PATH"].ToString());
-                                if (Dr["COUT_PATH"].ToString() != txtCHKOutPath.Text)
+                                sTempPath = txtCHKOutPath.Text.ToString().Trim() + "\\" + Path.GetFileName(Dr["COUT_PATH"].ToString());
+                                if (Dr["COUT_PATH"].ToString() != sTempPath)
                                 {
                                     // Rows are only reported here. iDocObject counts them, and the
                                     // grid opens only when it is above 0.
@@ -1057,10 +1057,10 @@ namespace Document
                     // All later code in this method finds the table by this name.
                     foreach (DataRow Dr in oDS.Tables["DOC_DETAILS"].Rows)
                     {
-                        // This check runs over every row, checked or not, because unchecked rows
-                        // are only deleted after it. For example, " < D-1 > ,  < D-2 > , " becomes
+                        // Unchecked rows are skipped here, since they are only deleted after this
+                        // check. For example, " < D-1 > ,  < D-2 > , " becomes
                         // " < D-1 > ,  < D-2 >" once the trailing ", " is cut.
-                        if (Dr["COUT_PATH"].ToString().Equals(string.Empty))
+                        if (!Dr["ICHK"].ToString().Equals("0") && Dr["COUT_PATH"].ToString().Equals(string.Empty))
                         {
                             sErrSting = sErrSting + " < " + Dr["DOC_NO"].ToString() + " > , ";
                         }

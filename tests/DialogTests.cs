@@ -517,6 +517,34 @@ namespace Tests
             Assert.Equal(2, Directory.GetFiles(sFolder).Length);
         }
 
+        // A document the user unticked, with no check-out path, does not stop the check-out of the ticked one.
+        [Fact]
+        public void AnUntickedDocumentWithoutAPathLeavesTheOthersToBeCheckedOut()
+        {
+            Tools oTools = LoggedIn();
+            int iOne = AddDocument(oTools, "out3.txt", "one"), iTwo = AddDocument(oTools, "out4.txt", "two");
+            string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            List<int> lstDocs = new List<int> { iOne, iTwo };
+            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
+            When("frmMultipleCheckOut", oFrm =>
+            {
+                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
+                {
+                    bool bOne = Convert.ToInt32(oDr["IDOC_ID"]) == iOne;
+                    oDr["ICHK"] = bOne ? 1 : 0;
+                    oDr["COUT_PATH"] = bOne ? Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString()) : "";
+                }
+                Click(oFrm, "btnOK");
+                if (!oFrm.IsDisposed && oFrm.Visible) oFrm.Close();
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oCheckOut.ShowDialog();
+            oAnswer.Stop();
+            Assert.Equal("ADMIN", DocState(oTools, iOne)["COUT_BY"].ToString());
+            Assert.Equal("", DocState(oTools, iTwo)["COUT_BY"].ToString());
+        }
+
         [Fact]
         public void ExpressFetchListsTheFilesBesideTheMainFile()
         {
