@@ -185,10 +185,10 @@ namespace Document
                         {
                             // The grid table was built with one row per oDSFileDetails row, in the
                             // same order, so index i picks the matching document in both. The grid
-                            // rows are read by view row handle i, which lines up with table row i
-                            // only while the view keeps the table's order.
+                            // rows are read from table row i, so sorting or grouping the view does
+                            // not change which row is used.
                             oSelRows = oDSFileDetails.Tables[0].Select("IDOC_ID=" + oDSFileDetails.Tables[0].Rows[i]["IDOC_ID"].ToString());
-                            oRow = ((DevExpress.XtraGrid.Views.Grid.GridView)grdMultipleOpenForCommenting.DefaultView).GetDataRow(i);
+                            oRow = oDsGrid.Tables[0].Rows[i];
                             // A status is set only after a row has been processed. A second OK
                             // click therefore stops at the first selected row and returns 2, which
                             // closes the dialog instead of copying again.
@@ -207,7 +207,7 @@ namespace Document
                             {
                                 retVal = CopySpectorFilesToFolder(oSelRows, ref sErrMsg);
                             }
-                            oRow = ((DevExpress.XtraGrid.Views.Grid.GridView)grdMultipleOpenForCommenting.DefaultView).GetDataRow(i);
+                            oRow = oDsGrid.Tables[0].Rows[i];
                             if (retVal == 1)
                                 oRow["STATUS"] = "Copied Out Successfully.";
                             else
