@@ -261,7 +261,7 @@ namespace Document
             // LINK_TYPE_M
             // 
             resources.ApplyResources(this.LINK_TYPE_M, "LINK_TYPE_M");
-            this.LINK_TYPE_M.FieldName = "LINK_TYPE_M";
+            this.LINK_TYPE_M.FieldName = "LINK_TYPE";
             this.LINK_TYPE_M.Name = "LINK_TYPE_M";
             this.LINK_TYPE_M.OptionsColumn.AllowEdit = false;
             this.LINK_TYPE_M.OptionsColumn.AllowMove = false;
