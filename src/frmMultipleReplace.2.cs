@@ -612,10 +612,10 @@ namespace Document
                 dsRoutingTasks = oDstask.Clone();
                 dsOriginalRoutingTasks = oDstask.Copy();
 
-                // This filter is never read, because the loop below goes over Rows and not
-                // DefaultView; every row of oDS table 0 is visited.
+                // The loop below goes over the filtered view, so only rows of oDS table 0 that
+                // pass this filter are visited.
                 oDS.Tables[0].DefaultView.RowFilter = "ROUTING_REQ<>1 or ROUTING_REQ is null ";
-                foreach (DataRow dr in oDS.Tables[0].Rows)
+                foreach (DataRow dr in oDS.Tables[0].DefaultView.ToTable().Rows)
                 {
                     // The filter stays set on oDstask's default view after this method ends.
                     oDstask.Tables[0].DefaultView.RowFilter = "OBJECT_ID=" + dr["TASK_ID"];
@@ -641,9 +641,9 @@ namespace Document
                     foreach (DataRow dr in dsRoutingTasks.Tables[0].Rows)
                     {
                         iSourceStageId = 0;
-                        // Because of the Or, this matches every row that has a STAGE_ID, and the
+                        // This matches only rows whose STAGE_ID is set and above 0, and the
                         // first match wins.
-                        oDS.Tables[0].DefaultView.RowFilter = "(STAGE_ID is not null Or STAGE_ID>0) and TASK_ID =" + dr["TASK_ID"].ToString();
+                        oDS.Tables[0].DefaultView.RowFilter = "(STAGE_ID is not null And STAGE_ID>0) and TASK_ID =" + dr["TASK_ID"].ToString();
                         dtNodeID = oDS.Tables[0].DefaultView.ToTable();
                         //For getting node id.
                         if (dtNodeID.Rows.Count > 0)
