@@ -522,6 +522,7 @@ public partial class frmMultipleReplace : Form {
 			{
                 long lGenoKey = 0;
                 long.TryParse(dr["GENO_KEY"].ToString(), out lGenoKey);
+                iIncRevonReplaceVal = 0;
                 // GENO_KEY is parsed to a long before it goes into the SQL, so only digits reach
                 // the query. An unparsable key queries key 0.
                 rsSQL[0] = "*, select ISNULL(INC_REV_NO_ON_REPLACE,0) as INC_REV_NO_ON_REPLACE from DP_LEVEL_DOC WHERE GENO_KEY = " + lGenoKey.ToString(); 
@@ -641,6 +642,7 @@ public partial class frmMultipleReplace : Form {
                 {
                     long lGenoKey = 0;
                     long.TryParse(dr["GENO_KEY"].ToString(), out lGenoKey);
+                    iIncRevonReplaceVal = 0;
                     rsSQL[0] = "*, select ISNULL(INC_REV_NO_ON_REPLACE,0) as INC_REV_NO_ON_REPLACE from DP_LEVEL_DOC WHERE GENO_KEY = " + lGenoKey.ToString(); 
                     if (oTools.GetData(oTools.Native, rsSQL, ref  oDstask_Temp, ref rsErr) < 1) throw new Exception(rsErr);
                     if (oDstask_Temp != null && oDstask_Temp.Tables.Count > 0 && oDstask_Temp.Tables[0].Rows.Count > 0)
