@@ -596,7 +596,7 @@ namespace Document
                                                 DrRevNo = oDSCheckOut.Tables[1].Select("IDOC_ID=" + DrDoc[0]["IDOC_ID"]?.ToString());
                                             // An empty or null REVISION_REQUIRED is sent as 0,
                                             // meaning no revision is required.
-                                            if (DrRevNo != null && DrRevNo.Length > 0 && (DrRevNo[0]["REVISION_REQUIRED"] == DBNull.Value || DrRevNo[0]["REVISION_REQUIRED"].ToString() == ""))
+                                            if (DrRevNo == null || DrRevNo.Length == 0 || DrRevNo[0]["REVISION_REQUIRED"] == DBNull.Value || DrRevNo[0]["REVISION_REQUIRED"].ToString() == "")
                                                 oSchema.Tables[0].Rows[j]["REV_REQUIRED"] = 0;
                                             else
                                                 oSchema.Tables[0].Rows[j]["REV_REQUIRED"] = DrRevNo[0]["REVISION_REQUIRED"];
@@ -610,7 +610,7 @@ namespace Document
                                                 GetRevisionSeriesDetailsForDocument(iMrevSeriesId, ref dsMrevRules, ref sErr);
                                                 if (dsMrevRules != null && dsMrevRules.Tables.Count > 0 && dsMrevRules.Tables[0].Rows.Count > 0)
                                                 {
-                                                    if (DrDoc[0]["INT_REV_NO"] != null)
+                                                    if (!string.IsNullOrEmpty(DrDoc[0]["INT_REV_NO"]?.ToString()))
                                                     {
                                                         // When a user revision is required, the next
                                                         // revision is the series entry whose INTERNAL_REV_NO
@@ -669,6 +669,15 @@ namespace Document
                             // back. In that case the revision columns are left as they came from
                             // the grid.
                             iReturnCode = oNucDoc.Replace(ref oSchema, ref stRetVal);
+                            if (iReturnCode != Shared.NucleusEnumerators.ReturnCode_Nucleus.Success && oSchema != null && oSchema.Tables["INPUT_MAIN"] != null
+                                && oSchema.Tables["INPUT_MAIN"].Select("_PROCESS_STATUS_ = -1").Length == 0)
+                            {
+                                foreach (DataRow drFail in oSchema.Tables["INPUT_MAIN"].Rows)
+                                {
+                                    drFail["_PROCESS_STATUS_"] = -1;
+                                    drFail["_NUCLEUS_ERROR_MESSAGE_"] = stRetVal;
+                                }
+                            }
 
                             ShowProgress("Replace completed.");
 
