@@ -262,10 +262,10 @@ namespace Document
                         int.TryParse(oDsRevision.Tables[0].Rows[0]["INC_REV_NO_ON_REPLACE"].ToString(), out iUpdateValue);
                     }
 
-                    // A new revision is computed when the row has a series and value and
-                    // DOC_STATUS is 3, or when the level is flagged to increment on replace.
+                    // A new revision is computed when the row has a series, and either has a value
+                    // with DOC_STATUS 3 or the level is flagged to increment on replace.
                     // Convert.ToInt32 throws on an empty DOC_STATUS, which ends the whole pass.
-                    if ((dr["REV_SERIES_ID"].ToString() != string.Empty && dr["REV_NO_VALUE"].ToString() != string.Empty && Convert.ToInt32(dr["DOC_STATUS"].ToString()) == 3) || iUpdateValue == 1)
+                    if (dr["REV_SERIES_ID"].ToString() != string.Empty && ((dr["REV_NO_VALUE"].ToString() != string.Empty && Convert.ToInt32(dr["DOC_STATUS"].ToString()) == 3) || iUpdateValue == 1))
                     {
                         if (oDsRevisionSeriesMapping != null && oDsRevisionSeriesMapping.Tables.Count > 0 && oDsRevisionSeriesMapping.Tables[0].Rows.Count > 0)
                         {
@@ -742,14 +742,17 @@ namespace Document
                     ThreadStart tsBulkReplaceDocuments = delegate()
                     {
                         ReplaceOnNucleus(ref sErr);
+                        if (!IsDisposed && IsHandleCreated)
+                            BeginInvoke(new MethodInvoker(delegate()
+                            {
+                                if (sErr.Length <= 0) Close();
+                            }));
                     };
                     oThread = new Thread(tsBulkReplaceDocuments);
                     // The worker thread is set to STA before Start, which is the only point where
                     // the apartment can be set.
                     oThread.SetApartmentState(ApartmentState.STA);
                     oThread.Start();
-
-                    if (sErr.Length <= 0) Close();
                 }
             }
             catch (Exception ex)
