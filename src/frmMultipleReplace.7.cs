@@ -253,7 +253,7 @@ namespace Document
                         oDS.AcceptChanges();
                         // The advanced query may not return SUBMITTAL_FILE_ID, so it is added here
                         // before the grid binds.
-                        if (!oDS.Tables[0].Columns.Contains("SUBMITTAL_FILE_ID"))
+                        if (oDS.Tables.Count > 0 && !oDS.Tables[0].Columns.Contains("SUBMITTAL_FILE_ID"))
                         {
                             oDS.Tables[0].Columns.Add("SUBMITTAL_FILE_ID");
                         }
@@ -557,7 +557,7 @@ namespace Document
                                             oTools.GetData(oTools.Native, arrQry1, ref oDSSearch, ref sErrorResult);
                                             // No advanced matches ends the method without a
                                             // message and without touching the grid rows.
-                                            if (oDSSearch == null || oDSSearch.Tables.Count == 0 || oDSSearch.Tables[0].Rows.Count == 0)
+                                            if (oDSSearch == null || oDSSearch.Tables.Count == 0 || (oDSSearch.Tables.Count == 1 && oDSSearch.Tables[0].Rows.Count == 0))
                                             {
                                                 return;
                                             }
@@ -580,6 +580,10 @@ namespace Document
                                                 {
                                                     oDSSearch = new DataSet();
                                                     oDSSearch.Tables.Add(Table.Copy());
+                                                }
+                                                else
+                                                {
+                                                    return;
                                                 }
                                             }
                                             Cursor.Current = Cursors.Default;
