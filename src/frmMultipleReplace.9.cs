@@ -347,7 +347,7 @@ namespace Document
                             try
                             {
                                 // This pass drops a row when its IDOC_ID appears more than once,
-                                // and also while any row still has an empty REPLACE_FILE_NAME.
+                                // and also drops every row that still has an empty REPLACE_FILE_NAME.
                                 // Rows shift after each RemoveAt, and any exception here is
                                 // ignored by the empty catch, so some rows may remain.
                                 for (int iRow = 0; iRow < this.oDS.Tables[0].Rows.Count; iRow++)
@@ -361,7 +361,8 @@ namespace Document
                                     drResults = this.oDS.Tables[0].Select("REPLACE_FILE_NAME=''");
                                     if (drResults.Length != 0)
                                     {
-                                        this.oDS.Tables[0].Rows.RemoveAt(iRow);
+                                        foreach (DataRow drEmpty in drResults)
+                                            this.oDS.Tables[0].Rows.Remove(drEmpty);
                                         this.oDS.Tables[0].AcceptChanges();
                                     }
                                 }
