@@ -117,7 +117,7 @@ namespace Document
         }
         #region Implementing Tool tip Usage
         /// <summary>
-        /// Builds the attachment tooltip for the grid. Only a row indicator hit whose column is
+        /// Builds the attachment tooltip for the grid. Only a row cell hit whose column is
         /// gcAttachments gets a tooltip; every other spot keeps the default.
         /// </summary>
         private void toolTipController1_GetActiveObjectInfo(object sender, DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventArgs e)
@@ -135,7 +135,7 @@ namespace Document
                     // GridView is handled.
                     if (view == null) return;
                     GridHitInfo hi = view.CalcHitInfo(e.ControlMousePosition);
-                    if (hi.HitTest == GridHitTest.RowIndicator)
+                    if (hi.HitTest == GridHitTest.RowCell)
                     {
                         if (hi.Column == gcAttachments)
                         {
