@@ -693,7 +693,7 @@ namespace Document
                 }
                 sFld = "ORDER_NO";
                 oGrdMyDoc = grdMyDoc;
-                int iDocId = Convert.ToInt32(oColumnView.GetDataRow(oColumnView.GetRowHandle(oColumnView.GetSelectedRows()[0]))["IDOC_ID"].ToString());
+                int iDocId = Convert.ToInt32(oColumnView.GetDataRow(oColumnView.GetSelectedRows()[0])["IDOC_ID"].ToString());
                 // CheckIn_CheckOut handles its own errors, so the search state is cleared and the
                 // list is redisplayed even when the operation fails.
                 CheckIn_CheckOut(iDocId);
@@ -823,7 +823,7 @@ namespace Document
                     MessageBox.Show(oTools.GetMessage(MsgManager.GetMessage("M_3229"), 2400023, true), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                int iDocId = Convert.ToInt32(oColumnView.GetDataRow(oColumnView.GetRowHandle(oColumnView.GetSelectedRows()[0]))["IDOC_ID"].ToString());
+                int iDocId = Convert.ToInt32(oColumnView.GetDataRow(oColumnView.GetSelectedRows()[0])["IDOC_ID"].ToString());
                 CopyMainDocument(iDocId);
             }
             catch (Exception ex)

@@ -768,6 +768,40 @@ namespace Tests
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
+        // My documents sorted by document id: Check out takes the selected row's document, not the one at that place in the unsorted list.
+        [Fact]
+        public void CheckOutFromMyDocumentsSortedChecksOutTheSelectedDocument()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = { AddDocument(oTools, NewNo()), AddDocument(oTools, NewNo()) };
+            int iPicked = 0;
+            WithMainWindow(oTools, oMain =>
+            {
+                if (iPicked != 0) return true;
+                frmMyDocumentWorkspace oMyDocs = oMain.OpenMyDocuments();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oMyDocs, "gridView1");
+                Func<int, int> fnDoc = h => Convert.ToInt32(oView.GetDataRow(h)["IDOC_ID"]);
+                if (aiDocs.Any(d => !Enumerable.Range(0, oView.DataRowCount).Any(h => fnDoc(h) == d))) return false;
+                // a sort under which one of the two stands at a place that holds another document in the unsorted list
+                foreach (var eOrder in new[] { DevExpress.Data.ColumnSortOrder.Ascending, DevExpress.Data.ColumnSortOrder.Descending })
+                {
+                    oView.Columns["IDOC_ID"].SortOrder = eOrder;
+                    int iHandle = Enumerable.Range(0, oView.DataRowCount).Where(h => aiDocs.Contains(fnDoc(h)) && oView.GetRowHandle(h) >= 0 && oView.GetRowHandle(h) != h).DefaultIfEmpty(-1).First();
+                    if (iHandle < 0) continue;
+                    iPicked = fnDoc(iHandle);
+                    oView.ClearSelection();
+                    oView.FocusedRowHandle = iHandle;
+                    oView.SelectRow(iHandle);
+                    ((ToolStripItem)Field(oMyDocs, "CheckoutMydoc")).PerformClick();
+                    break;
+                }
+                return true;
+            });
+            Assert.NotEqual(0, iPicked);
+            Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM FILE_INDEX FI JOIN DOC_INFO DI ON DI.FILE_ID = FI.FILE_ID WHERE FI.COUT_BY = 'ADMIN' AND DI.IDOC_ID IN (" + string.Join(", ", aiDocs) + ")"));
+            Assert.Equal("ADMIN", Value(oTools, "SELECT COALESCE(FI.COUT_BY, '') FROM FILE_INDEX FI JOIN DOC_INFO DI ON DI.FILE_ID = FI.FILE_ID WHERE DI.IDOC_ID = " + iPicked), true);
+        }
+
         // My documents with the preview on and a document selected below the top row: Refresh focuses the top row and the preview pane shows its document.
         [Fact]
         public void MyDocumentsPreviewShowsTheRowFocusedAfterRefresh()
