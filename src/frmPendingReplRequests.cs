@@ -9,6 +9,7 @@ using Shared;
 using Utilities;
 using System.IO;
 using System.Reflection;
+using System.Globalization;
 
 namespace Document
 {
@@ -716,7 +717,7 @@ namespace Document
                 // The range is compared by calendar date on both ends, so a request accessed at
                 // any time on the "to" day is included. The same filter is repeated in every UNION
                 // branch below, so a change to one branch's filter must be made in all five.
-                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd") + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd") + "' AS DATE) ");
+                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) ");
                 // UNION, not UNION ALL, so rows that are identical in every column appear once.
                 strBSql.Append("UNION ");
                 strBSql.Append("SELECT 0 as SLNO,'' as REPLICATION_STATUS,'' as ERROR_DETAILS, DI.DOC_NO,DI.DOC_DESCRIPTION, ");
@@ -740,7 +741,7 @@ namespace Document
                 strBSql.Append("SERVER_MST_ORIGINAL.DISABLED = 0 AND SERVER_MST_TARGET.DISABLED = 0 AND ");
                 strBSql.Append("SERVER_MST_TARGET.ALLOW_REPLICATION = 1 AND SERVER_MST_ORIGINAL.ALLOW_REPLICATION = 1 ");
                 strBSql.Append("AND (Isnull(file_replica.status, 0) <> 2 or isnull(file_replica.vault_path, '') ='' )  ");
-                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd") + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd") + "' AS DATE) ");
+                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) ");
                 strBSql.Append("UNION ");
                 strBSql.Append("SELECT 0 as SLNO,'' as REPLICATION_STATUS,'' as ERROR_DETAILS, DI.DOC_NO,DI.DOC_DESCRIPTION, 'Referenced Documents' as DOCUMENT_TYPE, ");
                 strBSql.Append("DI.REV_NO_VALUE ,CAST(DI.VERSION_NO AS VARCHAR(50))AS VERSION_NO,DI.CREATED_ON,DI.LAST_EDITED_ON, DI.SHEET_NO,DI.NO_OF_SHEETS,");
@@ -759,7 +760,7 @@ namespace Document
                 strBSql.Append("SERVER_MST_ORIGINAL.DISABLED = 0 AND SERVER_MST_TARGET.DISABLED = 0 AND ");
                 strBSql.Append("SERVER_MST_TARGET.ALLOW_REPLICATION = 1 AND SERVER_MST_ORIGINAL.ALLOW_REPLICATION = 1 ");
                 strBSql.Append("AND (Isnull(file_replica.status, 0) <> 2 or isnull(file_replica.vault_path, '') ='' ) ");
-                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd") + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd") + "' AS DATE) ");
+                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) ");
                 strBSql.Append("UNION ");
                 // The aliases here, such as 'Document Number', are ignored by UNION; these values
                 // still land in DOC_NO, DOC_DESCRIPTION, REV_NO_VALUE and VERSION_NO by position.
@@ -774,7 +775,7 @@ namespace Document
                 strBSql.Append("INNER JOIN ( select DI.FILE_ID, DI.TEMPLATE_ID, DI.TEMPLATE_NAME, di.LAST_EDITED_ON FROM TEMPLATE_HDR DI  ) DI ON FILE_REPLICA.FILE_ID = DI.FILE_ID ");
                 strBSql.Append("WHERE ISNULL(FILE_REPLICA.VAULT_PATH,'')='' AND SERVER_MST_ORIGINAL.DISABLED = 0 AND SERVER_MST_TARGET.DISABLED = 0");
                 strBSql.Append("AND SERVER_MST_TARGET.ALLOW_REPLICATION = 1 AND SERVER_MST_ORIGINAL.ALLOW_REPLICATION = 1 AND (Isnull(file_replica.status, 0) <> 2 or isnull(file_replica.vault_path, '') ='' ) ");
-                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd") + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd") + "' AS DATE) ");
+                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) ");
                 strBSql.Append("UNION ");
                 strBSql.Append("SELECT 0 as SLNO,'' as REPLICATION_STATUS,'' as ERROR_DETAILS,DI.WF_NAME as 'Document Number', ");
                 strBSql.Append("DI.WF_NAME as 'Document Description','Workflow' as 'DOCUMENT_TYPE','' as 'Revision Number','' as 'Version Number', ");
@@ -787,7 +788,7 @@ namespace Document
                 strBSql.Append("INNER JOIN (  select DIA.FILE_ID, DI.WF_ID, DI.WF_NAME, di.LAST_EDITED_ON FROM WF_MST DI  INNER JOIN DOC_INFO_ASSO DIA ON DI.WF_ID = DIA.LINK_OBJECT_ID AND DIA.ASSOCIATION_TYPE=8  ) DI ON FILE_REPLICA.FILE_ID = DI.FILE_ID ");
                 strBSql.Append("WHERE ISNULL(FILE_REPLICA.VAULT_PATH,'')='' AND SERVER_MST_ORIGINAL.DISABLED = 0 AND SERVER_MST_TARGET.DISABLED = 0 AND SERVER_MST_TARGET.ALLOW_REPLICATION = 1 ");
                 strBSql.Append("AND SERVER_MST_ORIGINAL.ALLOW_REPLICATION = 1 AND (Isnull(file_replica.status, 0) <> 2 or isnull(file_replica.vault_path, '') ='' ) ");
-                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd") + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd") + "' AS DATE) ");
+                strBSql.Append("AND CAST(file_replica.LAST_ACCESSED  AS DATE ) BETWEEN CAST( N'" + dtFromDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) AND CAST( N'" + dtToDate.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "' AS DATE) ");
                 
                 sSql = new string[1];
                 if (strBSql.Length > 0)
