@@ -249,7 +249,7 @@ namespace Document
 					{
 						// Select the number of copies from oDsDocumentList DataSet				
 						string sSelectCondition = "IDOC_ID = " + Convert.ToInt32(drPrintRequest["IDOC_ID"].ToString ()).ToString(CultureInfo.InvariantCulture) + " AND REVISION_NO = " + 
-							Convert.ToInt32(drPrintRequest["REVISION_NO"].ToString()).ToString(CultureInfo.InvariantCulture) ;
+							Convert.ToInt32(drPrintRequest["INT_REV_NO"].ToString()).ToString(CultureInfo.InvariantCulture) ;
 						DataRow [] drSelectedDoc = oDsDocumentList.Tables[0].Select (sSelectCondition);
 						drPrintRequest["NUMBER_OF_COPIES"]= Convert.ToInt32(drSelectedDoc[0]["NUMBER_OF_COPIES"].ToString());					
 					}

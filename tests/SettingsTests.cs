@@ -208,6 +208,35 @@ namespace Tests
             Assert.Equal(2, Convert.ToInt32(Scalar(oTools, "SELECT COPIES FROM PRINT_MANAGER WHERE PRINT_STATUS = 0 AND IDOC_ID = " + iDocId)));
         }
 
+        // A request for several documents at once (the bulk dialog) keeps the copies asked for each document.
+        [Fact]
+        public void BulkPrintRequestIsStoredWithTheCopiesAsked()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = NewDocument(oTools, "A"), iFileId = 0;
+            string sErr = "";
+            Assert.Equal(1, oTools.GetNextID("NEXT_FILE_ID", "SYS_COUNTERS", ref iFileId, ref sErr));
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE) VALUES (@f, 'plan.txt', '.TXT')", "f", iFileId);
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @id", "f", iFileId, "id", iDocId);
+            TestDb.Execute("UPDATE SYS_CONFIG SET PR_DEFAULT_COPIES = 1, PR_MAX_COPIES = 3, PR_MAX_OPEN_REQ = 100000");
+            TestDb.Execute("INSERT INTO PRINT_PURPOSE_MSTR (PURPOSE_ID, PURPOSE_DESC) SELECT 1, 'For review' WHERE NOT EXISTS (SELECT 1 FROM PRINT_PURPOSE_MSTR)");
+            DataSet oDsList = new DataSet();
+            DataTable oDt = oDsList.Tables.Add();
+            oDt.Columns.Add("IDOC_ID", typeof(int));
+            oDt.Columns.Add("REVISION_NO", typeof(int));
+            oDt.Columns.Add("NUMBER_OF_COPIES", typeof(int));
+            oDt.Rows.Add(iDocId, 0, 2);
+            using (OnModal(oFrm =>
+            {
+                Find<ComboBox>(oFrm, "cboPrintPurpose").SelectedIndex = 0;
+                Find<TextBox>(oFrm, "txtComments").Text = "for the site";
+                oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnSend").PerformClick()));
+                return true;
+            }))
+                Assert.Equal(1, new PrintManager(ref oTools).SendPrintRequest(oDsList, ref sErr));
+            Assert.Equal(2, Convert.ToInt32(Scalar(oTools, "SELECT COPIES FROM PRINT_MANAGER WHERE PRINT_STATUS = 0 AND IDOC_ID = " + iDocId)));
+        }
+
         [Fact]
         public void WhereUsedListsTheTaskTheDocumentIsLinkedTo()
         {
