@@ -315,7 +315,7 @@ namespace Document
                                         drFile["DOC_NO"] = drDocCurRow["DOC_NO"];
                                         drFile["DOC_DESC"] = drDocCurRow["DOC_DESC"];
                                         drFile["REV_SERIES_ID"] = drDocCurRow["REV_SERIES_ID"];
-                                        if (drDocCurRow["SHEET_SIZE"] == DBNull.Value) drFile["SHEET_SIZE"] = drDocCurRow["SHEET_SIZE"];
+                                        if (drDocCurRow["SHEET_SIZE"] != DBNull.Value) drFile["SHEET_SIZE"] = drDocCurRow["SHEET_SIZE"];
                                         drFile["GENO_NAME"] = drDocCurRow["GENO_NAME"];
                                         drFile["GENO_KEY"] = drDocCurRow["GENO_KEY"];
                                         if (drDocCurRow["PART_ID"].ToString().Length > 0)
