@@ -124,13 +124,13 @@ namespace Document
                             int iCurrentPartId = 0, iIDocID = 0, icurrentRevisionNumber = 0;
                             string[] oStrRevCons = new string[1];
 
-                            // iIDocID and icurrentRevisionNumber are declared outside the loop and
+                            // iIDocID and icurrentRevisionNumber are reset to 0 for each row and
                             // are only overwritten when the cell is non-empty. A row with a blank
-                            // IDOC_ID or REVISION_NO therefore reuses the value from the previous
-                            // row. Example: row 1 has IDOC_ID 12 and row 2 is blank, so row 2 is
-                            // linked to document 12.
+                            // IDOC_ID is therefore not linked to any document.
                             foreach (DataRow oDr in oDrArr)
                             {
+                                iIDocID = 0;
+                                icurrentRevisionNumber = 0;
                                 if (oDr["IDOC_ID"].ToString() != string.Empty)
                                     iIDocID = Convert.ToInt32(oDr["IDOC_ID"].ToString());
                                 if (oDr["REVISION_NO"].ToString() != string.Empty)
@@ -141,12 +141,13 @@ namespace Document
                                 iCurrentPartId = Convert.ToInt32(oDr["PART_ID"].ToString());
                                 if (iIDocID > 0 && iCurrentPartId > 0)
                                 {
-                                    // A failed insert only records the message and the loop
-                                    // continues. The build still proceeds and can commit.
+                                    // A failed insert records the message and leaves the try
+                                    // block, so the transaction is rolled back.
                                     iRetStat = oBom.InsertPartDocuments(iCurrentPartId, iIDocID, icurrentRevisionNumber, ref messageInfo);
                                     if (iRetStat != 1)
                                     {
                                         sMessage = "Failed to Insert Part Documents. ERROR:" + messageInfo;
+                                        goto EndFunction;
                                     }
                                 }
                             }
