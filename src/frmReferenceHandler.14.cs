@@ -136,7 +136,7 @@ namespace Document
                                         xtlXrefs.Selection[0]["DOC_DESC"] = dsSearchPartNo.Tables[0].Rows[0]["PART_DESC"].ToString();
 
                                     }
-                                    else if (iDocNoEqualPartNoGenoCode == 1)
+                                    else if (iDocNoEqualPartNoGenoCode == 1 && objDsDocNoEqualPartNo.Tables.Count > 1 && objDsDocNoEqualPartNo.Tables[1].Rows.Count > 0)
                                     {
                                         //Check for GenoCode
                                         rowxref["DOC_NO"] = dsSearchPartNo.Tables[0].Rows[0]["PART_NO"].ToString() + objDsDocNoEqualPartNo.Tables[1].Rows[0]["LEVEL_CODE"].ToString();
