@@ -704,7 +704,7 @@ namespace Document
                                             // The part number of the main file is also given to a
                                             // draft (.dft) file whose parent is the main file.
                                             // Only the first such draft is updated.
-                                            arrDr = oDs.Tables["FILES"].Select("PARENT_FILE ='" + Path.GetFileName(txtMainFilename.Text.ToString()) + "' AND FILE_NAME LIKE '%.dft'");
+                                            arrDr = oDs.Tables["FILES"].Select("PARENT_FILE ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text.ToString())) + "' AND FILE_NAME LIKE '%.dft'");
                                             if (arrDr.Length != 0)
                                             {
                                                 arrDr[0]["PART_NO"] = dr["PART_NO"];
