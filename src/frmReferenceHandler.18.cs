@@ -218,11 +218,11 @@ namespace Document
 						iRevNo = System.Convert.ToInt32(oDsRevisionSeriesMapping.Tables[0].Rows[0]["INTERNAL_REV_NO"]);
 
 						// This condition must match the query choice above. The order query names
-						// the column REV_SERIES_ID, while the level query names it
+						// the column DOC_REV_SERIES_ID, while the level query names it
 						// REVISION_SERIES_ID.
 						if (iOrderID > -2 && iOrderRev == 0)
 						{
-							iRevId = System.Convert.ToInt32(oDsRevisionSeriesMapping.Tables[0].Rows[0]["REV_SERIES_ID"]);
+							iRevId = System.Convert.ToInt32(oDsRevisionSeriesMapping.Tables[0].Rows[0]["DOC_REV_SERIES_ID"]);
 						}
 						else
 						{
@@ -344,7 +344,9 @@ namespace Document
 							}
 						}
 						catch
-						{ }
+						{
+							throw;
+						}
 					}
 					else
 					{
