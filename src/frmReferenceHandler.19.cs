@@ -96,7 +96,7 @@ namespace Document
                 // The column under the pointer at release decides which pair is written: genealogy
                 // on GENO_NAME, part on PART_NO. The source row is written too, with its own
                 // value.
-                if (oDsDrag != null && oDsDrag.Tables.Count > 0 && oDsDrag.Tables[0].Rows.Count > 0 && hit.Column.FieldName == "GENO_NAME")
+                if (oDsDrag != null && oDsDrag.Tables.Count > 0 && oDsDrag.Tables[0].Rows.Count > 0 && hit.Column?.FieldName == "GENO_NAME")
                 {
                     foreach (DataRow dr in oDsDrag.Tables[0].Rows)
                     {
@@ -108,13 +108,18 @@ namespace Document
                     // Clearing the drag set ends the drag, so later mouse moves add nothing.
                     oDsDrag = null;
                 }
-                else if (oDsDrag != null && oDsDrag.Tables.Count > 0 && oDsDrag.Tables[0].Rows.Count > 0 && hit.Column.FieldName == "PART_NO")
+                else if (oDsDrag != null && oDsDrag.Tables.Count > 0 && oDsDrag.Tables[0].Rows.Count > 0 && hit.Column?.FieldName == "PART_NO")
                 {
                     foreach (DataRow dr in oDsDrag.Tables[0].Rows)
                     {
                         oDsXrefs.Tables["XREFVIEW"].Select("SL_NO = '" + dr["SL_NO"].ToString() + "'")[0]["PART_NO"] = dr["PART_NO"];
                         oDsXrefs.Tables["XREFVIEW"].Select("SL_NO = '" + dr["SL_NO"].ToString() + "'")[0]["PART_ID"] = dr["PART_ID"];
                     }
+                    oDsDrag = null;
+                }
+                else
+                {
+                    // A release anywhere else ends the drag without writing anything.
                     oDsDrag = null;
                 }
             }
