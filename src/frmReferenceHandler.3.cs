@@ -722,9 +722,8 @@ namespace Document
                 iLocalSLNo = Convert.ToInt32(dv[0]["SL_NO"].ToString()) + 1;
 
                 int iLevelNumber = 0;
-                // The level is taken from the row with the highest key, not from the selected
-                // node.
-                Int32.TryParse(dv[0]["LEVEL_NUMBER"].ToString(), out iLevelNumber);
+                // The level is taken from the selected node.
+                Int32.TryParse(dr["LEVEL_NUMBER"].ToString(), out iLevelNumber);
 				sMainFilePath = oDsWREnchDet.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString();
 
 				if (oDsXrefs.Tables["XREFVIEW"].Rows.Count > 0)
@@ -900,7 +899,7 @@ namespace Document
                 xtlXrefs.DataSource = oDsXrefs.Tables["XREFVIEW"].DefaultView;
 
 				xtlXrefs.KeyFieldName = "SL_No";
-                xtlXrefs.ParentFieldName = "SL_No";
+                xtlXrefs.ParentFieldName = "PARENT_SL_NO";
                 xtlXrefs.ClearSorting();
                 xtlXrefs.Columns["IS_COUT"].SortOrder = System.Windows.Forms.SortOrder.Ascending;
                 xtlXrefs.RefreshDataSource();
