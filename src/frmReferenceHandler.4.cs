@@ -389,7 +389,7 @@ namespace Document
                     // puts rows that are not checked out first.
                     xtlXrefs.DataSource = oDsXrefs.Tables["XREFVIEW"].DefaultView;
                     xtlXrefs.KeyFieldName = "SL_No";
-                    xtlXrefs.ParentFieldName = "SL_No";
+                    xtlXrefs.ParentFieldName = "PARENT_SL_NO";
 
                     xtlXrefs.ClearSorting();
                     xtlXrefs.Columns["IS_COUT"].SortOrder = SortOrder.Ascending;
