@@ -265,6 +265,8 @@ namespace Document
                 "' and FILE_TYPE=   N'" + oTools.CompileSQL(sFileExtension) + "'";
 
                 iFetchModeStatus = oTools.GetData(oTools.Native, sFetchModeSQLs, ref oFetchModeData, ref sMsg);
+                // Start every add with an empty child detail set, whether or not a user fetch setting exists.
+                if (oDsXrefDetailsChld != null) oDsXrefDetailsChld = oDsXrefDetailsChld.Clone();
 
                 // A user-specific fetch setting for this file type overrides the load mode chosen
                 // above. Its FETCH_OPTION goes to iFetchOption, a separate field from
