@@ -352,10 +352,9 @@ namespace Document
                                 iRetValue = GetMicrostationFiles();
                             }
 
-                            // This is a separate if, not an else. In express mode with link
-                            // application 2, 3 or 4, the native reader runs as well and its result
-                            // replaces the express result.
-                            if (iLinkApplication == 2 || iLinkApplication == 4)
+                            // Link applications 2, 3 and 4 use their native readers only when the
+                            // fetch mode is not express.
+                            else if (iLinkApplication == 2 || iLinkApplication == 4)
                             {
                                 if (iNativeAppId == (int)Enumerators.NativeApplication.SE)
                                     iRetValue = GetSolidEdgeFiles(ref oDsXrefs);

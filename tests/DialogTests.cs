@@ -566,6 +566,28 @@ namespace Tests
         }
 
         [Fact]
+        public void ExpressFetchOfASolidWorksTypeListsTheFilesBesideTheMainFile()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            TestDb.Execute("UPDATE DOC_LINK_TYPES SET ASSOCIATED_APPLICATION = 3 WHERE EXTENSION = '.XRF'");
+            List<string> lstFiles = new List<string>();
+            When("frmReferenceHandler", oFrm =>
+            {
+                // enabled again as the shell's watcher does once the program is idle (HiddenDialogs)
+                oFrm.Enabled = true;
+                foreach (DataRow oDr in ((frmReferenceHandler)oFrm).oDsXrefs.Tables["FILES"].Rows) lstFiles.Add(oDr["FILE_NAME"].ToString());
+                Click(oFrm, "btnCancel");
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            bool bClear = false;
+            string sErr = "";
+            new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true);
+            oAnswer.Stop();
+            Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
+        }
+
+        [Fact]
         public void DocumentNumberIsGeneratedFromTheNumberingDialog()
         {
             Tools oTools = LoggedIn();
