@@ -518,7 +518,7 @@ namespace Document
                             if (iCheck > 0)
                             {
                                 string sRootFile_lvl = this.oDsXrefs.Tables["FILES"].Select("SL_NO = " +
-                                               Convert.ToInt32(drXrefs["PARENT_SL_NO"].ToString()).ToString())[0]["FILE_NAME"].ToString();
+                                               Convert.ToInt32(dr["PARENT_SL_NO"].ToString()).ToString())[0]["FILE_NAME"].ToString();
 
                                 string sChildFile_lvl = this.oDsXrefs.Tables["FILES"].Select("SL_NO = " +
                                                 Convert.ToInt32(drXrefs["CHILD_SL_NO"].ToString()).ToString())[0]["FILE_NAME"].ToString();
@@ -696,8 +696,8 @@ namespace Document
             {
 
                 sMain = sMainFile;
-                // The loop runs once for each pair in the table. sMain is reassigned inside it, so
-                // each later pass looks up the parents of the last MAIN it visited.
+                // The loop body runs a single pass: it looks up the recorded parents of sMain once,
+                // checks each of them and searches each one recursively.
                 for (int i = 0, iMax = Tools.oDtCircularRef.Rows.Count; i < iMax; i++)
                 {
                     DataRow[] dr = Tools.oDtCircularRef.Select("CHILDXREF = '" + oTools.CompileSQL(sMain) + "'");
@@ -721,6 +721,7 @@ namespace Document
                             }
                         }                       
                     }
+                    break;
                 }
                 return status;
             }
