@@ -548,10 +548,10 @@ namespace Document
                                 // moves on to the next row.
                                 if (CheckIfAdopted(IDOC_ID, out adoptedChild))
                                 {
-                                    // Only a count of exactly 1 leaves the child out of the
-                                    // removal list. Any other count queues it. For example, 0 is
-                                    // queued, 1 is skipped and 2 is queued.
-                                    if (adoptedChild != 1)
+                                    // The main document is not stored yet, so any count means
+                                    // other documents link the child and it is left out of the
+                                    // removal list. For example, 0 is queued, 1 and 2 are skipped.
+                                    if (adoptedChild < 1)
                                     {
                                         DataRow childRow = oDtChildsToDelete.NewRow();
                                         childRow["docID"] = IDOC_ID;
