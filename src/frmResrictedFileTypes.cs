@@ -242,6 +242,8 @@ namespace Document
                     }
                     MessageBox.Show(WMsg.MsgManager.GetMessage("M_1746"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
+                else
+                    throw new Exception(errMsg);
             }
             catch (Exception erRemove)
             {
@@ -292,7 +294,7 @@ namespace Document
                 sSQL = null;
                 ssErrStr = null;
             }
-            return 1;
+            return -1;
         }
 
         private void btnClose_Click(object sender, EventArgs e)
