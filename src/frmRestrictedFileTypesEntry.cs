@@ -138,6 +138,10 @@ namespace Document
                             MessageBox.Show(WMsg.MsgManager.GetMessage("M_119"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		                    Close();
                         }
+                        else
+                        {
+                            throw new Exception(sErr);
+                        }
                     }
                 }
                 else
@@ -176,6 +180,10 @@ namespace Document
                     {
                         MessageBox.Show(WMsg.MsgManager.GetMessage("M_4372"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		                Close();
+                    }
+                    else
+                    {
+                        throw new Exception(sErr);
                     }
                 }
 
