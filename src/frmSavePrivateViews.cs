@@ -85,13 +85,14 @@ namespace Document
 
         /// <summary>
         /// Order: validate the name, reject duplicates, copy the file, add it to the document
-        /// store, insert the row, then reset TYPE. Any failure after the file is added removes it
-        /// again in the handler.
+        /// store, insert the row, then reset TYPE. Any failure after the file is added and before
+        /// the row is inserted removes it again in the handler.
         /// </summary>
         private void btnSave_Click(object sender, System.EventArgs e)
         {
             Int32 iReturn = 1;
             iFileID = 0;
+            bool bViewInserted = false;
             string sReplacString = "";
             string sTempPath = "";
             string sInvalidChar = "";
@@ -171,6 +172,7 @@ namespace Document
                    " " + iFileID.ToString() + ", " + iCallFrom.ToString() + ",  N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "')";
                 iReturn = oTools.ExecuteSQL(oTools.Native, sSQL, ref sParam, ref sInvalidChar);
                 if (iReturn != 1) throw new Exception(sInvalidChar);
+                bViewInserted = true;
 
                 // This message is shown before the TYPE update below runs.
                 System.Windows.Forms.MessageBox.Show(oTools.GetMessage("View saved successfully.", 2100078, true),
@@ -221,8 +223,9 @@ namespace Document
                 //if file already get saved, i it fails in between, remove file
                 try 
                 {
-                    // A FILE_ID of 0 means nothing was added yet, so nothing is removed.
-                    if (iFileID > 0) oDoc.Remove_File(iFileID, ref sInvalidChar);
+                    // A FILE_ID of 0 means nothing was added yet, so nothing is removed. Once the
+                    // row is inserted, the file is kept because the row refers to it.
+                    if (iFileID > 0 && !bViewInserted) oDoc.Remove_File(iFileID, ref sInvalidChar);
                 }
                 catch { }
                 System.Windows.Forms.MessageBox.Show(oTools.GetMessage("Failed to save view.", 2100078, true) + "\n\n" + ex.Message, oTools.ApplicationName,
