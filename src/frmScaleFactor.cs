@@ -180,7 +180,7 @@ namespace Document
                                  nRetVal = -1;
                                  // The WHERE uses the key from the edited row, not the text box,
                                  // so the dot added above never changes which row is updated.
-                                 ssql[0] = "update CONFIG_PRINT_PAPERSIZE set  UNITS=" + Convert.ToDouble(txtScaleFactor.Text).ToString() + ",PER_MILLIMETER=" + Convert.ToDouble(txtUnitsPer.Text).ToString() +" , PEN_ID = "+ cboPensettings.SelectedValue.ToString() +
+                                 ssql[0] = "update CONFIG_PRINT_PAPERSIZE set  UNITS=" + Convert.ToDouble(txtScaleFactor.Text).ToString(CultureInfo.InvariantCulture) + ",PER_MILLIMETER=" + Convert.ToDouble(txtUnitsPer.Text).ToString(CultureInfo.InvariantCulture) +" , PEN_ID = "+ cboPensettings.SelectedValue.ToString() +
                                  " where SHEET_SIZE = " + oRowEdit["SHEET_SIZE"]?.ToString() + " AND  FILE_TYPE =  N'" + oTools.CompileSQL(oRowEdit["FILE_TYPE"].ToString().Trim()) + "'";
                                  nRetVal = oTools.ExecuteSQL("NATIVE", ssql, ref sErrorMsg, ref sprError);
                                 

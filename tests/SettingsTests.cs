@@ -664,6 +664,51 @@ namespace Tests
         }
 
         [Fact]
+        public void ScaleFactorEditedUnderADecimalCommaIsStored()
+        {
+            Tools oTools = LoggedIn();
+            string sFileType = ".E" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            TestDb.Execute("INSERT INTO CONFIG_PRINT_PAPERSIZE (SHEET_SIZE, UNITS, PER_MILLIMETER, FILE_TYPE, PEN_ID) VALUES (1, 1, 1, @f, 0)", "f", sFileType);
+            System.Globalization.CultureInfo oCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            int iStep = 0;
+            try
+            {
+                // the user's row is double-clicked in the list and its scale factor typed as 2,5
+                using (OnModal(oFrm =>
+                {
+                    if (oFrm is frmViewerDefaults && iStep == 0)
+                    {
+                        iStep = 1;
+                        DevExpress.XtraGrid.GridControl grdScale = Find<DevExpress.XtraGrid.GridControl>(oFrm, "grdscalefactors");
+                        var gvScale = (DevExpress.XtraGrid.Views.Grid.GridView)grdScale.MainView;
+                        gvScale.ClearSelection();
+                        for (int h = 0; h < gvScale.RowCount; h++)
+                            if (gvScale.GetDataRow(h)["FILE_TYPE"].ToString() == sFileType) gvScale.SelectRow(h);
+                        oFrm.BeginInvoke((Action)(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grdScale, new object[] { EventArgs.Empty })));
+                        return false;
+                    }
+                    if (oFrm is frmScaleFactor && iStep == 1)
+                    {
+                        iStep = 2;
+                        Find<TextBox>(oFrm, "txtScaleFactor").Text = "2,5";
+                        oFrm.BeginInvoke((Action)(() => Find<Button>(oFrm, "btnSave").PerformClick()));
+                        return false;
+                    }
+                    if (iStep == 2 && oFrm is frmScaleFactor) { oFrm.DialogResult = DialogResult.Cancel; return false; }
+                    if (iStep == 2 && oFrm is frmViewerDefaults) { oFrm.DialogResult = DialogResult.Cancel; return true; }
+                    return false;
+                }))
+                    MenuItem(oTools, "&Viewer Defaults...").PerformClick();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = oCulture;
+            }
+            Assert.Equal(2.5m, Convert.ToDecimal(Scalar(oTools, "SELECT UNITS FROM CONFIG_PRINT_PAPERSIZE WHERE FILE_TYPE = '" + sFileType + "'")));
+        }
+
+        [Fact]
         public void ScaleFactorOfTwoAndAHalfIsStoredAsGiven()
         {
             Tools oTools = LoggedIn();
