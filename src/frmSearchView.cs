@@ -541,6 +541,7 @@ namespace Document
         {
             int iReturn = -1;
             int fileId = 0;
+            bool bLayoutCopied = false;
             string sErrMsg = string.Empty;
             string fileName = string.Empty;
             Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
@@ -606,6 +607,7 @@ namespace Document
                 // is not changed.
                 fileName = oTools.CompileSQL(fileName);
                 File.Copy(sCurrentSearchGridViewFilePath, fileName, true);
+                bLayoutCopied = true;
 
                 
                 iReturn = oDocTools.Replace_File(fileId, fileName, ref sErrMsg);
@@ -622,8 +624,8 @@ namespace Document
             {
                 try
                 {
-                    if (fileId > 0)
-                        oDocTools.Remove_File(fileId,ref sErrMsg);
+                    if (fileId > 0 && bLayoutCopied && File.Exists(fileName))
+                        File.Delete(fileName);
                 }
                 catch { }
 
