@@ -620,7 +620,7 @@ namespace Document {
                                 sNewFilePath = string.Concat(System.IO.Path.GetDirectoryName(sTemplateFileTempLocation).ToUpper(), "\\",
                                     DateTime.Now.Date.ToString("dd_MM_yy", System.Globalization.CultureInfo.CreateSpecificCulture("en-US")), "_",
                                     DateTime.Now.Hour.ToString(), DateTime.Now.Minute.ToString(), ".DWG");
-                                if (oAutoCAD.NewFile(sNewFilePath, ref oNewDocument, ref sErr) != AppLink.WrenchAutoCADLink.ReturnCodes.SUCCESS) {
+                                if (oAutoCAD.NewFile(sNewFilePath, ref oNewDocument, ref sErr) == AppLink.WrenchAutoCADLink.ReturnCodes.SUCCESS) {
                                     Utilities.DocumentTools oTitleBlockTools = new Utilities.DocumentTools(ref oTools);
                                     iRet = oTitleBlockTools.InsertTitleBlockToAutoCad(oAutoCAD, -1, sNewFilePath, sTemplateFileTempLocation, Shared.Enumerators.AcadSpaceType.ModelSpace, ref sErr);
                                     oAutoCAD.CloseDocument(AppLink.WrenchAutoCADLink.SaveMode.Save, ref sErr);
@@ -665,7 +665,7 @@ namespace Document {
             } else {
                 bool bSaved = false;
                 try {
-                    odsDiff = oDsTemplateDetails.GetChanges();
+                    odsDiff = oDsTemplateDetails.GetChanges() ?? oDsTemplateDetails.Clone();
                     oQueries.Capacity = 0;
                     iRows = odsDiff.Tables[0].Rows.Count;
                     for (int i = 0; i < iRows; i++) {
@@ -1447,7 +1447,7 @@ namespace Document {
                             strCheckList.Append(string.Format(@"INSERT INTO TEMPLATE_DTL_FIELD_LIST(TEMPLATE_DTL_ID,WRENCH_FIELD,DISPLAY_NAME,DISPLAY_ORDER)
                                VALUES({0},'{1}','{2}','{3}');", iSequenceNo, "ITEM_STATUS", "Status", 3));
 
-                            Array.Resize<string>(ref sChkQry, sChkQry.Length);
+                            Array.Resize<string>(ref sChkQry, sChkQry[sChkQry.Length - 1] == null ? sChkQry.Length : sChkQry.Length + 1);
                             sChkQry[sChkQry.Length - 1] = strCheckList.ToString();
                         }
                     }
@@ -1500,9 +1500,9 @@ namespace Document {
             string[] sRetArr = new string[1];
             string sError = string.Empty;
             if (xtlCDP.Selection[0] != null) {
-                // Keyed by TEMPLATE_ID and CHAR_ID only, so every custom row of this
-                // characteristic in the template is deleted, whatever its CLASS_ID.
-                sQry[0] = "DELETE FROM TEMPLATE_DTL_CUSTOM WHERE TEMPLATE_ID = " + xtlCDP.Selection[0]["TEMPLATE_ID"] + " AND CHAR_ID = " + xtlCDP.Selection[0]["CHAR_ID"];
+                // Keyed by TEMPLATE_ID, CLASS_ID and CHAR_ID, so only the selected custom row
+                // is deleted.
+                sQry[0] = "DELETE FROM TEMPLATE_DTL_CUSTOM WHERE TEMPLATE_ID = " + xtlCDP.Selection[0]["TEMPLATE_ID"] + " AND CLASS_ID = " + xtlCDP.Selection[0]["CLASS_ID"] + " AND CHAR_ID = " + xtlCDP.Selection[0]["CHAR_ID"];
                 if (!(oTools.ExecuteSQL(oTools.Native, sQry, ref sRetArr, ref sError) == -1)) {
                     oDsTemplateDetails.Tables[1].Rows.RemoveAt(Convert.ToInt32(xtlCDP.Selection[0].Id));
                     xtlCDP.EndCurrentEdit();

@@ -664,6 +664,33 @@ namespace Tests
         }
 
         [Fact]
+        public void CustomFieldMappingRemovedForOneClassKeepsTheOtherClasssMapping()
+        {
+            Tools oTools = LoggedIn();
+            int iTemplateId = 700000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO TEMPLATE_HDR (TEMPLATE_ID, TEMPLATE_NAME, TEMPLATE_TYPE) VALUES (@t, @n, 'TXT')", "t", iTemplateId, "n", "Text " + iTemplateId);
+            TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, DATA_TYPE) VALUES (@c, 'Weight', 0)", "c", iTemplateId);
+            // the same characteristic mapped under two classes of the template
+            foreach (int iClass in new[] { iTemplateId, iTemplateId + 1 })
+            {
+                TestDb.Execute("INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES (@k, @n)", "k", iClass, "n", "Class " + iClass);
+                TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (@k, @c)", "k", iClass, "c", iTemplateId);
+                TestDb.Execute("INSERT INTO TEMPLATE_DTL_CUSTOM (TEMPLATE_ID, CLASS_ID, CHAR_ID, CHAR_MODE) VALUES (@t, @k, @c, 0)", "t", iTemplateId, "k", iClass, "c", iTemplateId);
+            }
+            object oKept;
+            using (frmTemplateCharMapDetails oFrm = new frmTemplateCharMapDetails(ref oTools) { TemplateID = iTemplateId, TemplateName = "Text " + iTemplateId, TemplateFileType = "TXT" })
+            {
+                oFrm.Show();
+                DevExpress.XtraTreeList.TreeList xtlCDP = Find<DevExpress.XtraTreeList.TreeList>(oFrm, "xtlCDP");
+                xtlCDP.Selection.Clear();
+                xtlCDP.Nodes[0].Selected = true;
+                oKept = xtlCDP.Nodes[1]["CLASS_ID"];
+                Find<Button>(oFrm, "btnRemovePro").PerformClick();
+            }
+            Assert.Equal(oKept.ToString(), Convert.ToString(Scalar(oTools, "SELECT CLASS_ID FROM TEMPLATE_DTL_CUSTOM WHERE TEMPLATE_ID = " + iTemplateId)));
+        }
+
+        [Fact]
         public void ScaleFactorEditedUnderADecimalCommaIsStored()
         {
             Tools oTools = LoggedIn();
