@@ -186,7 +186,8 @@ namespace Document
                     throw new Exception(oTools.GetMessage("Failed to read configuration details", 1100312, true));
 
                 txtEATnumber.Text = ds.Tables[0].Rows[0]["EXT_AGENCY_TRN_NO"].ToString();
-                dtpDate.Value = Convert.ToDateTime(ds.Tables[0].Rows[0]["EXT_AGENCY_TRN_RCPT_DATE"].ToString());
+                if (ds.Tables[0].Rows[0]["EXT_AGENCY_TRN_RCPT_DATE"].ToString().Trim().Length > 0)
+                    dtpDate.Value = Convert.ToDateTime(ds.Tables[0].Rows[0]["EXT_AGENCY_TRN_RCPT_DATE"].ToString());
 
                 DateTime maxdate = dtpDate.Value;
 
