@@ -266,9 +266,10 @@ namespace Document
                 bRet = oTools.ExecuteSQL("NATIVE", strQueries, ref strqry, ref strErrMsg);
 
                 // Only a return of 1 counts as success. Any other result leaves the window open
-                // and shows no message.
+                // and shows the database error message.
                 if (bRet != 1)
                 {
+                    System.Windows.Forms.MessageBox.Show(strErrMsg, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
                 {
@@ -276,7 +277,10 @@ namespace Document
                     Close();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)
