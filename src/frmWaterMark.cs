@@ -21,6 +21,10 @@ namespace Document
         /// </summary>
         DataSet oDsData = new DataSet();
         Shared.Tools oTools;
+        /// <summary>
+        /// Set when the last save failed, so OK keeps the dialog open.
+        /// </summary>
+        bool bSaveFailed = false;
 
         #endregion
 
@@ -335,6 +339,7 @@ namespace Document
                 String sMessage = String.Empty;
                 String[] pErrMsgs = new String[1];
                 Int32 iRet = 0;
+                bSaveFailed = false;
 
                 // The old row for the status is deleted before the insert, so each status keeps at
                 // most one setting row. The status is matched by its description, with quotes
@@ -350,6 +355,7 @@ namespace Document
                 "(SELECT  N'" + txtFontName.Text.Replace("'", "''") + "'," + nudWMFontSize.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", N'" + txtWMFontStyle.Text.Replace("'", "''") + "', N'" + ColorTranslator.ToOle(cpWMfontColor.Color).ToString() + "', N'" + oTools.CompileSQL(txtText.Text) + "', N'" + cboPstn.Text.Replace("'", "''") + "', N'" + cboAlign.Text.Replace("'", "''") + "'," + int.Parse(txtOpacity.Text).ToString() + ",ISNULL((SELECT MAX(WM_SETTINGS_ID) FROM WATERMARK_SETTING),0)+1,DT.STATUS_TYPE_ID FROM DOCUMENT_STATUS_TYPE DT WHERE DT.STATUS_DESC =  N'" + cboDocumentStatus.Text.Replace("'", "''") + "')";
 
                 iRet = oTools.ExecuteSQL(oTools.Native, pSearchSQLS, ref pErrMsgs, ref sMessage);
+                if (iRet != 1) throw new Exception(sMessage);
 
 
             }
@@ -360,6 +366,8 @@ namespace Document
                     oTools.ErrorLog(ex.ToString(), ex.Message, "frmWaterMark_SaveSettings", this.Name, " Document");
                 }
                 catch { }
+                bSaveFailed = true;
+                MessageBox.Show(this, "The watermark settings could not be saved.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -367,10 +375,11 @@ namespace Document
         {
             try
             {
-                // SaveSettings logs its own failures and does not rethrow, so the dialog closes
-                // even when nothing was saved.
+                // SaveSettings logs and reports its own failures and does not rethrow; the dialog
+                // stays open when the save failed.
                 SaveSettings();
-                this.Close();
+                if (!bSaveFailed)
+                    this.Close();
             }
             catch (Exception ex)
             {
