@@ -762,9 +762,9 @@ namespace Document
         {
             try
             {
-                // Start and Add as Released exclude each other. Any change to start, in either
-                // direction, clears Add as Released.
-                if (this.chkAddAsReleased.Checked)
+                // Start and Add as Released exclude each other. Checking start clears Add as
+                // Released.
+                if (chkStartWorkflow.Checked && this.chkAddAsReleased.Checked)
                 {
                     this.chkAddAsReleased.Checked = false;
                 }
@@ -986,8 +986,8 @@ namespace Document
                 if (iReleased == 1)
                 {
                     // Start is cleared before Add as Released is set. The start handler unchecks
-                    // Add as Released on every change to start, so in the other order a checked
-                    // start box would undo the released choice. This step must also run after the
+                    // Add as Released only when start is checked, so clearing start leaves the
+                    // released choice in place. This step must also run after the
                     // user table is loaded above, because the released handler clears
                     // oDsMFUsers.Tables[0].
                     chkStartWorkflow.Checked = false;

@@ -194,6 +194,26 @@ namespace Tests
         }
 
         [Fact]
+        public void AddAsReleasedTickedInTheWorkflowOptionsIsKept()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDs = new DataSet();
+            DataTable oDt = oDs.Tables.Add("Documents");
+            foreach (string sCol in new[] { "SRLNO", "DOCUMENT_GENEALOGYID", "IS_GUIDED", "IS_WORKFLOW", "ADD_AS_RELEASED", "VALUE_CHANGED", "MAIL_INTIMATION", "START_WF_PERMISSION", "WF_TEAM_ID", "WF_TEAM_NAME" })
+                oDt.Columns.Add(sCol, sCol == "WF_TEAM_NAME" ? typeof(string) : typeof(int));
+            oDt.Rows.Add(1, 1, 0, 0, 0, 0, 0, 0, 0, "");
+            using (frmWorkflowOptions oFrm = new frmWorkflowOptions(ref oTools, ref oDs))
+            {
+                oFrm.Show();
+                // start is ticked on opening; the user ticks Add as Released instead
+                ((CheckBox)Member(oFrm, "chkAddAsReleased")).Checked = true;
+                Click(oFrm, "btnOKClose");
+            }
+            Assert.Equal(1, Convert.ToInt32(oDt.Rows[0]["ADD_AS_RELEASED"]));
+            Assert.Equal(0, Convert.ToInt32(oDt.Rows[0]["IS_WORKFLOW"]));
+        }
+
+        [Fact]
         public void CheckedOutDocumentGetsNoWorkflow()
         {
             Tools oTools = LoggedIn();
