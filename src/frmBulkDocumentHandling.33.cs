@@ -1718,11 +1718,11 @@ namespace Document
 
                 DateTime dtTimeValue;
 
-                DateTime.TryParse(e.NewValue.ToString(), out dtTimeValue);
+                bool bParsed = DateTime.TryParse(e.NewValue.ToString(), out dtTimeValue);
 
                 //Check if time part is empty.
 
-                if (dtTimeValue.Hour == 0)
+                if (bParsed && dtTimeValue.Hour == 0)
 
                 {
 
@@ -1757,11 +1757,11 @@ namespace Document
 
                 DateTime dtTimeValue;
 
-                DateTime.TryParse(e.NewValue.ToString(), out dtTimeValue);
+                bool bParsed = DateTime.TryParse(e.NewValue.ToString(), out dtTimeValue);
 
                 //Check if time part is empty.
 
-                if (dtTimeValue.Hour == 0)
+                if (bParsed && dtTimeValue.Hour == 0)
 
                 {
 
@@ -1796,11 +1796,11 @@ namespace Document
 
                 DateTime dtTimeValue;
 
-                DateTime.TryParse(e.NewValue.ToString(), out dtTimeValue);
+                bool bParsed = DateTime.TryParse(e.NewValue.ToString(), out dtTimeValue);
 
                 //Check if time part is empty.
 
-                if (dtTimeValue.Hour == 0)
+                if (bParsed && dtTimeValue.Hour == 0)
 
                 {
 
