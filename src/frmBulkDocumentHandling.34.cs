@@ -151,12 +151,11 @@ namespace Document
             try
             {
                 DateTime dtemp;
-                DateTime.TryParse(e.NewValue.ToString(), out dtemp);
+                bool bParsed = DateTime.TryParse(e.NewValue.ToString(), out dtemp);
                 // A time of 00:xx is treated as "no time picked", and the current time of day is
                 // added. For example 00:00 picked at 14:35 becomes 14:35, and 00:45 becomes 15:20.
-                // If the parse fails, the value is MinValue with hour 0, which also gets the
-                // current time.
-                if (dtemp.Hour == 0)
+                // A value that does not parse is left as it is.
+                if (bParsed && dtemp.Hour == 0)
                 {
                     DateTime dtTemp = dtemp.Add(System.DateTime.Now.TimeOfDay);
                     e.NewValue = dtTemp.ToString(oTools.sLocalDateTimeFormat);
@@ -389,10 +388,10 @@ namespace Document
             try
             {
                 DateTime dtemp;
-                DateTime.TryParse(e.NewValue.ToString(), out dtemp);
+                bool bParsed = DateTime.TryParse(e.NewValue.ToString(), out dtemp);
                 // Same rule as the custom date: an hour of 0 means no time was picked, so the
                 // current time of day is added.
-                if (dtemp.Hour == 0)
+                if (bParsed && dtemp.Hour == 0)
                 {
                     DateTime dtTemp = dtemp.Add(System.DateTime.Now.TimeOfDay);
                     e.NewValue = dtTemp.ToString(oTools.sLocalDateTimeFormat);
