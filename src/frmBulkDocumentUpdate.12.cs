@@ -120,11 +120,11 @@ namespace Document
             try
             {
                 DateTime dt;
-                DateTime.TryParse(e.NewValue.ToString(), out dt);
+                bool bParsed = DateTime.TryParse(e.NewValue.ToString(), out dt);
                 // A value at midnight, for example one typed without a time, gets the current time
                 // of day added. Entered at 14:30:05, it becomes that day at 14:30:05. Any time
                 // within the 00 hour is treated the same way.
-                if (dt.Hour == 0)
+                if (bParsed && dt.Hour == 0)
                 {
                     DateTime ndt = dt.Add(System.DateTime.Now.TimeOfDay);
                     // The new value is replaced with a string in the local date format.
