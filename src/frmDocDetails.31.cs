@@ -755,15 +755,17 @@ namespace Document
                 sTables[0] = "*,SELECT UM.SIGN_FILE_ID,FI.VAULT_PATH FROM USER_MSTR UM INNER JOIN FILE_INDEX FI ON UM.SIGN_FILE_ID=FI.FILE_ID WHERE UM.LOGIN_NAME= N'" + (oTools.LoginName ?? string.Empty).Replace("'", "''") + "'";
 
                 IReturn = oTools.GetData(oTools.Native, sTables, ref dsTemp, ref sDataErr);
+                if (IReturn == -1)
+                    throw new ApplicationException(sDataErr);
 
-                if (IReturn == -1 || dsTemp == null || dsTemp.Tables.Count == 0)
+                if (dsTemp == null || dsTemp.Tables.Count == 0)
                 {
                     return;
                 }
 
                 // When the user has no signature row, sSignFilepath stays empty and the else
                 // branch further down shows M_3513. That branch also covers the GetData failure,
-                // but that case has already returned at the check above, so only M_3513 is reached
+                // but that case has already thrown at the check above, so only M_3513 is reached
                 // from here.
                 if (dsTemp.Tables[0].Rows.Count > 0)
                 {
