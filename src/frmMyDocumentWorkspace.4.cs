@@ -644,9 +644,9 @@ namespace Document
                 DevExpress.XtraGrid.Columns.GridColumnReadOnlyCollection oGridColVisibleCol = gridView1.VisibleColumns;
                 foreach (DevExpress.XtraGrid.Columns.GridColumn gc in oGridColVisibleCol)
                 {
-                    // Visible columns with a blank caption or a VisibleIndex of 0 or less are
+                    // Visible columns with a blank caption or a negative VisibleIndex are
                     // ignored.
-                    if (gc.Caption.Trim() == "" || gc.VisibleIndex <= 0)
+                    if (gc.Caption.Trim() == "" || gc.VisibleIndex < 0)
                         continue;
                     if (gc.FieldName.Trim().Equals("C_TRANS_REF_NO") || gc.FieldName.Trim().Equals("C_TRANS_TYPE_CODE") ||
                         gc.FieldName.Trim().Equals("C_RELEASED_ON") || gc.FieldName.Trim().Equals("T_ACKNOWLEDGE_ON") ||
