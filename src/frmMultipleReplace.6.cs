@@ -249,6 +249,7 @@ namespace Document
 
                 foreach (DataRow dr in this.oDS.Tables[0].Rows)
                 {
+                    iUpdateValue = 0;
                     //To get Increment on VR.
                     sSQL[0] = "*, select ISNULL(INC_REV_NO_ON_REPLACE,0) as INC_REV_NO_ON_REPLACE from DP_LEVEL_DOC WHERE GENO_KEY = " + dr["GENO_KEY"].ToString();
                     // DP_LEVEL_DOC must return at least one row for every document. A zero result
@@ -336,6 +337,7 @@ namespace Document
 
                 foreach (DataRow dr in this.oDS.Tables[0].Rows)
                 {
+                    iVr = 0;
                     //To get Increment on VR.
                     sSQL[0] = "*, select ISNULL(INC_REV_NO_ON_REPLACE,0) as INC_REV_NO_ON_REPLACE from DP_LEVEL_DOC WHERE GENO_KEY = " + dr["DOCUMENT_GENEALOGYID"].ToString();
                     if (oTools.GetData(oTools.Native, sSQL, ref oDsIncVr, ref rsErr) < 1)
@@ -823,6 +825,7 @@ namespace Document
 
                 foreach (DataRow dr in this.oDS.Tables[0].Rows)
                 {
+                    iVr = 0;
                     //To get Increment on VR.
                     sSQL[0] = "*, select ISNULL(INC_REV_NO_ON_REPLACE,0) as INC_REV_NO_ON_REPLACE from DP_LEVEL_DOC WHERE GENO_KEY = " + dr["GENO_KEY"].ToString();
                     if (oTools.GetData(oTools.Native, sSQL, ref oDsIncVr, ref rsErr) < 1)
