@@ -1026,10 +1026,12 @@ namespace Document
         //Checks out the selected documents and opens them
         private void CheckOut()
         {
-            // This log write sits outside the try. If the file cannot be written, the exception
-            // leaves CheckOut and reaches btnOK_Click's catch, and the dialog stays open. The
-            // end-time line below is reached whenever this start line was written.
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckOut.txt", "\r\nFORM NAME : frmMultipleCheckOut " + "\r\n" + "EVENT : CheckOut " + "\r\n" + "OBJECT NAME : " + this.Text + "  " + "\r\n" + "Start Time : " + DateTime.Now.ToString() + "\r\n");
+            // A log file that cannot be written is skipped, so the check-out still runs.
+            try
+            {
+                System.IO.File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckOut.txt", "\r\nFORM NAME : frmMultipleCheckOut " + "\r\n" + "EVENT : CheckOut " + "\r\n" + "OBJECT NAME : " + this.Text + "  " + "\r\n" + "Start Time : " + DateTime.Now.ToString() + "\r\n");
+            }
+            catch { }
 
             string sErrSting = string.Empty;
             Document.DocumentTools oDocumentTools = new Document.DocumentTools(ref oTools);
@@ -1310,7 +1312,11 @@ namespace Document
                 Drx = null;
             }
 
-            System.IO.File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckOut.txt", "End Time : " + DateTime.Now.ToString() + "\r\n");
+            try
+            {
+                System.IO.File.AppendAllText(Application.StartupPath + "\\\\DocumentWorkspaceCheckOut.txt", "End Time : " + DateTime.Now.ToString() + "\r\n");
+            }
+            catch { }
 
         }
 
