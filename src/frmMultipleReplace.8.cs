@@ -324,7 +324,7 @@ namespace Document
                                 case "<<Lifecycle Status>>":
                                     cropFileName(ref sFilename, Row["CHAR_STRING"].ToString().Trim(), Row["INSERT"].ToString().Trim(), Convert.ToInt32(Row["POSITION"].ToString()));
                                     if (!isPercenatge)
-                                        sLcsCond = " STATUS_CODE= N'" + sFilename + "' ";
+                                        sLcsCond = " LCS_CODE= N'" + sFilename + "' ";
                                     else
                                     {
                                         if (bEnd && bStart)
@@ -425,8 +425,7 @@ namespace Document
                     string strResourcesJoin = string.Empty;
 
                     // With project security on, the resource joins are added here. The matching
-                    // login filter is added to the WHERE clause further down, and only when the
-                    // file has at least one condition.
+                    // login filter is added to the WHERE clause further down.
                     if (oTools.ProjectSecurity == 1)
                     {
                         oSecurity.ProjectViewResourcesSecurity(ref strTargetJoin, ref strResourcesJoin, "LEFT JOIN", oTools.LoginName.ToString(), "DOC_INFO");
@@ -465,8 +464,8 @@ namespace Document
                         else
                             sNewCondition = sWhere;
                     }
-                    // When no rule produced a condition, no WHERE clause is added at all. The
-                    // query is then not restricted by FILE_COMPOSITION or by the login filter.
+                    // When no rule produced a condition, the query is not restricted by
+                    // FILE_COMPOSITION. With project security on, only the login filter is added.
                     if (sNewCondition.Length > 0)
                     {
                         try
@@ -503,6 +502,15 @@ namespace Document
                             }
                         }
                         catch { }
+                    }
+                    else if (oTools.ProjectSecurity == 1)
+                    {
+                        sSql[iFileCount] += " WHERE (ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' ";
+                        if (oTools.ShowProjIndependentDocs == 1)
+                        {
+                            sSql[iFileCount] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
+                        }
+                        sSql[iFileCount] += ")";
                     }
                     // The counter moves on only after the query text was stored, so the next file
                     // writes to the next free slot.
