@@ -723,7 +723,7 @@ namespace Document
                                         else if (sStartswith == true)
                                             prtReleasedBy = " PM.RELEASED_BY LIKE(N'%" + oTools.CompileSQL(sTableName) + "') ";
                                         else if (sEndswith == true)
-                                            prtReleasedBy = " PM.RELEASED_BY LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
+                                            prtReleasedBy = " PM.RELEASED_BY LIKE(N'" + oTools.CompileSQL(sTableName) + "%') ";
                                         logicSql += string.Concat(prtReleasedBy, " ", dr["CONDITION"].ToString());
                                     }
                                     break;
@@ -889,9 +889,9 @@ namespace Document
                                         else if (sEndswith == true && sStartswith == true)
                                             tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
                                         else if (sStartswith == true)
-                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
+                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "') ";
                                         else if (sEndswith == true)
-                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
+                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'" + oTools.CompileSQL(sTableName) + "%') ";
                                         logicSql += string.Concat(tskActStartDate, " ", dr["CONDITION"].ToString());
                                     }
                                     break;
@@ -1041,7 +1041,7 @@ namespace Document
                                         cropFileName(ref sTableName, dr["CHAR_STRING"].ToString().Trim(),
                                             dr["INSERT"].ToString().Trim(), (Convert.ToInt32(dr["POSITION"].ToString())));
                                         if (blnIsPercentageFound == false)
-                                            tskForecastStartDate = " CONVERT(VARCHAR,FORECST_START_DATE,5)= N'" + oTools.CompileSQL(sTableName) + "' ";
+                                            tskForecastStartDate = " CONVERT(VARCHAR,FORECAST_START_DATE,5)= N'" + oTools.CompileSQL(sTableName) + "' ";
                                         else if (sEndswith == true && sStartswith == true)
                                             tskForecastStartDate = " CONVERT(VARCHAR,FORECAST_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
                                         else if (sStartswith == true)
@@ -1201,8 +1201,8 @@ namespace Document
                         else
                             Condition = logicSql;
                     }
-                    // With no conditions the query gets no WHERE clause at all, and
-                    // FILE_COMPOSITION is not filtered either.
+                    // With no conditions FILE_COMPOSITION is not filtered, and only the project
+                    // security check, when on, adds a WHERE clause.
                     if (Condition.Length > 0)
                     {
                         try
@@ -1245,6 +1245,14 @@ namespace Document
                         catch
                         {
                         }
+                    }
+                    else if (oTools.ProjectSecurity == 1)
+                    {
+                        sSql[dp] += " WHERE (ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
+                            "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
+                        if (oTools.ShowProjIndependentDocs == 1)
+                            sSql[dp] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
+                        sSql[dp] += ")";
                     }
                     // The slot is filled and the index advances only on success. A failed entry
                     // leaves its slot to the next entry.
@@ -1802,7 +1810,7 @@ namespace Document
                                         else if (sStartswith == true)
                                             prtReleasedBy = " PM.RELEASED_BY LIKE(N'%" + oTools.CompileSQL(sTableName) + "') ";
                                         else if (sEndswith == true)
-                                            prtReleasedBy = " PM.RELEASED_BY LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
+                                            prtReleasedBy = " PM.RELEASED_BY LIKE(N'" + oTools.CompileSQL(sTableName) + "%') ";
                                         logicSql += string.Concat(prtReleasedBy, " ", dr["CONDITION"].ToString());
                                     }
                                     break;
@@ -1966,9 +1974,9 @@ namespace Document
                                         else if (sEndswith == true && sStartswith == true)
                                             tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
                                         else if (sStartswith == true)
-                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
+                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "') ";
                                         else if (sEndswith == true)
-                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'%" + oTools.CompileSQL(sTableName) + "%') ";
+                                            tskActStartDate = " CONVERT(VARCHAR,ACT_START_DATE,5) LIKE(N'" + oTools.CompileSQL(sTableName) + "%') ";
                                         logicSql += string.Concat(tskActStartDate, " ", dr["CONDITION"].ToString());
                                     }
                                     break;
@@ -2291,6 +2299,14 @@ namespace Document
                         catch
                         {
                         }
+                    }
+                    else if (oTools.ProjectSecurity == 1)
+                    {
+                        sSql[dp] += " WHERE (ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
+                            "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
+                        if (oTools.ShowProjIndependentDocs == 1)
+                            sSql[dp] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
+                        sSql[dp] += ")";
                     }
                     // This advances the shared index only after success, in the same way as the
                     // file loop, so folder queries follow the file queries in sSql.
