@@ -1513,6 +1513,7 @@ namespace Document
                     // kinds or the task write.
                     try
                     {
+                        Int32? iNextID = null;
                         // On the first generation run, the popup's result is adopted whole. Later
                         // runs append to what is already held, so numbers generated in earlier
                         // runs stay available to UpdateStatus until the form closes.
@@ -1541,6 +1542,7 @@ namespace Document
                                     }
                                     iSlNo = iSlNo + 2;
                                     iID = iID + 1;
+                                    iNextID = iID;
 
                                     // The popup's generated numbers (Tables[1]) drive the copy.
                                     // For each one, the Tables[0] rows carrying its ID are copied
@@ -1625,8 +1627,8 @@ namespace Document
                                 if (oDsUpdateFlag != null && oDsUpdateFlag.Tables.Count > 2 && oDsUpdateFlag.Tables[2].Rows.Count > 0)
                                 {
                                     // The third table (ID, SLNO, QUERY) is appended by the same
-                                    // rule as Tables[0]. The new IDs start after the last existing
-                                    // ID, and SLNO continues from the row count plus one.
+                                    // rule as Tables[0], under the IDs that Tables[0] took, and SLNO
+                                    // continues from the row count plus one.
                                     int iSlNo = oDsUpdateFlag.Tables[2].Rows.Count;
                                     int iID = 0;
                                     iSlNo--;
@@ -1636,6 +1638,7 @@ namespace Document
                                     }
                                     iSlNo = iSlNo + 2;
                                     iID = iID + 1;
+                                    if (iNextID.HasValue) iID = iNextID.Value;
 
                                     if (odsTempUpdateTable1.Tables.Count > 1 && odsTempUpdateTable1.Tables[1].Rows.Count > 0)
                                     {
@@ -1684,6 +1687,7 @@ namespace Document
                     }
                     try
                     {
+                        Int32? iNextID = null;
                         if (oDsClientUpdateFlag == null || oDsClientUpdateFlag.Tables.Count == 0)
                         {
                             oDsClientUpdateFlag = odsTempUpdateTable2.Copy();
@@ -1703,6 +1707,7 @@ namespace Document
                                     }
                                     iSlNo = iSlNo + 2;
                                     iID = iID + 1;
+                                    iNextID = iID;
 
                                     if (odsTempUpdateTable2.Tables.Count > 1 && odsTempUpdateTable2.Tables[1].Rows.Count > 0)
                                     {
@@ -1782,6 +1787,7 @@ namespace Document
                                     }
                                     iSlNo = iSlNo + 2;
                                     iID = iID + 1;
+                                    if (iNextID.HasValue) iID = iNextID.Value;
 
                                     if (odsTempUpdateTable2.Tables.Count > 1 && odsTempUpdateTable2.Tables[1].Rows.Count > 0)
                                     {
@@ -1827,6 +1833,7 @@ namespace Document
                     }
                     try
                     {
+                        Int32? iNextID = null;
                         if (oDsVenderUpdateFlag == null || oDsVenderUpdateFlag.Tables.Count == 0)
                         {
                             oDsVenderUpdateFlag = odsTempUpdateTable3.Copy();
@@ -1846,6 +1853,7 @@ namespace Document
                                     }
                                     iSlNo = iSlNo + 2;
                                     iID = iID + 1;
+                                    iNextID = iID;
 
                                     if (odsTempUpdateTable3.Tables.Count > 1 && odsTempUpdateTable3.Tables[1].Rows.Count > 0)
                                     {
@@ -1924,6 +1932,7 @@ namespace Document
                                     }
                                     iSlNo = iSlNo + 2;
                                     iID = iID + 1;
+                                    if (iNextID.HasValue) iID = iNextID.Value;
 
                                     if (odsTempUpdateTable3.Tables.Count > 1 && odsTempUpdateTable3.Tables[1].Rows.Count > 0)
                                     {
