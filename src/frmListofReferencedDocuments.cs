@@ -368,9 +368,9 @@ namespace Document
 				catch{}
 
 
-				// After any failure the message is shown and logged, then the form is disposed, so
+				// After any failure the message is shown and logged, then the form is closed, so
 				// an empty dialog is not left open.
-				this.Dispose();
+				BeginInvoke(new System.Windows.Forms.MethodInvoker(Close));
 			}
 		}
 
