@@ -345,8 +345,8 @@ namespace Document
 				catch
 				{
 				}
-				// Any load failure shows the message and then disposes the form.
-				this.Dispose();
+				// Any load failure shows the message and then closes the form.
+				BeginInvoke(new MethodInvoker(Close));
 			}
 			finally
 			{
