@@ -677,10 +677,10 @@ namespace Document
                     try
                     {
                         DateTime dt;
-                        DateTime.TryParse(e.NewValue.ToString(), out dt);
+                        bool bParsed = DateTime.TryParse(e.NewValue.ToString(), out dt);
                         // Only the hour is checked, so a value such as 00:45 is also treated as
                         // date-only and overwritten.
-                        if (dt.Hour == 0)
+                        if (bParsed && dt.Hour == 0)
                         {
                             DateTime dt1;
                             dt1 = dt.Add(DateTime.Now.TimeOfDay);
