@@ -447,6 +447,39 @@ namespace Tests
         }
 
         [Fact]
+        public void BulkUpdateGivesEachDocumentItsOwnCustomValue()
+        {
+            Tools oTools = TestDb.NewTools();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            int iCharId = Math.Abs(Guid.NewGuid().GetHashCode() % 100000) + 800000;
+            TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, LOV_TYPE) VALUES (@c, 'Bulk test grade', 'CHAR_BULK_GRADE', 0, 0)", "c", iCharId);
+            TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID, IS_MANDATORY, IS_OBSOLETE) VALUES (@c, @c, 0, 0)", "c", iCharId);
+            TestDb.Execute("INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (O_C_LINK_ID, OBJ_TYPE_ID, CLASS_ID, OBJ_TYPE) VALUES (@c, 1, @c, 0)", "c", iCharId);
+            TestDb.Execute("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES (@c, 0, 'CHAR_BULK_GRADE')", "c", iCharId);
+            TestDb.Execute("ALTER TABLE CUSTOM_DOC_CHAR_DETAILS ADD COLUMN IF NOT EXISTS CHAR_BULK_GRADE citext");
+            List<int> lstDocs = NewDocuments("BLK-C", sStamp);
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = lstDocs;
+                oForm.Show();
+                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                for (int h = 0; h < gv.RowCount; h++)
+                {
+                    gv.SetRowCellValue(h, "SELECTED", 1);
+                    gv.SetRowCellValue(h, "CHAR_BULK_GRADE", "grade " + gv.GetDataRow(h)["IDOC_ID"]);
+                }
+                Timer oTimer = CloseDialogs(oForm, new List<string>());
+                Click(oForm, "tbnUpdatetoWrench_Click");
+                oTimer.Stop();
+            }
+            // the seeded level keeps no custom property for the other tests
+            TestDb.Execute("DELETE FROM CUSTOM_OBJ_TYPE_CLASS_LINK WHERE O_C_LINK_ID = @c", "c", iCharId);
+            DataSet oDs = new DataSet(); string sErr = "";
+            oTools.GetData(oTools.Native, new[] { "*,SELECT OBJECT_ID, CHAR_BULK_GRADE FROM CUSTOM_DOC_CHAR_DETAILS WHERE OBJECT_ID IN (" + string.Join(",", lstDocs) + ")" }, ref oDs, ref sErr);
+            Assert.Equal(lstDocs.Select(i => "grade " + i).OrderBy(v => v), oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["CHAR_BULK_GRADE"].ToString()).OrderBy(v => v));
+        }
+
+        [Fact]
         public void BulkUpdateOfOneRowMoreThanABatchChangesTheLastRowToo()
         {
             Tools oTools = TestDb.NewTools();

@@ -85,7 +85,7 @@ namespace Nucleus_GateWay
                 oData.Insert("DOC_INFO_REV", d);
                 AddVersion(iDocId, d["INT_REV_NO"], 1, d["FILE_ID"]);
                 if (oDs.Tables.Contains("DOCUMENT_CUSTOM_PROPERTY"))
-                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], iDocId, Convert.ToInt32(d["INT_REV_NO"]));
+                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], oDr, iDocId, Convert.ToInt32(d["INT_REV_NO"]));
                 if (oDs.Tables.Contains("INPUT_DOC_CORRESPONDENCE") && oDs.Tables["INPUT_DOC_CORRESPONDENCE"].Rows.Count > 0)
                 {
                     DataRow oCorr = oDs.Tables["INPUT_DOC_CORRESPONDENCE"].Rows[0];
@@ -131,10 +131,12 @@ namespace Nucleus_GateWay
                 { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
         }
 
-        private void SaveCustomProperties(DataTable oDt, int iDocId, int iRevNo)
+        // The DOCUMENT_CUSTOM_PROPERTY rows of the INPUT_MAIN row's PROCESS_ID, on the document's revision.
+        private void SaveCustomProperties(DataTable oDt, DataRow oDr, int iDocId, int iRevNo)
         {
             foreach (DataRow oCp in oDt.Rows)
             {
+                if (GwData.Int(oCp, "PROCESS_ID") != GwData.Int(oDr, "PROCESS_ID")) continue;
                 string sField = GwData.Text(oCp, "CHAR_FIELD");
                 if (sField.Length == 0 || oData.Columns("CUSTOM_DOC_CHAR_DETAILS").ContainsKey(sField) == false) continue;
                 if (Convert.ToInt32(oData.Scalar("SELECT COUNT(*) FROM CUSTOM_DOC_CHAR_DETAILS WHERE OBJECT_ID = @p0 AND OBJECT_REV_NO = @p1", iDocId, iRevNo)) == 0)
@@ -175,7 +177,7 @@ namespace Nucleus_GateWay
                     oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
                 }
                 if (oDs.Tables.Contains("DOCUMENT_CUSTOM_PROPERTY"))
-                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], iDocId, Convert.ToInt32(Doc(iDocId)["INT_REV_NO"]));
+                    SaveCustomProperties(oDs.Tables["DOCUMENT_CUSTOM_PROPERTY"], oDr, iDocId, Convert.ToInt32(Doc(iDocId)["INT_REV_NO"]));
             });
         }
 
