@@ -31,8 +31,8 @@ namespace Tests
         }
 
         /// <summary>Opens the screen as DocumentTools.Add does, for a file, clicks "OK and close"
-        /// and answers every message box, whose texts come back; a dialog fAnswer takes is left to it.</summary>
-        private static List<string> AddThroughScreen(Tools oTools, int iGeno, string sFile, string sDocNo, string sDesc, out int riDocId, Func<Form, bool> fAnswer = null)
+        /// and answers every message box, whose texts come back; a dialog fAnswer takes is left to it, and fFill fills the screen first.</summary>
+        private static List<string> AddThroughScreen(Tools oTools, int iGeno, string sFile, string sDocNo, string sDesc, out int riDocId, Func<Form, bool> fAnswer = null, Action<frmAddDocument> fFill = null)
         {
             List<string> lstMessages = new List<string>();
             using (frmAddDocument oFrm = new frmAddDocument(ref oTools))
@@ -60,6 +60,7 @@ namespace Tests
                 oTimer.Start();
                 oFrm.Show();
                 Application.DoEvents();
+                fFill?.Invoke(oFrm);
                 Button btnOKClose = (Button)typeof(frmAddDocument).GetField("btnOKClose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm);
                 btnOKClose.PerformClick();
                 Application.DoEvents();
@@ -156,6 +157,31 @@ namespace Tests
             Assert.True(iDocId > 0);
             DataTable oDt = Query(oTools, "SELECT COALESCE(END_OF_LIFE, '') AS EOL FROM DOC_INFO WHERE IDOC_ID = " + iDocId);
             Assert.Equal("", oDt.Rows[0]["EOL"].ToString());
+        }
+
+        [Fact]
+        public void CustomPropertyTypedOnTheScreenIsStored()
+        {
+            Tools oTools = NewTools();
+            int iGeno = NewClass(false);
+            // a class of the document type with one text characteristic
+            TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, LOV_TYPE) VALUES (@g, 'Add test grade', 'CHAR_ADD_GRADE', 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID, IS_MANDATORY, IS_OBSOLETE) VALUES (@g, @g, 0, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (O_C_LINK_ID, OBJ_TYPE_ID, CLASS_ID, OBJ_TYPE) VALUES (@g, @g, @g, 0)", "g", iGeno);
+            TestDb.Execute("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES (@g, 0, 'CHAR_ADD_GRADE')", "g", iGeno);
+            TestDb.Execute("ALTER TABLE CUSTOM_DOC_CHAR_DETAILS ADD COLUMN IF NOT EXISTS CHAR_ADD_GRADE citext");
+            string sFile = Path.Combine(Path.GetTempPath(), "cp-" + iGeno + ".txt");
+            File.WriteAllText(sFile, "custom property");
+
+            int iDocId;
+            AddThroughScreen(oTools, iGeno, sFile, "CP-" + iGeno, "With its grade", out iDocId, null, oFrm =>
+            {
+                var oProps = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(frmAddDocument).GetField("grdviewDoc", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm);
+                oProps.SetRowCellValue(Enumerable.Range(0, oProps.DataRowCount).First(h => oProps.GetDataRow(h)["FIELD_NAME"].ToString() == "CHAR_ADD_GRADE"), "DEFAULT_VALUE", "grade B");
+            });
+
+            Assert.True(iDocId > 0);
+            Assert.Equal("grade B", Query(oTools, "SELECT CHAR_ADD_GRADE FROM CUSTOM_DOC_CHAR_DETAILS WHERE OBJECT_ID = " + iDocId).Rows[0][0].ToString());
         }
 
         [Fact]
