@@ -1158,19 +1158,9 @@ namespace Document
                          " LEFT OUTER JOIN WBS_OBJECTS WO ON  WO.OBJECT_ID = DOC_INFO.IDOC_ID AND WO.OBJECT_TYPE = 0 " +
                          " LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = WO.TASK_ID ";
 
-                    // strIn receives the extra join text from the security helper. That text is
-                    // appended only when project security is on.
-                    var ss = new WSecurity.CSecurity(ref oTools);
-                    string strIn = string.Empty;
-                    string strSqlStr = string.Empty;
+                    // The security join is appended only when project security is on.
                     if (oTools.ProjectSecurity == 1)
-                    {
-                        ss.ProjectViewResourcesSecurity(ref strIn, ref strSqlStr, "LEFT JOIN",
-                            oTools.LoginName.ToString(), "DOC_INFO");
-
-                        sSql[dp] += " LEFT JOIN ORDER_RESOURCES ON DOC_INFO.ORDER_ID = ORDER_RESOURCES.ORDER_ID " + strIn;
-
-                    }
+                        sSql[dp] += ProjectSecurityJoin();
                     // The workflow joins are INNER joins. Once any rule uses the Workflow object,
                     // only documents with a run in status 0 and a routing step in status 0 can
                     // match, whichever rule is being checked.
@@ -1235,11 +1225,7 @@ namespace Document
                             // also allowed when ShowProjIndependentDocs is 1.
                             if (oTools.ProjectSecurity == 1)
                             {
-                                sSql[dp] += " AND(ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
-                                    "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
-                                if (oTools.ShowProjIndependentDocs == 1)
-                                    sSql[dp] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
-                                sSql[dp] += ")";
+                                sSql[dp] += " AND" + ProjectSecurityFilter();
                             }
                         }
                         catch
@@ -1248,11 +1234,7 @@ namespace Document
                     }
                     else if (oTools.ProjectSecurity == 1)
                     {
-                        sSql[dp] += " WHERE (ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
-                            "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
-                        if (oTools.ShowProjIndependentDocs == 1)
-                            sSql[dp] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
-                        sSql[dp] += ")";
+                        sSql[dp] += " WHERE " + ProjectSecurityFilter();
                     }
                     // The slot is filled and the index advances only on success. A failed entry
                     // leaves its slot to the next entry.
@@ -2234,16 +2216,8 @@ namespace Document
 
                     // Project security joins are applied to the folder queries as in the file
                     // loop.
-                    var ss = new WSecurity.CSecurity(ref oTools);
-                    string strIn = string.Empty;
-                    string strSqlStr = string.Empty;
                     if (oTools.ProjectSecurity == 1)
-                    {
-                        ss.ProjectViewResourcesSecurity(ref strIn, ref strSqlStr, "LEFT JOIN",
-                            oTools.LoginName.ToString(), "DOC_INFO");
-
-                        sSql[dp] += " LEFT JOIN ORDER_RESOURCES ON DOC_INFO.ORDER_ID = ORDER_RESOURCES.ORDER_ID " + strIn;
-                    }
+                        sSql[dp] += ProjectSecurityJoin();
 
                     if (oDtAutoLinkDetails.Select("OBJECT='Workflow'").Length > 0)
                         wfJoin = " INNER JOIN WF_RUN WR ON WR.OBJECT_TYPE='DOC' AND GUIDED_UNGUIDED = 1 AND WR.OBJECT_ID=DOC_INFO.IDOC_ID AND WR.STATUS=0 " +
@@ -2289,11 +2263,7 @@ namespace Document
                                       " AND " + Condition;
                             if (oTools.ProjectSecurity == 1)
                             {
-                                sSql[dp] += " AND(ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
-                                    "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
-                                if (oTools.ShowProjIndependentDocs == 1)
-                                    sSql[dp] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
-                                sSql[dp] += ")";
+                                sSql[dp] += " AND" + ProjectSecurityFilter();
                             }
                         }
                         catch
@@ -2302,11 +2272,7 @@ namespace Document
                     }
                     else if (oTools.ProjectSecurity == 1)
                     {
-                        sSql[dp] += " WHERE (ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
-                            "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
-                        if (oTools.ShowProjIndependentDocs == 1)
-                            sSql[dp] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
-                        sSql[dp] += ")";
+                        sSql[dp] += " WHERE " + ProjectSecurityFilter();
                     }
                     // This advances the shared index only after success, in the same way as the
                     // file loop, so folder queries follow the file queries in sSql.
@@ -2328,6 +2294,29 @@ namespace Document
             }
             // The value is 1 if any file or folder produced a query, and -1 if none did.
             return rc;
+        }
+
+        // The project security join of a lookup query: the order resources of the document's
+        // project and the extra join text from the security helper.
+        private string ProjectSecurityJoin()
+        {
+            string strIn = string.Empty;
+            string strSqlStr = string.Empty;
+            new WSecurity.CSecurity(ref oTools).ProjectViewResourcesSecurity(ref strIn, ref strSqlStr, "LEFT JOIN",
+                oTools.LoginName.ToString(), "DOC_INFO");
+            return " LEFT JOIN ORDER_RESOURCES ON DOC_INFO.ORDER_ID = ORDER_RESOURCES.ORDER_ID " + strIn;
+        }
+
+        // The project security filter of a lookup query: the user is a resource of the
+        // document's project or its creator; documents without a project also match when
+        // ShowProjIndependentDocs is 1.
+        private string ProjectSecurityFilter()
+        {
+            string sFilter = "(ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) +
+                "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName) + "' ";
+            if (oTools.ShowProjIndependentDocs == 1)
+                sFilter += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
+            return sFilter + ")";
         }
     }
 }

@@ -493,24 +493,14 @@ namespace Document
                                 // The user must be a resource on the document's order or the
                                 // document's creator. When ShowProjIndependentDocs is 1, documents
                                 // with no order, or with an order id below 1, also match.
-                                sSql[iFileCount] += " AND(ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' ";
-                                if (oTools.ShowProjIndependentDocs == 1)
-                                {
-                                    sSql[iFileCount] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
-                                }
-                                sSql[iFileCount] += ")";
+                                sSql[iFileCount] += " AND" + ProjectSecurityFilter();
                             }
                         }
                         catch { }
                     }
                     else if (oTools.ProjectSecurity == 1)
                     {
-                        sSql[iFileCount] += " WHERE (ORDER_RESOURCES.LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' OR DOC_INFO.CREATED_BY =  N'" + oTools.CompileSQL(oTools.LoginName.ToString()) + "' ";
-                        if (oTools.ShowProjIndependentDocs == 1)
-                        {
-                            sSql[iFileCount] += " OR ISNULL(DOC_INFO.ORDER_ID,-2) < 1 ";
-                        }
-                        sSql[iFileCount] += ")";
+                        sSql[iFileCount] += " WHERE " + ProjectSecurityFilter();
                     }
                     // The counter moves on only after the query text was stored, so the next file
                     // writes to the next free slot.
