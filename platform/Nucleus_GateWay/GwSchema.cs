@@ -122,7 +122,7 @@ namespace Nucleus_GateWay
             foreach (string sTable in dTables[sMethod].Split(' '))
             {
                 DataTable oDt = oDs.Tables.Add(sTable);
-                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" || sCol == "FILE_ID" || sCol == "PROCESS_ID" ? typeof(int) : typeof(string));
+                foreach (string sCol in asColumns) oDt.Columns.Add(sCol, sCol == "IDOC_ID" || sCol == "FILE_ID" || sCol == "PROCESS_ID" || sCol == "SLNO" ? typeof(int) : typeof(string));
             }
             // the bulk update takes no comment: it shows each row's _NUCLEUS_ERROR_MESSAGE_ under that name
             if (sMethod == "cDocument.GetSchema_BulkUpdate") oDs.Tables["INPUT_MAIN"].Columns.Remove("COMMENTS");
