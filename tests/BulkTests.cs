@@ -417,6 +417,19 @@ namespace Tests
             return lstDocs;
         }
 
+        /// <summary>A bulk update sheet (.xlsx) that gives the documents of NewDocuments(sPrefix, sStamp) the title "imported title".</summary>
+        static string NewTitleSheet(Tools oTools, List<int> lstDocs, string sPrefix, string sStamp)
+        {
+            string[] asHeaders = { "Unique ID", "Document Number", "Genealogy", "Sheet Number", "Document Description" };
+            DataSet oDsSheet = new DataSet();
+            DataTable oDtSheet = oDsSheet.Tables.Add("Documents");
+            foreach (string s in asHeaders) oDtSheet.Columns.Add(s);
+            for (int i = 0; i < lstDocs.Count; i++) oDtSheet.Rows.Add(lstDocs[i], sPrefix + i + "-" + sStamp, "DOC", "1", "imported title");
+            string sFile = Path.Combine(Path.GetTempPath(), "bulkimport" + sPrefix + sStamp + ".xlsx"), sErr = "";
+            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GenerateExcelTemplateFroBulkDocumentUsingSSG(sFile, null, oDsSheet, null, string.Join(",", asHeaders), "", 0, ref sFile, ref sErr));
+            return sFile;
+        }
+
         [Fact]
         public void BulkUpdateChangesTheTitleOfTwoDocuments()
         {
@@ -446,6 +459,26 @@ namespace Tests
             Assert.Equal(2, oDs.Tables[0].Rows.Count);
         }
 
+        /// <summary>Opens bulk update for the documents, ticks each row, lets fEdit edit it (the view and its row handle)
+        /// and updates them, answering the messages.</summary>
+        static void UpdateInBulk(Tools oTools, List<int> lstDocs, Action<DevExpress.XtraGrid.Views.Grid.GridView, int> fEdit)
+        {
+            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
+            {
+                oForm.DocIDList = lstDocs;
+                oForm.Show();
+                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
+                for (int h = 0; h < gv.RowCount; h++)
+                {
+                    gv.SetRowCellValue(h, "SELECTED", 1);
+                    fEdit(gv, h);
+                }
+                Timer oTimer = CloseDialogs(oForm, new List<string>());
+                Click(oForm, "tbnUpdatetoWrench_Click");
+                oTimer.Stop();
+            }
+        }
+
         [Fact]
         public void BulkUpdateGivesEachDocumentItsOwnCustomValue()
         {
@@ -458,20 +491,7 @@ namespace Tests
             TestDb.Execute("INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, OBJECT_TYPE, FIELD_NAME) VALUES (@c, 0, 'CHAR_BULK_GRADE')", "c", iCharId);
             TestDb.Execute("ALTER TABLE CUSTOM_DOC_CHAR_DETAILS ADD COLUMN IF NOT EXISTS CHAR_BULK_GRADE citext");
             List<int> lstDocs = NewDocuments("BLK-C", sStamp);
-            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
-            {
-                oForm.DocIDList = lstDocs;
-                oForm.Show();
-                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
-                for (int h = 0; h < gv.RowCount; h++)
-                {
-                    gv.SetRowCellValue(h, "SELECTED", 1);
-                    gv.SetRowCellValue(h, "CHAR_BULK_GRADE", "grade " + gv.GetDataRow(h)["IDOC_ID"]);
-                }
-                Timer oTimer = CloseDialogs(oForm, new List<string>());
-                Click(oForm, "tbnUpdatetoWrench_Click");
-                oTimer.Stop();
-            }
+            UpdateInBulk(oTools, lstDocs, (gv, h) => gv.SetRowCellValue(h, "CHAR_BULK_GRADE", "grade " + gv.GetDataRow(h)["IDOC_ID"]));
             // the seeded level keeps no custom property for the other tests
             TestDb.Execute("DELETE FROM CUSTOM_OBJ_TYPE_CLASS_LINK WHERE O_C_LINK_ID = @c", "c", iCharId);
             DataSet oDs = new DataSet(); string sErr = "";
@@ -485,20 +505,7 @@ namespace Tests
             Tools oTools = TestDb.NewTools();
             string sStamp = DateTime.Now.Ticks.ToString();
             List<int> lstDocs = NewDocuments("BLK-L", sStamp, 501);
-            using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
-            {
-                oForm.DocIDList = lstDocs;
-                oForm.Show();
-                var gv = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oForm, "gvDocuments");
-                for (int h = 0; h < gv.RowCount; h++)
-                {
-                    gv.SetRowCellValue(h, "SELECTED", 1);
-                    gv.SetRowCellValue(h, "DOCUMENT_DESC", "new title");
-                }
-                Timer oTimer = CloseDialogs(oForm, new List<string>());
-                Click(oForm, "tbnUpdatetoWrench_Click");
-                oTimer.Stop();
-            }
+            UpdateInBulk(oTools, lstDocs, (gv, h) => gv.SetRowCellValue(h, "DOCUMENT_DESC", "new title"));
             DataSet oDs = new DataSet(); string sErr = "";
             oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO LIKE 'BLK-L%-" + sStamp + "' AND DOC_DESCRIPTION = 'new title'" }, ref oDs, ref sErr);
             Assert.Equal(501, oDs.Tables[0].Rows.Count);
@@ -508,15 +515,9 @@ namespace Tests
         public void SheetImportedIntoBulkUpdateChangesTheTitles()
         {
             Tools oTools = TestDb.NewTools();
-            string sStamp = DateTime.Now.Ticks.ToString();
-            string[] asHeaders = { "Unique ID", "Document Number", "Genealogy", "Sheet Number", "Document Description" };
-            DataSet oDsSheet = new DataSet();
-            DataTable oDtSheet = oDsSheet.Tables.Add("Documents");
-            foreach (string s in asHeaders) oDtSheet.Columns.Add(s);
+            string sStamp = DateTime.Now.Ticks.ToString(), sErr = "";
             List<int> lstDocs = NewDocuments("BLK-I", sStamp);
-            for (int i = 0; i < 2; i++) oDtSheet.Rows.Add(lstDocs[i], "BLK-I" + i + "-" + sStamp, "DOC", "1", "imported title");
-            string sFile = Path.Combine(Path.GetTempPath(), "bulkimport" + sStamp + ".xlsx"), sErr = "";
-            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GenerateExcelTemplateFroBulkDocumentUsingSSG(sFile, null, oDsSheet, null, string.Join(",", asHeaders), "", 0, ref sFile, ref sErr));
+            string sFile = NewTitleSheet(oTools, lstDocs, "BLK-I", sStamp);
             List<string> lstSeen = new List<string>();
             using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
             {
@@ -538,15 +539,9 @@ namespace Tests
         {
             Tools oTools = TestDb.NewTools();
             string sStamp = DateTime.Now.Ticks.ToString();
-            string[] asHeaders = { "Unique ID", "Document Number", "Genealogy", "Sheet Number", "Document Description" };
-            DataSet oDsSheet = new DataSet();
-            DataTable oDtSheet = oDsSheet.Tables.Add("Documents");
-            foreach (string s in asHeaders) oDtSheet.Columns.Add(s);
             List<int> lstDocs = NewDocuments("BLK-N", sStamp);
             TestDb.Execute("UPDATE DOC_INFO SET USER_REV_NO_VALUE = NULL, USER_REV_NO_INDEX = NULL, USER_REV_SERIES_ID = NULL WHERE IDOC_ID IN (@a, @b)", "a", lstDocs[0], "b", lstDocs[1]);
-            for (int i = 0; i < 2; i++) oDtSheet.Rows.Add(lstDocs[i], "BLK-N" + i + "-" + sStamp, "DOC", "1", "imported title");
-            string sFile = Path.Combine(Path.GetTempPath(), "bulkimportnull" + sStamp + ".xlsx"), sErr = "";
-            Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GenerateExcelTemplateFroBulkDocumentUsingSSG(sFile, null, oDsSheet, null, string.Join(",", asHeaders), "", 0, ref sFile, ref sErr));
+            string sFile = NewTitleSheet(oTools, lstDocs, "BLK-N", sStamp);
             using (frmBulkDocumentUpdate oForm = new frmBulkDocumentUpdate(ref oTools))
             {
                 oForm.DocIDList = lstDocs;

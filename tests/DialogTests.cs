@@ -251,15 +251,26 @@ namespace Tests
             Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sErr = "";
             Assert.Equal(1, oDocTools.LinkDocument(iMain, iRef, ref sErr));
+            Assert.Contains(ListedReferences(oTools, oDocTools, iMain, new int[1]), r => Convert.ToInt32(r["REF_IDOC_ID"]) == iRef);
+        }
+
+        /// <summary>The rows of the list of references that ShowListofReferencedDocuments shows for iMain's current
+        /// revision, as a caller opens it; the messages shown meanwhile are answered and counted in aiShown.</summary>
+        private static DataRow[] ListedReferences(Tools oTools, Document.DocumentTools oDocTools, int iMain, int[] aiShown)
+        {
+            string sErr = "";
             DataSet oDs = new DataSet();
             oDs.Tables.Add().Columns.Add("IDOC_ID", typeof(int));
             oDs.Tables[0].Columns.Add("REVISION_NO", typeof(int));
             oDs.Tables[0].Rows.Add(iMain, Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iMain).Rows[0][0]));
-            Assert.Equal(1, oDocTools.ShowListofReferencedDocuments(oDs, ref sErr));
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+            int iShown = oDocTools.ShowListofReferencedDocuments(oDs, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal(1, iShown);
             Form oList = Application.OpenForms.Cast<Form>().Single(f => f is frmListofReferencedDocuments);
             DataView oView = (DataView)((DevExpress.XtraGrid.GridControl)Member(oList, "gridControlListOfRD")).DataSource;
-            Assert.Contains(oView.Table.DataSet.Tables[1].Rows.Cast<DataRow>(), r => Convert.ToInt32(r["REF_IDOC_ID"]) == iRef);
             oList.Close();
+            return oView.Table.DataSet.Tables[1].Rows.Cast<DataRow>().ToArray();
         }
 
         [Fact]
@@ -273,20 +284,10 @@ namespace Tests
             // the referenced revision, of no project, is now an older one
             TestDb.Execute("UPDATE DOC_INFO_REV SET ORDER_ID = -2 WHERE IDOC_ID = @r", "r", iRef);
             TestDb.Execute("UPDATE DOC_INFO SET INT_REV_NO = INT_REV_NO + 1 WHERE IDOC_ID = @r", "r", iRef);
-            DataSet oDs = new DataSet();
-            oDs.Tables.Add().Columns.Add("IDOC_ID", typeof(int));
-            oDs.Tables[0].Columns.Add("REVISION_NO", typeof(int));
-            oDs.Tables[0].Rows.Add(iMain, Convert.ToInt32(Query(oTools, "SELECT INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iMain).Rows[0][0]));
             int[] aiShown = new int[1];
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
-            int iShown = oDocTools.ShowListofReferencedDocuments(oDs, ref sErr);
-            oAnswer.Stop();
+            DataRow[] aoListed = ListedReferences(oTools, oDocTools, iMain, aiShown);
             Assert.Equal(0, aiShown[0]);
-            Assert.Equal(1, iShown);
-            Form oList = Application.OpenForms.Cast<Form>().Single(f => f is frmListofReferencedDocuments);
-            DataView oView = (DataView)((DevExpress.XtraGrid.GridControl)Member(oList, "gridControlListOfRD")).DataSource;
-            Assert.Contains(oView.Table.DataSet.Tables[1].Rows.Cast<DataRow>(), r => Convert.ToInt32(r["REF_IDOC_ID"]) == iRef);
-            oList.Close();
+            Assert.Contains(aoListed, r => Convert.ToInt32(r["REF_IDOC_ID"]) == iRef);
         }
 
         [Fact]
@@ -513,6 +514,23 @@ namespace Tests
             Assert.Equal("two changed", VaultText(oTools, iTwo));
         }
 
+        /// <summary>Opens the multiple check-out for the documents, as frmExternalLinkList opens it for the selected
+        /// references, lets fRow set each row, clicks OK (closing the dialog if it stays open) and answers the messages.</summary>
+        private static void CheckOutInTheDialog(Tools oTools, List<int> lstDocs, Action<DataRow> fRow)
+        {
+            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
+            When("frmMultipleCheckOut", oFrm =>
+            {
+                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
+                    fRow(oDr);
+                Click(oFrm, "btnOK");
+                if (!oFrm.IsDisposed && oFrm.Visible) oFrm.Close();
+            });
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
+            oCheckOut.ShowDialog();
+            oAnswer.Stop();
+        }
+
         [Fact]
         public void SeveralDocumentsAreCheckedOutToAFolder()
         {
@@ -521,17 +539,7 @@ namespace Tests
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sFolder);
             List<int> lstDocs = new List<int> { iOne, iTwo };
-            // as frmExternalLinkList opens it for the selected references
-            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
-            When("frmMultipleCheckOut", oFrm =>
-            {
-                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
-                    oDr["COUT_PATH"] = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString());
-                Click(oFrm, "btnOK");
-            });
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            oCheckOut.ShowDialog();
-            oAnswer.Stop();
+            CheckOutInTheDialog(oTools, lstDocs, oDr => oDr["COUT_PATH"] = Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString()));
             foreach (int iDocId in lstDocs)
                 Assert.Equal("ADMIN", DocState(oTools, iDocId)["COUT_BY"].ToString());
             Assert.Equal(2, Directory.GetFiles(sFolder).Length);
@@ -546,21 +554,12 @@ namespace Tests
             string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sFolder);
             List<int> lstDocs = new List<int> { iOne, iTwo };
-            frmMultipleCheckOut oCheckOut = new frmMultipleCheckOut(ref oTools, ref lstDocs);
-            When("frmMultipleCheckOut", oFrm =>
+            CheckOutInTheDialog(oTools, lstDocs, oDr =>
             {
-                foreach (DataRow oDr in ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows)
-                {
-                    bool bOne = Convert.ToInt32(oDr["IDOC_ID"]) == iOne;
-                    oDr["ICHK"] = bOne ? 1 : 0;
-                    oDr["COUT_PATH"] = bOne ? Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString()) : "";
-                }
-                Click(oFrm, "btnOK");
-                if (!oFrm.IsDisposed && oFrm.Visible) oFrm.Close();
+                bool bOne = Convert.ToInt32(oDr["IDOC_ID"]) == iOne;
+                oDr["ICHK"] = bOne ? 1 : 0;
+                oDr["COUT_PATH"] = bOne ? Path.Combine(sFolder, oDr["ORIGINAL_F_NAME"].ToString()) : "";
             });
-            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, new int[1]);
-            oCheckOut.ShowDialog();
-            oAnswer.Stop();
             Assert.Equal("ADMIN", DocState(oTools, iOne)["COUT_BY"].ToString());
             Assert.Equal("", DocState(oTools, iTwo)["COUT_BY"].ToString());
         }
