@@ -2,8 +2,22 @@ using System;
 using Npgsql;
 using Shared;
 
+// libgdiplus can corrupt its heap when the finalizer thread deletes a font while a test makes or draws one: the fonts that
+// a test's forms leave behind are freed after it, while no test runs.
+[assembly: Tests.FinalizeAfterEachTest]
+
 namespace Tests
 {
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class FinalizeAfterEachTestAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+    {
+        public override void After(System.Reflection.MethodInfo oMethod)
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+    }
+
     /// <summary>The test database that tests/run starts (DOC_CONNECTION), and a Tools on it as the shell makes one.</summary>
     public static class TestDb
     {

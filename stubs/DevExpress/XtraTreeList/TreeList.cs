@@ -486,6 +486,8 @@ namespace DevExpress.XtraTreeList
 
         // ---- layout and painting ----
         private int HeaderHeight => OptionsView.ShowColumns ? RowHeight + 2 : 0;
+        // made once: a font made for each paint is freed by the finalizer while another paint draws
+        private Font oIndicatorFont;
         private int IndicatorWidth => OptionsView.ShowIndicator ? 14 : 0;
         private Rectangle DataArea
         {
@@ -615,7 +617,7 @@ namespace DevExpress.XtraTreeList
                 if (OptionsView.ShowIndicator)
                 {
                     g.FillRectangle(SystemBrushes.Control, rRow.Left, y, IndicatorWidth, RowHeight);
-                    if (bFocused) TextRenderer.DrawText(g, "\u25B6", new Font(Font.FontFamily, 6f), new Rectangle(rRow.Left, y, IndicatorWidth, RowHeight), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
+                    if (bFocused) TextRenderer.DrawText(g, "\u25B6", oIndicatorFont ?? (oIndicatorFont = new Font(Font.FontFamily, 6f)), new Rectangle(rRow.Left, y, IndicatorWidth, RowHeight), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
                 }
                 int x = xStart;
                 for (int k = 0; k < aCols.Count; k++)
