@@ -486,7 +486,7 @@ namespace DevExpress.XtraTreeList
 
         // ---- layout and painting ----
         private int HeaderHeight => OptionsView.ShowColumns ? RowHeight + 2 : 0;
-        // made once: a font made for each paint is freed by the finalizer while another paint draws
+        // made once, not left to the finalizer by every paint
         private Font oIndicatorFont;
         private int IndicatorWidth => OptionsView.ShowIndicator ? 14 : 0;
         private Rectangle DataArea
