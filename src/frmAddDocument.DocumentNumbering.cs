@@ -199,16 +199,16 @@ namespace Document
                 string sUserErrMsg = string.Empty;
                 string sUSRIN = string.Empty;
                 int iResult = -1;
-                DataSet ds1 = new DataSet();
+                DataSet oDsUserInitial = new DataSet();
                 // The user's initials are mapped only for correspondence, and only when they are
                 // non-empty (see the INITIAL block below).
                 saSqlUser[0] = "*, SELECT INITIAL FROM USER_MSTR WHERE LOGIN_NAME =  N'" + oTools.CompileSQL(oTools.LoginName) + "'";
-                iResult = oTools.GetData(oTools.Native, saSqlUser, ref ds1, ref sUserErrMsg);
-                if (ds1 != null && ds1.Tables.Count > 0 && ds1.Tables[0].Rows.Count > 0)
+                iResult = oTools.GetData(oTools.Native, saSqlUser, ref oDsUserInitial, ref sUserErrMsg);
+                if (oDsUserInitial != null && oDsUserInitial.Tables.Count > 0 && oDsUserInitial.Tables[0].Rows.Count > 0)
                 {
-                    sUSRIN = ds1.Tables[0].Rows[0]["INITIAL"].ToString();
+                    sUSRIN = oDsUserInitial.Tables[0].Rows[0]["INITIAL"].ToString();
                 }
-                string styLe = string.Empty;
+                string sGroupCode = string.Empty;
 
                 // The group code comes from the task's WBS system. It is looked up only for a
                 // positive task id and is mapped only for non-correspondence documents.
@@ -216,12 +216,12 @@ namespace Document
                 {
                     saSqlUser = new string[1];
                     sUserErrMsg = string.Empty;
-                    DataSet dsStyle = new DataSet();
+                    DataSet oDsGroupCode = new DataSet();
                     saSqlUser[0] = "*,SELECT PGM.GROUP_CODE FROM WBS_DETAILS WD  INNER JOIN  ORDER_SYSTEM OS ON WD.SYSTEM_ID = OS.ORD_SYS_ID  INNER JOIN  PART_GROUP_MSTR PGM ON OS.SYSTEM_CODE = PGM.GROUP_CODE WHERE WD.TASK_ID = " + iTaksID.ToString();
-                    iRetval = oTools.GetData(oTools.Native, saSqlUser, ref dsStyle, ref sUserErrMsg);
-                    if (dsStyle != null && dsStyle.Tables.Count > 0 && dsStyle.Tables[0].Rows.Count > 0)
+                    iRetval = oTools.GetData(oTools.Native, saSqlUser, ref oDsGroupCode, ref sUserErrMsg);
+                    if (oDsGroupCode != null && oDsGroupCode.Tables.Count > 0 && oDsGroupCode.Tables[0].Rows.Count > 0)
                     {
-                        styLe = dsStyle.Tables[0].Rows[0]["GROUP_CODE"].ToString();
+                        sGroupCode = oDsGroupCode.Tables[0].Rows[0]["GROUP_CODE"].ToString();
                     }
                 }
 
@@ -337,20 +337,20 @@ namespace Document
                         oDsMapFields.Tables[0].Rows.Add(drow1);
                         oDsMapFields.AcceptChanges();
                     }
-                    if (styLe.Length > 0)
+                    if (sGroupCode.Length > 0)
                     {
                         drow2 = null;
                         drow2 = oDsMapFields.Tables[0].Rows.Find("GROUP_CODE");
                         if (drow2 != null)
                         {
-                            drow2["VALUE"] = styLe;
+                            drow2["VALUE"] = sGroupCode;
                             oDsMapFields.AcceptChanges();
                         }
                         else
                         {
                             drow1 = oDsMapFields.Tables[0].NewRow();
                             drow1["FIELD_NAME"] = "GROUP_CODE";
-                            drow1["VALUE"] = styLe;
+                            drow1["VALUE"] = sGroupCode;
                             oDsMapFields.Tables[0].Rows.Add(drow1);
                             oDsMapFields.AcceptChanges();
                         }
@@ -640,22 +640,22 @@ namespace Document
                     // then matches no rows.
                     if (sDocOriginCode == "")
                     {
-                        string[] str = new string[1];
-                        DataSet ds45 = new DataSet();
-                        DataSet ds33 = new DataSet();
+                        string[] saSqlOrigin = new string[1];
+                        DataSet oDsOriginView = new DataSet();
+                        DataSet oDsOriginDefault = new DataSet();
                         int iViewID = -2;
-                        str[0] = "*,SELECT DISTINCT VIEW_ID FROM OBJECT_GENO_FIELDS WHERE CUSTOMIZE_OBJECT=0 AND IS_SELECTED_VIEW=1 AND DISPLAY=1 AND GENO_KEY = " + iDocGenKey.ToString();
+                        saSqlOrigin[0] = "*,SELECT DISTINCT VIEW_ID FROM OBJECT_GENO_FIELDS WHERE CUSTOMIZE_OBJECT=0 AND IS_SELECTED_VIEW=1 AND DISPLAY=1 AND GENO_KEY = " + iDocGenKey.ToString();
 
-                        iRetval = oTools.GetData(oTools.Native, str, ref ds45, ref sErrMsg);
+                        iRetval = oTools.GetData(oTools.Native, saSqlOrigin, ref oDsOriginView, ref sErrMsg);
                         if (iRetval != 1) { throw new Exception(sErrMsg); }
-                        if (ds45 != null && ds45.Tables.Count > 0 && ds45.Tables[0].Rows.Count > 0)
-                            int.TryParse(ds45.Tables[0].Rows[0]["VIEW_ID"].ToString(), out iViewID);
-                        str[0] = "*,SELECT DEFAULT_VALUE_INTERNAL FROM OBJECT_GENO_FIELDS WHERE FIELD_NAME = 'DOC_ORIGIN' AND CUSTOMIZE_OBJECT=0 AND GENO_KEY=" + iDocGenKey.ToString() + " AND VIEW_ID= " + iViewID.ToString();
-                        iRetval = oTools.GetData(oTools.Native, str, ref ds33, ref sErrMsg);
+                        if (oDsOriginView != null && oDsOriginView.Tables.Count > 0 && oDsOriginView.Tables[0].Rows.Count > 0)
+                            int.TryParse(oDsOriginView.Tables[0].Rows[0]["VIEW_ID"].ToString(), out iViewID);
+                        saSqlOrigin[0] = "*,SELECT DEFAULT_VALUE_INTERNAL FROM OBJECT_GENO_FIELDS WHERE FIELD_NAME = 'DOC_ORIGIN' AND CUSTOMIZE_OBJECT=0 AND GENO_KEY=" + iDocGenKey.ToString() + " AND VIEW_ID= " + iViewID.ToString();
+                        iRetval = oTools.GetData(oTools.Native, saSqlOrigin, ref oDsOriginDefault, ref sErrMsg);
                         if (iRetval != 1) { throw new Exception(sErrMsg); }
-                        if (ds33 != null && ds33.Tables.Count > 0 && ds33.Tables[0].Rows.Count > 0)
-                            if (ds33.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != DBNull.Value && ds33.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != string.Empty)
-                                sDocOriginCode = ds33.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"].ToString();
+                        if (oDsOriginDefault != null && oDsOriginDefault.Tables.Count > 0 && oDsOriginDefault.Tables[0].Rows.Count > 0)
+                            if (oDsOriginDefault.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != DBNull.Value && oDsOriginDefault.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != string.Empty)
+                                sDocOriginCode = oDsOriginDefault.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"].ToString();
                     }
 
                     drow2["VALUE"] = sDocOriginCode.ToString();
@@ -667,22 +667,22 @@ namespace Document
                     // added instead of an existing one being updated.
                     if (sDocOriginCode == "")
                     {
-                        string[] str = new string[1];
-                        DataSet ds45 = new DataSet();
-                        DataSet ds33 = new DataSet();
+                        string[] saSqlOrigin = new string[1];
+                        DataSet oDsOriginView = new DataSet();
+                        DataSet oDsOriginDefault = new DataSet();
                         int iViewID = -2;
-                        str[0] = "*,SELECT DISTINCT VIEW_ID FROM OBJECT_GENO_FIELDS WHERE CUSTOMIZE_OBJECT=0 AND IS_SELECTED_VIEW=1 AND DISPLAY=1 AND GENO_KEY = " + iDocGenKey.ToString();
+                        saSqlOrigin[0] = "*,SELECT DISTINCT VIEW_ID FROM OBJECT_GENO_FIELDS WHERE CUSTOMIZE_OBJECT=0 AND IS_SELECTED_VIEW=1 AND DISPLAY=1 AND GENO_KEY = " + iDocGenKey.ToString();
 
-                        iRetval = oTools.GetData(oTools.Native, str, ref ds45, ref sErrMsg);
+                        iRetval = oTools.GetData(oTools.Native, saSqlOrigin, ref oDsOriginView, ref sErrMsg);
                         if (iRetval != 1) { throw new Exception(sErrMsg); }
-                        if (ds45 != null && ds45.Tables.Count > 0 && ds45.Tables[0].Rows.Count > 0)
-                            int.TryParse(ds45.Tables[0].Rows[0]["VIEW_ID"].ToString(), out iViewID);
-                        str[0] = "*,SELECT DEFAULT_VALUE_INTERNAL FROM OBJECT_GENO_FIELDS WHERE FIELD_NAME = 'DOC_ORIGIN' AND CUSTOMIZE_OBJECT=0 AND GENO_KEY=" + iDocGenKey.ToString() + " AND VIEW_ID= " + iViewID.ToString();
-                        iRetval = oTools.GetData(oTools.Native, str, ref ds33, ref sErrMsg);
+                        if (oDsOriginView != null && oDsOriginView.Tables.Count > 0 && oDsOriginView.Tables[0].Rows.Count > 0)
+                            int.TryParse(oDsOriginView.Tables[0].Rows[0]["VIEW_ID"].ToString(), out iViewID);
+                        saSqlOrigin[0] = "*,SELECT DEFAULT_VALUE_INTERNAL FROM OBJECT_GENO_FIELDS WHERE FIELD_NAME = 'DOC_ORIGIN' AND CUSTOMIZE_OBJECT=0 AND GENO_KEY=" + iDocGenKey.ToString() + " AND VIEW_ID= " + iViewID.ToString();
+                        iRetval = oTools.GetData(oTools.Native, saSqlOrigin, ref oDsOriginDefault, ref sErrMsg);
                         if (iRetval != 1) { throw new Exception(sErrMsg); }
-                        if (ds33 != null && ds33.Tables.Count > 0 && ds33.Tables[0].Rows.Count > 0)
-                            if (ds33.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != DBNull.Value && ds33.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != string.Empty)
-                                sDocOriginCode = ds33.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"].ToString();
+                        if (oDsOriginDefault != null && oDsOriginDefault.Tables.Count > 0 && oDsOriginDefault.Tables[0].Rows.Count > 0)
+                            if (oDsOriginDefault.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != DBNull.Value && oDsOriginDefault.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"] != string.Empty)
+                                sDocOriginCode = oDsOriginDefault.Tables[0].Rows[0]["DEFAULT_VALUE_INTERNAL"].ToString();
                     }
 
                     drow1 = oDsMapFields.Tables[0].NewRow();

@@ -23,7 +23,7 @@ namespace Document
             string sPropValInt = string.Empty, sPropValDesc = string.Empty, sColumnName = string.Empty, sFieldName = string.Empty;
             string[] sWSystemObjectPropNames = new string[1];
             DataSet oDsProperties = new DataSet();
-            string temp = string.Empty;
+            string sExistingValue = string.Empty;
             int SelectedIndexval = 0;
             string sTableAlias = string.Empty;
             string sPROPERTY_NAME = string.Empty;
@@ -73,11 +73,11 @@ namespace Document
                                             // GENO_KEY row of any view.
                                             oRecords = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(sColumnName) + "'");
                                             if (oRecords != null && oRecords.Length > 0)
-                                                temp = oRecords[0]["DEFAULT_VALUE"].ToString();
+                                                sExistingValue = oRecords[0]["DEFAULT_VALUE"].ToString();
                                             // A GENO_KEY default that is already set is kept, so a
                                             // genealogy chosen before inheritance is not
                                             // overwritten.
-                                            if (temp == string.Empty)
+                                            if (sExistingValue == string.Empty)
                                                 if (oRecords != null && oRecords.Length > 0)
                                                 {
                                                     oRecords[0]["DEFAULT_VALUE"] = sPropValDesc;
@@ -116,8 +116,8 @@ namespace Document
                                         if (SelectedIndex == 0 && iTaksID > 0)
                                         {
                                             if (oRecords != null && oRecords.Length > 0)
-                                                temp = oRecords[0]["DEFAULT_VALUE"].ToString();
-                                            if (temp == string.Empty)
+                                                sExistingValue = oRecords[0]["DEFAULT_VALUE"].ToString();
+                                            if (sExistingValue == string.Empty)
                                             {
                                                 if (oRecords != null && oRecords.Length > 0)
                                                 {
@@ -188,8 +188,8 @@ namespace Document
                                             sColumnName = "ORDER_ID";
                                             oRecords = oDsDOCpropCommon.Tables[0].Select("FIELD_NAME='" + oTools.CompileSQL(sColumnName) + "' AND VIEW_ID =" + iPropertyViewValue.ToString() + " AND VIEW_TYPE=" + iViewType.ToString());
                                             if (oRecords != null && oRecords.Length > 0)
-                                                temp = oRecords[0]["DEFAULT_VALUE"].ToString();
-                                            if (temp == string.Empty)
+                                                sExistingValue = oRecords[0]["DEFAULT_VALUE"].ToString();
+                                            if (sExistingValue == string.Empty)
                                                 if (oRecords != null && oRecords.Length > 0)
                                                 {
                                                     oRecords[0]["DEFAULT_VALUE"] = sPropValDesc;

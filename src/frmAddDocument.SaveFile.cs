@@ -22,7 +22,7 @@ namespace Document
         /// </summary>
         int AddasReply(string sParentDocNo, ref int iParentCorMailId, ref string rsErr)
         {
-            int functionReturnValue = -1;
+            int iReturn = -1;
             System.Text.StringBuilder sbSQL = null;
             string[] sArrSelect = new string[1];
             int iResult = -1;
@@ -45,14 +45,14 @@ namespace Document
                 if (!(iResult == 1 && oDs != null && oDs.Tables.Count != 0) || oDs.Tables[0].Rows.Count == 0)
                 {
                     rsErr = WMsg.MsgManager.GetMessage("M_7157");
-                    return functionReturnValue;
+                    return iReturn;
                 }
 
                 // A null or non-numeric CORR_ID leaves iParentCorMailId at 0, and the method still
                 // returns 1.
                 int.TryParse(oDs.Tables[0].Rows[0]["CORR_ID"].ToString(), out iParentCorMailId);
 
-                functionReturnValue = 1;
+                iReturn = 1;
             }
             catch (Exception ex)
             {
@@ -63,7 +63,7 @@ namespace Document
                 sbSQL = null;
                 oDs = null;
             }
-            return functionReturnValue;
+            return iReturn;
         }
         /// <summary>
         /// Saves the chosen source for the current SelectedOption and fills sFileName, sFileType,

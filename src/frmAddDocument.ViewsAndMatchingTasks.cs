@@ -279,7 +279,7 @@ namespace Document
 			int iResultExt = -1;
 			string sMessage = string.Empty;
 
-			DocumentTools DocumentTools = new DocumentTools(ref oTools);
+			DocumentTools oDocumentTools = new DocumentTools(ref oTools);
 			cDocument oDocument = null;
 
 			try
@@ -575,7 +575,7 @@ namespace Document
 
 				// Only a result of -2 produces a message here. Other results leave
 				// oDs_MatchingTasks as MatchingTasks set it.
-				iReturn = DocumentTools.MatchingTasks(iAllowCheck, dsSchema, ref this.oDs_MatchingTasks, ref sMessage, null);
+				iReturn = oDocumentTools.MatchingTasks(iAllowCheck, dsSchema, ref this.oDs_MatchingTasks, ref sMessage, null);
                 if (iReturn == -2)
                 {
                      MessageBox.Show(MsgManager.GetMessage("M_17566"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
