@@ -848,12 +848,12 @@ namespace Document
                         // "ALL" keeps the whole name without the last extension, e.g. "A.B.dwg"
                         // gives "A.B". A name with no dot yields an empty number, so DOC_NO is
                         // left unchanged.
-                        string[] strig = sFileName.ToString().Split('.');
-                        if (strig.Length > 0)
+                        string[] saNameParts = sFileName.ToString().Split('.');
+                        if (saNameParts.Length > 0)
                         {
-                            for (int b = 0; b < strig.Length - 1; b++)
+                            for (int b = 0; b < saNameParts.Length - 1; b++)
                             {
-                                sDoc_No = sDoc_No + strig[b].ToString().Trim() + ".";
+                                sDoc_No = sDoc_No + saNameParts[b].ToString().Trim() + ".";
                             }
 
                             if (oTools.CompileSQL(sDoc_No) != string.Empty)
@@ -888,14 +888,14 @@ namespace Document
                     if (oDsNumOptions.Tables[0].Rows[0]["CHARACTERS_FILE"].ToString().ToUpper() == "ALL")
                     {
                         sDoc_No = oDrXref["FILE_NAME"].ToString();
-                        string[] strig = sDoc_No.ToString().Split('.');
-                        if (strig.Length > 0)
+                        string[] saNameParts = sDoc_No.ToString().Split('.');
+                        if (saNameParts.Length > 0)
                         {
                             sDoc_No = string.Empty;
 
-                            for (int b = 0; b < strig.Length - 1; b++)
+                            for (int b = 0; b < saNameParts.Length - 1; b++)
                             {
-                                sDoc_No = sDoc_No + strig[b].ToString().Trim() + ".";
+                                sDoc_No = sDoc_No + saNameParts[b].ToString().Trim() + ".";
                             }
 
                             if (oTools.CompileSQL(sDoc_No) != string.Empty)

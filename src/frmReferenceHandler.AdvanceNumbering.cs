@@ -55,10 +55,10 @@ namespace Document
                 System.Data.DataSet oDsDocPorpertyInfo = new System.Data.DataSet();
                 // Copy is needed because a DataTable can belong to only one DataSet, and
                 // oDsNumOptions still owns Tables[1].
-                System.Data.DataTable temp = oDsNumOptions.Tables[1].Copy();
-                oDsDocPorpertyInfo.Tables.Add(temp);
+                System.Data.DataTable oDtNumOptions = oDsNumOptions.Tables[1].Copy();
+                oDsDocPorpertyInfo.Tables.Add(oDtNumOptions);
                 oDsDocPorpertyInfo.AcceptChanges();
-                temp = null;
+                oDtNumOptions = null;
                 if (oDocTools.CreateDocPropetiesBasedonFileName(ref oDsFileInfo, oDsDocPorpertyInfo, ref lsErr) == 1)
                 {
                     if (oDocTools.CollectProjectIDs(ref oDsFileInfo, ref lsErr) != 1)

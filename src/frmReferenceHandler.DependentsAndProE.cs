@@ -48,12 +48,12 @@ namespace Document
 
                     // The result is 0 on error (the message is thrown and logged), 2 when the link
                     // is refused (warn and revert), and 1 when it is accepted (mirror the flag).
-                    int j = CheckRefHandleParentLinking(oDr, ref sRetMsg);
-                    if (j == 0)
+                    int iResult = CheckRefHandleParentLinking(oDr, ref sRetMsg);
+                    if (iResult == 0)
                     {
                         throw new Exception(sRetMsg);
                     }
-                    else if (j == 2)
+                    else if (iResult == 2)
                     {
                         MessageBox.Show(sRetMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // Reverts both the tree row and the FILES row, so the two never disagree
@@ -73,7 +73,7 @@ namespace Document
                         dr[0]["IS_DEPENDENT"] = 0;
                         return;
                     }
-                    else if (j == 1)
+                    else if (iResult == 1)
                     {
                         string strChildSlno = xtlXrefs.Selection[0]["CHILD_SL_NO"].ToString();
                         int iSlno = 0;
@@ -86,16 +86,16 @@ namespace Document
                     if (Convert.ToInt32(xtlXrefs.Selection[0]["IS_DEPENDENT"].ToString()) == 1 && Convert.ToInt32(xtlXrefs.Selection[0]["WRENCH_STATUS"].ToString()) == 1)
                     {
                         sRetMsg = string.Empty;
-                        j = -1;
+                        iResult = -1;
                         // Reset to -1 first, so a stale 1 or 2 from the first check cannot leak
                         // through if this call's result goes unhandled.
-                        j = GetParentDetails(xtlXrefs.Selection[0]["FILE_NAME"].ToString(), ref sRetMsg);
+                        iResult = GetParentDetails(xtlXrefs.Selection[0]["FILE_NAME"].ToString(), ref sRetMsg);
 
-                        if (j == 0)
+                        if (iResult == 0)
                         {
                             throw new Exception(sRetMsg);
                         }
-                        else if (j == 1)
+                        else if (iResult == 1)
                         {                           
                             // When the parent check passes, the flag is forced to 1 and copied to
                             // FILES.
@@ -109,7 +109,7 @@ namespace Document
 
                             dr[0]["IS_DEPENDENT"] = xtlXrefs.Selection[0]["IS_DEPENDENT"];
                         }
-                        else if (j == 2)
+                        else if (iResult == 2)
                         {
                             // When the parent check refuses, the flag is cleared in both the tree
                             // and FILES.

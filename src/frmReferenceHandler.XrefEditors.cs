@@ -267,7 +267,7 @@ namespace Document
 		{
 			int i = 0;
 			string[] sSql = null;
-			int result = -1;
+			int iResult = -1;
 			string sSearchErr = string.Empty;
 			string sMessage = string.Empty;
 			string sGenoName = string.Empty;
@@ -323,9 +323,9 @@ namespace Document
 								sSql = new string[1];
 								sSql[0] = "*,SELECT LEVEL_CODE FROM GENEALOGY WHERE GENO_KEY =" + i.ToString();
 
-								result = oTools.GetData(oTools.Native, sSql, ref oDs, ref sErr);
+								iResult = oTools.GetData(oTools.Native, sSql, ref oDs, ref sErr);
 
-								if (result != 1)
+								if (iResult != 1)
 								{
 									return;
 								}
