@@ -33,7 +33,7 @@ namespace Document
             DocumentTools oDocTools = null;
             try
             {
-                sFileType = System.IO.Path.GetExtension(txtFN.Text.ToString()).ToUpper().Trim();
+                sFileType = System.IO.Path.GetExtension(txtFN.Text).ToUpper().Trim();
                 string sOriginalFileName = string.Empty;
                 string sFileCreationDate = string.Empty;
                 oDocTools = new DocumentTools(ref oTools);
@@ -48,7 +48,7 @@ namespace Document
                         oDocTools.GetOriginalFileName(txtFN.Text, out sOriginalFileName, out sFileType, out sFileCreationDate);
                     }
                 }
-                this.GetFileSize(txtFN.Text.ToString()); //Get the file size and store it in Filesize variable. 
+                this.GetFileSize(txtFN.Text); //Get the file size and store it in Filesize variable. 
 
                 sSql = sFileType;
 

@@ -232,7 +232,7 @@ namespace Document
                         // If the file being replaced is the current cross-reference main file, the
                         // global xref state is cleared so it does not carry over to the new
                         // selection.
-                        if (System.IO.Path.GetFileName(txtFN.Text.ToString().Trim()).Equals(Tools.sXrefMainFile))
+                        if (System.IO.Path.GetFileName(txtFN.Text.Trim()).Equals(Tools.sXrefMainFile))
                         {
                             oDocTools = new DocumentTools(ref oTools);
                             Tools.sXrefMainFile = string.Empty;
@@ -492,7 +492,7 @@ namespace Document
 
                     // The xref check runs after the restriction and size checks, so a rejected
                     // file leaves the existing xref state untouched.
-                    if (System.IO.Path.GetFileName(txtFN.Text.ToString().Trim()).Equals(Tools.sXrefMainFile))
+                    if (System.IO.Path.GetFileName(txtFN.Text.Trim()).Equals(Tools.sXrefMainFile))
                     {
                         oDocTools = new DocumentTools(ref oTools);
                         Tools.sXrefMainFile = string.Empty;

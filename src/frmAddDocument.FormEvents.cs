@@ -312,7 +312,7 @@ namespace Document
             {
                 // Cancelling an add of the main xref file clears the global xref name and table so
                 // a later add does not reuse them.
-                if (Path.GetFileName(txtFN.Text.ToString().Trim()) == Shared.Tools.sXrefMainFile)
+                if (Path.GetFileName(txtFN.Text.Trim()) == Shared.Tools.sXrefMainFile)
                 {
                     Shared.Tools.sXrefMainFile = string.Empty;
                     oDocumentTools.ClearGlobalXrefTable();

@@ -171,7 +171,7 @@ namespace Document
                                             m_objDocTool.ClearGlobalXrefTable();
                                             m_objDocTool = null;
 
-                                            Shared.Tools.sXrefMainFile = System.IO.Path.GetFileName(txtFN.Text.ToString().Trim());
+                                            Shared.Tools.sXrefMainFile = System.IO.Path.GetFileName(txtFN.Text.Trim());
                                         }
                                     }
                                     oRow = null;
@@ -362,14 +362,14 @@ namespace Document
                                             {
                                                 if (System.IO.File.Exists(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "WW.Cad.dll")) == true)
                                                 {
-                                                    objLink.HasXref(txtFN.Text.ToString().Trim(), ref iIsXref, ref sInfo);
+                                                    objLink.HasXref(txtFN.Text.Trim(), ref iIsXref, ref sInfo);
                                                 }
                                             }
                                             else
                                             {
                                                 if (System.IO.File.Exists(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "WW.Cad.dll")) == true)
                                                 {
-                                                    objLink.HasXref(txtFN.Text.ToString().Trim(), ref iIsXref, ref sInfo);
+                                                    objLink.HasXref(txtFN.Text.Trim(), ref iIsXref, ref sInfo);
                                                 }
                                             }
                                         }
@@ -534,7 +534,7 @@ namespace Document
                                                         MakeXrefDataSet(ref oDsXrefs);
                                                         AddDocumentDetailsToDataset(ref oDsXrefs);
 
-                                                        objLink.CollectXrefPath(ref oDsXrefs, txtFN.Text.ToString(), ref sInfo, iWFTeamID, sWFTeamName);
+                                                        objLink.CollectXrefPath(ref oDsXrefs, txtFN.Text, ref sInfo, iWFTeamID, sWFTeamName);
 
                                                         if (oDsXrefs != null && oDsXrefs.Tables.Count > 0 && oDsXrefs.Tables[0].Rows.Count > 0)
                                                         {

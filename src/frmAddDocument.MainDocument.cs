@@ -220,8 +220,7 @@ namespace Document
                 // CheckEdit.
                 if (navViewOptions.Controls.Find(iViewID.ToString(), true).Length != 0)
                 {
-                    Control _cntrl = navViewOptions.Controls.Find(iViewID.ToString(), true)[0] as Control;
-                    CheckEdit chkEdt = (CheckEdit)_cntrl;
+                    CheckEdit chkEdt = (CheckEdit)navViewOptions.Controls.Find(iViewID.ToString(), true)[0];
                     chkEdt.Checked = true;
 
                     
@@ -242,8 +241,7 @@ namespace Document
             {
                 if (navViewOptions.Controls.Find(iView.ToString(), true).Length != 0)
                 {
-                    Control _cntrl = navViewOptions.Controls.Find(iView.ToString(), true)[0] as Control;
-                    CheckEdit chkEdt = (CheckEdit)_cntrl;
+                    CheckEdit chkEdt = (CheckEdit)navViewOptions.Controls.Find(iView.ToString(), true)[0];
                     chkEdt.Checked = true;
                 }
             }

@@ -965,7 +965,7 @@ namespace Document
                                         }
                                         if (drOrder != null && drOrder.Length > 0)
                                         {
-                                            drOrder[0]["DEFAULT_VALUE"] = ((DataSet)DsDoc).Tables[0].Rows[0]["ORDER_NO"].ToString();
+                                            drOrder[0]["DEFAULT_VALUE"] = DsDoc.Tables[0].Rows[0]["ORDER_NO"].ToString();
                                             drOrder[0]["DEFAULT_VALUE_INTERNAL"] = Convert.ToInt32(DsDoc.Tables[0].Rows[0]["ORDER_ID"].ToString());
                                         }
                                     }
@@ -977,7 +977,7 @@ namespace Document
                                     DsDoc.Tables[0].Rows[0]["ORDER_NO"].ToString().Length > 0)
                                     if (drOrder != null && drOrder.Length > 0)
                                     {
-                                        drOrder[0]["DEFAULT_VALUE"] = ((DataSet)DsDoc).Tables[0].Rows[0]["ORDER_NO"].ToString();
+                                        drOrder[0]["DEFAULT_VALUE"] = DsDoc.Tables[0].Rows[0]["ORDER_NO"].ToString();
                                         drOrder[0]["DEFAULT_VALUE_INTERNAL"] = Convert.ToInt32(DsDoc.Tables[0].Rows[0]["ORDER_ID"].ToString());
                                     }
                             }

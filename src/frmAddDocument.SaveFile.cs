@@ -56,7 +56,7 @@ namespace Document
             }
             catch (Exception ex)
             {
-                rsErr = ex.Message.ToString();
+                rsErr = ex.Message;
             }
             finally
             {
@@ -96,7 +96,7 @@ namespace Document
                     if (sCopiedOutTempPath.Length > 0)
                         sSource = sCopiedOutTempPath.ToString();
                     else
-                        sSource = txtFN.Text.ToString();
+                        sSource = txtFN.Text;
 
                     if (oTools.ShowUploadManager == 1)
                     {
@@ -157,7 +157,7 @@ namespace Document
                                 // A revision number that is zero or negative is stored as 0.
                                 if (iINTREVNO > 0)
                                 {
-                                    drNewRow["INT_REV_NO"] = (int)iINTREVNO;
+                                    drNewRow["INT_REV_NO"] = iINTREVNO;
                                 }
                                 else
                                 {
@@ -257,7 +257,7 @@ namespace Document
                                     // subject, replaces the subject-based name.
                                     if (txtFN.Text != oDsOutlookMail.Tables["MailDetails"].Rows[0]["Subject"].ToString())
                                     {
-                                        sFileName = System.IO.Path.GetFileName(txtFN.Text.ToString());
+                                        sFileName = System.IO.Path.GetFileName(txtFN.Text);
                                         sFileName = oTools.RemoveIllegalCharacters_In_FileNames(sFileName);
                                     }
                                 }

@@ -587,7 +587,7 @@ namespace Document
 				try {oTools.ErrorLog(ex.ToString(), ex.Message,System.Reflection.MethodBase.GetCurrentMethod().Name, this.Name, this.GetType().Namespace); }
 				catch { }
 				// Exceptions with an empty message are logged but not shown.
-				if (ex.Message.ToString().Trim().Length > 0)
+				if (ex.Message.Trim().Length > 0)
 					MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
@@ -645,7 +645,7 @@ namespace Document
             {
                 try {oTools.ErrorLog(ex.ToString(), ex.Message,System.Reflection.MethodBase.GetCurrentMethod().Name, this.Name, this.GetType().Namespace); }
                 catch { }
-                if (ex.Message.ToString().Trim().Length > 0)
+                if (ex.Message.Trim().Length > 0)
                     MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
@@ -662,7 +662,7 @@ namespace Document
             {
                 try {oTools.ErrorLog(ex.ToString(), ex.Message,System.Reflection.MethodBase.GetCurrentMethod().Name, this.Name, this.GetType().Namespace); }
                 catch { }
-                if (ex.Message.ToString().Trim().Length > 0)
+                if (ex.Message.Trim().Length > 0)
                     MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
@@ -679,7 +679,7 @@ namespace Document
            {
                try {oTools.ErrorLog(ex.ToString(), ex.Message,System.Reflection.MethodBase.GetCurrentMethod().Name, this.Name, this.GetType().Namespace); }
                catch { }
-               if (ex.Message.ToString().Trim().Length > 0)
+               if (ex.Message.Trim().Length > 0)
                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
            }
        }
@@ -695,7 +695,7 @@ namespace Document
            {
                try {oTools.ErrorLog(ex.ToString(), ex.Message,System.Reflection.MethodBase.GetCurrentMethod().Name, this.Name, this.GetType().Namespace); }
                catch { }
-               if (ex.Message.ToString().Trim().Length > 0)
+               if (ex.Message.Trim().Length > 0)
                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
            }
        }
