@@ -685,7 +685,7 @@ namespace Document
             }
             catch (Exception Ex)
             {
-                sErr = Ex.Message.ToString();
+                sErr = Ex.Message;
                 iRetVal = -1;
 
             }

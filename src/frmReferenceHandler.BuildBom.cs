@@ -322,8 +322,8 @@ namespace Document
                     oDrDocStructure["HAS_CHILD"] = 1;
                     // The root takes its document and revision from the form's BOM document
                     // fields, not from the structure row as the children do.
-                    oDrDocStructure["IDOC_ID"] = Convert.ToInt32(iBOM_DOCID);
-                    oDrDocStructure["REVISION_NO"] = Convert.ToInt32(iBOM_DocRevNo);
+                    oDrDocStructure["IDOC_ID"] = iBOM_DOCID;
+                    oDrDocStructure["REVISION_NO"] = iBOM_DocRevNo;
                     if (oDrArr[0]["PART_ID"].ToString() != string.Empty) 
                         oDrDocStructure["PART_ID"] = Convert.ToInt32(oDrArr[0]["PART_ID"].ToString());
                     oDrDocStructure["PART_NO"] = oDrArr[0]["PART_NO"].ToString();
@@ -367,8 +367,8 @@ namespace Document
                     oDrDocStructure["MESSAGE"] = null;
                     oDrDocStructure["READ_STATUS"] = 1;
                     oDrDocStructure["HAS_CHILD"] = 1;
-                    oDrDocStructure["IDOC_ID"] = Convert.ToInt32(iBOM_DOCID);
-                    oDrDocStructure["REVISION_NO"] = Convert.ToInt32(iBOM_DocRevNo);
+                    oDrDocStructure["IDOC_ID"] = iBOM_DOCID;
+                    oDrDocStructure["REVISION_NO"] = iBOM_DocRevNo;
                     if (oDrArr[0]["PART_ID"].ToString() != string.Empty) 
                         oDrDocStructure["PART_ID"] = Convert.ToInt32(oDrArr[0]["PART_ID"].ToString());
                     oDrDocStructure["PART_NO"] = oDrArr[0]["PART_NO"].ToString();

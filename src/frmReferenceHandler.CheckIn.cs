@@ -488,7 +488,7 @@ namespace Document
                     // is not the main file; the names are compared case-insensitively.
                     if (oDRow["COUT_BY"].ToString().Trim().ToUpper() == oTools.LoginName.Trim().ToUpper())
                     {
-                        if (oDRow["FILE_NAME"].ToString() != Path.GetFileName(txtMainFilename.Text.ToString()))
+                        if (oDRow["FILE_NAME"].ToString() != Path.GetFileName(txtMainFilename.Text))
                         {
                         }
                         else

@@ -281,7 +281,7 @@ namespace Document
                 {
                     // The shared xref main file and global table are cleared only when they belong
                     // to this dialog's main file, so another file's pending state is left alone.
-                    if(Path.GetFileName(txtMainFilename.Text.ToString().Trim()).Equals(Shared.Tools.sXrefMainFile))
+                    if(Path.GetFileName(txtMainFilename.Text.Trim()).Equals(Shared.Tools.sXrefMainFile))
                     {
                         Shared.Tools.sXrefMainFile = string.Empty;
                         oDocumentTools = new DocumentTools(ref oTools);
@@ -657,7 +657,7 @@ namespace Document
                                 {
                                     foreach (DataRow dr in oDsBomDtl.Tables[0].Rows)
                                     {
-                                        arrDr = oDs.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text.ToString())) + "'");
+                                        arrDr = oDs.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text)) + "'");
                                         if (arrDr.Length != 0)
                                         {
                                             arrDr[0]["PART_NO"] = dr["PART_NO"];
@@ -677,7 +677,7 @@ namespace Document
                                     {
                                         foreach (DataRow dr in oDsDocDetials.Tables[0].Rows)
                                         {
-                                            arrDr = oDs.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text.ToString())) + "'");
+                                            arrDr = oDs.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text)) + "'");
                                             if (arrDr.Length != 0)
                                             {
                                                 arrDr[0]["PART_NO"] = dr["PART_NO"];
@@ -704,7 +704,7 @@ namespace Document
                                             // The part number of the main file is also given to a
                                             // draft (.dft) file whose parent is the main file.
                                             // Only the first such draft is updated.
-                                            arrDr = oDs.Tables["FILES"].Select("PARENT_FILE ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text.ToString())) + "' AND FILE_NAME LIKE '%.dft'");
+                                            arrDr = oDs.Tables["FILES"].Select("PARENT_FILE ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text)) + "' AND FILE_NAME LIKE '%.dft'");
                                             if (arrDr.Length != 0)
                                             {
                                                 arrDr[0]["PART_NO"] = dr["PART_NO"];

@@ -130,7 +130,7 @@ namespace Document
                             AppLinkTools oAppTools = new AppLinkTools();
                             if (oAppTools.MakeXrefDataSet(ref oDsTemp, ref sErrDescription) == 1)
                             {
-                                if (Add_MainFile(ref oDsTemp, txtMainFilename.Text.ToString()) == (int)Enumerators.ReturnValue.Success)
+                                if (Add_MainFile(ref oDsTemp, txtMainFilename.Text) == (int)Enumerators.ReturnValue.Success)
                                 {
                                     xtlXrefs.ClearNodes();
 
@@ -282,7 +282,7 @@ namespace Document
                             // here; binding happens only in the fallback block below.
                             if (MakeXrefDataSet(ref oDsXrefs) == (int)Enumerators.ReturnValue.Success)
                             {
-                                if (Add_MainFile(ref oDsXrefs, txtMainFilename.Text.ToString()) == (int)Enumerators.ReturnValue.Success)
+                                if (Add_MainFile(ref oDsXrefs, txtMainFilename.Text) == (int)Enumerators.ReturnValue.Success)
                                 {
                                     xtlXrefs.ClearNodes();
 
@@ -375,7 +375,7 @@ namespace Document
 
                                 if (oAppTools.MakeXrefDataSet(ref oDsXrefs, ref sErrDescription) == (int)Enumerators.ReturnValue.Success)
                                 {
-                                    if (Add_MainFile(ref oDsXrefs, txtMainFilename.Text.ToString()) == (int)Enumerators.ReturnValue.Success)
+                                    if (Add_MainFile(ref oDsXrefs, txtMainFilename.Text) == (int)Enumerators.ReturnValue.Success)
                                     {
                                         xtlXrefs.ClearNodes();
 

@@ -162,7 +162,7 @@ namespace Document
                         // alone and then marked with what the database already knows about it.
                         if (oAppTools.MakeXrefDataSet(ref this.oDsXrefs, ref ErrStatus) == 1)
                         {
-                            if (Add_MainFile(ref this.oDsXrefs, txtMainFilename.Text.ToString()) == 1)
+                            if (Add_MainFile(ref this.oDsXrefs, txtMainFilename.Text) == 1)
                             {
                                 sSql = new string[1];
                                 // The assembly query selects no IS_DEPENDENT column and has no
@@ -170,9 +170,9 @@ namespace Document
                                 // read on this path.
                                 if (sMFileExt.ToUpper() == ".ASM" || sMFileExt.ToUpper() == ".SLDASM"
                                     || sMFileExt.ToUpper() == ".IAM")
-                                    sSql[0] = @"*,SELECT ORIGINAL_F_NAME,IDOC_ID,INT_REV_NO as REVISION_NO FROM DOC_INFO INNER JOIN FILE_INDEX ON FILE_INDEX.FILE_ID = DOC_INFO.FILE_ID WHERE FILE_INDEX.ORIGINAL_F_NAME =  N'" + EscapeSqlLiteral(System.IO.Path.GetFileName(txtMainFilename.Text.ToString().ToUpper())) + "'";
+                                    sSql[0] = @"*,SELECT ORIGINAL_F_NAME,IDOC_ID,INT_REV_NO as REVISION_NO FROM DOC_INFO INNER JOIN FILE_INDEX ON FILE_INDEX.FILE_ID = DOC_INFO.FILE_ID WHERE FILE_INDEX.ORIGINAL_F_NAME =  N'" + EscapeSqlLiteral(System.IO.Path.GetFileName(txtMainFilename.Text.ToUpper())) + "'";
                                 else
-                                    sSql[0] = @"*,SELECT ORIGINAL_F_NAME,IDOC_ID,INT_REV_NO as REVISION_NO, IS_DEPENDENT FROM DOC_INFO INNER JOIN FILE_INDEX ON FILE_INDEX.FILE_ID = DOC_INFO.FILE_ID WHERE FILE_INDEX.ORIGINAL_F_NAME =  N'" + EscapeSqlLiteral(System.IO.Path.GetFileName(txtMainFilename.Text.ToString().ToUpper())) + "' AND ORDER_ID =" + CurrentFileID.ToString() + " ; SELECT FETCH_RASTER_XREF FROM CONFIG_DOC ";
+                                    sSql[0] = @"*,SELECT ORIGINAL_F_NAME,IDOC_ID,INT_REV_NO as REVISION_NO, IS_DEPENDENT FROM DOC_INFO INNER JOIN FILE_INDEX ON FILE_INDEX.FILE_ID = DOC_INFO.FILE_ID WHERE FILE_INDEX.ORIGINAL_F_NAME =  N'" + EscapeSqlLiteral(System.IO.Path.GetFileName(txtMainFilename.Text.ToUpper())) + "' AND ORDER_ID =" + CurrentFileID.ToString() + " ; SELECT FETCH_RASTER_XREF FROM CONFIG_DOC ";
 
                                 iResult = oTools.GetData(oTools.Native, sSql, ref oDsTemp, ref sErrMsg);
                                 if (iResult == 1)

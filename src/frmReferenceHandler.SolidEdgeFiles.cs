@@ -272,7 +272,7 @@ namespace Document
                                     // The root is found by the file name in txtMainFilename, not
                                     // by IS_ROOT, so the text box must match the opened file's
                                     // name.
-                                    oDrows = oDsSolidEdge.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text.ToString())) + "'");
+                                    oDrows = oDsSolidEdge.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text)) + "'");
                                     if (oDrows.Length != 0)
                                     {
                                         oDrows[0]["PART_NO"] = oDr["PART_NO"];
@@ -295,7 +295,7 @@ namespace Document
                                     {
                                         foreach (DataRow oDr in oDsDocDetials.Tables[0].Rows)
                                         {
-                                            oDrows = oDsSolidEdge.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text.ToString())) + "'");
+                                            oDrows = oDsSolidEdge.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text)) + "'");
                                             if (oDrows.Length != 0)
                                             {
                                                 oDrows[0]["PART_NO"] = oDr["PART_NO"];
@@ -321,7 +321,7 @@ namespace Document
                                     {
                                         foreach (DataRow oDr in oDsDocDetials.Tables[0].Rows)
                                         {
-                                            oDrows = oDsSolidEdge.Tables["FILES"].Select("PARENT_FILE ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text.ToString())) + "' AND FILE_NAME LIKE '%.dft'");
+                                            oDrows = oDsSolidEdge.Tables["FILES"].Select("PARENT_FILE ='" + oTools.CompileSQL(Path.GetFileName(txtMainFilename.Text)) + "' AND FILE_NAME LIKE '%.dft'");
                                             if (oDrows.Length != 0)
                                             {
                                                 oDrows[0]["PART_NO"] = oDr["PART_NO"];

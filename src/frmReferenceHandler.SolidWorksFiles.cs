@@ -343,7 +343,7 @@ namespace Document
                                     // Every BOM row targets the same root row, matched by the main
                                     // file's name, so the last BOM row's part number ends up on
                                     // it.
-                                    Drows = oDsSolidWorks.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(this.txtMainFilename.Text.ToString())) + "'");
+                                    Drows = oDsSolidWorks.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(this.txtMainFilename.Text)) + "'");
                                     if (Drows.Length != 0)
                                     {
                                         Drows[0]["PART_NO"] = drCurRow["PART_NO"];
@@ -361,7 +361,7 @@ namespace Document
                                 {
                                     foreach (DataRow drCurRow in oDsDocDetials.Tables[0].Rows)
                                     {
-                                        Drows = oDsSolidWorks.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(this.txtMainFilename.Text.ToString())) + "'");
+                                        Drows = oDsSolidWorks.Tables["FILES"].Select("FILE_NAME ='" + oTools.CompileSQL(Path.GetFileName(this.txtMainFilename.Text)) + "'");
                                         if (Drows.Length != 0)
                                         {
                                             Drows[0]["PART_NO"] = drCurRow["PART_NO"];
@@ -385,7 +385,7 @@ namespace Document
                                     {
                                         // The drawing directly under the main file takes the same
                                         // part as the main file.
-                                        Drows = oDsSolidWorks.Tables["FILES"].Select("PARENT_FILE ='" + oTools.CompileSQL(this.txtMainFilename.Text.ToString().Trim()) + "' AND FILE_NAME LIKE '%.SLDDRW'");
+                                        Drows = oDsSolidWorks.Tables["FILES"].Select("PARENT_FILE ='" + oTools.CompileSQL(this.txtMainFilename.Text.Trim()) + "' AND FILE_NAME LIKE '%.SLDDRW'");
                                         if (Drows.Length != 0)
                                         {
                                             Drows[0]["PART_NO"] = drCurRow["PART_NO"];

@@ -487,7 +487,7 @@ namespace Document
                 // the main file itself.
                 if (dr["COUT_BY"].ToString().Trim().ToUpper() == oTools.LoginName.Trim().ToUpper())
                 {
-                    if (dr["FILE_NAME"].ToString() != Path.GetFileName(this.txtMainFilename.Text.ToString()))
+                    if (dr["FILE_NAME"].ToString() != Path.GetFileName(this.txtMainFilename.Text))
                     {
                     }
                     else

@@ -216,7 +216,7 @@ namespace Document
                     // The root pair is keyed by the bare file names of the main-file text box and
                     // the root path. The names are compared without regard to case, so the root
                     // never pairs with itself.
-                    string sMain = Path.GetFileName(txtMainFilename.Text.ToString());
+                    string sMain = Path.GetFileName(txtMainFilename.Text);
                     string sChildFile = Path.GetFileName(drXrefs["FILE_PATH"].ToString());
                     
                     if (sMain.ToUpper() != sChildFile.ToUpper())
