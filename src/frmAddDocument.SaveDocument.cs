@@ -2501,9 +2501,9 @@ namespace Document
             {
                 ds = dsAssociateFormatDataSet.Clone();
                 DataRow dr = ds.Tables[0].NewRow();
-                dr["ASSOCIATION_TYPE"] = 6;
+                dr["ASSOCIATION_TYPE"] = (int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_ATTACHMENT;
                 dr["LINK_OBJECT_ID"] = iDocumentID;
-                dr["LINK_OBJECT_TYPE"] = 0;
+                dr["LINK_OBJECT_TYPE"] = (int)Shared.NucleusEnumerators.AssociationType.AssoObjType_Document;
                 dr["LINK_OBJECT_INT_REV_NO"] = iRevNo;
                 sFileName = Path.GetFileName(drC[Fields_Attachments.FileName].ToString());
                 dr["DESCRIPTION"] = "Mail Attachment - " + sFileName;
