@@ -214,18 +214,18 @@ namespace Document
                 {
                     foreach (DataRow drrow in drr)
                     {
-                        DataRow dataRow = oDsAssoDoc.Tables[0].NewRow();
+                        DataRow drAssoDoc = oDsAssoDoc.Tables[0].NewRow();
                         // Placeholders use DOC_ID_ASSO 0 and FILE_ID 0 to mark that there is no
                         // referenced file to copy.
-                        dataRow["LINK_OBJECT_ID"] = Convert.ToInt32(drrow["IDOC_ID"].ToString());
-                        dataRow["DOC_ID_ASSO"] = 0;
-                        dataRow["DOC_NO"] = drrow["DOC_NO"].ToString();
-                        dataRow["DOC_DESCRIPTION"] = drrow["DOC_DESCRIPTION"].ToString();
-                        dataRow["GENEALOGY_STRING"] = drrow["GENEALOGY_STRING"].ToString();
-                        dataRow["ORIGINAL_F_NAME"] = drrow["ORIGINAL_F_NAME"].ToString();
-                        dataRow["NO_ASSO_DOC"] = 1;
-                        dataRow["FILE_ID"] = 0;
-                        oDsAssoDoc.Tables[0].Rows.Add(dataRow);
+                        drAssoDoc["LINK_OBJECT_ID"] = Convert.ToInt32(drrow["IDOC_ID"].ToString());
+                        drAssoDoc["DOC_ID_ASSO"] = 0;
+                        drAssoDoc["DOC_NO"] = drrow["DOC_NO"].ToString();
+                        drAssoDoc["DOC_DESCRIPTION"] = drrow["DOC_DESCRIPTION"].ToString();
+                        drAssoDoc["GENEALOGY_STRING"] = drrow["GENEALOGY_STRING"].ToString();
+                        drAssoDoc["ORIGINAL_F_NAME"] = drrow["ORIGINAL_F_NAME"].ToString();
+                        drAssoDoc["NO_ASSO_DOC"] = 1;
+                        drAssoDoc["FILE_ID"] = 0;
+                        oDsAssoDoc.Tables[0].Rows.Add(drAssoDoc);
                         oDsAssoDoc.AcceptChanges();
                     }
                 }

@@ -605,7 +605,7 @@ namespace Document
                 }
                 else
                 {
-                    Nucleus_GateWay.cUtilities obj = new Nucleus_GateWay.cUtilities(ref oTools);
+                    Nucleus_GateWay.cUtilities oUtils = new Nucleus_GateWay.cUtilities(ref oTools);
                     // The error-list branch runs only when the call failed and more than one
                     // result row remains.
                     if ((returnCode == ReturnCode_Nucleus.Error) && dsData != null && dsData.Tables.Count > 1 && dsData.Tables[1].Rows.Count > 1) // Error occured in atlease one
@@ -614,7 +614,7 @@ namespace Document
                         dsErrors.Merge(dsData.Tables[1]);
                         sMessageHeader = "Copy Out operation failed for the following documents";
                         // Prepare error list
-                        iReturnValue = obj.CreateErrorTable(ref dsErrors, ref sInfoMsg);
+                        iReturnValue = oUtils.CreateErrorTable(ref dsErrors, ref sInfoMsg);
                         if (iReturnValue == -1 && sInfoMsg.Length > 0)
                         {
                             MessageBox.Show(sInfoMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -624,7 +624,7 @@ namespace Document
                         if (dsErrors != null && dsErrors.Tables.Count > 0 && dsErrors.Tables[0].Rows.Count > 0)
                         {
                             // Show all updation failure
-                            obj.ShowHelpWindow(dsErrors, sMessageHeader, 0, ref tmpReturnValue);
+                            oUtils.ShowHelpWindow(dsErrors, sMessageHeader, 0, ref tmpReturnValue);
                         }
                         return iReturnValue;
                     }
@@ -636,7 +636,7 @@ namespace Document
                         dsErrors.Merge(dsData.Tables[1]);
                         sMessageHeader = "Copy Out operation status for the following documents.";
                         // Prepare error list
-                        iReturnValue = obj.CreateErrorTable(ref dsErrors, ref sInfoMsg);
+                        iReturnValue = oUtils.CreateErrorTable(ref dsErrors, ref sInfoMsg);
                         if (iReturnValue == -1 && sInfoMsg.Length > 0)
                         {
                             MessageBox.Show(sInfoMsg, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -646,7 +646,7 @@ namespace Document
                         if (dsErrors != null && dsErrors.Tables.Count > 0 && dsErrors.Tables[0].Rows.Count > 0)
                         {
                             // Show all updation failure
-                            obj.ShowHelpWindow(dsErrors, sMessageHeader, 0, ref tmpReturnValue);
+                            oUtils.ShowHelpWindow(dsErrors, sMessageHeader, 0, ref tmpReturnValue);
                         }
                         return iReturnValue;
                     }

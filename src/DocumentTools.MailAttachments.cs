@@ -39,7 +39,7 @@ namespace Document
             string sOrderDescription = string.Empty;
             DataSet formGroupDataset = new DataSet();
             List<string> sMailFileLst = new List<string>();
-            frmBulkDocumentHandling obj = new frmBulkDocumentHandling(ref oTools);
+            frmBulkDocumentHandling oFrmBulkDocumentHandling = new frmBulkDocumentHandling(ref oTools);
             Shared.Enumerators.AddFileType addFileType = new Enumerators.AddFileType();
             string[] sFiles = null;
             string[] sAttachments = null;
@@ -132,7 +132,7 @@ namespace Document
                             // PromptMailChoice reads its first table after the form closes to find
                             // the document that was added.
                             oDsReference.Tables.Add(passOnData);
-                            obj.ReferenceDataset = oDsReference;
+                            oFrmBulkDocumentHandling.ReferenceDataset = oDsReference;
                         }
                     }
                 }
@@ -203,7 +203,7 @@ namespace Document
                             sFiles = (alAttachment.ToArray(typeof(string)) as string[]);
                         }
                         oDsReference.Tables.Add(passOnData);
-                        obj.ReferenceDataset = oDsReference;
+                        oFrmBulkDocumentHandling.ReferenceDataset = oDsReference;
                     }
 
 
@@ -226,29 +226,29 @@ namespace Document
                     }
 
                 }
-                obj.OutlookMailData = oDsMail;
-                obj.IsFromOutLook = true;
-                obj.AccessMode = AccessMode;
-                obj.WindowState = FormWindowState.Normal;
+                oFrmBulkDocumentHandling.OutlookMailData = oDsMail;
+                oFrmBulkDocumentHandling.IsFromOutLook = true;
+                oFrmBulkDocumentHandling.AccessMode = AccessMode;
+                oFrmBulkDocumentHandling.WindowState = FormWindowState.Normal;
                 
-                obj.sGenealogyString = sGenealogyString;
+                oFrmBulkDocumentHandling.sGenealogyString = sGenealogyString;
                 // A negative genealogy key is sent to the form as 0.
-                obj.iExGenoKey = (iGeno_Key < 0 ? 0 : iGeno_Key);
-                obj.iExInternalrevNo = iExInternalrevNo;
-                obj.iExRevId = iExRevid;
-                obj.sExplExternalRevNo = sExplExternalrevNo;
-                obj.iExGeno_Type = iExGenoType;
-                obj.iExAddasReleased = iExaddAsReleased;
-                obj.iExStartWorkFlow = iExStartWorkFlow;
-                obj.sExWorkflowname = sExWorkflowName;
-                obj.iExWorkflowid = iExwfteamId;
-                obj.iExMailDirection = iExCorrespondence_Type;
+                oFrmBulkDocumentHandling.iExGenoKey = (iGeno_Key < 0 ? 0 : iGeno_Key);
+                oFrmBulkDocumentHandling.iExInternalrevNo = iExInternalrevNo;
+                oFrmBulkDocumentHandling.iExRevId = iExRevid;
+                oFrmBulkDocumentHandling.sExplExternalRevNo = sExplExternalrevNo;
+                oFrmBulkDocumentHandling.iExGeno_Type = iExGenoType;
+                oFrmBulkDocumentHandling.iExAddasReleased = iExaddAsReleased;
+                oFrmBulkDocumentHandling.iExStartWorkFlow = iExStartWorkFlow;
+                oFrmBulkDocumentHandling.sExWorkflowname = sExWorkflowName;
+                oFrmBulkDocumentHandling.iExWorkflowid = iExwfteamId;
+                oFrmBulkDocumentHandling.iExMailDirection = iExCorrespondence_Type;
 
-                obj.SFiles = sFiles;
-                obj.SAttachments = sAttachments;
-                obj.EAddFileType = addFileType;
-                obj.StartPosition = FormStartPosition.CenterScreen;
-                obj.DragDropOption = iSelectedChoice;
+                oFrmBulkDocumentHandling.SFiles = sFiles;
+                oFrmBulkDocumentHandling.SAttachments = sAttachments;
+                oFrmBulkDocumentHandling.EAddFileType = addFileType;
+                oFrmBulkDocumentHandling.StartPosition = FormStartPosition.CenterScreen;
+                oFrmBulkDocumentHandling.DragDropOption = iSelectedChoice;
 
                 // Without mail options, the form is modal only when the caller is frmAddDocument.
                 // In every other case it opens as a non-modal MDI child, so this method returns
@@ -257,16 +257,16 @@ namespace Document
                 {
                     if (objFrm.Name.Trim() == "frmAddDocument")
                     {
-                        obj.ShowDialog();
+                        oFrmBulkDocumentHandling.ShowDialog();
                     }
                     else
                     {
 
-                        UIOperations.Load(obj.Text, obj, ref bIsempty);
-                        obj.MdiParent = objFrm.MdiParent;
-                        obj.TopMost = true;
-                        obj.Show();
-                        obj.BringToFront();
+                        UIOperations.Load(oFrmBulkDocumentHandling.Text, oFrmBulkDocumentHandling, ref bIsempty);
+                        oFrmBulkDocumentHandling.MdiParent = objFrm.MdiParent;
+                        oFrmBulkDocumentHandling.TopMost = true;
+                        oFrmBulkDocumentHandling.Show();
+                        oFrmBulkDocumentHandling.BringToFront();
 
                     }
 
@@ -275,18 +275,18 @@ namespace Document
                 {
                     if (AccessMode == CEnum.MultipleDocumentAccessMode.OUTLOOK_CORRESPONDENCE)
                     {
-                        obj.CorrespondenceOnly = -1;
+                        oFrmBulkDocumentHandling.CorrespondenceOnly = -1;
                         // The order, task and revision values come from fields that Add_InWBS set
                         // before the prompt.
-                        iReturnValue = obj.ShowWindow(iOrderId, sOrderNo, sExplExternalrevNo, iExInternalrevNo, iExRevid, (iGeno_Key < 0 ? 0 : iGeno_Key), iTask_ID, iTask_RevNo, -1, ref sMsg);
+                        iReturnValue = oFrmBulkDocumentHandling.ShowWindow(iOrderId, sOrderNo, sExplExternalrevNo, iExInternalrevNo, iExRevid, (iGeno_Key < 0 ? 0 : iGeno_Key), iTask_ID, iTask_RevNo, -1, ref sMsg);
                         // A ShowWindow result below 1 becomes an exception. The catch turns it
                         // into a return of -1, with the message in sErr.
                         if (iReturnValue < 1) throw new Exception(sMsg);
                     }
                     else if (AccessMode == CEnum.MultipleDocumentAccessMode.OUTLOOK_ORDER_REVDOC)
                     {
-                        obj.CorrespondenceOnly = -1;
-                        iReturnValue = obj.ShowWindow(iOrderId, sOrderNo, sExplExternalrevNo, iExInternalrevNo, iExRevid, (iGeno_Key < 0 ? 0 : iGeno_Key), iTask_ID, iTask_RevNo, -1, ref sMsg);
+                        oFrmBulkDocumentHandling.CorrespondenceOnly = -1;
+                        iReturnValue = oFrmBulkDocumentHandling.ShowWindow(iOrderId, sOrderNo, sExplExternalrevNo, iExInternalrevNo, iExRevid, (iGeno_Key < 0 ? 0 : iGeno_Key), iTask_ID, iTask_RevNo, -1, ref sMsg);
                         if (iReturnValue < 1) throw new Exception(sMsg);
                     }
                 }
@@ -319,22 +319,22 @@ namespace Document
                 if (lRtn != 1) goto ErrHandler;
                 else
                 {
-                    frmAddDocument obj = new frmAddDocument(ref oTools);
-                    obj.OrderID = viOrderID;
-                    obj.IsTaskDocument = 1;
-                    obj.PreventWorkflow = iPreventWF;
-                    obj.Predefined_RevisionNumber = structDocumentTaskRevisionData.iPredefined_RevisionNo;
-                    obj.structDocumentTaskRevisionData = structDocumentTaskRevisionData;
-                    obj.OrderNo = DsDoc.Tables[0].Rows[0]["ORDER_NO"].ToString();
-                    obj.CalledForCorrespondence = (IsCorrespondence ? 1 : 0);
-                    obj.TaskID = iTaskID;
-                    obj.ShowDialog();                    
+                    frmAddDocument oFrmAddDoc = new frmAddDocument(ref oTools);
+                    oFrmAddDoc.OrderID = viOrderID;
+                    oFrmAddDoc.IsTaskDocument = 1;
+                    oFrmAddDoc.PreventWorkflow = iPreventWF;
+                    oFrmAddDoc.Predefined_RevisionNumber = structDocumentTaskRevisionData.iPredefined_RevisionNo;
+                    oFrmAddDoc.structDocumentTaskRevisionData = structDocumentTaskRevisionData;
+                    oFrmAddDoc.OrderNo = DsDoc.Tables[0].Rows[0]["ORDER_NO"].ToString();
+                    oFrmAddDoc.CalledForCorrespondence = (IsCorrespondence ? 1 : 0);
+                    oFrmAddDoc.TaskID = iTaskID;
+                    oFrmAddDoc.ShowDialog();                    
                     // DocumentID is read after the modal dialog closes. It is whatever the form
                     // holds, even if the user cancelled.
-                    riDocID = obj.DocumentID;
-                    bAddTaskRelatedDoc = obj.bAddTaskRelatedDoc;
-                    AddTaskRelatedDocAttemptCount = obj.AddTaskRelatedDocAttemptCount;
-                    obj.Dispose();                    
+                    riDocID = oFrmAddDoc.DocumentID;
+                    bAddTaskRelatedDoc = oFrmAddDoc.bAddTaskRelatedDoc;
+                    AddTaskRelatedDocAttemptCount = oFrmAddDoc.AddTaskRelatedDocAttemptCount;
+                    oFrmAddDoc.Dispose();                    
                     
                 }
             }
@@ -412,39 +412,39 @@ namespace Document
                         }
                     }
 
-                    frmAddDocument obj = new frmAddDocument(ref oTools);
-                    obj.OrderID = viOrderID;
-                    obj.IsTaskDocument = 1;
-                    obj.TaskRevNo = iTaskRevNo;
-                    obj.PreventWorkflow = iPreventWF;
-                    obj.Predefined_RevisionNumber = structDocumentTaskRevisionData.iPredefined_RevisionNo;
-                    obj.structDocumentTaskRevisionData = structDocumentTaskRevisionData;
-                    obj.OrderNo = DsDoc.Tables[0].Rows[0]["ORDER_NO"].ToString();
-                    obj.CalledForCorrespondence = (IsCorrespondence ? 1 : 0);
-                    obj.CalledForTask = 1;
-                    obj.oDsCorrespondence = oDsCorDet;
-                    obj.iParentCorMailId = iParentCorMailId;
-                    obj.iGroupCorMailId = iGroupCorMailId;
-                    obj.sGroupCaption = sGroupCaption;
-                    obj.ParentDocId = iParentDoc_id;
-                    obj.TaskID = iTaskID;
+                    frmAddDocument oFrmAddDoc = new frmAddDocument(ref oTools);
+                    oFrmAddDoc.OrderID = viOrderID;
+                    oFrmAddDoc.IsTaskDocument = 1;
+                    oFrmAddDoc.TaskRevNo = iTaskRevNo;
+                    oFrmAddDoc.PreventWorkflow = iPreventWF;
+                    oFrmAddDoc.Predefined_RevisionNumber = structDocumentTaskRevisionData.iPredefined_RevisionNo;
+                    oFrmAddDoc.structDocumentTaskRevisionData = structDocumentTaskRevisionData;
+                    oFrmAddDoc.OrderNo = DsDoc.Tables[0].Rows[0]["ORDER_NO"].ToString();
+                    oFrmAddDoc.CalledForCorrespondence = (IsCorrespondence ? 1 : 0);
+                    oFrmAddDoc.CalledForTask = 1;
+                    oFrmAddDoc.oDsCorrespondence = oDsCorDet;
+                    oFrmAddDoc.iParentCorMailId = iParentCorMailId;
+                    oFrmAddDoc.iGroupCorMailId = iGroupCorMailId;
+                    oFrmAddDoc.sGroupCaption = sGroupCaption;
+                    oFrmAddDoc.ParentDocId = iParentDoc_id;
+                    oFrmAddDoc.TaskID = iTaskID;
                     // MapFields and LinkCorrespodence come from fields of this class, not from the
                     // parameters.
-                    obj.MapFields = oDsCorrespMapDetails;
-                    obj.DocumentNumber = sDocNo;
-                    obj.MailDirection = iMailDirection;
-                    obj.DocGenKey = iGenoKey;
-                    obj.LinkCorrespodence = iAddCorrespondence;
-                    obj.DragDropOption = iChoice;
-                    obj.ShowDialog();
-                    riDocID = obj.DocumentID;
-                    bAddTaskRelatedDoc = obj.bAddTaskRelatedDoc;
-                    AddTaskRelatedDocAttemptCount = obj.AddTaskRelatedDocAttemptCount;
+                    oFrmAddDoc.MapFields = oDsCorrespMapDetails;
+                    oFrmAddDoc.DocumentNumber = sDocNo;
+                    oFrmAddDoc.MailDirection = iMailDirection;
+                    oFrmAddDoc.DocGenKey = iGenoKey;
+                    oFrmAddDoc.LinkCorrespodence = iAddCorrespondence;
+                    oFrmAddDoc.DragDropOption = iChoice;
+                    oFrmAddDoc.ShowDialog();
+                    riDocID = oFrmAddDoc.DocumentID;
+                    bAddTaskRelatedDoc = oFrmAddDoc.bAddTaskRelatedDoc;
+                    AddTaskRelatedDocAttemptCount = oFrmAddDoc.AddTaskRelatedDocAttemptCount;
                     // These ref values pass back what the form ends with, so the caller can link a
                     // later mail to the same group.
-                    MailID = obj.MailID;
-                    sGroupCaption= obj.sGroupCaption;
-                    obj.Dispose();
+                    MailID = oFrmAddDoc.MailID;
+                    sGroupCaption= oFrmAddDoc.sGroupCaption;
+                    oFrmAddDoc.Dispose();
                     
 
                 }
@@ -589,40 +589,40 @@ namespace Document
         public int Get_Documents(ref DataSet roDs, int iCallFromAddDoc, int ProjectID, string sProjectNo, int TaskID, ref string rsErr)
         {
             int lRtn = -1;
-            frmAdvancedSearch obj;
+            frmAdvancedSearch oFrmAdvancedSearch;
             try
             {
-                obj = new frmAdvancedSearch(ref oTools);
-                obj.Height = 600;
-                obj.Width = 900;
-                obj.StartPosition = FormStartPosition.CenterScreen;
-                obj.MaximizeBox = false;
-                obj.MinimizeBox = false;
-                obj.MDI_ChildMode = 1;
-                obj.iCalledForSerachAndSelect = 1;//Called for search and select
-                obj.iCallForAddDocument = 1;
-                obj.bIsWrench = bIsWrench;
+                oFrmAdvancedSearch = new frmAdvancedSearch(ref oTools);
+                oFrmAdvancedSearch.Height = 600;
+                oFrmAdvancedSearch.Width = 900;
+                oFrmAdvancedSearch.StartPosition = FormStartPosition.CenterScreen;
+                oFrmAdvancedSearch.MaximizeBox = false;
+                oFrmAdvancedSearch.MinimizeBox = false;
+                oFrmAdvancedSearch.MDI_ChildMode = 1;
+                oFrmAdvancedSearch.iCalledForSerachAndSelect = 1;//Called for search and select
+                oFrmAdvancedSearch.iCallForAddDocument = 1;
+                oFrmAdvancedSearch.bIsWrench = bIsWrench;
                 // Both branches pass the project number and task. Only a non-zero project id is
                 // passed on as is.
                 if (ProjectID != 0)
                 {
-                    obj.iProjectId = ProjectID;
-                    obj.sProjectNo = sProjectNo;
-                    obj.iTaskID = TaskID;
+                    oFrmAdvancedSearch.iProjectId = ProjectID;
+                    oFrmAdvancedSearch.sProjectNo = sProjectNo;
+                    oFrmAdvancedSearch.iTaskID = TaskID;
                 }
                 else
                 {
-                    obj.iProjectId = 0;
-                    obj.sProjectNo = sProjectNo;
-                    obj.iTaskID = TaskID;
+                    oFrmAdvancedSearch.iProjectId = 0;
+                    oFrmAdvancedSearch.sProjectNo = sProjectNo;
+                    oFrmAdvancedSearch.iTaskID = TaskID;
                 }
-                obj.FormBorderStyle = FormBorderStyle.FixedSingle;
-                obj.ShowDialog();                
-                if (obj.coDs != null)
+                oFrmAdvancedSearch.FormBorderStyle = FormBorderStyle.FixedSingle;
+                oFrmAdvancedSearch.ShowDialog();                
+                if (oFrmAdvancedSearch.coDs != null)
                 {
-                    roDs = obj.coDs;                
+                    roDs = oFrmAdvancedSearch.coDs;                
                 }
-                obj.Dispose();                
+                oFrmAdvancedSearch.Dispose();                
             }
             catch (Exception ex)
             {

@@ -140,8 +140,8 @@ namespace Document
                     // REVISED_ON must parse as a date, or the exception ends the whole call with
                     // the error code. The value is stored as text in the fixed en-US pattern
                     // yyyy/MM/dd HH:mm, whatever the machine's culture.
-                    string Sdatetime = Convert.ToDateTime(oDsDocDetails.Tables["INPUT_MAIN"].Rows[i]["REVISED_ON"].ToString()).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
-                    oDrRow["REVISED_ON"] = Sdatetime.ToString();
+                    string sRevisedOn = Convert.ToDateTime(oDsDocDetails.Tables["INPUT_MAIN"].Rows[i]["REVISED_ON"].ToString()).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                    oDrRow["REVISED_ON"] = sRevisedOn.ToString();
                     oDSTemp.Tables["INPUT_MAIN"].Rows.Add(oDrRow);
                     oDSTemp.Tables["INPUT_MAIN"].AcceptChanges();
                 }
