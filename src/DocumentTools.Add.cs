@@ -34,7 +34,7 @@ namespace Document
             {
                 // ISNULL turns "no link rows" into -1, so REV_NO is -1 when nothing of this type
                 // is linked to the object yet, and 0 or more once a link exists.
-                sSQLs[0] = "*,SELECT ISNULL(MAX(LINK_OBJECT_INT_REV_NO),-1) REV_NO from DOC_INFO_ASSO WHERE LINK_OBJECT_ID =" + iObjectID + "   AND ASSOCIATION_TYPE =" + (int)iAttachType;
+                sSQLs[0] = "*,SELECT ISNULL(MAX(LINK_OBJECT_INT_REV_NO),-1) REV_NO from DOC_INFO_ASSO WHERE LINK_OBJECT_ID =" + iObjectID + "   AND ASSOCIATION_TYPE =" + iAttachType;
                 iRetVal = oTools.GetData(oTools.Native, sSQLs, ref oDs, ref sErr);
                 if (iRetVal != -1 && oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {

@@ -325,7 +325,7 @@ namespace Document
                             // An id that does not parse gives 0, and the check still runs for 0.
                             int.TryParse(Docvalue[irow].ToString(), out iGenealogyId);
                             rsErr = string.Empty;
-                            ereturn = Security.CheckSecurity<NucleusEnumerators.Document.Security>((int)iGenealogyId, NucleusEnumerators.Nucleus_Objects.DOCUMENT_GENEALOGY, NucleusEnumerators.Document.Security.Start_Or_Flush_Workflow, oTools.LoginName, ref eSecurity, ref rsErr);
+                            ereturn = Security.CheckSecurity<NucleusEnumerators.Document.Security>(iGenealogyId, NucleusEnumerators.Nucleus_Objects.DOCUMENT_GENEALOGY, NucleusEnumerators.Document.Security.Start_Or_Flush_Workflow, oTools.LoginName, ref eSecurity, ref rsErr);
                             if (ereturn == NucleusEnumerators.ReturnCode_Nucleus.SUCCESS)
                             {
                                 // A denial shows up as SUCCESS with reason text in rsErr, not as a
@@ -335,7 +335,7 @@ namespace Document
                                 {
                                     // Every row of that genealogy gets the flag -1 and the same
                                     // reason.
-                                    rowarr = oDs.Tables["Documents"].Select("DOCUMENT_GENEALOGYID=" + (int)iGenealogyId + "");
+                                    rowarr = oDs.Tables["Documents"].Select("DOCUMENT_GENEALOGYID=" + iGenealogyId + "");
 
                                     if (rowarr.Length > 0)
                                     {

@@ -164,7 +164,7 @@ namespace Document
 						}
 
 						// View specter only if attach specter option is on
-						if(Convert.ToInt32(iAutoAttachSpecter)==1)
+						if(iAutoAttachSpecter==1)
 						{
 							iRetVal=oDocTools.View_Associated(iAssoDocID, ref rsErr);
 							if(iRetVal!=1) return -1;
@@ -368,7 +368,7 @@ namespace Document
 						}
 
 						// View specter only if attach specter option is on
-						if(Convert.ToInt32(iAutoAttachSpecter)==1)
+						if(iAutoAttachSpecter==1)
 						{
 							iRetVal=oDocTools.View_Associated(iAssoDocID, ref rsErr);
 							if(iRetVal!=1) return -1;

@@ -141,7 +141,7 @@ namespace Document
                     // the error code. The value is stored as text in the fixed en-US pattern
                     // yyyy/MM/dd HH:mm, whatever the machine's culture.
                     string sRevisedOn = Convert.ToDateTime(oDsDocDetails.Tables["INPUT_MAIN"].Rows[i]["REVISED_ON"].ToString()).ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
-                    oDrRow["REVISED_ON"] = sRevisedOn.ToString();
+                    oDrRow["REVISED_ON"] = sRevisedOn;
                     oDSTemp.Tables["INPUT_MAIN"].Rows.Add(oDrRow);
                     oDSTemp.Tables["INPUT_MAIN"].AcceptChanges();
                 }

@@ -724,7 +724,7 @@ namespace Document
                     if (oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["REVISED_ON"].ToString() != string.Empty || oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["REVISED_ON"].ToString().Length > 0)
                     {
                         string sRevisedOn = Convert.ToDateTime(oDsDocumentsToSave.Tables["DOCUMENTS"].Rows[iIndex]["REVISED_ON"].ToString()).ToString("yyyy/MM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US"));
-                        oDrToAdd["REVISED_ON"] = sRevisedOn.ToString();
+                        oDrToAdd["REVISED_ON"] = sRevisedOn;
                     }
 
                     // Assigning a SHEET_SIZE of the wrong type throws. The row is then only
