@@ -539,8 +539,7 @@ namespace Document
                                         //If external links were copied, clear the external XRef path in the downloaded file
                                         if (liStatus == 2)
                                         {
-                                            int liDocInfoIdoc = llDocId;
-                                            liStatus = oUtlties.ClearXrefPath(lsFromFileLocation, liDocInfoIdoc);
+                                            liStatus = oUtlties.ClearXrefPath(lsFromFileLocation, llDocId);
                                         }
 
 

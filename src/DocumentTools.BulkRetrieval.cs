@@ -266,8 +266,7 @@ namespace Document
                     // exist.
                     if (extlink == 2) // NucleusGWRetRet1
                     {
-                        int documentId = liDocId;
-                        if (oUTools.ClearXrefPath(sFile, documentId) != 1)
+                        if (oUTools.ClearXrefPath(sFile, liDocId) != 1)
                         {
                             roDsCopyInfo.Tables[0].Rows[liRowCounter]["IS_COPIED"] = liFailed.ToString();
                             roDsCopyInfo.Tables[0].Rows[liRowCounter]["FAILURE_REASON"] = MsgManager.GetMessage("M_6083");
