@@ -759,11 +759,11 @@ namespace Document
                 // roDs.Tables before the merge.
                 if (roDs.Tables.Contains("TASK_INFO"))
                 {
-                    DataTable dataTable = new DataTable();
-                    dataTable = roDs.Tables["TASK_INFO"].Copy();
+                    DataTable oDtTaskInfo = new DataTable();
+                    oDtTaskInfo = roDs.Tables["TASK_INFO"].Copy();
                     roDs.Tables.Remove("TASK_INFO");
-                    if (dataTable != null)
-                        roDs.Tables.Add(dataTable);
+                    if (oDtTaskInfo != null)
+                        roDs.Tables.Add(oDtTaskInfo);
                 }
 
                 // The merge adds the local tables to roDs after the service data, so roDs must

@@ -1317,12 +1317,12 @@ namespace Document
                 // failed send only shows the error, and the save still counts as successful.
                 if (oDs != null && oDs.Tables.Contains("AFFECTIVITY_DETAILS") && oDs.Tables["AFFECTIVITY_DETAILS"].Rows.Count > 0)
                 {
-                    DataRow[] dataRow = null;
+                    DataRow[] drAffectivity = null;
 
-                    dataRow = oDs.Tables["AFFECTIVITY_DETAILS"].Select(
+                    drAffectivity = oDs.Tables["AFFECTIVITY_DETAILS"].Select(
                         "AFFECTIVITY=" + (int)WSecurity.Enumerators.GeneralSecurity.SendCommNotification + " ");
 
-                    if (dataRow != null && dataRow.Length > 0)
+                    if (drAffectivity != null && drAffectivity.Length > 0)
                     {
                         // User has selected some one to whom the doc is to be sent to
                         // so Send the mail.
