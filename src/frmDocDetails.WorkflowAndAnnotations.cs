@@ -42,7 +42,7 @@ namespace Document
 
             try
             {
-                if (ODocTools.IsDocumentExists((int)iDocID, ref bIsExists, ref sErr) < 0)
+                if (ODocTools.IsDocumentExists(iDocID, ref bIsExists, ref sErr) < 0)
                     throw new Exception(sErr);
 
                 if (!bIsExists)
