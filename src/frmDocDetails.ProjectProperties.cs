@@ -60,8 +60,7 @@ namespace Document
                 // it reports.
                 sStrSql[0] = "*, SELECT ORDER_ID,INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocID.ToString();
 
-                var iOrid = oTools.GetData(oTools.Native, sStrSql, ref oDsOpt, ref sErr);
-                if (iOrid != 1)
+                if (oTools.GetData(oTools.Native, sStrSql, ref oDsOpt, ref sErr) != 1)
                     throw new Exception(sErr);
                 if (!iCalledForOldRev)
                 {
