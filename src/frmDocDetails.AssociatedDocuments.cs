@@ -76,7 +76,7 @@ namespace Document
                 // the same indexes, so both places must change together.
                 switch (cboATF.SelectedIndex)
                 {
-                    case 1:
+                    case iADC_Show_Specter:
                         passValue[0] = WMsg.MsgManager.GetCaptions("M_565");
                         // Column 2 holds the association type as a string; the selected node's
                         // column 2 is read back later and parsed to an int to choose which buttons
@@ -84,32 +84,32 @@ namespace Document
                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SPECTOR).ToString(); //"4";
                         oNode_Spector = xtlAD.AppendNode(passValue, null);
                         break;
-                    case 2:
+                    case iADC_Show_Attachments:
                         passValue[0] = WMsg.MsgManager.GetCaptions("M_566");
                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_ATTACHMENT).ToString();//"6";
                         oNode_Attachment = xtlAD.AppendNode(passValue, null);
                         break;
-                    case 3:
+                    case iADC_Show_Comments:
                         passValue[0] = WMsg.MsgManager.GetCaptions("M_567");
                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_COMMENTS).ToString();//"1";
                         oNode_Comment = xtlAD.AppendNode(passValue, null);
                         break;
-                    case 6:
+                    case iADC_Show_ClientComments:
                         passValue[0] = WMsg.MsgManager.GetCaptions("M_568");
                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_CLIENT_COMMENT).ToString();//"8";
                         oNode_ClientComment = xtlAD.AppendNode(passValue, null);
                         break;
-                    case 4:
+                    case iADC_Show_Markups:
                         passValue[0] = WMsg.MsgManager.GetCaptions("M_569");
                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_MARKUP).ToString();//"0";
                         oNode_Markup = xtlAD.AppendNode(passValue, null);
                         break;
-                    case 5:
+                    case iADC_Show_SquadCheckComments:
                         passValue[0] = WMsg.MsgManager.GetCaptions("M_570");
                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SQUADCHECK).ToString();//"11";
                         oNode_SquadCheckComments = xtlAD.AppendNode(passValue, null);
                         break;
-                    case 7:
+                    case iADC_Show_ReferenceDocs:
                         passValue[0] = WMsg.MsgManager.GetCaptions("M_8546");// "Reference Document";
                         // The reference-document group uses -1 as its type, which keeps it apart
                         // from the real association type values used by the other groups.
@@ -184,22 +184,22 @@ namespace Document
 
                                 switch (cboATF.SelectedIndex)
                                 {
-                                    case 1:
+                                    case iADC_Show_Specter:
                                         passValue[0] = WMsg.MsgManager.GetCaptions("M_565");
                                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SPECTOR).ToString(); //"4";
                                         oNode_Spector = xtlAD.AppendNode(passValue, null);
                                         break;
-                                    case 2:
+                                    case iADC_Show_Attachments:
                                         passValue[0] = WMsg.MsgManager.GetCaptions("M_566");
                                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_ATTACHMENT).ToString();
                                         oNode_Attachment = xtlAD.AppendNode(passValue, null);
                                         break;
-                                    case 3:
+                                    case iADC_Show_Comments:
                                         passValue[0] = WMsg.MsgManager.GetCaptions("M_567");
                                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_COMMENTS).ToString();//"1";
                                         oNode_Comment = xtlAD.AppendNode(passValue, null);
                                         break;
-                                    case 6:
+                                    case iADC_Show_ClientComments:
                                         passValue[0] = WMsg.MsgManager.GetCaptions("M_568");
                                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_CLIENT_COMMENT).ToString();
                                         oNode_ClientComment = xtlAD.AppendNode(passValue, null);
@@ -209,17 +209,17 @@ namespace Document
                                         // appended.
                                         oNode_ClientComment.Visible = false;
                                         break;
-                                    case 4:
+                                    case iADC_Show_Markups:
                                         passValue[0] = WMsg.MsgManager.GetCaptions("M_569");
                                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_MARKUP).ToString();//"0";
                                         oNode_Markup = xtlAD.AppendNode(passValue, null);
                                         break;
-                                    case 5:
+                                    case iADC_Show_SquadCheckComments:
                                         passValue[0] = WMsg.MsgManager.GetCaptions("M_570");
                                         passValue[2] = ((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SQUADCHECK).ToString();//"11";
                                         oNode_SquadCheckComments = xtlAD.AppendNode(passValue, null);
                                         break;
-                                    case 7:
+                                    case iADC_Show_ReferenceDocs:
                                         passValue[0] = WMsg.MsgManager.GetCaptions("M_8546");// "Reference Document";
                                         passValue[2] = -1;
                                         oNode_ReferenceDoc = xtlAD.AppendNode(passValue, null);
@@ -413,7 +413,7 @@ namespace Document
                 }
                 catch { throw; }
 
-                if (cboATF.SelectedIndex == 1 || cboATF.SelectedIndex == 0)
+                if (cboATF.SelectedIndex == iADC_Show_Specter || cboATF.SelectedIndex == iADC_ShowAll)
                 {
                     if (oDsAssociated.Tables[Shared.NucleusEnumerators.User_Associations.ASSO_SPECTOR.ToString()].Rows.Count > 0)
                     {
@@ -442,7 +442,7 @@ namespace Document
                     }
                 }
 
-                if (cboATF.SelectedIndex == 2 || cboATF.SelectedIndex == 0)
+                if (cboATF.SelectedIndex == iADC_Show_Attachments || cboATF.SelectedIndex == iADC_ShowAll)
                 {
                     _iRowCount = oDsAssociated.Tables["ASSO_ATTACHMENT"].Rows.Count;
                     _iRows = 0;
@@ -462,7 +462,7 @@ namespace Document
                     }
                 }
 
-                if (cboATF.SelectedIndex == 3 || cboATF.SelectedIndex == 0)
+                if (cboATF.SelectedIndex == iADC_Show_Comments || cboATF.SelectedIndex == iADC_ShowAll)
                 {
                     _iRowCount = oDsAssociated.Tables["ASSO_COMMENTS"].Rows.Count;
                     _iRows = 0;
@@ -521,7 +521,7 @@ namespace Document
                     }
                 }
 
-                if (cboATF.SelectedIndex == 4 || cboATF.SelectedIndex == 0)
+                if (cboATF.SelectedIndex == iADC_Show_Markups || cboATF.SelectedIndex == iADC_ShowAll)
                 {
                     _iRowCount = oDsAssociated.Tables["ASSO_MARKUP"].Rows.Count;
                     _iRows = 0;
@@ -542,7 +542,7 @@ namespace Document
                     }
                 }
 
-                if (cboATF.SelectedIndex == 5 || cboATF.SelectedIndex == 0)
+                if (cboATF.SelectedIndex == iADC_Show_SquadCheckComments || cboATF.SelectedIndex == iADC_ShowAll)
                 {
                     _iRowCount = oDsAssociated.Tables["ASSO_SQUAD_CHECK"].Rows.Count;
                     // These counts are kept in fields. When this group is filtered out they keep
@@ -566,7 +566,7 @@ namespace Document
                     }
                 }
 
-                if (cboATF.SelectedIndex == 6 || cboATF.SelectedIndex == 0)
+                if (cboATF.SelectedIndex == iADC_Show_ClientComments || cboATF.SelectedIndex == iADC_ShowAll)
                 {
                     _iRowCount = oDsAssociated.Tables["ASSO_CLIENT_COMMENT"].Rows.Count;
                     iClientCommentDocCount = _iRowCount;
@@ -587,7 +587,7 @@ namespace Document
                         xtlAD.AppendNode(passValue, oNode_ClientComment);
                     }
                 }
-                if (cboATF.SelectedIndex == 7 || cboATF.SelectedIndex == 0)
+                if (cboATF.SelectedIndex == iADC_Show_ReferenceDocs || cboATF.SelectedIndex == iADC_ShowAll)
                 {
                     //Get Count with the document revision no
                     _dRows = oDsAssociated.Tables[Shared.NucleusEnumerators.Document.REFERENCES.DOC_REFERENCES.ToString()].Select(Shared.NucleusEnumerators.Document.REFERENCES.DOC_INT_REV_NO.ToString() + "=" + _iDocRevNo);

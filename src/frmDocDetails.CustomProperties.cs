@@ -522,29 +522,29 @@ private void ReplaceCustomProperties()        {
                 switch (iAssociatedDisplayMode)
                 {
                     case 0:
-                        cboATF.SelectedIndex = 0;
+                        cboATF.SelectedIndex = iADC_ShowAll;
                         break;
                     case 1:
-                        cboATF.SelectedIndex = 1;
+                        cboATF.SelectedIndex = iADC_Show_Specter;
                         break;
                     case 2:
-                        cboATF.SelectedIndex = 2;
+                        cboATF.SelectedIndex = iADC_Show_Attachments;
                         break;
                     case 3:
-                        cboATF.SelectedIndex = 3;
+                        cboATF.SelectedIndex = iADC_Show_Comments;
                         break;
                     case 4:
-                        cboATF.SelectedIndex = 4;
+                        cboATF.SelectedIndex = iADC_Show_Markups;
                         break;
                     case 5:
-                        cboATF.SelectedIndex = 5;
+                        cboATF.SelectedIndex = iADC_Show_SquadCheckComments;
                         break;
                     case 6:
-                        cboATF.SelectedIndex = 6;
+                        cboATF.SelectedIndex = iADC_Show_ClientComments;
                         break;
                     case (int)NucleusEnumerators.Nucleus_Form_Associated_Display_Modes.All_Revisions:
                         chkAllRevisions.Visible = true;
-                        cboATF.SelectedIndex = 7;
+                        cboATF.SelectedIndex = iADC_Show_ReferenceDocs;
                         break;
                 }
             }

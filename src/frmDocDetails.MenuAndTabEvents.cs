@@ -590,7 +590,7 @@ namespace Document
                 {
                     // Switching to attachments resets the filter to its first entry before
                     // reloading.
-                    cboATF.SelectedIndex = 0;
+                    cboATF.SelectedIndex = iADC_ShowAll;
                     ShowAttachments();
                     if (xtlDocRev.Nodes.Count == 0)
                     {

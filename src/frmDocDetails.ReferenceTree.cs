@@ -559,9 +559,9 @@ namespace Document
                 // clears and returns on.
                 if (iFocusedAssoType == -2)
                 {
-                    if (cboATF.SelectedIndex == 6) iFocusedAssoType = iXTLAD_NO_COLUMNS;
-                    else if (cboATF.SelectedIndex == 5) iFocusedAssoType = iXTLAD_LAST_MODIFIED_ON;
-                    else if (cboATF.SelectedIndex == 7) iFocusedAssoType = (int)eAttachmentType.REFERENCE_DOCUMENTS;
+                    if (cboATF.SelectedIndex == iADC_Show_ClientComments) iFocusedAssoType = iXTLAD_NO_COLUMNS;
+                    else if (cboATF.SelectedIndex == iADC_Show_SquadCheckComments) iFocusedAssoType = iXTLAD_LAST_MODIFIED_ON;
+                    else if (cboATF.SelectedIndex == iADC_Show_ReferenceDocs) iFocusedAssoType = (int)eAttachmentType.REFERENCE_DOCUMENTS;
 
                 }
                

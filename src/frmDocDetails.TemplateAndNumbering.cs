@@ -1118,10 +1118,10 @@ namespace Document
             {
                 IsRefAddOrRemoved = true;
                 iFocusedAssoType = -2;
-                chkAllRevisions.Visible = cboATF.SelectedIndex == 7;
+                chkAllRevisions.Visible = cboATF.SelectedIndex == iADC_Show_ReferenceDocs;
                 ShowAttachments();
                 // All, the entry the tab opens on, focuses the reference documents, so the References tree lists them
-                if (cboATF.SelectedIndex == 0 && oNode_ReferenceDoc != null) xtlAD.FocusedNode = oNode_ReferenceDoc;
+                if (cboATF.SelectedIndex == iADC_ShowAll && oNode_ReferenceDoc != null) xtlAD.FocusedNode = oNode_ReferenceDoc;
                 FillAssoDocDetails();
             }
             catch (Exception ex)

@@ -113,7 +113,7 @@ namespace Document
                 {
                     // Opened for its Specter: the attachments tab shows the Specter group.
                     tcDoc.SelectedTab = tpAtt;
-                    cboATF.SelectedIndex = 1;
+                    cboATF.SelectedIndex = iADC_Show_Specter;
                 }
                 else
                     tcDoc.SelectedTab = tpDD;
