@@ -370,9 +370,9 @@ namespace Document
                         drSpecific["VERSION_NO"] = this.iMainVerNo;
                         dsSpecificDetails.Tables[0].Rows.Add(drSpecific);
 
-                        // Operation code 10 is passed with the last flag false, unlike the
+                        // Get_Latest is passed with the last flag false, unlike the
                         // attachment copy calls, which pass true.
-                        oViewDoc.ReferenceDocumentOperations(ref dsSpecificDetails, 10, ref sErrMsg, false);
+                        oViewDoc.ReferenceDocumentOperations(ref dsSpecificDetails, (int)Shared.NucleusEnumerators.ReferenceOperation.Get_Latest, ref sErrMsg, false);
                         if (sErrMsg.Length > 0)
                             throw new Exception(sErrMsg);
                     }
@@ -393,7 +393,7 @@ namespace Document
                             drSpecific["VERSION_NO"] = Convert.ToInt32(this.oDocDetails.Tables[0].Rows[0]["VERSION_NO"]);
                             dsSpecificDetails.Tables[0].Rows.Add(drSpecific);
 
-                            oViewDoc.ReferenceDocumentOperations(ref dsSpecificDetails, 10, ref sErrMsg, false);
+                            oViewDoc.ReferenceDocumentOperations(ref dsSpecificDetails, (int)Shared.NucleusEnumerators.ReferenceOperation.Get_Latest, ref sErrMsg, false);
                             if (sErrMsg.Length > 0)
                                 throw new Exception(sErrMsg);
                         }
@@ -632,8 +632,8 @@ namespace Document
 
                         ds.Tables[0].Rows.Add(drt);
 
-                        // Operation code -1 is passed with the flag true.
-                        oDocView.ReferenceDocumentOperations(ref ds, -1, ref sErrCap, true);
+                        // View is passed with the flag true.
+                        oDocView.ReferenceDocumentOperations(ref ds, (int)Shared.NucleusEnumerators.ReferenceOperation.View, ref sErrCap, true);
                         if (sErrCap.Length > 0)
                             throw new Exception(sErrCap);
                     }
@@ -806,9 +806,9 @@ namespace Document
                 // dsRoot. In that case the single-row build below is skipped.
                 if (objAttRefIDs.Count > 0)
                 {
-                    // The column count iXTLAD_NO_COLUMNS is passed as the operation argument, and
+                    // Get_Version is passed as the operation argument, and
                     // errors are reported only through sErrCap.
-                    oDocCopyout.ReferenceDocumentOperations(ref dsRoot, iXTLAD_NO_COLUMNS, ref sErrCap, true);
+                    oDocCopyout.ReferenceDocumentOperations(ref dsRoot, (int)Shared.NucleusEnumerators.ReferenceOperation.Get_Version, ref sErrCap, true);
                     if (sErrCap.Length > 0)
                         throw new Exception(sErrCap);
                 }
@@ -833,7 +833,7 @@ namespace Document
 
                             dsRoot.Tables[0].Rows.Add(drrRoot);
 
-                            oDocCopyout.ReferenceDocumentOperations(ref dsRoot, iXTLAD_NO_COLUMNS, ref sErrCap, true);
+                            oDocCopyout.ReferenceDocumentOperations(ref dsRoot, (int)Shared.NucleusEnumerators.ReferenceOperation.Get_Version, ref sErrCap, true);
                             if (sErrCap.Length > 0)
                                 throw new Exception(sErrCap);
                         }

@@ -303,7 +303,7 @@ namespace Document
                 if (iDocId > 0)
                 {
                     // In the references view, the reference row is first sent through
-                    // ReferenceDocumentOperations with operation 3. Any message returned from that
+                    // ReferenceDocumentOperations with Check_Out. Any message returned from that
                     // call cancels the check-out.
                     if (iFocusedAssoType == -1)
                     {
@@ -346,7 +346,7 @@ namespace Document
                                 oDsReferenceDoc.Tables[0].Rows.Add(oDrRef);
 
                                 DocumentTools oDocTools = new DocumentTools(ref oTools);
-                                oDocTools.ReferenceDocumentOperations(ref oDsReferenceDoc, 3, ref sMessage, true);
+                                oDocTools.ReferenceDocumentOperations(ref oDsReferenceDoc, (int)Shared.NucleusEnumerators.ReferenceOperation.Check_Out, ref sMessage, true);
                                 if (sMessage.Length > 0)
                                 {
                                     MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
