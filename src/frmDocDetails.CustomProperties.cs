@@ -218,7 +218,7 @@ private void ShowCustomChar(int iDisplayForm,bool bReloadedCustom = false)
             oDsCustomCharValues = new DataSet();
             Nucleus_GateWay.cCustomProperties cCustProper = new Nucleus_GateWay.cCustomProperties(ref oTools);
             NucleusEnumerators.ReturnCode_Nucleus Ret = (NucleusEnumerators.ReturnCode_Nucleus)(-1);
-            Ret = cCustProper.GetCustomProperties(iXTLAD_LAST_MODIFIED_ON, iSelectedGenoKey, 0, ref oDsCustomCharValues, ref sErr);
+            Ret = cCustProper.GetCustomProperties((int)NucleusEnumerators.NucleusCore_ObjectTypes.DOCUMENT, iSelectedGenoKey, 0, ref oDsCustomCharValues, ref sErr);
             // A -1 result is rethrown so the outer catch shows sErr and logs it.
             if ((int)Ret == -1)
             {

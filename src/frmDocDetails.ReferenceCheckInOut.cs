@@ -158,11 +158,11 @@ namespace Document
                         }
 
                         string stable = "";
-                        // iFocusedAssoType is compared with the column-index constants. Here they
-                        // select either the client-comment table or the squad-check table.
-                        if (iFocusedAssoType == iXTLAD_NO_COLUMNS || iFocusedAssoType == iXTLAD_LAST_MODIFIED_ON)
+                        // The client-comment and squad-check types each select their own
+                        // table.
+                        if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT || iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED)
                         {
-                            if (iFocusedAssoType == iXTLAD_NO_COLUMNS)
+                            if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT)
                                 stable = "ASSO_CLIENT_COMMENT";
                             else
                                 stable = "ASSO_SQUAD_CHECK";
@@ -204,7 +204,7 @@ namespace Document
                         }
                         // An iFocusedAssoType of -1 stands for the document-references view. Its
                         // rows are matched on REF_IDOC_ID instead of DOC_ID_ASSO.
-                        if (iFocusedAssoType == -1)
+                        if (iFocusedAssoType == (int)eAttachmentType.REFERENCE_DOCUMENTS)
                         {
                             stable = "DOC_REFERENCES";
                             if (oDsAssociated != null && oDsAssociated.Tables.Count > 0 && oDsAssociated.Tables.Contains(stable))
@@ -305,7 +305,7 @@ namespace Document
                     // In the references view, the reference row is first sent through
                     // ReferenceDocumentOperations with Check_Out. Any message returned from that
                     // call cancels the check-out.
-                    if (iFocusedAssoType == -1)
+                    if (iFocusedAssoType == (int)eAttachmentType.REFERENCE_DOCUMENTS)
                     {
                         DataSet oDsReferenceDoc = new DataSet();
                         CreateReferenceDocumentDataset(ref oDsReferenceDoc);

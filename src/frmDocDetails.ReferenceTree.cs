@@ -517,7 +517,7 @@ namespace Document
 
         /// <summary>
         /// Loads the associations for the current type and revision into xtlRD. Type codes map to
-        /// tables: iXTLAD_NO_COLUMNS to ASSO_CLIENT_COMMENT, iXTLAD_LAST_MODIFIED_ON to
+        /// tables: ASSOCIATED_CLIENT_COMMENT to ASSO_CLIENT_COMMENT, ASSOCIATED_SQUAD_CHECKED to
         /// ASSO_SQUAD_CHECK, and REFERENCE_DOCUMENTS to DOC_REFERENCES. The previous focus is
         /// restored when its node id still exists.
         /// </summary>
@@ -559,14 +559,14 @@ namespace Document
                 // clears and returns on.
                 if (iFocusedAssoType == -2)
                 {
-                    if (cboATF.SelectedIndex == iADC_Show_ClientComments) iFocusedAssoType = iXTLAD_NO_COLUMNS;
-                    else if (cboATF.SelectedIndex == iADC_Show_SquadCheckComments) iFocusedAssoType = iXTLAD_LAST_MODIFIED_ON;
+                    if (cboATF.SelectedIndex == iADC_Show_ClientComments) iFocusedAssoType = (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT;
+                    else if (cboATF.SelectedIndex == iADC_Show_SquadCheckComments) iFocusedAssoType = (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED;
                     else if (cboATF.SelectedIndex == iADC_Show_ReferenceDocs) iFocusedAssoType = (int)eAttachmentType.REFERENCE_DOCUMENTS;
 
                 }
                
                     // Any type without its own table clears both grids and stops.
-                    if (iFocusedAssoType != iXTLAD_NO_COLUMNS && iFocusedAssoType != iXTLAD_LAST_MODIFIED_ON &&
+                    if (iFocusedAssoType != (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT && iFocusedAssoType != (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED &&
                         iFocusedAssoType != (int)eAttachmentType.REFERENCE_DOCUMENTS)
                     {
                         xtlRD.DataSource = null;
@@ -618,12 +618,12 @@ namespace Document
                         catch { }
 
                     }
-                    if (iFocusedAssoType == iXTLAD_NO_COLUMNS)
+                    if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT)
                     {
                         tableName = "ASSO_CLIENT_COMMENT";
                        
                     }
-                    if (iFocusedAssoType == iXTLAD_LAST_MODIFIED_ON)
+                    if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED)
                     {
                         tableName = "ASSO_SQUAD_CHECK";
                     
@@ -736,7 +736,7 @@ namespace Document
                     }
 
 
-                    if (iFocusedAssoType == iXTLAD_NO_COLUMNS || iFocusedAssoType == iXTLAD_LAST_MODIFIED_ON)
+                    if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT || iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED)
                     {
                         // Comment and check rows are copied and given the column names xtlRD binds
                         // to. Missing columns are added so the same tree can show any of the three

@@ -215,14 +215,14 @@ namespace Document
                                 xtlAD.Selection[0]["DISP_NAME"] = oDs.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString().Trim();
                             xtlAD.EndCurrentEdit();
                             string sAssoTableName = "";
-                            // The condition is true only when iFocusedAssoType is
-                            // iXTLAD_NO_COLUMNS, iXTLAD_LAST_MODIFIED_ON or -1. Each value picks
-                            // the cached table that feeds xtlRD.
-                            if (!(iFocusedAssoType != iXTLAD_NO_COLUMNS && iFocusedAssoType != iXTLAD_LAST_MODIFIED_ON) || (iFocusedAssoType == -1))
+                            // The condition is true only when iFocusedAssoType is ASSOCIATED_CLIENT_COMMENT,
+                            // ASSOCIATED_SQUAD_CHECKED or REFERENCE_DOCUMENTS. Each value picks the cached
+                            // table that feeds xtlRD.
+                            if (!(iFocusedAssoType != (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT && iFocusedAssoType != (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED) || (iFocusedAssoType == (int)eAttachmentType.REFERENCE_DOCUMENTS))
                             {
-                                if (iFocusedAssoType == iXTLAD_NO_COLUMNS)
+                                if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT)
                                     sAssoTableName = "ASSO_CLIENT_COMMENT";
-                                else if (iFocusedAssoType == iXTLAD_LAST_MODIFIED_ON)
+                                else if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED)
                                     sAssoTableName = "ASSO_SQUAD_CHECK";
                                 else
                                     sAssoTableName = "ASSO_DOC_REFERENCES";

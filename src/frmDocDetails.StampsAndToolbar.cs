@@ -439,9 +439,9 @@ namespace Document
                 }
                 else
                 {
-                    // On a file node whose column 2 matches iXTLAD_LAST_MODIFIED_ON, the same
+                    // On a file node whose column 2 holds the squad-check type, the same
                     // limit applies when the node has children or is not a header (column 5 set).
-                    if (xtlAD.Selection[0].GetValue(2).ToString().Equals(iXTLAD_LAST_MODIFIED_ON.ToString()))
+                    if (xtlAD.Selection[0].GetValue(2).ToString().Equals(((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SQUADCHECK).ToString()))
                     {
                         if (iAllowMultipleSquadCheck == 0 && (xtlAD.Selection[0].HasChildren || !xtlAD.Selection[0].GetValue(5).ToString().Equals(string.Empty)))
                         {
@@ -450,7 +450,7 @@ namespace Document
                         }
                     }
                 }
-                // -1 is passed here, while the client comment menu passes iXTLAD_NO_COLUMNS.
+                // -1 is passed here, while the client comment menu passes WEI_ASSO_CLIENT_COMMENT.
                 AddAssoicatedDocument(-1);
             }
             catch (Exception)
@@ -493,7 +493,7 @@ namespace Document
         {
             try
             {
-                AddAssoicatedDocument(iXTLAD_NO_COLUMNS);
+                AddAssoicatedDocument((int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_CLIENT_COMMENT);
             }
             catch (Exception ex)
             {

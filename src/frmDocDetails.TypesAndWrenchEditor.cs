@@ -41,14 +41,14 @@ namespace Document
         }
         // Codes of the libraries that only this screen names.
         private enum RETURN_STATUS_NUSOAP { NS_Failure = -1, NS_Success = 1 }
-        private enum eAttachmentType { REFERENCE_DOCUMENTS = -1, ASSOCIATED_SQUAD_CHECKED = iXTLAD_LAST_MODIFIED_ON, ASSOCIATED_CLIENT_COMMENT = iXTLAD_NO_COLUMNS }
+        private enum eAttachmentType { REFERENCE_DOCUMENTS = -1, ASSOCIATED_SQUAD_CHECKED = (int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SQUADCHECK, ASSOCIATED_CLIENT_COMMENT = (int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_CLIENT_COMMENT }
         private enum WorkQualityStatus { NoRevisionRequired = 0, RequiresRevision = 1 }
         private enum ADMIN_ACTIVITY { VIEW_REFERENCE = -1 }
         private enum DocumentVersionAction { Revise = 1 }
         private enum AssociatedDocDisplayMode { Grid = 3 }
         private static class Enums
         {
-            public enum ActivityIds { MARKUP = 0, COMMENT = 1, SPECTER = 4, ATTACHMENT = 6, SQUAD_CHECK_COMMENT = iXTLAD_LAST_MODIFIED_ON, CLIENT_COMMENT = iXTLAD_NO_COLUMNS }
+            public enum ActivityIds { MARKUP = 0, COMMENT = 1, SPECTER = 4, ATTACHMENT = 6, SQUAD_CHECK_COMMENT = (int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_SQUADCHECK, CLIENT_COMMENT = (int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_CLIENT_COMMENT }
         }
         private static class Release12
         {

@@ -83,7 +83,7 @@ namespace Document
                     // Which grid columns hold the ID depends on the focused association type. Any
                     // other type leaves iRefDocID at 0, and the lookup further down then searches
                     // for document 0.
-                    if (iFocusedAssoType == iXTLAD_NO_COLUMNS || iFocusedAssoType == iXTLAD_LAST_MODIFIED_ON)
+                    if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT || iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED)
                     {
                         //if Client Comments or Spec Check Rev. exists then get Doc_Id and Int_Rev_No
 
