@@ -158,11 +158,11 @@ namespace Document
                         }
 
                         string stable = "";
-                        // iFocusedAssoType is compared with the column-index constants. Here they
-                        // select either the client-comment table or the squad-check table.
-                        if (iFocusedAssoType == iXTLAD_NO_COLUMNS || iFocusedAssoType == iXTLAD_LAST_MODIFIED_ON)
+                        // The client-comment and squad-check types each select their own
+                        // table.
+                        if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT || iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_SQUAD_CHECKED)
                         {
-                            if (iFocusedAssoType == iXTLAD_NO_COLUMNS)
+                            if (iFocusedAssoType == (int)eAttachmentType.ASSOCIATED_CLIENT_COMMENT)
                                 stable = "ASSO_CLIENT_COMMENT";
                             else
                                 stable = "ASSO_SQUAD_CHECK";
@@ -204,7 +204,7 @@ namespace Document
                         }
                         // An iFocusedAssoType of -1 stands for the document-references view. Its
                         // rows are matched on REF_IDOC_ID instead of DOC_ID_ASSO.
-                        if (iFocusedAssoType == -1)
+                        if (iFocusedAssoType == (int)eAttachmentType.REFERENCE_DOCUMENTS)
                         {
                             stable = "DOC_REFERENCES";
                             if (oDsAssociated != null && oDsAssociated.Tables.Count > 0 && oDsAssociated.Tables.Contains(stable))
@@ -303,9 +303,9 @@ namespace Document
                 if (iDocId > 0)
                 {
                     // In the references view, the reference row is first sent through
-                    // ReferenceDocumentOperations with operation 3. Any message returned from that
+                    // ReferenceDocumentOperations with Check_Out. Any message returned from that
                     // call cancels the check-out.
-                    if (iFocusedAssoType == -1)
+                    if (iFocusedAssoType == (int)eAttachmentType.REFERENCE_DOCUMENTS)
                     {
                         DataSet oDsReferenceDoc = new DataSet();
                         CreateReferenceDocumentDataset(ref oDsReferenceDoc);
@@ -346,7 +346,7 @@ namespace Document
                                 oDsReferenceDoc.Tables[0].Rows.Add(oDrRef);
 
                                 DocumentTools oDocTools = new DocumentTools(ref oTools);
-                                oDocTools.ReferenceDocumentOperations(ref oDsReferenceDoc, 3, ref sMessage, true);
+                                oDocTools.ReferenceDocumentOperations(ref oDsReferenceDoc, (int)Shared.NucleusEnumerators.ReferenceOperation.Check_Out, ref sMessage, true);
                                 if (sMessage.Length > 0)
                                 {
                                     MessageBox.Show(sMessage, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
