@@ -151,14 +151,14 @@ namespace Document
 
         private void ripSelectDocOnTask_CheckStateChanged(object sender, EventArgs e)
         {
-            ((BaseView)grdMulTilpReplace.FocusedView as ColumnView).PostEditor();
+            (grdMulTilpReplace.FocusedView as ColumnView).PostEditor();
             grdMulTilpReplace.RefreshDataSource();
             gridView1.RefreshData();
             try
             {
                 int[] RowIndex;
                 DataRow dr;
-                RowIndex = ((ColumnView)grdMulTilpReplace.FocusedView as ColumnView).GetSelectedRows();
+                RowIndex = ((ColumnView)grdMulTilpReplace.FocusedView).GetSelectedRows();
                 gridView2.PostEditor();
 
                 gridView1.PostEditor();
@@ -169,7 +169,7 @@ namespace Document
                 oDS.AcceptChanges();
                 // Only the first selected row's group is propagated; further selected rows are
                 // ignored.
-                dr = ((ColumnView)grdMulTilpReplace.FocusedView as ColumnView).GetDataRow(RowIndex[0]);
+                dr = ((ColumnView)grdMulTilpReplace.FocusedView).GetDataRow(RowIndex[0]);
 
                 // Each document row under the group inherits the group tick, so ticking a group
                 // ticks or clears all its documents.
@@ -210,7 +210,7 @@ namespace Document
 
         private void ripDockReplace_CheckStateChanged(object sender, EventArgs e)
         {
-            ((BaseView)grdMulTilpReplace.FocusedView as ColumnView).PostEditor();
+            (grdMulTilpReplace.FocusedView as ColumnView).PostEditor();
             grdMulTilpReplace.RefreshDataSource();
             gridView1.RefreshData();
             oDS.AcceptChanges();
@@ -243,8 +243,8 @@ namespace Document
             {
                 int[] RowIndex;
                 DataRow dr;
-                RowIndex = ((ColumnView)grdMulTilpReplace.FocusedView as ColumnView).GetSelectedRows();
-                dr = ((ColumnView)grdMulTilpReplace.FocusedView as ColumnView).GetDataRow(RowIndex[0]);
+                RowIndex = ((ColumnView)grdMulTilpReplace.FocusedView).GetSelectedRows();
+                dr = ((ColumnView)grdMulTilpReplace.FocusedView).GetDataRow(RowIndex[0]);
 
                 if (dr == null)
                     return;
@@ -316,7 +316,7 @@ namespace Document
                 objOpenFileDialog.Filter = "All files(*.*)|*.*";
                 if (objOpenFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    sFileName = objOpenFileDialog.FileName.ToString();
+                    sFileName = objOpenFileDialog.FileName;
                 }
             }
             catch (Exception ex)
@@ -442,8 +442,8 @@ namespace Document
                 int[] RowIndex;
 
                 #region To Find selected row
-                RowIndex = ((ColumnView)grdReplaceRelDocuments.FocusedView as ColumnView).GetSelectedRows();
-                dr = ((ColumnView)grdReplaceRelDocuments.FocusedView as ColumnView).GetDataRow(RowIndex[0]);
+                RowIndex = ((ColumnView)grdReplaceRelDocuments.FocusedView).GetSelectedRows();
+                dr = ((ColumnView)grdReplaceRelDocuments.FocusedView).GetDataRow(RowIndex[0]);
                 Int32.TryParse(dr["FILE_COMPOSITION"].ToString(), out iFileComposition);
                 #endregion
 
@@ -513,7 +513,7 @@ namespace Document
                         #region To Select Filee
                         // Only the size check and empty check below depend on this name; FileName
                         // is the first of FileNames.
-                        string sFileName = objOpenFileDialog.FileName.ToString();
+                        string sFileName = objOpenFileDialog.FileName;
                         // The stream is opened only to read the length and is closed on both
                         // branches below; an exception between open and close goes to the outer
                         // catch without closing it.
@@ -534,10 +534,10 @@ namespace Document
                         else
                         {
                             fsFileSize.Close();
-                            dr["REPLACE_FILE_NAME"] = objOpenFileDialog.FileName.ToString();
+                            dr["REPLACE_FILE_NAME"] = objOpenFileDialog.FileName;
                             if (gvReplaceRelDocs != null)
                                 if (gvReplaceRelDocs.ActiveEditor != null)
-                                    gvReplaceRelDocs.ActiveEditor.Text = objOpenFileDialog.FileName.ToString();
+                                    gvReplaceRelDocs.ActiveEditor.Text = objOpenFileDialog.FileName;
                         }
                         #endregion
                         #endregion
@@ -598,9 +598,9 @@ namespace Document
                 oDS.AcceptChanges();
                 // A copy of the view's table holding only the focused row, so the lookup reads its
                 // posted values without touching the grid's rows.
-                dtFocusedDocs = (DataTable)((DataView)grdReplaceRelDocuments.FocusedView.DataSource).ToTable();
+                dtFocusedDocs = ((DataView)grdReplaceRelDocuments.FocusedView.DataSource).ToTable();
                 dtFocusedDocs.Rows.Clear();
-                dtFocusedDocs.ImportRow(((ColumnView)grdReplaceRelDocuments.FocusedView as ColumnView).GetDataRow(((ColumnView)grdReplaceRelDocuments.FocusedView as ColumnView).FocusedRowHandle));
+                dtFocusedDocs.ImportRow(((ColumnView)grdReplaceRelDocuments.FocusedView).GetDataRow(((ColumnView)grdReplaceRelDocuments.FocusedView).FocusedRowHandle));
                 if (dtFocusedDocs == null) return;
                 if (dtFocusedDocs.Rows.Count > 0)
                 {
@@ -715,9 +715,9 @@ namespace Document
             try
             {
                 oDS.AcceptChanges();
-                dtDocStatusCheck = (DataTable)((DataView)grdReplaceRelDocuments.FocusedView.DataSource).ToTable();
+                dtDocStatusCheck = ((DataView)grdReplaceRelDocuments.FocusedView.DataSource).ToTable();
                 dtDocStatusCheck.Rows.Clear();
-                dtDocStatusCheck.ImportRow(((ColumnView)grdReplaceRelDocuments.FocusedView as ColumnView).GetDataRow(((ColumnView)grdReplaceRelDocuments.FocusedView as ColumnView).FocusedRowHandle));
+                dtDocStatusCheck.ImportRow(((ColumnView)grdReplaceRelDocuments.FocusedView).GetDataRow(((ColumnView)grdReplaceRelDocuments.FocusedView).FocusedRowHandle));
 
                 if (dtDocStatusCheck == null)
                     return -1;
@@ -780,8 +780,8 @@ namespace Document
                 int[] RowIndex;
 
                 #region To Find selected row
-                RowIndex = ((ColumnView)grdWSReplaceDocuments.FocusedView as ColumnView).GetSelectedRows();
-                dr = ((ColumnView)grdWSReplaceDocuments.FocusedView as ColumnView).GetDataRow(RowIndex[0]);
+                RowIndex = ((ColumnView)grdWSReplaceDocuments.FocusedView).GetSelectedRows();
+                dr = ((ColumnView)grdWSReplaceDocuments.FocusedView).GetDataRow(RowIndex[0]);
                 Int32.TryParse(dr["FILE_COMPOSITION"].ToString(), out iFileComposition);
                 #endregion
                 if (iFileComposition != 1)
@@ -793,9 +793,9 @@ namespace Document
                     {                        
                         // A file with the same name as the original is taken without asking; any
                         // other name needs a Yes, and No clears the row.
-                        if (Path.GetFileName(objOpenFileDialog.FileName.ToString()) == Path.GetFileName(dr["ORIGINAL_F_NAME"].ToString()))
+                        if (Path.GetFileName(objOpenFileDialog.FileName) == Path.GetFileName(dr["ORIGINAL_F_NAME"].ToString()))
                         {
-                            dr["REPLACE_FILE_NAME"] = objOpenFileDialog.FileName.ToString();
+                            dr["REPLACE_FILE_NAME"] = objOpenFileDialog.FileName;
                         }
                         else
                         {
@@ -803,10 +803,10 @@ namespace Document
                                 , oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question
                                 , System.Windows.Forms.MessageBoxDefaultButton.Button2))
                             {
-                                dr["REPLACE_FILE_NAME"] = objOpenFileDialog.FileName.ToString();
+                                dr["REPLACE_FILE_NAME"] = objOpenFileDialog.FileName;
                                 try
                                 {
-                                    gvWSDocuments.ActiveEditor.Text = objOpenFileDialog.FileName.ToString();
+                                    gvWSDocuments.ActiveEditor.Text = objOpenFileDialog.FileName;
                                 }
                                 catch { }
                             }
@@ -930,8 +930,8 @@ namespace Document
                 {
                     DataRow dr;
                     int[] RowIndex;
-                    RowIndex = ((ColumnView)grdWSReplaceDocuments.FocusedView as ColumnView).GetSelectedRows();
-                    dr = ((ColumnView)grdWSReplaceDocuments.FocusedView as ColumnView).GetDataRow(RowIndex[0]);
+                    RowIndex = ((ColumnView)grdWSReplaceDocuments.FocusedView).GetSelectedRows();
+                    dr = ((ColumnView)grdWSReplaceDocuments.FocusedView).GetDataRow(RowIndex[0]);
                     // The stage column is editable only on rows ticked for routing, and its
                     // buttons are read-only so the stage comes from the picker, not typing.
                     if (dr["CHK_ROUTE"].ToString() == "1")
@@ -968,8 +968,8 @@ namespace Document
                 if (gvWSDocuments.FocusedColumn.Name == "gcStageSelection")
                 {
                     int[] RowIndex;
-                    RowIndex = ((ColumnView)grdWSReplaceDocuments.FocusedView as ColumnView).GetSelectedRows();
-                    dr = ((ColumnView)grdWSReplaceDocuments.FocusedView as ColumnView).GetDataRow(RowIndex[0]);
+                    RowIndex = ((ColumnView)grdWSReplaceDocuments.FocusedView).GetSelectedRows();
+                    dr = ((ColumnView)grdWSReplaceDocuments.FocusedView).GetDataRow(RowIndex[0]);
                     if (dr["CHK_ROUTE"].ToString() == "1")
                     {
                         riBtnStageSelection.ReadOnly = true;
