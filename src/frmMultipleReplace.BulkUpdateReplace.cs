@@ -677,7 +677,7 @@ namespace Document
                         if (oDS.Tables[0].Rows[iRow]["FILE_COMPOSITION"] != null)
                         {
                             int.TryParse(oDS.Tables[0].Rows[iRow]["FILE_COMPOSITION"].ToString(), out iSrctype);
-                            if (iSrctype == 1)
+                            if (iSrctype == (int)Enumerators.FileComposition.Folder)
                             {
                                 try
                                 {

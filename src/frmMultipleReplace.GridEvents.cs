@@ -253,7 +253,7 @@ namespace Document
                 // A missing or non-numeric FILE_COMPOSITION parses to 0 and is treated as a file.
                 Int32.TryParse(dr["FILE_COMPOSITION"].ToString(), out iFileComposition);
 
-                if (iFileComposition == 1)
+                if (iFileComposition == (int)Enumerators.FileComposition.Folder)
                 {
                     //Select a folder here
                     SelectFolderFromLocal(ref tmp);
@@ -447,7 +447,7 @@ namespace Document
                 Int32.TryParse(dr["FILE_COMPOSITION"].ToString(), out iFileComposition);
                 #endregion
 
-                if (iFileComposition != 1)
+                if (iFileComposition != (int)Enumerators.FileComposition.Folder)
                 {
                     #region To Select Filee
                     OpenFileDialog objOpenFileDialog = new OpenFileDialog();
@@ -784,7 +784,7 @@ namespace Document
                 dr = ((ColumnView)grdWSReplaceDocuments.FocusedView).GetDataRow(RowIndex[0]);
                 Int32.TryParse(dr["FILE_COMPOSITION"].ToString(), out iFileComposition);
                 #endregion
-                if (iFileComposition != 1)
+                if (iFileComposition != (int)Enumerators.FileComposition.Folder)
                 {
                     #region To Select Filee
                     OpenFileDialog objOpenFileDialog = new OpenFileDialog();
