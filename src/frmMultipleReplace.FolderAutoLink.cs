@@ -49,11 +49,11 @@ namespace Document
                 if (Row1 != null && Row1.Length > 0)
                 {
                     DataSet ds = new DataSet();
-                    string[] str = new string[1];
+                    string[] sQuery = new string[1];
                     // The leading "*," in the query string belongs to the format that
                     // oTools.GetData expects for its query list.
-                    str[0] = "*,SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS where OBJECT=0";
-                    oTools.GetData(oTools.Native, str, ref ds, ref sErr);
+                    sQuery[0] = "*,SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS where OBJECT=0";
+                    oTools.GetData(oTools.Native, sQuery, ref ds, ref sErr);
                     if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         int intGenStrViewval = -1;

@@ -249,23 +249,23 @@ namespace Document
                 if (dr == null)
                     return;
                 int iFileComposition = 0;
-                string tmp = string.Empty;
+                string sFileName = string.Empty;
                 // A missing or non-numeric FILE_COMPOSITION parses to 0 and is treated as a file.
                 Int32.TryParse(dr["FILE_COMPOSITION"].ToString(), out iFileComposition);
 
                 if (iFileComposition == (int)Enumerators.FileComposition.Folder)
                 {
                     //Select a folder here
-                    SelectFolderFromLocal(ref tmp);
+                    SelectFolderFromLocal(ref sFileName);
                 }
                 else
                 {
-                    SelectFileFromLocal(ref tmp);
+                    SelectFileFromLocal(ref sFileName);
                 }
                 // A cancelled or empty choice keeps the row's earlier replacement.
-                if (tmp.Trim().Length > 0)
+                if (sFileName.Trim().Length > 0)
                 {
-                    dr["REPLACE_FILE_NAME"] = tmp;
+                    dr["REPLACE_FILE_NAME"] = sFileName;
                 }
                 grdMulTilpReplace.RefreshDataSource();
                 gridView1.PostEditor();

@@ -1068,11 +1068,11 @@ namespace Document
                                 {
                                     DataSet dsTable = new DataSet();
                                     Utilities.DocumentTools docTool = new Utilities.DocumentTools(ref oTools);
-                                    int Ir = -1;
-                                    bool Br = false;
-                                    DataSet Dr = null;
-                                    bool b1 = false;
-                                    docTool.Upd_Template(dsTemplateTable, true, "", dsTable, ref Dr, ref Ir, Br, ref b1);
+                                    int iRes = -1;
+                                    bool bIsBulk = false;
+                                    DataSet oDsXmlmeta = null;
+                                    bool bNoRelation = false;
+                                    docTool.Upd_Template(dsTemplateTable, true, "", dsTable, ref oDsXmlmeta, ref iRes, bIsBulk, ref bNoRelation);
                                 }
                             }
                             sbWhere = null;

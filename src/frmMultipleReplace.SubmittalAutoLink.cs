@@ -470,11 +470,11 @@ namespace Document
                     {
                         try
                         {
-                            string[] tt = { "|AND|" };
+                            string[] andSeparator = { "|AND|" };
                             // Each |AND| group is wrapped in parentheses and the groups are joined
                             // with AND. This keeps OR inside its group. For example, "A |AND| B OR
                             // C" becomes "(A ) AND ( B OR C)".
-                            string[] strConditions = sNewCondition.Split(tt, StringSplitOptions.None);
+                            string[] strConditions = sNewCondition.Split(andSeparator, StringSplitOptions.None);
                             string strFinalCondition = string.Empty;
                             foreach (string condition in strConditions)
                             {
