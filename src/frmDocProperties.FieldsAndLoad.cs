@@ -113,7 +113,7 @@ namespace Document
                 // form-load path.
                 try
                 {
-                    oTools.ErrorLog(EX.Message.ToString(), EX.Message.ToString(), "GetDocOriginMasterDetails", this.Name, "DocDetails");
+                    oTools.ErrorLog(EX.Message, EX.Message, "GetDocOriginMasterDetails", this.Name, "DocDetails");
                 }
                 catch
                 {

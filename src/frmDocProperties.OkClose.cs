@@ -408,7 +408,7 @@ namespace Document
                             {
                                 oRow1["REV_NO_ID"] = Convert.ToInt32(cboRevisionSeriesMap.SelectedValue);
                             }
-                            if (!(iRev_id == -1)) { oRow1["REV_ID"] = Convert.ToInt32(iRev_id); }
+                            if (!(iRev_id == -1)) { oRow1["REV_ID"] = iRev_id; }
                         }
 
                         // VALUE_CHANGED marks the row as edited for whatever consumes oDsInput
@@ -621,7 +621,7 @@ namespace Document
                                         {
                                             oRow1["REV_NO_ID"] = Convert.ToInt32(cboRevisionSeriesMap.SelectedValue);
                                         }
-                                        if (!(iRev_id == -1)) { oRow1["REV_ID"] = Convert.ToInt32(iRev_id); }
+                                        if (!(iRev_id == -1)) { oRow1["REV_ID"] = iRev_id; }
                                     }
                                 }
                             // For each input column named as a REVERSE_MAPPING_FIELD, a CHAR_
@@ -872,7 +872,7 @@ namespace Document
                                                 {
                                                     oRow["USER_INT_REV_ID"] = Convert.ToInt32(cboRevisionSeriesMap.SelectedValue);
                                                 }
-                                                if (!(iRev_id == -1)) { oRow["LCS_REV_ID"] = Convert.ToInt32(iRev_id); }
+                                                if (!(iRev_id == -1)) { oRow["LCS_REV_ID"] = iRev_id; }
                                             }
                                         }
                                     }
@@ -930,7 +930,7 @@ namespace Document
                                     {
                                         oRow["REV_NO_VALUE"] = cboUserRevNo.Text.ToString();
                                         if (cboUserRevNo.SelectedIndex != -1) { oRow["USER_INT_REV_ID"] = Convert.ToInt32(cboUserRevNo.SelectedValue); }
-                                        if (!(iRev_id == -1)) { oRow["LCS_REV_ID"] = Convert.ToInt32(iRev_id); }
+                                        if (!(iRev_id == -1)) { oRow["LCS_REV_ID"] = iRev_id; }
                                     }
 
                                     if (cboRevisionSeriesMap.SelectedIndex != -1)

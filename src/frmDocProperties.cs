@@ -248,7 +248,7 @@ namespace Document
         private void ShowUserList(int CalledFrom)
         {
             int iRetValue = -1; //int variable to catch the return value
-            string sErrorMsg = (string)string.Empty;            //string variable to retrive error message
+            string sErrorMsg = string.Empty;            //string variable to retrive error message
             DataSet oDsTemp = new DataSet();                    //DataSet variable to retrive the user ID
 
             try
@@ -492,7 +492,7 @@ namespace Document
                     // is still kept as iRevcodeNo.
                     if (iProRev_id != -1)
                     {
-                        iRevcodeNo = Convert.ToInt32(iProRev_id);
+                        iRevcodeNo = iProRev_id;
                         if (iProRev_id > 0) isLcsDocument = true;
 
                     }
