@@ -145,9 +145,9 @@ namespace Document
                                         // Only columns present in both tables are copied. Columns
                                         // missing from the cache stay at their default, usually
                                         // DBNull.
-                                        if (dsCache.Tables[0].Columns.Contains(dc.ColumnName.ToString()))
+                                        if (dsCache.Tables[0].Columns.Contains(dc.ColumnName))
                                         {
-                                            dr[dc.ColumnName.ToString()] = drData[dc.ColumnName.ToString()];
+                                            dr[dc.ColumnName] = drData[dc.ColumnName];
                                         }
                                     }
                                     oDsADNumbering.Tables[0].Rows.Add(dr);
@@ -179,7 +179,7 @@ namespace Document
                 {
                     if (oDsInput != null && oDsInput.Tables.Count > 0 && oDsInput.Tables[0].Rows.Count > 0)
                     {
-                        Int32.TryParse(oDsInput.Tables[0].Rows[0]["GENO_KEY"].ToString().ToString(), out iGenoKey);
+                        Int32.TryParse(oDsInput.Tables[0].Rows[0]["GENO_KEY"].ToString(), out iGenoKey);
                     }
                 }
 

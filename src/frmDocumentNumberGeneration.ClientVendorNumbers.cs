@@ -893,7 +893,7 @@ namespace Document
             {
                 // The message shown to the user comes before the throw. The log only records the
                 // empty exception raised after it.
-                oTools.ErrorLog(ex.ToString(), ex.Message.ToString(), "CreateDocumentNumberUsingFileName", this.Name.ToString(), "Document");
+                oTools.ErrorLog(ex.ToString(), ex.Message, "CreateDocumentNumberUsingFileName", this.Name, "Document");
                 return -1;
             }
         }
