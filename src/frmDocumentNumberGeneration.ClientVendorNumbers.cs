@@ -691,7 +691,7 @@ namespace Document
         {
             int Length = -1;
             int IntValue = -1;
-            string str;
+            string sFileName;
             string docno = string.Empty;
             string docnochar = string.Empty;
             string fileNamePart = string.Empty;
@@ -730,11 +730,11 @@ namespace Document
                         }
                         if (txtFileProject.Text.ToString().Trim().ToUpper() == "ALL")
                         {
-                            str = dr["FILE_NAME"].ToString();
+                            sFileName = dr["FILE_NAME"].ToString();
                             // All dot-separated parts except the last are joined with a trailing
                             // dot. For example, "A.B.pdf" becomes "A.B.", and a name with no dot
                             // becomes empty.
-                            string[] arr = str.Split('.');
+                            string[] arr = sFileName.Split('.');
 
                             if (arr.Length != 0)
                             {
