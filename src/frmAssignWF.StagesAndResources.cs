@@ -78,7 +78,7 @@ namespace Document
 
                 try
                 {
-                    oTools.ErrorLog(err.Message.ToString(), err.Message.ToString(), "txtPWFCcUsers_Validating",this.Name,"Document");
+                    oTools.ErrorLog(err.Message, err.Message, "txtPWFCcUsers_Validating",this.Name,"Document");
                 }
                 catch { }
 
@@ -128,7 +128,7 @@ namespace Document
                 {
                     try
                     {
-                        oTools.ErrorLog(err.Message.ToString(), err.Message.ToString(), "txtPWFStageUsers_Enter",this.Name,"Document");
+                        oTools.ErrorLog(err.Message, err.Message, "txtPWFStageUsers_Enter",this.Name,"Document");
                     }
                     catch { }
 
@@ -190,7 +190,7 @@ namespace Document
 
                 try
                 {
-                    oTools.ErrorLog(err.Message.ToString(), err.Message.ToString(), "txtPWFStageUsers_Validating", this.Name, "Document");
+                    oTools.ErrorLog(err.Message, err.Message, "txtPWFStageUsers_Validating", this.Name, "Document");
                 }
                 catch { }
 
@@ -247,7 +247,7 @@ namespace Document
             {
                 try
                 {
-                    oTools.ErrorLog(err.Message.ToString(), err.Message.ToString(), "RunningTextToUsers", this.Name, "Document");
+                    oTools.ErrorLog(err.Message, err.Message, "RunningTextToUsers", this.Name, "Document");
                 }
                 catch { }
             }
@@ -385,7 +385,7 @@ namespace Document
             {
                 try
                 {
-                    oTools.ErrorLog(err.Message.ToString(), err.Message.ToString(), "GetInitiatorASFirstStageUser", this.Name, "Document");
+                    oTools.ErrorLog(err.Message, err.Message, "GetInitiatorASFirstStageUser", this.Name, "Document");
                 }
                 catch { }
             }
@@ -622,7 +622,7 @@ namespace Document
                 catch { }
                 // A message is shown only when the error text is not blank, so a blank error is
                 // only logged.
-                if (err.Message.ToString().Trim().Length > 0) MessageBox.Show(err.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                if (err.Message.Trim().Length > 0) MessageBox.Show(err.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

@@ -859,7 +859,7 @@ namespace Document
             {
                 try
                 {
-                    this.oTools.ErrorLog(Ex.Message.ToString(), Ex.Message.ToString(), "txtMWFStageUsers_Enter", this.Name, "Document");
+                    this.oTools.ErrorLog(Ex.Message, Ex.Message, "txtMWFStageUsers_Enter", this.Name, "Document");
                 }
                 catch { }
             }
@@ -924,7 +924,7 @@ namespace Document
             {
                 try
                 {
-                    this.oTools.ErrorLog(Ex.Message.ToString(), Ex.Message.ToString(), "txtMWFStageUsers_Validating", this.Name, "Document");
+                    this.oTools.ErrorLog(Ex.Message, Ex.Message, "txtMWFStageUsers_Validating", this.Name, "Document");
                 }
                 catch { }
             }
@@ -972,7 +972,7 @@ namespace Document
             {
                 try
                 {
-                    this.oTools.ErrorLog(Ex.Message.ToString(), Ex.Message.ToString(), "txtMWFCcUsers_Enter", this.Name, "Document");
+                    this.oTools.ErrorLog(Ex.Message, Ex.Message, "txtMWFCcUsers_Enter", this.Name, "Document");
                 }
                 catch { }
             }
@@ -1030,7 +1030,7 @@ namespace Document
             {
                 try
                 {
-                    this.oTools.ErrorLog(Ex.Message.ToString(), Ex.Message.ToString(), "txtMWFCcUsers_Validating", this.Name, "Document");
+                    this.oTools.ErrorLog(Ex.Message, Ex.Message, "txtMWFCcUsers_Validating", this.Name, "Document");
                 }
                 catch { }
             }
@@ -1083,7 +1083,7 @@ namespace Document
             {
                 try
                 {
-                    this.oTools.ErrorLog(Ex.Message.ToString(), Ex.Message.ToString(), "txtPWFCcUsers_Enter", this.Name, "Document");
+                    this.oTools.ErrorLog(Ex.Message, Ex.Message, "txtPWFCcUsers_Enter", this.Name, "Document");
                 }
                 catch { }
             }
