@@ -691,7 +691,7 @@ namespace Document
         {
             int Length = -1;
             int IntValue = -1;
-            string str;
+            string sFileName;
             string docno = string.Empty;
             string docnochar = string.Empty;
             string fileNamePart = string.Empty;
@@ -730,11 +730,11 @@ namespace Document
                         }
                         if (txtFileProject.Text.ToString().Trim().ToUpper() == "ALL")
                         {
-                            str = dr["FILE_NAME"].ToString();
+                            sFileName = dr["FILE_NAME"].ToString();
                             // All dot-separated parts except the last are joined with a trailing
                             // dot. For example, "A.B.pdf" becomes "A.B.", and a name with no dot
                             // becomes empty.
-                            string[] arr = str.Split('.');
+                            string[] arr = sFileName.Split('.');
 
                             if (arr.Length != 0)
                             {
@@ -893,7 +893,7 @@ namespace Document
             {
                 // The message shown to the user comes before the throw. The log only records the
                 // empty exception raised after it.
-                oTools.ErrorLog(ex.ToString(), ex.Message.ToString(), "CreateDocumentNumberUsingFileName", this.Name.ToString(), "Document");
+                oTools.ErrorLog(ex.ToString(), ex.Message, "CreateDocumentNumberUsingFileName", this.Name, "Document");
                 return -1;
             }
         }
