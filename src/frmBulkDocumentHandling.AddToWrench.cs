@@ -316,7 +316,7 @@ namespace Document
                 // value. The click has no further effect after the uploads and checks.
                 if (!bgwAddDocument.IsBusy)
                 {
-                    bgwAddDocument.RunWorkerAsync((object)oDsGrid);
+                    bgwAddDocument.RunWorkerAsync(oDsGrid);
                     bStartAddDocument = false;
                 }
             }

@@ -59,7 +59,7 @@ namespace Document
                                     // group rows, which have negative handles, out of the copy.
                                     if (iRows[iTargetRow] > 0)  ///wont do paste operation for the drag droped row
                                     {
-                                        sTargetCell = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)oGridView).GetRowCellValue(iRows[iTargetRow], sDragdropedChr)).ToString();
+                                        sTargetCell = ((DevExpress.XtraGrid.Views.Base.ColumnView)oGridView).GetRowCellValue(iRows[iTargetRow], sDragdropedChr).ToString();
                                         // Target cells marked "Not Applicable" keep their marker
                                         // and are not overwritten.
                                         if (!(sTargetCell.Contains("Not Applicable"))) ///Added to manage empty Row Avail

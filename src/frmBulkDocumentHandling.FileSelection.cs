@@ -142,7 +142,7 @@ namespace Document
                             if (oFMgr.UploadFile(ofADSimple.FileName, ref l_sFileURL,
                                                 ref l_iLanID, ref l_sError, l_iUploadStatus, null) == 1)
                             {
-                                DataRow l_drRow = (DataRow)gvDocuments.GetFocusedDataRow();
+                                DataRow l_drRow = gvDocuments.GetFocusedDataRow();
                                 if (l_drRow != null)
                                 {
                                     l_drRow["FILE_URL"] = l_sFileURL;
@@ -192,7 +192,7 @@ namespace Document
                                         // link name is blanked.
                                         l_dtTable.Rows[0]["LINK_FILE_NAME"] = "";
                                     }
-                                    DataRow l_drRow = (DataRow)gvDocuments.GetFocusedDataRow();
+                                    DataRow l_drRow = gvDocuments.GetFocusedDataRow();
                                     if (l_drRow != null)
                                     {
                                         l_drRow["IS_ADD_PHY_DOC"] = 1;
@@ -202,7 +202,7 @@ namespace Document
                             }
                             else if (bBulkAttachDocsToMultyTasks)
                             {
-                                DataRow l_drRow = (DataRow)gvDocuments.GetFocusedDataRow();
+                                DataRow l_drRow = gvDocuments.GetFocusedDataRow();
                                 if (l_drRow != null)
                                 {
                                     l_drRow["FILE_PATH"] = Path.GetFullPath(ofADSimple.FileName);

@@ -1534,7 +1534,7 @@ namespace Document
 
                 DataRow[] dRWF = null;
 
-                DataTable dtDocs = (DataTable)((DataView)(gvDocuments.DataSource)).ToTable();
+                DataTable dtDocs = ((DataView)(gvDocuments.DataSource)).ToTable();
 
                 if (((DataView)(gvDocuments.DataSource)).ToTable().Columns.Contains("BYPASS_ON_START_WF"))
 

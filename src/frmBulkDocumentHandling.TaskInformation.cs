@@ -43,7 +43,7 @@ namespace Document
 					foreach (DataRow DR in oDsTasksDocuments.Tables[0].Rows) {
 						// Parsing to int and back means a non-numeric TASK_ID throws and ends up
 						// in the catch. For example, "0012" becomes "(TASK_ID=12)".
-						sStr =(string) ("(TASK_ID=" + Convert.ToInt32(DR["TASK_ID"].ToString()).ToString() + ")");
+						sStr = "(TASK_ID=" + Convert.ToInt32(DR["TASK_ID"].ToString()).ToString() + ")";
 						if (sInStr == string.Empty) {
 							sInStr = sStr;
 						} else {
@@ -272,7 +272,7 @@ namespace Document
 			try {
 				// The inner joins return no row when the configured default key has no matching
 				// level or genealogy entry, and in that case nothing is set.
-				strArrSql[0] =(string) ("*, SELECT SC.DEF_GENO_KEY_CORRES,DLD.CORRESPONDENCE_TYPE,GY.GENEALOGY_STRING " + " FROM SYS_CONFIG SC " + " INNER JOIN DP_LEVEL_DOC DLD ON DLD.GENO_KEY = SC.DEF_GENO_KEY_CORRES " + " INNER JOIN GENEALOGY GY ON GY.GENO_KEY = DLD.GENO_KEY");
+				strArrSql[0] = "*, SELECT SC.DEF_GENO_KEY_CORRES,DLD.CORRESPONDENCE_TYPE,GY.GENEALOGY_STRING " + " FROM SYS_CONFIG SC " + " INNER JOIN DP_LEVEL_DOC DLD ON DLD.GENO_KEY = SC.DEF_GENO_KEY_CORRES " + " INNER JOIN GENEALOGY GY ON GY.GENO_KEY = DLD.GENO_KEY";
 				iRetVal = oTools.GetData(oTools.Native, strArrSql,ref oDS, ref sErrMsg);
 				if (iRetVal == 1) {
 					if ((oDS != null) && oDS.Tables.Count > 0 && oDS.Tables[0].Rows.Count > 0) {
