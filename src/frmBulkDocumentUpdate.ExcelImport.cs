@@ -380,7 +380,7 @@ namespace Document
                     oDsCommon.Tables[0].Rows[iSnoCol]["LCS_USER_REV_NO"] = sLcsUserRevNo;
                     // sScreenName is never assigned in this method, so every row gets an empty
                     // status here.
-                    oDsCommon.Tables[0].Rows[iSnoCol]["LCS_STATUS"] = (string)sScreenName;
+                    oDsCommon.Tables[0].Rows[iSnoCol]["LCS_STATUS"] = sScreenName;
 
 
 
