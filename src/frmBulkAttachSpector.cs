@@ -411,7 +411,7 @@ namespace Document
                 Shared.CWEIManager oCWEIManager = null;
                 object oCallingObject = null;
                 oCWEIManager = new Shared.CWEIManager(ref oTools);
-                oCallingObject = (object)this;
+                oCallingObject = this;
                 string sError = string.Empty;
 
                 // A failed Initialise is ignored, and loading continues.
