@@ -214,7 +214,7 @@ namespace Document
 				// Add_Associated call carries exactly one row.
 				oAttachmentDS = oDS.Clone();
 				DataRow oDrNew = oAttachmentDS.Tables[0].NewRow();
-				oDrNew["ASSOCIATION_TYPE"] = 6;
+				oDrNew["ASSOCIATION_TYPE"] = (int)Shared.NucleusEnumerators.AssociationType.WEI_ASSO_ATTACHMENT;
 				oDrNew["LINK_OBJECT_ID"] = iDocID;
 				oDrNew["LINK_OBJECT_TYPE"] = "DOC";
 				oDrNew["LINK_OBJECT_REV_NO"] = iRevNo;
