@@ -828,9 +828,9 @@ namespace Document
                 oDsDocDeatils.AcceptChanges();
                 DataRow[] dr2 = null;
                 String field_name_1 = String.Empty;
-                for (int rowcount_1 = 0; rowcount_1 < oDsExcel.Tables[0].Rows.Count; rowcount_1++)
+                for (int iExcelRow = 0; iExcelRow < oDsExcel.Tables[0].Rows.Count; iExcelRow++)
                 {
-                    int.TryParse(oDsExcel.Tables[0].Rows[rowcount_1]["IDOC_ID"].ToString(), out iDocId);
+                    int.TryParse(oDsExcel.Tables[0].Rows[iExcelRow]["IDOC_ID"].ToString(), out iDocId);
                     dr = oDsDocDeatils.Tables[0].Select("IDOC_ID=" + iDocId.ToString() + " ");
                     dr2 = DSDocumentDetails.Tables[0].Select("IDOC_ID=" + iDocId.ToString() + " ");
                     if (dr.Length > 0)
@@ -845,10 +845,10 @@ namespace Document
                             // header must therefore equal the caption shown in the grid. If a
                             // column captioned "Document Number" has FieldName DOCUMENT_NO, it
                             // reads the sheet column "Document Number", not "DOCUMENT_NO".
-                            if (dr[0].Table.Columns.Contains(GridColCollection[grid_keys].FieldName) && oDsExcel.Tables[0].Rows[rowcount_1].Table.Columns.Contains(GridColCollection[grid_keys].Caption))
+                            if (dr[0].Table.Columns.Contains(GridColCollection[grid_keys].FieldName) && oDsExcel.Tables[0].Rows[iExcelRow].Table.Columns.Contains(GridColCollection[grid_keys].Caption))
                             {
 
-                                 dr[0][GridColCollection[grid_keys].FieldName] =  oDsExcel.Tables[0].Rows[rowcount_1][GridColCollection[grid_keys].Caption];
+                                 dr[0][GridColCollection[grid_keys].FieldName] =  oDsExcel.Tables[0].Rows[iExcelRow][GridColCollection[grid_keys].Caption];
 
                                 // LOV resolution applies only to fields listed in oDsLovMaster
                                 // with LOV_TYPE "1". Other fields keep the sheet value as copied.
@@ -859,18 +859,18 @@ namespace Document
                                 {
 
 
-                                    string[] drnew_1 = null;
+                                    string[] asLovEntries = null;
 
-                                    DataRow[] pippo = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "'");
-                                    if (pippo.Length != 0)
+                                    DataRow[] oDrLovField = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "'");
+                                    if (oDrLovField.Length != 0)
                                     {
-                                        if (pippo[0]["LOV_TYPE"].ToString() == "1")
+                                        if (oDrLovField[0]["LOV_TYPE"].ToString() == "1")
 
                                         {
                                             // A cell containing a comma is handled as a list of
                                             // values. A cell without one takes the single-value
                                             // lookups.
-                                            drnew_1 = dr[0][GridColCollection[grid_keys].FieldName].ToString().Split(',');
+                                            asLovEntries = dr[0][GridColCollection[grid_keys].FieldName].ToString().Split(',');
                                             if (!oDsDocDeatils.Tables[0].Columns.Contains(GridColCollection[grid_keys].FieldName + "_LOV_ID"))
                                             {
                                                 oDsDocDeatils.Tables[0].Columns.Add(GridColCollection[grid_keys].FieldName + "_LOV_ID", typeof(string));
@@ -880,31 +880,31 @@ namespace Document
                                             {
                                                 if (dr[0]["PROJECT_NO"].ToString() != "")
                                                 {
-                                                    if (drnew_1 != null && drnew_1.Length > 1)
+                                                    if (asLovEntries != null && asLovEntries.Length > 1)
                                                     {
-                                                        string lovvalue_1 = string.Empty;
-                                                        string lovvalues_1 = string.Empty;
-                                                        string lov_check_1 = string.Empty, lov_check_2 = string.Empty;
-                                                        DataRow[] pippo_grid;
+                                                        string sQuotedEntries = string.Empty;
+                                                        string sEntries = string.Empty;
+                                                        string sLovIds = string.Empty, sLovValues = string.Empty;
+                                                        DataRow[] oDrLovMatches;
                                                         // The entries become a quoted IN list for the
                                                         // filter. An entry already found in the list built
                                                         // so far is not added again. Example: "Red,Blue,Red"
-                                                        // gives 'Red','Blue' in lovvalue_1 and Red,Blue in
-                                                        // lovvalues_1.
-                                                        for (int lovcounter = 0; lovcounter < drnew_1.Length; lovcounter++)
+                                                        // gives 'Red','Blue' in sQuotedEntries and Red,Blue in
+                                                        // sEntries.
+                                                        for (int lovcounter = 0; lovcounter < asLovEntries.Length; lovcounter++)
                                                         {
-                                                            if (lovvalue_1 == "")
+                                                            if (sQuotedEntries == "")
                                                             {
-                                                                lovvalue_1 = "'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                lovvalues_1 = drnew_1[lovcounter].ToString();
+                                                                sQuotedEntries = "'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                sEntries = asLovEntries[lovcounter].ToString();
 
                                                             }
                                                             else
                                                             {
-                                                                if (!("," + lovvalues_1 + ",").Contains("," + drnew_1[lovcounter].ToString() + ","))
+                                                                if (!("," + sEntries + ",").Contains("," + asLovEntries[lovcounter].ToString() + ","))
                                                                 {
-                                                                    lovvalue_1 = lovvalue_1 + ",'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                    lovvalues_1 = lovvalues_1 + "," + drnew_1[lovcounter].ToString();
+                                                                    sQuotedEntries = sQuotedEntries + ",'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                    sEntries = sEntries + "," + asLovEntries[lovcounter].ToString();
                                                                 }
                                                             }
 
@@ -918,58 +918,58 @@ namespace Document
                                                         // Entries with no match are dropped from both.
                                                         // Example: "Red,Blue" where only Blue is defined
                                                         // gives "Blue" and Blue's LOV_ID.
-                                                        pippo_grid = oDsLovMaster.Tables[0].Select("ORDER_NO = '" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "' AND FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + lovvalue_1 + ")");
-                                                        if (pippo_grid.Length != 0 && pippo_grid[0].ToString() != "")
+                                                        oDrLovMatches = oDsLovMaster.Tables[0].Select("ORDER_NO = '" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "' AND FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + sQuotedEntries + ")");
+                                                        if (oDrLovMatches.Length != 0 && oDrLovMatches[0].ToString() != "")
                                                         {
-                                                            for (int lovcounter = 0; lovcounter < pippo_grid.Length; lovcounter++)
+                                                            for (int lovcounter = 0; lovcounter < oDrLovMatches.Length; lovcounter++)
                                                             {
-                                                                if (lov_check_1 == "")
+                                                                if (sLovIds == "")
                                                                 {
-                                                                    lov_check_1 = pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                    lov_check_2 = pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                    sLovIds = oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                    sLovValues = oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (!("," + lov_check_2 + ",").Contains("," + pippo_grid[lovcounter]["LOV_VALUE"].ToString() + ","))
+                                                                    if (!("," + sLovValues + ",").Contains("," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                     {
-                                                                        lov_check_1 = lov_check_1 + "," + pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = lov_check_2 + "," + pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = sLovIds + "," + oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = sLovValues + "," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                 }
 
                                                             }
 
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
-                                                            dr[0][GridColCollection[grid_keys].FieldName] = lov_check_2;
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
+                                                            dr[0][GridColCollection[grid_keys].FieldName] = sLovValues;
 
                                                         }
                                                         else
                                                         {
                                                             // With no match in any project, the cell keeps the
                                                             // sheet text and _LOV_ID is left as it was.
-                                                            DataRow[] pippo_1 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + lovvalue_1 + ")");
-                                                            if (pippo_1.Length != 0 && pippo_1[0].ToString() != "")
+                                                            DataRow[] oDrLovFallback = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + sQuotedEntries + ")");
+                                                            if (oDrLovFallback.Length != 0 && oDrLovFallback[0].ToString() != "")
                                                             {
-                                                                for (int lovcounter = 0; lovcounter < pippo_1.Length; lovcounter++)
+                                                                for (int lovcounter = 0; lovcounter < oDrLovFallback.Length; lovcounter++)
                                                                 {
-                                                                    if (lov_check_1 == "")
+                                                                    if (sLovIds == "")
                                                                     {
-                                                                        lov_check_1 = pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                     else
                                                                     {
-                                                                        if (!("," + lov_check_2 + ",").Contains("," + pippo_1[lovcounter]["LOV_VALUE"].ToString() + ","))
+                                                                        if (!("," + sLovValues + ",").Contains("," + oDrLovFallback[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                         {
-                                                                            lov_check_1 = lov_check_1 + "," + pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                            lov_check_2 = lov_check_2 + "," + pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                            sLovIds = sLovIds + "," + oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                            sLovValues = sLovValues + "," + oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                         }
                                                                     }
 
                                                                 }
 
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
-                                                                dr[0][GridColCollection[grid_keys].FieldName] = lov_check_2;
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
+                                                                dr[0][GridColCollection[grid_keys].FieldName] = sLovValues;
                                                             }
 
                                                         }
@@ -984,17 +984,17 @@ namespace Document
                                                         // text is left as typed. An entry of this project
                                                         // wins over an entry of another project with the
                                                         // same value.
-                                                        DataRow[] pippo_project_default = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "' AND ORDER_NO='" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "'");
-                                                        if (pippo_project_default.Length != 0 && pippo_project_default[0].ToString() != "")
+                                                        DataRow[] oDrProjectLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "' AND ORDER_NO='" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "'");
+                                                        if (oDrProjectLov.Length != 0 && oDrProjectLov[0].ToString() != "")
                                                         {
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_project_default[0]["LOV_ID"];
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrProjectLov[0]["LOV_ID"];
                                                         }
                                                         else
                                                         {
-                                                            DataRow[] pippo_orgin_tyoe_default = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                            if (pippo_orgin_tyoe_default.Length != 0 && pippo_orgin_tyoe_default[0].ToString() != "")
+                                                            DataRow[] oDrAnyProjectLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                            if (oDrAnyProjectLov.Length != 0 && oDrAnyProjectLov[0].ToString() != "")
                                                             {
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_orgin_tyoe_default[0]["LOV_ID"];
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrAnyProjectLov[0]["LOV_ID"];
 
                                                             }
 
@@ -1004,100 +1004,100 @@ namespace Document
                                                 }
                                                 else
                                                 {
-                                                    if (drnew_1 != null && drnew_1.Length > 1)
+                                                    if (asLovEntries != null && asLovEntries.Length > 1)
                                                     {
-                                                        string lovvalue_1 = string.Empty;
-                                                        string lovvalues_1 = string.Empty;
-                                                        string lov_check_1 = string.Empty, lov_check_2 = string.Empty;
-                                                        DataRow[] pippo_grid;
-                                                        for (int lovcounter = 0; lovcounter < drnew_1.Length; lovcounter++)
+                                                        string sQuotedEntries = string.Empty;
+                                                        string sEntries = string.Empty;
+                                                        string sLovIds = string.Empty, sLovValues = string.Empty;
+                                                        DataRow[] oDrLovMatches;
+                                                        for (int lovcounter = 0; lovcounter < asLovEntries.Length; lovcounter++)
                                                         {
-                                                            if (lovvalue_1 == "")
+                                                            if (sQuotedEntries == "")
                                                             {
-                                                                lovvalue_1 = "'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                lovvalues_1 = drnew_1[lovcounter].ToString();
+                                                                sQuotedEntries = "'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                sEntries = asLovEntries[lovcounter].ToString();
 
                                                             }
                                                             else
                                                             {
-                                                                if (!("," + lovvalues_1 + ",").Contains("," + drnew_1[lovcounter].ToString() + ","))
+                                                                if (!("," + sEntries + ",").Contains("," + asLovEntries[lovcounter].ToString() + ","))
                                                                 {
-                                                                    lovvalue_1 = lovvalue_1 + ",'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                    lovvalues_1 = lovvalues_1 + "," + drnew_1[lovcounter].ToString();
+                                                                    sQuotedEntries = sQuotedEntries + ",'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                    sEntries = sEntries + "," + asLovEntries[lovcounter].ToString();
                                                                 }
                                                             }
 
                                                         }
-                                                        pippo_grid = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + lovvalue_1 + ")");
-                                                        if (pippo_grid.Length != 0 && pippo_grid[0].ToString() != "")
+                                                        oDrLovMatches = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + sQuotedEntries + ")");
+                                                        if (oDrLovMatches.Length != 0 && oDrLovMatches[0].ToString() != "")
                                                         {
-                                                            for (int lovcounter = 0; lovcounter < pippo_grid.Length; lovcounter++)
+                                                            for (int lovcounter = 0; lovcounter < oDrLovMatches.Length; lovcounter++)
                                                             {
-                                                                if (lov_check_2 == "")
+                                                                if (sLovValues == "")
                                                                 {
-                                                                    lov_check_1 = pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                    lov_check_2 = pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                    sLovIds = oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                    sLovValues = oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (!("," + lov_check_2 + ",").Contains("," + pippo_grid[lovcounter]["LOV_VALUE"].ToString() + ","))
+                                                                    if (!("," + sLovValues + ",").Contains("," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                     {
-                                                                        lov_check_1 = lov_check_1 + "," + pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = lov_check_2 + "," + pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = sLovIds + "," + oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = sLovValues + "," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                 }
 
                                                             }
 
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
                                                             // Without a project, the cell keeps the sheet's own
                                                             // entries, deduplicated and in sheet order. _LOV_ID
                                                             // lists the IDs of the entries that matched.
-                                                            dr[0][GridColCollection[grid_keys].FieldName] = lovvalues_1;
+                                                            dr[0][GridColCollection[grid_keys].FieldName] = sEntries;
                                                         }
                                                         else
                                                         {
                                                             // This fallback looks up the whole cell text, commas
                                                             // included, as one LOV_VALUE.
-                                                            DataRow[] pippo_1 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                            if (pippo_1.Length != 0 && pippo_1[0].ToString() != "")
+                                                            DataRow[] oDrLovFallback = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                            if (oDrLovFallback.Length != 0 && oDrLovFallback[0].ToString() != "")
                                                             {
-                                                                for (int lovcounter = 0; lovcounter < pippo_1.Length; lovcounter++)
+                                                                for (int lovcounter = 0; lovcounter < oDrLovFallback.Length; lovcounter++)
                                                                 {
-                                                                    if (lov_check_1 == "")
+                                                                    if (sLovIds == "")
                                                                     {
-                                                                        lov_check_1 = pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                     else
                                                                     {
-                                                                        if (!lov_check_2.Contains(pippo_1[lovcounter]["LOV_VALUE"].ToString()))
+                                                                        if (!sLovValues.Contains(oDrLovFallback[lovcounter]["LOV_VALUE"].ToString()))
                                                                         {
-                                                                            lov_check_1 = lov_check_1 + "," + pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                            lov_check_2 = lov_check_2 + "," + pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                            sLovIds = sLovIds + "," + oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                            sLovValues = sLovValues + "," + oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                         }
                                                                     }
 
                                                                 }
 
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
-                                                                dr[0][GridColCollection[grid_keys].FieldName] = lov_check_2;
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
+                                                                dr[0][GridColCollection[grid_keys].FieldName] = sLovValues;
                                                             }
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        DataRow[] pippo_default = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                        if (pippo_default.Length != 0 && pippo_default[0].ToString() != "")
+                                                        DataRow[] oDrLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                        if (oDrLov.Length != 0 && oDrLov[0].ToString() != "")
                                                         {
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_default[0]["LOV_ID"];
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrLov[0]["LOV_ID"];
                                                         }
                                                         else
                                                         {
-                                                            DataRow[] pippo_default_fiekld = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                            if (pippo_default_fiekld.Length != 0 && pippo_default_fiekld[0].ToString() != "")
+                                                            DataRow[] oDrFieldLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                            if (oDrFieldLov.Length != 0 && oDrFieldLov[0].ToString() != "")
                                                             {
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_default_fiekld[0]["LOV_ID"];
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrFieldLov[0]["LOV_ID"];
                                                             }
                                                         }
                                                     }
@@ -1110,10 +1110,10 @@ namespace Document
                                                 // is not split. Its whole text is looked up as one
                                                 // value across all projects, and only _LOV_ID is
                                                 // set.
-                                                DataRow[] pippo_default_fiekld = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                if (pippo_default_fiekld.Length != 0 && pippo_default_fiekld[0].ToString() != "")
+                                                DataRow[] oDrFieldLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                if (oDrFieldLov.Length != 0 && oDrFieldLov[0].ToString() != "")
                                                 {
-                                                    dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_default_fiekld[0]["LOV_ID"];
+                                                    dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrFieldLov[0]["LOV_ID"];
                                                 }
                                             }
 
