@@ -61,7 +61,7 @@ namespace Document
             {
                 // The whole series-detail table is read once, up front, so the per-row lookup
                 // keyed by LCS_REV_ID can match series that the sheet's REV_ID column does not
-                // name. If the read leaves no rows, that lookup falls back to dr_grid.
+                // name. If the read leaves no rows, that lookup falls back to oDsRevSeries.
                 sqlstring[0] = "*,SELECT REV_SERIES_ID,INTERNAL_REV_NO,EXTERNAL_REV_NO,EXTERNAL_REV_NO_MINOR FROM REV_SERIES_DTL_MSTR ";
                 retval = oTools.GetData(oTools.Native, sqlstring, ref dsDocRevSeries, ref strMessage);
 
@@ -143,38 +143,38 @@ namespace Document
                 Cursor.Current = Cursors.Default;
 
                 #region Document Series Number Validation
-                int series_no_1 = 0;
-                string revision_val=string.Empty;
+                int iRevSeriesId = 0;
+                string sRevNoValue=string.Empty;
                 string revision_ids = string.Empty;
-                int val = -1;
+                int iSeriesResult = -1;
 
                 string[] sqlrevseries_string = new string[1];
 
 
-                DataTable dr_evaluate_rev_no = new DataTable();
+                DataTable oDtRevIds = new DataTable();
 
-                DataSet dr_grid = new DataSet();
+                DataSet oDsRevSeries = new DataSet();
 
                 // Takes the distinct REV_ID values, so each series appears once in the IN list.
                 // Example: REV_IDs 3, 3 and 5 give "3,5". A sheet without a REV_ID column throws
                 // here and ends the import.
-                dr_evaluate_rev_no = new DataView(oDsExcel.Tables[0]).ToTable(true, new string[] { "REV_ID"});
+                oDtRevIds = new DataView(oDsExcel.Tables[0]).ToTable(true, new string[] { "REV_ID"});
 
-                if (dr_evaluate_rev_no != null && dr_evaluate_rev_no.Rows.Count > 0)
+                if (oDtRevIds != null && oDtRevIds.Rows.Count > 0)
                 {
 
-                    for (int REVRow = 0; REVRow < dr_evaluate_rev_no.Rows.Count; REVRow++)
+                    for (int REVRow = 0; REVRow < oDtRevIds.Rows.Count; REVRow++)
                     {
 
-                        int rev_id_1;
-                        if (!int.TryParse(dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString(), out rev_id_1))
+                        int iRevId;
+                        if (!int.TryParse(oDtRevIds.Rows[REVRow]["REV_ID"].ToString(), out iRevId))
                             continue;
                         if (revision_ids.Length > 0)
 
-                            revision_ids = revision_ids + "," + dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString();
+                            revision_ids = revision_ids + "," + oDtRevIds.Rows[REVRow]["REV_ID"].ToString();
 
                         else
-                            revision_ids = dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString();
+                            revision_ids = oDtRevIds.Rows[REVRow]["REV_ID"].ToString();
                         
                     }
                 }
@@ -196,20 +196,20 @@ namespace Document
                  ocDocument.GetDocumentRevisionSeries(rsIncludeFields, ref dsOutPut, ref strMessage1)
                      == ReturnCode_Nucleus.Success)
                     {
-                        val = 1;
+                        iSeriesResult = 1;
 
                         DataRow[] drRevisionValidate = dsOutPut.Tables[0].Select("REV_SERIES_ID IN(" + revision_ids + " )");
                         if (drRevisionValidate != null && drRevisionValidate.Length > 0)
                         {
-                            dr_grid = new DataSet();
-                            dr_grid.Merge(drRevisionValidate);
-                            dr_grid.AcceptChanges();
+                            oDsRevSeries = new DataSet();
+                            oDsRevSeries.Merge(drRevisionValidate);
+                            oDsRevSeries.AcceptChanges();
                         }
                     }
                     // A failed series read is thrown into the catch below, which logs it and
                     // carries on. The same holds for an exception from the Select above. In both
-                    // cases dr_grid stays empty and the per-row revision matching is skipped.
-                    if (val != 1)
+                    // cases oDsRevSeries stays empty and the per-row revision matching is skipped.
+                    if (iSeriesResult != 1)
                     {
                         if (strMessage.Trim().Length < 1)
                             strMessage = MsgManager.GetMessage("M_5770");
@@ -219,7 +219,7 @@ namespace Document
                 }
                 catch (Exception ee)
                 {
-                    val = -1;
+                    iSeriesResult = -1;
                     try
                     {
                         // A failure while logging is ignored, and the import continues without
@@ -452,14 +452,14 @@ namespace Document
                         // Sets REV_NO_INDEX to the INTERNAL_REV_NO of the row whose series is
                         // REV_ID and whose EXTERNAL_REV_NO is REV_NO_VALUE. Without a match,
                         // REV_NO_INDEX keeps its earlier value. A blank REV_ID parses to 0.
-                        if (dr_grid != null && dr_grid.Tables.Count > 0 && dr_grid.Tables[0].Rows.Count > 0)
+                        if (oDsRevSeries != null && oDsRevSeries.Tables.Count > 0 && oDsRevSeries.Tables[0].Rows.Count > 0)
                         {
                             if (oDsExcel.Tables[0].Columns.Contains("REV_ID"))
-                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out series_no_1);
+                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out iRevSeriesId);
                             if (oDsExcel.Tables[0].Columns.Contains("REV_NO_VALUE"))
-                                revision_val = oDsExcel.Tables[0].Rows[i]["REV_NO_VALUE"].ToString();
+                                sRevNoValue = oDsExcel.Tables[0].Rows[i]["REV_NO_VALUE"].ToString();
 
-                            drw_altavik = (dr_grid.Tables[0].Select("REV_SERIES_ID = " + series_no_1.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(revision_val) + "'"));
+                            drw_altavik = (oDsRevSeries.Tables[0].Select("REV_SERIES_ID = " + iRevSeriesId.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(sRevNoValue) + "'"));
 
 
                             if (drw_altavik.Length != 0)
@@ -474,24 +474,24 @@ namespace Document
                         // in the sheet's REV_ID column. The same fallback applies when the full
                         // table has no rows. Example: LCS_REV_ID 4 with "B" matches the row with
                         // REV_SERIES_ID 4 and EXTERNAL_REV_NO 'B' and copies its INTERNAL_REV_NO.
-                        // This block runs only when dr_grid has rows; otherwise USER_INT_REV_ID
+                        // This block runs only when oDsRevSeries has rows; otherwise USER_INT_REV_ID
                         // stays 0.
-                        if (dr_grid != null && dr_grid.Tables.Count > 0 && dr_grid.Tables[0].Rows.Count > 0)
+                        if (oDsRevSeries != null && oDsRevSeries.Tables.Count > 0 && oDsRevSeries.Tables[0].Rows.Count > 0)
                         {
                             if (oDsExcel.Tables[0].Columns.Contains("REV_ID"))
-                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out series_no_1);
+                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out iRevSeriesId);
                             if (oDsExcel.Tables[0].Columns.Contains("USER_REV_NO_VALUE"))
-                                revision_val = oDsExcel.Tables[0].Rows[i]["USER_REV_NO_VALUE"].ToString();
-                            int lcs_series_1 = -1;
+                                sRevNoValue = oDsExcel.Tables[0].Rows[i]["USER_REV_NO_VALUE"].ToString();
+                            int iLcsRevSeriesId = -1;
                            
                             if (oDsExcel.Tables[0].Columns.Contains("LCS_REV_ID"))
-                                int.TryParse(oDsExcel.Tables[0].Rows[i]["LCS_REV_ID"].ToString(), out lcs_series_1);
-                            if (lcs_series_1 > 0 && dsDocRevSeries != null && dsDocRevSeries.Tables.Count > 0 && dsDocRevSeries.Tables[0].Rows.Count > 0)
+                                int.TryParse(oDsExcel.Tables[0].Rows[i]["LCS_REV_ID"].ToString(), out iLcsRevSeriesId);
+                            if (iLcsRevSeriesId > 0 && dsDocRevSeries != null && dsDocRevSeries.Tables.Count > 0 && dsDocRevSeries.Tables[0].Rows.Count > 0)
                             {
-                                drw_altavik = (dsDocRevSeries.Tables[0].Select("REV_SERIES_ID = " + lcs_series_1.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(revision_val) + "'"));
+                                drw_altavik = (dsDocRevSeries.Tables[0].Select("REV_SERIES_ID = " + iLcsRevSeriesId.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(sRevNoValue) + "'"));
                             }
                             else
-                                drw_altavik = (dr_grid.Tables[0].Select("REV_SERIES_ID = " + series_no_1.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(revision_val) + "'"));
+                                drw_altavik = (oDsRevSeries.Tables[0].Select("REV_SERIES_ID = " + iRevSeriesId.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(sRevNoValue) + "'"));
 
 
                                 if (drw_altavik != null && drw_altavik.Length != 0)
