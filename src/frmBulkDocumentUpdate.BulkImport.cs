@@ -61,7 +61,7 @@ namespace Document
             {
                 // The whole series-detail table is read once, up front, so the per-row lookup
                 // keyed by LCS_REV_ID can match series that the sheet's REV_ID column does not
-                // name. If the read leaves no rows, that lookup falls back to dr_grid.
+                // name. If the read leaves no rows, that lookup falls back to oDsRevSeries.
                 sqlstring[0] = "*,SELECT REV_SERIES_ID,INTERNAL_REV_NO,EXTERNAL_REV_NO,EXTERNAL_REV_NO_MINOR FROM REV_SERIES_DTL_MSTR ";
                 retval = oTools.GetData(oTools.Native, sqlstring, ref dsDocRevSeries, ref strMessage);
 
@@ -143,38 +143,38 @@ namespace Document
                 Cursor.Current = Cursors.Default;
 
                 #region Document Series Number Validation
-                int series_no_1 = 0;
-                string revision_val=string.Empty;
+                int iRevSeriesId = 0;
+                string sRevNoValue=string.Empty;
                 string revision_ids = string.Empty;
-                int val = -1;
+                int iSeriesResult = -1;
 
                 string[] sqlrevseries_string = new string[1];
 
 
-                DataTable dr_evaluate_rev_no = new DataTable();
+                DataTable oDtRevIds = new DataTable();
 
-                DataSet dr_grid = new DataSet();
+                DataSet oDsRevSeries = new DataSet();
 
                 // Takes the distinct REV_ID values, so each series appears once in the IN list.
                 // Example: REV_IDs 3, 3 and 5 give "3,5". A sheet without a REV_ID column throws
                 // here and ends the import.
-                dr_evaluate_rev_no = new DataView(oDsExcel.Tables[0]).ToTable(true, new string[] { "REV_ID"});
+                oDtRevIds = new DataView(oDsExcel.Tables[0]).ToTable(true, new string[] { "REV_ID"});
 
-                if (dr_evaluate_rev_no != null && dr_evaluate_rev_no.Rows.Count > 0)
+                if (oDtRevIds != null && oDtRevIds.Rows.Count > 0)
                 {
 
-                    for (int REVRow = 0; REVRow < dr_evaluate_rev_no.Rows.Count; REVRow++)
+                    for (int REVRow = 0; REVRow < oDtRevIds.Rows.Count; REVRow++)
                     {
 
-                        int rev_id_1;
-                        if (!int.TryParse(dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString(), out rev_id_1))
+                        int iRevId;
+                        if (!int.TryParse(oDtRevIds.Rows[REVRow]["REV_ID"].ToString(), out iRevId))
                             continue;
                         if (revision_ids.Length > 0)
 
-                            revision_ids = revision_ids + "," + dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString();
+                            revision_ids = revision_ids + "," + oDtRevIds.Rows[REVRow]["REV_ID"].ToString();
 
                         else
-                            revision_ids = dr_evaluate_rev_no.Rows[REVRow]["REV_ID"].ToString();
+                            revision_ids = oDtRevIds.Rows[REVRow]["REV_ID"].ToString();
                         
                     }
                 }
@@ -196,20 +196,20 @@ namespace Document
                  ocDocument.GetDocumentRevisionSeries(rsIncludeFields, ref dsOutPut, ref strMessage1)
                      == ReturnCode_Nucleus.Success)
                     {
-                        val = 1;
+                        iSeriesResult = 1;
 
                         DataRow[] drRevisionValidate = dsOutPut.Tables[0].Select("REV_SERIES_ID IN(" + revision_ids + " )");
                         if (drRevisionValidate != null && drRevisionValidate.Length > 0)
                         {
-                            dr_grid = new DataSet();
-                            dr_grid.Merge(drRevisionValidate);
-                            dr_grid.AcceptChanges();
+                            oDsRevSeries = new DataSet();
+                            oDsRevSeries.Merge(drRevisionValidate);
+                            oDsRevSeries.AcceptChanges();
                         }
                     }
                     // A failed series read is thrown into the catch below, which logs it and
                     // carries on. The same holds for an exception from the Select above. In both
-                    // cases dr_grid stays empty and the per-row revision matching is skipped.
-                    if (val != 1)
+                    // cases oDsRevSeries stays empty and the per-row revision matching is skipped.
+                    if (iSeriesResult != 1)
                     {
                         if (strMessage.Trim().Length < 1)
                             strMessage = MsgManager.GetMessage("M_5770");
@@ -219,7 +219,7 @@ namespace Document
                 }
                 catch (Exception ee)
                 {
-                    val = -1;
+                    iSeriesResult = -1;
                     try
                     {
                         // A failure while logging is ignored, and the import continues without
@@ -452,14 +452,14 @@ namespace Document
                         // Sets REV_NO_INDEX to the INTERNAL_REV_NO of the row whose series is
                         // REV_ID and whose EXTERNAL_REV_NO is REV_NO_VALUE. Without a match,
                         // REV_NO_INDEX keeps its earlier value. A blank REV_ID parses to 0.
-                        if (dr_grid != null && dr_grid.Tables.Count > 0 && dr_grid.Tables[0].Rows.Count > 0)
+                        if (oDsRevSeries != null && oDsRevSeries.Tables.Count > 0 && oDsRevSeries.Tables[0].Rows.Count > 0)
                         {
                             if (oDsExcel.Tables[0].Columns.Contains("REV_ID"))
-                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out series_no_1);
+                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out iRevSeriesId);
                             if (oDsExcel.Tables[0].Columns.Contains("REV_NO_VALUE"))
-                                revision_val = oDsExcel.Tables[0].Rows[i]["REV_NO_VALUE"].ToString();
+                                sRevNoValue = oDsExcel.Tables[0].Rows[i]["REV_NO_VALUE"].ToString();
 
-                            drw_altavik = (dr_grid.Tables[0].Select("REV_SERIES_ID = " + series_no_1.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(revision_val) + "'"));
+                            drw_altavik = (oDsRevSeries.Tables[0].Select("REV_SERIES_ID = " + iRevSeriesId.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(sRevNoValue) + "'"));
 
 
                             if (drw_altavik.Length != 0)
@@ -474,24 +474,24 @@ namespace Document
                         // in the sheet's REV_ID column. The same fallback applies when the full
                         // table has no rows. Example: LCS_REV_ID 4 with "B" matches the row with
                         // REV_SERIES_ID 4 and EXTERNAL_REV_NO 'B' and copies its INTERNAL_REV_NO.
-                        // This block runs only when dr_grid has rows; otherwise USER_INT_REV_ID
+                        // This block runs only when oDsRevSeries has rows; otherwise USER_INT_REV_ID
                         // stays 0.
-                        if (dr_grid != null && dr_grid.Tables.Count > 0 && dr_grid.Tables[0].Rows.Count > 0)
+                        if (oDsRevSeries != null && oDsRevSeries.Tables.Count > 0 && oDsRevSeries.Tables[0].Rows.Count > 0)
                         {
                             if (oDsExcel.Tables[0].Columns.Contains("REV_ID"))
-                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out series_no_1);
+                                int.TryParse(oDsExcel.Tables[0].Rows[i]["REV_ID"].ToString(), out iRevSeriesId);
                             if (oDsExcel.Tables[0].Columns.Contains("USER_REV_NO_VALUE"))
-                                revision_val = oDsExcel.Tables[0].Rows[i]["USER_REV_NO_VALUE"].ToString();
-                            int lcs_series_1 = -1;
+                                sRevNoValue = oDsExcel.Tables[0].Rows[i]["USER_REV_NO_VALUE"].ToString();
+                            int iLcsRevSeriesId = -1;
                            
                             if (oDsExcel.Tables[0].Columns.Contains("LCS_REV_ID"))
-                                int.TryParse(oDsExcel.Tables[0].Rows[i]["LCS_REV_ID"].ToString(), out lcs_series_1);
-                            if (lcs_series_1 > 0 && dsDocRevSeries != null && dsDocRevSeries.Tables.Count > 0 && dsDocRevSeries.Tables[0].Rows.Count > 0)
+                                int.TryParse(oDsExcel.Tables[0].Rows[i]["LCS_REV_ID"].ToString(), out iLcsRevSeriesId);
+                            if (iLcsRevSeriesId > 0 && dsDocRevSeries != null && dsDocRevSeries.Tables.Count > 0 && dsDocRevSeries.Tables[0].Rows.Count > 0)
                             {
-                                drw_altavik = (dsDocRevSeries.Tables[0].Select("REV_SERIES_ID = " + lcs_series_1.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(revision_val) + "'"));
+                                drw_altavik = (dsDocRevSeries.Tables[0].Select("REV_SERIES_ID = " + iLcsRevSeriesId.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(sRevNoValue) + "'"));
                             }
                             else
-                                drw_altavik = (dr_grid.Tables[0].Select("REV_SERIES_ID = " + series_no_1.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(revision_val) + "'"));
+                                drw_altavik = (oDsRevSeries.Tables[0].Select("REV_SERIES_ID = " + iRevSeriesId.ToString() + " and EXTERNAL_REV_NO = '" + oTools.CompileSQL(sRevNoValue) + "'"));
 
 
                                 if (drw_altavik != null && drw_altavik.Length != 0)
@@ -828,9 +828,9 @@ namespace Document
                 oDsDocDeatils.AcceptChanges();
                 DataRow[] dr2 = null;
                 String field_name_1 = String.Empty;
-                for (int rowcount_1 = 0; rowcount_1 < oDsExcel.Tables[0].Rows.Count; rowcount_1++)
+                for (int iExcelRow = 0; iExcelRow < oDsExcel.Tables[0].Rows.Count; iExcelRow++)
                 {
-                    int.TryParse(oDsExcel.Tables[0].Rows[rowcount_1]["IDOC_ID"].ToString(), out iDocId);
+                    int.TryParse(oDsExcel.Tables[0].Rows[iExcelRow]["IDOC_ID"].ToString(), out iDocId);
                     dr = oDsDocDeatils.Tables[0].Select("IDOC_ID=" + iDocId.ToString() + " ");
                     dr2 = DSDocumentDetails.Tables[0].Select("IDOC_ID=" + iDocId.ToString() + " ");
                     if (dr.Length > 0)
@@ -845,10 +845,10 @@ namespace Document
                             // header must therefore equal the caption shown in the grid. If a
                             // column captioned "Document Number" has FieldName DOCUMENT_NO, it
                             // reads the sheet column "Document Number", not "DOCUMENT_NO".
-                            if (dr[0].Table.Columns.Contains(GridColCollection[grid_keys].FieldName) && oDsExcel.Tables[0].Rows[rowcount_1].Table.Columns.Contains(GridColCollection[grid_keys].Caption))
+                            if (dr[0].Table.Columns.Contains(GridColCollection[grid_keys].FieldName) && oDsExcel.Tables[0].Rows[iExcelRow].Table.Columns.Contains(GridColCollection[grid_keys].Caption))
                             {
 
-                                 dr[0][GridColCollection[grid_keys].FieldName] =  oDsExcel.Tables[0].Rows[rowcount_1][GridColCollection[grid_keys].Caption];
+                                 dr[0][GridColCollection[grid_keys].FieldName] =  oDsExcel.Tables[0].Rows[iExcelRow][GridColCollection[grid_keys].Caption];
 
                                 // LOV resolution applies only to fields listed in oDsLovMaster
                                 // with LOV_TYPE "1". Other fields keep the sheet value as copied.
@@ -859,18 +859,18 @@ namespace Document
                                 {
 
 
-                                    string[] drnew_1 = null;
+                                    string[] asLovEntries = null;
 
-                                    DataRow[] pippo = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "'");
-                                    if (pippo.Length != 0)
+                                    DataRow[] oDrLovField = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "'");
+                                    if (oDrLovField.Length != 0)
                                     {
-                                        if (pippo[0]["LOV_TYPE"].ToString() == "1")
+                                        if (oDrLovField[0]["LOV_TYPE"].ToString() == "1")
 
                                         {
                                             // A cell containing a comma is handled as a list of
                                             // values. A cell without one takes the single-value
                                             // lookups.
-                                            drnew_1 = dr[0][GridColCollection[grid_keys].FieldName].ToString().Split(',');
+                                            asLovEntries = dr[0][GridColCollection[grid_keys].FieldName].ToString().Split(',');
                                             if (!oDsDocDeatils.Tables[0].Columns.Contains(GridColCollection[grid_keys].FieldName + "_LOV_ID"))
                                             {
                                                 oDsDocDeatils.Tables[0].Columns.Add(GridColCollection[grid_keys].FieldName + "_LOV_ID", typeof(string));
@@ -880,31 +880,31 @@ namespace Document
                                             {
                                                 if (dr[0]["PROJECT_NO"].ToString() != "")
                                                 {
-                                                    if (drnew_1 != null && drnew_1.Length > 1)
+                                                    if (asLovEntries != null && asLovEntries.Length > 1)
                                                     {
-                                                        string lovvalue_1 = string.Empty;
-                                                        string lovvalues_1 = string.Empty;
-                                                        string lov_check_1 = string.Empty, lov_check_2 = string.Empty;
-                                                        DataRow[] pippo_grid;
+                                                        string sQuotedEntries = string.Empty;
+                                                        string sEntries = string.Empty;
+                                                        string sLovIds = string.Empty, sLovValues = string.Empty;
+                                                        DataRow[] oDrLovMatches;
                                                         // The entries become a quoted IN list for the
                                                         // filter. An entry already found in the list built
                                                         // so far is not added again. Example: "Red,Blue,Red"
-                                                        // gives 'Red','Blue' in lovvalue_1 and Red,Blue in
-                                                        // lovvalues_1.
-                                                        for (int lovcounter = 0; lovcounter < drnew_1.Length; lovcounter++)
+                                                        // gives 'Red','Blue' in sQuotedEntries and Red,Blue in
+                                                        // sEntries.
+                                                        for (int lovcounter = 0; lovcounter < asLovEntries.Length; lovcounter++)
                                                         {
-                                                            if (lovvalue_1 == "")
+                                                            if (sQuotedEntries == "")
                                                             {
-                                                                lovvalue_1 = "'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                lovvalues_1 = drnew_1[lovcounter].ToString();
+                                                                sQuotedEntries = "'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                sEntries = asLovEntries[lovcounter].ToString();
 
                                                             }
                                                             else
                                                             {
-                                                                if (!("," + lovvalues_1 + ",").Contains("," + drnew_1[lovcounter].ToString() + ","))
+                                                                if (!("," + sEntries + ",").Contains("," + asLovEntries[lovcounter].ToString() + ","))
                                                                 {
-                                                                    lovvalue_1 = lovvalue_1 + ",'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                    lovvalues_1 = lovvalues_1 + "," + drnew_1[lovcounter].ToString();
+                                                                    sQuotedEntries = sQuotedEntries + ",'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                    sEntries = sEntries + "," + asLovEntries[lovcounter].ToString();
                                                                 }
                                                             }
 
@@ -918,58 +918,58 @@ namespace Document
                                                         // Entries with no match are dropped from both.
                                                         // Example: "Red,Blue" where only Blue is defined
                                                         // gives "Blue" and Blue's LOV_ID.
-                                                        pippo_grid = oDsLovMaster.Tables[0].Select("ORDER_NO = '" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "' AND FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + lovvalue_1 + ")");
-                                                        if (pippo_grid.Length != 0 && pippo_grid[0].ToString() != "")
+                                                        oDrLovMatches = oDsLovMaster.Tables[0].Select("ORDER_NO = '" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "' AND FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + sQuotedEntries + ")");
+                                                        if (oDrLovMatches.Length != 0 && oDrLovMatches[0].ToString() != "")
                                                         {
-                                                            for (int lovcounter = 0; lovcounter < pippo_grid.Length; lovcounter++)
+                                                            for (int lovcounter = 0; lovcounter < oDrLovMatches.Length; lovcounter++)
                                                             {
-                                                                if (lov_check_1 == "")
+                                                                if (sLovIds == "")
                                                                 {
-                                                                    lov_check_1 = pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                    lov_check_2 = pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                    sLovIds = oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                    sLovValues = oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (!("," + lov_check_2 + ",").Contains("," + pippo_grid[lovcounter]["LOV_VALUE"].ToString() + ","))
+                                                                    if (!("," + sLovValues + ",").Contains("," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                     {
-                                                                        lov_check_1 = lov_check_1 + "," + pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = lov_check_2 + "," + pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = sLovIds + "," + oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = sLovValues + "," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                 }
 
                                                             }
 
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
-                                                            dr[0][GridColCollection[grid_keys].FieldName] = lov_check_2;
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
+                                                            dr[0][GridColCollection[grid_keys].FieldName] = sLovValues;
 
                                                         }
                                                         else
                                                         {
                                                             // With no match in any project, the cell keeps the
                                                             // sheet text and _LOV_ID is left as it was.
-                                                            DataRow[] pippo_1 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + lovvalue_1 + ")");
-                                                            if (pippo_1.Length != 0 && pippo_1[0].ToString() != "")
+                                                            DataRow[] oDrLovFallback = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + sQuotedEntries + ")");
+                                                            if (oDrLovFallback.Length != 0 && oDrLovFallback[0].ToString() != "")
                                                             {
-                                                                for (int lovcounter = 0; lovcounter < pippo_1.Length; lovcounter++)
+                                                                for (int lovcounter = 0; lovcounter < oDrLovFallback.Length; lovcounter++)
                                                                 {
-                                                                    if (lov_check_1 == "")
+                                                                    if (sLovIds == "")
                                                                     {
-                                                                        lov_check_1 = pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                     else
                                                                     {
-                                                                        if (!("," + lov_check_2 + ",").Contains("," + pippo_1[lovcounter]["LOV_VALUE"].ToString() + ","))
+                                                                        if (!("," + sLovValues + ",").Contains("," + oDrLovFallback[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                         {
-                                                                            lov_check_1 = lov_check_1 + "," + pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                            lov_check_2 = lov_check_2 + "," + pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                            sLovIds = sLovIds + "," + oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                            sLovValues = sLovValues + "," + oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                         }
                                                                     }
 
                                                                 }
 
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
-                                                                dr[0][GridColCollection[grid_keys].FieldName] = lov_check_2;
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
+                                                                dr[0][GridColCollection[grid_keys].FieldName] = sLovValues;
                                                             }
 
                                                         }
@@ -984,17 +984,17 @@ namespace Document
                                                         // text is left as typed. An entry of this project
                                                         // wins over an entry of another project with the
                                                         // same value.
-                                                        DataRow[] pippo_project_default = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "' AND ORDER_NO='" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "'");
-                                                        if (pippo_project_default.Length != 0 && pippo_project_default[0].ToString() != "")
+                                                        DataRow[] oDrProjectLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "' AND ORDER_NO='" + oTools.CompileSQL(dr[0]["PROJECT_NO"].ToString()) + "'");
+                                                        if (oDrProjectLov.Length != 0 && oDrProjectLov[0].ToString() != "")
                                                         {
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_project_default[0]["LOV_ID"];
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrProjectLov[0]["LOV_ID"];
                                                         }
                                                         else
                                                         {
-                                                            DataRow[] pippo_orgin_tyoe_default = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                            if (pippo_orgin_tyoe_default.Length != 0 && pippo_orgin_tyoe_default[0].ToString() != "")
+                                                            DataRow[] oDrAnyProjectLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                            if (oDrAnyProjectLov.Length != 0 && oDrAnyProjectLov[0].ToString() != "")
                                                             {
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_orgin_tyoe_default[0]["LOV_ID"];
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrAnyProjectLov[0]["LOV_ID"];
 
                                                             }
 
@@ -1004,100 +1004,100 @@ namespace Document
                                                 }
                                                 else
                                                 {
-                                                    if (drnew_1 != null && drnew_1.Length > 1)
+                                                    if (asLovEntries != null && asLovEntries.Length > 1)
                                                     {
-                                                        string lovvalue_1 = string.Empty;
-                                                        string lovvalues_1 = string.Empty;
-                                                        string lov_check_1 = string.Empty, lov_check_2 = string.Empty;
-                                                        DataRow[] pippo_grid;
-                                                        for (int lovcounter = 0; lovcounter < drnew_1.Length; lovcounter++)
+                                                        string sQuotedEntries = string.Empty;
+                                                        string sEntries = string.Empty;
+                                                        string sLovIds = string.Empty, sLovValues = string.Empty;
+                                                        DataRow[] oDrLovMatches;
+                                                        for (int lovcounter = 0; lovcounter < asLovEntries.Length; lovcounter++)
                                                         {
-                                                            if (lovvalue_1 == "")
+                                                            if (sQuotedEntries == "")
                                                             {
-                                                                lovvalue_1 = "'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                lovvalues_1 = drnew_1[lovcounter].ToString();
+                                                                sQuotedEntries = "'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                sEntries = asLovEntries[lovcounter].ToString();
 
                                                             }
                                                             else
                                                             {
-                                                                if (!("," + lovvalues_1 + ",").Contains("," + drnew_1[lovcounter].ToString() + ","))
+                                                                if (!("," + sEntries + ",").Contains("," + asLovEntries[lovcounter].ToString() + ","))
                                                                 {
-                                                                    lovvalue_1 = lovvalue_1 + ",'" + oTools.CompileSQL(drnew_1[lovcounter].ToString()) + "'";
-                                                                    lovvalues_1 = lovvalues_1 + "," + drnew_1[lovcounter].ToString();
+                                                                    sQuotedEntries = sQuotedEntries + ",'" + oTools.CompileSQL(asLovEntries[lovcounter].ToString()) + "'";
+                                                                    sEntries = sEntries + "," + asLovEntries[lovcounter].ToString();
                                                                 }
                                                             }
 
                                                         }
-                                                        pippo_grid = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + lovvalue_1 + ")");
-                                                        if (pippo_grid.Length != 0 && pippo_grid[0].ToString() != "")
+                                                        oDrLovMatches = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE IN(" + sQuotedEntries + ")");
+                                                        if (oDrLovMatches.Length != 0 && oDrLovMatches[0].ToString() != "")
                                                         {
-                                                            for (int lovcounter = 0; lovcounter < pippo_grid.Length; lovcounter++)
+                                                            for (int lovcounter = 0; lovcounter < oDrLovMatches.Length; lovcounter++)
                                                             {
-                                                                if (lov_check_2 == "")
+                                                                if (sLovValues == "")
                                                                 {
-                                                                    lov_check_1 = pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                    lov_check_2 = pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                    sLovIds = oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                    sLovValues = oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (!("," + lov_check_2 + ",").Contains("," + pippo_grid[lovcounter]["LOV_VALUE"].ToString() + ","))
+                                                                    if (!("," + sLovValues + ",").Contains("," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString() + ","))
                                                                     {
-                                                                        lov_check_1 = lov_check_1 + "," + pippo_grid[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = lov_check_2 + "," + pippo_grid[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = sLovIds + "," + oDrLovMatches[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = sLovValues + "," + oDrLovMatches[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                 }
 
                                                             }
 
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
                                                             // Without a project, the cell keeps the sheet's own
                                                             // entries, deduplicated and in sheet order. _LOV_ID
                                                             // lists the IDs of the entries that matched.
-                                                            dr[0][GridColCollection[grid_keys].FieldName] = lovvalues_1;
+                                                            dr[0][GridColCollection[grid_keys].FieldName] = sEntries;
                                                         }
                                                         else
                                                         {
                                                             // This fallback looks up the whole cell text, commas
                                                             // included, as one LOV_VALUE.
-                                                            DataRow[] pippo_1 = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                            if (pippo_1.Length != 0 && pippo_1[0].ToString() != "")
+                                                            DataRow[] oDrLovFallback = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                            if (oDrLovFallback.Length != 0 && oDrLovFallback[0].ToString() != "")
                                                             {
-                                                                for (int lovcounter = 0; lovcounter < pippo_1.Length; lovcounter++)
+                                                                for (int lovcounter = 0; lovcounter < oDrLovFallback.Length; lovcounter++)
                                                                 {
-                                                                    if (lov_check_1 == "")
+                                                                    if (sLovIds == "")
                                                                     {
-                                                                        lov_check_1 = pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                        lov_check_2 = pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                        sLovIds = oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                        sLovValues = oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                     }
                                                                     else
                                                                     {
-                                                                        if (!lov_check_2.Contains(pippo_1[lovcounter]["LOV_VALUE"].ToString()))
+                                                                        if (!sLovValues.Contains(oDrLovFallback[lovcounter]["LOV_VALUE"].ToString()))
                                                                         {
-                                                                            lov_check_1 = lov_check_1 + "," + pippo_1[lovcounter]["LOV_ID"].ToString();
-                                                                            lov_check_2 = lov_check_2 + "," + pippo_1[lovcounter]["LOV_VALUE"].ToString();
+                                                                            sLovIds = sLovIds + "," + oDrLovFallback[lovcounter]["LOV_ID"].ToString();
+                                                                            sLovValues = sLovValues + "," + oDrLovFallback[lovcounter]["LOV_VALUE"].ToString();
                                                                         }
                                                                     }
 
                                                                 }
 
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = lov_check_1;
-                                                                dr[0][GridColCollection[grid_keys].FieldName] = lov_check_2;
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = sLovIds;
+                                                                dr[0][GridColCollection[grid_keys].FieldName] = sLovValues;
                                                             }
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        DataRow[] pippo_default = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                        if (pippo_default.Length != 0 && pippo_default[0].ToString() != "")
+                                                        DataRow[] oDrLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                        if (oDrLov.Length != 0 && oDrLov[0].ToString() != "")
                                                         {
-                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_default[0]["LOV_ID"];
+                                                            dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrLov[0]["LOV_ID"];
                                                         }
                                                         else
                                                         {
-                                                            DataRow[] pippo_default_fiekld = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                            if (pippo_default_fiekld.Length != 0 && pippo_default_fiekld[0].ToString() != "")
+                                                            DataRow[] oDrFieldLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                            if (oDrFieldLov.Length != 0 && oDrFieldLov[0].ToString() != "")
                                                             {
-                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_default_fiekld[0]["LOV_ID"];
+                                                                dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrFieldLov[0]["LOV_ID"];
                                                             }
                                                         }
                                                     }
@@ -1110,10 +1110,10 @@ namespace Document
                                                 // is not split. Its whole text is looked up as one
                                                 // value across all projects, and only _LOV_ID is
                                                 // set.
-                                                DataRow[] pippo_default_fiekld = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
-                                                if (pippo_default_fiekld.Length != 0 && pippo_default_fiekld[0].ToString() != "")
+                                                DataRow[] oDrFieldLov = oDsLovMaster.Tables[0].Select("FIELD_NAME='" + GridColCollection[grid_keys].FieldName + "' AND LOV_VALUE='" + oTools.CompileSQL(dr[0][GridColCollection[grid_keys].FieldName].ToString()) + "'");
+                                                if (oDrFieldLov.Length != 0 && oDrFieldLov[0].ToString() != "")
                                                 {
-                                                    dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = pippo_default_fiekld[0]["LOV_ID"];
+                                                    dr[0][GridColCollection[grid_keys].FieldName + "_LOV_ID"] = oDrFieldLov[0]["LOV_ID"];
                                                 }
                                             }
 
