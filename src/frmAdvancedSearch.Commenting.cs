@@ -381,7 +381,7 @@ namespace Document
         private void AddComment(int iAssoicatedType, int iDocID)
         {
             bool bVoided = false;
-            bool flag1 = false;
+            bool bFromWorkingCopy = false;
             int iRet = -1;
             int iRevNo = 0;
             int iVersionNo = 0;
@@ -533,9 +533,9 @@ namespace Document
                                     sBrowsed = string.Empty;
                                     _sFilePath = tempDs.Tables[0].Rows[0]["PATH"].ToString();
                                     sBrowsed = _sFilePath;
-                                    // flag1 tells the dialog that the file came from the recorded
+                                    // bFromWorkingCopy tells the dialog that the file came from the recorded
                                     // working copy.
-                                    flag1 = true;
+                                    bFromWorkingCopy = true;
                                 }
                             }
                             else
@@ -554,7 +554,7 @@ namespace Document
                             {
                                 _sFilePath = tempDs.Tables[0].Rows[0]["PATH"].ToString();
                                 sBrowsed = _sFilePath;
-                                flag1 = true;
+                                bFromWorkingCopy = true;
                             }
                         }
                     }
@@ -583,7 +583,7 @@ namespace Document
                         int iDocID_ASSO = oTools.ConvertToInt(tempDs.Tables[0].Rows[0]["DOC_ID_ASSO"].ToString());
                         int iFILE_ID = oTools.ConvertToInt(tempDs.Tables[0].Rows[0]["FILE_ID"].ToString());
 
-                        attach = new frmAddAssoicated(iAssoicatedType, iDocID, iRevNo, revno, userRevNo, iVersionNo, iRunId, iRoutingId, iRoutingSubId, flag1, ref oTools, sBrowsed);
+                        attach = new frmAddAssoicated(iAssoicatedType, iDocID, iRevNo, revno, userRevNo, iVersionNo, iRunId, iRoutingId, iRoutingSubId, bFromWorkingCopy, ref oTools, sBrowsed);
 
 
                         attach.oDs = ds;
@@ -599,7 +599,7 @@ namespace Document
                     }
                     else
                     {
-                        attach = new frmAddAssoicated(iAssoicatedType, iDocID, iRevNo, revno, userRevNo, iVersionNo, iRunId, iRoutingId, iRoutingSubId, flag1, ref oTools, sBrowsed);
+                        attach = new frmAddAssoicated(iAssoicatedType, iDocID, iRevNo, revno, userRevNo, iVersionNo, iRunId, iRoutingId, iRoutingSubId, bFromWorkingCopy, ref oTools, sBrowsed);
 
 
                         attach.oDs = ds;
@@ -615,7 +615,7 @@ namespace Document
                 }
                 else
                 {
-                    // Other association types use the constructor overload without flag1.
+                    // Other association types use the constructor overload without bFromWorkingCopy.
                     attach = new frmAddAssoicated(iAssoicatedType, iDocID, iRevNo, revno, userRevNo, iVersionNo, iRunId, iRoutingId, iRoutingSubId, ref oTools, sBrowsed);
 
 

@@ -36,7 +36,7 @@ namespace Document
         /// </summary>
         private void mnuSendNotification_Click(object sender, EventArgs e)
         {
-            int r = -1;
+            int iRet = -1;
             int iRowFocus = 0;
             string strErrDesc = "";
             string[] strCols = new string[1];
@@ -69,10 +69,10 @@ namespace Document
                         iRowFocus = Convert.ToInt32(gridViewSR.GetRowCellValue(rows[0], "IDOC_ID").ToString());
 
                     strCols[0] = " *,SELECT GENO_KEY,ORDER_ID from DOC_INFO  WHERE IDOC_ID = " + iRowFocus;
-                    r = oTools.GetData(oTools.Native, strCols, ref dsLocal, ref strErrDesc);
+                    iRet = oTools.GetData(oTools.Native, strCols, ref dsLocal, ref strErrDesc);
                     // Notification is sent only when GetData returns 1. Any other result ends the
                     // handler without a message, unlike the multi-select branch.
-                    if (dsLocal != null && r == 1)
+                    if (dsLocal != null && iRet == 1)
                     {
                         // If several rows come back, the values from the last row are the ones
                         // used. iOrderID stays -1 when ORDER_ID is empty.
