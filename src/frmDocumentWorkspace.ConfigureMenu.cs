@@ -311,9 +311,9 @@ namespace Document
                     // renamed "Separator 1", "Separator 2" and so on in the order they appear.
                     // SL_NO keeps the position in the original menu, counting the skipped entry,
                     // so a separator at position 5 gets SL_NO 5 even if it is named "Separator 2".
-                    for (int result = 0; result < iCmnu; result++)
+                    for (int i = 0; i < iCmnu; i++)
                     {
-                        sTmp = objCmnu[result].ToString();
+                        sTmp = objCmnu[i].ToString();
                         if (sTmp != "Configure Menu")
                         {
                             sTmp = sTmp.Replace("&", "");
@@ -326,7 +326,7 @@ namespace Document
                             }
                             oRowDetails = oDs.Tables["Details"].NewRow();
                             oRowDetails["MENU_ITEM_NAME"] = sTmp;
-                            if (cmnuDocuments.Items[result].Visible)
+                            if (cmnuDocuments.Items[i].Visible)
                                 oRowDetails["VISIBLE"] = "1";
                             else
                                 oRowDetails["VISIBLE"] = "0";

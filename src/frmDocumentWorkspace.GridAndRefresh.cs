@@ -343,7 +343,7 @@ namespace Document
                 if (e.SelectedControl == grdDocuments)//first of all, check if the mouse is over grid
                 {
                     DataRow dr;
-                    object obj1;
+                    object oToolTipKey;
                     //get the object under the cursor
                     DevExpress.Utils.ToolTipControlInfo toolTipControlInfo1 = null;
                     DevExpress.XtraGrid.Views.Grid.GridView view = grdDocuments.GetViewAt(e.ControlMousePosition) as DevExpress.XtraGrid.Views.Grid.GridView;
@@ -354,7 +354,7 @@ namespace Document
                     {
                         if (hitInfo.Column == gridColumn13)
                         {
-                            obj1 = hitInfo.HitTest.ToString();
+                            oToolTipKey = hitInfo.HitTest.ToString();
                             dr = view.GetDataRow(hitInfo.RowHandle);
                             // The sender tooltip text is set only when SENT_BY is non-empty, but
                             // an info object is always assigned, so an empty sender gets an empty
@@ -362,12 +362,12 @@ namespace Document
                             if ((dr != null) && (dr["SENT_BY"].ToString() != String.Empty))
                                 strTitle = "Shift + Double click to view user details.";
                             //*****create a tooltip info object
-                            toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(obj1, strTitle);
+                            toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(oToolTipKey, strTitle);
                             e.Info = toolTipControlInfo1;
                         }
                         else if (hitInfo.Column.Name.ToString() == "gcSendTo")
                         {
-                            obj1 = hitInfo.HitTest.ToString();
+                            oToolTipKey = hitInfo.HitTest.ToString();
                             dr = view.GetDataRow(hitInfo.RowHandle);
                             // SENT_TO_WS values 0 and 1 are shown as For Information and 2 as For
                             // Action; other values get no tooltip.
@@ -375,7 +375,7 @@ namespace Document
                             {
                                 strTitle = "For Information";
                                 //*****create a tooltip info object
-                                toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(obj1, strTitle);
+                                toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(oToolTipKey, strTitle);
                                 e.Info = toolTipControlInfo1;
                             }
                             try
@@ -384,7 +384,7 @@ namespace Document
                                 {
                                     strTitle = "For Action";
                                     //*****create a tooltip info object
-                                    toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(obj1, strTitle);
+                                    toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(oToolTipKey, strTitle);
                                     e.Info = toolTipControlInfo1;
                                 }
                             }
@@ -394,7 +394,7 @@ namespace Document
                         }
                         else if (hitInfo.Column == gcAttachments)
                         {
-                            obj1 = hitInfo.HitTest.ToString();
+                            oToolTipKey = hitInfo.HitTest.ToString();
                             dr = view.GetDataRow(hitInfo.RowHandle);
                             // HAS_FILES_ATTACHED must hold a numeric string; an empty or
                             // non-numeric value throws, and the outer catch then drops the
@@ -438,7 +438,7 @@ namespace Document
                             }
 
                             //*****create a tooltip info object
-                            toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(obj1, strTitle);
+                            toolTipControlInfo1 = new DevExpress.Utils.ToolTipControlInfo(oToolTipKey, strTitle);
                             e.Info = toolTipControlInfo1;
                         }
 

@@ -24,7 +24,7 @@ namespace Document
             System.Data.DataSet dsDocItems = new System.Data.DataSet();
             System.Data.DataTable dtDocuments = new System.Data.DataTable();
             System.Data.DataSet dsDisplayError = new System.Data.DataSet();
-            System.Data.DataRow dataRow = null;
+            System.Data.DataRow drError = null;
             Workflow.CommonSearch oCommomSearch = new Workflow.CommonSearch(ref oTools);
 
             System.Collections.ArrayList arlDocumentNumber = new System.Collections.ArrayList();
@@ -133,14 +133,14 @@ namespace Document
 
                                     foreach (DataRow dr in dsRoute.Tables[0].Rows)
                                     {
-                                        dataRow = dtDocuments.NewRow();
+                                        drError = dtDocuments.NewRow();
                                         // The IDOC_ID column is only used to carry the value
                                         // through. It is dropped before the table is shown.
-                                        dataRow["IDOC_ID"] = System.Convert.ToUInt32(dr["IDOC_ID"].ToString());
-                                        dataRow["DOC_NO"] = dr["DOC_NO"].ToString();
-                                        dataRow["DOC_NAME"] = dr["DOC_DESCRIPTION"].ToString();
-                                        dataRow["ERROR"] = dr["ERROR_TEXT"].ToString();
-                                        dtDocuments.Rows.Add(dataRow);
+                                        drError["IDOC_ID"] = System.Convert.ToUInt32(dr["IDOC_ID"].ToString());
+                                        drError["DOC_NO"] = dr["DOC_NO"].ToString();
+                                        drError["DOC_NAME"] = dr["DOC_DESCRIPTION"].ToString();
+                                        drError["ERROR"] = dr["ERROR_TEXT"].ToString();
+                                        dtDocuments.Rows.Add(drError);
                                     }
 
                                     // The columns are renamed to the headers the user sees in the
