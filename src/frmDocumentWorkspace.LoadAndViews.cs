@@ -127,7 +127,7 @@ namespace Document
                 Shared.CWEIManager oCWEIManager = null;
                 Object oObject = null;
                 oCWEIManager = new CWEIManager(ref oTools);
-                oObject = (Object)this;
+                oObject = this;
                 string sErrorDesc = string.Empty;
                 // A non-success result is ignored, and the load goes on.
                 if (oCWEIManager.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oObject, ref sErrorDesc) == (int)Enumerators.ReturnCodes.Sucess)
@@ -380,9 +380,7 @@ namespace Document
                 }
                 else if (oTools.ConvertToInt(stViewFileId) == -2)
                 {
-                    object obj = new object();
-                    System.EventArgs e = new System.EventArgs();
-                    tsmAdvancedView_Click(obj, e);
+                    tsmAdvancedView_Click(new object(), new System.EventArgs());
                 }
                 else
                 {
@@ -911,8 +909,8 @@ namespace Document
                     }
                     else
                     {
-                        if (!sDefaultCols.Contains("#" + ((GridColumn)oDocumentColumn).FieldName.Trim() + "#"))
-                            sDefaultCols = sDefaultCols + ((GridColumn)oDocumentColumn).FieldName.Trim() + "#";
+                        if (!sDefaultCols.Contains("#" + oDocumentColumn.FieldName.Trim() + "#"))
+                            sDefaultCols = sDefaultCols + oDocumentColumn.FieldName.Trim() + "#";
                     }
                 }
 
