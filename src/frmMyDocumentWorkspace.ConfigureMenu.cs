@@ -227,8 +227,8 @@ namespace Document
                 // the item name, its visibility as "1" or "0", and its position in objCmnu.
                 if (oDsMenuItems == null || oDsMenuItems.Tables.Count < 0 || oDsMenuItems.Tables[0].Rows.Count <= 0)
                 {
-                    int c = 1;
-                    int bl = 0;
+                    int iSlNo = 1;
+                    int iSlCount = 0;
 
                     cMnuMydoc.Visible = false;
                     for (int i = 5; i < cMnuMydoc.Items.Count; i++)
@@ -247,7 +247,7 @@ namespace Document
                     oDsMenuItems.Tables[0].TableName = "Details";
                     oDsMenuItems.AcceptChanges();
 
-                    // bl counts every item, including the skipped "Configure Menu". SL_NO
+                    // iSlCount counts every item, including the skipped "Configure Menu". SL_NO
                     // therefore stays an index into objCmnu.
                     for (int i = 0; i < iLngth; i++)
                     {
@@ -266,10 +266,10 @@ namespace Document
                             // the second "Separator 2", and so on.
                             if (sTmp.Contains("Separator"))
                             {
-                                string m = c.ToString();
-                                string n = "Separator ";
-                                sTmp = n + m;
-                                c++;
+                                string sMenuTmp = iSlNo.ToString();
+                                string sSeparatorName = "Separator ";
+                                sTmp = sSeparatorName + sMenuTmp;
+                                iSlNo++;
                             }
                             oRowDetails = oDsMenuItems.Tables["Details"].NewRow();
                             oRowDetails["MENU_ITEM_NAME"] = sTmp;
@@ -281,11 +281,11 @@ namespace Document
                             {
                                 oRowDetails["VISIBLE"] = "0";
                             }
-                            oRowDetails["SL_NO"] = bl;
+                            oRowDetails["SL_NO"] = iSlCount;
                             oDsMenuItems.Tables["Details"].Rows.Add(oRowDetails);
                             oDsMenuItems.AcceptChanges();
                         }
-                        bl++;
+                        iSlCount++;
                     }
                 }
 
