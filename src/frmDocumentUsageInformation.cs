@@ -242,11 +242,8 @@ namespace Document
       try
       {
         int num = -1;
-        string s = string.Empty;
         string err = string.Empty;
-        string text = string.Empty;
         string errMsg = string.Empty;
-        DataSet dataSet = new DataSet();
         Nucleus_GateWay.cDocument DocObj = new Nucleus_GateWay.cDocument(ref this.oTools);
 
         // The two branches differ only in the revision passed: the field for the current revision,
@@ -1255,7 +1252,6 @@ namespace Document
       DevExpress.XtraGrid.Views.Grid.GridView gridView;
       DataRow dataRow;
       Utilities.WBSPublicTools wBSPublicTools = new Utilities.WBSPublicTools(ref this.oTools);
-      int num = 0;
       string sErr = string.Empty;
       string error = string.Empty;
       try
