@@ -145,12 +145,12 @@ namespace Document
           this.gridControl1.ContextMenuStrip = null;
         }
         this.Localise();
-        CWEIManager cWEIManager = null;
-        object form = null;
-        cWEIManager = new CWEIManager(ref this.oTools);
-        form = this;
-        string text = string.Empty;
-        cWEIManager.Initialise(Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref form, ref text);
+        CWEIManager oCWEIManager = null;
+        object oForm = null;
+        oCWEIManager = new CWEIManager(ref this.oTools);
+        oForm = this;
+        string sErrMsg = string.Empty;
+        oCWEIManager.Initialise(Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name, ref oForm, ref sErrMsg);
       }
       catch
       {
@@ -159,37 +159,37 @@ namespace Document
 
     private void Localise()
     {
-      CGuiApi cGuiApi = new CGuiApi();
-      Form form = null;
-      string oErrMsg = string.Empty;
+      CGuiApi oGuiApi = new CGuiApi();
+      Form oForm = null;
+      string sErrMsg = string.Empty;
       try
       {
-        form = this;
-        cGuiApi.CustomiseUI(Assembly.GetExecutingAssembly().GetName().Name, ref form, ref oErrMsg);
+        oForm = this;
+        oGuiApi.CustomiseUI(Assembly.GetExecutingAssembly().GetName().Name, ref oForm, ref sErrMsg);
       }
       catch
       {
       }
       finally
       {
-        cGuiApi = null;
-        form = null;
+        oGuiApi = null;
+        oForm = null;
       }
     }
 
     private void LoadView()
     {
-      string text = string.Empty;
-      string text2 = string.Empty;
+      string sLayoutFile = string.Empty;
+      string sViewCacheFolder = string.Empty;
       try
       {
         // The layout file is per login under the local app data folder, and only gridView3
         // (transmittal details) is restored. The folder is not created here; saveView creates it.
-        text2 = this.oTools.LocalUserAppDataPath + "\\ViewCache\\UsageInformation";
-        text = text2 + "\\" + this.oTools.LoginName + "_transmittalView.xml";
-        if (File.Exists(text))
+        sViewCacheFolder = this.oTools.LocalUserAppDataPath + "\\ViewCache\\UsageInformation";
+        sLayoutFile = sViewCacheFolder + "\\" + this.oTools.LoginName + "_transmittalView.xml";
+        if (File.Exists(sLayoutFile))
         {
-          gridView3.RestoreLayoutFromXml(text);
+          gridView3.RestoreLayoutFromXml(sLayoutFile);
         }
       }
       catch (Exception ex)
@@ -203,22 +203,22 @@ namespace Document
     /// </summary>
     public void saveView()
     {
-      string text = string.Empty;
-      string text2 = string.Empty;
+      string sLayoutFile = string.Empty;
+      string sViewCacheFolder = string.Empty;
       try
       {
-        text2 = this.oTools.LocalUserAppDataPath + "\\ViewCache\\UsageInformation";
-        text = text2 + "\\" + this.oTools.LoginName + "_transmittalView.xml";
-        if (!Directory.Exists(text2))
+        sViewCacheFolder = this.oTools.LocalUserAppDataPath + "\\ViewCache\\UsageInformation";
+        sLayoutFile = sViewCacheFolder + "\\" + this.oTools.LoginName + "_transmittalView.xml";
+        if (!Directory.Exists(sViewCacheFolder))
         {
-          Directory.CreateDirectory(text2);
+          Directory.CreateDirectory(sViewCacheFolder);
         }
         // An existing file is deleted first, so the layout is written fresh.
-        if (File.Exists(text))
+        if (File.Exists(sLayoutFile))
         {
-          File.Delete(text);
+          File.Delete(sLayoutFile);
         }
-        gridView3.SaveLayoutToXml(text);
+        gridView3.SaveLayoutToXml(sLayoutFile);
       }
       catch (Exception ex)
       {
@@ -226,8 +226,8 @@ namespace Document
       }
       finally
       {
-        text = string.Empty;
-        text2 = string.Empty;
+        sLayoutFile = string.Empty;
+        sViewCacheFolder = string.Empty;
       }
     }
 
@@ -238,10 +238,10 @@ namespace Document
     private void FillUsageInformation(int riDoc_id, int iDocREV)
     {
       WBizLogics.cDocument cDocument = new WBizLogics.cDocument();
-      CEnum.ReturnCodes returnCodes = (CEnum.ReturnCodes)(-1);
+      CEnum.ReturnCodes eReturnCode = (CEnum.ReturnCodes)(-1);
       try
       {
-        int num = -1;
+        int iRet = -1;
         string err = string.Empty;
         string errMsg = string.Empty;
         Nucleus_GateWay.cDocument DocObj = new Nucleus_GateWay.cDocument(ref this.oTools);
@@ -255,7 +255,7 @@ namespace Document
           {
             throw new Exception(err);
           }
-          returnCodes = CEnum.ReturnCodes.SUCCESS;
+          eReturnCode = CEnum.ReturnCodes.SUCCESS;
         }
         else if (bIsCalledForOldRev)
         {
@@ -263,32 +263,32 @@ namespace Document
           {
             throw new Exception(err);
           }
-          returnCodes = CEnum.ReturnCodes.SUCCESS;
+          eReturnCode = CEnum.ReturnCodes.SUCCESS;
         }
-        string[] array = new string[1];
-        int num2 = -1;
+        string[] sSql = new string[1];
+        int iRevNo = -1;
         if (!bIsCalledForOldRev)
         {
-          // A current revision takes its label from DOC_INFO, an old one from DOC_INFO_REV. num2
+          // A current revision takes its label from DOC_INFO, an old one from DOC_INFO_REV. iRevNo
           // keeps the internal revision for the PROJECT_INFO filter.
-          array[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO WHERE IDOC_ID = " + ((int)riDoc_id).ToString() + "AND INT_REV_NO =" + this.iDocRevNo.ToString();
-          num2 = this.iDocRevNo;
+          sSql[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO WHERE IDOC_ID = " + ((int)riDoc_id).ToString() + "AND INT_REV_NO =" + this.iDocRevNo.ToString();
+          iRevNo = this.iDocRevNo;
         }
         else
         {
-          array[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO_REV WHERE IDOC_ID = " + ((int)riDoc_id).ToString() + "AND INT_REV_NO =" + iDocREV.ToString();
-          num2 = iDocREV;
+          sSql[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO_REV WHERE IDOC_ID = " + ((int)riDoc_id).ToString() + "AND INT_REV_NO =" + iDocREV.ToString();
+          iRevNo = iDocREV;
         }
 
-        DataSet dataSet2 = new DataSet();
-        string reVnO = null;
+        DataSet oDsRevLabel = new DataSet();
+        string sRevLabel = null;
         string tableName = string.Empty;
-        num = oTools.GetData(oTools.Native, array, ref dataSet2, ref errMsg);
+        iRet = oTools.GetData(oTools.Native, sSql, ref oDsRevLabel, ref errMsg);
         // Revision filtering runs only when the label lookup returns a row. Otherwise every row
         // from GetUsageInformation is shown as loaded.
-        if (num == 1 && dataSet2 != null && dataSet2.Tables.Count > 0 && dataSet2.Tables[0].Rows.Count > 0)
+        if (iRet == 1 && oDsRevLabel != null && oDsRevLabel.Tables.Count > 0 && oDsRevLabel.Tables[0].Rows.Count > 0)
         {
-          reVnO = dataSet2.Tables[0].Rows[0]["REV_NO_VALUE"].ToString();
+          sRevLabel = oDsRevLabel.Tables[0].Rows[0]["REV_NO_VALUE"].ToString();
 
           for (int j = 0; j < oDsUsage.Tables.Count; j++)
           {
@@ -300,23 +300,23 @@ namespace Document
             // filtered.
             if (tableName == "PROJECT_INFO" || tableName == "TASK_INFO" || tableName == "PART_INFO" || tableName == "LINKEDDOC_INFO" || tableName == "BOM_INFO")
             {
-              DataRow[] array2 = null;
+              DataRow[] drOtherRevRows = null;
               if (tableName == "PROJECT_INFO")
               {
-                array2 = oDsUsage.Tables[tableName].Select("INT_REV_NO <> " + num2.ToString());
+                drOtherRevRows = oDsUsage.Tables[tableName].Select("INT_REV_NO <> " + iRevNo.ToString());
               }
               else
               {
-                array2 = oDsUsage.Tables[tableName].Select("REV_NO_VALUE <>'" + reVnO + "'");
+                drOtherRevRows = oDsUsage.Tables[tableName].Select("REV_NO_VALUE <>'" + sRevLabel + "'");
               }
 
-              if (array2 != null && array2.Length != 0)
+              if (drOtherRevRows != null && drOtherRevRows.Length != 0)
               {
                 // Select returns a separate array, so removing its rows from the table inside this
                 // loop does not disturb the iteration.
-                for (int k = 0; k < array2.Length; k++)
+                for (int k = 0; k < drOtherRevRows.Length; k++)
                 {
-                  oDsUsage.Tables[tableName].Rows.Remove(array2[k]);
+                  oDsUsage.Tables[tableName].Rows.Remove(drOtherRevRows[k]);
                 }
               }
             }
@@ -324,42 +324,42 @@ namespace Document
             {
               if (!bIsCalledForOldRev)
               {
-                DataRow[] array3 = null;
-                array3 = oDsUsage.Tables[tableName].Select("INT_REV_NO <>" + this.iDocRevNo.ToString());
-                if (array3 != null && array3.Length != 0)
+                DataRow[] drOtherRevRows = null;
+                drOtherRevRows = oDsUsage.Tables[tableName].Select("INT_REV_NO <>" + this.iDocRevNo.ToString());
+                if (drOtherRevRows != null && drOtherRevRows.Length != 0)
                 {
-                  for (int l = 0; l < array3.Length; l++)
+                  for (int l = 0; l < drOtherRevRows.Length; l++)
                   {
-                    oDsUsage.Tables[tableName].Rows.Remove(array3[l]);
+                    oDsUsage.Tables[tableName].Rows.Remove(drOtherRevRows[l]);
                   }
                 }
 
                 // After the revision filter, several rows can still carry this document's own
                 // IDOC_ID. Only the first is kept, so the document appears once in its
                 // correspondence. The old-revision branch below skips this step.
-                DataRow[] array4 = null;
-                array4 = oDsUsage.Tables[tableName].Select("IDOC_ID =" + this.iDoc_ID.ToString());
-                if (array4 != null && array4.Length > 1)
+                DataRow[] drOwnDocRows = null;
+                drOwnDocRows = oDsUsage.Tables[tableName].Select("IDOC_ID =" + this.iDoc_ID.ToString());
+                if (drOwnDocRows != null && drOwnDocRows.Length > 1)
                 {
-                  for (int m = 0; m < array4.Length; m++)
+                  for (int m = 0; m < drOwnDocRows.Length; m++)
                   {
                     if (m == 0)
                     {
                       continue;
                     }
-                    oDsUsage.Tables[tableName].Rows.Remove(array4[m]);
+                    oDsUsage.Tables[tableName].Rows.Remove(drOwnDocRows[m]);
                   }
                 }
               }
               else
               {
-                DataRow[] array5 = null;
-                array5 = oDsUsage.Tables[tableName].Select("INT_REV_NO <>" + iDocREV.ToString());
-                if (array5 != null && array5.Length != 0)
+                DataRow[] drOtherRevRows = null;
+                drOtherRevRows = oDsUsage.Tables[tableName].Select("INT_REV_NO <>" + iDocREV.ToString());
+                if (drOtherRevRows != null && drOtherRevRows.Length != 0)
                 {
-                  for (int m = 0; m < array5.Length; m++)
+                  for (int m = 0; m < drOtherRevRows.Length; m++)
                   {
-                    oDsUsage.Tables[tableName].Rows.Remove(array5[m]);
+                    oDsUsage.Tables[tableName].Rows.Remove(drOtherRevRows[m]);
                   }
                 }
               }
@@ -367,7 +367,7 @@ namespace Document
           }
           oDsUsage.AcceptChanges();
         }
-        if (returnCodes == CEnum.ReturnCodes.SUCCESS)
+        if (eReturnCode == CEnum.ReturnCodes.SUCCESS)
         {
           oDsUsage.Tables.Add("MAIN");
           // The rows below index these columns as "Project", "Task", "Correspondence", "Part",
@@ -389,184 +389,184 @@ namespace Document
           // the second row puts "Task" in the Task column, so TASK_INFO rows whose Task is "Task"
           // nest under it. Insertion order fixes the master row indexes used by ExpandMasterRow
           // and CollapseMasterRow.
-          DataRow dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_580");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = "";
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          DataRow drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_580");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = "";
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_576");
-          dataRow["Task"] = "Task";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = "";
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_576");
+          drHeading["Task"] = "Task";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = "";
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_581");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = MsgManager.GetCaptions("M_581");
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = "";
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_581");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = MsgManager.GetCaptions("M_581");
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = "";
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_582");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "Xref";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = "";
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_582");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "Xref";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = "";
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_583");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["Transmittal"] = MsgManager.GetCaptions("M_583");
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = "";
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_583");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["Transmittal"] = MsgManager.GetCaptions("M_583");
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = "";
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_584");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "MOM";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = "";
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_584");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "MOM";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = "";
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
           // This row's label comes from a message, while its ReferencedDocuments key is the M_585
           // caption. The text shown and the join key are therefore separate values.
-          dataRow["Project"] = MsgManager.GetMessage("M_9107");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = MsgManager.GetCaptions("M_585");
-          dataRow["CR"] = "";
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading["Project"] = MsgManager.GetMessage("M_9107");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = MsgManager.GetCaptions("M_585");
+          drHeading["CR"] = "";
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_586");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = MsgManager.GetCaptions("M_586");
-          dataRow["CN"] = "";
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_586");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = MsgManager.GetCaptions("M_586");
+          drHeading["CN"] = "";
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
-          dataRow = oDsUsage.Tables["MAIN"].NewRow();
-          dataRow["Project"] = MsgManager.GetCaptions("M_587");
-          dataRow["Task"] = "";
-          dataRow["Correspondence"] = "";
-          dataRow["Part"] = "";
-          dataRow["Xref"] = "";
-          dataRow["BOM"] = "";
-          dataRow["MOM"] = "";
-          dataRow["ReferencedDocuments"] = "";
-          dataRow["CR"] = "";
-          dataRow["CN"] = MsgManager.GetCaptions("M_587");
-          oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+          drHeading = oDsUsage.Tables["MAIN"].NewRow();
+          drHeading["Project"] = MsgManager.GetCaptions("M_587");
+          drHeading["Task"] = "";
+          drHeading["Correspondence"] = "";
+          drHeading["Part"] = "";
+          drHeading["Xref"] = "";
+          drHeading["BOM"] = "";
+          drHeading["MOM"] = "";
+          drHeading["ReferencedDocuments"] = "";
+          drHeading["CR"] = "";
+          drHeading["CN"] = MsgManager.GetCaptions("M_587");
+          oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
 
           oDsUsage.AcceptChanges();
           // Constraint creation is turned off deliberately. Most MAIN rows hold "" in each
           // category column, so a unique constraint on the parent column would fail at once. With
           // it off, a child row nests under the single MAIN row whose cell holds the same text as
           // the child's key column.
-          DataRelation dataRelation = new DataRelation("DocProject", oDsUsage.Tables["MAIN"].Columns["Project"], oDsUsage.Tables["PROJECT_INFO"].Columns["Project"], false);
-          oDsUsage.Relations.Add(dataRelation);
-          dataRelation = new DataRelation("DocTask", oDsUsage.Tables["MAIN"].Columns["Task"], oDsUsage.Tables["TASK_INFO"].Columns["Task"], false);
-          oDsUsage.Relations.Add(dataRelation);
-          dataRelation = new DataRelation("DocCorrespondence", oDsUsage.Tables["MAIN"].Columns["Correspondence"], oDsUsage.Tables["CORRESPONDENCE_INFO"].Columns["Correspondence"], false);
-          oDsUsage.Relations.Add(dataRelation);
-          dataRelation = new DataRelation("DocTransmittal", oDsUsage.Tables["MAIN"].Columns["Transmittal"], oDsUsage.Tables["TRANSMITTAL_INFO"].Columns["Transmittal"], false);
-          oDsUsage.Relations.Add(dataRelation);
-          dataRelation = new DataRelation("DocMOM", oDsUsage.Tables["MAIN"].Columns["MOM"], oDsUsage.Tables["MOM_INFO"].Columns["MOM"], false);
-          oDsUsage.Relations.Add(dataRelation);
+          DataRelation oRelation = new DataRelation("DocProject", oDsUsage.Tables["MAIN"].Columns["Project"], oDsUsage.Tables["PROJECT_INFO"].Columns["Project"], false);
+          oDsUsage.Relations.Add(oRelation);
+          oRelation = new DataRelation("DocTask", oDsUsage.Tables["MAIN"].Columns["Task"], oDsUsage.Tables["TASK_INFO"].Columns["Task"], false);
+          oDsUsage.Relations.Add(oRelation);
+          oRelation = new DataRelation("DocCorrespondence", oDsUsage.Tables["MAIN"].Columns["Correspondence"], oDsUsage.Tables["CORRESPONDENCE_INFO"].Columns["Correspondence"], false);
+          oDsUsage.Relations.Add(oRelation);
+          oRelation = new DataRelation("DocTransmittal", oDsUsage.Tables["MAIN"].Columns["Transmittal"], oDsUsage.Tables["TRANSMITTAL_INFO"].Columns["Transmittal"], false);
+          oDsUsage.Relations.Add(oRelation);
+          oRelation = new DataRelation("DocMOM", oDsUsage.Tables["MAIN"].Columns["MOM"], oDsUsage.Tables["MOM_INFO"].Columns["MOM"], false);
+          oDsUsage.Relations.Add(oRelation);
 
-          dataRelation = new DataRelation("DocReferenced", oDsUsage.Tables["MAIN"].Columns["ReferencedDocuments"], oDsUsage.Tables["REFERENCE_INFO"].Columns["ReferencedDocuments"], false);
-          oDsUsage.Relations.Add(dataRelation);
+          oRelation = new DataRelation("DocReferenced", oDsUsage.Tables["MAIN"].Columns["ReferencedDocuments"], oDsUsage.Tables["REFERENCE_INFO"].Columns["ReferencedDocuments"], false);
+          oDsUsage.Relations.Add(oRelation);
 
-          dataRelation = new DataRelation("DocCR", oDsUsage.Tables["MAIN"].Columns["CR"], oDsUsage.Tables["CR_INFO"].Columns["CR"], false);
-          oDsUsage.Relations.Add(dataRelation);
+          oRelation = new DataRelation("DocCR", oDsUsage.Tables["MAIN"].Columns["CR"], oDsUsage.Tables["CR_INFO"].Columns["CR"], false);
+          oDsUsage.Relations.Add(oRelation);
 
-          dataRelation = new DataRelation("DocCN", oDsUsage.Tables["MAIN"].Columns["CN"], oDsUsage.Tables["CN_INFO"].Columns["CN"], false);
-          oDsUsage.Relations.Add(dataRelation);
+          oRelation = new DataRelation("DocCN", oDsUsage.Tables["MAIN"].Columns["CN"], oDsUsage.Tables["CN_INFO"].Columns["CN"], false);
+          oDsUsage.Relations.Add(oRelation);
 
           if (this.oTools.IntegratePart == 1)
           {
-            dataRow = oDsUsage.Tables["MAIN"].NewRow();
-            dataRow["Project"] = MsgManager.GetCaptions("M_577");
-            dataRow["Task"] = "";
-            dataRow["Correspondence"] = "";
-            dataRow["Part"] = "Part";
-            dataRow["Xref"] = "";
-            dataRow["BOM"] = "";
-            dataRow["Transmittal"] = "";
-            dataRow["ReferencedDocuments"] = "";
-            oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
-            dataRelation = new DataRelation("DocPart", oDsUsage.Tables["MAIN"].Columns["Part"], oDsUsage.Tables["PART_INFO"].Columns["Part"], false);
-            oDsUsage.Relations.Add(dataRelation);
+            drHeading = oDsUsage.Tables["MAIN"].NewRow();
+            drHeading["Project"] = MsgManager.GetCaptions("M_577");
+            drHeading["Task"] = "";
+            drHeading["Correspondence"] = "";
+            drHeading["Part"] = "Part";
+            drHeading["Xref"] = "";
+            drHeading["BOM"] = "";
+            drHeading["Transmittal"] = "";
+            drHeading["ReferencedDocuments"] = "";
+            oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
+            oRelation = new DataRelation("DocPart", oDsUsage.Tables["MAIN"].Columns["Part"], oDsUsage.Tables["PART_INFO"].Columns["Part"], false);
+            oDsUsage.Relations.Add(oRelation);
           }
 
-          dataRelation = new DataRelation("DocXref", oDsUsage.Tables["MAIN"].Columns["Xref"], oDsUsage.Tables["LINKEDDOC_INFO"].Columns["Xref"], false);
-          oDsUsage.Relations.Add(dataRelation);
+          oRelation = new DataRelation("DocXref", oDsUsage.Tables["MAIN"].Columns["Xref"], oDsUsage.Tables["LINKEDDOC_INFO"].Columns["Xref"], false);
+          oDsUsage.Relations.Add(oRelation);
           if (this.oTools.IntegrateBOM == 1)
           {
-            dataRow = oDsUsage.Tables["MAIN"].NewRow();
-            dataRow["Project"] = MsgManager.GetCaptions("M_578");
-            dataRow["Task"] = "";
-            dataRow["Correspondence"] = "";
-            dataRow["Part"] = "";
-            dataRow["Xref"] = "";
-            dataRow["BOM"] = MsgManager.GetCaptions("M_578");
-            dataRow["Transmittal"] = "";
-            dataRow["ReferencedDocuments"] = "";
-            oDsUsage.Tables["MAIN"].Rows.Add(dataRow);
+            drHeading = oDsUsage.Tables["MAIN"].NewRow();
+            drHeading["Project"] = MsgManager.GetCaptions("M_578");
+            drHeading["Task"] = "";
+            drHeading["Correspondence"] = "";
+            drHeading["Part"] = "";
+            drHeading["Xref"] = "";
+            drHeading["BOM"] = MsgManager.GetCaptions("M_578");
+            drHeading["Transmittal"] = "";
+            drHeading["ReferencedDocuments"] = "";
+            oDsUsage.Tables["MAIN"].Rows.Add(drHeading);
             oDsUsage.AcceptChanges();
-            dataRelation = new DataRelation("DocBOM", oDsUsage.Tables["MAIN"].Columns["BOM"], oDsUsage.Tables["BOM_INFO"].Columns["BOM"], false);
-            oDsUsage.Relations.Add(dataRelation);
+            oRelation = new DataRelation("DocBOM", oDsUsage.Tables["MAIN"].Columns["BOM"], oDsUsage.Tables["BOM_INFO"].Columns["BOM"], false);
+            oDsUsage.Relations.Add(oRelation);
           }
 
           this.gridControl1.DataSource = oDsUsage.Tables["MAIN"];
@@ -665,26 +665,26 @@ namespace Document
     private void ShowLinkedDocumentDetails(ref int iObjId)
     {
       int iDocId = -1;
-      int num = -1;
-      string[] array = new string[1];
+      int iRet = -1;
+      string[] sSql = new string[1];
       string scrmessage = string.Empty;
-      string text = string.Empty;
-      DataSet dataSet = new DataSet();
+      string sErrMsg = string.Empty;
+      DataSet oDsLinkedDocs = new DataSet();
       Utilities.WBSPublicTools wBSPublicTools = new Utilities.WBSPublicTools(ref this.oTools);
       try
       {
-        array[0] = "*,SELECT IDOC_ID,DI.DOC_NO,ORIGINAL_F_NAME,DOC_DESCRIPTION  FROM DOC_INFO DI  INNER JOIN FILE_INDEX ON FILE_INDEX.FILE_ID = DI.FILE_ID  INNER JOIN WBS_OBJECTS WO ON DI.IDOC_ID=WO.OBJECT_ID  WHERE  WO.TASK_ID=" + iObjId.ToString() + "  AND WO.LINK_TYPE= " + 0.ToString() + " AND  WO.OBJECT_TYPE= " + 0.ToString();
-        num = this.oTools.GetData(this.oTools.Native, array, ref dataSet, ref text);
-        if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0 && dataSet.Tables[0].Rows.Count == 1)
+        sSql[0] = "*,SELECT IDOC_ID,DI.DOC_NO,ORIGINAL_F_NAME,DOC_DESCRIPTION  FROM DOC_INFO DI  INNER JOIN FILE_INDEX ON FILE_INDEX.FILE_ID = DI.FILE_ID  INNER JOIN WBS_OBJECTS WO ON DI.IDOC_ID=WO.OBJECT_ID  WHERE  WO.TASK_ID=" + iObjId.ToString() + "  AND WO.LINK_TYPE= " + 0.ToString() + " AND  WO.OBJECT_TYPE= " + 0.ToString();
+        iRet = this.oTools.GetData(this.oTools.Native, sSql, ref oDsLinkedDocs, ref sErrMsg);
+        if (oDsLinkedDocs != null && oDsLinkedDocs.Tables.Count > 0 && oDsLinkedDocs.Tables[0].Rows.Count > 0 && oDsLinkedDocs.Tables[0].Rows.Count == 1)
         {
-          int.TryParse(dataSet.Tables[0].Rows[0]["IDOC_ID"].ToString(), out iDocId);
+          int.TryParse(oDsLinkedDocs.Tables[0].Rows[0]["IDOC_ID"].ToString(), out iDocId);
           if (iDocId != -1)
           {
-            num = -1;
-            num = this.oTools.oIShowObj.Show(iDocId, ref scrmessage);
+            iRet = -1;
+            iRet = this.oTools.oIShowObj.Show(iDocId, ref scrmessage);
           }
         }
-        else if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
+        else if (oDsLinkedDocs != null && oDsLinkedDocs.Tables.Count > 0 && oDsLinkedDocs.Tables[0].Rows.Count > 0 && oDsLinkedDocs.Tables[0].Rows.Count > 0)
         {
           // This branch is reached only with two or more rows, since exactly one was handled
           // above.
@@ -709,19 +709,19 @@ namespace Document
     }
 
     /// <summary>
-    /// ViewDocuments returns the chosen document id in num. A value of -1 means none was chosen,
+    /// ViewDocuments returns the chosen document id in iDocId. A value of -1 means none was chosen,
     /// and nothing opens. Errors are only logged.
     /// </summary>
     private void ShowLinkedDocuments(ref int iObjId)
     {
-      int num = -1;
+      int iDocId = -1;
       Utilities.WBSPublicTools wBSPublicTools = new Utilities.WBSPublicTools(ref this.oTools);
       try
       {
-        wBSPublicTools.ViewDocuments(0, iObjId, ref num);
-        if (num != -1)
+        wBSPublicTools.ViewDocuments(0, iObjId, ref iDocId);
+        if (iDocId != -1)
         {
-          this.oTools.oIShowObj.View(num, ref this.sErr, -1, -1);
+          this.oTools.oIShowObj.View(iDocId, ref this.sErr, -1, -1);
           if (!this.sErr.Equals(string.Empty))
           {
             MessageBox.Show(this.sErr, this.oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -775,7 +775,7 @@ namespace Document
       int iStatus = -1;
       string errorMessage = string.Empty;
       DataSet dsDocDetails = null;
-      DataRow dataRow = null;
+      DataRow drSelected = null;
       DevExpress.XtraGrid.Views.Grid.GridView gridView = null;
 
       DocumentTools docTools = new DocumentTools(ref oTools);
@@ -786,14 +786,14 @@ namespace Document
         if (gridView != null && gridView.GetSelectedRows() != null && gridView.GetSelectedRows().Length > 0)
         {
           iStatus = docTools.Get_DocumentDetails(iDoc_ID, ref dsDocDetails, ref errorMessage);
-          dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+          drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
           if (iStatus == 1 && dsDocDetails != null && dsDocDetails.Tables.Count >= 1 && dsDocDetails.Tables[0].Rows.Count == 1)
           {
-            dataRow["DOC_NO"] = dsDocDetails.Tables[0].Rows[0]["DOC_NO"].ToString().Trim();
-            dataRow["SHEET_NO"] = dsDocDetails.Tables[0].Rows[0]["SHEET_NO"].ToString().Trim();
-            dataRow["DOC_DESCRIPTION"] = dsDocDetails.Tables[0].Rows[0]["DOC_DESCRIPTION"].ToString().Trim();
+            drSelected["DOC_NO"] = dsDocDetails.Tables[0].Rows[0]["DOC_NO"].ToString().Trim();
+            drSelected["SHEET_NO"] = dsDocDetails.Tables[0].Rows[0]["SHEET_NO"].ToString().Trim();
+            drSelected["DOC_DESCRIPTION"] = dsDocDetails.Tables[0].Rows[0]["DOC_DESCRIPTION"].ToString().Trim();
             // Accepting keeps the refreshed values from counting as pending edits in oDsUsage.
-            dataRow.AcceptChanges();
+            drSelected.AcceptChanges();
             this.oDsUsage.AcceptChanges();
           }
           else
@@ -801,7 +801,7 @@ namespace Document
             bool exists = true;
             if (docTools.IsDocumentExists(iDoc_ID, ref exists, ref errorMessage) == 1 && !exists)
             {
-              dataRow.Delete();
+              drSelected.Delete();
               this.oDsUsage.AcceptChanges();
             }
           }
@@ -835,10 +835,10 @@ namespace Document
     /// </summary>
     private void RefreshCorrespondenceDocumentDetails(int iDocumentID)
     {
-      int num = -1;
+      int iRet = -1;
       string error = "";
-      DataSet refToDoc = null;
-      DataRow dataRow = null;
+      DataSet dsDocDetails = null;
+      DataRow drSelected = null;
       DevExpress.XtraGrid.Views.Grid.GridView gridView = null;
       DocumentTools documentTools = new DocumentTools(ref oTools);
 
@@ -847,35 +847,35 @@ namespace Document
         gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView != null && gridView.GetSelectedRows() != null && gridView.GetSelectedRows().Length != 0)
         {
-          num = documentTools.Get_DocumentDetails(iDocumentID, ref refToDoc, ref error);
-          dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
-          if (num == 1 && refToDoc != null && refToDoc.Tables.Count == 1 && refToDoc.Tables[0].Rows.Count >= 1)
+          iRet = documentTools.Get_DocumentDetails(iDocumentID, ref dsDocDetails, ref error);
+          drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+          if (iRet == 1 && dsDocDetails != null && dsDocDetails.Tables.Count == 1 && dsDocDetails.Tables[0].Rows.Count >= 1)
           {
             // A missing column stops the remaining copies silently. Values already copied are kept
             // and accepted below.
             try
             {
-              dataRow["DOC_NO"] = refToDoc.Tables[0].Rows[0]["DOC_NO"].ToString().Trim();
+              drSelected["DOC_NO"] = dsDocDetails.Tables[0].Rows[0]["DOC_NO"].ToString().Trim();
               // A REPLY_REQUIRED of "1" becomes "Yes" and any other non-empty value becomes "No".
               // An empty value leaves the cell unchanged.
-              if (refToDoc.Tables[0].Rows[0]["REPLY_REQUIRED"].ToString() != string.Empty)
+              if (dsDocDetails.Tables[0].Rows[0]["REPLY_REQUIRED"].ToString() != string.Empty)
               {
-                if (refToDoc.Tables[0].Rows[0]["REPLY_REQUIRED"].ToString() == "1")
-                  dataRow["REPLAY_REQ"] = "Yes";
+                if (dsDocDetails.Tables[0].Rows[0]["REPLY_REQUIRED"].ToString() == "1")
+                  drSelected["REPLAY_REQ"] = "Yes";
                 else
-                  dataRow["REPLAY_REQ"] = "No";
+                  drSelected["REPLAY_REQ"] = "No";
               }
-              dataRow["REPLAY_EXPECTED_FROM"] = refToDoc.Tables[0].Rows[0]["REPLAY_EXPECTED_FROM"].ToString().Trim();
-              dataRow["LETTER_DATE"] = refToDoc.Tables[0].Rows[0]["LETTER_DATE"];
-              dataRow["REPLY_RECEIVED_BY"] = refToDoc.Tables[0].Rows[0]["REPLY_RECEIVED_BY"].ToString().Trim();
-              dataRow["REPLAY_RECEIPT_DATE"] = refToDoc.Tables[0].Rows[0]["REPLAY_RECEIPT_DATE"];
-              dataRow["CORR_RECEIPT_DATE"] = refToDoc.Tables[0].Rows[0]["CORR_RECEIPT_DATE"];
-              dataRow["CORR_ISSUE_DATE"] = refToDoc.Tables[0].Rows[0]["CORR_ISSUE_DATE"];
+              drSelected["REPLAY_EXPECTED_FROM"] = dsDocDetails.Tables[0].Rows[0]["REPLAY_EXPECTED_FROM"].ToString().Trim();
+              drSelected["LETTER_DATE"] = dsDocDetails.Tables[0].Rows[0]["LETTER_DATE"];
+              drSelected["REPLY_RECEIVED_BY"] = dsDocDetails.Tables[0].Rows[0]["REPLY_RECEIVED_BY"].ToString().Trim();
+              drSelected["REPLAY_RECEIPT_DATE"] = dsDocDetails.Tables[0].Rows[0]["REPLAY_RECEIPT_DATE"];
+              drSelected["CORR_RECEIPT_DATE"] = dsDocDetails.Tables[0].Rows[0]["CORR_RECEIPT_DATE"];
+              drSelected["CORR_ISSUE_DATE"] = dsDocDetails.Tables[0].Rows[0]["CORR_ISSUE_DATE"];
             }
             catch
             {
             }
-            dataRow.AcceptChanges();
+            drSelected.AcceptChanges();
             this.oDsUsage.AcceptChanges();
           }
           else
@@ -883,7 +883,7 @@ namespace Document
             bool exists = true;
             if (documentTools.IsDocumentExists(iDocumentID, ref exists, ref error) == 1 && !exists)
             {
-              dataRow.Delete();
+              drSelected.Delete();
               this.oDsUsage.AcceptChanges();
             }
           }
@@ -956,11 +956,11 @@ namespace Document
     /// </summary>
     private void DocumentDetach(Shared.Enumerators.WorkBreakdown.ObjectType eDocumentsType)
     {
-      int num = -1;
+      int iRet = -1;
       string error = "";
       string sItemName = "";
       string scrmessage = string.Empty;
-      DataRow dataRow = null;
+      DataRow drSelected = null;
       string[] authenticationStr = new string[4];
       string[] columnsArray = new string[2];
       int iCorr_Id = 0;
@@ -981,9 +981,9 @@ namespace Document
           DevExpress.XtraGrid.Views.Grid.GridView grdView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
           if (grdView.RowCount == 0 || grdView.SelectedRowsCount == 0)
             return;
-          dataRow = grdView.GetDataRow(grdView.GetSelectedRows()[0]);
+          drSelected = grdView.GetDataRow(grdView.GetSelectedRows()[0]);
 
-          int.TryParse(dataRow["IDOC_ID"].ToString(), out iIdocID);
+          int.TryParse(drSelected["IDOC_ID"].ToString(), out iIdocID);
 
           if (cSecurity == null)
             cSecurity = new CSecurity(ref oTools);
@@ -999,9 +999,9 @@ namespace Document
           // also withholds the menu for that row.
           if (iIdocID == iDoc_ID)
             throw new Exception(oTools.GetMessage("You cannot detach this correspondence.", 2100303, true));
-          iCorr_Id = Convert.ToInt32(dataRow["CORR_ID"].ToString());
-          iGroup_Coor_Id = Convert.ToInt32(dataRow["GROUP_CORR_ID"].ToString());
-          iParentCorr_id = Convert.ToInt32(dataRow["PARENT_CORR_ID"].ToString());
+          iCorr_Id = Convert.ToInt32(drSelected["CORR_ID"].ToString());
+          iGroup_Coor_Id = Convert.ToInt32(drSelected["GROUP_CORR_ID"].ToString());
+          iParentCorr_id = Convert.ToInt32(drSelected["PARENT_CORR_ID"].ToString());
 
           // No is the default button. Returning here still runs the finally block, which clears
           // the status text and resets the cursor.
@@ -1009,8 +1009,8 @@ namespace Document
             return;
 
           Document.DocumentTools documentNew = new DocumentTools(ref oTools);
-          num = documentNew.DelinkCorrespondence(iParentCorr_id, iCorr_Id, iGroup_Coor_Id, ref error);
-          if (num == 1)
+          iRet = documentNew.DelinkCorrespondence(iParentCorr_id, iCorr_Id, iGroup_Coor_Id, ref error);
+          if (iRet == 1)
           {
             sItemName = this.oTools.GetMessage(MsgManager.GetMessage("M_5023"), 2100297, true);
           }
@@ -1019,7 +1019,7 @@ namespace Document
             sItemName = error;
           }
         }
-        dataRow.Delete();
+        drSelected.Delete();
         // If the delete emptied the correspondence detail view, master row 2 (the correspondence
         // heading) is collapsed.
         if ((this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView).RowCount < 1)
@@ -1062,11 +1062,11 @@ namespace Document
             return;
           int[] selectedRows = new int[gridView.SelectedRowsCount];
           selectedRows = gridView.GetSelectedRows();
-          DataRow dataRow = gridView.GetDataRow(selectedRows[0]);
+          DataRow drSelected = gridView.GetDataRow(selectedRows[0]);
           int iIdocId = 0;
-          if (dataRow != null)
+          if (drSelected != null)
           {
-            int.TryParse(dataRow["IDOC_ID"].ToString(), out iIdocId);
+            int.TryParse(drSelected["IDOC_ID"].ToString(), out iIdocId);
           }
           // Detail views are bound through a DataView here. Any other source makes the cast throw,
           // and the catch below swallows that.
@@ -1122,61 +1122,61 @@ namespace Document
     {
       Cursor.Current = Cursors.WaitCursor;
       DevExpress.XtraGrid.Views.Grid.GridView gridView;
-      DataRow dataRow;
-      string value = string.Empty;
+      DataRow drSelected;
+      string sTableName = string.Empty;
       try
       {
         gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
-        if (dataRow != null)
+        drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        if (drSelected != null)
         {
-          value = dataRow.Table.TableName;
+          sTableName = drSelected.Table.TableName;
         }
 
-        if (value.Equals("PROJECT_INFO"))
+        if (sTableName.Equals("PROJECT_INFO"))
         {
           this.OpenProject();
         }
-        else if (value.Equals("TASK_INFO"))
+        else if (sTableName.Equals("TASK_INFO"))
         {
           this.OpenTask();
         }
-        else if (value.Equals("CORRESPONDENCE_INFO"))
+        else if (sTableName.Equals("CORRESPONDENCE_INFO"))
         {
           this.OpenCorrespondence();
         }
-        else if (value.Equals("PART_INFO"))
+        else if (sTableName.Equals("PART_INFO"))
         {
           this.OpenPart();
         }
-        else if (value.Equals("LINKEDDOC_INFO"))
+        else if (sTableName.Equals("LINKEDDOC_INFO"))
         {
           this.OpenXref();
           this.Hide();
         }
-        else if (value.Equals("BOM_INFO"))
+        else if (sTableName.Equals("BOM_INFO"))
         {
           this.OpenBOM();
         }
-        else if (value.Equals("TRANSMITTAL_INFO"))
+        else if (sTableName.Equals("TRANSMITTAL_INFO"))
         {
           this.OpenTransmittal();
         }
-        else if (value.Equals("MOM_INFO"))
+        else if (sTableName.Equals("MOM_INFO"))
         {
           this.OpenMOM();
         }
-        else if (value.Equals("REFERENCE_INFO"))
+        else if (sTableName.Equals("REFERENCE_INFO"))
         {
           this.OpenReferencedDocument();
         }
-        else if (value.Equals("CR_INFO"))
+        else if (sTableName.Equals("CR_INFO"))
         {
           this.OpenCR();
         }
-        else if (value.Equals("CN_INFO"))
+        else if (sTableName.Equals("CN_INFO"))
         {
           this.OpenCN();
         }
@@ -1202,9 +1202,9 @@ namespace Document
     private void OpenProject()
     {
       DevExpress.XtraGrid.Views.Grid.GridView gridView;
-      DataRow dataRow;
+      DataRow drSelected;
       string scrmessage = string.Empty;
-      string text = string.Empty;
+      string sOrderNo = string.Empty;
       Cursor.Current = Cursors.WaitCursor;
       bool has_sec = false;
 
@@ -1213,12 +1213,12 @@ namespace Document
         gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
         // An ORDER_ID of 0 marks a row with no project, and nothing opens.
-        if (Convert.ToInt32(dataRow["ORDER_ID"].ToString()) == 0)
+        if (Convert.ToInt32(drSelected["ORDER_ID"].ToString()) == 0)
           return;
-        this.iObjId = Convert.ToInt32(dataRow["ORDER_ID"].ToString());
-        text = dataRow["ORDER_NO"].ToString();
+        this.iObjId = Convert.ToInt32(drSelected["ORDER_ID"].ToString());
+        sOrderNo = drSelected["ORDER_NO"].ToString();
         if (this.iObjId != -1)
         {
           CSecurity objCSecurity = new CSecurity(ref oTools);
@@ -1229,7 +1229,7 @@ namespace Document
             return;
           }
           this.oTools.OrderID = this.iObjId;
-          this.oTools.oIShowObj.ShowProjectDetails(this.iObjId, text, ref scrmessage);
+          this.oTools.oIShowObj.ShowProjectDetails(this.iObjId, sOrderNo, ref scrmessage);
         }
         Cursor.Current = Cursors.Default;
       }
@@ -1250,7 +1250,7 @@ namespace Document
     {
       Cursor.Current = Cursors.WaitCursor;
       DevExpress.XtraGrid.Views.Grid.GridView gridView;
-      DataRow dataRow;
+      DataRow drSelected;
       Utilities.WBSPublicTools wBSPublicTools = new Utilities.WBSPublicTools(ref this.oTools);
       string sErr = string.Empty;
       string error = string.Empty;
@@ -1259,10 +1259,10 @@ namespace Document
         gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
-        if (Convert.ToInt32(dataRow["TASK_ID"].ToString()) == 0)
+        drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        if (Convert.ToInt32(drSelected["TASK_ID"].ToString()) == 0)
           return;
-        this.iObjId = Convert.ToInt32(dataRow["TASK_ID"].ToString());
+        this.iObjId = Convert.ToInt32(drSelected["TASK_ID"].ToString());
         oTools.oIShowObj.ShowTaskDetails(iObjId, 0);
       }
       catch (Exception ex)
@@ -1285,10 +1285,10 @@ namespace Document
         DevExpress.XtraGrid.Views.Grid.GridView gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        DataRow dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
-        if (Convert.ToInt32(dataRow["IDOC_ID"].ToString()) == 0)
+        DataRow drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        if (Convert.ToInt32(drSelected["IDOC_ID"].ToString()) == 0)
           return;
-        this.iObjId = Convert.ToInt32(dataRow["IDOC_ID"].ToString());
+        this.iObjId = Convert.ToInt32(drSelected["IDOC_ID"].ToString());
         // The row for this document itself does not open. bCalledFromOutlook switches to the
         // oIShowObj route here, as it does in OpenPart, OpenReferencedDocument and OpenCN.
         if (this.iObjId != -1 && iDoc_ID != this.iObjId)
@@ -1326,12 +1326,12 @@ namespace Document
         DevExpress.XtraGrid.Views.Grid.GridView gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        DataRow dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        DataRow drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
         // A positive PART_ID sets the public iObjId, and iObjType to 2. In CR mode the form only
         // hides, so these fields are all that record the choice.
-        if (Convert.ToInt32(dataRow["PART_ID"].ToString()) > 0)
+        if (Convert.ToInt32(drSelected["PART_ID"].ToString()) > 0)
         {
-          this.iObjId = Convert.ToInt32(dataRow["PART_ID"].ToString());
+          this.iObjId = Convert.ToInt32(drSelected["PART_ID"].ToString());
           this.iObjType = 2;
         }
         if (this.sFrom == "CR")
@@ -1367,10 +1367,10 @@ namespace Document
         DevExpress.XtraGrid.Views.Grid.GridView gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        DataRow dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
-        if (Convert.ToInt32(dataRow["IDOC_ID"].ToString()) > 0)
+        DataRow drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        if (Convert.ToInt32(drSelected["IDOC_ID"].ToString()) > 0)
         {
-          this.iObjId = Convert.ToInt32(dataRow["IDOC_ID"].ToString());
+          this.iObjId = Convert.ToInt32(drSelected["IDOC_ID"].ToString());
           this.iObjType = 0;
           this.oTools.ShowDocDetails(this.iObjId);
         }
@@ -1395,11 +1395,11 @@ namespace Document
         DevExpress.XtraGrid.Views.Grid.GridView gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        DataRow dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        DataRow drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
         // Same as OpenPart: a positive BOM_ID sets iObjId, with iObjType 8.
-        if (Convert.ToInt32(dataRow["BOM_ID"].ToString()) > 0)
+        if (Convert.ToInt32(drSelected["BOM_ID"].ToString()) > 0)
         {
-          this.iObjId = Convert.ToInt32(dataRow["BOM_ID"].ToString());
+          this.iObjId = Convert.ToInt32(drSelected["BOM_ID"].ToString());
           this.iObjType = 8;
         }
         if (this.sFrom == "CR")
@@ -1408,22 +1408,22 @@ namespace Document
         }
         else
         {
-          int result = 0;
+          int iBomCategoryId = 0;
           // An unparsable category falls back to 0. A -1 from the geno key lookup shows sErr and
           // opens nothing.
-          if (!int.TryParse(dataRow["BOM_CATEGORY_ID"].ToString(), out result))
+          if (!int.TryParse(drSelected["BOM_CATEGORY_ID"].ToString(), out iBomCategoryId))
           {
-            result = 0;
+            iBomCategoryId = 0;
           }
           int iGeno_key = 0;
           CBom cBom = new CBom();
           this.sErr = string.Empty;
-          if ((int)cBom.GetBOMCategoryGenoKey(ref iGeno_key, (CEnum.BOMCategory)result, ref this.sErr) == -1)
+          if ((int)cBom.GetBOMCategoryGenoKey(ref iGeno_key, (CEnum.BOMCategory)iBomCategoryId, ref this.sErr) == -1)
           {
             MessageBox.Show(this.sErr, this.oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
           }
-          this.oTools.ShowBOMDetails(result, iGeno_key, this.iObjId, 0);
+          this.oTools.ShowBOMDetails(iBomCategoryId, iGeno_key, this.iObjId, 0);
         }
       }
       catch (Exception ex)
@@ -1451,10 +1451,10 @@ namespace Document
         DevExpress.XtraGrid.Views.Grid.GridView gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        DataRow dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
-        if (Convert.ToInt32(dataRow["TRANS_ID"].ToString()) == 0)
+        DataRow drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        if (Convert.ToInt32(drSelected["TRANS_ID"].ToString()) == 0)
           return;
-        this.iObjId = Convert.ToInt32(dataRow["TRANS_ID"].ToString());
+        this.iObjId = Convert.ToInt32(drSelected["TRANS_ID"].ToString());
         this.oTools.Show_Transmittal(this.iObjId, Shared.Enumerators.Objects.Transmittal);
         Cursor.Current = Cursors.Default;
       }
@@ -1478,9 +1478,9 @@ namespace Document
         DevExpress.XtraGrid.Views.Grid.GridView gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        DataRow dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        DataRow drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
         int iMomId = 0;
-        iMomId = Convert.ToInt32(dataRow["MOM_ID"].ToString());
+        iMomId = Convert.ToInt32(drSelected["MOM_ID"].ToString());
         this.oTools.oIShowObj.ShowMOM(iMomId, ref this.oTools, ref this.sErr);
       }
       catch (Exception ex)
@@ -1499,7 +1499,7 @@ namespace Document
     private void OpenReferencedDocument()
     {
       DevExpress.XtraGrid.Views.Grid.GridView gridView;
-      DataRow dataRow;
+      DataRow drSelected;
       int iDocID = -1;
       int iOrgRevNo = -1;
       int iVersionNo = -1;
@@ -1510,10 +1510,10 @@ namespace Document
         gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
-        this.iObjId = oTools.ConvertToInt(dataRow["REF_IDOC_ID"].ToString());
-        iOrgRevNo = oTools.ConvertToInt(dataRow["REF_INT_REV_NO"].ToString());
-        iVersionNo = oTools.ConvertToInt(dataRow["REF_VERSION_NO"].ToString());
+        drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        this.iObjId = oTools.ConvertToInt(drSelected["REF_IDOC_ID"].ToString());
+        iOrgRevNo = oTools.ConvertToInt(drSelected["REF_INT_REV_NO"].ToString());
+        iVersionNo = oTools.ConvertToInt(drSelected["REF_VERSION_NO"].ToString());
         if (this.iObjId > 0)
         {
           if (!bCalledFromOutlook)
@@ -1569,7 +1569,7 @@ namespace Document
     private void OpenCR()
     {
       DevExpress.XtraGrid.Views.Grid.GridView gridView;
-      DataRow dataRow;
+      DataRow drSelected;
       int iCRId = -1;
       string scrRefNo = string.Empty;
       IShowObjects docUsageInfo = null;
@@ -1578,12 +1578,12 @@ namespace Document
         gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
         // A CR_ID of 0 opens nothing.
-        if (Convert.ToInt32(dataRow["CR_ID"].ToString()) == 0)
+        if (Convert.ToInt32(drSelected["CR_ID"].ToString()) == 0)
           return;
-        iCRId = Convert.ToInt32(dataRow["CR_ID"].ToString());
-        scrRefNo = dataRow["CR_REF_NO"].ToString();
+        iCRId = Convert.ToInt32(drSelected["CR_ID"].ToString());
+        scrRefNo = drSelected["CR_REF_NO"].ToString();
         docUsageInfo = this.oTools.oIShowObj;
         docUsageInfo.ShowCRFromDocUsageInfo(iCRId, scrRefNo, ref oTools);
       }
@@ -1603,7 +1603,7 @@ namespace Document
     private void OpenCN()
     {
       DevExpress.XtraGrid.Views.Grid.GridView gridView;
-      DataRow dataRow;
+      DataRow drSelected;
       int iDCNId = -1;
       string scrRefNo = string.Empty;
       IShowObjects docUsageInfo = null;
@@ -1612,12 +1612,12 @@ namespace Document
         gridView = this.gridControl1.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         if (gridView == null || gridView.GetSelectedRows() == null || gridView.GetSelectedRows().Length == 0)
           return;
-        dataRow = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
+        drSelected = gridView.GetDataRow(gridView.GetSelectedRows()[0]);
         // A DCN_ID of 0 opens nothing.
-        if (Convert.ToInt32(dataRow["DCN_ID"].ToString()) == 0)
+        if (Convert.ToInt32(drSelected["DCN_ID"].ToString()) == 0)
           return;
-        iDCNId = Convert.ToInt32(dataRow["DCN_ID"].ToString());
-        scrRefNo = dataRow["DCN_REF_NO"].ToString();
+        iDCNId = Convert.ToInt32(drSelected["DCN_ID"].ToString());
+        scrRefNo = drSelected["DCN_REF_NO"].ToString();
         docUsageInfo = this.oTools.oIShowObj;
         if (!bCalledFromOutlook)
         {
