@@ -48,12 +48,12 @@ namespace Document
         {
             try
             {
-                string text = lstbxProperties.SelectedItem.ToString();
+                string sProperty = lstbxProperties.SelectedItem.ToString();
                 // Each token is wrapped in spaces, so inserting "Time" appends " <Time> ". The
                 // text box is read-only, so the text changes only through Insert, double-click and
                 // Delete. With nothing selected, SelectedItem is null; the exception is logged and
                 // the text stays the same.
-                txtHeaderText.Text = txtHeaderText.Text + " <" + text + "> ";
+                txtHeaderText.Text = txtHeaderText.Text + " <" + sProperty + "> ";
             }
             catch (Exception ex)
             {
@@ -189,8 +189,8 @@ namespace Document
            try
            {
                    // This does the same as btnInsert_Click.
-                   string text = lstbxProperties.SelectedItem.ToString();
-                   txtHeaderText.Text = txtHeaderText.Text + " <" + text + "> ";
+                   string sProperty = lstbxProperties.SelectedItem.ToString();
+                   txtHeaderText.Text = txtHeaderText.Text + " <" + sProperty + "> ";
            }
            catch (Exception ex)
            {
