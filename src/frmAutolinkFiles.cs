@@ -1346,7 +1346,7 @@ namespace Document
                 {
                     // The key combines hit type and row handle, so each row indicator gets its own
                     // tooltip object.
-                    Object obj = hitINfo.HitTest.ToString() + hitINfo.RowHandle.ToString();
+                    Object oToolTipKey = hitINfo.HitTest.ToString() + hitINfo.RowHandle.ToString();
                     dr = view.GetDataRow(hitINfo.RowHandle);
                     // A handle with no data row gets no tooltip.
                     if (dr != null)
@@ -1357,13 +1357,13 @@ namespace Document
                             case "OR":
                                     {
                                     sToolTip = "Press 'Enter key' to specify next criteria.";
-                                    info = new DevExpress.Utils.ToolTipControlInfo(obj, sToolTip);
+                                    info = new DevExpress.Utils.ToolTipControlInfo(oToolTipKey, sToolTip);
                                     }
                                 // Rows with other CONDITION values fall through to the same
                                 // tooltip below.
                                 break;
                         }
-                        info = new DevExpress.Utils.ToolTipControlInfo(obj, "Press 'Enter key' to specify next criteria.");
+                        info = new DevExpress.Utils.ToolTipControlInfo(oToolTipKey, "Press 'Enter key' to specify next criteria.");
                     }
                 }
                 // info stays null when the pointer is not over a row indicator.
