@@ -49,17 +49,17 @@ namespace Document
                 if (FilePath != null && FilePath.Length > 0)
                 {
 
-                    WSecurity.CSecurity sl = new WSecurity.CSecurity(ref oTools);
+                    WSecurity.CSecurity oSecurity = new WSecurity.CSecurity(ref oTools);
 
                     // Both rights are checked separately and passed to the viewer, which decides
                     // what the user may do with the opened file. sAccess is overwritten by the
                     // second call.
-                    bool b = sl.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.Document, this.DocumentId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Write, ref sAccess);
-                    bool bread = sl.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.Document, this.DocumentId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Read, ref sAccess);
+                    bool bWrite = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.Document, this.DocumentId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Write, ref sAccess);
+                    bool bRead = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.Document, this.DocumentId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Read, ref sAccess);
 
-                    Utilities.DocumentTools dt = new Utilities.DocumentTools(ref oTools);
+                    Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
 
-                    dt.CallPDFViewer(this.FilePath, bread, b, this.SpectorID, false, false);
+                    oDocTools.CallPDFViewer(this.FilePath, bRead, bWrite, this.SpectorID, false, false);
                 }
                 else
                 {
