@@ -751,7 +751,7 @@ namespace Document
                 DataTable dtDocDetails;
                 int iFileID;
                 DataSet dsGenealogy;
-                object val;
+                object oMaxRevNo;
                 try
                 {
                     // Image index iLoop in imlFileIcons pairs with the combo item at the same
@@ -841,12 +841,12 @@ namespace Document
                     foreach (DataRow drDel in oDsGenealogyDocs.Tables[1].Rows)
                     {
                         //find the max and delete document with lesser revision number
-                        val = oDsGenealogyDocs.Tables[1].Compute("MAX(INT_REV_NO)", "IDOC_ID = " + Convert.ToInt32(drDel["IDOC_ID"]).ToString());
+                        oMaxRevNo = oDsGenealogyDocs.Tables[1].Compute("MAX(INT_REV_NO)", "IDOC_ID = " + Convert.ToInt32(drDel["IDOC_ID"]).ToString());
 
-                        if (val != null && val.ToString().Length > 0)
+                        if (oMaxRevNo != null && oMaxRevNo.ToString().Length > 0)
                         {
                             DataRow[] foundDelRows = dsGenealogy.Tables[0].Select(" IDOC_ID = " + Convert.ToInt32(drDel["IDOC_ID"]).ToString()
-                                + " AND  INT_REV_NO  <> " + (val != null ? val.ToString() : null));
+                                + " AND  INT_REV_NO  <> " + (oMaxRevNo != null ? oMaxRevNo.ToString() : null));
 
                             if (foundDelRows != null && foundDelRows.Length != 0)
                             {
