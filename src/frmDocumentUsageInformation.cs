@@ -271,12 +271,12 @@ namespace Document
         {
           // A current revision takes its label from DOC_INFO, an old one from DOC_INFO_REV. iRevNo
           // keeps the internal revision for the PROJECT_INFO filter.
-          sSql[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO WHERE IDOC_ID = " + ((int)riDoc_id).ToString() + "AND INT_REV_NO =" + this.iDocRevNo.ToString();
+          sSql[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO WHERE IDOC_ID = " + riDoc_id.ToString() + "AND INT_REV_NO =" + this.iDocRevNo.ToString();
           iRevNo = this.iDocRevNo;
         }
         else
         {
-          sSql[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO_REV WHERE IDOC_ID = " + ((int)riDoc_id).ToString() + "AND INT_REV_NO =" + iDocREV.ToString();
+          sSql[0] = "*,SELECT REV_NO_VALUE FROM DOC_INFO_REV WHERE IDOC_ID = " + riDoc_id.ToString() + "AND INT_REV_NO =" + iDocREV.ToString();
           iRevNo = iDocREV;
         }
 
