@@ -854,7 +854,7 @@ namespace Document
                 DataTable dt = ((DataView)grdAdNumdering.FocusedView.DataSource).ToTable();
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    if ((object)grdAdNumdering.DataSource != null)
+                    if (grdAdNumdering.DataSource != null)
                     {
                         oSelectedRow = new int[5];
                         oSelectedRow = ((DevExpress.XtraGrid.Views.Base.ColumnView)grdAdNumdering.FocusedView).GetSelectedRows();
