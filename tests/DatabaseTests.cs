@@ -10,7 +10,7 @@ namespace Tests
         [Fact]
         public void BatchOfTopSelectsGivesOneTablePerResultSet()
         {
-            // frmReferenceHandler.17.cs: N'', TOP, ISNULL, a ';' batch read as Tables[0] and Tables[1]
+            // frmReferenceHandler.SelectFilesAndDefaults.cs: N'', TOP, ISNULL, a ';' batch read as Tables[0] and Tables[1]
             Tools oTools = TestDb.NewTools();
             string[] sSql = { "*, SELECT TOP 1 1 AS SL_NO,DP_LEVEL_DOC.REVISION_SERIES_ID AS REV_SERIES_ID,REV_SERIES_HDR_MST.DESCR,REV_SERIES_DTL_MSTR.EXTERNAL_REV_NO,REV_SERIES_DTL_MSTR.INTERNAL_REV_NO FROM  DP_LEVEL_DOC INNER JOIN REV_SERIES_HDR_MST ON DP_LEVEL_DOC.REVISION_SERIES_ID = REV_SERIES_HDR_MST.REV_SERIES_ID INNER JOIN REV_SERIES_DTL_MSTR ON REV_SERIES_HDR_MST.REV_SERIES_ID = REV_SERIES_DTL_MSTR.REV_SERIES_ID WHERE DP_LEVEL_DOC.GENO_KEY= 1 ; SELECT TOP 1 1 AS SL_NO,REV_SERIES_HDR_MST.REV_SERIES_ID, REV_SERIES_HDR_MST.DESCR, REV_SERIES_DTL_MSTR.INTERNAL_REV_NO, REV_SERIES_DTL_MSTR.EXTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR,REV_SERIES_HDR_MST WHERE REV_SERIES_DTL_MSTR.REV_SERIES_ID= (SELECT isnull(REV_SERIES_ID,0)  AS ICOUNT FROM CONFIG_DOC) AND  REV_SERIES_HDR_MST.REV_SERIES_ID = REV_SERIES_DTL_MSTR.REV_SERIES_ID",
                 null,
@@ -28,7 +28,7 @@ namespace Tests
         [Fact]
         public void IfExistsElseAndDeleteWithoutFromRunInOneTransaction()
         {
-            // frmDocumentWorkspace.7.cs (IF EXISTS ... UPDATE ... ELSE INSERT), frmConfigurepensettings.cs (DELETE without FROM)
+            // frmDocumentWorkspace.ApprovalAndNavBar.cs (IF EXISTS ... UPDATE ... ELSE INSERT), frmConfigurepensettings.cs (DELETE without FROM)
             Tools oTools = TestDb.NewTools();
             string sUpsert = "IF EXISTS( SELECT FILE_ID,IS_WF_PANE  FROM WS_USER_DEFAULT_VIEWS WHERE LOGIN_NAME= N'T_DB1' AND TYPE=0) UPDATE WS_USER_DEFAULT_VIEWS SET IS_WF_PANE = {0} WHERE LOGIN_NAME =  N'T_DB1' AND TYPE=0 ELSE INSERT INTO WS_USER_DEFAULT_VIEWS (LOGIN_NAME,FILE_ID,IS_WF_PANE,TYPE )  VALUES ( N'T_DB1',-1,{0},0)";
             string[] sStmts = { string.Format(sUpsert, 1), string.Format(sUpsert, 0), "INSERT INTO PEN_SETTINGS (PEN_ID, COLOR_INDEX, PEN_WIDTH) VALUES (9001, 1, 0.25)", "DELETE PEN_SETTINGS WHERE PEN_ID = 9001" };
@@ -56,13 +56,13 @@ namespace Tests
             DataSet oDs = new DataSet();
             string[] sSql = {
                 "*,SELECT TYPE FROM REPLICATION_VIEW WHERE LOGIN_NAME = N'T_DB2'",
-                // DocumentTools.43.cs: EXEC of a procedure, read as CAN_DELETE
+                // DocumentTools.Copy.cs: EXEC of a procedure, read as CAN_DELETE
                 "*, EXEC CAN_DELETE_DOC 9002,0,1",
-                // frmAdvancedSearch.3.cs: keyword search joined through CONTAINSTABLE
+                // frmAdvancedSearch.SearchDocumentsOld.cs: keyword search joined through CONTAINSTABLE
                 "*,SELECT ORDER_MASTER.ORDER_NO FROM ORDER_MASTER LEFT JOIN CONTAINSTABLE (ORDER_MASTER,(ORDER_NO,ORDER_DESCRIPTION,ORDER_SHORT_DESCRIPTION),N'\"first*\"') OMF ON ORDER_MASTER.ORDER_ID = OMF.[KEY] WHERE OMF.[KEY] IS NOT NULL",
-                // DocumentTools.57.cs: OUTER APPLY, CONVERT with a style
+                // DocumentTools.ForwardDocument.cs: OUTER APPLY, CONVERT with a style
                 "*,SELECT U.LOGIN_NAME, CONVERT(VARCHAR, X.D, 5) AS D FROM USER_MSTR U OUTER APPLY (SELECT TOP 1 GETDATE() AS D FROM SYS_CONFIG) X WHERE U.LOGIN_NAME = N'ADMIN'",
-                // frmAddDocument.9.cs: a procedure called without EXEC, its argument a bare word
+                // frmAddDocument.PropertiesAndGenealogy.cs: a procedure called without EXEC, its argument a bare word
                 "*,COLLECT_GENEALOGY_LEVELS ADMIN" };
             Assert.Equal(1, oTools.GetData(oTools.Native, sSql, ref oDs, ref sErr));
             Assert.Equal(1, oDs.Tables[0].Rows[0]["TYPE"]);
@@ -88,14 +88,14 @@ namespace Tests
             Assert.Equal("1", sResults[0]);
             DataSet oDs = new DataSet();
             string[] sSql = {
-                // DocumentTools.10.cs: CONVERT(NVARCHAR(16), ..., 120), DATEADD(D, ...), CHARINDEX, LEN
+                // DocumentTools.SaveDocument.cs: CONVERT(NVARCHAR(16), ..., 120), DATEADD(D, ...), CHARINDEX, LEN
                 @"*,SELECT COT.FIELD_NAME, LOV_TYPE,DATA_TYPE,CASE WHEN CCM.DATA_TYPE != 3 THEN CCM.DEFAULT_VALUE ELSE CASE WHEN CCM.DEFAULT_VALUE = '<<CURRENT DATE>>' THEN CONVERT(NVARCHAR(16),GETDATE(),120)
                     WHEN CHARINDEX('<<CURRENT DATE>>',CCM.DEFAULT_VALUE) > 0
                     THEN CONVERT(NVARCHAR(16),DATEADD(D, CAST(SUBSTRING(CCM.DEFAULT_VALUE,CHARINDEX('>>',CCM.DEFAULT_VALUE)+2,LEN(CCM.DEFAULT_VALUE)) AS INT),GETDATE()),120)
                     ELSE CCM.DEFAULT_VALUE END END DEFAULT_VALUE,CCM.CHAR_NAME,CCM.CHAR_ID FROM CUSTOM_CHAR_MSTR CCM INNER JOIN CUSTOM_OBJECT_TYPE_CHAR_LINK COT ON CCM.CHAR_ID = COT.CHAR_ID  WHERE COT.FIELD_NAME IN( N'T_DB4')",
-                // DocumentTools.40.cs: DATEDIFF(mi, ...)
+                // DocumentTools.Checkin.cs: DATEDIFF(mi, ...)
                 "*,SELECT datediff(mi,isnull(COUT_ON,getdate()),getdate())/60 as newhour, datediff(mi,isnull(COUT_ON,getdate()),getdate())%60 as newmin FROM DOC_INFO INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DOC_INFO.FILE_ID WHERE COUT_ON IS NOT NULL AND IDOC_ID= 9102",
-                // DocumentTools.60.cs: WITH (NOLOCK)
+                // DocumentTools.BulkCheckIn.cs: WITH (NOLOCK)
                 "*,SELECT LOCAL_FILE_DELETION FROM USER_MSTR WITH (NOLOCK) WHERE LOGIN_NAME = N'ADMIN'",
                 "*,SELECT STATUS FROM FILE_REPLICA WHERE FILE_ID = 9102" };
             Assert.Equal(1, oTools.GetData(oTools.Native, sSql, ref oDs, ref sErr));
@@ -109,7 +109,7 @@ namespace Tests
         [Fact]
         public void DeclareBatchPicksItsBranch()
         {
-            // frmAddDocument.8.cs (shortened to two of its branches): variables set from queries decide the IF
+            // frmAddDocument.SaveDocument.cs (shortened to two of its branches): variables set from queries decide the IF
             Tools oTools = TestDb.NewTools();
             string sSql = "declare @ifilter int, @iFilterGrp int set @ifilter = (select isnull((select distinct isnull(FILTER_PROJECTS,1) from DP_LEVEL_DOC_NOTIFICATION_RESOURCE_POOL where geno_key=1 and OPERATION_TYPE=1),0)) set @iFilterGrp = (select isnull((select distinct isnull(FILTER_PROJECTS,1) from DP_LEVEL_DOC_NOTIFICATION_GROUP_POOL where geno_key=1 and OPERATION_TYPE=1),0)) " +
                 "if(ISNULL(@ifilter,1) =1 and ISNULL(@iFilterGrp,1)=1) begin SELECT 'both' AS BRANCH end ELSE IF(@ifilter =0 and @iFilterGrp =0) begin SELECT NRP.LOGIN_NAME,'' as _W_SEARCH_RESULT_ID,1 as _W_SEARCH_RESULT_SEL,'' AS ACTION,0 as IS_MANDATORY,UM.USER_NAME,UM.EXT_MAIL_ID ,'' AS SUBJECT,'' AS MESSAGE FROM DP_LEVEL_DOC_NOTIFICATION_RESOURCE_POOL NRP INNER JOIN USER_MSTR UM ON UM.LOGIN_NAME=NRP.LOGIN_NAME WHERE UM.USERDISABLED=0 AND NRP.GENO_KEY = 1 AND OPERATION_TYPE=1 end";
