@@ -249,14 +249,14 @@ namespace Nucleus_GateWay
                     if (bKeepCheckedOut)
                         oData.Update("FILE_INDEX", new Dictionary<string, object> { { "COUT_BY", oFile["COUT_BY"] }, { "COUT_ON", oFile["COUT_ON"] },
                             { "COUT_PATH", oFile["COUT_PATH"] }, { "COUT_MCID", oFile["COUT_MCID"] }, { "IS_CHECKEDOUT", 1 } }, "FILE_ID", iNewFileId);
-                    bKeepCheckedOutOld(iFileId);
+                    ClearCheckOut(iFileId);
                 }
-                else if (!bKeepCheckedOut) bKeepCheckedOutOld(iFileId);
+                else if (!bKeepCheckedOut) ClearCheckOut(iFileId);
                 oData.Update("FILE_INDEX", new Dictionary<string, object> { { "CIN_COMMENT", GwData.Value(oDr, "COMMENTS") } }, "FILE_ID", iFileId);
             });
         }
 
-        private void bKeepCheckedOutOld(int iFileId)
+        private void ClearCheckOut(int iFileId)
         {
             oData.Exec("UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL, COUT_MCID = NULL, COUT_COMMENT = NULL WHERE FILE_ID = @p0", iFileId);
             if (oData.Columns("FILE_INDEX").ContainsKey("IS_CHECKEDOUT")) oData.Exec("UPDATE FILE_INDEX SET IS_CHECKEDOUT = 0 WHERE FILE_ID = @p0", iFileId);
@@ -268,7 +268,7 @@ namespace Nucleus_GateWay
             {
                 int iFileId = GwData.Int(oDr, "FILE_ID");
                 if (iFileId <= 0) iFileId = Convert.ToInt32(Doc(GwData.Int(oDr, "IDOC_ID"))["FILE_ID"]);
-                bKeepCheckedOutOld(iFileId);
+                ClearCheckOut(iFileId);
             });
         }
 
