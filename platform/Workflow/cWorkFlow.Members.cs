@@ -529,11 +529,11 @@ namespace Workflow
         {
             try
             {
-                DataTable oRow = oData.Table("SELECT * FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID=@g AND ROUTING_SUB_ID=@u AND STATUS=0", "g", iRoutingId, "u", iRoutingSubId);
-                if (oRow.Rows.Count == 0) { rsErr = "The workflow entry has already been acted upon."; return 0; }
+                DataTable oDtRouting = oData.Table("SELECT * FROM WF_RUN_ROUTING_HISTORY WHERE ROUTING_ID=@g AND ROUTING_SUB_ID=@u AND STATUS=0", "g", iRoutingId, "u", iRoutingSubId);
+                if (oDtRouting.Rows.Count == 0) { rsErr = "The workflow entry has already been acted upon."; return 0; }
                 if (!bRegret)
                     return oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET IS_READ=1, USR_ACCESS=1 WHERE ROUTING_ID=@g AND ROUTING_SUB_ID=@u", "g", iRoutingId, "u", iRoutingSubId) > 0 ? 1 : 0;
-                DataRow oOld = oRow.Rows[0];
+                DataRow oOld = oDtRouting.Rows[0];
                 return InTrans(() =>
                 {
                     oData.Exec("UPDATE WF_RUN_ROUTING_HISTORY SET STATUS=1, ROUTE_SUB_TYPE=3, COMPLETED_ON=now() WHERE ROUTING_ID=@g AND ROUTING_SUB_ID=@u", "g", iRoutingId, "u", iRoutingSubId);
