@@ -190,9 +190,9 @@ namespace FileManager
                 DataTable oDt = null;
                 foreach (DataRow oDr in oDsFiles.Tables[0].Rows)
                 {
-                    DataTable oRow = oData.Table("SELECT FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID FROM FILE_INDEX WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID"));
-                    if (oDt == null) oDt = oRow.Clone();
-                    foreach (DataRow oFound in oRow.Rows) oDt.ImportRow(oFound);
+                    DataTable oDtFile = oData.Table("SELECT FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, SERVER_ID FROM FILE_INDEX WHERE FILE_ID = @p0", GwData.Int(oDr, "FILE_ID"));
+                    if (oDt == null) oDt = oDtFile.Clone();
+                    foreach (DataRow oFound in oDtFile.Rows) oDt.ImportRow(oFound);
                 }
                 if (oDt != null) roDsDetails.Tables.Add(oDt);
                 riServerId = oTools.ServerID;
