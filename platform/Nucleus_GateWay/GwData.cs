@@ -42,12 +42,12 @@ namespace Nucleus_GateWay
                 using (NpgsqlCommand oCmd = Command(sSql, oCon, oTrans, aoValues))
                 using (NpgsqlDataAdapter oDa = new NpgsqlDataAdapter(oCmd))
                 {
-                    DataSet oTmp = new DataSet();
-                    oDa.Fill(oTmp);
-                    while (oTmp.Tables.Count > 0)
+                    DataSet oDsRead = new DataSet();
+                    oDa.Fill(oDsRead);
+                    while (oDsRead.Tables.Count > 0)
                     {
-                        DataTable oDt = oTmp.Tables[0];
-                        oTmp.Tables.Remove(oDt);
+                        DataTable oDt = oDsRead.Tables[0];
+                        oDsRead.Tables.Remove(oDt);
                         oDt.TableName = roDs.Tables.Count == 0 ? "Table" : "Table" + roDs.Tables.Count;
                         foreach (DataColumn oCol in oDt.Columns) oCol.ColumnName = oCol.ColumnName.ToUpperInvariant();
                         // a copy: Mono's Merge still matches a renamed column by its old name (a merged row then fills added duplicates)
