@@ -26,15 +26,15 @@ namespace NumberGenerator
         private DataSet NewUpdateFlag()
         {
             DataSet oDs = new DataSet();
-            DataTable oQ = oDs.Tables.Add("QUERIES");
-            oQ.Columns.Add("ID", typeof(int)); oQ.Columns.Add("SLNO", typeof(int)); oQ.Columns.Add("QUERY", typeof(string));
-            DataTable oH = oDs.Tables.Add("GENERATED");
-            oH.Columns.Add("ID", typeof(int)); oH.Columns.Add("PROJECT_ID", typeof(int)); oH.Columns.Add("TEMPLATE_ID", typeof(int));
-            oH.Columns.Add("GENERATED_NO", typeof(string)); oH.Columns.Add("ASSIGNED", typeof(int));
-            oH.Columns.Add("VALUE_CHANGED", typeof(int)); oH.Columns.Add("CLIENT_VALUE_CHANGED", typeof(int)); oH.Columns.Add("VENDER_VALUE_CHANGED", typeof(int));
-            oH.Columns.Add("QUERY", typeof(string));
-            DataTable oP = oDs.Tables.Add("PAGES");
-            oP.Columns.Add("ID", typeof(int)); oP.Columns.Add("SLNO", typeof(int)); oP.Columns.Add("QUERY", typeof(string));
+            DataTable oDtQueries = oDs.Tables.Add("QUERIES");
+            oDtQueries.Columns.Add("ID", typeof(int)); oDtQueries.Columns.Add("SLNO", typeof(int)); oDtQueries.Columns.Add("QUERY", typeof(string));
+            DataTable oDtGenerated = oDs.Tables.Add("GENERATED");
+            oDtGenerated.Columns.Add("ID", typeof(int)); oDtGenerated.Columns.Add("PROJECT_ID", typeof(int)); oDtGenerated.Columns.Add("TEMPLATE_ID", typeof(int));
+            oDtGenerated.Columns.Add("GENERATED_NO", typeof(string)); oDtGenerated.Columns.Add("ASSIGNED", typeof(int));
+            oDtGenerated.Columns.Add("VALUE_CHANGED", typeof(int)); oDtGenerated.Columns.Add("CLIENT_VALUE_CHANGED", typeof(int)); oDtGenerated.Columns.Add("VENDER_VALUE_CHANGED", typeof(int));
+            oDtGenerated.Columns.Add("QUERY", typeof(string));
+            DataTable oDtPages = oDs.Tables.Add("PAGES");
+            oDtPages.Columns.Add("ID", typeof(int)); oDtPages.Columns.Add("SLNO", typeof(int)); oDtPages.Columns.Add("QUERY", typeof(string));
             return oDs;
         }
 
