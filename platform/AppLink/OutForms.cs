@@ -1,7 +1,7 @@
 namespace AppLink
 {
-    // The forms of the AutoCAD link methods that some callers call with "out" where the others pass "ref".
-    public static class OutForms
+    // The overloads of the AutoCAD link methods that some callers call with "out" where the others pass "ref".
+    public static class OutOverloads
     {
         public static WrenchAutoCADLink.ReturnCodes StartAutoCAD(this WrenchAutoCADLink oCad, WrenchAutoCADLink.ShowMode eMode, out string rsErr)
         { rsErr = string.Empty; return oCad.StartAutoCAD(eMode, ref rsErr); }

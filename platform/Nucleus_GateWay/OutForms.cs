@@ -4,8 +4,8 @@ using Shared;
 
 namespace Nucleus_GateWay
 {
-    // The forms of the gateway methods that some callers call with "out" where the others pass "ref".
-    public static class OutForms
+    // The overloads of the gateway methods that some callers call with "out" where the others pass "ref".
+    public static class OutOverloads
     {
         public static NucleusEnumerators.ReturnCode_Nucleus GetSchema_Document(this cDocument oDoc, NucleusEnumerators.Document.Operations eOperation, out DataSet roDs, out string rsErr)
         { roDs = null; rsErr = string.Empty; return oDoc.GetSchema_Document(eOperation, ref roDs, ref rsErr); }
@@ -53,7 +53,7 @@ namespace Nucleus_GateWay
     }
 
     // The access as "out" (a class of its own: C# keeps overloads that differ only in ref and out apart by class).
-    public static class SecurityOutForms
+    public static class SecurityOutOverloads
     {
         public static NucleusEnumerators.ReturnCode_Nucleus CheckSecurity<T>(this cSecurity oSec, int iObjectId, NucleusEnumerators.Nucleus_Objects eObject, T eRight, string sLoginName, out NucleusEnumerators.SecurityAccess reAccess, ref string rsErr)
         { reAccess = NucleusEnumerators.SecurityAccess.None; return oSec.CheckSecurity<T>(iObjectId, eObject, eRight, sLoginName, ref reAccess, ref rsErr); }

@@ -2,8 +2,8 @@ using System.Windows.Forms;
 
 namespace Shared
 {
-    // The forms of Tools and CGuiApi methods that some callers call with "out" where the others pass "ref".
-    public static class OutForms
+    // The overloads of Tools and CGuiApi methods that some callers call with "out" where the others pass "ref".
+    public static class OutOverloads
     {
         public static int CanCopyFileToLocalServer(this Tools oTools, int iFileId, out string rsErr)
         { rsErr = string.Empty; return oTools.CanCopyFileToLocalServer(iFileId, ref rsErr); }
