@@ -373,8 +373,8 @@ namespace DevExpress.XtraTreeList
             else if (OptionsSelection.MultiSelect && bShift && oAnchorNode != null && oNode != null)
             {
                 var aList = VisibleNodesList();
-                int i1 = aList.IndexOf(oAnchorNode), i2 = aList.IndexOf(oNode);
-                if (i1 >= 0 && i2 >= 0) { Selection.ClearSilent(); Selection.Add(aList.GetRange(Math.Min(i1, i2), Math.Abs(i2 - i1) + 1)); }
+                int iAnchor = aList.IndexOf(oAnchorNode), iNode = aList.IndexOf(oNode);
+                if (iAnchor >= 0 && iNode >= 0) { Selection.ClearSilent(); Selection.Add(aList.GetRange(Math.Min(iAnchor, iNode), Math.Abs(iNode - iAnchor) + 1)); }
             }
             else if (!(Selection.Count == 1 && Selection[0] == oNode)) Selection.Set(oNode);
             if (!bShift) oAnchorNode = oNode;
