@@ -8,7 +8,7 @@ namespace SqlServer
 {
     public static class Translator
     {
-        private const RegexOptions I = RegexOptions.IgnoreCase;
+        private const RegexOptions IgnoreCase = RegexOptions.IgnoreCase;
         private static readonly Regex rxToken = new Regex("\u0001\\d+\u0002|\"[^\"]*\"|@@?\\w+|[A-Za-z_#][\\w$#]*|\\d+(\\.\\d+)?|\\S", RegexOptions.Compiled);
         private static readonly HashSet<string> asStatementStart = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
             { "INSERT", "UPDATE", "DELETE", "IF", "BEGIN", "DECLARE", "EXEC", "EXECUTE", "PRINT", "RETURN", "WITH" };
@@ -17,7 +17,7 @@ namespace SqlServer
         public static List<Step> Translate(string sTsql)
         {
             // A batch that begins with a procedure's name calls it, as EXEC does.
-            if (Regex.IsMatch(sTsql, @"^\s*[A-Za-z_][\w.]*\s+[^\s(=]") && !Regex.IsMatch(sTsql, @"^\s*(SELECT|INSERT|UPDATE|DELETE|IF|BEGIN|DECLARE|EXEC|EXECUTE|PRINT|RETURN|WITH|SET|CREATE|ALTER|DROP|TRUNCATE|MERGE|WHILE)\b", I))
+            if (Regex.IsMatch(sTsql, @"^\s*[A-Za-z_][\w.]*\s+[^\s(=]") && !Regex.IsMatch(sTsql, @"^\s*(SELECT|INSERT|UPDATE|DELETE|IF|BEGIN|DECLARE|EXEC|EXECUTE|PRINT|RETURN|WITH|SET|CREATE|ALTER|DROP|TRUNCATE|MERGE|WHILE)\b", IgnoreCase))
                 sTsql = "EXEC " + sTsql.TrimStart();
             List<string> asLiterals = new List<string>();
             string sMasked = Mask(sTsql.Trim(), asLiterals);
@@ -48,18 +48,18 @@ namespace SqlServer
                 if (c == '\'')
                 {
                     int j = i + 1;
-                    StringBuilder sl = new StringBuilder();
+                    StringBuilder sbLiteral = new StringBuilder();
                     while (j < s.Length)
                     {
                         if (s[j] == '\'')
                         {
-                            if (j + 1 < s.Length && s[j + 1] == '\'') { sl.Append('\''); j += 2; continue; }
+                            if (j + 1 < s.Length && s[j + 1] == '\'') { sbLiteral.Append('\''); j += 2; continue; }
                             break;
                         }
-                        sl.Append(s[j]); j++;
+                        sbLiteral.Append(s[j]); j++;
                     }
                     sb.Append('\u0001').Append(asLiterals.Count).Append('\u0002');
-                    asLiterals.Add(sl.ToString());
+                    asLiterals.Add(sbLiteral.ToString());
                     i = j + 1;
                     continue;
                 }
@@ -91,7 +91,7 @@ namespace SqlServer
             private readonly string sText;
             private readonly List<string> asLiterals;
             private readonly List<Tok> aoToks = new List<Tok>();
-            private int p;
+            private int iPos;
 
             public Parser(string sMasked, List<string> rasLiterals)
             {
@@ -106,12 +106,12 @@ namespace SqlServer
             public List<Step> ParseBlock(bool bUntilEnd)
             {
                 List<Step> aoSteps = new List<Step>();
-                while (p < aoToks.Count)
+                while (iPos < aoToks.Count)
                 {
-                    Tok t = aoToks[p];
-                    if (t.Is(";")) { p++; continue; }
-                    if (t.Is("END")) { p++; if (bUntilEnd) break; continue; }
-                    if (t.Is("ELSE")) { p++; continue; }
+                    Tok t = aoToks[iPos];
+                    if (t.Is(";")) { iPos++; continue; }
+                    if (t.Is("END")) { iPos++; if (bUntilEnd) break; continue; }
+                    if (t.Is("ELSE")) { iPos++; continue; }
                     aoSteps.AddRange(ParseStatement());
                 }
                 return aoSteps;
@@ -127,62 +127,62 @@ namespace SqlServer
 
             private List<Step> ParseStatement()
             {
-                if (p >= aoToks.Count) return new List<Step>();
-                Tok t = aoToks[p];
+                if (iPos >= aoToks.Count) return new List<Step>();
+                Tok t = aoToks[iPos];
                 if (t.Is("IF"))
                 {
-                    p++;
-                    int iFrom = p, iDepth = 0;
-                    while (p < aoToks.Count && (iDepth > 0 || p == iFrom || !StartsStatement(p)))
+                    iPos++;
+                    int iFrom = iPos, iDepth = 0;
+                    while (iPos < aoToks.Count && (iDepth > 0 || iPos == iFrom || !StartsStatement(iPos)))
                     {
-                        if (aoToks[p].Is("(")) iDepth++;
-                        else if (aoToks[p].Is(")")) iDepth--;
-                        p++;
+                        if (aoToks[iPos].Is("(")) iDepth++;
+                        else if (aoToks[iPos].Is(")")) iDepth--;
+                        iPos++;
                     }
-                    Step oIf = new Step { Condition = Rewrite(Text(iFrom, p)), Then = ParseStatement(), Else = new List<Step>() };
-                    while (p < aoToks.Count && aoToks[p].Is(";")) p++;
-                    if (p < aoToks.Count && aoToks[p].Is("ELSE")) { p++; oIf.Else = ParseStatement(); }
+                    Step oIf = new Step { Condition = Rewrite(Text(iFrom, iPos)), Then = ParseStatement(), Else = new List<Step>() };
+                    while (iPos < aoToks.Count && aoToks[iPos].Is(";")) iPos++;
+                    if (iPos < aoToks.Count && aoToks[iPos].Is("ELSE")) { iPos++; oIf.Else = ParseStatement(); }
                     return new List<Step> { oIf };
                 }
-                if (t.Is("BEGIN") && !(At(p + 1) != null && (At(p + 1).Is("TRAN") || At(p + 1).Is("TRANSACTION"))))
+                if (t.Is("BEGIN") && !(At(iPos + 1) != null && (At(iPos + 1).Is("TRAN") || At(iPos + 1).Is("TRANSACTION"))))
                 {
-                    p++;
+                    iPos++;
                     return ParseBlock(true);
                 }
                 if (t.Is("DECLARE"))
                 {
-                    p++;
-                    while (p < aoToks.Count && !aoToks[p].Is(";") && !StartsStatement(p)) p++;
+                    iPos++;
+                    while (iPos < aoToks.Count && !aoToks[iPos].Is(";") && !StartsStatement(iPos)) iPos++;
                     return new List<Step>();
                 }
-                if (t.Is("SET") && At(p + 1) != null && At(p + 1).Text.StartsWith("@"))
+                if (t.Is("SET") && At(iPos + 1) != null && At(iPos + 1).Text.StartsWith("@"))
                 {
-                    string sVar = At(p + 1).Text.Substring(1);
-                    p += 3;
-                    int iFrom = p;
+                    string sVar = At(iPos + 1).Text.Substring(1);
+                    iPos += 3;
+                    int iFrom = iPos;
                     SkipStatement("SET");
-                    return new List<Step> { new Step { Variable = sVar, Sql = "SELECT " + Rewrite(Text(iFrom, p)) } };
+                    return new List<Step> { new Step { Variable = sVar, Sql = "SELECT " + Rewrite(Text(iFrom, iPos)) } };
                 }
-                int iStart = p;
+                int iStart = iPos;
                 SkipStatement(t.Text.ToUpperInvariant());
-                string sStmt = Text(iStart, p);
-                if (p < aoToks.Count && aoToks[p].Is(";")) p++;
+                string sStmt = Text(iStart, iPos);
+                if (iPos < aoToks.Count && aoToks[iPos].Is(";")) iPos++;
                 if (sStmt.Trim().Length == 0) return new List<Step>();
                 return new List<Step> { new Step { Sql = Rewrite(sStmt) } };
             }
 
-            /// <summary>Moves p past one plain statement (T-SQL needs no ';' between statements).</summary>
+            /// <summary>Moves iPos past one plain statement (T-SQL needs no ';' between statements).</summary>
             private void SkipStatement(string sKind)
             {
                 int iDepth = 0, iCase = 0;
                 bool bValues = false, bFirstSelectTaken = sKind == "SELECT";
-                int iFirst = p;
-                while (p < aoToks.Count)
+                int iFirst = iPos;
+                while (iPos < aoToks.Count)
                 {
-                    Tok t = aoToks[p];
+                    Tok t = aoToks[iPos];
                     if (t.Is("(")) iDepth++;
                     else if (t.Is(")")) iDepth--;
-                    else if (iDepth == 0 && p > iFirst)
+                    else if (iDepth == 0 && iPos > iFirst)
                     {
                         if (t.Is(";")) return;
                         if (t.Is("CASE")) iCase++;
@@ -191,7 +191,7 @@ namespace SqlServer
                         else if (t.Is("VALUES")) bValues = true;
                         else if (t.Is("SELECT"))
                         {
-                            Tok tPrev = aoToks[p - 1];
+                            Tok tPrev = aoToks[iPos - 1];
                             bool bSetOp = tPrev.Is("UNION") || tPrev.Is("ALL") || tPrev.Is("EXCEPT") || tPrev.Is("INTERSECT");
                             if (!bSetOp)
                             {
@@ -199,10 +199,10 @@ namespace SqlServer
                                 else return;
                             }
                         }
-                        else if (!t.Is("WITH") && !t.Is("ELSE") && !t.Is("END") && StartsStatement(p) && !t.Is("SELECT")) return;
+                        else if (!t.Is("WITH") && !t.Is("ELSE") && !t.Is("END") && StartsStatement(iPos) && !t.Is("SELECT")) return;
                     }
                     else if (iDepth == 0 && t.Is("CASE")) iCase++;
-                    p++;
+                    iPos++;
                 }
             }
 
@@ -210,23 +210,23 @@ namespace SqlServer
             {
                 s = Regex.Replace(s, "(?<![\\w])N(?=\u0001)", "");
                 TrimCompared(s);
-                s = Regex.Replace(s, @"\bDO\b", "\"do\"", I);
+                s = Regex.Replace(s, @"\bDO\b", "\"do\"", IgnoreCase);
                 // A CTE may name itself (... UNION ALL ... JOIN CTE), which PostgreSQL reads only after WITH RECURSIVE; a plain CTE reads the same.
-                s = Regex.Replace(s, @"^\s*WITH\s+(?!RECURSIVE\b)", "WITH RECURSIVE ", I);
-                s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", "", I);
-                s = Regex.Replace(s, "\\bAS\\s+\u0001(\\d+)\u0002", m => "AS \"" + asLiterals[int.Parse(m.Groups[1].Value)] + "\"", I);
-                s = Regex.Replace(s, @"\b(DATEADD|DATEDIFF|DATEPART)\s*\(\s*(\w+)\s*,", m => m.Groups[1].Value + "('" + m.Groups[2].Value + "',", I);
+                s = Regex.Replace(s, @"^\s*WITH\s+(?!RECURSIVE\b)", "WITH RECURSIVE ", IgnoreCase);
+                s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", "", IgnoreCase);
+                s = Regex.Replace(s, "\\bAS\\s+\u0001(\\d+)\u0002", m => "AS \"" + asLiterals[int.Parse(m.Groups[1].Value)] + "\"", IgnoreCase);
+                s = Regex.Replace(s, @"\b(DATEADD|DATEDIFF|DATEPART)\s*\(\s*(\w+)\s*,", m => m.Groups[1].Value + "('" + m.Groups[2].Value + "',", IgnoreCase);
                 s = FullText(s);
                 s = AssignAlias(s);
                 s = Convert(s);
-                s = Regex.Replace(s, @"\bN?VARCHAR\s*\(\s*MAX\s*\)", "text", I);
-                s = Regex.Replace(s, @"\bNVARCHAR\b", "varchar", I);
-                s = Regex.Replace(s, @"\bNCHAR\b", "char", I);
-                s = Regex.Replace(s, @"\b(SMALL)?DATETIME\b", "timestamp", I);
+                s = Regex.Replace(s, @"\bN?VARCHAR\s*\(\s*MAX\s*\)", "text", IgnoreCase);
+                s = Regex.Replace(s, @"\bNVARCHAR\b", "varchar", IgnoreCase);
+                s = Regex.Replace(s, @"\bNCHAR\b", "char", IgnoreCase);
+                s = Regex.Replace(s, @"\b(SMALL)?DATETIME\b", "timestamp", IgnoreCase);
                 s = Top(s);
                 s = UnionOrderBy(s);
-                s = Regex.Replace(s, @"^\s*DELETE\s+(?!FROM\b)", "DELETE FROM ", I);
-                Match mu = Regex.Match(s, @"^\s*UPDATE\s+(\w+)\s+SET\b.*?(\bFROM\s+(\w+)\s*)(WHERE\b|$)", I | RegexOptions.Singleline);
+                s = Regex.Replace(s, @"^\s*DELETE\s+(?!FROM\b)", "DELETE FROM ", IgnoreCase);
+                Match mu = Regex.Match(s, @"^\s*UPDATE\s+(\w+)\s+SET\b.*?(\bFROM\s+(\w+)\s*)(WHERE\b|$)", IgnoreCase | RegexOptions.Singleline);
                 if (mu.Success && string.Equals(mu.Groups[1].Value, mu.Groups[3].Value, StringComparison.OrdinalIgnoreCase))
                     s = s.Remove(mu.Groups[2].Index, mu.Groups[2].Length);
                 s = Apply(s);
@@ -263,18 +263,18 @@ namespace SqlServer
             private string Convert(string s)
             {
                 Match m;
-                while ((m = Regex.Match(s, @"\bCONVERT\s*\(", I)).Success)
+                while ((m = Regex.Match(s, @"\bCONVERT\s*\(", IgnoreCase)).Success)
                 {
                     int iOpen = m.Index + m.Length - 1, iClose = Close(s, iOpen);
                     List<string> a = Args(s.Substring(iOpen + 1, iClose - iOpen - 1));
                     string sType = a[0], sRepl;
-                    Match mt = Regex.Match(sType, @"^N?(VAR)?CHAR\s*(\(\s*(\d+|MAX)\s*\))?$", I);
+                    Match mt = Regex.Match(sType, @"^N?(VAR)?CHAR\s*(\(\s*(\d+|MAX)\s*\))?$", IgnoreCase);
                     if (mt.Success)
                     {
                         string sLen = mt.Groups[3].Success && !mt.Groups[3].Value.Equals("MAX", StringComparison.OrdinalIgnoreCase) ? mt.Groups[3].Value : "30";
                         sRepl = "left(convert_text(" + a[1] + ", " + (a.Count > 2 ? a[2] : "0") + "), " + sLen + ")";
                     }
-                    else if (Regex.IsMatch(sType, @"^(SMALL)?DATETIME$|^DATE$", I) && a.Count > 2)
+                    else if (Regex.IsMatch(sType, @"^(SMALL)?DATETIME$|^DATE$", IgnoreCase) && a.Count > 2)
                         sRepl = "convert_date(" + a[1] + ", " + a[2] + ")";
                     else
                         sRepl = "CAST(" + a[1] + " AS " + sType + ")";
@@ -286,7 +286,7 @@ namespace SqlServer
             /// <summary>SQL Server ignores trailing blanks when it compares strings: a literal that a condition compares by = or &lt;&gt; loses them.</summary>
             private void TrimCompared(string s)
             {
-                Match mWhere = Regex.Match(s, @"\b(WHERE|ON|HAVING)\b", I);
+                Match mWhere = Regex.Match(s, @"\b(WHERE|ON|HAVING)\b", IgnoreCase);
                 if (!mWhere.Success) return;
                 foreach (Match m in Regex.Matches(s.Substring(mWhere.Index), "(=|<>)\\s*\u0001(\\d+)\u0002"))
                 {
@@ -300,7 +300,7 @@ namespace SqlServer
             {
                 StringBuilder sb = new StringBuilder();
                 int iDone = 0;
-                foreach (Match m in Regex.Matches(s, @"\bSELECT\b", I))
+                foreach (Match m in Regex.Matches(s, @"\bSELECT\b", IgnoreCase))
                 {
                     if (m.Index < iDone) continue;
                     int iFrom = m.Index + m.Length, iDepth = 0, i = iFrom;
@@ -308,14 +308,14 @@ namespace SqlServer
                     {
                         if (s[i] == '(') iDepth++;
                         else if (s[i] == ')') { if (iDepth == 0) break; iDepth--; }
-                        else if (iDepth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1]) && s[i - 1] != '_') && Regex.IsMatch(s.Substring(i, Math.Min(10, s.Length - i)), @"^(FROM|WHERE|UNION|INTO|ORDER)\b", I)) break;
+                        else if (iDepth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1]) && s[i - 1] != '_') && Regex.IsMatch(s.Substring(i, Math.Min(10, s.Length - i)), @"^(FROM|WHERE|UNION|INTO|ORDER)\b", IgnoreCase)) break;
                     }
                     List<string> a = Args(s.Substring(iFrom, i - iFrom));
                     bool bChanged = false;
                     for (int k = 0; k < a.Count; k++)
                     {
-                        Match mp = Regex.Match(a[k], @"^((?:DISTINCT\s+)?(?:TOP\s*\(?\s*\d+\s*\)?\s+)?)([A-Za-z_]\w*)\s*=(?!=)\s*(.+)$", I | RegexOptions.Singleline);
-                        if (mp.Success && !Regex.IsMatch(mp.Groups[2].Value, @"^(DISTINCT|TOP|CASE|NOT)$", I))
+                        Match mp = Regex.Match(a[k], @"^((?:DISTINCT\s+)?(?:TOP\s*\(?\s*\d+\s*\)?\s+)?)([A-Za-z_]\w*)\s*=(?!=)\s*(.+)$", IgnoreCase | RegexOptions.Singleline);
+                        if (mp.Success && !Regex.IsMatch(mp.Groups[2].Value, @"^(DISTINCT|TOP|CASE|NOT)$", IgnoreCase))
                         {
                             a[k] = mp.Groups[1].Value + mp.Groups[3].Value + " AS " + mp.Groups[2].Value;
                             bChanged = true;
@@ -334,12 +334,12 @@ namespace SqlServer
             {
                 while (true)
                 {
-                    MatchCollection mc = Regex.Matches(s, @"\bSELECT(\s+DISTINCT)?\s+TOP\s*\(?\s*(\d+)\s*\)?(\s+PERCENT)?\s", I);
+                    MatchCollection mc = Regex.Matches(s, @"\bSELECT(\s+DISTINCT)?\s+TOP\s*\(?\s*(\d+)\s*\)?(\s+PERCENT)?\s", IgnoreCase);
                     if (mc.Count == 0) return s;
                     Match m = mc[mc.Count - 1];
                     int iDepth = 0, iEnd = s.Length;
                     // A later branch of a UNION ends at the ORDER BY of the whole UNION.
-                    bool bUnion = false, bBranch = Regex.IsMatch(s.Substring(0, m.Index), @"\b(UNION(\s+ALL)?|EXCEPT|INTERSECT)\s*$", I);
+                    bool bUnion = false, bBranch = Regex.IsMatch(s.Substring(0, m.Index), @"\b(UNION(\s+ALL)?|EXCEPT|INTERSECT)\s*$", IgnoreCase);
                     for (int i = m.Index + m.Length; i < s.Length; i++)
                     {
                         if (s[i] == '(') iDepth++;
@@ -347,7 +347,7 @@ namespace SqlServer
                         else if (iDepth == 0 && s[i] == ';') { iEnd = i; break; }
                         else if (iDepth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1]) && s[i - 1] != '_'))
                         {
-                            Match mk = Regex.Match(s.Substring(i), bBranch ? @"^(UNION|EXCEPT|INTERSECT|ORDER\s+BY)\b" : @"^(UNION|EXCEPT|INTERSECT)\b", I);
+                            Match mk = Regex.Match(s.Substring(i), bBranch ? @"^(UNION|EXCEPT|INTERSECT|ORDER\s+BY)\b" : @"^(UNION|EXCEPT|INTERSECT)\b", IgnoreCase);
                             if (mk.Success) { iEnd = i; bUnion = true; break; }
                         }
                     }
@@ -371,8 +371,8 @@ namespace SqlServer
                     else if (iDepth == 0 && (i == 0 || !char.IsLetterOrDigit(s[i - 1]) && s[i - 1] != '_'))
                     {
                         string sAt = s.Substring(i, Math.Min(12, s.Length - i));
-                        if (Regex.IsMatch(sAt, @"^(UNION|EXCEPT|INTERSECT)\b", I)) bUnion = true;
-                        else if (bUnion && Regex.IsMatch(sAt, @"^ORDER\s+BY\b", I))
+                        if (Regex.IsMatch(sAt, @"^(UNION|EXCEPT|INTERSECT)\b", IgnoreCase)) bUnion = true;
+                        else if (bUnion && Regex.IsMatch(sAt, @"^ORDER\s+BY\b", IgnoreCase))
                         {
                             int iEnd = s.IndexOf(';', i);
                             if (iEnd < 0) iEnd = s.Length;
@@ -388,7 +388,7 @@ namespace SqlServer
             {
                 Match m;
                 int n = 0;
-                while ((m = Regex.Match(s, @"\b(OUTER|CROSS)\s+APPLY\s*", I)).Success)
+                while ((m = Regex.Match(s, @"\b(OUTER|CROSS)\s+APPLY\s*", IgnoreCase)).Success)
                 {
                     int i = m.Index + m.Length;
                     if (i < s.Length && s[i] == '(') i = Close(s, i) + 1;
@@ -399,7 +399,7 @@ namespace SqlServer
                         if (i < s.Length && s[i] == '(') i = Close(s, i) + 1;
                     }
                     string sItem = s.Substring(m.Index + m.Length, i - m.Index - m.Length);
-                    Match ma = Regex.Match(s.Substring(i), @"^\s*(AS\s+)?(?!(WHERE|ON|INNER|LEFT|RIGHT|JOIN|CROSS|OUTER|ORDER|GROUP|UNION|FULL)\b)([A-Za-z_]\w*)", I);
+                    Match ma = Regex.Match(s.Substring(i), @"^\s*(AS\s+)?(?!(WHERE|ON|INNER|LEFT|RIGHT|JOIN|CROSS|OUTER|ORDER|GROUP|UNION|FULL)\b)([A-Za-z_]\w*)", IgnoreCase);
                     string sAlias = ma.Success ? " " + ma.Groups[3].Value : " apply_" + (++n);
                     int iAfter = i + (ma.Success ? ma.Length : 0);
                     bool bOuter = m.Groups[1].Value.Equals("OUTER", StringComparison.OrdinalIgnoreCase);
@@ -412,7 +412,7 @@ namespace SqlServer
             /// <summary>EXEC p a, @n = v becomes SELECT * FROM p(a, n => v).</summary>
             private string Exec(string s)
             {
-                Match m = Regex.Match(s, @"^\s*EXEC(UTE)?\s+([\w\.]+)\s*(.*)$", I | RegexOptions.Singleline);
+                Match m = Regex.Match(s, @"^\s*EXEC(UTE)?\s+([\w\.]+)\s*(.*)$", IgnoreCase | RegexOptions.Singleline);
                 if (!m.Success) return s;
                 string sArgs = m.Groups[3].Value.Trim();
                 List<string> a = sArgs.Length == 0 ? new List<string>() : Args(sArgs);
@@ -420,7 +420,7 @@ namespace SqlServer
                 {
                     a[i] = Regex.Replace(a[i], @"^@(\w+)\s*=\s*", "$1 => ");
                     // A bare word passed to a procedure is a string, as in T-SQL.
-                    if (Regex.IsMatch(a[i].Trim(), @"^[A-Za-z_]\w*$") && !Regex.IsMatch(a[i].Trim(), @"^(NULL|DEFAULT)$", I))
+                    if (Regex.IsMatch(a[i].Trim(), @"^[A-Za-z_]\w*$") && !Regex.IsMatch(a[i].Trim(), @"^(NULL|DEFAULT)$", IgnoreCase))
                     {
                         asLiterals.Add(a[i].Trim());
                         a[i] = "\u0001" + (asLiterals.Count - 1) + "\u0002";
@@ -433,7 +433,7 @@ namespace SqlServer
             private string FullText(string s)
             {
                 Match m;
-                while ((m = Regex.Match(s, @"\b(CONTAINSTABLE|FREETEXTTABLE)\s*\(", I)).Success)
+                while ((m = Regex.Match(s, @"\b(CONTAINSTABLE|FREETEXTTABLE)\s*\(", IgnoreCase)).Success)
                 {
                     int iOpen = m.Index + m.Length - 1, iClose = Close(s, iOpen);
                     List<string> a = Args(s.Substring(iOpen + 1, iClose - iOpen - 1));
@@ -441,7 +441,7 @@ namespace SqlServer
                     Match ml = Regex.Match(a[2], "\u0001(\\d+)\u0002");
                     string sWords = ml.Success ? asLiterals[int.Parse(ml.Groups[1].Value)] : "";
                     sWords = sWords.Trim().Trim('"').Replace("*", "%").Trim();
-                    Match mo = Regex.Match(s.Substring(iClose + 1), @"^\s*(\w+)\s+ON\s+[\w]+\.(\w+)\s*=\s*\1\.KEY\b", I);
+                    Match mo = Regex.Match(s.Substring(iClose + 1), @"^\s*(\w+)\s+ON\s+[\w]+\.(\w+)\s*=\s*\1\.KEY\b", IgnoreCase);
                     string sKey = mo.Success ? mo.Groups[2].Value : "1";
                     asLiterals.Add("%" + sWords + "%");
                     string sRepl = "(SELECT " + sTable + "." + sKey + " AS key FROM " + sTable + " WHERE concat_ws(' ', " + sCols + ") ILIKE \u0001" + (asLiterals.Count - 1) + "\u0002)";
