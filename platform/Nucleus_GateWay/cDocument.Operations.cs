@@ -75,7 +75,7 @@ namespace Nucleus_GateWay
                     if (!d.ContainsKey("RELEASED_BY")) d["RELEASED_BY"] = oTools.LoginName;
                     if (!d.ContainsKey("RELEASED_ON")) d["RELEASED_ON"] = DateTime.Now;
                 }
-                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = GwData.Int(oDr, "IS_RELEASED") == 1 ? 3 : 0;
+                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = GwData.Int(oDr, "IS_RELEASED") == 1 ? (int)NucleusEnumerators.DocumentStatus.Released : (int)NucleusEnumerators.DocumentStatus.WorkInProgress;
                 d["CREATED_BY"] = oTools.LoginName;
                 d["CREATED_ON"] = DateTime.Now;
                 d["LAST_EDITED_BY"] = oTools.LoginName;
@@ -114,7 +114,7 @@ namespace Nucleus_GateWay
         private void AddRevision(int iDocId, Dictionary<string, object> d)
         {
             int iRev = Convert.ToInt32(Doc(iDocId)["INT_REV_NO"]) + 1;
-            Dictionary<string, object> dRev = new Dictionary<string, object>(d, StringComparer.OrdinalIgnoreCase) { ["INT_REV_NO"] = iRev, ["VERSION_NO"] = 1, ["DOC_STATUS"] = 0,
+            Dictionary<string, object> dRev = new Dictionary<string, object>(d, StringComparer.OrdinalIgnoreCase) { ["INT_REV_NO"] = iRev, ["VERSION_NO"] = 1, ["DOC_STATUS"] = (int)NucleusEnumerators.DocumentStatus.WorkInProgress,
                 ["RELEASED_BY"] = null, ["RELEASED_ON"] = null };
             oData.Update("DOC_INFO", dRev, "IDOC_ID", iDocId);
             DataRow oDoc = Doc(iDocId);
@@ -382,10 +382,10 @@ namespace Nucleus_GateWay
             {
                 int iDocId = GwData.Int(oDr, "IDOC_ID");
                 DataRow oDoc = Doc(iDocId);
-                Dictionary<string, object> d = new Dictionary<string, object> { { "STATUS_ON_OBSOLETE", oDoc["DOC_STATUS"] }, { "DOC_STATUS", 4 },
+                Dictionary<string, object> d = new Dictionary<string, object> { { "STATUS_ON_OBSOLETE", oDoc["DOC_STATUS"] }, { "DOC_STATUS", (int)NucleusEnumerators.DocumentStatus.Obsolete },
                     { "OBSOLETE_BY", oTools.LoginName }, { "OBSOLETE_ON", DateTime.Now }, { "OBSOLETE_COMMENTS", GwData.Value(oDr, "OBSOLETE_COMMENTS") } };
                 oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
-                oData.Update("DOC_INFO_REV", new Dictionary<string, object> { { "DOC_STATUS", 4 } }, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+                oData.Update("DOC_INFO_REV", new Dictionary<string, object> { { "DOC_STATUS", (int)NucleusEnumerators.DocumentStatus.Obsolete } }, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
             });
         }
 
@@ -418,7 +418,7 @@ namespace Nucleus_GateWay
             {
                 int iDocId = GwData.Int(oDr, "IDOC_ID");
                 DataRow oDoc = Doc(iDocId);
-                Dictionary<string, object> d = new Dictionary<string, object> { { "DOC_STATUS", 3 }, { "RELEASED_BY", oTools.LoginName }, { "RELEASED_ON", DateTime.Now } };
+                Dictionary<string, object> d = new Dictionary<string, object> { { "DOC_STATUS", (int)NucleusEnumerators.DocumentStatus.Released }, { "RELEASED_BY", oTools.LoginName }, { "RELEASED_ON", DateTime.Now } };
                 oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
             });
