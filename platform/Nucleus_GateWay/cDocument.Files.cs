@@ -51,7 +51,7 @@ namespace Nucleus_GateWay
                             }
                             int iAssoId = oData.NextID("NEXT_DOC_ID_ASSO");
                             oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> {
-                                { "DOC_ID_ASSO", iAssoId }, { "LINK_OBJECT_ID", iDocId }, { "LINK_OBJECT_TYPE", 0 },
+                                { "DOC_ID_ASSO", iAssoId }, { "LINK_OBJECT_ID", iDocId }, { "LINK_OBJECT_TYPE", (int)NucleusEnumerators.AssociationType.AssoObjType_Document },
                                 { "LINK_OBJECT_INT_REV_NO", GwData.Text(oDr, "MAIN_DOC_REV_NO").Length > 0 ? GwData.Value(oDr, "MAIN_DOC_REV_NO") : oDoc["INT_REV_NO"] },
                                 { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", GwData.Int(oDr, "ASSO_TYPE", 1) }, { "FILE_ID", iFileId > 0 ? (object)iFileId : null },
                                 { "ASSO_ID", GwData.Text(oDr, "ASSO_ID").Length > 0 ? GwData.Value(oDr, "ASSO_ID") : iAssoId }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
@@ -181,7 +181,7 @@ namespace Nucleus_GateWay
                 if (GwData.Int(oDr, "PURPOSE") != (int)NucleusEnumerators.Document.ConsolidationPurpose.AttachToDocument) return;
                 int iAssoId = oData.NextID("NEXT_DOC_ID_ASSO");
                 oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", iAssoId }, { "ASSO_ID", iAssoId }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
-                    { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
+                    { "LINK_OBJECT_TYPE", (int)NucleusEnumerators.AssociationType.AssoObjType_Document }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
                     { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", "Consolidated File" }, { "DESCRIPTION", sName }, { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
             });
         }
@@ -200,7 +200,7 @@ namespace Nucleus_GateWay
                 if (ManageFile(ref iFileId, System.IO.Path.GetFileName(sUrl), sUrl, sUrl, 0, ref sErr, System.IO.Path.GetFileName(sUrl)) != NucleusEnumerators.ReturnCode_Nucleus.Success) throw new Exception(sErr);
                 int iAssoId = oData.NextID("NEXT_DOC_ID_ASSO");
                 oData.Insert("DOC_INFO_ASSO", new Dictionary<string, object> { { "DOC_ID_ASSO", iAssoId }, { "ASSO_ID", iAssoId }, { "LINK_OBJECT_ID", oDoc["IDOC_ID"] },
-                    { "LINK_OBJECT_TYPE", 0 }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
+                    { "LINK_OBJECT_TYPE", (int)NucleusEnumerators.AssociationType.AssoObjType_Document }, { "LINK_OBJECT_INT_REV_NO", oDoc["INT_REV_NO"] }, { "LINK_OBJECT_VER_NO", oDoc["VERSION_NO"] }, { "ASSOCIATION_TYPE", (int)AssociationType.Comment },
                     { "FILE_ID", iFileId }, { "ASSOC_PURPOSE", GwData.Value(oDr, "ASSO_PURPOSE") }, { "DESCRIPTION", GwData.Value(oDr, "DESCRIPTION") },
                     { "ROUTING_ID", GwData.Value(oDr, "ROUTING_ID") }, { "ROUTING_SUB_ID", GwData.Value(oDr, "ROUTING_SUB_ID") }, { "RUN_ID", GwData.Value(oDr, "RUN_ID") },
                     { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
