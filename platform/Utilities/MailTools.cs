@@ -144,11 +144,11 @@ namespace Utilities
         {
             switch ((NucleusEnumerators.Document.DocumentType)iKind)
             {
-                case NucleusEnumerators.Document.DocumentType.COMMENT: return 1;
-                case NucleusEnumerators.Document.DocumentType.SPECTERFILE: return 4;
-                case NucleusEnumerators.Document.DocumentType.ATTACHMENT: return 6;
-                case NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT: return 10;
-                case NucleusEnumerators.Document.DocumentType.CLIENTCOMMENT: return 11;
+                case NucleusEnumerators.Document.DocumentType.COMMENT: return (int)NucleusEnumerators.AssociationType.WEI_ASSO_COMMENTS;
+                case NucleusEnumerators.Document.DocumentType.SPECTERFILE: return (int)NucleusEnumerators.AssociationType.WEI_ASSO_SPECTOR;
+                case NucleusEnumerators.Document.DocumentType.ATTACHMENT: return (int)NucleusEnumerators.AssociationType.WEI_ASSO_ATTACHMENT;
+                case NucleusEnumerators.Document.DocumentType.SQUADCHKCOMMENT: return (int)NucleusEnumerators.AssociationType.WEI_ASSO_SQUADCHECK;
+                case NucleusEnumerators.Document.DocumentType.CLIENTCOMMENT: return (int)NucleusEnumerators.AssociationType.WEI_ASSO_CLIENT_COMMENT;
                 default: return -1;
             }
         }
