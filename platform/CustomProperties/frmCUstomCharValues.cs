@@ -77,8 +77,7 @@ namespace CustomProperties
                     MessageBox.Show(Convert.ToString(oRow["FIELD_DESC"]) + ": a value is required.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-            Custom oCustom = new Custom(ref oTools);
-            bSaveSucceed = oCustom.SaveCustomCharValues(ObjectType, ObjectId, RevisionNumber, oDsChars.Tables[0], ref sErr) == 1;
+            bSaveSucceed = new Custom(ref oTools).SaveCustomCharValues(ObjectType, ObjectId, RevisionNumber, oDsChars.Tables[0], ref sErr) == 1;
             if (!bSaveSucceed)
             {
                 MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
