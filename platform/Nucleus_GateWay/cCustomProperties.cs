@@ -27,8 +27,7 @@ namespace Nucleus_GateWay
             try
             {
                 Dictionary<string, string> dCols = oData.Columns(DetailsTable(iObjectType));
-                DataSet oDs = oData.Fill("SELECT CCM.* FROM CUSTOM_CHAR_MSTR CCM WHERE upper(CCM.FIELD_NAME) = ANY(@p0) ORDER BY CCM.CHAR_ID", new object[] { new List<string>(dCols.Keys).ToArray() });
-                roDs = oDs;
+                roDs = oData.Fill("SELECT CCM.* FROM CUSTOM_CHAR_MSTR CCM WHERE upper(CCM.FIELD_NAME) = ANY(@p0) ORDER BY CCM.CHAR_ID", new object[] { new List<string>(dCols.Keys).ToArray() });
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
             }
             catch (Exception ex) { return Fail(ex, "GetCustomPropertyStructure", ref rsErr); }
