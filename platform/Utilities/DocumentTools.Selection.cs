@@ -41,8 +41,7 @@ namespace Utilities
                 if (oDtOut == null) return 0;
                 if (!string.IsNullOrEmpty(sFilter))
                 {
-                    DataView oDv = new DataView(oDtOut, sFilter, "", DataViewRowState.CurrentRows);
-                    oDtOut = oDv.ToTable();
+                    oDtOut = new DataView(oDtOut, sFilter, "", DataViewRowState.CurrentRows).ToTable();
                 }
                 roDs.Tables.Add(oDtOut);
                 return oDtOut.Rows.Count;
