@@ -161,8 +161,7 @@ namespace Utilities
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(360, 300);
             DataGridView grd = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
-            DataTable oDt = UtilData.Query(roTools, "SELECT LOGIN_NAME, USER_NAME, EXT_MAIL_ID FROM USER_MSTR WHERE LOGIN_NAME = @l", "l", sLoginName);
-            grd.DataSource = oDt;
+            grd.DataSource = UtilData.Query(roTools, "SELECT LOGIN_NAME, USER_NAME, EXT_MAIL_ID FROM USER_MSTR WHERE LOGIN_NAME = @l", "l", sLoginName);
             Controls.Add(grd);
         }
     }
