@@ -213,11 +213,10 @@ namespace WMsg
         public frmConfigureDetails(ref ContextMenuStrip rcmnu, ref object[] raoItems, ref Tools roTools, ref string rsProject, ref string rsMenuName, ref string rsFormName, Enumerators.ConfigureDetail eObject)
             : base(ref roTools, "Configure menu", new Size(360, 420))
         {
-            ContextMenuStrip cmnu = rcmnu;
             string sProject = rsProject, sMenuName = rsMenuName, sFormName = rsFormName;
             Controls.Add(lstItems);
             lstItems.BringToFront();
-            var aoItems = cmnu.Items.Cast<ToolStripItem>().Where(i => !(i is ToolStripSeparator)).ToList();
+            var aoItems = rcmnu.Items.Cast<ToolStripItem>().Where(i => !(i is ToolStripSeparator)).ToList();
             foreach (ToolStripItem oItem in aoItems) lstItems.Items.Add(oItem.Text.Replace("&", ""), oItem.Available);
             btnOK.Click += (s, e) =>
             {
