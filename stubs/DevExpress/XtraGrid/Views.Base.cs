@@ -788,8 +788,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     RepositoryItemCheckEdit oCheck = oColumn.ColumnEdit as RepositoryItemCheckEdit;
                     if (oCheck != null || (oDataCol != null && oDataCol.DataType == typeof(bool)))
                     {
-                        DataGridViewCheckBoxColumn oBox = new DataGridViewCheckBoxColumn();
-                        oCol = oBox;
+                        oCol = new DataGridViewCheckBoxColumn();
                     }
                     else oCol = new DataGridViewTextBoxColumn();
                     oCol.DataPropertyName = oColumn.FieldName;
