@@ -24,8 +24,7 @@ namespace SqlServer
             sMasked = Regex.Replace(sMasked, @"\[([^\]\u0001]+)\]", m => Regex.IsMatch(m.Groups[1].Value, @"^\w+$") ? m.Groups[1].Value : "\"" + m.Groups[1].Value + "\"");
             // SQL Server reads "5AND" as 5 AND; PostgreSQL wants the space.
             sMasked = Regex.Replace(sMasked, @"(?<![\w.])(\d+)(?=[A-Za-z_])", "$1 ");
-            Parser oParser = new Parser(sMasked, asLiterals);
-            return oParser.ParseBlock(false);
+            return new Parser(sMasked, asLiterals).ParseBlock(false);
         }
 
         /// <summary>One statement rewritten (no IF/DECLARE handling): what a single T-SQL statement becomes.</summary>
