@@ -107,9 +107,9 @@ namespace Nucleus_GateWay
                 {
                     foreach (DataRow oDr in oDt.Rows)
                     {
-                        object[] ao = { oTools.LoginName, GwData.Int(oDr, "CACHE_TYPE"), GwData.Int(oDr, "CACHE_ITEM_TYPE"), GwData.Text(oDr, "CACHE_ITEM_ID"), GwData.Text(oDr, "CACHE_VALUE") };
-                        oData.Exec("DELETE FROM USER_OBJECT_CACHE WHERE LOGIN_NAME = @p0 AND CACHE_TYPE = @p1 AND CACHE_ITEM_TYPE = @p2 AND CACHE_ITEM_ID = @p3", ao);
-                        oData.Exec("INSERT INTO USER_OBJECT_CACHE (LOGIN_NAME, CACHE_TYPE, CACHE_ITEM_TYPE, CACHE_ITEM_ID, CACHE_VALUE, LAST_EDITED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, now())", ao);
+                        object[] aoKeyAndValue = { oTools.LoginName, GwData.Int(oDr, "CACHE_TYPE"), GwData.Int(oDr, "CACHE_ITEM_TYPE"), GwData.Text(oDr, "CACHE_ITEM_ID"), GwData.Text(oDr, "CACHE_VALUE") };
+                        oData.Exec("DELETE FROM USER_OBJECT_CACHE WHERE LOGIN_NAME = @p0 AND CACHE_TYPE = @p1 AND CACHE_ITEM_TYPE = @p2 AND CACHE_ITEM_ID = @p3", aoKeyAndValue);
+                        oData.Exec("INSERT INTO USER_OBJECT_CACHE (LOGIN_NAME, CACHE_TYPE, CACHE_ITEM_TYPE, CACHE_ITEM_ID, CACHE_VALUE, LAST_EDITED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, now())", aoKeyAndValue);
                     }
                 });
                 return NucleusEnumerators.ReturnCode_Nucleus.Success;
