@@ -75,7 +75,7 @@ namespace Nucleus_GateWay
                     if (!d.ContainsKey("RELEASED_BY")) d["RELEASED_BY"] = oTools.LoginName;
                     if (!d.ContainsKey("RELEASED_ON")) d["RELEASED_ON"] = DateTime.Now;
                 }
-                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = GwData.Int(oDr, "IS_RELEASED") == 1 ? 3 : 0;
+                if (!d.ContainsKey("DOC_STATUS")) d["DOC_STATUS"] = GwData.Int(oDr, "IS_RELEASED") == 1 ? (int)NucleusEnumerators.DocumentStatus.Released : (int)NucleusEnumerators.DocumentStatus.WorkInProgress;
                 d["CREATED_BY"] = oTools.LoginName;
                 d["CREATED_ON"] = DateTime.Now;
                 d["LAST_EDITED_BY"] = oTools.LoginName;
@@ -114,7 +114,7 @@ namespace Nucleus_GateWay
         private void AddRevision(int iDocId, Dictionary<string, object> d)
         {
             int iRev = Convert.ToInt32(Doc(iDocId)["INT_REV_NO"]) + 1;
-            Dictionary<string, object> dRev = new Dictionary<string, object>(d, StringComparer.OrdinalIgnoreCase) { ["INT_REV_NO"] = iRev, ["VERSION_NO"] = 1, ["DOC_STATUS"] = 0,
+            Dictionary<string, object> dRev = new Dictionary<string, object>(d, StringComparer.OrdinalIgnoreCase) { ["INT_REV_NO"] = iRev, ["VERSION_NO"] = 1, ["DOC_STATUS"] = (int)NucleusEnumerators.DocumentStatus.WorkInProgress,
                 ["RELEASED_BY"] = null, ["RELEASED_ON"] = null };
             oData.Update("DOC_INFO", dRev, "IDOC_ID", iDocId);
             DataRow oDoc = Doc(iDocId);
@@ -249,14 +249,14 @@ namespace Nucleus_GateWay
                     if (bKeepCheckedOut)
                         oData.Update("FILE_INDEX", new Dictionary<string, object> { { "COUT_BY", oFile["COUT_BY"] }, { "COUT_ON", oFile["COUT_ON"] },
                             { "COUT_PATH", oFile["COUT_PATH"] }, { "COUT_MCID", oFile["COUT_MCID"] }, { "IS_CHECKEDOUT", 1 } }, "FILE_ID", iNewFileId);
-                    bKeepCheckedOutOld(iFileId);
+                    ClearCheckOut(iFileId);
                 }
-                else if (!bKeepCheckedOut) bKeepCheckedOutOld(iFileId);
+                else if (!bKeepCheckedOut) ClearCheckOut(iFileId);
                 oData.Update("FILE_INDEX", new Dictionary<string, object> { { "CIN_COMMENT", GwData.Value(oDr, "COMMENTS") } }, "FILE_ID", iFileId);
             });
         }
 
-        private void bKeepCheckedOutOld(int iFileId)
+        private void ClearCheckOut(int iFileId)
         {
             oData.Exec("UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL, COUT_MCID = NULL, COUT_COMMENT = NULL WHERE FILE_ID = @p0", iFileId);
             if (oData.Columns("FILE_INDEX").ContainsKey("IS_CHECKEDOUT")) oData.Exec("UPDATE FILE_INDEX SET IS_CHECKEDOUT = 0 WHERE FILE_ID = @p0", iFileId);
@@ -268,7 +268,7 @@ namespace Nucleus_GateWay
             {
                 int iFileId = GwData.Int(oDr, "FILE_ID");
                 if (iFileId <= 0) iFileId = Convert.ToInt32(Doc(GwData.Int(oDr, "IDOC_ID"))["FILE_ID"]);
-                bKeepCheckedOutOld(iFileId);
+                ClearCheckOut(iFileId);
             });
         }
 
@@ -382,10 +382,10 @@ namespace Nucleus_GateWay
             {
                 int iDocId = GwData.Int(oDr, "IDOC_ID");
                 DataRow oDoc = Doc(iDocId);
-                Dictionary<string, object> d = new Dictionary<string, object> { { "STATUS_ON_OBSOLETE", oDoc["DOC_STATUS"] }, { "DOC_STATUS", 4 },
+                Dictionary<string, object> d = new Dictionary<string, object> { { "STATUS_ON_OBSOLETE", oDoc["DOC_STATUS"] }, { "DOC_STATUS", (int)NucleusEnumerators.DocumentStatus.Obsolete },
                     { "OBSOLETE_BY", oTools.LoginName }, { "OBSOLETE_ON", DateTime.Now }, { "OBSOLETE_COMMENTS", GwData.Value(oDr, "OBSOLETE_COMMENTS") } };
                 oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
-                oData.Update("DOC_INFO_REV", new Dictionary<string, object> { { "DOC_STATUS", 4 } }, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
+                oData.Update("DOC_INFO_REV", new Dictionary<string, object> { { "DOC_STATUS", (int)NucleusEnumerators.DocumentStatus.Obsolete } }, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
             });
         }
 
@@ -418,7 +418,7 @@ namespace Nucleus_GateWay
             {
                 int iDocId = GwData.Int(oDr, "IDOC_ID");
                 DataRow oDoc = Doc(iDocId);
-                Dictionary<string, object> d = new Dictionary<string, object> { { "DOC_STATUS", 3 }, { "RELEASED_BY", oTools.LoginName }, { "RELEASED_ON", DateTime.Now } };
+                Dictionary<string, object> d = new Dictionary<string, object> { { "DOC_STATUS", (int)NucleusEnumerators.DocumentStatus.Released }, { "RELEASED_BY", oTools.LoginName }, { "RELEASED_ON", DateTime.Now } };
                 oData.Update("DOC_INFO", d, "IDOC_ID", iDocId);
                 oData.Update("DOC_INFO_REV", d, "IDOC_ID", iDocId, "INT_REV_NO", oDoc["INT_REV_NO"]);
             });
