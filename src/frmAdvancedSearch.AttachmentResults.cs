@@ -397,6 +397,17 @@ namespace Document
                             WHERE  {0} ", sQRefrence);
                     }
                 }
+                if (sQAsso.Length > 0)
+                {
+                    // The other associations give their own file, in the columns of the reference
+                    // query and with the same upload filter; UNION ALL adds them to the references.
+                    sQuery[0] = string.Format(@"{0} {1}
+                            SELECT DIA.ASSOCIATION_TYPE,NULL AS ASSOCIATION_TYPE_STR,NULL AS DOC_NO,NULL AS REF_DOC_NO,NULL AS REF_IDOC_ID,NULL AS REF_FILE_ID,DIA.FILE_ID
+                            ,0 AS IS_OLD_FILE,NULL AS REF_ORIGINAL_F_NAME,FI_DOC.ORIGINAL_F_NAME
+                             FROM DOC_INFO_ASSO DIA
+                            inner JOIN FILE_INDEX FI_DOC ON 	FI_DOC.FILE_ID=DIA.FILE_ID AND FI_DOC.UPLOAD_STATUS>0
+                            WHERE  {2} ", sQuery[0], sQRefrence.Length > 0 ? "UNION ALL" : "", sQAsso);
+                }
                 if (sQRefrence.Length > 0 || sQAsso.Length > 0)
                 {
                     // The query is passed to GetData with the same "*," prefix as the CONFIG_DOC

@@ -237,6 +237,76 @@ namespace Tests
             Assert.Equal(2, Convert.ToInt32(oDs.Tables[0].Rows.Cast<DataRow>().Single()["STATUS"]));
         }
 
+        // A file of its own in a new vault folder (uploaded): its FILE_ID.
+        private static int VaultFile(Tools oTools, string sName)
+        {
+            string sErr = "";
+            int iFileId = 0;
+            Assert.Equal(1, oTools.GetNextID("NEXT_FILE_ID", "SYS_COUNTERS", ref iFileId, ref sErr));
+            File.WriteAllText(Path.Combine(oTools.VaultPath, sName), "the file " + sName);
+            TestDb.Execute("INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, UPLOAD_STATUS) VALUES (@f, @n, @n, '2')", "f", iFileId, "n", sName);
+            return iFileId;
+        }
+
+        // The attachment results as the search hands them back (association type, its document, the associated object), all
+        // selected and copied out into a new folder, whose files come back.
+        private static string[] CopyOutAssociations(Tools oTools, params int[][] aiRows)
+        {
+            string sFolder = Path.Combine(Path.GetTempPath(), "search-copy-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            DataSet oDs = new DataSet();
+            DataTable oDt = oDs.Tables.Add();
+            foreach (string sCol in new[] { "ASSOCIATION_TYPE", "LINK_OBJECT_ID", "DOC_ID_ASSO" }) oDt.Columns.Add(sCol, typeof(int));
+            foreach (int[] aiRow in aiRows) oDt.Rows.Add(aiRow[0], aiRow[1], aiRow[2]);
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            // the folder is chosen, and the messages are closed as the user would
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                Form oBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (oBox == null) return;
+                FolderBrowserDialog oBrowse = oBox.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(oBox) as FolderBrowserDialog;
+                if (oBrowse == null) { oBox.DialogResult = DialogResult.OK; return; }
+                oBrowse.SelectedPath = sFolder;
+                oBox.AcceptButton.PerformClick();
+            };
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                oFrm.ShowSearchResultsNuclues(oDs, string.Empty, NucleusEnumerators.Document.SearchType.BYATTACH);
+                // the search lets several rows be selected where referenced documents are among the association types
+                DevExpress.XtraGrid.Views.Grid.GridView oView = (DevExpress.XtraGrid.Views.Grid.GridView)Find<GridControl>(oFrm, "grdAttachement").DefaultView;
+                oView.OptionsSelection.MultiSelect = true;
+                oView.SelectAll();
+                oTimer.Start();
+                ((ToolStripMenuItem)typeof(frmAdvancedSearch).GetField("tsmCopyOutAsso", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm)).PerformClick();
+            }
+            finally
+            {
+                oTimer.Stop();
+                oFrm.Close();
+            }
+            return Directory.GetFiles(sFolder).Select(Path.GetFileName).OrderBy(s => s, StringComparer.Ordinal).ToArray();
+        }
+
+        [Fact]
+        public void CopyOutOfAnAttachmentAndAReferenceCopiesBothFiles()
+        {
+            Tools oTools = LoggedIn();
+            oTools.VaultPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "search-vault-" + Guid.NewGuid().ToString("N"))).FullName;
+            string sDocNo = "SR-CO-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = NewDocument(sDocNo), iRefDocId = NewDocument(sDocNo + "-REF");
+            int iAttFile = VaultFile(oTools, sDocNo + "-attachment.txt"), iRefFile = VaultFile(oTools, sDocNo + "-REF.txt");
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @d", "f", iRefFile, "d", iRefDocId);
+            TestDb.Execute("INSERT INTO DOC_INFO_ASSO (DOC_ID_ASSO, LINK_OBJECT_ID, ASSOCIATION_TYPE, FILE_ID, LINK_OBJECT_INT_REV_NO, LINK_OBJECT_VER_NO) VALUES (@a, @d, 1, @f, 0, 1)", "a", iAttFile, "d", iDocId, "f", iAttFile);
+            TestDb.Execute("INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID, REF_INT_REV_NO, REF_FILE_ID) VALUES (@d, 0, @r, 0, @f)", "d", iDocId, "r", iRefDocId, "f", iRefFile);
+
+            string[] asCopied = CopyOutAssociations(oTools, new[] { 1, iDocId, iAttFile }, new[] { 13, iDocId, iRefDocId });
+
+            Assert.Equal(new[] { sDocNo + "-REF.txt", sDocNo + "-attachment.txt" }, asCopied);
+        }
+
         [Fact]
         public void GetDocumentsReturnsThePickedDocument()
         {
