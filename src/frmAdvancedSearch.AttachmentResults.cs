@@ -374,9 +374,9 @@ namespace Document
                     {
                         // Latest-version mode. Both documents are looked up in DOC_INFO and
                         // DOC_INFO_REV, so revisions kept only in the revision table are still
-                        // found. Both lookups use the referencing document's DOC_INT_REV_NO. UNION
-                        // drops a row that appears with the same DOC_NO and FILE_ID in both
-                        // tables.
+                        // found. The referencing document is looked up at DOC_INT_REV_NO and the
+                        // referenced one at REF_INT_REV_NO. UNION drops a row that appears with the
+                        // same DOC_NO and FILE_ID in both tables.
                         sQuery[0] = string.Format(@"
                             SELECT 13 as ASSOCIATION_TYPE,'REFERENCE' AS ASSOCIATION_TYPE_STR,DI.DOC_NO,DI_REF.DOC_NO AS REF_DOC_NO, REF_IDOC_ID,DRD.REF_FILE_ID,DI_REF.FILE_ID AS FILE_ID
                             ,CASE WHEN ISNULL( DRD.REF_FILE_ID,DI_REF.FILE_ID)=DI_REF.FILE_ID THEN 0 ELSE 1 END AS IS_OLD_FILE
@@ -387,9 +387,9 @@ namespace Document
                                      SELECT DIR.DOC_NO,DIR.FILE_ID FROM DOC_INFO_REV DIR WHERE DIR.IDOC_ID=DRD.IDOC_ID AND DIR.INT_REV_NO=DRD.DOC_INT_REV_NO
                                     ) DI
                             
-                            CROSS APPLY ( SELECT DI_REF1.DOC_NO,DI_REF1.FILE_ID  FROM DOC_INFO DI_REF1 WHERE DI_REF1.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF1.INT_REV_NO=DRD.DOC_INT_REV_NO 
+                            CROSS APPLY ( SELECT DI_REF1.DOC_NO,DI_REF1.FILE_ID  FROM DOC_INFO DI_REF1 WHERE DI_REF1.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF1.INT_REV_NO=DRD.REF_INT_REV_NO 
                                         UNION
-                                        SELECT DI_REF_REV.DOC_NO,DI_REF_REV.FILE_ID  FROM DOC_INFO_REV DI_REF_REV WHERE DI_REF_REV.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF_REV.INT_REV_NO=DRD.DOC_INT_REV_NO 
+                                        SELECT DI_REF_REV.DOC_NO,DI_REF_REV.FILE_ID  FROM DOC_INFO_REV DI_REF_REV WHERE DI_REF_REV.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF_REV.INT_REV_NO=DRD.REF_INT_REV_NO 
 
                                 ) DI_REF
                             inner JOIN FILE_INDEX FI_DOC ON 	FI_DOC.FILE_ID=DI_REF.FILE_ID AND FI_DOC.UPLOAD_STATUS>0

@@ -307,6 +307,30 @@ namespace Tests
             Assert.Equal(new[] { sDocNo + "-REF.txt", sDocNo + "-attachment.txt" }, asCopied);
         }
 
+        // With the referenced documents' latest versions (SHOW_REF_DOC_LATEST_VER) the reference of a document's revision 1
+        // names the other document's revision 0, whose file is copied.
+        [Fact]
+        public void CopyOutOfAReferenceToAnotherRevisionCopiesThatRevisionsFile()
+        {
+            Tools oTools = LoggedIn();
+            oTools.VaultPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "search-vault-" + Guid.NewGuid().ToString("N"))).FullName;
+            string sDocNo = "SR-CR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int iDocId = NewDocument(sDocNo), iRefDocId = NewDocument(sDocNo + "-REF");
+            int iRefFile = VaultFile(oTools, sDocNo + "-REF.txt");
+            TestDb.Execute("UPDATE DOC_INFO SET INT_REV_NO = 1 WHERE IDOC_ID = @d", "d", iDocId);
+            TestDb.Execute("UPDATE DOC_INFO SET FILE_ID = @f WHERE IDOC_ID = @d", "f", iRefFile, "d", iRefDocId);
+            TestDb.Execute("INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID, REF_INT_REV_NO, REF_FILE_ID) VALUES (@d, 1, @r, 0, @f)", "d", iDocId, "r", iRefDocId, "f", iRefFile);
+            TestDb.Execute("UPDATE CONFIG_DOC SET SHOW_REF_DOC_LATEST_VER = 1");
+            try
+            {
+                Assert.Equal(new[] { sDocNo + "-REF.txt" }, CopyOutAssociations(oTools, new[] { 13, iDocId, iRefDocId }));
+            }
+            finally
+            {
+                TestDb.Execute("UPDATE CONFIG_DOC SET SHOW_REF_DOC_LATEST_VER = NULL");
+            }
+        }
+
         [Fact]
         public void GetDocumentsReturnsThePickedDocument()
         {
