@@ -314,7 +314,7 @@ namespace Document
                         if ((drOdrName["VALUE"] != null) && (drOdrName["VALUE"].ToString() != string.Empty))
                         {
                             if (sWhere != string.Empty) sWhere += " AND ";
-                            if (sJoin.IndexOf("CUSTOM_OBJECT_CHAR_DETAILS") < 0)
+                            if (sJoin.IndexOf("CUSTOM_DOC_CHAR_DETAILS") < 0)
                             {
                                 sJoin += " LEFT JOIN CUSTOM_DOC_CHAR_DETAILS ON CUSTOM_DOC_CHAR_DETAILS.OBJECT_ID = DOC_INFO.IDOC_ID"
                                          + "  AND CUSTOM_DOC_CHAR_DETAILS.OBJECT_REV_NO = DOC_INFO.INT_REV_NO "
