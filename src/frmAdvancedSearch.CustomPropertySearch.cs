@@ -90,7 +90,7 @@ namespace Document
                 {
                     System.Windows.Forms.MessageBox.Show(sErrMsg, oTools.ApplicationName,
                        System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                    return -iRetVal;
+                    return iRetVal;
 
                 }
                 iRetVal = GetSearchString(ref sfrmWhere, ref sfrmJoin, ref sfrmJoinLov, ref sErrMsg);
@@ -98,7 +98,7 @@ namespace Document
                 {
                     System.Windows.Forms.MessageBox.Show(sErrMsg, oTools.ApplicationName,
                          System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                    return -iRetVal;
+                    return iRetVal;
                 }
                 sCustomWhereQuery = sfrmWhere;
                 sCustomInnerJoins = sfrmJoin;
@@ -109,7 +109,7 @@ namespace Document
             {
                 System.Windows.Forms.MessageBox.Show(exp.Message, oTools.ApplicationName,
                   System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                return -iRetVal;
+                return iRetVal;
             }
             return iRetVal;
         }
