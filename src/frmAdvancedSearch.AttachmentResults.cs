@@ -374,9 +374,9 @@ namespace Document
                     {
                         // Latest-version mode. Both documents are looked up in DOC_INFO and
                         // DOC_INFO_REV, so revisions kept only in the revision table are still
-                        // found. Both lookups use the referencing document's DOC_INT_REV_NO. UNION
-                        // drops a row that appears with the same DOC_NO and FILE_ID in both
-                        // tables.
+                        // found. The referencing document is looked up at DOC_INT_REV_NO and the
+                        // referenced one at REF_INT_REV_NO. UNION drops a row that appears with the
+                        // same DOC_NO and FILE_ID in both tables.
                         sQuery[0] = string.Format(@"
                             SELECT 13 as ASSOCIATION_TYPE,'REFERENCE' AS ASSOCIATION_TYPE_STR,DI.DOC_NO,DI_REF.DOC_NO AS REF_DOC_NO, REF_IDOC_ID,DRD.REF_FILE_ID,DI_REF.FILE_ID AS FILE_ID
                             ,CASE WHEN ISNULL( DRD.REF_FILE_ID,DI_REF.FILE_ID)=DI_REF.FILE_ID THEN 0 ELSE 1 END AS IS_OLD_FILE
@@ -387,15 +387,26 @@ namespace Document
                                      SELECT DIR.DOC_NO,DIR.FILE_ID FROM DOC_INFO_REV DIR WHERE DIR.IDOC_ID=DRD.IDOC_ID AND DIR.INT_REV_NO=DRD.DOC_INT_REV_NO
                                     ) DI
                             
-                            CROSS APPLY ( SELECT DI_REF1.DOC_NO,DI_REF1.FILE_ID  FROM DOC_INFO DI_REF1 WHERE DI_REF1.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF1.INT_REV_NO=DRD.DOC_INT_REV_NO 
+                            CROSS APPLY ( SELECT DI_REF1.DOC_NO,DI_REF1.FILE_ID  FROM DOC_INFO DI_REF1 WHERE DI_REF1.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF1.INT_REV_NO=DRD.REF_INT_REV_NO 
                                         UNION
-                                        SELECT DI_REF_REV.DOC_NO,DI_REF_REV.FILE_ID  FROM DOC_INFO_REV DI_REF_REV WHERE DI_REF_REV.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF_REV.INT_REV_NO=DRD.DOC_INT_REV_NO 
+                                        SELECT DI_REF_REV.DOC_NO,DI_REF_REV.FILE_ID  FROM DOC_INFO_REV DI_REF_REV WHERE DI_REF_REV.IDOC_ID=DRD.REF_IDOC_ID AND DI_REF_REV.INT_REV_NO=DRD.REF_INT_REV_NO 
 
                                 ) DI_REF
                             inner JOIN FILE_INDEX FI_DOC ON 	FI_DOC.FILE_ID=DI_REF.FILE_ID AND FI_DOC.UPLOAD_STATUS>0
                             LEFT JOIN FILE_INDEX FI_REF ON 	FI_REF.FILE_ID=DRD.REF_FILE_ID
                             WHERE  {0} ", sQRefrence);
                     }
+                }
+                if (sQAsso.Length > 0)
+                {
+                    // The other associations give their own file, in the columns of the reference
+                    // query and with the same upload filter; UNION ALL adds them to the references.
+                    sQuery[0] = string.Format(@"{0} {1}
+                            SELECT DIA.ASSOCIATION_TYPE,NULL AS ASSOCIATION_TYPE_STR,NULL AS DOC_NO,NULL AS REF_DOC_NO,NULL AS REF_IDOC_ID,NULL AS REF_FILE_ID,DIA.FILE_ID
+                            ,0 AS IS_OLD_FILE,NULL AS REF_ORIGINAL_F_NAME,FI_DOC.ORIGINAL_F_NAME
+                             FROM DOC_INFO_ASSO DIA
+                            inner JOIN FILE_INDEX FI_DOC ON 	FI_DOC.FILE_ID=DIA.FILE_ID AND FI_DOC.UPLOAD_STATUS>0
+                            WHERE  {2} ", sQuery[0], sQRefrence.Length > 0 ? "UNION ALL" : "", sQAsso);
                 }
                 if (sQRefrence.Length > 0 || sQAsso.Length > 0)
                 {

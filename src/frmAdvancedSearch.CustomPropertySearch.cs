@@ -90,7 +90,7 @@ namespace Document
                 {
                     System.Windows.Forms.MessageBox.Show(sErrMsg, oTools.ApplicationName,
                        System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                    return -iRetVal;
+                    return iRetVal;
 
                 }
                 iRetVal = GetSearchString(ref sfrmWhere, ref sfrmJoin, ref sfrmJoinLov, ref sErrMsg);
@@ -98,7 +98,7 @@ namespace Document
                 {
                     System.Windows.Forms.MessageBox.Show(sErrMsg, oTools.ApplicationName,
                          System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                    return -iRetVal;
+                    return iRetVal;
                 }
                 sCustomWhereQuery = sfrmWhere;
                 sCustomInnerJoins = sfrmJoin;
@@ -109,7 +109,7 @@ namespace Document
             {
                 System.Windows.Forms.MessageBox.Show(exp.Message, oTools.ApplicationName,
                   System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                return -iRetVal;
+                return iRetVal;
             }
             return iRetVal;
         }
@@ -314,7 +314,7 @@ namespace Document
                         if ((drOdrName["VALUE"] != null) && (drOdrName["VALUE"].ToString() != string.Empty))
                         {
                             if (sWhere != string.Empty) sWhere += " AND ";
-                            if (sJoin.IndexOf("CUSTOM_OBJECT_CHAR_DETAILS") < 0)
+                            if (sJoin.IndexOf("CUSTOM_DOC_CHAR_DETAILS") < 0)
                             {
                                 sJoin += " LEFT JOIN CUSTOM_DOC_CHAR_DETAILS ON CUSTOM_DOC_CHAR_DETAILS.OBJECT_ID = DOC_INFO.IDOC_ID"
                                          + "  AND CUSTOM_DOC_CHAR_DETAILS.OBJECT_REV_NO = DOC_INFO.INT_REV_NO "
