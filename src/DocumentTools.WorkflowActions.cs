@@ -243,10 +243,8 @@ namespace Document
                     int iProjectID = -1;
                     string sCorrRefDate = string.Empty;
                     string sCorrReplyOrRev_Date = string.Empty;
-                    // sCorrReplyDate is declared once for the whole loop and never cleared. A row
-                    // that skips the lookup (reply not required, or zero ageing days) reuses the
-                    // date worked out for an earlier row, or an empty string if no earlier row set
-                    // one.
+                    // sCorrReplyDate is cleared for each row, so a row that skips the lookup
+                    // (reply not required, or zero ageing days) gets an empty date.
                     string sCorrReplyDate = string.Empty;
                     string sSendRequired = string.Empty;
                     string sCorrespondanceType = string.Empty;
@@ -256,6 +254,7 @@ namespace Document
                     {
                         for (int i = 0; i < oDRows.Length; i++)
                         {
+                            sCorrReplyDate = string.Empty;
                             sCorrespondanceType = oDRows[i]["CORRESPONDENCE_TYPE"].ToString().ToUpper();
 
                             if (sCorrespondanceType.Length > 0)
@@ -310,8 +309,7 @@ namespace Document
 
                                     // This is also reached when the computed date is empty or the
                                     // reply is not required. In that case the stored value is
-                                    // replaced with the current sCorrReplyDate, which may be an
-                                    // empty string.
+                                    // replaced with an empty string.
                                     oDRows[i]["EXPECTED_REPLY_DATE"] = sCorrReplyDate;
                                 }
                                 else

@@ -425,6 +425,21 @@ namespace Tests
         }
 
         [Fact]
+        public void CorrespondenceNeedingNoReplyGetsNoReplyDateOfTheRowBefore()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDs = new DataSet();
+            DataTable oDt = oDs.Tables.Add();
+            foreach (string sCol in new[] { "GENO_TYPE", "CORRESPONDENCE_TYPE", "REPLY_REQUIRED", "AGEING_DAYS_PRIORITY", "DOCUMENT_GENEALOGYID", "PROJECT_ID", "CORR_ISSUE_DATE", "LETTER_DATE", "EXPECTED_REPLY_DATE", "EXPECTED_REV_DATE" })
+                oDt.Columns.Add(sCol);
+            oDt.Rows.Add(1, "INCOMING", 1, 5, 1, 1, "", "10-Jan-2024", "", "");
+            oDt.Rows.Add(1, "INCOMING", 0, 0, 1, 1, "", "12-Jan-2024", "", "");
+            new Document.DocumentTools(ref oTools).SetDateForCorrespondance(ref oDs, false);
+            Assert.NotEqual("", oDt.Rows[0]["EXPECTED_REPLY_DATE"].ToString());
+            Assert.Equal("", oDt.Rows[1]["EXPECTED_REPLY_DATE"].ToString());
+        }
+
+        [Fact]
         public void RemoveFromPersonalFolderTakesOutWhatAddToPersonalFolderPutIn()
         {
             Tools oTools = LoggedIn();
