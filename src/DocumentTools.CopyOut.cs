@@ -109,6 +109,7 @@ namespace Document
                 string sInfoMsg = string.Empty;
                 DataSet dsData = new DataSet();
                 DataSet dsErrors = new DataSet();
+                DataTable dtResults = null;
                 cDocument oDoc = new cDocument(ref this.oTools);
                 ReturnCode_Nucleus returnCode = ReturnCode_Nucleus.Error;
                 if (oDoc.GetSchema_Document(Shared.NucleusEnumerators.Document.Operations.CopyDocument, ref dsData, ref sNucleusError) != ReturnCode_Nucleus.Success)
@@ -154,9 +155,10 @@ namespace Document
 
                 if (dsData != null && dsData.Tables.Count > 1 && dsData.Tables[0].Rows.Count > 0)
                 {
+                    // The error and warning lists are built from this copy, with every row.
+                    dtResults = dsData.Tables[1].Copy();
                     // Walks backwards so that RemoveAt does not shift rows that have not been
-                    // visited yet. Only rows with _PROCESS_STATUS_ "1" survive, so later error
-                    // reports are built from the successful rows of Tables[1].
+                    // visited yet. Only rows with _PROCESS_STATUS_ "1" survive.
                     for (int iRowIndex = dsData.Tables[1].Rows.Count - 1; iRowIndex >= 0; iRowIndex--)
                     {
                         if (dsData.Tables[1].Rows[iRowIndex]["_PROCESS_STATUS_"].ToString() != "1")
@@ -190,8 +192,6 @@ namespace Document
                     }
                 }
 
-                // The error check comes after the trimming above, so the error list reflects the
-                // trimmed table.
                 if (returnCode == ReturnCode_Nucleus.Error)
                 {
                     throw (new Exception(sNucleusError));
@@ -611,7 +611,7 @@ namespace Document
                     if ((returnCode == ReturnCode_Nucleus.Error) && dsData != null && dsData.Tables.Count > 1 && dsData.Tables[1].Rows.Count > 1) // Error occured in atlease one
                     {
                         dsErrors = new DataSet();
-                        dsErrors.Merge(dsData.Tables[1]);
+                        dsErrors.Merge(dtResults);
                         sMessageHeader = "Copy Out operation failed for the following documents";
                         // Prepare error list
                         iReturnValue = oUtils.CreateErrorTable(ref dsErrors, ref sInfoMsg);
@@ -628,12 +628,12 @@ namespace Document
                         }
                         return iReturnValue;
                     }
-                    // A warning means partial success. The status of every remaining row is
-                    // listed, and the method returns without the completion handling below.
+                    // A warning means partial success. The status of every row is listed, and
+                    // the method returns without the completion handling below.
                     if (returnCode == ReturnCode_Nucleus.Warning && dsData != null && dsData.Tables.Count > 1 && dsData.Tables[1].Rows.Count > 0) // Warning - atlease one is success
                     {
                         dsErrors = new DataSet();
-                        dsErrors.Merge(dsData.Tables[1]);
+                        dsErrors.Merge(dtResults);
                         sMessageHeader = "Copy Out operation status for the following documents.";
                         // Prepare error list
                         iReturnValue = oUtils.CreateErrorTable(ref dsErrors, ref sInfoMsg);
