@@ -818,8 +818,9 @@ MessageBoxIcon.Information);
                         throw new Exception(sErr);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
