@@ -208,7 +208,11 @@ namespace Document
                             oDsPop3Mails.AcceptChanges();
                         }
                     }
+                    else
+                        throw new Exception("Login to the mail server " + m_Server + " failed.");
                 }
+                else
+                    throw new Exception("Could not connect to the mail server " + m_Server + ".");
 
                 ret = 1;
             }
