@@ -164,12 +164,12 @@ namespace Document
             }
             try
             {
-                System.UInt32 mimetype;
+                IntPtr mimetype;
                 // FindMimeFromData returns a pointer to a Unicode string allocated with
                 // CoTaskMemAlloc. It is copied into a managed string before the memory is freed,
                 // so the free must stay after PtrToStringUni.
-                FindMimeFromData(0, null, buffer, 256, null, 0, out mimetype, 0);
-                IntPtr mimeTypePtr = new IntPtr(mimetype);
+                FindMimeFromData(IntPtr.Zero, null, buffer, 256, null, 0, out mimetype, 0);
+                IntPtr mimeTypePtr = mimetype;
                 string mime = Marshal.PtrToStringUni(mimeTypePtr);
                 Marshal.FreeCoTaskMem(mimeTypePtr);
                 return mime;

@@ -386,13 +386,13 @@ namespace Document
         /// so a non-zero value means the out parameter is not to be read.
         /// </summary>
         [DllImport("urlmon.dll", EntryPoint = "FindMimeFromData", CharSet = CharSet.Auto)]
-        private static extern uint FindMimeFromData(uint pBC,
+        private static extern uint FindMimeFromData(IntPtr pBC,
             [MarshalAs(UnmanagedType.LPWStr)] string pwzUrl,
             [MarshalAs(UnmanagedType.LPArray)] byte[] pBuffer,
             uint cbSize,
             [MarshalAs(UnmanagedType.LPWStr)] string pwzMimeProposed,
             uint dwMimeFlags,
-            out uint ppwzMimeOut,
+            out IntPtr ppwzMimeOut,
             uint dwReserverd);
         #endregion
     }
