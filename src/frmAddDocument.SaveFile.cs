@@ -211,7 +211,7 @@ namespace Document
                         int.TryParse(oDS.Tables[0].Rows[0]["FILE_ID"].ToString(), out iTest);
                         sFileName = oDS.Tables[0].Rows[0]["ORIGINAL_F_NAME"].ToString();
                         sFileType = System.IO.Path.GetExtension(sFileName).ToUpper();
-                        sFileName = System.IO.Path.GetFileNameWithoutExtension(sFileName) + "_" + iFileID.ToString() + System.IO.Path.GetExtension(sFileName);
+                        sFileName = System.IO.Path.GetFileNameWithoutExtension(sFileName) + "_" + iTest.ToString() + System.IO.Path.GetExtension(sFileName);
 
                     }
                     else
