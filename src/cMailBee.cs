@@ -88,7 +88,7 @@ namespace Document
                     {
                         if (imap.InboxMessageCount > 50)
                         {
-                            coll = imap.DownloadMessageHeaders(imap.InboxMessageCount - 50, 50);
+                            coll = imap.DownloadMessageHeaders(imap.InboxMessageCount - 49, 50);
                         }
                         else
                         {
