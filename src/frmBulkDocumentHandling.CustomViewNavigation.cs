@@ -329,10 +329,8 @@ namespace Document
                     }
                 }
 
-				// When the focused view is gvDocuments itself, handling stops here, so the column
-				// handlers below run only while another view, such as gvTaskrelDocuments, has
-				// focus.
-				if(this.grdDocuments.FocusedView.Name == "gvDocuments")
+				// The column handlers below run only while gvDocuments itself is the focused view.
+				if(this.grdDocuments.FocusedView.Name != "gvDocuments")
 				{
 					return;
 				}
