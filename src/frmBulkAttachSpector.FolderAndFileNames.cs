@@ -998,13 +998,14 @@ namespace Document
             // Finds the iPosition-th occurrence of sCharacter, each search starting one past
             // iIndex, so iIndex must come in as -1 to begin at the first character. For "A-B-C"
             // with '-' at position 2, the searches give 1 and then 3. A position of 0 or less
-            // leaves iIndex unchanged.
+            // leaves iIndex unchanged; fewer occurrences than iPosition give -1.
             int iReturnValue = 1;
             try
             {
                 for (int K = 0; K < iPosition; K++)
                 {
                     iIndex = sFileName.IndexOf(sCharacter, iIndex + 1);
+                    if (iIndex == -1) break;
                 }
             }
             catch (Exception oExe)

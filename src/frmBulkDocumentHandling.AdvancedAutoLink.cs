@@ -707,7 +707,10 @@ namespace Document
             try
             {
                 for (int i = 0; i < iPosition; i++)
+                {
                     iIndex = sFileName.IndexOf(sCharacter, iIndex + 1);
+                    if (iIndex == -1) break;
+                }
             }
             catch (Exception ex)
             {

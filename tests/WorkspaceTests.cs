@@ -949,6 +949,30 @@ namespace Tests
             Assert.Equal("2", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
         }
 
+        // A rule up to the third '_' reads no number from names with a single '_', so no file is attached.
+        [Fact]
+        public void CommentFilesWithoutTheRulesThirdSeparatorAreNotMatched()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocs = CommentFilesAttached(oTools, oFrm =>
+            {
+                ((RadioButton)Field(oFrm, "rdbtnAdvancedOption")).PerformClick();
+                LinkLabel oLink = (LinkLabel)Field(oFrm, "lnklblAdvancedOption");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oLink, new object[] { new LinkLabelLinkClickedEventArgs(oLink.Links[0]) });
+                ((Button)Field(oFrm, "btnSelectFolder")).PerformClick();
+            }, oFrm =>
+            {
+                if (!(oFrm is frmAdvanceNumberingOption)) return false;
+                ((Button)Field(oFrm, "btnAADD")).PerformClick();
+                var oTo = ((DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox)Field(oFrm, "rpiTo")).Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Single(i => i.Description == "_");
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced")).SetRowCellValue(0, "NUMBER_TO", oTo.Value);
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced")).SetRowCellValue(0, "POSITION_TO", "3");
+                ((Button)Field(oFrm, "btnOKClose")).PerformClick();
+                return true;
+            }, "_c1");
+            Assert.Equal("0", Value(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE ASSOCIATION_TYPE = 1 AND LINK_OBJECT_ID IN (" + string.Join(", ", aiDocs) + ")"));
+        }
+
         [Fact]
         public void ACopyForInformationStaysOpenWhenTheSenderSendsOn()
         {
