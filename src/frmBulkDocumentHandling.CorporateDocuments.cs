@@ -132,8 +132,8 @@ namespace Document
 			return iRetVal;
 		}
 		/// <summary>
-		/// Adds the file's length into lDirectorySize, then divides the running total by 1024. An
-		/// unreadable file is logged and adds nothing.
+		/// Adds the file's length in bytes into lDirectorySize. An unreadable file is logged and
+		/// adds nothing.
 		/// </summary>
 		private void GetFileSize(string path)
 		{
@@ -141,7 +141,6 @@ namespace Document
 			{
 				FileInfo fileInfo = new FileInfo(path);
 				lDirectorySize += fileInfo.Length;
-				lDirectorySize /= 1024;
 			}
 			catch (Exception ex)
 			{
