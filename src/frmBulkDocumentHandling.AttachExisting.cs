@@ -568,7 +568,8 @@ ORDER BY WD.TASK_ID", iWbsId, rowArray[0]["CHAR_ID"].ToString(), rowArray[0]["FI
                                 {
                                     sTableName = "CUSTOM_TASK_CHAR_DETAILS";
                                     sJoinClause[iLoop - 1] = " LEFT OUTER JOIN " + sTableName + " ON WD.TASK_ID = " + sTableName + ".OBJECT_ID AND WD.TASK_REVNO = " + sTableName + ".OBJECT_REV_NO AND " + sTableName + ".OBJECT_TYPE = 1 ";
-                                    oQry.Append(sJoinClause[iLoop - 1].ToString());
+                                    // Every TABLE_ID names this one table, so it is joined once.
+                                    if (iLoop == 1) oQry.Append(sJoinClause[iLoop - 1].ToString());
                                 }
                                 oQry.Append("WHERE(WD.WBS_ID = " + iWBS_ID + ")");
                                 oQry.Append("ORDER BY WD.TASK_ID, WD.TASK_REVNO");
