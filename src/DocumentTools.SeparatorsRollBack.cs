@@ -27,10 +27,11 @@ namespace Document
             try
             {
                 // If iPosition is zero or negative, iIndex is left as passed in. When a pass finds
-                // no match, iIndex becomes -1, so the next pass searches again from the start.
+                // no match, iIndex stays -1 and the search ends.
                 for (int i = 0; i < iPosition; i++)
                 {
                     iIndex = sFileName.IndexOf(sCharacter, (iIndex + 1));
+                    if (iIndex == -1) break;
                 }
             }
             catch (Exception err)

@@ -439,6 +439,22 @@ namespace Tests
             Assert.Equal("", oDt.Rows[1]["EXPECTED_REPLY_DATE"].ToString());
         }
 
+        // A rule from the third '-' reads no value from a name with one '-' (the search does not start over).
+        [Fact]
+        public void FileNameRuleFromAMissingSeparatorReadsNoValue()
+        {
+            Tools oTools = LoggedIn();
+            DataSet oDsRules = new DataSet();
+            DataTable oDt = oDsRules.Tables.Add();
+            foreach (string sCol in new[] { "OBJECT_PROPERTIES", "POSITION_FROM", "NUMBER_FROM", "POSITION_TO", "NUMBER_TO", "NUMBER_LENGTH" })
+                oDt.Columns.Add(sCol);
+            oDt.Rows.Add("DOC_NO", 3, 4, 1, 2, 0);
+            DataSet oDsValues = new DataSet();
+            string sErr = "";
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).GetDocPropertiesFromFileName(oDsRules, ref oDsValues, "AB-12_X", ref sErr));
+            Assert.Equal(DBNull.Value, oDsValues.Tables[0].Rows[0]["VALUE"]);
+        }
+
         [Fact]
         public void RemoveFromPersonalFolderTakesOutWhatAddToPersonalFolderPutIn()
         {
