@@ -171,11 +171,13 @@ namespace Document
                                 DataSet customProp = new DataSet();
                                 DataSet prefDs = new DataSet();
                                 if (oLT.GetObjectGenokey((Shared.Enumerators.Objects)Enumerators.Objects.Preferences,ref preferenceId,ref messageInfo )==-1)
+                                {
                                     sMessage = "Failed to Insert Custom Prpperties. ERROR:" + messageInfo;
-                                // This throw is reached whenever the material table has rows, so
-                                // the catch block runs and the finally block rolls back every
-                                // part-document link inserted above.
-                                throw new Exception(messageInfo);
+                                    // A failed lookup throws, so the catch block runs and the
+                                    // finally block rolls back every part-document link inserted
+                                    // above.
+                                    throw new Exception(messageInfo);
+                                }
                             }
                         }
 
