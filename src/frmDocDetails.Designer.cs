@@ -24,7 +24,7 @@ namespace Document
         private System.Data.DataSet oDsWrenchLOVLoad;
         private System.Data.DataSet oDsLovMaster;
         private System.Data.DataSet oDsOriginMaster;
-        private System.Data.DataSet oDsMapFields;
+        private System.Data.DataSet oDsMapFields = new System.Data.DataSet();
         private System.Data.DataSet oDsUpdateFlag;
         private System.Data.DataSet oDsWorkSpaceWEIRoute;
         private System.Data.DataTable oDtSelectedLOVs = new System.Data.DataTable();
