@@ -293,6 +293,7 @@ namespace Document
                         dRow["DOC_NO"] = oDsUpdateDetails.Tables[0].Rows[0]["DOC_NO"];
                     else
                         dRow["DOC_NO"] = string.Empty;
+                sOriginalDocNo = dRow["DOC_NO"].ToString();
 
                 DataRow[] drTemp;
 
@@ -1201,8 +1202,8 @@ namespace Document
 
                 NumberGenerator.NumberGen nGen = new NumberGenerator.NumberGen(ref oTools);
 
-                // sOriginalDocNo is never assigned here and stays empty. This branch runs only
-                // when sTempDocNo is blank.
+                // sOriginalDocNo is the number being saved. This branch runs when it is the
+                // number generated last, or when both are blank.
                 if (sTempDocNo.Trim().Equals(sOriginalDocNo))
                 {
                     #region Get Identify if old auto numbering is not initialized then we shuld considered as New Autonumbering

@@ -300,6 +300,35 @@ namespace Tests
             Assert.Contains(lstShown, s => s.Contains("mandatory"));
         }
 
+        // With numbers generated from SYS_CONFIG's template, the number made for the document number and applied is recorded as the document's.
+        [Fact]
+        public void AGeneratedDocumentNumberAppliedFromTheScreenIsRecordedAsTheDocuments()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            TestDb.Execute("UPDATE CONFIG_DOC SET DOC_NUM_AUTOGEN = 1");
+            TestDb.Execute("UPDATE SYS_CONFIG SET CORR_NUM_TEMPLATE = 1");
+            object[] aoArgs = { "" };
+            try
+            {
+                OnScreen(oTools, iDocId, oFrm =>
+                {
+                    // what the document number's button runs
+                    typeof(frmDocDetails).GetMethod("DisplayDocumentNumber", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, aoArgs);
+                    ((Button)oFrm.Controls.Find("btnApply", true)[0]).PerformClick();
+                });
+            }
+            finally
+            {
+                TestDb.Execute("UPDATE CONFIG_DOC SET DOC_NUM_AUTOGEN = 0");
+                TestDb.Execute("UPDATE SYS_CONFIG SET CORR_NUM_TEMPLATE = NULL");
+            }
+            Assert.Equal("", aoArgs[0]);
+            string sDocNo = Query(oTools, "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0].ToString();
+            Assert.StartsWith("DOC-", sDocNo);
+            Assert.Equal(iDocId.ToString(), Query(oTools, "SELECT OBJECT_ID FROM NGEN_NUMBER_DETAILS WHERE GEN_NO = '" + sDocNo + "'").Rows[0][0].ToString());
+        }
+
         // A receipt date (a document property of DATA_TYPE 2) gets the date editor and is read back as the screen shows dates.
         [Fact]
         public void AReceiptDateTypedAsTheScreenShowsDatesIsStoredAsThatDate()
