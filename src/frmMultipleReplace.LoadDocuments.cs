@@ -235,7 +235,6 @@ namespace Document
                 // oDS and oDstask now refer to the same DataSet, so the columns added below are
                 // also added to oDstask.
                 oDS = oDstask;
-                functionReturnValue = 1;
                 oDS.AcceptChanges();
                 if (oDS.Tables[0].Columns.Contains("REPLACE_FILE_NAME") == false)
                     oDS.Tables[0].Columns.Add("REPLACE_FILE_NAME", typeof(System.String));
@@ -290,6 +289,7 @@ namespace Document
                 iRetval = GetNextRevisionNo(ref rsErr);
                 if (iRetval != 1) throw (new Exception(rsErr));
                 grdReplaceRelDocuments.DataSource = oDS.Tables[0].DefaultView;
+                functionReturnValue = 1;
             }
             catch (Exception ex)
             {

@@ -686,19 +686,23 @@ namespace Tests
             Assert.Equal(new[] { iTask }, lstListed.ToArray());
         }
 
+        // The replace dialog opened on a document as frmExternalLinkList opens it, with the rows it hands over.
+        private static frmMultipleReplace ReplaceDialog(Tools oTools, int iDocId)
+        {
+            DataSet oDsDocs = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID, INT_REV_NO, DOC_NO, REV_NO_VALUE, VERSION_NO, DOC_DESCRIPTION, ORIGINAL_F_NAME, FILE_TYPE, ORDER_ID, RELEASED_BY, RELEASED_ON, LAST_EDITED_BY, LAST_EDITED_ON, FI.FILE_ID, SOURCE_LOCATION, REV_SERIES_ID, GENO_KEY, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_NO_STATUS, USER_REV_SERIES_ID, REV_NO_INDEX, DOC_STATUS, DOC_TYPE, FILE_COMPOSITION FROM DOC_INFO INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DOC_INFO.FILE_ID WHERE IDOC_ID IN (" + iDocId + ")" }, ref oDsDocs, ref sErr));
+            List<int> lstDocs = new List<int> { iDocId };
+            return new frmMultipleReplace(ref oTools, ref lstDocs, ref oDsDocs) { ObjectType = Enumerators.BulkReplace.FromAddDocuments };
+        }
+
         [Fact]
         public void ReplacedFileBecomesTheDocumentsNewVersion()
         {
             Tools oTools = LoggedIn();
             int iDocId = AddDocument(oTools, "layout.txt", "first issue");
-            DataSet oDsDocs = null;
-            string sErr = "";
-            // the rows frmExternalLinkList hands to the replace dialog
-            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT IDOC_ID, INT_REV_NO, DOC_NO, REV_NO_VALUE, VERSION_NO, DOC_DESCRIPTION, ORIGINAL_F_NAME, FILE_TYPE, ORDER_ID, RELEASED_BY, RELEASED_ON, LAST_EDITED_BY, LAST_EDITED_ON, FI.FILE_ID, SOURCE_LOCATION, REV_SERIES_ID, GENO_KEY, USER_REV_NO_VALUE, USER_REV_NO_INDEX, USER_REV_NO_STATUS, USER_REV_SERIES_ID, REV_NO_INDEX, DOC_STATUS, DOC_TYPE, FILE_COMPOSITION FROM DOC_INFO INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DOC_INFO.FILE_ID WHERE IDOC_ID IN (" + iDocId + ")" }, ref oDsDocs, ref sErr));
-            List<int> lstDocs = new List<int> { iDocId };
             string sNewFile = TempFile("layout.txt", "second issue");
-            frmMultipleReplace oReplace = new frmMultipleReplace(ref oTools, ref lstDocs, ref oDsDocs);
-            oReplace.ObjectType = Enumerators.BulkReplace.FromAddDocuments;
+            frmMultipleReplace oReplace = ReplaceDialog(oTools, iDocId);
             When("frmMultipleReplace", oFrm =>
             {
                 DataRow oDr = ((DataSet)Member(oFrm, "oDS")).Tables[0].Rows[0];
@@ -718,6 +722,25 @@ namespace Tests
             Assert.Equal("2", DocState(oTools, iDocId)["VERSION_NO"].ToString());
             Assert.Equal("second issue", VaultText(oTools, iDocId));
             Assert.Equal("Site revision", Query(oTools, "SELECT CIN_COMMENT FROM FILE_INDEX WHERE FILE_ID = " + DocState(oTools, iDocId)["FILE_ID"]).Rows[0][0].ToString());
+        }
+
+        // A document whose next revision can't be worked out (it has no status) is not listed as loaded: the dialog says why.
+        [Fact]
+        public void ReplaceSaysWhyTheDocumentsCouldNotBeLoaded()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "layout.txt", "first issue");
+            TestDb.Execute("UPDATE DOC_INFO SET DOC_STATUS = NULL WHERE IDOC_ID = @i", "i", iDocId);
+            frmMultipleReplace oReplace = ReplaceDialog(oTools, iDocId);
+            int[] aiShown = new int[1];
+            // closed once the message its load shows is answered
+            Action<Form> aClose = null;
+            aClose = oFrm => { if (Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("MessageBox") && f.Visible)) When("frmMultipleReplace", aClose); else oFrm.Close(); };
+            When("frmMultipleReplace", aClose);
+            System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+            oReplace.ShowDialog();
+            oAnswer.Stop();
+            Assert.Equal(1, aiShown[0]);
         }
 
         // The box that says reference documents were added shows its whole message, OK and the don't-show-again box.
