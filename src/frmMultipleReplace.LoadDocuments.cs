@@ -508,7 +508,6 @@ namespace Document
             try
             {
                 oDS = oDstask;
-                functionReturnValue = 1;
                 oDS.AcceptChanges();
                 // The bulk update data uses different column names, so the shared grid columns are
                 // rebound before the data source is set.
@@ -565,6 +564,7 @@ namespace Document
                 }
                 
                 grdReplaceRelDocuments.DataSource = oDS.Tables[0].DefaultView;
+                functionReturnValue = 1;
             }
             catch (Exception ex)
             {

@@ -362,9 +362,6 @@ public partial class frmMultipleReplace : Form {
             // oDS becomes the same DataSet instance as oDstask, not a copy, so every change below
             // is also seen through oDstask.
             oDS = oDstask;
-            // iRetVal is set to 1 here and never changed. A failure later on is reported only
-            // through rsErr, so callers must check rsErr as well.
-            iRetVal = 1;
             oDS.AcceptChanges();
 
             // Each working column is added only if missing, so reloading the same DataSet does not
@@ -444,6 +441,7 @@ public partial class frmMultipleReplace : Form {
             }
 
             grdReplaceRelDocuments.DataSource = oDS.Tables[0].DefaultView;
+            iRetVal = 1;
         }
         catch (Exception ex)
         {
