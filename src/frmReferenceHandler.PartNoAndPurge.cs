@@ -786,6 +786,9 @@ namespace Document
 
                 }
             }
+            // Inventor, when the Inventor branch started it, is closed with its document.
+            oCADInterface.CloseDocument();
+            oCADInterface.QuitCADApplication();
 
             Cursor.Current = Cursors.Default;
             return functionReturnValue;

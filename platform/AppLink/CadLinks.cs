@@ -362,7 +362,7 @@ namespace AppLink
         }
     }
 
-    // Inventor as the reference handler uses it: open a drawing or assembly, purge, audit and save it read-only.
+    // Inventor as the reference handler uses it: open a drawing or assembly, purge, audit and save it read-only, close it and quit.
     public class InventorAppLinkInterface
     {
         private Inventor.InventorApplication oApp;
@@ -393,6 +393,20 @@ namespace AppLink
             if (File.Exists(sPath)) File.SetAttributes(sPath, FileAttributes.Normal);
             oDoc.SaveAs(sPath);
             File.SetAttributes(sPath, FileAttributes.ReadOnly);
+            return 1;
+        }
+
+        public int CloseDocument()
+        {
+            try { oApp.ActiveDocument.Close(false); return 1; }
+            catch { return -1; }
+        }
+
+        public int QuitCADApplication()
+        {
+            if (oApp == null) return -1;
+            oApp.Quit();
+            oApp = null;
             return 1;
         }
     }
