@@ -398,8 +398,10 @@ namespace AppLink
 
         public int CloseDocument()
         {
-            try { oApp.ActiveDocument.Close(false); return 1; }
-            catch { return -1; }
+            Inventor.InventorDocument oDoc = oApp?.ActiveDocument;
+            if (oDoc == null) return -1;
+            oDoc.Close(false);
+            return 1;
         }
 
         public int QuitCADApplication()
