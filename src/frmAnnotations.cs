@@ -1140,22 +1140,18 @@ String sHelpText="Prerequisites for reading annotations\r\n\r\nYou need to have 
                 { bChk = true; }
                 else
                 { bChk = false; }//Reference document not found in objects
-                // The VIEWDOCUMENT check runs only when the join above finds the revision that the
-                // association points to. With no matching row, the file is opened without this
-                // check.
-                if (bChk)
+                // The VIEWDOCUMENT check runs whether or not the join above finds the revision that
+                // the association points to.
+                if (oCsecurity == null) oCsecurity = new WSecurity.CSecurity(ref oTools);
+                bSecurity = false;
+                bSecurity = oCsecurity.SM_CheckSecurity(
+                    (Shared.NucleusEnumerators.Nucleus_Objects)Shared.NucleusEnumerators.Nucleus_Objects.DOCUMENT, iDocumentID, oTools.LoginName,
+                    WSecurity.CSecurity.SecurityAccess.VIEWDOCUMENT, ref sErrorMsg);
+                if (bSecurity == false)
                 {
-                    if (oCsecurity == null) oCsecurity = new WSecurity.CSecurity(ref oTools);
-                    bSecurity = false;
-                    bSecurity = oCsecurity.SM_CheckSecurity(
-                        (Shared.NucleusEnumerators.Nucleus_Objects)Shared.NucleusEnumerators.Nucleus_Objects.DOCUMENT, iDocumentID, oTools.LoginName,
-                        WSecurity.CSecurity.SecurityAccess.VIEWDOCUMENT, ref sErrorMsg);
-                    if (bSecurity == false)
-                    {
-                        if (string.IsNullOrEmpty(sErrorMsg))
-                            sErrorMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_4720"), 703016, true);
-                        System.Windows.Forms.MessageBox.Show(sErrorMsg, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation); return;
-                    }
+                    if (string.IsNullOrEmpty(sErrorMsg))
+                        sErrorMsg = oTools.GetMessage(WMsg.MsgManager.GetMessage("M_4720"), 703016, true);
+                    System.Windows.Forms.MessageBox.Show(sErrorMsg, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation); return;
                 }
                 #endregion                
 

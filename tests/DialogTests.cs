@@ -759,5 +759,34 @@ namespace Tests
                 oBox.Close();
             }
         }
+
+        // An annotation file of a revision no longer in the revision table: View refuses it to a user without the right to view the document.
+        [Fact]
+        public void AnnotationOfARemovedRevisionIsNotOpenedForAUserWhoMayNotViewTheDocument()
+        {
+            Tools oTools = LoggedIn();
+            int iDocId = AddDocument(oTools, "layout.txt", "first issue");
+            string sName = "markup-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".pdf", sErr = "";
+            DataSet oDs = null;
+            Utilities.DocumentTools oUtil = new Utilities.DocumentTools(ref oTools);
+            Assert.Equal(1, oUtil.Get_Associated(ref oDs, ref sErr));
+            oDs.Tables[0].Rows.Add(null, null, iDocId, 9, 1, (int)NucleusEnumerators.Nucleus_Objects.DOCUMENT, (int)NucleusEnumerators.AssociationType.ANNOTATION_FILE, sName, null, TempFile(sName, "%PDF-1.4\n%%EOF\n"));
+            Assert.Equal(1, oUtil.Add_Associated(null, ref oDs, ref sErr));
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_DLG_NOVIEW', 'No viewer', 0) ON CONFLICT DO NOTHING");
+            Tools oUser = TestDb.NewTools();
+            oUser.VaultPath = oTools.VaultPath;
+            Assert.Equal(1, Shell.Login.LogIn(ref oUser, "T_DLG_NOVIEW", ref sErr));
+            int[] aiShown = new int[1];
+            using (frmAnnotations oAnn = new frmAnnotations(iDocId, 9, 0, ref oUser))
+            {
+                oAnn.Show();
+                ((DevExpress.XtraTreeList.TreeList)oAnn.Controls.Find("xtlListOfFiles", true)[0]).Nodes[0].Selected = true;
+                System.Windows.Forms.Timer oAnswer = AnswerMessages(DialogResult.OK, aiShown);
+                typeof(frmAnnotations).GetMethod("btnView_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oAnn, new object[] { oAnn, null });
+                oAnswer.Stop();
+            }
+            Assert.Equal(1, aiShown[0]);
+            Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), oUser.ApplicationName ?? "Document", "View", sName)), "the annotation file was opened");
+        }
     }
 }
