@@ -199,16 +199,18 @@ namespace Document
                                 else
                                 {
                                     // When the document has no document workflow, the task
-                                    // workflow is checked instead. Here the logic is reversed:
-                                    // access right 26 is checked only when the user is in the
-                                    // active stage.
+                                    // workflow is checked instead, in the same way: access right
+                                    // 26 is checked when the user is not in the active stage. The
+                                    // flag is reset for each row, as a document without a task
+                                    // workflow leaves it as it was.
+                                    bCurrUsrAndInActStage = false;
                                     iCanReassign = oDc.CheckCurrUserInTaskWorkFlow(iDocumentID, ref iWFRoutingID, ref bCUIORWFDOC, ref bCurrUsrAndInActStage, ref sErrMsg);
                                     if (iCanReassign <= 0)
                                     {
                                         System.Windows.Forms.MessageBox.Show(sErrMsg, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                                         return;
                                     }
-                                    if (bCurrUsrAndInActStage)
+                                    if (!bCurrUsrAndInActStage)
                                     {
                                         bSecurity = false;
                                         bSecurity = oCsecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.ACTUAL_DOCUMENT, iDocumentID, oTools.LoginName, (WSecurity.CSecurity.SecurityAccess)26, ref sErrMsg);
@@ -376,7 +378,7 @@ namespace Document
                                     System.Windows.Forms.MessageBox.Show(sErrMsg, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                                     return;
                                 }
-                                if (bCurrUsrAndInActStage)
+                                if (!bCurrUsrAndInActStage)
                                 {
                                     bSecurity = false;
                                     bSecurity = oCsecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.ACTUAL_DOCUMENT, iDocumentID, oTools.LoginName, (WSecurity.CSecurity.SecurityAccess)26, ref sErrMsg);

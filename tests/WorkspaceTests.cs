@@ -17,12 +17,12 @@ namespace Tests
     // its Documents menu opens my documents.
     public class WorkspaceTests
     {
-        private static Tools LoggedIn()
+        private static Tools LoggedIn(string sLogin = "ADMIN")
         {
             Tools oTools = TestDb.NewTools();
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "workspace-vault-" + Guid.NewGuid().ToString("N"));
             string sErr = "";
-            Assert.Equal(1, Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            Assert.Equal(1, Login.LogIn(ref oTools, sLogin, ref sErr));
             oTools.LoadSession(ref sErr);
             oTools.LoadFilesIcons(null);
             Hooks.Set(ref oTools);
@@ -677,6 +677,59 @@ namespace Tests
                 return true;
             });
             Assert.Equal(sCode, Value(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId));
+        }
+
+        // An external document whose own workflow is closed, on a task whose workflow runs without the user: a user without the
+        // approval right (26) is refused before the approval dialog opens, and the code stays.
+        [Fact]
+        public void ApprovalCodeIsRefusedToAUserOutsideTheTaskWorkflowWithoutTheRight()
+        {
+            int iDocId = AddDocument(LoggedIn(), NewNo());
+            string sCode = "WS" + iDocId;
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_APPROVER', 'Checker', 0) ON CONFLICT DO NOTHING");
+            TestDb.Execute("DELETE FROM SEC_OBJECT_RIGHTS WHERE LOGIN_NAME = 'T_APPROVER'");
+            TestDb.Execute("INSERT INTO SEC_OBJECT_RIGHTS (LOGIN_NAME, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES ('T_APPROVER', -1, -1, @r)", "r", ~26L);
+            RouteTo(iDocId, "T_APPROVER");
+            TestDb.Execute("UPDATE WF_RUN SET STATUS = 1 WHERE RUN_ID = @r; UPDATE WF_RUN_STAGE_STATUS SET IS_EXTERNAL = 1 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            TestDb.Execute("INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@t, @d, 0, 0); INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, STATUS) VALUES (@t, @t, 'TSK', 1, 0)",
+                "t", 700000 + iDocId, "d", iDocId);
+            TestDb.Execute("INSERT INTO APPROV_STAT_MSTR (APP_STAT_CODE, DESCRIPTION) VALUES (@c, 'Approved')", "c", sCode);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC_APPR_MAP (GENO_KEY, APP_STAT_CODE) SELECT GENO_KEY, @c FROM DOC_INFO WHERE IDOC_ID = @d", "c", sCode, "d", iDocId);
+            TestDb.Execute("INSERT INTO TRANSMITTAL_MST (TRANS_ID, TRANS_CATEGORY, TRANS_STATUS) VALUES (@t, 1, 1)", "t", 800000 + iDocId);
+            TestDb.Execute("INSERT INTO TRANS_DOC_DET (TRANS_ID, IDOC_ID) VALUES (@t, @d)", "t", 800000 + iDocId, "d", iDocId);
+            Tools oTools = LoggedIn("T_APPROVER");
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "cmnuApproveStatusCodeDoc", lstShown, oFrm =>
+            {
+                if (!(oFrm is WorkspaceCustomer.frmCustomerWS)) return false;
+                oFrm.Controls.OfType<ComboBox>().Single().SelectedValue = sCode;
+                oFrm.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "OK").PerformClick();
+                return true;
+            });
+            Assert.Equal("", Value(oTools, "SELECT COALESCE(APP_STAT_CODE, '') FROM DOC_INFO WHERE IDOC_ID = " + iDocId));
+            Assert.Contains("permission", string.Join(" ", lstShown));
+        }
+
+        // Two external documents: the user holds the first in its workflow's active stage; the second's workflow is closed and
+        // it has no task. The second still needs the approval right (26), which the user lacks.
+        [Fact]
+        public void ApprovalCodeOfTwoDocumentsIsRefusedForTheOneOutsideTheUsersActiveStage()
+        {
+            Tools oAdmin = LoggedIn();
+            string sNo = NewNo();
+            int[] aiDocs = { AddDocument(oAdmin, sNo + "-A"), AddDocument(oAdmin, sNo + "-B") };
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_APPROVER', 'Checker', 0) ON CONFLICT DO NOTHING");
+            TestDb.Execute("DELETE FROM SEC_OBJECT_RIGHTS WHERE LOGIN_NAME = 'T_APPROVER'");
+            TestDb.Execute("INSERT INTO SEC_OBJECT_RIGHTS (LOGIN_NAME, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES ('T_APPROVER', -1, -1, @r)", "r", ~26L);
+            foreach (int iDocId in aiDocs)
+            {
+                RouteTo(iDocId, "T_APPROVER");
+                TestDb.Execute("UPDATE WF_RUN_STAGE_STATUS SET IS_EXTERNAL = 1 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            }
+            TestDb.Execute("UPDATE WF_RUN SET STATUS = 1 WHERE RUN_ID = @r", "r", aiDocs[1] + 9000);
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(LoggedIn("T_APPROVER"), aiDocs, "cmnuApproveStatusCodeDoc", lstShown);
+            Assert.Contains("permission", string.Join(" ", lstShown));
         }
 
         // The internal response given to two documents at once: the date is the expected receipt date, the external transmittal's receipt date stays.
