@@ -501,14 +501,17 @@ namespace Document
 
                                 lblMessage.Visible = true;
                                 lblMessage.Dock = DockStyle.Fill;
+                                lblMessage.Text = "No Preview Available.";
 
                             }
                         }//if select row ==1
                         else if (selectedrows.Length > 1)
                         {
                             // With more than one row selected, no preview is loaded and a message
-                            // is shown in its place.
+                            // is shown in its place. The remembered routing id is cleared, so the
+                            // next single selection loads its preview again.
                             pnlWF.Controls.Clear();
+                            iRoutingID = 0;
 
                             pnlWF.Controls.Add(lblMessage);
 
@@ -553,8 +556,9 @@ namespace Document
                         lblMessage.Text = "No Preview Available.";
                     }
                 }
-                // iRoutingID changes only when a positive routing id was read. This value drives
-                // the skip-if-unchanged check above.
+                // iRoutingID takes the routing id read only when it is positive; the multiple and
+                // empty selections above clear it. This value drives the skip-if-unchanged check
+                // above.
                 if (iRtId > 0) iRoutingID = iRtId;
 
 

@@ -1074,6 +1074,36 @@ namespace Tests
             Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
         }
 
+        // Preview on for one row, a second row added (the pane says several are selected), preview off, the first row alone
+        // picked again and preview on: the pane previews that row; a row whose workflow is closed then has no preview.
+        [Fact]
+        public void PreviewTurnedOnAgainShowsTheOneRowLeftOfTwoSelected()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocIds = Routed(oTools, NewNo(), NewNo(), NewNo());
+            TestDb.Execute("UPDATE WF_RUN SET STATUS = 1 WHERE RUN_ID = @r", "r", aiDocIds[2] + 9000);
+            string sShown = "";
+            ClickOnDocumentRows(oTools, new[] { aiDocIds[0] }, "tsmPreviewOnOff", null, null, () =>
+            {
+                frmDocumentWorkspace oWorkspace = Application.OpenForms.OfType<frmDocumentWorkspace>().First();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oWorkspace, "gridView1");
+                int iFirst = oView.FocusedRowHandle;
+                Func<int, int> fnRow = i => Enumerable.Range(0, oView.DataRowCount).First(h => oView.GetDataRow(h)["IDOC_ID"].ToString() == aiDocIds[i].ToString());
+                Func<string> fnPane = () => string.Join(",", ((Control)Field(oWorkspace, "pnlWF")).Controls.Cast<Control>().Select(c => c is Form ? "preview" : c.Text));
+                oView.SelectRow(fnRow(1));
+                ToolStripItem oPreview = (ToolStripItem)Field(oWorkspace, "tsmPreviewOnOff");
+                oPreview.PerformClick();
+                oView.FocusedRowHandle = iFirst;
+                oPreview.PerformClick();
+                sShown = fnPane();
+                oView.SelectRow(fnRow(1));
+                oView.FocusedRowHandle = fnRow(2);
+                sShown += " " + fnPane();
+                return true;
+            });
+            Assert.Equal("preview No Preview Available.", sShown);
+        }
+
         // Hold from the left menu offers Resume there at once; after Refresh the row is still listed and selected and offers Resume,
         // and its Send is refused; Resume from the left menu offers Hold again at once and Send routes the document on.
         [Fact]
