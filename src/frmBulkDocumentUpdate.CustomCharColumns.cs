@@ -691,9 +691,9 @@ namespace Document
                                 INNER JOIN CUSTOM_CLASS_MSTR CCLM ON CCLM.CLASS_ID = CCCM.CLASS_ID
                                 INNER JOIN CUSTOM_OBJ_TYPE_CLASS_LINK COCL ON CCCM.CLASS_ID = COCL.CLASS_ID
                                 LEFT JOIN CUSTOM_CHAR_SEC_USER CSU ON CCM.CHAR_ID = CSU.CHAR_ID AND 
-                                COCL.O_C_LINK_ID = CSU.O_C_LINK_ID AND CSU.LOGIN_NAME = 'ADMIN'
+                                COCL.O_C_LINK_ID = CSU.O_C_LINK_ID AND CSU.LOGIN_NAME = N'" + oTools.CompileSQL(oTools.LoginName) + @"'
                                 LEFT JOIN (SELECT CSG1.CHAR_ID, CSG1.O_C_LINK_ID, SUM(CSG1.CAN_ADD) CAN_ADD, SUM(CSG1.CAN_MODIFY) CAN_MODIFY, SUM(CSG1.CAN_VIEW) CAN_VIEW FROM CUSTOM_CHAR_SEC_USER_GRP CSG1 	
-                                LEFT JOIN USERS_IN_GROUP UIG ON UIG.GROUP_CODE = CSG1.USER_GROUP_ID AND UIG.LOGIN_NAME = 'ADMIN' GROUP BY CSG1.CHAR_ID, CSG1.O_C_LINK_ID) CSG 
+                                INNER JOIN USERS_IN_GROUP UIG ON UIG.GROUP_CODE = CSG1.USER_GROUP_ID AND UIG.LOGIN_NAME = N'" + oTools.CompileSQL(oTools.LoginName) + @"' GROUP BY CSG1.CHAR_ID, CSG1.O_C_LINK_ID) CSG 
                                 ON CSG.CHAR_ID = CCM.CHAR_ID AND CSG.O_C_LINK_ID = COCL.O_C_LINK_ID
                                 WHERE COCL.OBJ_TYPE = 0 
 										AND COCL.OBJ_TYPE_ID in (" + rsObjTypes + ")";
