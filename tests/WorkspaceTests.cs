@@ -17,12 +17,12 @@ namespace Tests
     // its Documents menu opens my documents.
     public class WorkspaceTests
     {
-        private static Tools LoggedIn()
+        private static Tools LoggedIn(string sLogin = "ADMIN")
         {
             Tools oTools = TestDb.NewTools();
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "workspace-vault-" + Guid.NewGuid().ToString("N"));
             string sErr = "";
-            Assert.Equal(1, Login.LogIn(ref oTools, "ADMIN", ref sErr));
+            Assert.Equal(1, Login.LogIn(ref oTools, sLogin, ref sErr));
             oTools.LoadSession(ref sErr);
             oTools.LoadFilesIcons(null);
             Hooks.Set(ref oTools);
@@ -679,6 +679,59 @@ namespace Tests
             Assert.Equal(sCode, Value(oTools, "SELECT APP_STAT_CODE FROM DOC_INFO WHERE IDOC_ID = " + iDocId));
         }
 
+        // An external document whose own workflow is closed, on a task whose workflow runs without the user: a user without the
+        // approval right (26) is refused before the approval dialog opens, and the code stays.
+        [Fact]
+        public void ApprovalCodeIsRefusedToAUserOutsideTheTaskWorkflowWithoutTheRight()
+        {
+            int iDocId = AddDocument(LoggedIn(), NewNo());
+            string sCode = "WS" + iDocId;
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_APPROVER', 'Checker', 0) ON CONFLICT DO NOTHING");
+            TestDb.Execute("DELETE FROM SEC_OBJECT_RIGHTS WHERE LOGIN_NAME = 'T_APPROVER'");
+            TestDb.Execute("INSERT INTO SEC_OBJECT_RIGHTS (LOGIN_NAME, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES ('T_APPROVER', -1, -1, @r)", "r", ~26L);
+            RouteTo(iDocId, "T_APPROVER");
+            TestDb.Execute("UPDATE WF_RUN SET STATUS = 1 WHERE RUN_ID = @r; UPDATE WF_RUN_STAGE_STATUS SET IS_EXTERNAL = 1 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            TestDb.Execute("INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@t, @d, 0, 0); INSERT INTO WF_RUN (RUN_ID, OBJECT_ID, OBJECT_TYPE, WF_TEAM_ID, STATUS) VALUES (@t, @t, 'TSK', 1, 0)",
+                "t", 700000 + iDocId, "d", iDocId);
+            TestDb.Execute("INSERT INTO APPROV_STAT_MSTR (APP_STAT_CODE, DESCRIPTION) VALUES (@c, 'Approved')", "c", sCode);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC_APPR_MAP (GENO_KEY, APP_STAT_CODE) SELECT GENO_KEY, @c FROM DOC_INFO WHERE IDOC_ID = @d", "c", sCode, "d", iDocId);
+            TestDb.Execute("INSERT INTO TRANSMITTAL_MST (TRANS_ID, TRANS_CATEGORY, TRANS_STATUS) VALUES (@t, 1, 1)", "t", 800000 + iDocId);
+            TestDb.Execute("INSERT INTO TRANS_DOC_DET (TRANS_ID, IDOC_ID) VALUES (@t, @d)", "t", 800000 + iDocId, "d", iDocId);
+            Tools oTools = LoggedIn("T_APPROVER");
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(oTools, new[] { iDocId }, "cmnuApproveStatusCodeDoc", lstShown, oFrm =>
+            {
+                if (!(oFrm is WorkspaceCustomer.frmCustomerWS)) return false;
+                oFrm.Controls.OfType<ComboBox>().Single().SelectedValue = sCode;
+                oFrm.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "OK").PerformClick();
+                return true;
+            });
+            Assert.Equal("", Value(oTools, "SELECT COALESCE(APP_STAT_CODE, '') FROM DOC_INFO WHERE IDOC_ID = " + iDocId));
+            Assert.Contains("permission", string.Join(" ", lstShown));
+        }
+
+        // Two external documents: the user holds the first in its workflow's active stage; the second's workflow is closed and
+        // it has no task. The second still needs the approval right (26), which the user lacks.
+        [Fact]
+        public void ApprovalCodeOfTwoDocumentsIsRefusedForTheOneOutsideTheUsersActiveStage()
+        {
+            Tools oAdmin = LoggedIn();
+            string sNo = NewNo();
+            int[] aiDocs = { AddDocument(oAdmin, sNo + "-A"), AddDocument(oAdmin, sNo + "-B") };
+            TestDb.Execute("INSERT INTO USER_MSTR (LOGIN_NAME, USER_NAME, USERDISABLED) VALUES ('T_APPROVER', 'Checker', 0) ON CONFLICT DO NOTHING");
+            TestDb.Execute("DELETE FROM SEC_OBJECT_RIGHTS WHERE LOGIN_NAME = 'T_APPROVER'");
+            TestDb.Execute("INSERT INTO SEC_OBJECT_RIGHTS (LOGIN_NAME, OBJECT_TYPE, OBJECT_ID, RIGHTS) VALUES ('T_APPROVER', -1, -1, @r)", "r", ~26L);
+            foreach (int iDocId in aiDocs)
+            {
+                RouteTo(iDocId, "T_APPROVER");
+                TestDb.Execute("UPDATE WF_RUN_STAGE_STATUS SET IS_EXTERNAL = 1 WHERE RUN_ID = @r", "r", iDocId + 9000);
+            }
+            TestDb.Execute("UPDATE WF_RUN SET STATUS = 1 WHERE RUN_ID = @r", "r", aiDocs[1] + 9000);
+            List<string> lstShown = new List<string>();
+            ClickOnDocumentRows(LoggedIn("T_APPROVER"), aiDocs, "cmnuApproveStatusCodeDoc", lstShown);
+            Assert.Contains("permission", string.Join(" ", lstShown));
+        }
+
         // The internal response given to two documents at once: the date is the expected receipt date, the external transmittal's receipt date stays.
         [Fact]
         public void InternalResponseOfTwoDocumentsSetsTheirExpectedReceiptDate()
@@ -1019,6 +1072,36 @@ namespace Tests
                 return true;
             });
             Assert.Equal("1", Value(oTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE RUN_ID = " + (iDocId + 9000) + " AND STATUS = 0 AND SENT_TO_STAGE_ID = 2"));
+        }
+
+        // Preview on for one row, a second row added (the pane says several are selected), preview off, the first row alone
+        // picked again and preview on: the pane previews that row; a row whose workflow is closed then has no preview.
+        [Fact]
+        public void PreviewTurnedOnAgainShowsTheOneRowLeftOfTwoSelected()
+        {
+            Tools oTools = LoggedIn();
+            int[] aiDocIds = Routed(oTools, NewNo(), NewNo(), NewNo());
+            TestDb.Execute("UPDATE WF_RUN SET STATUS = 1 WHERE RUN_ID = @r", "r", aiDocIds[2] + 9000);
+            string sShown = "";
+            ClickOnDocumentRows(oTools, new[] { aiDocIds[0] }, "tsmPreviewOnOff", null, null, () =>
+            {
+                frmDocumentWorkspace oWorkspace = Application.OpenForms.OfType<frmDocumentWorkspace>().First();
+                var oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oWorkspace, "gridView1");
+                int iFirst = oView.FocusedRowHandle;
+                Func<int, int> fnRow = i => Enumerable.Range(0, oView.DataRowCount).First(h => oView.GetDataRow(h)["IDOC_ID"].ToString() == aiDocIds[i].ToString());
+                Func<string> fnPane = () => string.Join(",", ((Control)Field(oWorkspace, "pnlWF")).Controls.Cast<Control>().Select(c => c is Form ? "preview" : c.Text));
+                oView.SelectRow(fnRow(1));
+                ToolStripItem oPreview = (ToolStripItem)Field(oWorkspace, "tsmPreviewOnOff");
+                oPreview.PerformClick();
+                oView.FocusedRowHandle = iFirst;
+                oPreview.PerformClick();
+                sShown = fnPane();
+                oView.SelectRow(fnRow(1));
+                oView.FocusedRowHandle = fnRow(2);
+                sShown += " " + fnPane();
+                return true;
+            });
+            Assert.Equal("preview No Preview Available.", sShown);
         }
 
         // Hold from the left menu offers Resume there at once; after Refresh the row is still listed and selected and offers Resume,
