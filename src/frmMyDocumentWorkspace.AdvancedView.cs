@@ -274,8 +274,8 @@ namespace Document
                         {
                             sCustomFields = sCustomFields.Substring(0, sCustomFields.Length - 1);
                         }
-                        // One join clause is added for each TABLE_ID from 1 up to the highest
-                        // found. If the highest is 3, three clauses are appended.
+                        // Every TABLE_ID names the one table CUSTOM_DOC_CHAR_DETAILS, so it is
+                        // joined once, however high the TABLE_ID.
                         int iMax = Convert.ToInt32(dsCustomChars.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
                         for (int i = 1; i <= iMax; i++)
                         {
@@ -284,7 +284,7 @@ namespace Document
                                                    "=DOC_INFO.IDOC_ID " +
                                                    "  AND CUSTOM_DOC_CHAR_DETAILS.OBJECT_TYPE =0 " +
                                                    "AND CUSTOM_DOC_CHAR_DETAILS.OBJECT_REV_NO=DOC_INFO.INT_REV_NO";
-                            else
+                            else if (i == 1)
                                 sCustomJoinQuery = sCustomJoinQuery +
                                     "  LEFT JOIN CUSTOM_DOC_CHAR_DETAILS ON CUSTOM_DOC_CHAR_DETAILS.OBJECT_ID" +
                                                    "=DOC_INFO.IDOC_ID " +
