@@ -540,7 +540,7 @@ namespace Document
                                 else
                                 {
                                     dNuRow["FIELD_NAME"] = sFieldDes;
-                                  dNuRow["FIELD_VALUE"] = Convert.ToDateTime(drOdrName["VALUE"].ToString()).ToString("yyyy/MMM/dd HH:mm:tt",CultureInfo.CreateSpecificCulture("en-US"));
+                                  dNuRow["FIELD_VALUE"] = Convert.ToDateTime(drOdrName["VALUE"].ToString()).ToString("yyyy/MMM/dd HH:mm:ss",CultureInfo.CreateSpecificCulture("en-US"));
                                 }
                             }
 

@@ -130,6 +130,38 @@ namespace Tests
             Assert.Equal(sDocNo, oDt.Rows.Cast<DataRow>().Single()["DOC_NO"].ToString());
         }
 
+        // An exact date of a date custom property reaches the search's criteria as that date and time.
+        [Fact]
+        public void ExactDateOfADateCustomPropertyIsSearchedAsThatDate()
+        {
+            int iCharId = Math.Abs(Guid.NewGuid().GetHashCode() % 100000) + 900000;
+            TestDb.Execute("INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, LOV_TYPE) VALUES (@c, 'Search test inspected', 'CHAR_SEARCH_INSPECTED', 3, 0)", "c", iCharId);
+            TestDb.Execute("INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (1, @c)", "c", iCharId);
+            Tools oTools = LoggedIn();
+            frmAdvancedSearch oFrm = new frmAdvancedSearch(ref oTools);
+            DataSet oDsInput = new DataSet();
+            string sErr = "";
+            try
+            {
+                oFrm.Show();
+                Application.DoEvents();
+                SetCriterion(oFrm, "CHAR_SEARCH_INSPECTED", "2024-03-05 14:30");
+                // the search fills the gateway's criteria schema with the custom properties first
+                new Nucleus_GateWay.cSearch(ref oTools).GetSchemaSearch(ref oDsInput, NucleusEnumerators.Search.SearchableObject.DOCUMENT, ref sErr);
+                object[] aoArgs = { oDsInput, 1, 0, sErr };
+                Assert.Equal(1, typeof(frmAdvancedSearch).GetMethod("FillCustomPropertySearchData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oFrm, aoArgs));
+            }
+            finally
+            {
+                oFrm.Close();
+            }
+
+            string sValue = oDsInput.Tables["INPUT_CUST_CRITERIA_DETAILS"].Rows.Cast<DataRow>().Single()["FIELD_VALUE"].ToString();
+            DateTime dtValue;
+            Assert.True(DateTime.TryParse(sValue, System.Globalization.CultureInfo.CreateSpecificCulture("en-US"), System.Globalization.DateTimeStyles.None, out dtValue), sValue);
+            Assert.Equal(new DateTime(2024, 3, 5, 14, 30, 0), dtValue);
+        }
+
         [Fact]
         public void EmptySearchAsksBeforeSearchingEverything()
         {
