@@ -173,6 +173,7 @@ namespace Document
                         {
                             iXrefFileStatus = 0;
                         }
+                        iXrefAddedAsReleased = 0;
                         if (iXrefFileStatus == 1)
                         {
                             iXrefAddedAsReleased = iAddedAsReleased;
@@ -231,6 +232,7 @@ namespace Document
                         oDrw_CheckIn["ORDER_ID"] = iOrderId_Der;
                         oDrw_CheckIn["REV_SERIES_ID"] = iRevSeriesId_Der;
                         oDrw_CheckIn["REV_NO_INDEX"] = oDr_Xref["REV_NO_ID"];
+                        oDrw_CheckIn["IS_RELEASED"] = iXrefAddedAsReleased;
 
                         //768201
                         oDrw_CheckIn["FETCH_MODE"] = iFetchModeDef3;

@@ -439,6 +439,39 @@ namespace Tests
             Assert.Equal("", oDt.Rows[1]["EXPECTED_REPLY_DATE"].ToString());
         }
 
+        // Adds to the vault, as the reference handler does, two xrefs of a drawing, the first dependent; returns the FILES rows.
+        private static DataTable AddXrefs(Tools oTools)
+        {
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools) { AddedAsReleased = 1 };
+            string sStem = "XR" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DataSet oDsDetails = new DataSet();
+            DataTable oDtSource = oDsDetails.Tables.Add("SOURCE_DATA");
+            foreach (string sCol in new[] { "GENOKEY", "IORDER_ID", "ORDER_DESC", "USER_REV_NO", "IREV_ID", "SHEET_SIZE", "FETCH_MODE", "FETCH_OPTION" })
+                oDtSource.Columns.Add(sCol);
+            oDtSource.Rows.Add(1, 1, "", "A", 1, 1, 0, 0);
+            DataSet oDsXrefs = new DataSet();
+            DataTable oDtFiles = oDsXrefs.Tables.Add("FILES");
+            foreach (string sCol in new[] { "IS_ROOT", "IS_FIRST_LEVEL", "WRENCH_STATUS", "HAS_CHILD", "REQUIRED", "FILE_NAME", "FILE_PATH", "CIRCULAR_REF", "IS_DEPENDENT", "REV_NO_ID", "IDOC_ID", "REVISION_NO" })
+                oDtFiles.Columns.Add(sCol);
+            foreach (int iDependent in new[] { 1, 0 })
+            {
+                string sPath = TempFile(sStem + "-" + iDependent + ".dwg", "xref " + iDependent);
+                oDtFiles.Rows.Add(0, 1, 0, 0, 1, Path.GetFileName(sPath), sPath, 0, iDependent, 1, null, null);
+            }
+            string sErr = "";
+            Assert.Equal(1, oDocTools.AddXreftoWrench(oDsDetails, oDsXrefs, new Utilities.DocumentTools(ref oTools), null, null, ref sErr));
+            return oDtFiles;
+        }
+
+        [Fact]
+        public void DependentXrefIsAddedAsReleasedAndTheNextOneIsNot()
+        {
+            Tools oTools = LoggedIn();
+            DataTable oDtFiles = AddXrefs(oTools);
+            Assert.Equal("3", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE DOC_NO = '" + oDtFiles.Rows[0]["FILE_NAME"] + "'").Rows[0][0].ToString());
+            Assert.NotEqual("3", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE DOC_NO = '" + oDtFiles.Rows[1]["FILE_NAME"] + "'").Rows[0][0].ToString());
+        }
+
         // A rule from the third '-' reads no value from a name with one '-' (the search does not start over).
         [Fact]
         public void FileNameRuleFromAMissingSeparatorReadsNoValue()
