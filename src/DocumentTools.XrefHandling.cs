@@ -273,8 +273,8 @@ namespace Document
                     oReturnCode_Nucleus = oCDocument.AddDocument(ref oDsCheckIn_Schema, ref sErrOnFailure, false, true);
 
                     ////Process XRef uploading
-                    DataRow[] oDrIndex = oDsCheckIn_Schema.Tables["INPUT_MAIN"].Select("PROCESS_STATUS = 1");
-                    // Only rows the server marked PROCESS_STATUS = 1 get a file uploaded. Rows it
+                    DataRow[] oDrIndex = oDsCheckIn_Schema.Tables["INPUT_MAIN"].Select("_PROCESS_STATUS_ = 1");
+                    // Only rows the server marked _PROCESS_STATUS_ = 1 get a file uploaded. Rows it
                     // rejected are not counted as errors here.
                     if (oDrIndex != null && oDrIndex.Length > 0)
                     {

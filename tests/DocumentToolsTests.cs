@@ -472,6 +472,18 @@ namespace Tests
             Assert.NotEqual("3", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE DOC_NO = '" + oDtFiles.Rows[1]["FILE_NAME"] + "'").Rows[0][0].ToString());
         }
 
+        // Each xref added gets its file uploaded and is marked as in the vault with its document, so it is not added again.
+        [Fact]
+        public void XrefAddedToTheVaultIsMarkedWithItsDocument()
+        {
+            Tools oTools = LoggedIn();
+            foreach (DataRow oDr in AddXrefs(oTools).Rows)
+            {
+                Assert.Equal("1", oDr["WRENCH_STATUS"].ToString());
+                Assert.Equal(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + oDr["FILE_NAME"] + "'").Rows[0][0].ToString(), oDr["IDOC_ID"].ToString());
+            }
+        }
+
         // A rule from the third '-' reads no value from a name with one '-' (the search does not start over).
         [Fact]
         public void FileNameRuleFromAMissingSeparatorReadsNoValue()
