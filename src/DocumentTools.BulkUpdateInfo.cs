@@ -759,8 +759,6 @@ namespace Document
                 throw new Exception(oTools.GetMessage("Object id cannot be less than 1", 2222408, true));
             }
 
-            // TRANSM passes validation but has no query. iGenoKey stays 0, and the lookup below
-            // runs with GENO_KEY = 0.
             if (!(sObjType == "DOC"
                 || sObjType == "TSK"
                 || sObjType == "TRANSM"))
@@ -810,8 +808,23 @@ namespace Document
                         catch { }
                     }
                 }
+                else if (sObjType == "TRANSM")
+                {
+                    // The documents the transmittal sends, as TRANS_DOC_DET lists them.
+                    iRetVal = RunSql("SELECT DISTINCT TRANS_DOC_DET.TRANS_ID,DOC_INFO.IDOC_ID,DOC_INFO.GENO_KEY FROM TRANS_DOC_DET " +
+                        "INNER JOIN DOC_INFO ON DOC_INFO.IDOC_ID=TRANS_DOC_DET.IDOC_ID WHERE TRANS_DOC_DET.TRANS_ID = @p0", ref oDs, ref rsErr, iObjId.Value);
+                    if (iRetVal != 1)
+                    {
+                        iRetVal = -1;
+                        try
+                        {
+                            oTools.ErrorLog(rsErr, rsErr, "", "DocumentTools", "Document");
+                        }
+                        catch { }
+                    }
+                }
 
-                 // Only the first row's GENO_KEY is used. For a task with several linked
+                 // Only the first row's GENO_KEY is used. For a task or transmittal with several
                  // documents, the result depends on row order.
                  if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {
