@@ -288,21 +288,20 @@ namespace Document
                                 {
                                     if (sCorrReplyDate.Length > 0 && sSendRequired.Equals("YES") && oDRows[i]["EXPECTED_REPLY_DATE"].ToString().Trim().Length > 0)
                                     {
-                                        // The return ends the whole method, not just this row. Any
-                                        // later rows in oDRows are left unprocessed when an
-                                        // unchanged date is found.
+                                        // A row that already holds the date is left as it is,
+                                        // and the later rows are still processed.
                                         if (sCorrReplyDate.Equals(oDRows[i]["EXPECTED_REPLY_DATE"].ToString().Trim()))
-                                            return;
+                                            continue;
                                         else
                                         {
                                             // With bAskConfirmationMsg false, an existing date is
-                                            // overwritten without asking. Answering No returns
-                                            // from the method, so later rows are skipped as well.
+                                            // overwritten without asking. Answering No keeps this
+                                            // row's date and goes on to the next row.
                                             if (bAskConfirmationMsg)
                                             {
                                                 if (MessageBox.Show(WMsg.MsgManager.GetMessage("M_777"), oTools.ApplicationName, MessageBoxButtons.YesNo,
                                                    MessageBoxIcon.Warning) != DialogResult.Yes)
-                                                    return;
+                                                    continue;
                                             }
                                         }
                                     }
@@ -317,14 +316,14 @@ namespace Document
                                     if (sCorrReplyDate.Length > 0 && sSendRequired.Equals("YES") && oDRows[i]["EXPECTED_REV_DATE"].ToString().Trim().Length > 0)
                                     {
                                         if (sCorrReplyDate.Equals(oDRows[i]["EXPECTED_REV_DATE"].ToString().Trim()))
-                                            return;
+                                            continue;
                                         else
                                         {
                                             if (bAskConfirmationMsg)
                                             {
                                                 if (MessageBox.Show(WMsg.MsgManager.GetMessage("M_778"), oTools.ApplicationName, MessageBoxButtons.YesNo,
                                                     MessageBoxIcon.Warning) != DialogResult.Yes)
-                                                    return;
+                                                    continue;
                                             }
                                         }
                                     }

@@ -439,6 +439,27 @@ namespace Tests
             Assert.Equal("", oDt.Rows[1]["EXPECTED_REPLY_DATE"].ToString());
         }
 
+        // A row already holding its reply date, or one whose new date the user declines, leaves the rows after it to be dated.
+        [Fact]
+        public void CorrespondenceRowsAfterAnUnchangedOrDeclinedReplyDateAreDated()
+        {
+            Tools oTools = LoggedIn();
+            string sFirst = new DateTime(2024, 1, 15).ToString("dd-MMM-yyyy"), sSecond = new DateTime(2024, 1, 17).ToString("dd-MMM-yyyy");
+            foreach (string sHeld in new[] { sFirst, "01-Jan-2024" })
+            {
+                DataSet oDs = new DataSet();
+                DataTable oDt = oDs.Tables.Add();
+                foreach (string sCol in new[] { "GENO_TYPE", "CORRESPONDENCE_TYPE", "REPLY_REQUIRED", "AGEING_DAYS_PRIORITY", "DOCUMENT_GENEALOGYID", "PROJECT_ID", "CORR_ISSUE_DATE", "LETTER_DATE", "EXPECTED_REPLY_DATE", "EXPECTED_REV_DATE" })
+                    oDt.Columns.Add(sCol);
+                oDt.Rows.Add(1, "INCOMING", 1, 5, 1, 1, "", "10-Jan-2024", sHeld, "");
+                oDt.Rows.Add(1, "INCOMING", 1, 5, 1, 1, "", "12-Jan-2024", "", "");
+                // the held date differs from the new one: asked whether to replace it, the user answers No
+                Answering(DialogResult.No, () => new Document.DocumentTools(ref oTools).SetDateForCorrespondance(ref oDs, sHeld != sFirst));
+                Assert.Equal(sHeld, oDt.Rows[0]["EXPECTED_REPLY_DATE"].ToString());
+                Assert.Equal(sSecond, oDt.Rows[1]["EXPECTED_REPLY_DATE"].ToString());
+            }
+        }
+
         // A transmittal is in a vendor genealogy when the documents it sends are.
         [Fact]
         public void TransmittalIsInTheVendorGenealogyOfTheDocumentsItSends()
