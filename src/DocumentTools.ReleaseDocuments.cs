@@ -242,9 +242,10 @@ namespace Document
                                         }
                                     }
                                     // The PDF queue request and the M_5630 message are only set
-                                    // when at least one document was released. Otherwise this
-                                    // branch returns whatever CreateErrorTable or the last query
-                                    // left in iRet.
+                                    // when at least one document was released. Otherwise iRet
+                                    // keeps whatever CreateErrorTable or the last query left in it.
+                                    // The part release and related-task updates below follow, as
+                                    // for a full success.
                                     if (sReleasedDocIds != "")
                                     {
                                         odoctools.CreatePDFQueueRequest(sReleasedDocIds);
@@ -252,9 +253,6 @@ namespace Document
                                         iRet = 1;
                                         rsErr = WMsg.MsgManager.GetMessage("M_5630");
                                     }
-                                    // This branch returns here, so the part release and
-                                    // related-task updates further down are skipped on this path.
-                                    return iRet;
                                 }
                                 else if (eCategory == Shared.NucleusEnumerators.ReturnCode_Nucleus.Success)
                                 {
@@ -413,9 +411,9 @@ namespace Document
                                         CEnum.ReturnCodes eRetCode = CEnum.ReturnCodes.Failure;
                                         PartTools opartTool = new PartTools(ref oTools);
                                         string sErr = string.Empty;
-                                        // Each template row's IDOC_ID is passed, so the parts of
-                                        // every document are released.
-                                        foreach (DataRow drPartDoc in dstemp.Tables[0].Rows)
+                                        // Each released row's IDOC_ID is passed, so the parts of
+                                        // every released document are released.
+                                        foreach (DataRow drPartDoc in dsInput.Tables["INPUT_MAIN"].Select("_PROCESS_STATUS_=1"))
                                         {
                                             sErr = string.Empty;
                                             eRetCode = opartTool.ReleasePartOnDocRelease(Convert.ToInt32(drPartDoc["IDOC_ID"].ToString()), ref sErr);
