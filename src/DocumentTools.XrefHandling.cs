@@ -173,6 +173,7 @@ namespace Document
                         {
                             iXrefFileStatus = 0;
                         }
+                        iXrefAddedAsReleased = 0;
                         if (iXrefFileStatus == 1)
                         {
                             iXrefAddedAsReleased = iAddedAsReleased;
@@ -231,6 +232,7 @@ namespace Document
                         oDrw_CheckIn["ORDER_ID"] = iOrderId_Der;
                         oDrw_CheckIn["REV_SERIES_ID"] = iRevSeriesId_Der;
                         oDrw_CheckIn["REV_NO_INDEX"] = oDr_Xref["REV_NO_ID"];
+                        oDrw_CheckIn["IS_RELEASED"] = iXrefAddedAsReleased;
 
                         //768201
                         oDrw_CheckIn["FETCH_MODE"] = iFetchModeDef3;
@@ -271,8 +273,8 @@ namespace Document
                     oReturnCode_Nucleus = oCDocument.AddDocument(ref oDsCheckIn_Schema, ref sErrOnFailure, false, true);
 
                     ////Process XRef uploading
-                    DataRow[] oDrIndex = oDsCheckIn_Schema.Tables["INPUT_MAIN"].Select("PROCESS_STATUS = 1");
-                    // Only rows the server marked PROCESS_STATUS = 1 get a file uploaded. Rows it
+                    DataRow[] oDrIndex = oDsCheckIn_Schema.Tables["INPUT_MAIN"].Select("_PROCESS_STATUS_ = 1");
+                    // Only rows the server marked _PROCESS_STATUS_ = 1 get a file uploaded. Rows it
                     // rejected are not counted as errors here.
                     if (oDrIndex != null && oDrIndex.Length > 0)
                     {

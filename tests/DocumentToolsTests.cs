@@ -439,6 +439,88 @@ namespace Tests
             Assert.Equal("", oDt.Rows[1]["EXPECTED_REPLY_DATE"].ToString());
         }
 
+        // A row already holding its reply date, or one whose new date the user declines, leaves the rows after it to be dated.
+        [Fact]
+        public void CorrespondenceRowsAfterAnUnchangedOrDeclinedReplyDateAreDated()
+        {
+            Tools oTools = LoggedIn();
+            string sFirst = new DateTime(2024, 1, 15).ToString("dd-MMM-yyyy"), sSecond = new DateTime(2024, 1, 17).ToString("dd-MMM-yyyy");
+            foreach (string sHeld in new[] { sFirst, "01-Jan-2024" })
+            {
+                DataSet oDs = new DataSet();
+                DataTable oDt = oDs.Tables.Add();
+                foreach (string sCol in new[] { "GENO_TYPE", "CORRESPONDENCE_TYPE", "REPLY_REQUIRED", "AGEING_DAYS_PRIORITY", "DOCUMENT_GENEALOGYID", "PROJECT_ID", "CORR_ISSUE_DATE", "LETTER_DATE", "EXPECTED_REPLY_DATE", "EXPECTED_REV_DATE" })
+                    oDt.Columns.Add(sCol);
+                oDt.Rows.Add(1, "INCOMING", 1, 5, 1, 1, "", "10-Jan-2024", sHeld, "");
+                oDt.Rows.Add(1, "INCOMING", 1, 5, 1, 1, "", "12-Jan-2024", "", "");
+                // the held date differs from the new one: asked whether to replace it, the user answers No
+                Answering(DialogResult.No, () => new Document.DocumentTools(ref oTools).SetDateForCorrespondance(ref oDs, sHeld != sFirst));
+                Assert.Equal(sHeld, oDt.Rows[0]["EXPECTED_REPLY_DATE"].ToString());
+                Assert.Equal(sSecond, oDt.Rows[1]["EXPECTED_REPLY_DATE"].ToString());
+            }
+        }
+
+        // A transmittal is in a vendor genealogy when the documents it sends are.
+        [Fact]
+        public void TransmittalIsInTheVendorGenealogyOfTheDocumentsItSends()
+        {
+            Tools oTools = LoggedIn();
+            int iKey = 810000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
+            TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, DOC_ORIGIN_CODE) VALUES (@g, 0, 1, '1')", "g", iKey);
+            TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO, GENO_KEY, INT_REV_NO) VALUES (@g, @n, '1', @g, 0)", "g", iKey, "n", "VT-" + iKey);
+            TestDb.Execute("INSERT INTO TRANSMITTAL_MST (TRANS_ID, TRANS_REF_NO, TRANS_STATUS) VALUES (@g, @n, 1)", "g", iKey, "n", "TR-" + iKey);
+            TestDb.Execute("INSERT INTO TRANS_DOC_DET (TRANS_ID, IDOC_ID, INT_REV_NO) VALUES (@g, @g, 0)", "g", iKey);
+            bool bVendor = false;
+            string sErr = "";
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).IsInVendorGeneaology(iKey, "TRANSM", ref bVendor, ref sErr));
+            Assert.True(bVendor);
+        }
+
+        // Adds to the vault, as the reference handler does, two xrefs of a drawing, the first dependent; returns the FILES rows.
+        private static DataTable AddXrefs(Tools oTools)
+        {
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools) { AddedAsReleased = 1 };
+            string sStem = "XR" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DataSet oDsDetails = new DataSet();
+            DataTable oDtSource = oDsDetails.Tables.Add("SOURCE_DATA");
+            foreach (string sCol in new[] { "GENOKEY", "IORDER_ID", "ORDER_DESC", "USER_REV_NO", "IREV_ID", "SHEET_SIZE", "FETCH_MODE", "FETCH_OPTION" })
+                oDtSource.Columns.Add(sCol);
+            oDtSource.Rows.Add(1, 1, "", "A", 1, 1, 0, 0);
+            DataSet oDsXrefs = new DataSet();
+            DataTable oDtFiles = oDsXrefs.Tables.Add("FILES");
+            foreach (string sCol in new[] { "IS_ROOT", "IS_FIRST_LEVEL", "WRENCH_STATUS", "HAS_CHILD", "REQUIRED", "FILE_NAME", "FILE_PATH", "CIRCULAR_REF", "IS_DEPENDENT", "REV_NO_ID", "IDOC_ID", "REVISION_NO" })
+                oDtFiles.Columns.Add(sCol);
+            foreach (int iDependent in new[] { 1, 0 })
+            {
+                string sPath = TempFile(sStem + "-" + iDependent + ".dwg", "xref " + iDependent);
+                oDtFiles.Rows.Add(0, 1, 0, 0, 1, Path.GetFileName(sPath), sPath, 0, iDependent, 1, null, null);
+            }
+            string sErr = "";
+            Assert.Equal(1, oDocTools.AddXreftoWrench(oDsDetails, oDsXrefs, new Utilities.DocumentTools(ref oTools), null, null, ref sErr));
+            return oDtFiles;
+        }
+
+        [Fact]
+        public void DependentXrefIsAddedAsReleasedAndTheNextOneIsNot()
+        {
+            Tools oTools = LoggedIn();
+            DataTable oDtFiles = AddXrefs(oTools);
+            Assert.Equal("3", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE DOC_NO = '" + oDtFiles.Rows[0]["FILE_NAME"] + "'").Rows[0][0].ToString());
+            Assert.NotEqual("3", Query(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE DOC_NO = '" + oDtFiles.Rows[1]["FILE_NAME"] + "'").Rows[0][0].ToString());
+        }
+
+        // Each xref added gets its file uploaded and is marked as in the vault with its document, so it is not added again.
+        [Fact]
+        public void XrefAddedToTheVaultIsMarkedWithItsDocument()
+        {
+            Tools oTools = LoggedIn();
+            foreach (DataRow oDr in AddXrefs(oTools).Rows)
+            {
+                Assert.Equal("1", oDr["WRENCH_STATUS"].ToString());
+                Assert.Equal(Query(oTools, "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = '" + oDr["FILE_NAME"] + "'").Rows[0][0].ToString(), oDr["IDOC_ID"].ToString());
+            }
+        }
+
         // A rule from the third '-' reads no value from a name with one '-' (the search does not start over).
         [Fact]
         public void FileNameRuleFromAMissingSeparatorReadsNoValue()
