@@ -287,7 +287,7 @@ namespace Utilities
             return bApplicable ? sPath : Path.Combine(Path.GetTempPath(), oTools.ApplicationName ?? "Document");
         }
 
-        /// <summary>Tells which parts are released with the documents and asks to go on; rbCancelled when the user says no. 1, -1 on error.</summary>
+        /// <summary>Tells which parts are released with the documents and asks to go on; rbCancelled is true when the user says OK (its caller releases the parts while it is true). 1, -1 on error.</summary>
         public int ShowMessageOnPartRelease(DataSet oDsParts, ref bool rbCancelled, ref string rsErr)
         {
             try
@@ -298,7 +298,7 @@ namespace Utilities
                     oFrm.oDsValues = oDsParts;
                     oFrm.ShowOKCancelOnly = true;
                     oFrm.ShowDialog();
-                    rbCancelled = oFrm.DialogResult != "OK";
+                    rbCancelled = oFrm.DialogResult == "OK";
                 }
                 return 1;
             }
