@@ -19,8 +19,8 @@ namespace Document
         /// <summary>
         /// Loads the workflow's first-stage TO and CC recipients for the current document or task.
         /// It binds them to xtlResource/txtPWFStageUsers and xtlCCRes/txtPWFCcUsers. Any
-        /// ApplicationException is shown to the user as a warning. Any other exception is only
-        /// logged, so the caller never sees a failure and the trees may be left unbound.
+        /// ApplicationException is shown to the user as a warning. Any other exception is shown
+        /// and logged, and the trees may be left unbound.
         /// </summary>
         private void ShowWorkflowStageUsers()
         {
@@ -102,7 +102,7 @@ namespace Document
 
                     cWorkFlow oWFlow = new cWorkFlow(ref oTools);
                     // Fills oDsPreUsersGroups by object ID. Anything other than Succesful raises a
-                    // general Exception, which the catch below only logs.
+                    // general Exception, which the catch below shows and logs.
                     if (oWFlow.GetWFresources(iObjectID, iObjType, iTeamID, ref oDsPreUsersGroups,true, ref orderDuplicate) == NucleusEnumerators.ReturnCode_Nucleus.Succesful)
                     {
                         // For a task that spans several rows, the pre-filled pool is kept only
@@ -564,6 +564,7 @@ namespace Document
             }
             catch (Exception exp)
             {
+                MessageBox.Show(exp.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // Logging failures are swallowed so the form stays open.
                 try
                 {

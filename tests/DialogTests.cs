@@ -15,7 +15,7 @@ namespace Tests
     // The reference, replace, check-in, workflow and numbering dialogs, each opened by the public call or the screen that opens it.
     public partial class DialogTests
     {
-        private static Tools LoggedIn()
+        internal static Tools LoggedIn()
         {
             Tools oTools = TestDb.NewTools();
             oTools.VaultPath = Path.Combine(Path.GetTempPath(), "dialogs-vault-" + Guid.NewGuid().ToString("N"));
@@ -42,18 +42,18 @@ namespace Tests
             return oDs.Tables[0];
         }
 
-        private static object Member(object oObj, string sName)
+        internal static object Member(object oObj, string sName)
         {
             return oObj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oObj);
         }
 
-        private static void Click(Form oFrm, string sButton)
+        internal static void Click(Form oFrm, string sButton)
         {
             ((Button)Member(oFrm, sButton)).PerformClick();
         }
 
         // Runs aAct on the form of type sForm once the code under test shows it (a modal dialog's own loop ticks the timer).
-        private static void When(string sForm, Action<Form> aAct)
+        internal static void When(string sForm, Action<Form> aAct)
         {
             System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
@@ -71,7 +71,7 @@ namespace Tests
         }
 
         // Closes every message box shown until the returned timer is stopped; counts them in aiShown[0].
-        private static System.Windows.Forms.Timer AnswerMessages(DialogResult eResult, int[] aiShown)
+        internal static System.Windows.Forms.Timer AnswerMessages(DialogResult eResult, int[] aiShown)
         {
             System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
             oTimer.Tick += (s, e) =>
@@ -103,7 +103,7 @@ namespace Tests
         }
 
         // A document with its file, added through the add screen as DocumentTools.Add opens it ("OK and close").
-        private static int AddDocument(Tools oTools, string sName, string sText)
+        internal static int AddDocument(Tools oTools, string sName, string sText)
         {
             string sDocNo = "DLG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (frmAddDocument oFrm = new frmAddDocument(ref oTools))

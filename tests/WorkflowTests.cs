@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Windows.Forms;
 using Shared;
 using Workflow;
 using Xunit;
@@ -102,6 +103,34 @@ namespace Tests
             DataTable oDone = Routing(oTools, iDocId, 1);
             Assert.Single(oDone.Rows);
             Assert.Equal(1, Convert.ToInt32(oDone.Rows[0]["ROUTE_SUB_TYPE"]));
+        }
+
+        // The database goes away while the user picks the team in the assign dialog: the dialog says that the team's users could not be loaded.
+        [Fact]
+        public void AssignDialogSaysWhyTheTeamsUsersCouldNotBeLoaded()
+        {
+            Tools oTools = DialogTests.LoggedIn();
+            int iDocId = DialogTests.AddDocument(oTools, "assign.txt", "text");
+            int iTeam = NewTeam();
+            string sConnection = oTools.ConnectionString, sErr = "";
+            int[] aiShown = new int[1];
+            DialogTests.When("frmAssignWF", oFrm =>
+            {
+                DialogTests.When("frmPickRows", oPick =>
+                {
+                    foreach (DataGridViewRow oRow in ((DataGridView)DialogTests.Member(oPick, "grdRows")).Rows)
+                        oRow.Selected = Convert.ToInt32(oRow.Cells["WF_TEAM_ID"].Value) == iTeam;
+                    oTools.ConnectionString = "Host=127.0.0.1;Port=1;Database=document;Username=postgres";
+                    oPick.DialogResult = DialogResult.OK;
+                });
+                DialogTests.Click(oFrm, "btnSelectWFT");
+                oTools.ConnectionString = sConnection;
+                oFrm.Close();
+            });
+            Timer oAnswer = DialogTests.AnswerMessages(DialogResult.OK, aiShown);
+            new Document.DocumentTools(ref oTools).AssignWorkflow(iDocId, false, ref sErr);
+            oAnswer.Stop();
+            Assert.Equal(1, aiShown[0]);
         }
     }
 }
