@@ -762,7 +762,12 @@ namespace Document
                             }
 
                             oWorkFlow.iUnguidedWFStage = iUnGuidedStageID;
+                            sMessage = string.Empty;
                             iReturn = oWorkFlow.BulkAssign(ref dsInput, ref dsOutPut, dsInTransit, ref sMessage);
+                            // A failure of the whole batch comes back with a message and is
+                            // raised, so the batch is not counted as a success.
+                            if (iReturn < 0 && sMessage.Length > 0)
+                                throw new Exception(sMessage);
                             // BulkAssign reports each item's failure in output columns. Each
                             // failure is matched back to its item by ID, and the message is added
                             // after the standard text.
