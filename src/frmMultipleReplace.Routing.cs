@@ -735,7 +735,7 @@ namespace Document
                     int iRes = 0;
                     sErr = string.Empty;
 
-                    sbQueryBuilder.Append("*, select  distinct OBJECT_ID from WBS_DETAILS ");
+                    sbQueryBuilder.Append("*, select  distinct OBJECT_ID, WBS_OBJECTS.TASK_ID from WBS_DETAILS ");
                     sbQueryBuilder.Append(" INNER JOIN WBS_OBJECTS ON WBS_OBJECTS.TASK_ID=WBS_DETAILS.TASK_ID AND OBJECT_TYPE=0  AND OBJECT_ID in( ");
                     sbQueryBuilder.Append(sbReplaceDocs.ToString());
                     sbQueryBuilder.Append(")");
@@ -756,13 +756,15 @@ namespace Document
                             foreach (DataRow dr in dsReplaceTasks.Tables[0].Rows)
                             {
                                 drNew = dsRoutingTasks.Tables[0].NewRow();
-                                // Each pass overwrites the previous one, so the new document row
-                                // takes the team, run and routing ids of the last row in the
-                                // original snapshot.
+                                // The new document row takes the team, run and routing ids of
+                                // its task's row in the original snapshot (the last one when the
+                                // task has several).
                                 for (int x = 0; x < dsOriginalRoutingTasks.Tables[0].Rows.Count; x++)
                                 {
                                     //Setting the values in the new row
                                     int workteamId = Convert.ToInt32(dsOriginalRoutingTasks.Tables[0].Rows[x]["TASK_ID"].ToString());
+                                    if (workteamId.ToString() != dr["TASK_ID"].ToString())
+                                        continue;
                                     int wfTeamId = Convert.ToInt32(dsOriginalRoutingTasks.Tables[0].Rows[x]["WF_TEAM_ID"].ToString());
                                     int iRunID = Convert.ToInt32(dsOriginalRoutingTasks.Tables[0].Rows[x]["RUN_ID"].ToString());
                                     int iRoutingID = Convert.ToInt32(dsOriginalRoutingTasks.Tables[0].Rows[x]["ROUTING_ID"].ToString());
