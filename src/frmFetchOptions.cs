@@ -34,6 +34,7 @@ namespace Document
         public int igpbFetchOptions = 0;
         string sFileExt = string.Empty;
         DataSet oDsFetchDetails = new DataSet();
+        DataSet oDsCallerFetchDetails = null;
         private IContainer components = null;
 
         /// <summary>
@@ -47,12 +48,14 @@ namespace Document
         }
 
         /// <summary>
-        /// Only the reference is stored, so the radio handlers and OK edit the caller's DataSet
-        /// itself and the caller reads FETCH_MODE and FETCH_OPTION from it after the dialog closes.
+        /// The radio handlers and OK edit a copy of the caller's DataSet, and OK copies its row
+        /// back into the caller's, where the caller reads FETCH_MODE and FETCH_OPTION after the
+        /// dialog closes; Cancel leaves the caller's row as it was.
         /// </summary>
         public frmFetchOptions(ref Tools roTools, ref System.Data.DataSet roDsFetchDetails)
         {
-            oDsFetchDetails = roDsFetchDetails;
+            oDsCallerFetchDetails = roDsFetchDetails;
+            oDsFetchDetails = roDsFetchDetails == null ? null : roDsFetchDetails.Copy();
             oTools = roTools;
             InitializeComponent();
         }
@@ -100,7 +103,7 @@ namespace Document
                 if (iFetchOption == 0)
                 {
                     // Checking a radio button here raises its CheckedChanged, which writes the
-                    // same option number back into the caller's row during load.
+                    // same option number back into the form's copy of the row during load.
                     rdbFileFromSameFolder.Checked = true;
                 }
                 else if (iFetchOption == 1)
@@ -248,6 +251,7 @@ namespace Document
                         oDsFetchDetails.Tables[0].Rows[0]["FETCH_OPTION"] = 0;
                         oDsFetchDetails.AcceptChanges();
                     }
+                    oDsCallerFetchDetails.Tables[0].Rows[0].ItemArray = oDsFetchDetails.Tables[0].Rows[0].ItemArray;
 
                 }
                 this.Close();
@@ -296,9 +300,9 @@ namespace Document
         }
 
         /// <summary>
-        /// The caller's row changes as soon as a button is checked, before OK is pressed, so Cancel
-        /// does not undo the option. CheckedChanged fires on the button being cleared as well as
-        /// the one being set, hence the Checked test.
+        /// The form's copy of the row changes as soon as a button is checked; the caller's row
+        /// only on OK. CheckedChanged fires on the button being cleared as well as the one being
+        /// set, hence the Checked test.
         /// </summary>
         private void rdbFileFromSameFolder_CheckedChanged(object sender, EventArgs e)
         {

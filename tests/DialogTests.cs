@@ -606,6 +606,35 @@ namespace Tests
             Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
         }
 
+        // The link options of the reference dialog: an option picked and cancelled is not taken, one picked and confirmed is.
+        [Fact]
+        public void FetchOptionPickedAndCancelledIsNotTaken()
+        {
+            Tools oTools = LoggedIn();
+            TestDb.Execute("DELETE FROM USER_FETCH_MODE_SETTINGS WHERE FILE_TYPE = '.XRF'");
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            string sCancelled = "", sConfirmed = "";
+            When("frmReferenceHandler", oFrm =>
+            {
+                MethodInfo oLink = typeof(frmReferenceHandler).GetMethod("lnklblLinkOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (string sButton in new[] { "btnCancel", "btnOk" })
+                {
+                    When("frmFetchOptions", oOpt => { ((RadioButton)Member(oOpt, "rdbDiffLevels")).Checked = true; Click(oOpt, sButton); });
+                    oLink.Invoke(oFrm, new object[] { oFrm, null });
+                    if (sButton == "btnCancel") sCancelled = ((Label)Member(oFrm, "lblFetchOptionDesc")).Text;
+                    else sConfirmed = ((Label)Member(oFrm, "lblFetchOptionDesc")).Text;
+                }
+                oFrm.Enabled = true;
+                Click(oFrm, "btnCancel");
+            });
+            bool bClear = false;
+            string sErr = "";
+            try { new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true); }
+            finally { TestDb.Execute("DELETE FROM USER_FETCH_MODE_SETTINGS WHERE FILE_TYPE = '.XRF'"); }
+            Assert.Equal("Consider files from the same folder only", sCancelled);
+            Assert.Equal("Auto link sub folder contents to its parent file based on the same name", sConfirmed);
+        }
+
         [Fact]
         public void DocumentNumberIsGeneratedFromTheNumberingDialog()
         {
