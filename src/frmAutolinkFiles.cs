@@ -22,6 +22,7 @@ namespace Document
         /// 0 means the single basic-mode row, and OPTION 1 means an advanced criterion.
         /// </summary>
         private DataTable oDtGridDetails = null;
+        private DataTable oDtCallerDetails = null;
 
         /// <summary>
         /// Public and set in Load and OK to match the chosen mode.
@@ -41,21 +42,20 @@ namespace Document
         private bool bIsRowAdded = false;
         
         /// <summary>
-        /// The table is the caller's own instance, so row edits, clears and AcceptChanges calls
-        /// made here are visible to the caller. The field keeps a copy of the reference, and
-        /// setting the field to null later does not null the caller's variable.
+        /// Row edits, clears and AcceptChanges calls made here go to a copy of the caller's table;
+        /// OK puts the copy's rows into the caller's table, so Cancel leaves it as it was.
         /// </summary>
         public frmAutolinkFiles(ref Shared.Tools roTools, ref  DataTable oDtTemp)
         {
-            this.oDtGridDetails = oDtTemp;
+            this.oDtCallerDetails = oDtTemp;
+            this.oDtGridDetails = oDtTemp == null ? null : oDtTemp.Copy();
             this.oTools = roTools;
             InitializeComponent();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // Drops only this form's reference. Changes already made to the shared table, such as
-            // the "|AND|" rewrite in Load or clearing in rBtnAdvaned_CheckedChanged, stay in it.
+            // Drops only this form's copy; the caller's table keeps the rows it had.
             oDtGridDetails = null;
             this.Close();
         }
@@ -659,8 +659,12 @@ namespace Document
                 // The dialog closes only after every check has passed. Every failure above returns
                 // or throws before this point.
                 this.Close();
-                // The table's changes are accepted once more after the close request.
+                // The table's changes are accepted once more after the close request, and its
+                // rows replace the caller's.
                 oDtGridDetails.AcceptChanges();
+                oDtCallerDetails.Clear();
+                foreach (DataRow oDr in oDtGridDetails.Rows)
+                    oDtCallerDetails.ImportRow(oDr);
             }
             catch (Exception ex)
             {
@@ -810,7 +814,7 @@ namespace Document
                         case "Change request":
                             {
                                 RPIproperties.Items.Clear();
-                                // The focused row is found in the shared table by matching all
+                                // The focused row is found in the form's table by matching all
                                 // five columns. Its PROPERTY is reset to the first name of the new
                                 // object's list, so a property belonging to the previous object
                                 // isn't carried over. The reset value is also the first dropdown
@@ -958,7 +962,7 @@ namespace Document
                             }
                     }
                 }
-                // Posts any pending edit and accepts it, so the shared table matches what the grid
+                // Posts any pending edit and accepts it, so the form's table matches what the grid
                 // shows.
                 gcAdvanced.MainView.PostEditor();
                 oDtGridDetails.AcceptChanges();
@@ -1209,7 +1213,7 @@ namespace Document
                             this.gridView1.EndUpdate();
                         }
                     }
-                    // Makes the deletions final in the shared table, so they don't linger as
+                    // Makes the deletions final in the form's table, so they don't linger as
                     // Deleted rows.
                     oDtGridDetails.AcceptChanges();
 
@@ -1237,9 +1241,9 @@ namespace Document
         }
 
         /// <summary>
-        /// Entering advanced mode discards a basic-mode row (OPTION "0") from the shared table
-        /// straight away, before OK is pressed. An empty table then gets one default row so the
-        /// grid is never bound empty.
+        /// Entering advanced mode discards a basic-mode row (OPTION "0") from the form's copy of
+        /// the table straight away, before OK is pressed. An empty table then gets one default
+        /// row so the grid is never bound empty.
         /// </summary>
         private void rBtnAdvaned_CheckedChanged(object sender, EventArgs e)
         {

@@ -635,6 +635,32 @@ namespace Tests
             Assert.Equal("Auto link sub folder contents to its parent file based on the same name", sConfirmed);
         }
 
+        // The matching options of a package's registration, as its Matching option button opens them with a saved basic option.
+        private static DataTable MatchingOptions(Tools oTools, Action<Form> aAct)
+        {
+            DataTable oDt = new DataTable();
+            foreach (string sCol in new[] { "OBJECT", "PROPERTY", "INSERT", "CHAR_STRING", "CONDITION" }) oDt.Columns.Add(sCol, typeof(string));
+            oDt.Columns.Add("POSITION", typeof(int));
+            oDt.Columns.Add("OPTION", typeof(int));
+            oDt.Rows.Add("Document", "", "", "5", "", DBNull.Value, 0);
+            oDt.AcceptChanges();
+            When("frmAutolinkFiles", aAct);
+            using (frmAutolinkFiles oFrm = new frmAutolinkFiles(ref oTools, ref oDt)) oFrm.ShowDialog();
+            return oDt;
+        }
+
+        [Fact]
+        public void AdvancedMatchingPickedAndCancelledKeepsTheSavedBasicOption()
+        {
+            Tools oTools = LoggedIn();
+            DataTable oDt = MatchingOptions(oTools, oFrm => { ((RadioButton)Member(oFrm, "rBtnAdvaned")).Checked = true; Click(oFrm, "btnCancel"); });
+            Assert.Equal(1, oDt.Rows.Count);
+            Assert.Equal("5 0", oDt.Rows[0]["CHAR_STRING"] + " " + oDt.Rows[0]["OPTION"]);
+            oDt = MatchingOptions(oTools, oFrm => { ((TextBox)Member(oFrm, "txtBasicText")).Text = "7"; Click(oFrm, "btnOK"); });
+            Assert.Equal(1, oDt.Rows.Count);
+            Assert.Equal("7 0", oDt.Rows[0]["CHAR_STRING"] + " " + oDt.Rows[0]["OPTION"]);
+        }
+
         [Fact]
         public void DocumentNumberIsGeneratedFromTheNumberingDialog()
         {
