@@ -843,12 +843,18 @@ namespace Document
                         oRetCode = objDocument.Replace(ref dsDocRepsonse, ref sContext);
 
                         // Stored signatures on the main file are deleted only after a successful
-                        // Replace. A failed Replace leaves them in place and still sets
-                        // sOperationFile.
+                        // Replace. A failed Replace leaves them in place and is reported; it
+                        // sets no sOperationFile and clears bIsStampedORSigned, so no signing
+                        // is logged.
                         if (oRetCode == Shared.NucleusEnumerators.ReturnCode_Nucleus.Success)
                         {
                             if (objDocTools.DeleteSignaturesMainFile(iFileId, ref sErr) != 1)
                                 throw new ApplicationException(sErr);
+                        }
+                        else
+                        {
+                            this.bIsStampedORSigned = false;
+                            throw new ApplicationException(sContext);
                         }
 
                         this.sOperationFile = oTools.CompileSQL(sOriginalFileName).ToString();

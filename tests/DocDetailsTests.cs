@@ -587,6 +587,29 @@ namespace Tests
             Assert.Contains("SIGNED_BY=" + sLogin, File.ReadAllLines(sOut + ".fields"));
         }
 
+        // The signed file can't be saved as the next version (that version is taken already): the failure is shown and
+        // no signing is logged.
+        [Fact]
+        public void ASignedFileThatCannotBeSavedAsTheNextVersionIsReported()
+        {
+            string sLogin, sErr = "";
+            Tools oTools = SignerLoggedIn(out sLogin);
+            int iDocId = AddDocument(oTools, "DD-" + Guid.NewGuid().ToString("N").Substring(0, 8), ".docx");
+            DataSet oDs;
+            Assert.Equal(1, new Utilities.DocumentTools(ref oTools).CreateSpector_Client(iDocId, out oDs, ref sErr));
+            TestDb.Execute("INSERT INTO DOC_INFO_VER (IDOC_ID, INT_REV_NO, VERSION_NO) SELECT IDOC_ID, INT_REV_NO, 2 FROM DOC_INFO WHERE IDOC_ID = @d", "d", iDocId);
+            string sOperationFile = null;
+            List<string> lstMessages = OnScreen(oTools, iDocId, oFrm =>
+            {
+                Click(oFrm, "nbiAddSignature_LinkClicked");
+                sOperationFile = (string)typeof(frmDocDetails).GetField("sOperationFile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oFrm);
+            }, oDlg => AnswerAttachmentDialogs(oDlg, ""));
+            Assert.Equal(1, Convert.ToInt32(Query(oTools, "SELECT VERSION_NO FROM DOC_INFO WHERE IDOC_ID = " + iDocId).Rows[0][0]));
+            Assert.Equal("", sOperationFile);
+            Assert.Contains(lstMessages, s => s.Contains("duplicate key"));
+            Assert.Equal(0, Query(oTools, "SELECT LOG_ID FROM OPERATION_LOG WHERE REMARKS LIKE 'Electronically Signed%' AND OBJECT_ID = " + iDocId).Rows.Count);
+        }
+
         [Fact]
         public void ASpecterSignedElectronicallyIsListedInTheSignatureLog()
         {
