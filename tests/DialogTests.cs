@@ -606,6 +606,61 @@ namespace Tests
             Assert.Equal(new[] { "plant.xrf", "pump.xrf" }, lstFiles.OrderBy(s => s).ToArray());
         }
 
+        // The link options of the reference dialog: an option picked and cancelled is not taken, one picked and confirmed is.
+        [Fact]
+        public void FetchOptionPickedAndCancelledIsNotTaken()
+        {
+            Tools oTools = LoggedIn();
+            TestDb.Execute("DELETE FROM USER_FETCH_MODE_SETTINGS WHERE FILE_TYPE = '.XRF'");
+            DataSet oDsDoc = ExpressMainFile(oTools), oDsXrefs = new DataSet();
+            string sCancelled = "", sConfirmed = "";
+            When("frmReferenceHandler", oFrm =>
+            {
+                MethodInfo oLink = typeof(frmReferenceHandler).GetMethod("lnklblLinkOptions_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (string sButton in new[] { "btnCancel", "btnOk" })
+                {
+                    When("frmFetchOptions", oOpt => { ((RadioButton)Member(oOpt, "rdbDiffLevels")).Checked = true; Click(oOpt, sButton); });
+                    oLink.Invoke(oFrm, new object[] { oFrm, null });
+                    if (sButton == "btnCancel") sCancelled = ((Label)Member(oFrm, "lblFetchOptionDesc")).Text;
+                    else sConfirmed = ((Label)Member(oFrm, "lblFetchOptionDesc")).Text;
+                }
+                oFrm.Enabled = true;
+                Click(oFrm, "btnCancel");
+            });
+            bool bClear = false;
+            string sErr = "";
+            try { new Document.DocumentTools(ref oTools).ShowReferenceHandler(oDsDoc, ref oDsXrefs, ref bClear, ref sErr, true); }
+            finally { TestDb.Execute("DELETE FROM USER_FETCH_MODE_SETTINGS WHERE FILE_TYPE = '.XRF'"); }
+            Assert.Equal("Consider files from the same folder only", sCancelled);
+            Assert.Equal("Auto link sub folder contents to its parent file based on the same name", sConfirmed);
+        }
+
+        // The matching options of a package's registration, as its Matching option button opens them with a saved basic option.
+        private static DataTable MatchingOptions(Tools oTools, Action<Form> aAct)
+        {
+            DataTable oDt = new DataTable();
+            foreach (string sCol in new[] { "OBJECT", "PROPERTY", "INSERT", "CHAR_STRING", "CONDITION" }) oDt.Columns.Add(sCol, typeof(string));
+            oDt.Columns.Add("POSITION", typeof(int));
+            oDt.Columns.Add("OPTION", typeof(int));
+            oDt.Rows.Add("Document", "", "", "5", "", DBNull.Value, 0);
+            oDt.AcceptChanges();
+            When("frmAutolinkFiles", aAct);
+            using (frmAutolinkFiles oFrm = new frmAutolinkFiles(ref oTools, ref oDt)) oFrm.ShowDialog();
+            return oDt;
+        }
+
+        [Fact]
+        public void AdvancedMatchingPickedAndCancelledKeepsTheSavedBasicOption()
+        {
+            Tools oTools = LoggedIn();
+            DataTable oDt = MatchingOptions(oTools, oFrm => { ((RadioButton)Member(oFrm, "rBtnAdvaned")).Checked = true; Click(oFrm, "btnCancel"); });
+            Assert.Equal(1, oDt.Rows.Count);
+            Assert.Equal("5 0", oDt.Rows[0]["CHAR_STRING"] + " " + oDt.Rows[0]["OPTION"]);
+            oDt = MatchingOptions(oTools, oFrm => { ((TextBox)Member(oFrm, "txtBasicText")).Text = "7"; Click(oFrm, "btnOK"); });
+            Assert.Equal(1, oDt.Rows.Count);
+            Assert.Equal("7 0", oDt.Rows[0]["CHAR_STRING"] + " " + oDt.Rows[0]["OPTION"]);
+        }
+
         [Fact]
         public void DocumentNumberIsGeneratedFromTheNumberingDialog()
         {
