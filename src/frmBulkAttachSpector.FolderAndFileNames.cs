@@ -799,7 +799,7 @@ namespace Document
                             // rules giving the same value produce one row and one filter. A null
                             // VALUE never equals '' in the filter, so rows with a null value are
                             // always added.
-                            if (oDsPropertyValue.Tables[0].Select("VALUE = '" + drMirror["VALUE"].ToString() + "'").Length == 0)
+                            if (oDsPropertyValue.Tables[0].Select("VALUE = '" + oTools.CompileSQL(drMirror["VALUE"].ToString()) + "'").Length == 0)
                             {
                                 oDsPropertyValue.Tables[0].Rows.Add(drMirror);
                                 oDsPropertyValue.AcceptChanges();
