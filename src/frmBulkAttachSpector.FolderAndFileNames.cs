@@ -580,8 +580,8 @@ namespace Document
                         sObject = oDrTemp["OBJECT"].ToString();
                         if (sObject == "Document")
                         {
-                            string sFileName = dtrowInner["FILE_NAME"].ToString();
-                            sValue = dtrowInner["VALUE"].ToString();
+                            string sFileName = oTools.CompileSQL(dtrowInner["FILE_NAME"].ToString());
+                            sValue = oTools.CompileSQL(dtrowInner["VALUE"].ToString());
                             // The switch compares exactly, so property names must match including
                             // case. The Document list uses "<<Client document number>>" while the
                             // Task list uses "<<Client Document Number>>". A name with no case
@@ -625,7 +625,7 @@ namespace Document
                                     sFInalQuery = sFInalQuery + sQuery8 + " " + oDrTemp["CONDITION"].ToString();
                                     break;
                                 case "<<Sheet Number>>":
-                                    sQuery9 = " SHEET_NO= N'" + oTools.CompileSQL(sValue) + "' ";
+                                    sQuery9 = " SHEET_NO= N'" + sValue + "' ";
                                     sFInalQuery = sFInalQuery + sQuery9 + " " + oDrTemp["CONDITION"].ToString();
                                     break;
                                 case "<<Sheet Size>>":
@@ -640,8 +640,8 @@ namespace Document
                         }
                         else if (sObject == "Task")
                         {
-                            string sFileName = dtrowInner["FILE_NAME"].ToString();
-                            sValue = dtrowInner["VALUE"].ToString();
+                            string sFileName = oTools.CompileSQL(dtrowInner["FILE_NAME"].ToString());
+                            sValue = oTools.CompileSQL(dtrowInner["VALUE"].ToString());
                             switch (sProperty)
                             {
                                 case "<<Task Name>>":

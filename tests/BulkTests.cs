@@ -632,5 +632,72 @@ namespace Tests
             Assert.Equal(1, new AppLink.ExcelInterface(ref oTools).GetExcelDataToDataSetSSG(sFile, ref oDsSheet));
             Assert.Equal(new[] { "Genealogy", "Document Number", "Sheet Number" }, oDsSheet.Tables[0].Columns.Cast<DataColumn>().Take(3).Select(c => c.ColumnName));
         }
+
+        /// <summary>Documents of NewDocuments whose revision is sRev (version 1, FILE_COMPOSITION 0, as an add gives them), as the workspace hands them to the bulk attach: DOC_DESCRIPTION named DOC_DESC.</summary>
+        static DataTable SelectedForAttach(Tools oTools, List<int> lstDocs, string sRev)
+        {
+            foreach (int iDocId in lstDocs) TestDb.Execute("UPDATE DOC_INFO SET REV_NO_VALUE = @r, VERSION_NO = 1, FILE_COMPOSITION = 0 WHERE IDOC_ID = @i", "r", sRev, "i", iDocId);
+            return Query(oTools, "SELECT D.IDOC_ID, D.DOC_NO, D.DOC_DESCRIPTION AS DOC_DESC, D.CLIENT_DOC_NO, D.INT_REV_NO, D.VERSION_NO, F.ORIGINAL_F_NAME, F.FILE_TYPE FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID IN (" + string.Join(", ", lstDocs) + ") ORDER BY D.IDOC_ID");
+        }
+
+        /// <summary>One rule in the rules dialog: the property sProperty of a document, read from the start of the name to its first '_'; then OK.</summary>
+        static void RuleUpToTheFirstUnderscore(Form oFrm, string sProperty)
+        {
+            ((Button)Field(oFrm, "btnAADD")).PerformClick();
+            var oView = (DevExpress.XtraGrid.Views.Grid.GridView)Field(oFrm, "gvAdvanced");
+            var oTo = ((DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox)Field(oFrm, "rpiTo")).Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Single(i => i.Description == "_");
+            oView.SetRowCellValue(0, "NUMBER_TO", oTo.Value);
+            oView.SetRowCellValue(0, "OBJECT_PROPERTIES", sProperty);
+            ((Button)Field(oFrm, "btnOKClose")).PerformClick();
+        }
+
+        /// <summary>Bulk attach of comment files as the workspace opens it for the documents of dtDocs: the advanced option with one rule on sProperty, then the folder; gives the rows' file and status, in the order of their numbers.</summary>
+        static string[] CommentFilesMatchedByRule(Tools oTools, DataTable dtDocs, string sProperty, string sFolder, List<string> lstSeen)
+        {
+            string[] asRows = null;
+            using (frmBulkAttachSpector oForm = new frmBulkAttachSpector(false, ref oTools, 1, (int)Shared.Document.Attachment.FormName.Comments, dtDocs))
+            {
+                oForm.bWorkSpace = true;
+                bool bStarted = false, bRuled = false;
+                Timer oTimer = CloseDialogs(null, lstSeen, null, false, f =>
+                {
+                    FolderBrowserDialog oBrowse = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as FolderBrowserDialog;
+                    if (oBrowse != null) { oBrowse.SelectedPath = sFolder; f.AcceptButton.PerformClick(); return true; }
+                    if (f is frmAdvanceNumberingOption)
+                    {
+                        if (!bRuled) f.BeginInvoke((Action)(() => RuleUpToTheFirstUnderscore(f, sProperty)));
+                        return bRuled = true;
+                    }
+                    if (f != oForm) return false;
+                    // the steps run from the message loop, so that the timer answers the dialogs they open
+                    if (!bStarted) oForm.BeginInvoke((Action)(() =>
+                    {
+                        ((RadioButton)Field(oForm, "rdbtnAdvancedOption")).PerformClick();
+                        LinkLabel oLink = (LinkLabel)Field(oForm, "lnklblAdvancedOption");
+                        typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oLink, new object[] { new LinkLabelLinkClickedEventArgs(oLink.Links[0]) });
+                        ((Button)Field(oForm, "btnSelectFolder")).PerformClick();
+                        asRows = ((DataTable)Field(oForm, "oDtSelectedDoc")).Rows.Cast<DataRow>().OrderBy(r => r["DOC_NO"].ToString()).Select(r => r["MATCH_ASSO_FILE"] + " " + r["STATUS"]).ToArray();
+                        oForm.Close();
+                    }));
+                    return bStarted = true;
+                });
+                oForm.ShowDialog();
+                oTimer.Stop();
+            }
+            return asRows;
+        }
+
+        [Fact]
+        public void CommentFilesWhoseNumbersHoldAnApostropheAreMatchedToTheirDocuments()
+        {
+            Tools oTools = LoggedIn();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<int> lstDocs = NewDocuments("BLK-O'B", sStamp);
+            string sFolder = NewFolder("BLK-O'B0-" + sStamp + "_c1", "BLK-O'B1-" + sStamp + "_c1");
+            List<string> lstSeen = new List<string>();
+            string[] asRows = CommentFilesMatchedByRule(oTools, SelectedForAttach(oTools, lstDocs, "A"), "<<Document Number>>", sFolder, lstSeen);
+            Assert.Empty(lstSeen);
+            Assert.Equal(new[] { "BLK-O'B0-" + sStamp + "_c1.txt Matched", "BLK-O'B1-" + sStamp + "_c1.txt Matched" }, asRows);
+        }
     }
 }
