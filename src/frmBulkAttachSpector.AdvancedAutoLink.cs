@@ -669,7 +669,7 @@ namespace Document
                                         sCond = " LCS_CODE= N'" + oSrcVar + "' ";
                                         sADDVal = sADDVal + " " + sCond + " " + oDrRep["CONDITION"].ToString();
                                         break;
-                                    case "<<Revision Number>>":
+                                    case "<<Internal Revision Number>>":
                                         sCond = " DOC_INFO.REV_NO_VALUE= N'" + oSrcVar + "' ";
                                         sADDVal = sADDVal + " " + sCond + " " + oDrRep["CONDITION"].ToString();
                                         break;

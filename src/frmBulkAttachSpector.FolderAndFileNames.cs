@@ -620,7 +620,7 @@ namespace Document
                                     sQuery7 = " LCS_CODE= N'" + sValue + "' ";
                                     sFInalQuery = sFInalQuery + sQuery7 + " " + oDrTemp["CONDITION"].ToString();
                                     break;
-                                case "<<Revision Number>>":
+                                case "<<Internal Revision Number>>":
                                     sQuery8 = " REV_NO_VALUE= N'" + sValue + "' ";
                                     sFInalQuery = sFInalQuery + sQuery8 + " " + oDrTemp["CONDITION"].ToString();
                                     break;

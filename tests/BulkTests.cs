@@ -699,5 +699,65 @@ namespace Tests
             Assert.Empty(lstSeen);
             Assert.Equal(new[] { "BLK-O'B0-" + sStamp + "_c1.txt Matched", "BLK-O'B1-" + sStamp + "_c1.txt Matched" }, asRows);
         }
+
+        // The documents' rules list names a document's revision "<<Internal Revision Number>>".
+        [Fact]
+        public void CommentFileIsMatchedByTheRevisionRuleToTheDocumentOfThatRevision()
+        {
+            Tools oTools = LoggedIn();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<int> lstDocs = NewDocuments("BLK-RV", sStamp);
+            DataTable dtDocs = SelectedForAttach(oTools, lstDocs.Take(1).ToList(), "A");
+            dtDocs.Merge(SelectedForAttach(oTools, lstDocs.Skip(1).ToList(), "R" + sStamp));
+            List<string> lstSeen = new List<string>();
+            string[] asRows = CommentFilesMatchedByRule(oTools, dtDocs, "<<Internal Revision Number>>", NewFolder("R" + sStamp + "_c1"), lstSeen);
+            Assert.Empty(lstSeen);
+            Assert.Equal(new[] { " Unmatched", "R" + sStamp + "_c1.txt Matched" }, asRows);
+        }
+
+        // Bulk attach of specter files as a program's own module opens it (load from the utility, no documents chosen): the rules
+        // dialog first, then its folder; each file's rule value and each subfolder's name are looked up in the vault.
+        [Fact]
+        public void SpecterFileIsMatchedByTheRevisionRuleBesideASubfolder()
+        {
+            Tools oTools = LoggedIn();
+            string sStamp = DateTime.Now.Ticks.ToString();
+            List<int> lstDocs = NewDocuments("BLK-SP", sStamp);
+            SelectedForAttach(oTools, lstDocs.Take(1).ToList(), "R" + sStamp);
+            string sFolder = NewFolder("R" + sStamp + "_s1");
+            Directory.CreateDirectory(Path.Combine(sFolder, "S" + sStamp));
+            List<string> lstSeen = new List<string>();
+            string[] asRows = null;
+            bool bRulesGiven = false, bFolderGiven = false;
+            using (frmBulkAttachSpector oForm = new frmBulkAttachSpector(false, ref oTools, 0, 1, new DataTable()))
+            {
+                Timer oTimer = CloseDialogs(null, lstSeen, null, false, f =>
+                {
+                    FolderBrowserDialog oBrowse = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as FolderBrowserDialog;
+                    if (oBrowse != null) { oBrowse.SelectedPath = sFolder; f.AcceptButton.PerformClick(); return bFolderGiven = true; }
+                    if (f is frmAdvanceNumberingOption)
+                    {
+                        if (!bRulesGiven) f.BeginInvoke((Action)(() =>
+                        {
+                            ((RadioButton)Field(f, "rdbAdvance")).PerformClick();
+                            RuleUpToTheFirstUnderscore(f, "<<Internal Revision Number>>");
+                        }));
+                        return bRulesGiven = true;
+                    }
+                    if (f != oForm) return false;
+                    // the form shows itself once the files are matched
+                    if (bFolderGiven && oForm.Visible && asRows == null)
+                    {
+                        asRows = ((DataTable)Field(oForm, "oDtSelectedDoc")).Rows.Cast<DataRow>().Select(r => r["MATCH_ASSO_FILE"] + " " + r["IDOC_ID"] + " " + r["STATUS"]).ToArray();
+                        oForm.Close();
+                    }
+                    return true;
+                });
+                oForm.ShowDialog();
+                oTimer.Stop();
+            }
+            Assert.Empty(lstSeen);
+            Assert.Equal(new[] { "R" + sStamp + "_s1.txt " + lstDocs[0] + " Matched" }, asRows);
+        }
     }
 }
