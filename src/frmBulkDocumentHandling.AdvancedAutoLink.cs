@@ -365,7 +365,7 @@ namespace Document
             {
 
                 //FOR CUSTOM PROPERTIES OF TASK
-                sSql[0] = "*,SELECT '' AS FILE_NAME,'' AS FILE_PATH,1 as ICHK,TASK_ID,DOC_NO AS TASK_DOC_NO ,TASK_NAME,'MATCHED' AS MATCH_EXIST," + sCharField + " as [" + sCharName + "] ,DOC_GENO_KEY,1 as SHEET_NO,0 AS LINK_TYPE,1 AS WEIGHTAGE,'' AS NUCLEUS_ERRORS_WARNINGS FROM CUSTOM_TASK_CHAR_DETAILS COCD INNER JOIN WBS_DETAILS WD ON WD.TASK_ID=COCD.OBJECT_ID\r\n" +
+                sSql[0] = "*,SELECT N'" + sFileName + "' AS FILE_NAME, N'" + oTools.CompileSQL(dInfo.ToString().Trim()) + "\\" + sFileName + "' AS FILE_PATH,1 as ICHK,TASK_ID,DOC_NO AS TASK_DOC_NO ,TASK_NAME,'MATCHED' AS MATCH_EXIST," + sCharField + " as [" + sCharName + "] ,DOC_GENO_KEY,1 as SHEET_NO,0 AS LINK_TYPE,1 AS WEIGHTAGE,'' AS NUCLEUS_ERRORS_WARNINGS FROM CUSTOM_TASK_CHAR_DETAILS COCD INNER JOIN WBS_DETAILS WD ON WD.TASK_ID=COCD.OBJECT_ID\r\n" +
                         "                        INNER JOIN WBS_HEADER WH ON WH.WBS_ID=WD.WBS_ID WHERE COCD.OBJECT_TYPE=1 AND WH.WBS_ID=" + iWbsId.ToString() + " AND " + sCharField + " in( N'" + sFileName + "') AND WD.IS_DOCUMENTTASK=1";
 
 
@@ -380,7 +380,7 @@ namespace Document
                         for (int i = 0; i < oDsFilteredFiles.Tables[0].Rows.Count; i++)
                         {
                             DataRow[] foundrows;
-                            foundrows = oDsGrid.Tables["Documents"].Select(sCharField + "='" + oDsFilteredFiles.Tables[0].Rows[i]["FILE_NAME"].ToString() + "'");
+                            foundrows = oDsGrid.Tables["Documents"].Select(sCharField + "='" + oTools.CompileSQL(oDsFilteredFiles.Tables[0].Rows[i]["FILE_NAME"].ToString()) + "'");
 
 
                             if (foundrows.Length > 0)
