@@ -580,8 +580,8 @@ namespace Document
                         sObject = oDrTemp["OBJECT"].ToString();
                         if (sObject == "Document")
                         {
-                            string sFileName = dtrowInner["FILE_NAME"].ToString();
-                            sValue = dtrowInner["VALUE"].ToString();
+                            string sFileName = oTools.CompileSQL(dtrowInner["FILE_NAME"].ToString());
+                            sValue = oTools.CompileSQL(dtrowInner["VALUE"].ToString());
                             // The switch compares exactly, so property names must match including
                             // case. The Document list uses "<<Client document number>>" while the
                             // Task list uses "<<Client Document Number>>". A name with no case
@@ -620,12 +620,12 @@ namespace Document
                                     sQuery7 = " LCS_CODE= N'" + sValue + "' ";
                                     sFInalQuery = sFInalQuery + sQuery7 + " " + oDrTemp["CONDITION"].ToString();
                                     break;
-                                case "<<Revision Number>>":
+                                case "<<Internal Revision Number>>":
                                     sQuery8 = " REV_NO_VALUE= N'" + sValue + "' ";
                                     sFInalQuery = sFInalQuery + sQuery8 + " " + oDrTemp["CONDITION"].ToString();
                                     break;
                                 case "<<Sheet Number>>":
-                                    sQuery9 = " SHEET_NO= N'" + oTools.CompileSQL(sValue) + "' ";
+                                    sQuery9 = " SHEET_NO= N'" + sValue + "' ";
                                     sFInalQuery = sFInalQuery + sQuery9 + " " + oDrTemp["CONDITION"].ToString();
                                     break;
                                 case "<<Sheet Size>>":
@@ -640,8 +640,8 @@ namespace Document
                         }
                         else if (sObject == "Task")
                         {
-                            string sFileName = dtrowInner["FILE_NAME"].ToString();
-                            sValue = dtrowInner["VALUE"].ToString();
+                            string sFileName = oTools.CompileSQL(dtrowInner["FILE_NAME"].ToString());
+                            sValue = oTools.CompileSQL(dtrowInner["VALUE"].ToString());
                             switch (sProperty)
                             {
                                 case "<<Task Name>>":
@@ -799,7 +799,7 @@ namespace Document
                             // rules giving the same value produce one row and one filter. A null
                             // VALUE never equals '' in the filter, so rows with a null value are
                             // always added.
-                            if (oDsPropertyValue.Tables[0].Select("VALUE = '" + drMirror["VALUE"].ToString() + "'").Length == 0)
+                            if (oDsPropertyValue.Tables[0].Select("VALUE = '" + oTools.CompileSQL(drMirror["VALUE"].ToString()) + "'").Length == 0)
                             {
                                 oDsPropertyValue.Tables[0].Rows.Add(drMirror);
                                 oDsPropertyValue.AcceptChanges();
