@@ -810,9 +810,8 @@ namespace Document
                 }
                 else if (sObjType == "TRANSM")
                 {
-                    // The documents the transmittal sends, as TRANS_DOC_DET lists them.
-                    iRetVal = RunSql("SELECT DISTINCT TRANS_DOC_DET.TRANS_ID,DOC_INFO.IDOC_ID,DOC_INFO.GENO_KEY FROM TRANS_DOC_DET " +
-                        "INNER JOIN DOC_INFO ON DOC_INFO.IDOC_ID=TRANS_DOC_DET.IDOC_ID WHERE TRANS_DOC_DET.TRANS_ID = @p0", ref oDs, ref rsErr, iObjId.Value);
+                    // A transmittal's object is the document it sends, as in ShowBulkUpdateReceiptDetails.
+                    iRetVal = RunSql("SELECT IDOC_ID,GENO_KEY FROM DOC_INFO WHERE IDOC_ID = @p0", ref oDs, ref rsErr, iObjId.Value);
                     if (iRetVal != 1)
                     {
                         iRetVal = -1;
@@ -824,7 +823,7 @@ namespace Document
                     }
                 }
 
-                 // Only the first row's GENO_KEY is used. For a task or transmittal with several
+                 // Only the first row's GENO_KEY is used. For a task with several linked
                  // documents, the result depends on row order.
                  if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {

@@ -460,16 +460,14 @@ namespace Tests
             }
         }
 
-        // A transmittal is in a vendor genealogy when the documents it sends are.
+        // A transmittal's object, the document it sends, is looked up in its own genealogy (vendor origin).
         [Fact]
-        public void TransmittalIsInTheVendorGenealogyOfTheDocumentsItSends()
+        public void DocumentSentByATransmittalIsFoundInItsVendorGenealogy()
         {
             Tools oTools = LoggedIn();
             int iKey = 810000 + Math.Abs(Guid.NewGuid().GetHashCode() % 100000);
             TestDb.Execute("INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, DOC_ORIGIN_CODE) VALUES (@g, 0, 1, '1')", "g", iKey);
             TestDb.Execute("INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, SHEET_NO, GENO_KEY, INT_REV_NO) VALUES (@g, @n, '1', @g, 0)", "g", iKey, "n", "VT-" + iKey);
-            TestDb.Execute("INSERT INTO TRANSMITTAL_MST (TRANS_ID, TRANS_REF_NO, TRANS_STATUS) VALUES (@g, @n, 1)", "g", iKey, "n", "TR-" + iKey);
-            TestDb.Execute("INSERT INTO TRANS_DOC_DET (TRANS_ID, IDOC_ID, INT_REV_NO) VALUES (@g, @g, 0)", "g", iKey);
             bool bVendor = false;
             string sErr = "";
             Assert.Equal(1, new Document.DocumentTools(ref oTools).IsInVendorGeneaology(iKey, "TRANSM", ref bVendor, ref sErr));
